@@ -1,0 +1,7 @@
+namespace PelriDor {
+    
+    partial class CurrencyCalculator {
+        private void InitializeComponent() {
+        }
+    }
+}

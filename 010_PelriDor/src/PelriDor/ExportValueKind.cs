@@ -1,0 +1,12 @@
+namespace PelriDor
+{
+    /// <summary>
+    /// The three target formats a grid can export to.
+    /// </summary>
+    public enum ExportValueKind
+    {
+        EXCEL,
+        CSV,
+        XML
+    }
+}

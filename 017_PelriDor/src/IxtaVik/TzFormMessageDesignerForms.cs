@@ -1,0 +1,6 @@
+namespace IxtaVik
+{
+    partial class TzFormMessage
+    {
+    }
+}

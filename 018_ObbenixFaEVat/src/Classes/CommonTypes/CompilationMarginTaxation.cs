@@ -1,0 +1,9 @@
+namespace Obbenix.Fa.EVat.Classes.CommonTypes;
+
+/// <summary>
+/// List of verification entries for margin taxation.
+/// </summary>
+public class CompilationMarginTaxation
+{
+    public VerificationMarginTaxation[] VerificationMarginTaxation { get; set; } = null!;
+}

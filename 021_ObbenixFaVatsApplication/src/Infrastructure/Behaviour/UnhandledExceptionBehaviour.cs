@@ -1,0 +1,17 @@
+using MediatR;
+using Obbenix.Fa.BuildingBlocks.Application.Behaviour;
+
+namespace Obbenix.Fa.Vats.Application.Infrastructure.Behaviour;
+
+/// <summary>
+/// Supplies the log source name to the shared exception logging.
+/// </summary>
+public class UnhandledExceptionBehaviour<TRequest, TResponse>: UnhandledExceptionBehaviourBase<TRequest,TResponse>
+{
+    public override string LogSource => "Vats";
+
+    public UnhandledExceptionBehaviour(Microsoft.Extensions.Logging.ILogger logger) :base(logger)
+    {
+            
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Obbenix.Fa.Vats.Application.Infrastructure.Persistence.Migrations
+{
+    /// <inheritdoc />
+    public partial class DomainRefactoringDeletedInvoiceSummaryTables : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The target model defines no entities.
+            migrationBuilder.DropTable(
+                name: "InvoiceVatSummaries");
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // Rollback restores the postings table in the vat schema.
+            migrationBuilder.CreateTable(
+                name: "InvoicePostings",
+                schema: "vat",
+                columns: table => new
+                {
+                    InvoiceVatSummaryId = table.Column<Guid>(nullable: false),
+                    Id = table.Column<int>(nullable: false)
+                        .Annotation("SqlServer:Identity", "1, 1")
+                },
+                constraints: table =>
+                {
+                    // Key pairs the summary id with the identity Id, so each posting row is
+                    // addressed through its summary.
+                    table.PrimaryKey("PK_InvoicePostings", x => new { x.InvoiceVatSummaryId, x.Id });
+                    // Cascade means deleting a summary row also deletes its postings. Creating
+                    // this key requires a vat.InvoiceVatSummaries table with an "id" column to
+                    // exist already.
+                    table.ForeignKey(
+                        name: "FK_InvoicePostings_InvoiceVatSummaries_InvoiceVatSummaryId",
+                        column: x => x.InvoiceVatSummaryId,
+                        principalSchema: "vat",
+                        principalTable: "InvoiceVatSummaries",
+                        principalColumn: "id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+        }
+    }
+}

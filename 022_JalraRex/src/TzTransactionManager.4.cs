@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using Obbenix.Fa.Shared;
+using Obbenix.Fa.Shared.Extensions;
+using Obbenix.Fa.Types;
+using Obbenix.Fa.Shared.Helper;
+using System.Data;
+using Obbenix.Fa.Manager.Shared.Helper;
+using Obbenix.Fa.Manager.Transaction.Helper;
+using IxtaVik;
+
+namespace JalraRex
+{
+    public partial class TzTransactionManager : TzBaseManager
+    {
+        /// <summary>
+        /// Returns OK when the transaction takes part in no link, and otherwise the link error
+        /// code. Local mode queries the link table; other modes check the cached id sets.
+        /// </summary>
+        private TzCommandError CheckTransactionLink(Guid transactionId)
+        {
+            TzCommandError result = TzCommandError.OK;
+            if (this.parent.IsLocal)
+            {
+                this.dbm.Table = (Enum)TzTable.TransactionLinkExt;
+                this.dbm.SelFlt = (Enum)TzTransactionLinkFilter.All;
+                this.dbm.Criteria.BeginGroup();
+                this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.LinkedTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
+                this.dbm.Criteria.GroupOperator(TzSQLGroupOperator.And);
+                this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.OriginTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
+                this.dbm.Criteria.EndGroup();
+                TzDataTable tzDataTable;
+                result = this.dbm.dbSelect(out tzDataTable);
+                if (result != TzCommandError.OK)
+                    return result;
+                foreach (TzDataRow row in (IEnumerable<TzDataRow>)tzDataTable.Rows)
+                {
+                    // The first matching row decides the result. Rows are checked for the linked
+                    // side before the origin side.
+                    if (row[(Enum)TzTransactionLinkFilter.LinkedTransactionFID].GuidValue == transactionId)
+                    {
+                        result = TzCommandError.E6062;
+                        return result;
+                    }
+                    if (row[(Enum)TzTransactionLinkFilter.OriginTransactionFID].GuidValue == transactionId)
+                    {
+                        result = TzCommandError.E6061;
+                        return result;
+                    }
+                }
+            }
+            else
+            {
+                if (this.linkedTransactionIDs.Contains(transactionId))
+                    result = TzCommandError.E6061;
+                else if (this.originTransactionIDs.Contains(transactionId))
+                    result = TzCommandError.E6062;
+                return result;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Inserts a deleted copy of the transaction and all its postings under the clone id. It
+        /// stops at the first failing select or insert, which can leave earlier inserts in place.
+        /// </summary>
+        private TzCommandError CreateDeletedCopyTransaction(Guid transactionId, DateTime modifyDate)
+        {
+            this.dbm.Table = (Enum)TzTable.TransactionExt;
+            this.dbm.SelFlt = (Enum)TzTransactionFilter.All;
+            this.dbm.Criteria.Add((Enum)TzTransactionFilter.TransactionID, TzSQLOperator.EqualTo, (object)transactionId, true);
+            TzCommandError tzCommandError;
+            TzDataTable tzDataTable1;
+            if ((tzCommandError = this.dbm.dbSelect(out tzDataTable1)) != TzCommandError.OK)
+                return tzCommandError;
+            this.dbm.Table = (Enum)TzTable.PostingFrnExt;
+            this.dbm.SelFlt = (Enum)TzPostingFrnFilter.All;
+            this.dbm.Criteria.Add((Enum)TzPostingFilter.TransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
+            TzCommandError result;
+            TzDataTable tzDataTable2;
+            if ((result = this.dbm.dbSelect(out tzDataTable2)) != TzCommandError.OK)
+                return result;
+            // This reads the first row of the select and assumes the transaction exists. An empty
+            // result would throw here.
+            TzDataRow row = tzDataTable1.Rows[0];
+            // The clone id is created once and then reused by later calls. The copied transaction,
+            // its postings and a copied invoice therefore share the same id.
+            if (this.cloneDeletedTransactionFID == Guid.Empty)
+                this.cloneDeletedTransactionFID = Guid.NewGuid();
+            row.Guid = this.cloneDeletedTransactionFID;
+            row[(Enum)TzTransactionFilter.IsDeleted].Value = (object)true;
+            row[(Enum)TzTransactionFilter.ModifyDate].Value = (object)modifyDate;
+            // The copy gets a fresh position instead of keeping the original one.
+            row[(Enum)TzTransactionFilter.Position].Value = (object)this.GetNextPosition();
+            this.dbm.DataRow = row;
+            if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
+                return result;
+            foreach (TzDataRow row1 in (IEnumerable<TzDataRow>)tzDataTable2.Rows)
+            {
+                // Each posting is re-pointed at the clone id so it belongs to the deleted copy
+                // rather than the live transaction.
+                row1[(Enum)TzPostingFilter.TransactionFID].Value = (object)this.cloneDeletedTransactionFID;
+                this.dbm.DataRow = row1;
+                if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
+                    return result;
+            }
+            return result;
+        }
+
+        private TzCommandError CreateDeletedCopyInvoice(Guid invoiceId, DateTime modifyDate, bool withTransaction = false)
+        {
+            this.dbm.Table = (Enum)TzTable.Invoice;
+            this.dbm.SelFlt = (Enum)TzInvoiceFilter.All;
+            this.dbm.Criteria.Add((Enum)TzInvoiceFilter.InvoiceID, TzSQLOperator.EqualTo, (object)invoiceId, true);
+            TzCommandError tzCommandError;
+            TzDataTable tzDataTable1;
+            if ((tzCommandError = this.dbm.dbSelect(out tzDataTable1)) != TzCommandError.OK)
+                return tzCommandError;
+            TzCommandError result;
+            TzDataRow row = tzDataTable1.Rows[0];
+            if (this.cloneDeletedTransactionFID == Guid.Empty)
+                this.cloneDeletedTransactionFID = Guid.NewGuid();
+            row.Guid = this.cloneDeletedTransactionFID;
+            row[(Enum)TzInvoiceFilter.IsDeleted].Value = (object)true;
+            row[(Enum)TzInvoiceFilter.ModifyDate].Value = (object)modifyDate;
+            this.dbm.DataRow = row;
+            if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
+                return result;
+            // With withTransaction, the transaction whose id equals invoiceId is copied as well.
+            // It uses the same modifyDate and shares the clone id.
+            if (withTransaction)
+            {
+                result = this.CreateDeletedCopyTransaction(invoiceId, modifyDate);
+                return result;
+            }
+            return result;
+        }
+
+
+        private TzCommandError ImportInvoiceTransaction(TzDataRow row_Transaction, TzDataRow row_Invoice, TzDataTable dt_CurrPostings, Guid transactionID_New, bool isNew)
+        {
+            TzCommandError result = TzCommandError.OK;
+            Guid guidValue = row_Transaction.Guid;
+            DataRow row = row_Invoice.Tag as DataRow;
+            // The deleted state of the transaction and the invoice must agree. A mismatch in
+            // either direction is recorded as an error and stops the import of this invoice.
+            if (!row_Transaction[(Enum)TzTransactionFilter.IsDeleted].BooleanValue && row_Invoice[(Enum)TzInvoiceFilter.IsDeleted].BooleanValue)
+                return this.AddError(this.invoiceErrors, new TzErrorItem(TzCommandError.E6243, row_Invoice));
+            if (row_Transaction[(Enum)TzTransactionFilter.IsDeleted].BooleanValue && !row_Invoice[(Enum)TzInvoiceFilter.IsDeleted].BooleanValue)
+                return this.AddError(this.invoiceErrors, new TzErrorItem(TzCommandError.E6246, row_Invoice));
+            TzPersonRole intValue = (TzPersonRole)row_Invoice[(Enum)TzInvoiceFilter.PersonRole].IntValue;
+            // Amounts are rounded to 2 decimals and the rate to 6 before being compared with the
+            // posting values below. Unrounded input would always look adjusted.
+            row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue, 2);
+            row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue, 2);
+            row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue, 6);
+            bool flag1 = false;
+            bool flag2 = false;
+            if (dt_CurrPostings.Rows.Count > 1)
+            {
+                bool flag3 = row_Invoice[(Enum)TzInvoiceFilter.TaxPosition].IntValue != -1;
+                // If the invoice has a tax position (TaxPosition is not -1), the second posting
+                // supplies the amounts; otherwise the first one does. This is only reached when
+                // there are at least two postings.
+                TzDataRow rows = dt_CurrPostings.Rows[flag3 ? 1 : 0];
+                flag1 = rows[(Enum)TzPostingFrnFilter.TaxIDIsReverseCharge].BooleanValue;
+                bool booleanValue = rows[(Enum)TzPostingFilter.IsDebit].BooleanValue;
+                Decimal num1 = rows[(Enum)TzPostingFilter.BaseAmount].DecimalValue;
+                Decimal num2 = rows[(Enum)TzPostingFilter.TaxAmount].DecimalValue;
+                Decimal num3 = rows[(Enum)TzPostingFilter.TaxRate].DecimalValue;
+                // The sign is +1 for a debit posting on a creditor invoice or a credit posting on
+                // a debtor invoice, and -1 otherwise. For example, a posting base of 100 on a
+                // credit posting for a creditor becomes -100 on the invoice.
+                int num4 = booleanValue && intValue == TzPersonRole.Creditor || !booleanValue && intValue == TzPersonRole.Debtor ? 1 : -1;
+                Decimal num5 = num1 * (Decimal)num4;
+                Decimal num6 = num2 * (Decimal)num4;
+                flag2 = false;
+                if (row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue != num5)
+                {
+                    row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = (object)num5;
+                    flag2 = true;
+                }
+                if (row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue != num6)
+                {
+                    Decimal decimalValue = row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue;
+                    row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = (object)num6;
+                    // A changed tax amount only counts as an adjustment when the imported tax was
+                    // nonzero and the new tax differs from the base. A tax that was only filled in
+                    // from zero raises no warning.
+                    if (decimalValue != 0M && num6 != num5)
+                        flag2 = true;
+                }
+                if (row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue != num3)
+                {
+                    row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = (object)num3;
+                    flag2 = true;
+                }
+            }
+            // An import failure is recorded but not returned early, so the cleanup below still
+            // runs before the error code is returned.
+            TzCommandError tzCommandError1 = this.ImportInvoice(row_Invoice, row_Transaction, dt_CurrPostings, transactionID_New, isNew);
+            if (tzCommandError1 != TzCommandError.OK)
+                this.AddError(this.invoiceErrors, new TzErrorItem(tzCommandError1, row_Invoice));
+            // The source DataRow was taken from Tag at the start. The tag is cleared before that
+            // row is deleted.
+            row_Invoice.Tag = (object)null;
+            row.Delete();
+            // Warnings are only added when not local. A reverse-charge posting takes precedence
+            // over the adjusted-amount warning, so at most one is added.
+            if (!this.parent.IsLocal)
+            {
+                if (flag1)
+                    this.AddError(this.invoiceErrors, (TzErrorItem)new TzWarningItem(TzCommandError.W6220, row_Invoice));
+                else if (flag2)
+                    this.AddError(this.invoiceErrors, (TzErrorItem)new TzWarningItem(TzCommandError.W6221, row_Invoice));
+            }
+            return tzCommandError1;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace IxtaVik.Shared
+{
+	/// <summary>
+	/// Unchecked is value 0, so it is the default for new fields.
+	/// </summary>
+	public enum CheckState
+	{
+		Unchecked,
+		Checked,
+		Indeterminate
+	}
+}

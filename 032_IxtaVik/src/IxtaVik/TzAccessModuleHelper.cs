@@ -1,0 +1,12 @@
+namespace IxtaVik
+{
+	public static class TzAccessModuleHelper
+	{
+		public static bool IsModuleLicensed(TzAccessModule module)
+		{
+			// If the attribute lookup returns anything but a TzLicenseAccessModule, "as" gives
+			// null and reading Licensed throws.
+			return (TzAttributProvider.GetAttribute(module, typeof(TzLicenseAccessModule)) as TzLicenseAccessModule).Licensed;
+		}
+	}
+}

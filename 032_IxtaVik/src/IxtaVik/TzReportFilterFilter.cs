@@ -1,0 +1,50 @@
+namespace IxtaVik
+{
+   /// <summary>
+   /// ReportFilter filter
+   /// </summary>
+   [TzSetupTable(TzTable.ReportFilter)]
+   public enum TzReportFilterFilter
+   {
+      /// <summary>
+      /// ReportFilter unique identifier
+      /// </summary>
+      [TzField("reportFilterID", TzFieldType.Integer1m)]
+      [TzJoin(TzReportFilterBodyFilter.reportFilterFID)]
+      [TzValidationSettings(false)]
+      reportFilterID,
+
+      /// <summary>
+      /// ReportFID
+      /// </summary>
+      [TzField("reportFID", TzFieldType.Guid)]
+      [TzJoin(TzReportFilter.reportID, TzRemoveConstraint.Auto)]
+      [TzXmlReportIDReplaceField(TzReportFilterFilter.reportFID)]
+      reportFID,
+
+      /// <summary>
+      /// ClientFID
+      /// </summary>
+      [TzField("clientFID", TzFieldType.Integer1m)]
+      [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+      clientFID,
+
+      /// <summary>
+      /// Name
+      /// </summary>
+      [TzField("name", TzFieldType.String, 0, 255)]
+      name,
+
+      /// <summary>
+      /// IsDefault
+      /// </summary>
+      [TzField("isDefault", TzFieldType.False)]
+      isDefault,
+
+      /// <summary>
+      /// IsShowProperties
+      /// </summary>
+      [TzField("isShowProperties", TzFieldType.False)]
+      isShowProperties
+   }
+}

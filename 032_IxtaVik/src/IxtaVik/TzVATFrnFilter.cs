@@ -1,0 +1,81 @@
+using System.Data.Common;
+using Obbenix;
+using Obbenix.Db;
+using Obbenix.Utilities;
+#if BussinessLogic
+using Obbenix.WebErpDb;
+#endif
+
+namespace IxtaVik
+{
+  #region TzVATFrnFilter
+  // Foreign for [t_VAT]
+  /// <remarks/>
+  [TzSetupTable(TzTable.VAT, true)]
+  public enum TzVATFrnFilter
+  {
+    /// <remarks/>
+    [TzReference("vatRateFID", TzVATFilter.vatID, TzVATRateFilter.vatRateID)]
+    vatRateFID,
+    /// <remarks/>
+    [TzReference("vatPeriodFID", TzVATFilter.vatID, TzVATRateFilter.vatPeriodFID)]
+    vatPeriodFID,
+    /// <remarks/>
+    [TzReference("rate", TzVATFilter.vatID, TzVATRateFilter.rate)]
+    [TzDescription("VAT rate", TzRequieredState.optional)]
+    rate,
+    /// <remarks/>
+    [TzReference("quote", TzVATFilter.vatID, TzVATRateFilter.quote)]
+    [TzDescription("VAT quote", TzRequieredState.optional)]
+    quote,
+	/// <remarks/>
+	[TzReference("accountCode", TzVATFilter.vatID, TzVATRateFrnFilter.accountCode)]
+    [TzDescription("Code of linked account", TzRequieredState.optional)]
+    accountCode,
+    /// <remarks/>
+    [TzReference("acquisitionAccountCode", TzVATFilter.vatID, TzVATRateFrnFilter.acquisitionAccountCode)]
+    [TzDescription("Code of linked acquisition account", TzRequieredState.optional)]
+    acquisitionAccountCode,
+    /// <remarks/>
+    [TzField("isUsed", TzFieldType.False, TzCriteriaFilter.isUsedVAT)]
+    isUsed,
+    /// <remarks/>
+    [TzReference("accountFID", TzVATFilter.vatID, TzVATRateFilter.accountFID)]
+    [TzDescription("VAT accountFID", TzRequieredState.optional)]
+    [TzValidationField]
+    accountFID,
+    /// <remarks/>
+    [TzReference("acquisitionAccountFID", TzVATFilter.vatID, TzVATRateFilter.acquisitionAccountFID)]
+    [TzDescription("VAT acquisition accountFID", TzRequieredState.optional)]
+    [TzValidationField]
+    acquisitionAccountFID,
+    /// <remarks/>
+    [TzReference("isInputTax", TzVATFilter.vatID, TzVATRateFilter.isInputTax)]
+    [TzDescription("VAT isInputTax", TzRequieredState.optional)]
+    [TzValidationField]
+    isInputTax,
+    /// <remarks/>
+    [TzField("lastAccountFID", TzFieldType.Integer1m, TzCriteriaFilter.lastVATaccountFID)]
+    [TzDescription("VAT accountFID of last period", TzRequieredState.optional)]
+    lastAccountFID,
+    /// <remarks/>
+    [TzField("lastRate", TzFieldType.Decimal0, TzCriteriaFilter.lastVATRate)]
+    [TzDescription("VAT rate of last period", TzRequieredState.optional)]
+    lastRate,
+    /// <remarks/>
+    [TzField("lastQuote", TzFieldType.Decimal100, TzCriteriaFilter.lastVATQuote)]
+    [TzDescription("VAT quote of last period", TzRequieredState.optional)]
+    lastQuote,
+    /// <remarks/>
+    [TzField("lastisInputTax", TzFieldType.False, TzCriteriaFilter.lastVATisInputTax)]
+    [TzDescription("VAT isInputTax of last period", TzRequieredState.optional)]
+    lastisInputTax,
+    /// <remarks/>
+    [TzReference("currencyFID", TzVATFilter.vatID, TzVATRateFrnFilter.currencyFID)]
+    currencyFID,
+    /// <remarks/>
+    [TzReference("dateFrom", TzVATFilter.vatID, TzVATRateFrnFilter.dateFrom)]
+    dateFrom,
+  }
+  #endregion
+}

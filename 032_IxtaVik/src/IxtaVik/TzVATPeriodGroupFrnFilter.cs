@@ -1,0 +1,29 @@
+using System.Data.Common;
+using Obbenix;
+using Obbenix.Db;
+using Obbenix.Utilities;
+#if BussinessLogic
+using Obbenix.WebErpDb;
+#endif
+
+namespace IxtaVik
+{
+  #region TzVATPeriodGroupFrnFilter
+  // Foreign for [t_VATPeriodGroup]
+  /// <remarks/>
+  [TzSetupTable(TzTable.VATPeriodGroup, true)]
+  public enum TzVATPeriodGroupFrnFilter
+  {
+    /// <remarks/>
+    [TzReference("clientFID", TzVATPeriodGroupFilter.vatPeriodFID, TzVATPeriodFilter.clientFID)]
+    clientFID,
+    /// <remarks/>
+    [TzReference("groupCode", TzVATPeriodGroupFilter.vatGroupFID, TzVATGroupFilter.code)]
+    [TzValidationField]
+    groupCode,
+    /// <remarks/>
+    [TzReference("groupDescription", TzVATPeriodGroupFilter.vatGroupFID, TzVATGroupFilter.description)]
+    groupDescription
+  }
+  #endregion
+}

@@ -1,0 +1,15 @@
+namespace IxtaVik
+{
+	/// <summary>
+	/// Values follow member order from 0 to 2, so reordering changes any stored value.
+	/// </summary>
+	public enum TzXMLBackupState
+	{
+		[TzLocalizationAttribute(3441, "No")]
+		Never,
+		[TzLocalizationAttribute(3442, "Only when data changed")]
+		WhenChanged,
+		[TzLocalizationAttribute(3443, "Always")]
+		Always
+	}
+}

@@ -1,0 +1,60 @@
+using JalraRex.MasterDB;
+using JalraRex.Utils.Helpers;
+using IxtaVik;
+using Obbenix.UserAccess.Application.Common.Interfaces;
+
+namespace Obbenix.Modules.Api.Services.Legacy
+{
+    public class AuthenticationService: IAuthenticationService
+    {
+        private readonly UserAccountService _userAccountService;
+        private readonly ObbenixInstance _instanceSettings;
+        public AuthenticationService(UserAccountService userAccountService , ObbenixInstance instanceSettings)
+        {
+            _userAccountService = userAccountService;
+            _instanceSettings = instanceSettings; 
+        }
+
+        /// <summary>
+        /// A failed password check returns an invalid result before any user lookup or token is
+        /// made.
+        /// </summary>
+        public AuthenticationResult Authenticate(string userId, string password, string appId)
+        {
+            if (!VerifyPassword(userId,password))
+            {
+                return new InvalidAuthenticationResult();
+            }
+
+            var user = _userAccountService.GetUser(userId);
+
+            // The token carries one role, the user's group name, falling back to "Administrator"
+            // when the user or group name is null. The expiry is passed back to the caller; the
+            // third tuple value is dropped.
+            var (accessToken, expirationTimeUtc, _) = new TokenHelper().GenerateToken(_instanceSettings, userId, [user?.userGroupName?? "Administrator"], appId);
+
+            return new SuccessFullAuthenticationResult(accessToken, expirationTimeUtc);
+        }
+
+        public ValidateTokenResult VerifyToken(string accessToken)
+        {
+            // A null principal is the only failure signal read here; any other outcome counts as a
+            // valid token.
+            var principal = new TokenHelper().ValidateToken(_instanceSettings, accessToken);
+
+            if (principal != null)
+            {
+                return new SuccessFullValidateTokenResult(principal);
+            }
+
+            return new InvalidValidateTokenResult();
+        }
+
+        private bool VerifyPassword(string userId, string password)
+        {
+            return AuthHelper.CheckPassword(_userAccountService, _instanceSettings, userId,password);
+        }
+
+    }
+
+}

@@ -1,0 +1,19 @@
+using System.Net;
+using System.Net.Http;
+
+namespace Obbenix.Fa.Rest.Client.Services;
+
+/// <summary>
+/// Carries the Title and Detail parsed from a server error body, along with the status code.
+/// </summary>
+public class ObbenixHttpRequestException : HttpRequestException
+{
+    public string Title { get; }
+    public string Detail { get; }
+
+    public ObbenixHttpRequestException(string message, HttpStatusCode statusCode, string title, string detail) : base(HttpRequestError.HttpProtocolError, message, null, statusCode)
+    {
+        Title = title;
+        Detail = detail;
+    }
+}

@@ -1,0 +1,8 @@
+using Obbenix.Fa.Rest.Client.Services.HubConnectionRegistration;
+
+namespace Obbenix.Fa.Rest.Client.Services.Vats;
+
+/// <summary>
+/// Raised for a tenant when its VAT data has changed.
+/// </summary>
+public record VatUpdatedNotification(Guid TenantId) : Notification(TenantId) { }

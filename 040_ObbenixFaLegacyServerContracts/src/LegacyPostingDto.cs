@@ -1,0 +1,40 @@
+namespace Obbenix.Fa.LegacyServer.Contracts;
+
+/// <summary>
+/// Legacy posting kaydını taşıyan DTO.
+/// </summary>
+public record LegacyPostingDto(
+    System.Guid Id,
+    int Position,
+    System.DateTime DocumentDate,
+    System.DateTime EventDate,
+    bool IsDeleted,
+    int PostingType,
+    int AccountId,
+    int AccountType,
+    int VatId,
+    int VatAccountId,
+    int VatAccountType,
+    int VatAcquisitionAccountId,
+    int VatAcquisitionAccountType,
+    int CostCenterId,
+    int FiscalYearId,
+    string Text,
+    bool IsDebit,
+    bool IsConfirmed,
+    decimal Amount,
+    decimal FcAmount,
+    decimal VatAmount,
+    decimal VatFcAmount,
+    decimal VatRate,
+    decimal VatQuote,
+    System.Guid TransactionId,
+    int DocumentNumber,
+    int InvoiceNum,
+    int PersonRole,
+    int InvoiceVatId,
+    decimal InvoiceTotalAmount,
+    decimal InvoiceTotalFcAmount,
+    bool HasDocument,
+    string FreeInvoiceNumber,
+    int PartyId);

@@ -1,0 +1,26 @@
+using FluentValidation;
+using Microsoft.Extensions.Localization;
+
+namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit;
+
+/// <summary>
+/// Rejects commands with no cockpit id, a null or empty tenant list, or any empty tenant id;
+/// messages are localized.
+/// </summary>
+public class AssignCostCenterCockpitToTenantCommandValidator : AbstractValidator<AssignCostCenterCockpitToTenantCommand>
+{
+    public AssignCostCenterCockpitToTenantCommandValidator(IStringLocalizer<AssignCostCenterCockpitToTenantCommandValidator> localizer)
+    {
+        RuleFor(x => x.CockpitId)
+                .NotEmpty()
+                    .WithMessage(localizer["CockpitId is required."]);
+
+        // NotNull runs before Must, so the All check never sees a null list and a null list
+        // reports the required message.
+        RuleFor(command => command.TenantIds)
+                .NotNull().WithMessage(localizer["TenantIds is required."])
+                .NotEmpty().WithMessage(localizer["TenantIds is required."])
+            .Must(tenantIds => tenantIds.All(id => id != Guid.Empty))
+                .WithMessage(localizer["All tenantIds must be valid GUID's."]);
+    }
+}

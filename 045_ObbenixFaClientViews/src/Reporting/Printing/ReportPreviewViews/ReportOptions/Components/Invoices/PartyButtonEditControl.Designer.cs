@@ -1,0 +1,77 @@
+namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.Invoices;
+
+partial class PartyButtonEditControl
+{
+    /// <summary> 
+    /// Die nötige Designervariable.
+    /// </summary>
+    private System.ComponentModel.IContainer components = null;
+
+    /// <summary>
+    /// Verwendete Ressourcen bereinigen.
+    /// </summary>
+    /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && (components != null))
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    #region Vom Komponenten-Designer generierter Code
+
+    /// <summary> 
+    /// Erforderliche Methode für die Designerunterstützung.
+    /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+    /// </summary>
+    private void InitializeComponent()
+    {
+        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PartyButtonEditControl));
+        this.buttonEditPR = new DevExpress.XtraEditors.ButtonEdit();
+        this.lblParties = new DevExpress.XtraEditors.DescriptionLabel();
+        ((System.ComponentModel.ISupportInitialize)(this.buttonEditPR.Properties)).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+        this.SuspendLayout();
+        // 
+        // buttonEditPR
+        // 
+        resources.ApplyResources(this.buttonEditPR, "buttonEditPR");
+        this.buttonEditPR.Name = "buttonEditPR";
+        this.buttonEditPR.Properties.Appearance.Font = ((System.Drawing.Font)(resources.GetObject("buttonEditPR.Properties.Appearance.Font")));
+        this.buttonEditPR.Properties.Appearance.Options.UseFont = true;
+        this.buttonEditPR.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            new DevExpress.XtraEditors.Controls.EditorButton()});
+        this.buttonEditPR.Properties.ReadOnly = true;
+        // 
+        // lblParties
+        // 
+        this.lblParties.AllowHtmlString = true;
+        this.lblParties.Appearance.Font = ((System.Drawing.Font)(resources.GetObject("lblPaymentRun.Appearance.Font")));
+        this.lblParties.Appearance.Options.UseFont = true;
+        resources.ApplyResources(this.lblParties, "lblParties");
+        this.lblParties.Name = "lblParties";
+        // 
+        // PartyButtonEditControl
+        // 
+        this.Appearance.BackColor = ((System.Drawing.Color)(resources.GetObject("PartyButtonEditControl.Appearance.BackColor")));
+        this.Appearance.Options.UseBackColor = true;
+        resources.ApplyResources(this, "$this");
+        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        this.Controls.Add(this.buttonEditPR);
+        this.Controls.Add(this.lblParties);
+        this.Name = "PartyButtonEditControl";
+        this.SubTitle = "Party";
+        this.Title = "Party";
+        this.Controls.SetChildIndex(this.lblParties, 0);
+        this.Controls.SetChildIndex(this.buttonEditPR, 0);
+        ((System.ComponentModel.ISupportInitialize)(this.buttonEditPR.Properties)).EndInit();
+        ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+        this.ResumeLayout(false);
+    }
+    #endregion
+
+    private DevExpress.XtraEditors.ButtonEdit buttonEditPR;
+    private DevExpress.XtraEditors.DescriptionLabel lblParties;
+}

@@ -1,0 +1,179 @@
+#nullable disable
+
+namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Gl;
+
+partial class GlTransactionListView
+{
+    private System.ComponentModel.IContainer components;
+    private Printing.ReportPreviewViews.ReportOptions.Components.SectionDateRangeControl dateRangeControl;
+    private DevExpress.XtraEditors.LabelControl labelFilter = null!;
+    private Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl baseOptionsControl;
+    private Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl titleOptionsControl;
+    private Printing.ReportPreviewViews.ReportOptions.Components.TransactionControl transactionControl;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+
+    /// <summary> 
+    /// クリーンアップ処理
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && (components is not null))
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    #region コンポーネント デザイナーで生成されたコード
+
+    private void InitializeComponent()
+    {
+        dateRangeControl = new Printing.ReportPreviewViews.ReportOptions.Components.SectionDateRangeControl();
+        baseOptionsControl = new Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl();
+        titleOptionsControl = new Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl();
+        transactionControl = new Printing.ReportPreviewViews.ReportOptions.Components.TransactionControl();
+        withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        ((System.ComponentModel.ISupportInitialize)dateRangeControl).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)baseOptionsControl).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)titleOptionsControl).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)transactionControl).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)withFrames).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)printCurrentDate).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)this).BeginInit();
+        SuspendLayout();
+        // 
+        // dateRangeControl
+        // 
+        dateRangeControl.Appearance.BackColor = System.Drawing.Color.White;
+        dateRangeControl.Appearance.Options.UseBackColor = true;
+        dateRangeControl.AutoSize = true;
+        dateRangeControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        dateRangeControl.Dock = System.Windows.Forms.DockStyle.Top;
+        dateRangeControl.Location = new System.Drawing.Point(0, 0);
+        dateRangeControl.MaximumSize = new System.Drawing.Size(537, 0);
+        dateRangeControl.MinimumSize = new System.Drawing.Size(537, 0);
+        dateRangeControl.Name = "dateRangeControl";
+        dateRangeControl.PaddingBottom = 20;
+        dateRangeControl.PaddingSpace = 12;
+        dateRangeControl.PaddingTop = 16;
+        dateRangeControl.SelectionStyle = Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFY;
+        dateRangeControl.Size = new System.Drawing.Size(537, 196);
+        dateRangeControl.SubTitle = "Subtitle";
+        dateRangeControl.TabIndex = 0;
+        dateRangeControl.Title = "Period";
+        dateRangeControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+        // 
+        // baseOptionsControl
+        // 
+        baseOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+        baseOptionsControl.Appearance.Options.UseBackColor = true;
+        baseOptionsControl.AutoSize = true;
+        baseOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        baseOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+        baseOptionsControl.Location = new System.Drawing.Point(0, 528);
+        baseOptionsControl.MaximumSize = new System.Drawing.Size(537, 0);
+        baseOptionsControl.MinimumSize = new System.Drawing.Size(537, 0);
+        baseOptionsControl.Name = "baseOptionsControl";
+        baseOptionsControl.PaddingBottom = 0;
+        baseOptionsControl.PaddingSpace = 12;
+        baseOptionsControl.PaddingTop = 16;
+        baseOptionsControl.PanelControls.Add(withFrames);
+        baseOptionsControl.PanelControls.Add(printCurrentDate);
+        baseOptionsControl.Size = new System.Drawing.Size(537, 88);
+        baseOptionsControl.SubTitle = "Subtitle";
+        baseOptionsControl.TabIndex = 3;
+        baseOptionsControl.Title = "Other report options";
+        baseOptionsControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+        // 
+        // titleOptionsControl
+        // 
+        titleOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+        titleOptionsControl.Appearance.Options.UseBackColor = true;
+        titleOptionsControl.AutoSize = true;
+        titleOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        titleOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+        titleOptionsControl.Location = new System.Drawing.Point(0, 328);
+        titleOptionsControl.MaximumSize = new System.Drawing.Size(537, 0);
+        titleOptionsControl.MinimumSize = new System.Drawing.Size(537, 0);
+        titleOptionsControl.Name = "titleOptionsControl";
+        titleOptionsControl.PaddingBottom = 20;
+        titleOptionsControl.PaddingSpace = 12;
+        titleOptionsControl.PaddingTop = 16;
+        titleOptionsControl.SelectionStyle = Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
+        titleOptionsControl.Size = new System.Drawing.Size(537, 200);
+        titleOptionsControl.SubTitle = "Subtitle";
+        titleOptionsControl.TabIndex = 2;
+        titleOptionsControl.Title = "Header and footer";
+        titleOptionsControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+        // 
+        // transactionControl
+        // 
+        transactionControl.Appearance.BackColor = System.Drawing.Color.White;
+        transactionControl.Appearance.Options.UseBackColor = true;
+        transactionControl.AutoSize = true;
+        transactionControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        transactionControl.Dock = System.Windows.Forms.DockStyle.Top;
+        transactionControl.Location = new System.Drawing.Point(0, 196);
+        transactionControl.MaximumSize = new System.Drawing.Size(537, 0);
+        transactionControl.MinimumSize = new System.Drawing.Size(537, 0);
+        transactionControl.Name = "transactionControl";
+        transactionControl.PaddingBottom = 20;
+        transactionControl.PaddingSpace = 12;
+        transactionControl.PaddingTop = 16;
+        transactionControl.Size = new System.Drawing.Size(537, 132);
+        transactionControl.SubTitle = "Transaction";
+        transactionControl.TabIndex = 1;
+        transactionControl.Title = "Transaction";
+        transactionControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+        // 
+        // withFrames
+        // 
+        withFrames.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+        withFrames.Checked = false;
+        withFrames.Dock = System.Windows.Forms.DockStyle.Top;
+        withFrames.Location = new System.Drawing.Point(0, 0);
+        withFrames.Name = "withFrames";
+        withFrames.Option = ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Size = new System.Drawing.Size(268, 32);
+        withFrames.TabIndex = 0;
+        // 
+        // printCurrentDate
+        // 
+        printCurrentDate.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+        printCurrentDate.Checked = false;
+        printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
+        printCurrentDate.Location = new System.Drawing.Point(268, 0);
+        printCurrentDate.Name = "printCurrentDate";
+        printCurrentDate.Option = ReportOptions.Base.Common.CommonOption.IsPrintCurrentDate;
+        printCurrentDate.Size = new System.Drawing.Size(268, 32);
+        printCurrentDate.TabIndex = 1;
+        // 
+        // GlTransactionListView
+        // 
+        Appearance.BackColor = System.Drawing.Color.White;
+        Appearance.Options.UseBackColor = true;
+        AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+        AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        Controls.Add(baseOptionsControl);
+        Controls.Add(titleOptionsControl);
+        Controls.Add(transactionControl);
+        Controls.Add(dateRangeControl);
+        MaximumSize = new System.Drawing.Size(537, 0);
+        MinimumSize = new System.Drawing.Size(537, 0);
+        Name = "GlTransactionListView";
+        Size = new System.Drawing.Size(537, 616);
+        ((System.ComponentModel.ISupportInitialize)dateRangeControl).EndInit();
+        ((System.ComponentModel.ISupportInitialize)baseOptionsControl).EndInit();
+        ((System.ComponentModel.ISupportInitialize)titleOptionsControl).EndInit();
+        ((System.ComponentModel.ISupportInitialize)transactionControl).EndInit();
+        ((System.ComponentModel.ISupportInitialize)withFrames).EndInit();
+        ((System.ComponentModel.ISupportInitialize)printCurrentDate).EndInit();
+        ((System.ComponentModel.ISupportInitialize)this).EndInit();
+        ResumeLayout(false);
+        PerformLayout();
+    }
+    #endregion
+}

@@ -1,0 +1,284 @@
+namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Invoices.Payables
+{
+    partial class PayablesOpenInvoicesByPartyView
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.baseOptionsControl = new Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl();
+            this.withFrames = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.printCurrentDate = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.inclInvoiceInPaymentRun = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.newPagePerParty = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.inclNotAuthorized = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.onlyNotAuthorized = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.showRecap = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.titleOptionsControl = new Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl();
+            this.valueDateControl =  new Printing.ReportPreviewViews.ReportOptions.Components.Invoices.ValueDateControl();
+            this.partyRangeControl = new Printing.ReportPreviewViews.ReportOptions.Components.Invoices.PartyButtonEditControl();
+            this.settingsControl = new Printing.ReportPreviewViews.ReportOptions.Components.Invoices.SettingsControl();
+            ((System.ComponentModel.ISupportInitialize)(this.baseOptionsControl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.withFrames)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printCurrentDate)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.inclInvoiceInPaymentRun)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.newPagePerParty)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.inclNotAuthorized)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.onlyNotAuthorized)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showRecap)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.titleOptionsControl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.valueDateControl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.partyRangeControl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.settingsControl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // baseOptionsControl
+            // 
+            this.baseOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+            this.baseOptionsControl.Appearance.Options.UseBackColor = true;
+            this.baseOptionsControl.AutoSize = true;
+            this.baseOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.baseOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.baseOptionsControl.Location = new System.Drawing.Point(0, 664);
+            this.baseOptionsControl.Name = "baseOptionsControl";
+            this.baseOptionsControl.PaddingBottom = 0;
+            this.baseOptionsControl.PaddingSpace = 12;
+            this.baseOptionsControl.PaddingTop = 16;
+            this.baseOptionsControl.PanelControls.Add(this.withFrames);
+            this.baseOptionsControl.PanelControls.Add(this.printCurrentDate);
+            this.baseOptionsControl.PanelControls.Add(this.inclInvoiceInPaymentRun);
+            this.baseOptionsControl.PanelControls.Add(this.newPagePerParty);
+            this.baseOptionsControl.PanelControls.Add(this.inclNotAuthorized);
+            this.baseOptionsControl.PanelControls.Add(this.onlyNotAuthorized);
+            this.baseOptionsControl.PanelControls.Add(this.showRecap);
+            this.baseOptionsControl.Size = new System.Drawing.Size(537, 184);
+            this.baseOptionsControl.SubTitle = "Subtitle";
+            this.baseOptionsControl.TabIndex = 4;
+            this.baseOptionsControl.Title = "Other report options";
+            this.baseOptionsControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // withFrames
+            // 
+            this.withFrames.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.withFrames.Checked = false;
+            this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
+            this.withFrames.Location = new System.Drawing.Point(0, 0);
+            this.withFrames.Name = "withFrames";
+            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclFrames;
+            this.withFrames.Size = new System.Drawing.Size(268, 32);
+            this.withFrames.TabIndex = 0;
+            // 
+            // printCurrentDate
+            // 
+            this.printCurrentDate.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.printCurrentDate.Checked = false;
+            this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
+            this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
+            this.printCurrentDate.Name = "printCurrentDate";
+            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.OpenDay;
+            this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
+            this.printCurrentDate.TabIndex = 1;
+            // 
+            // inclInvoiceInPaymentRun
+            // 
+            this.inclInvoiceInPaymentRun.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.inclInvoiceInPaymentRun.Checked = false;
+            this.inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
+            this.inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
+            this.inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
+            this.inclInvoiceInPaymentRun.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInvoiceInPaymentRun;
+            this.inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
+            this.inclInvoiceInPaymentRun.TabIndex = 2;
+            // 
+            // newPagePerParty
+            // 
+            this.newPagePerParty.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.newPagePerParty.Checked = false;
+            this.newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
+            this.newPagePerParty.Location = new System.Drawing.Point(268, 32);
+            this.newPagePerParty.Name = "newPagePerParty";
+            this.newPagePerParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerCreditor;
+            this.newPagePerParty.Size = new System.Drawing.Size(268, 32);
+            this.newPagePerParty.TabIndex = 3;
+            // 
+            // inclNotAuthorized
+            // 
+            this.inclNotAuthorized.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.inclNotAuthorized.Checked = false;
+            this.inclNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
+            this.inclNotAuthorized.Location = new System.Drawing.Point(0, 64);
+            this.inclNotAuthorized.Name = "inclNotAuthorized";
+            this.inclNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclNotAuthorized;
+            this.inclNotAuthorized.Size = new System.Drawing.Size(268, 32);
+            this.inclNotAuthorized.TabIndex = 4;
+            // 
+            // onlyNotAuthorized
+            // 
+            this.onlyNotAuthorized.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.onlyNotAuthorized.Checked = false;
+            this.onlyNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
+            this.onlyNotAuthorized.Location = new System.Drawing.Point(268, 64);
+            this.onlyNotAuthorized.Name = "onlyNotAuthorized";
+            this.onlyNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintNotAuthorizedInvoices;
+            this.onlyNotAuthorized.Size = new System.Drawing.Size(268, 32);
+            this.onlyNotAuthorized.TabIndex = 5;
+            // 
+            // showRecap
+            // 
+            this.showRecap.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.showRecap.Checked = false;
+            this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
+            this.showRecap.Location = new System.Drawing.Point(0, 96);
+            this.showRecap.Name = "showRecap";
+            this.showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.Recap;
+            this.showRecap.Size = new System.Drawing.Size(268, 32);
+            this.showRecap.TabIndex = 6;
+            // 
+            // titleOptionsControl
+            // 
+            this.titleOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+            this.titleOptionsControl.Appearance.Options.UseBackColor = true;
+            this.titleOptionsControl.AutoSize = true;
+            this.titleOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.titleOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.titleOptionsControl.Location = new System.Drawing.Point(0, 464);
+            this.titleOptionsControl.Name = "titleOptionsControl";
+            this.titleOptionsControl.PaddingBottom = 20;
+            this.titleOptionsControl.PaddingSpace = 12;
+            this.titleOptionsControl.PaddingTop = 16;
+            this.titleOptionsControl.SelectionStyle = Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
+            this.titleOptionsControl.Size = new System.Drawing.Size(537, 200);
+            this.titleOptionsControl.SubTitle = "Subtitle";
+            this.titleOptionsControl.TabIndex = 3;
+            this.titleOptionsControl.Title = "Header and footer";
+            this.titleOptionsControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // valueDateControl
+            // 
+            this.valueDateControl.Appearance.BackColor = System.Drawing.Color.White;
+            this.valueDateControl.Appearance.Options.UseBackColor = true;
+            this.valueDateControl.AutoSize = true;
+            this.valueDateControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.valueDateControl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.valueDateControl.Location = new System.Drawing.Point(0, 0);
+            this.valueDateControl.Name = "valueDateControl";
+            this.valueDateControl.PaddingBottom = 20;
+            this.valueDateControl.PaddingSpace = 12;
+            this.valueDateControl.PaddingTop = 16;
+            this.valueDateControl.Size = new System.Drawing.Size(537, 132);
+            this.valueDateControl.SubTitle = "Value date";
+            this.valueDateControl.TabIndex = 0;
+            this.valueDateControl.Title = "Value date";
+            this.valueDateControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // partyRangeControl
+            // 
+            this.partyRangeControl.Appearance.BackColor = System.Drawing.Color.White;
+            this.partyRangeControl.Appearance.Options.UseBackColor = true;
+            this.partyRangeControl.AutoSize = true;
+            this.partyRangeControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.partyRangeControl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.partyRangeControl.Location = new System.Drawing.Point(0, 132);
+            this.partyRangeControl.Name = "partyRangeControl";
+            this.partyRangeControl.PaddingBottom = 20;
+            this.partyRangeControl.PaddingSpace = 12;
+            this.partyRangeControl.PaddingTop = 16;
+            this.partyRangeControl.Size = new System.Drawing.Size(537, 132);
+            this.partyRangeControl.SubTitle = "Subtitle";
+            this.partyRangeControl.TabIndex = 1;
+            this.partyRangeControl.Title = "Party";
+            this.partyRangeControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // settingsControl
+            // 
+            this.settingsControl.Appearance.BackColor = System.Drawing.Color.White;
+            this.settingsControl.Appearance.Options.UseBackColor = true;
+            this.settingsControl.AutoSize = true;
+            this.settingsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.settingsControl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.settingsControl.Location = new System.Drawing.Point(0, 264);
+            this.settingsControl.Name = "settingsControl";
+            this.settingsControl.PaddingBottom = 20;
+            this.settingsControl.PaddingSpace = 12;
+            this.settingsControl.PaddingTop = 16;
+            this.settingsControl.SelectionStyle = Printing.ReportPreviewViews.ReportOptions.Components.Invoices.SettingsControl.SettingsSelectionStyle.WithOrderingAndAccounts;
+            this.settingsControl.Size = new System.Drawing.Size(537, 200);
+            this.settingsControl.SubTitle = "Subtitle";
+            this.settingsControl.TabIndex = 2;
+            this.settingsControl.Title = "Settings";
+            this.settingsControl.ViewStyle = Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // PayablesOpenInvoicesView
+            // 
+            this.Appearance.BackColor = System.Drawing.Color.White;
+            this.Appearance.Options.UseBackColor = true;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.Controls.Add(this.baseOptionsControl);
+            this.Controls.Add(this.titleOptionsControl);
+            this.Controls.Add(this.settingsControl);
+            this.Controls.Add(this.partyRangeControl);
+            this.Controls.Add(this.valueDateControl);
+            this.MaximumSize = new System.Drawing.Size(537, 0);
+            this.MinimumSize = new System.Drawing.Size(537, 0);
+            this.Name = "PayablesOpenInvoicesView";
+            this.Size = new System.Drawing.Size(537, 848);
+            ((System.ComponentModel.ISupportInitialize)(this.baseOptionsControl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.withFrames)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.printCurrentDate)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.inclInvoiceInPaymentRun)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.newPagePerParty)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.inclNotAuthorized)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.onlyNotAuthorized)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showRecap)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.titleOptionsControl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.valueDateControl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.partyRangeControl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.settingsControl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl baseOptionsControl;
+        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvoiceInPaymentRun;
+        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerParty;
+        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclNotAuthorized;
+        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit onlyNotAuthorized;
+        private Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl titleOptionsControl;
+        private Printing.ReportPreviewViews.ReportOptions.Components.Invoices.ValueDateControl valueDateControl;
+        private Printing.ReportPreviewViews.ReportOptions.Components.Invoices.PartyButtonEditControl partyRangeControl;
+        private Printing.ReportPreviewViews.ReportOptions.Components.Invoices.SettingsControl settingsControl;
+        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showRecap;
+    }
+}

@@ -1,0 +1,188 @@
+namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Invoices.Payables {
+    partial class PayablesPaymentJournalView {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+        private Components.SectionDateRangeControl dateRangeControl;
+        private Components.BaseOptionsControl baseOptionsControl;
+        private Components.TitleOptionsControl titleOptionsControl;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showInvoicesWithDetails;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showRecap;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent() {
+            dateRangeControl = new Components.SectionDateRangeControl();
+            baseOptionsControl = new Components.BaseOptionsControl();
+            titleOptionsControl = new Components.TitleOptionsControl();
+            withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            showInvoicesWithDetails = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            showRecap = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            ((System.ComponentModel.ISupportInitialize)dateRangeControl).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)baseOptionsControl).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)titleOptionsControl).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)withFrames).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)printCurrentDate).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)showInvoicesWithDetails).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)showRecap).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this)!.BeginInit();
+            SuspendLayout();
+            // 
+            // dateRangeControl
+            // 
+            dateRangeControl.Appearance.BackColor = System.Drawing.Color.White;
+            dateRangeControl.Appearance.Options.UseBackColor = true;
+            dateRangeControl.AutoSize = true;
+            dateRangeControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            dateRangeControl.Dock = System.Windows.Forms.DockStyle.Top;
+            dateRangeControl.Location = new System.Drawing.Point(0, 0);
+            dateRangeControl.MaximumSize = new System.Drawing.Size(537, 0);
+            dateRangeControl.MinimumSize = new System.Drawing.Size(537, 0);
+            dateRangeControl.Name = "dateRangeControl";
+            dateRangeControl.PaddingBottom = 20;
+            dateRangeControl.PaddingSpace = 12;
+            dateRangeControl.PaddingTop = 16;
+            dateRangeControl.SelectionStyle = Obbenix.Fa.Client.Views.Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFY;
+            dateRangeControl.Size = new System.Drawing.Size(537, 196);
+            dateRangeControl.SubTitle = "Subtitle";
+            dateRangeControl.TabIndex = 0;
+            dateRangeControl.Title = "Period";
+            dateRangeControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // baseOptionsControl
+            // 
+            baseOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+            baseOptionsControl.Appearance.Options.UseBackColor = true;
+            baseOptionsControl.AutoSize = true;
+            baseOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            baseOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+            baseOptionsControl.Location = new System.Drawing.Point(0, 396);
+            baseOptionsControl.MaximumSize = new System.Drawing.Size(537, 0);
+            baseOptionsControl.MinimumSize = new System.Drawing.Size(537, 0);
+            baseOptionsControl.Name = "baseOptionsControl";
+            baseOptionsControl.PaddingBottom = 0;
+            baseOptionsControl.PaddingSpace = 12;
+            baseOptionsControl.PaddingTop = 16;
+            baseOptionsControl.PanelControls.Add(withFrames);
+            baseOptionsControl.PanelControls.Add(printCurrentDate);
+            baseOptionsControl.PanelControls.Add(showInvoicesWithDetails);
+            baseOptionsControl.PanelControls.Add(showRecap);
+            baseOptionsControl.Size = new System.Drawing.Size(537, 120);
+            baseOptionsControl.SubTitle = "Subtitle";
+            baseOptionsControl.TabIndex = 2;
+            baseOptionsControl.Title = "Other report options";
+            baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // titleOptionsControl
+            // 
+            titleOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+            titleOptionsControl.Appearance.Options.UseBackColor = true;
+            titleOptionsControl.AutoSize = true;
+            titleOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            titleOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+            titleOptionsControl.Location = new System.Drawing.Point(0, 196);
+            titleOptionsControl.MaximumSize = new System.Drawing.Size(537, 0);
+            titleOptionsControl.MinimumSize = new System.Drawing.Size(537, 0);
+            titleOptionsControl.Name = "titleOptionsControl";
+            titleOptionsControl.PaddingBottom = 20;
+            titleOptionsControl.PaddingSpace = 12;
+            titleOptionsControl.PaddingTop = 16;
+            titleOptionsControl.SelectionStyle = Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
+            titleOptionsControl.Size = new System.Drawing.Size(537, 200);
+            titleOptionsControl.SubTitle = "Subtitle";
+            titleOptionsControl.TabIndex = 1;
+            titleOptionsControl.Title = "Header and footer";
+            titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // withFrames
+            // 
+            withFrames.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            withFrames.Checked = false;
+            withFrames.Dock = System.Windows.Forms.DockStyle.Top;
+            withFrames.Location = new System.Drawing.Point(0, 0);
+            withFrames.Name = "withFrames";
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.TableAndCellFrames;
+            withFrames.Size = new System.Drawing.Size(268, 32);
+            withFrames.TabIndex = 0;
+            // 
+            // printCurrentDate
+            // 
+            printCurrentDate.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            printCurrentDate.Checked = false;
+            printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
+            printCurrentDate.Location = new System.Drawing.Point(268, 0);
+            printCurrentDate.Name = "printCurrentDate";
+            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Size = new System.Drawing.Size(268, 32);
+            printCurrentDate.TabIndex = 1;
+            // 
+            // showInvoicesWithDetails
+            // 
+            showInvoicesWithDetails.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            showInvoicesWithDetails.Checked = false;
+            showInvoicesWithDetails.Dock = System.Windows.Forms.DockStyle.Top;
+            showInvoicesWithDetails.Location = new System.Drawing.Point(0, 32);
+            showInvoicesWithDetails.Name = "showInvoicesWithDetails";
+            showInvoicesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.RecapWithInvoiceDetails;
+            showInvoicesWithDetails.Size = new System.Drawing.Size(268, 32);
+            showInvoicesWithDetails.TabIndex = 2;
+            // 
+            // showRecap
+            // 
+            showRecap.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            showRecap.Checked = false;
+            showRecap.Dock = System.Windows.Forms.DockStyle.Top;
+            showRecap.Location = new System.Drawing.Point(268, 32);
+            showRecap.Name = "showRecap";
+            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintRecapOnFirstPage;
+            showRecap.Size = new System.Drawing.Size(268, 32);
+            showRecap.TabIndex = 3;
+            // 
+            // PayablesPaymentJournalView
+            // 
+            Appearance.BackColor = System.Drawing.Color.White;
+            Appearance.Options.UseBackColor = true;
+            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            Controls.Add(baseOptionsControl);
+            Controls.Add(titleOptionsControl);
+            Controls.Add(dateRangeControl);
+            MaximumSize = new System.Drawing.Size(537, 0);
+            MinimumSize = new System.Drawing.Size(537, 0);
+            Name = "PayablesPaymentJournalView";
+            Size = new System.Drawing.Size(537, 516);
+            ((System.ComponentModel.ISupportInitialize)dateRangeControl).EndInit();
+            ((System.ComponentModel.ISupportInitialize)baseOptionsControl).EndInit();
+            ((System.ComponentModel.ISupportInitialize)titleOptionsControl).EndInit();
+            ((System.ComponentModel.ISupportInitialize)withFrames).EndInit();
+            ((System.ComponentModel.ISupportInitialize)printCurrentDate).EndInit();
+            ((System.ComponentModel.ISupportInitialize)showInvoicesWithDetails).EndInit();
+            ((System.ComponentModel.ISupportInitialize)showRecap).EndInit();
+            ((System.ComponentModel.ISupportInitialize)this)!.EndInit();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        #endregion
+    }
+}

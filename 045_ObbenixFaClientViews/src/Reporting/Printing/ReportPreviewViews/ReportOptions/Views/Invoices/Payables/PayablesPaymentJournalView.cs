@@ -1,0 +1,31 @@
+using System.Reactive.Disposables;
+using DevExpress.XtraEditors.Controls;
+using ReactiveUI;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoices.Payables;
+using Obbenix.Fa.Client.Framework.Presentation.Wpf.Controls;
+using Obbenix.Fa.Client.Views.Common.Controls;
+using Obbenix.Fa.Client.Views.Core.Base.WindowsForms.Reporting.Bases.ReportOptions.InvoiceReportOptions;
+using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Views;
+
+namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Invoices.Payables;
+
+public partial class PayablesPaymentJournalView : PayablesPaymentJournalViewBase, IViewFor<PayablesPaymentJournalViewModel> {
+	public PayablesPaymentJournalView() {
+		InitializeComponent();
+	}
+
+	/// <summary>
+	/// Runs on every activation. Bindings are added to disposables so they are released on
+	/// deactivation and not stacked on the next activation.
+	/// </summary>
+	protected override void OnWhenActivated(CompositeDisposable disposables) {
+		// Throws before anything is bound when no view model is assigned, so no control is left
+		// half bound.
+		ArgumentNullException.ThrowIfNull(ViewModel);
+		baseOptionsControl.Bind(vm, disposables);
+		titleOptionsControl.Bind(ViewModel, disposables);
+		dateRangeControl.AssignDateRange(ViewModel.DateRange, disposables);
+		base.OnWhenActivated(disposables);
+	}
+}

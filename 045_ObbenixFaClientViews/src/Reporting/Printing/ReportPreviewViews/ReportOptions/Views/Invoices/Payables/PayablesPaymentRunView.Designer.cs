@@ -1,0 +1,186 @@
+namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Invoices.Payables {
+    partial class PayablesPaymentRunView {
+        private System.ComponentModel.IContainer components = null;
+
+        private Components.BaseOptionsControl baseOptionsControl;
+        private Components.TitleOptionsControl titleOptionsControl;
+        private Components.Invoices.PaymentRunButtonEditControl paymentRunControl;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showRecap;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerPaymentRun;
+
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent() {
+            baseOptionsControl = new Components.BaseOptionsControl();
+            titleOptionsControl = new Components.TitleOptionsControl();
+            paymentRunControl = new Components.Invoices.PaymentRunButtonEditControl();
+            withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            showRecap = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            newPagePerPaymentRun = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            ((System.ComponentModel.ISupportInitialize)baseOptionsControl).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)titleOptionsControl).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)paymentRunControl).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)withFrames).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)printCurrentDate).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)showRecap).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)newPagePerPaymentRun).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this)!.BeginInit();
+            SuspendLayout();
+            // 
+            // baseOptionsControl
+            // 
+            baseOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+            baseOptionsControl.Appearance.Options.UseBackColor = true;
+            baseOptionsControl.AutoSize = true;
+            baseOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            baseOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+            baseOptionsControl.Location = new System.Drawing.Point(0, 332);
+            baseOptionsControl.MaximumSize = new System.Drawing.Size(537, 0);
+            baseOptionsControl.MinimumSize = new System.Drawing.Size(537, 0);
+            baseOptionsControl.Name = "baseOptionsControl";
+            baseOptionsControl.PaddingBottom = 0;
+            baseOptionsControl.PaddingSpace = 12;
+            baseOptionsControl.PaddingTop = 16;
+            baseOptionsControl.PanelControls.Add(withFrames);
+            baseOptionsControl.PanelControls.Add(printCurrentDate);
+            baseOptionsControl.PanelControls.Add(showRecap);
+            baseOptionsControl.PanelControls.Add(newPagePerPaymentRun);
+            baseOptionsControl.Size = new System.Drawing.Size(537, 120);
+            baseOptionsControl.SubTitle = "Subtitle";
+            baseOptionsControl.TabIndex = 2;
+            baseOptionsControl.Title = "Other report options";
+            baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // titleOptionsControl
+            // 
+            titleOptionsControl.Appearance.BackColor = System.Drawing.Color.White;
+            titleOptionsControl.Appearance.Options.UseBackColor = true;
+            titleOptionsControl.AutoSize = true;
+            titleOptionsControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            titleOptionsControl.Dock = System.Windows.Forms.DockStyle.Top;
+            titleOptionsControl.Location = new System.Drawing.Point(0, 132);
+            titleOptionsControl.MaximumSize = new System.Drawing.Size(537, 0);
+            titleOptionsControl.MinimumSize = new System.Drawing.Size(537, 0);
+            titleOptionsControl.Name = "titleOptionsControl";
+            titleOptionsControl.PaddingBottom = 20;
+            titleOptionsControl.PaddingSpace = 12;
+            titleOptionsControl.PaddingTop = 16;
+            titleOptionsControl.SelectionStyle = Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
+            titleOptionsControl.Size = new System.Drawing.Size(537, 200);
+            titleOptionsControl.SubTitle = "Subtitle";
+            titleOptionsControl.TabIndex = 1;
+            titleOptionsControl.Title = "Header and footer";
+            titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // paymentRunControl
+            // 
+            paymentRunControl.Appearance.BackColor = System.Drawing.Color.White;
+            paymentRunControl.Appearance.Options.UseBackColor = true;
+            paymentRunControl.AutoSize = true;
+            paymentRunControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            paymentRunControl.Dock = System.Windows.Forms.DockStyle.Top;
+            paymentRunControl.Location = new System.Drawing.Point(0, 0);
+            paymentRunControl.MaximumSize = new System.Drawing.Size(537, 0);
+            paymentRunControl.MinimumSize = new System.Drawing.Size(537, 0);
+            paymentRunControl.Name = "paymentRunControl";
+            paymentRunControl.PaddingBottom = 20;
+            paymentRunControl.PaddingSpace = 12;
+            paymentRunControl.PaddingTop = 16;
+            paymentRunControl.Size = new System.Drawing.Size(537, 132);
+            paymentRunControl.SubTitle = "Payment run";
+            paymentRunControl.TabIndex = 0;
+            paymentRunControl.Title = "Payment run";
+            paymentRunControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            // 
+            // withFrames
+            // 
+            withFrames.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            withFrames.Checked = false;
+            withFrames.Dock = System.Windows.Forms.DockStyle.Top;
+            withFrames.Location = new System.Drawing.Point(0, 0);
+            withFrames.Name = "withFrames";
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.TableAndCellFrames;
+            withFrames.Size = new System.Drawing.Size(268, 32);
+            withFrames.TabIndex = 0;
+            // 
+            // printCurrentDate
+            // 
+            printCurrentDate.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            printCurrentDate.Checked = false;
+            printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
+            printCurrentDate.Location = new System.Drawing.Point(268, 0);
+            printCurrentDate.Name = "printCurrentDate";
+            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Size = new System.Drawing.Size(268, 32);
+            printCurrentDate.TabIndex = 1;
+            // 
+            // showRecap
+            // 
+            showRecap.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            showRecap.Checked = false;
+            showRecap.Dock = System.Windows.Forms.DockStyle.Top;
+            showRecap.Location = new System.Drawing.Point(0, 32);
+            showRecap.Name = "showRecap";
+            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintRecapOnFirstPage;
+            showRecap.Size = new System.Drawing.Size(268, 32);
+            showRecap.TabIndex = 2;
+            // 
+            // newPagePerPaymentRun
+            // 
+            newPagePerPaymentRun.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            newPagePerPaymentRun.Checked = false;
+            newPagePerPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
+            newPagePerPaymentRun.Location = new System.Drawing.Point(268, 32);
+            newPagePerPaymentRun.Name = "newPagePerPaymentRun";
+            newPagePerPaymentRun.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerPaymentRun;
+            newPagePerPaymentRun.Size = new System.Drawing.Size(268, 32);
+            newPagePerPaymentRun.TabIndex = 3;
+            // 
+            // PayablesPaymentRunView
+            // 
+            Appearance.BackColor = System.Drawing.Color.White;
+            Appearance.Options.UseBackColor = true;
+            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            Controls.Add(baseOptionsControl);
+            Controls.Add(titleOptionsControl);
+            Controls.Add(paymentRunControl);
+            MaximumSize = new System.Drawing.Size(537, 0);
+            MinimumSize = new System.Drawing.Size(537, 0);
+            Name = "PayablesPaymentRunView";
+            Size = new System.Drawing.Size(537, 452);
+            ((System.ComponentModel.ISupportInitialize)baseOptionsControl).EndInit();
+            ((System.ComponentModel.ISupportInitialize)titleOptionsControl).EndInit();
+            ((System.ComponentModel.ISupportInitialize)paymentRunControl).EndInit();
+            ((System.ComponentModel.ISupportInitialize)withFrames).EndInit();
+            ((System.ComponentModel.ISupportInitialize)printCurrentDate).EndInit();
+            ((System.ComponentModel.ISupportInitialize)showRecap).EndInit();
+            ((System.ComponentModel.ISupportInitialize)newPagePerPaymentRun).EndInit();
+            ((System.ComponentModel.ISupportInitialize)this)!.EndInit();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        #endregion
+    }
+}

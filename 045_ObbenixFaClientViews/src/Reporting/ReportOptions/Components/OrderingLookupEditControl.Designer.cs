@@ -1,0 +1,6 @@
+namespace Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components;
+
+partial class OrderingLookupEditControl {
+    private void InitializeComponent() {
+    }
+}

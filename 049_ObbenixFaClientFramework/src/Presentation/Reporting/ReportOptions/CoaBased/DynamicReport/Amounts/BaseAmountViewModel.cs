@@ -1,0 +1,94 @@
+using Obbenix.Fa.Client.Framework.Framework.Messages;
+using Obbenix.Fa.Shared.Utilities.DateJokers;
+
+namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;
+
+public abstract partial class BaseAmountViewModel : InitializedViewModel, IDialogViewModel
+{
+    [Reactive] public LocalizedString BalanceTitle { get; set; }
+    [Reactive] public LocalizedString PLTitle { get; set; }
+    [Reactive] public bool InclCompare { get; set; }
+    public ReactiveCommand<Unit, bool> OkCommand { get; }
+    public ReactiveCommand<Unit, bool> CancelCommand { get; }
+    public string Description { get; protected set; }
+    public PeriodDynamicViewModel Period { get; }
+    public string? DatesDescription { get; private set; }
+
+    protected abstract void OnAddOptionNamePrefixes(List<string> namePrefixes);
+    public abstract ColumnType Type { get; }
+    
+    protected virtual void InitOptions()
+    {
+    }
+
+    protected abstract void OnAssignOptions(DynamicOptionsViewModel options, int index);
+
+    protected abstract void OnApply(DynamicOptionsViewModel options, int index);
+
+    protected void RefreshDescription() => Description = GetDescription();
+    protected abstract string GetDescription();
+
+    /// <summary>
+    /// Lists the option name prefixes a column owns, shared ones first, then those added by the
+    /// subclass; each is combined with the column index.
+    /// </summary>
+    public IReadOnlyCollection<string> GetOptionNamePrefixes()
+    {
+        var result = new List<string>
+        {
+            "columnType",
+            "fiscalYearFID", "dateFromJoker", "dateUntilJoker",
+            "columnBalanceTitle", "columnPLTitle",
+            "columnInclCompare"
+        };
+        
+        OnAddOptionNamePrefixes(result);
+
+        return result;
+    }
+
+    protected bool Close()
+    {
+        this.SendMessage(new CloseMessage(ViewModelId));
+        return false;
+    }
+
+    /// <summary>
+    /// Picks the fiscal year whose start and end years match the parsed placeholders, resolved
+    /// against the tenant's current fiscal year.
+    /// </summary>
+    public void SetYear(string? jokerFrom, string? jockerUntil)
+    {
+        var dateFrom = DateJokerHelper.Parse(jokerFrom, Period.CurrentTenantFiscalYear.DateFrom,
+            Period.CurrentTenantFiscalYear.DateUntil).Date;
+        var dateUntil = DateJokerHelper.Parse(jockerUntil, Period.CurrentTenantFiscalYear.DateFrom,
+            Period.CurrentTenantFiscalYear.DateUntil).Date;
+
+        var year = Period.Years.FirstOrDefault(x => x.DateFrom.Year == dateFrom.Year && x.DateUntil.Year == dateUntil.Year);
+
+        if (year is null)
+        {
+            // With no match, a period ending after the last known year uses the last year;
+            // anything else falls back to the first year.
+            if (dateUntil.Year > Period.Years.Last().DateUntil.Year)
+            {
+                year = Period.Years.Last();
+            }
+            else
+            {
+                year = Period.Years.First();                
+            }
+        }
+
+        Period.CurrentYear = year;
+        
+        // A three-part start placeholder whose third part equals a known year's start date marks
+        // the year as fixed rather than relative.
+        var splittedValues = jokerFrom.Split(DateJokerHelper.JockerSplitters);
+        
+        if (splittedValues.Count() == 3 && Period.Years.FirstOrDefault(x=> x.DateFrom.ToString() == splittedValues[2]) != null)
+        {                
+            Period.StaticYear = true;
+        }
+    }
+}

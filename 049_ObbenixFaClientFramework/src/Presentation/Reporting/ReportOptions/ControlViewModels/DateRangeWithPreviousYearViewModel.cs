@@ -1,0 +1,112 @@
+using ReactiveUI;
+using ReactiveUI.Fody.Helpers;
+using System.ComponentModel.DataAnnotations;
+using Obbenix.Fa.Client.Framework.Framework.Context;
+using Obbenix.Fa.Client.Framework.Presentation.Common;
+using Obbenix.Fa.Client.Framework.Presentation.Common.Validations;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
+using DeepL;
+using Obbenix.Fa.Shared.Dto.Reporting.Desktop.Interfaces;
+using System.Reactive;
+using Obbenix.Fa.Shared.Utilities.DateJokers;
+
+namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
+
+/// <summary>
+/// Represents the view model for a date range with previous year support, including validation, fiscal year
+/// management, and range selection commands.
+/// </summary>
+/// <remarks>DateRangeWithPreviousYearViewModel extends the functionality of DateRangeViewModel by incorporating
+/// previous fiscal year date ranges. It manages validation for both current and previous fiscal year periods, computes
+/// appropriate minimum and maximum dates, and provides commands for restoring and resetting date values. This view model
+/// is suitable for scenarios where users need to select a date range that spans or compares the current and previous
+/// fiscal years, ensuring that all date selections remain valid within fiscal year boundaries.</remarks>
+public class DateRangeWithPreviousYearViewModel
+    : DateRangeViewModel
+{
+    private readonly ObservableAsPropertyHelper<FiscalYear> _previousFiscalYear;
+    private readonly ObservableAsPropertyHelper<DateTime> _prevDateFrom;
+    private readonly ObservableAsPropertyHelper<DateTime> _prevDateUntil;
+    private readonly ObservableAsPropertyHelper<bool> _prevYearEnabled;
+
+    /// <summary>
+    /// Gets the command that resets the values for dates of the previous year to their default state.
+    /// </summary>
+    /// <remarks>Use this command to quickly revert any changes made to the previous year's dates, restoring
+    /// them to the boundaries of the previous fiscal year. The command can be bound to UI controls such as
+    /// buttons or menu items to trigger the reset operation when needed.</remarks>
+    public ReactiveCommand<Unit, Unit> ResetPreviousYearDatesCommand { get; }
+    /// <summary>
+    /// Gets the earliest date allowed for the previous year, used to constrain date selection.
+    /// </summary>
+    [Reactive]
+    public DateTime MinimumPreviousYearDate { get; private set; }
+    /// <summary>
+    /// Gets the maximum date allowed for the previous year, used to constrain date selection.
+    /// </summary>
+    [Reactive]
+    public DateTime MaximumPreviousYearDate { get; private set; }
+    /// <summary>
+    /// Gets the validation view model for the previous year's data.
+    /// </summary>
+    public ValidationViewModel ValidationPreviousYear { get; }
+    /// <summary>
+    /// Gets the fiscal year immediately preceding the current fiscal year.
+    /// </summary>
+    public FiscalYear PreviousFiscalYear => _previousFiscalYear.Value;
+    /// <summary>
+    /// Gets the selected start date for the previous year.
+    /// </summary>
+    public DateTime PreviousDateFrom => _prevDateFrom.Value;
+    /// <summary>
+    /// Gets the selected end date for the previous year.
+    /// </summary>
+    public DateTime PreviousDateUntil => _prevDateUntil.Value;
+    /// <summary>
+    /// Gets a value indicating whether a previous fiscal year is available.
+    /// </summary>
+    public bool PreviousFiscalYearEnabled => _prevYearEnabled.Value;
+
+    /// <summary>
+    /// Gets the option name used to specify the starting date for the previous year in the date range selection
+    /// interface.
+    /// </summary>
+    public string DatePreviousYearFromOptionName { get; }
+
+    /// <summary>
+    /// Gets the option name associated with the previous year's end date.
+    /// </summary>
+    public string DatePreviousYearUntilOptionName { get; }
+
+    /// <summary>
+    /// Returns the comparison bounds. For a current year starting 2024-01-01 with no previous
+    /// fiscal year, the result is 2023-01-01 to 2023-12-31.
+    /// </summary>
+    private static (DateTime, DateTime) PreviousRange(FiscalYear previous, FiscalYear current)
+    {
+        // prefer the previous fiscal year when it is available
+        if(previous != FiscalYear.None)
+            return (previous.DateFrom, previous.DateUntil);
+
+        // fallback when there is no current fiscal year or going back one year
+        // would fall below DateTime.MinValue
+        if(current == FiscalYear.None || current.DateFrom < DateTime.MinValue.AddYears(1))
+            return (current.DateFrom, current.DateUntil);
+
+        // default: the year right before the current fiscal year
+        return (current.DateFrom.AddYears(-1), current.DateFrom.AddDays(-1));
+    }
+
+    /// <summary>
+    /// Writes the same day and month into the previous fiscal year's years, so "2nd Quarter" maps
+    /// to 1 Apr–30 Jun of that year.
+    /// </summary>
+    protected override void OnRangeSelected(RangeMask range)
+    {
+        base.OnRangeSelected(range);
+        // The year is the previous fiscal year's start year. new DateTime throws if the day does
+        // not exist in that year.
+        ReportOptions[DatePreviousYearFromOptionName] = new DateTime(PreviousFiscalYear.DateFrom.Year, range.DayMonthFrom.Month, range.DayMonthFrom.Day);
+        ReportOptions[DatePreviousYearUntilOptionName] = new DateTime(PreviousFiscalYear.DateUntil.Year, range.DayMonthUntil.Month, range.DayMonthUntil.Day);
+    }
+}

@@ -1,0 +1,16 @@
+#nullable enable
+
+using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Base;
+
+namespace Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Invoices.Payables;
+
+/// <summary>
+/// Adds nothing to PaymentRun; the override only calls the base reset.
+/// </summary>
+internal class PayablesPaymentRun : PaymentRun
+{
+    protected override void OnReset(PresetsContext presetsContext)
+    {
+        base.OnReset(presetsContext);
+    }
+}

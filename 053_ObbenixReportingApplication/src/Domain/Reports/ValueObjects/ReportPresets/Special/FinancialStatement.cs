@@ -1,0 +1,20 @@
+using Obbenix.Fa.BuildingBlocks.Presets;
+using Obbenix.Reporting.Application.Domain.Presets.DateLabels;
+using Obbenix.Reporting.Application.Domain.Reports.Assets.Lookups;
+using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Base;
+using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Coas;
+using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Labels;
+
+
+namespace Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Special;
+
+/// <summary>
+/// Adds nothing to the reset done by BaseCoaReportPresets.
+/// </summary>
+internal class FinancialStatement : BaseCoaReportPresets
+{
+    protected override void OnReset(PresetsContext presetsContext)
+    {
+        base.OnReset(presetsContext);
+    }
+}

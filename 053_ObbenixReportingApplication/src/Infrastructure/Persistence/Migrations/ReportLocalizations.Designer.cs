@@ -1,0 +1,215 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
+
+#nullable disable
+
+namespace Obbenix.Reporting.Application.Infrastructure.Persistence.Migrations;
+
+[DbContext(typeof(ReportingDbContext))]
+[Migration("20230420022710_ReportLocalizations")]
+public partial class ReportLocalizations
+{
+    protected override void BuildTargetModel(ModelBuilder modelBuilder)
+    {
+#pragma warning disable 612, 618
+        modelBuilder
+            .HasAnnotation("ProductVersion", "7.0.3")
+            .HasAnnotation("Relational:MaxIdentifierLength", 128);
+
+        SqlServerModelBuilderExtensions.UseIdentityColumns(modelBuilder);
+
+        modelBuilder.Entity("Obbenix.Reporting.Application.Domain.Favorites.UserFavoritesItem", b =>
+        {
+            b.Property<string>("UserId")
+                .HasColumnType("nvarchar(450)")
+                .HasColumnName("userId");
+
+            b.Property<Guid>("NodeId")
+                .HasColumnType("uniqueidentifier")
+                .HasColumnName("nodeId");
+
+            b.HasKey("UserId", "NodeId");
+
+            b.ToTable("UserFavoritesItems", "reporting");
+        });
+
+        modelBuilder.Entity("Obbenix.Reporting.Application.Domain.Reports.Report", b =>
+        {
+            b.Property<Guid>("Id")
+                .HasColumnType("uniqueidentifier")
+                .HasColumnName("id");
+
+            b.Property<int>("_reportType")
+                .HasColumnType("int")
+                .HasColumnName("reportType");
+
+            b.Property<int>("_visibilityType")
+                .HasColumnType("int")
+                .HasColumnName("visibilityType");
+
+            b.HasKey("Id");
+
+            b.ToTable("Reports", "reporting");
+        });
+
+        modelBuilder.Entity("Obbenix.Reporting.Application.Domain.Reports.ReportBody", b =>
+        {
+            b.Property<Guid>("ReportId")
+                .HasColumnType("uniqueidentifier")
+                .HasColumnName("ReportId");
+
+            b.Property<byte[]>("_data")
+                .IsRequired()
+                .HasColumnType("varbinary(max)")
+                .HasColumnName("Data");
+
+            b.HasKey("ReportId");
+
+            b.ToTable("ReportBody", "reporting");
+        });
+
+        modelBuilder.Entity("Obbenix.Reporting.Application.Domain.Reports.ReportLocalizationStringValue", b =>
+        {
+            b.Property<string>("Id")
+                .HasColumnType("nvarchar(450)")
+                .HasColumnName("ReportLocalizationStringId");
+
+            b.Property<string>("_deValue")
+                .IsRequired()
+                .HasColumnType("nvarchar(max)")
+                .HasColumnName("DeValue");
+
+            b.Property<string>("_enValue")
+                .IsRequired()
+                .HasColumnType("nvarchar(max)")
+                .HasColumnName("EnValue");
+
+            b.Property<string>("_frValue")
+                .IsRequired()
+                .HasColumnType("nvarchar(max)")
+                .HasColumnName("FrValue");
+
+            b.Property<string>("_itValue")
+                .IsRequired()
+                .HasColumnType("nvarchar(max)")
+                .HasColumnName("ItValue");
+
+            b.HasKey("Id");
+
+            b.ToTable("ReportLocalizationStringValue", "reporting");
+        });
+
+        modelBuilder.Entity("Obbenix.Reporting.Application.Domain.TreeNodes.TreeNode", b =>
+        {
+            b.Property<Guid>("Id")
+                .HasColumnType("uniqueidentifier")
+                .HasColumnName("id");
+
+            b.Property<int>("ChildrenCount")
+                .HasColumnType("int");
+
+            b.Property<Guid>("ParentId")
+                .HasColumnType("uniqueidentifier")
+                .HasColumnName("parentId");
+
+            b.Property<int>("_groupType")
+                .HasColumnType("int")
+                .HasColumnName("groupType");
+
+            b.Property<int>("_treeType")
+                .HasColumnType("int")
+                .HasColumnName("treeType");
+
+            b.Property<int>("_type")
+                .HasColumnType("int")
+                .HasColumnName("type");
+
+            b.HasKey("Id");
+
+            b.ToTable("TreeNodes", "reporting");
+        });
+
+        modelBuilder.Entity("Obbenix.Reporting.Application.Domain.Reports.Report", b =>
+        {
+            b.OwnsMany("Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportLocalizationStringId", "_localizations", b1 =>
+            {
+                b1.Property<Guid>("ReportId")
+                    .HasColumnType("uniqueidentifier");
+
+                b1.Property<string>("Value")
+                    .HasColumnType("nvarchar(450)")
+                    .HasColumnName("ReportLocalizationStringId");
+
+                b1.HasKey("ReportId", "Value");
+
+                b1.ToTable("ReportLocalizations", "reporting");
+
+                b1.WithOwner()
+                    .HasForeignKey("ReportId");
+            });
+
+            b.OwnsMany("Obbenix.Reporting.Application.Domain.Reports.ValueObjects.TenantId", "_visibleForTenantList", b1 =>
+            {
+                b1.Property<Guid>("ReportId")
+                    .HasColumnType("uniqueidentifier");
+
+                b1.Property<Guid>("Value")
+                    .HasColumnType("uniqueidentifier")
+                    .HasColumnName("TenantId");
+
+                b1.HasKey("ReportId", "Value");
+
+                b1.ToTable("ReportTenants", "reporting");
+
+                b1.WithOwner()
+                    .HasForeignKey("ReportId");
+            });
+
+            b.Navigation("_localizations");
+
+            b.Navigation("_visibleForTenantList");
+        });
+
+        modelBuilder.Entity("Obbenix.Reporting.Application.Domain.TreeNodes.TreeNode", b =>
+        {
+            b.OwnsOne("Obbenix.Reporting.Application.Common.Localization.LocalizedString", "_name", b1 =>
+            {
+                b1.Property<Guid>("NodeId")
+                    .HasColumnType("uniqueidentifier");
+
+                b1.Property<string>("DeValue")
+                    .IsRequired()
+                    .HasColumnType("nvarchar(max)")
+                    .HasColumnName("DeValue");
+
+                b1.Property<string>("EnValue")
+                    .IsRequired()
+                    .HasColumnType("nvarchar(max)")
+                    .HasColumnName("EnValue");
+
+                b1.Property<string>("FrValue")
+                    .IsRequired()
+                    .HasColumnType("nvarchar(max)")
+                    .HasColumnName("FrValue");
+
+                b1.Property<string>("ItValue")
+                    .IsRequired()
+                    .HasColumnType("nvarchar(max)")
+                    .HasColumnName("ItValue");
+
+                b1.HasKey("NodeId");
+
+                b1.ToTable("NodeNames", "reporting");
+
+                b1.WithOwner()
+                    .HasForeignKey("NodeId");
+            });
+
+            b.Navigation("_name");
+        });
+#pragma warning restore 612, 618
+    }
+}

@@ -1,0 +1,62 @@
+namespace NorteNix.Models
+{
+    using System;
+    
+    /// <summary>
+    /// Row of a payables invoice list, mirroring the receivables row but adding authorizerName and
+    /// dropping lastReminderDate.
+    /// </summary>
+    public class PayablesInvoiceDataView
+    {
+        public Guid invoiceID { get; set; }
+        public int personRoleFID { get; set; }
+        public int inPaymentRunNum { get; set; }
+        public int reminderLevel { get; set; }
+        public string payslipCode { get; set; }
+        public bool noReminders { get; set; }
+        public bool isAuthorized { get; set; }
+        public int currencyFID { get; set; }
+        public decimal notConfirmedBalance { get; set; }
+        public decimal notConfirmedBalanceFC { get; set; }
+        public int currentReminder { get; set; }
+        public string bankName { get; set; }
+        public string bankAccountName { get; set; }
+        public bool isOpen { get; set; }
+        public int invoiceNum { get; set; }
+        public string freeInvoiceNum { get; set; }
+        public string partyShortName { get; set; }
+        public int partyNum { get; set; }
+        public DateTime invoiceDate { get; set; }
+        public DateTime dueDate { get; set; }
+        public string payTermCode { get; set; }
+        public string accountCode { get; set; }
+        public string text { get; set; }
+        public decimal totalAmount { get; set; }
+        public decimal balance { get; set; }
+        public string currencyCode { get; set; }
+        public decimal totalAmountFC { get; set; }
+        public decimal balanceFC { get; set; }
+        public decimal exchangeRate { get; set; }
+        public DateTime modifyDate { get; set; }
+        public string userName { get; set; }
+        public int docNum { get; set; }
+        public int partyFID { get; set; }
+        /// <summary>
+        /// Payables carry who authorised the invoice, matching Invoice.authorizerFID.
+        /// </summary>
+        public string authorizerName { get; set; }
+        public string freePartyNum { get; set; }
+        public string barCode { get; set; }
+        public string partyName { get; set; }
+        /// <summary>
+        /// Deleted invoices can appear here too, so exclude them from totals.
+        /// </summary>
+        public bool isDeleted { get; set; }
+        public string partyCity { get; set; }
+        /// <summary>
+        /// With no payment set, this field holds DateTime.MinValue, since it is not nullable.
+        /// </summary>
+        public DateTime inPaymentDate { get; set; }
+        public bool hasDocument { get; set; }
+    }
+}

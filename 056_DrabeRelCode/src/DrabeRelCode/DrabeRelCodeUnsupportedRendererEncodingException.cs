@@ -1,0 +1,19 @@
+namespace DrabeRelCode
+{
+    public class DrabeRelCodeUnsupportedRendererEncodingException : DrabeRelCodeEncodingException
+    {
+        internal DrabeRelCodeUnsupportedRendererEncodingException()
+        {
+        }
+
+        internal DrabeRelCodeUnsupportedRendererEncodingException(string message)
+            : base(message)
+        {
+        }
+
+        internal DrabeRelCodeUnsupportedRendererEncodingException(string message, DrabeRelCodeEncodingException innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+namespace DrabeRelCode.Extensions
+{
+    static class FileSystemUtils
+    {
+        public static string BaseDirectory
+        {
+            get
+            {
+                return AppDomain.CurrentDomain.BaseDirectory;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DrabeRelCode.Extensions
+{
+    using System;
+
+    sealed class shyfwv : Exception
+    {
+        public shyfwv(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DrabeRelCode.Extensions
+{
+    using System;
+
+    sealed class shyfwt : Exception
+    {
+        public shyfwt(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+#pragma warning disable
+
+namespace DrabeRelCode.Extensions
+{
+    sealed class PaddingHelper
+    {
+        private PaddingHelper()
+        {
+        }
+    }
+}

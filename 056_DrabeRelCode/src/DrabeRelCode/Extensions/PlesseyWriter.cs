@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using ZXing;
+
+namespace DrabeRelCode.Extensions
+{
+    /// <summary>
+    /// Writer for <see cref="BarcodeFormat.PLESSEY"/>
+    /// </summary>
+    internal sealed class PlesseyWriter : OneDimensionalCodeWriter
+    {
+        private const String ALPHABET_STRING = "0123456789ABCDEF";
+        private static readonly Int32[] START_PATTERN;
+        private static readonly Int32[] TERMINATION_PATTERN;
+        private static readonly Int32[] END_PATTERN;
+        private static readonly Int32[][] NUMBER_PATTERNS;
+        private static readonly byte[] CRC_GRID;
+        private static readonly Int32[] CRC0_PATTERN;
+        private static readonly Int32[] CRC1_PATTERN;
+        private static readonly IList<BarcodeFormat> SUPPORTED_WRITE_FORMATS;
+
+        protected override IList<BarcodeFormat> SupportedWriteFormats
+        {
+            get
+            {
+                return SUPPORTED_WRITE_FORMATS;
+            }
+        }
+
+        public override bool[] Encode(String contents)
+        {
+            var length = contents.Length;
+            for (Int32 i = 0; i < length; i++)
+            {
+                Int32 index = ALPHABET_STRING.IndexOf(contents[i]);
+                if (index < 0)
+                {
+                    throw new ArgumentException("" + contents[i] + "");
+                }
+            }
+
+            var codeWidth = 200 + length * 100 + 200 + 25 + 100 + 100;
+            var output = new bool[codeWidth];
+            var crcBuffer = new byte[4 * length + 8];
+            var crcPos = 0;
+            var pos = 100;
+            pos += AppendPattern(output, pos, START_PATTERN, true);
+
+            for (Int32 i = 0; i < length; i++)
+            {
+                Int32 index = ALPHABET_STRING.IndexOf(contents[i]);
+                Int32[] pattern = NUMBER_PATTERNS[index];
+                pos += AppendPattern(output, pos, pattern, true);
+                crcBuffer[crcPos++] = (byte)(index & 1);
+                crcBuffer[crcPos++] = (byte)((index >> 1) & 1);
+                crcBuffer[crcPos++] = (byte)((index >> 2) & 1);
+                crcBuffer[crcPos++] = (byte)((index >> 3) & 1);
+            }
+
+            for (Int32 i = 0; i < 4 * length; i++)
+            {
+                if (crcBuffer[i] != 0)
+                {
+                    for (Int32 j = 0; j < 9; j++)
+                    {
+                        crcBuffer[i + j] ^= CRC_GRID[j];
+                    }
+                }
+            }
+
+            for (Int32 i = 0; i < 8; i++)
+            {
+                switch (crcBuffer[length * 4 + i])
+                {
+                    case 0:
+                        pos += AppendPattern(output, pos, CRC0_PATTERN, true);
+                        break;
+                    case 1:
+                        pos += AppendPattern(output, pos, CRC1_PATTERN, true);
+                        break;
+                }
+            }
+
+            pos += AppendPattern(output, pos, TERMINATION_PATTERN, true);
+            AppendPattern(output, pos, END_PATTERN, false);
+            return output;
+        }
+    }
+}

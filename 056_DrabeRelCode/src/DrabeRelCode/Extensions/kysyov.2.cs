@@ -1,0 +1,6 @@
+namespace DrabeRelCode.Extensions
+{
+    internal sealed partial class kysyov : kysyoj
+    {
+    }
+}

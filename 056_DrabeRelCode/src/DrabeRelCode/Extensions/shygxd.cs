@@ -1,0 +1,9 @@
+namespace DrabeRelCode.Extensions
+{
+    internal abstract class shygxd
+    {
+        protected shygxd()
+        {
+        }
+    }
+}

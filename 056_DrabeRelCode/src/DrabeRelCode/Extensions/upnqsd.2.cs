@@ -1,0 +1,9 @@
+namespace DrabeRelCode.Extensions
+{
+    sealed partial class upnqsd
+    {
+        public void nxnptw()
+        {
+        }
+    }
+}

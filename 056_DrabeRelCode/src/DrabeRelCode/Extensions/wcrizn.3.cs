@@ -1,0 +1,5 @@
+namespace DrabeRelCode.Extensions
+{
+	internal sealed partial class wcrizn {
+	}
+}

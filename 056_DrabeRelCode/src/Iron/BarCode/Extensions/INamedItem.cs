@@ -1,0 +1,7 @@
+namespace Iron.BarCode.Extensions
+{
+    internal interface INamedItem
+    {
+        string Name { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Iron.BarCode.Extensions
+{
+    internal enum SaveMode : int
+    {
+        Full = 0,
+        Incremental = 1
+    }
+}

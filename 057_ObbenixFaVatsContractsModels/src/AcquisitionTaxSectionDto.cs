@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Obbenix.Fa.Shared.Dto;
+
+namespace Obbenix.Fa.Vats.Contracts.Models;
+
+/// <summary>
+/// Acquisition tax section, same shape as the sales tax section. Record equality compares
+/// VatAmounts by reference.
+/// </summary>
+public record AcquisitionTaxSectionDto(
+    string Name,
+    string TotalCaption,
+    Obbenix.Fa.Shared.Dto.Amounts TotalAmounts,
+    IReadOnlyList<VatSummary> VatAmounts,
+    bool HasHighlightedErrors,
+    bool HasHighlightedWarnings);

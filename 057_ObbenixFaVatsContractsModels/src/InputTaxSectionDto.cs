@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Obbenix.Fa.Shared.Dto;
+
+namespace Obbenix.Fa.Vats.Contracts.Models;
+
+/// <summary>
+/// Input tax section; the four subgroups split input tax into cost categories, with
+/// NoCategorySection holding whatever fits no named category.
+/// </summary>
+public record InputTaxSectionDto(
+    string Name,
+    string TotalCaption,
+    Obbenix.Fa.Shared.Dto.Amounts TotalAmounts,
+    IReadOnlyList<VatSummary> VatAmounts,
+    VatSubGroup MaterialAndServiceCostsSection,
+    VatSubGroup OperatingExpensesSection,
+    VatSubGroup AdjustmentsAndReductionsSection,
+    VatSubGroup NoCategorySection,
+    bool HasHighlightedErrors,
+    bool HasHighlightedWarnings);

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Obbenix.Fa.Shared.Dto;
+
+namespace Obbenix.Fa.Vats.Contracts.Models;
+
+/// <summary>
+/// Section for items without VAT, so amounts are summarised per account rather than per rate;
+/// ItemCaption labels each account row.
+/// </summary>
+public record NoVatSectionDto(
+    string Name,
+    string TotalCaption,
+    string ItemCaption,
+    Obbenix.Fa.Shared.Dto.Amounts TotalAmounts,
+    IReadOnlyList<AccountSummary> AccountSummaries,
+    bool HasHighlightedErrors,
+    bool HasHighlightedWarnings);

@@ -1,0 +1,10 @@
+namespace Fusion.Inscribe.ArchiveBuilder.Models.Responses
+{
+    /// <summary>
+    /// Adds nothing to StandardResult, so Success stays false until a save sets it.
+    /// </summary>
+    public class SaveSQLConfigResult : StandardResult
+    {
+        
+    }
+}
