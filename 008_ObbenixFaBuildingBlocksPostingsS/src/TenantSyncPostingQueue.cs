@@ -141,7 +141,7 @@ public class TenantSyncPostingQueue(
 
             // Duplicate results are not logged, because follow-ups and repeated requests under one
             // key would flood the log.
-            if (result != EnqueueResult.Duplicate)
+            if (result != EnqueueResult.Coalesced)
                 _logger.LogDebug("{DedupKey} Tenant {TenantId}: enqueue result = {Result}.", dedupKey, tenantId, result);
         }
         catch (OperationCanceledException) when (enqueueLinkedCts.Token.IsCancellationRequested)

@@ -23,4 +23,14 @@ public partial class ForbiddenException : ObbenixBaseException
     {
         return new ForbiddenException(executionContextAccessor.UserId, executionContextAccessor.Roles, null);
     }
+
+    private ForbiddenException(string? userName, string[]? roles, string? requiredRole)
+        : base(requiredRole == null
+            ? $"User '{userName}' is not allowed to do this."
+            : $"User '{userName}' needs the role '{requiredRole}'.")
+    {
+        UserName = userName;
+        Roles = roles;
+        RequiredRole = requiredRole;
+    }
 }

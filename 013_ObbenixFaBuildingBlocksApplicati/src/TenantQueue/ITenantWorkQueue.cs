@@ -1,5 +1,3 @@
-using Obbenix.Fa.BuildingBlocks.Application.Tenant;
-
 namespace Obbenix.Fa.BuildingBlocks.Application.TenantQueue;
 
 /// <summary>

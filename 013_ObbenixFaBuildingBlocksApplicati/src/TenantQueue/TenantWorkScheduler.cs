@@ -53,7 +53,7 @@ internal sealed class TenantWorkScheduler : BackgroundService, ITenantWorkQueue
         // Only a newly queued item may schedule the tenant; the ReadyFlag compare-exchange admits
         // one writer per tenant, so a tenant sits in the ready channel at most once no matter how
         // many items arrive.
-        if (result == EnqueueResult.Queued
+        if (result == EnqueueResult.Enqueued
             && Interlocked.CompareExchange(ref mailbox.ReadyFlag, 1, 0) == 0)
         {
             try

@@ -2,7 +2,7 @@ using System;
 
 namespace Obbenix.Fa.Shared.Routes;
 
-public sealed class RouteEndpoint<T>(string server) : RouteEndpoint(server)
+public sealed class RouteEndpoint<T>(string fullPathTemplate) : RouteEndpoint(fullPathTemplate)
 {
     /// <summary>
     /// error: true turns any call to the parameterless overload on this type into a compile error.
@@ -16,7 +16,7 @@ public sealed class RouteEndpoint<T>(string server) : RouteEndpoint(server)
     public string Client(T arg) => Render(arg!);
 }
 
-public sealed class RouteEndpoint<T1, T2>(string server) : RouteEndpoint(server)
+public sealed class RouteEndpoint<T1, T2>(string fullPathTemplate) : RouteEndpoint(fullPathTemplate)
 {
     [Obsolete("This endpoint has route parameters; call Client(a, b) instead.", error: true)]
     public new string Client() => throw new NotSupportedException();
@@ -27,7 +27,7 @@ public sealed class RouteEndpoint<T1, T2>(string server) : RouteEndpoint(server)
     public string Client(T1 a, T2 b) => Render(a!, b!);
 }
 
-public sealed class RouteEndpoint<T1, T2, T3>(string server) : RouteEndpoint(server)
+public sealed class RouteEndpoint<T1, T2, T3>(string fullPathTemplate) : RouteEndpoint(fullPathTemplate)
 {
     [Obsolete("This endpoint has route parameters; call Client(a, b, c) instead.", error: true)]
     public new string Client() => throw new NotSupportedException();

@@ -20,10 +20,10 @@ public class RouteEndpoint
     public string Server { get; }
     protected string ClientTemplate { get; }
 
-    public RouteEndpoint(string server)
+    public RouteEndpoint(string fullPath)
     {
-        Server = server;
-        ClientTemplate = ToClientTemplate(server);
+        Server = fullPath;
+        ClientTemplate = ToClientTemplate(fullPath);
     }
 
     /// <summary>The relative route, with placeholders made positional.</summary>
