@@ -2,6 +2,7 @@ using MediatR;
 using Obbenix.Core.Application.Queries.CamtReports.ContentList;
 using Obbenix.Core.Common.DTO.CamtReports;
 using Obbenix.Core.Messages.CamtReports;
+using ContentListQuery = Obbenix.Core.Messages.CamtReports.ContentListQuery;
 
 namespace Obbenix.Core.Server.Features.CamtReports
 {

@@ -2,6 +2,7 @@ using MediatR;
 using Obbenix.Core.Application.Queries.StandingOrders.GetAll;
 using Obbenix.Core.Common.DTO.StandingOrders;
 using Obbenix.Core.Messages.StandingOrders;
+using GetStandingOrderListQuery = Obbenix.Core.Messages.StandingOrders.GetStandingOrderListQuery;
 
 namespace Obbenix.Core.Server.Features.StandingOrders
 {

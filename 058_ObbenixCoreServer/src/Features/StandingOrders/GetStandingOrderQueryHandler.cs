@@ -2,6 +2,7 @@ using MediatR;
 using Obbenix.Core.Application.Queries.StandingOrders.Get;
 using Obbenix.Core.Common.DTO.StandingOrders;
 using Obbenix.Core.Messages.StandingOrders;
+using GetStandingOrderQuery = Obbenix.Core.Messages.StandingOrders.GetStandingOrderQuery;
 
 namespace Obbenix.Core.Server.Features.StandingOrders
 {

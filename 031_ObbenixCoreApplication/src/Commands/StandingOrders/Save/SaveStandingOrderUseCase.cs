@@ -5,6 +5,9 @@ using Obbenix.Core.Common.Localization;
 using Obbenix.Core.Domain.Invoices;
 using Obbenix.Core.Domain.Shared.ValueObjects;
 using Obbenix.Core.Domain.StandingOrders;
+using StandingOrder = Obbenix.Core.Common.DTO.StandingOrders.StandingOrder;
+using OrderType = Obbenix.Core.Domain.StandingOrders.OrderType;
+using Periodicity = Obbenix.Core.Domain.StandingOrders.Periodicity;
 
 namespace Obbenix.Core.Application.Commands.StandingOrders.Save;
 

@@ -21,6 +21,7 @@ using Obbenix.Core.Domain.Shared.ValueObjects;
 using Obbenix.Core.Common.Reconciliation.CompareResults;
 using Obbenix.Core.Common.DTO.CamtReports;
 using Obbenix.Core.Application.Mapping;
+using ReportFilter = Obbenix.Core.Common.DTO.CamtReports.ReportFilter;
 
 namespace Obbenix.Core.Application.Queries.AccountSynchronization.ParseCamtReport;
 
