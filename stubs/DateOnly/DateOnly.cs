@@ -4,6 +4,7 @@ using System.Globalization;
 
 namespace System
 {
+    [System.Text.Json.Serialization.JsonConverter(typeof(DateOnlyJsonConverter))]
     public readonly struct DateOnly : IComparable<DateOnly>, IEquatable<DateOnly>, IComparable
     {
         private readonly int _dayNumber;
@@ -27,6 +28,7 @@ namespace System
 
         public DateTime ToDateTime() => new DateTime((long)_dayNumber * TimeSpan.TicksPerDay);
         public DateTime ToDateTime(TimeSpan time) => ToDateTime().Add(time);
+        public DateTime ToDateTime(TimeOnly time) => ToDateTime().Add(time.ToTimeSpan());
 
         public DateOnly AddDays(int days) => new(_dayNumber + days);
         public DateOnly AddMonths(int months) => FromDateTime(ToDateTime().AddMonths(months));

@@ -1,0 +1,15 @@
+// Stand-in for CollectionExtensions.TryAdd on IDictionary (.NET Core 2.0+), missing from .NET
+// Framework 4.8: adds only when the key is not there yet.
+namespace System.Collections.Generic
+{
+    public static class DictionaryCompat
+    {
+        public static bool TryAdd<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
+        {
+            if (dictionary.ContainsKey(key))
+                return false;
+            dictionary.Add(key, value);
+            return true;
+        }
+    }
+}
