@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Obbenix.Fa.Shared.Dto;
+using Obbenix.Fa.Shared.Dto.Vat;
 
 namespace Obbenix.Fa.Vats.Contracts.Models;
 
@@ -10,7 +10,7 @@ namespace Obbenix.Fa.Vats.Contracts.Models;
 public record InputTaxSectionDto(
     string Name,
     string TotalCaption,
-    Obbenix.Fa.Shared.Dto.Amounts TotalAmounts,
+    Obbenix.Fa.Shared.Dto.Vat.Amounts TotalAmounts,
     IReadOnlyList<VatSummary> VatAmounts,
     VatSubGroup MaterialAndServiceCostsSection,
     VatSubGroup OperatingExpensesSection,

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Obbenix.Fa.Shared.Dto;
+using Obbenix.Fa.Shared.Dto.Vat;
 
 namespace Obbenix.Fa.Vats.Contracts.Models;
 
@@ -11,7 +11,7 @@ public record NoVatSectionDto(
     string Name,
     string TotalCaption,
     string ItemCaption,
-    Obbenix.Fa.Shared.Dto.Amounts TotalAmounts,
+    Obbenix.Fa.Shared.Dto.Vat.Amounts TotalAmounts,
     IReadOnlyList<AccountSummary> AccountSummaries,
     bool HasHighlightedErrors,
     bool HasHighlightedWarnings);

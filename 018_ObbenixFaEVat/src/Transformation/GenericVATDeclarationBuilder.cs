@@ -11,7 +11,7 @@ public class GenericVATDeclarationBuilder : IVatDeclarationBuilder
     public VATDeclaration CreateDeclaration(VatSource source)
         => (source.Simplified
             ? (source.DateUntil.Date < new DateTime(2025, 1, 1)
-                ? new NetTaxRateVATDeclarationBuilder()
+                ? (IVatDeclarationBuilder)new NetTaxRateVATDeclarationBuilder()
                 : new SimpleTaxRateVATDeclarationBuilder()
                 )
             : new EffectiveReportingVATDeclarationBuilder()

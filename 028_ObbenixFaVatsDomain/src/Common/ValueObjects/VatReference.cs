@@ -1,4 +1,3 @@
-using Obbenix.Fa.Vats.Domain.Common.Enumerations;
 
 namespace Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 

@@ -1,6 +1,5 @@
 namespace Obbenix.Fa.Vats.Domain.Write.Models;
 
-using Obbenix.Fa.BuildingBlocks.Application.Contracts;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Write.Entities;
 

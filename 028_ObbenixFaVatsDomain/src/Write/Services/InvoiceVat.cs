@@ -68,14 +68,14 @@ namespace Obbenix.Fa.Vats.Domain.Write.Services
                 vatReference: invoicePosting.VatSummaryReference,
                 transaction: invoicePosting.Transaction,
                 text: invoicePosting.Text,
-                amounts: invoicePosting.Amount,
+                amount: invoicePosting.Amount,
                 debitCredit: invoicePosting.DebitCredit,
                 modifyDate: invoicePosting.ModifyDate,
                 invoiceId: invoicePosting.InvoiceId,
                 partyInfo: invoicePosting.PartyInfo,
                 postingType: postingType,
                 hasDocument: invoicePosting.HasDocument,
-                vatDate: invoicePosting.VatSummaryReference.Date,
+                valueDate: invoicePosting.VatSummaryReference.Date,
                 freeInvoiceNumber: invoicePosting.FreeInvoiceNumber
             );
         }
@@ -87,14 +87,14 @@ namespace Obbenix.Fa.Vats.Domain.Write.Services
                 vatReference: paymentPosting.VatSummaryReference,
                 transaction: paymentPosting.Transaction,
                 text: paymentPosting.Text,
-                amounts: paymentPosting.Amount,
+                amount: paymentPosting.Amount,
                 debitCredit: paymentPosting.DebitCredit,
                 modifyDate: paymentPosting.ModifyDate,
                 invoiceId: paymentPosting.InvoiceId,
                 partyInfo: paymentPosting.PartyInfo,
                 postingType: PostingType.Payment,
                 hasDocument: paymentPosting.HasDocument,
-                vatDate: paymentPosting.VatSummaryReference.Date,
+                valueDate: paymentPosting.VatSummaryReference.Date,
                 freeInvoiceNumber: paymentPosting.FreeInvoiceNumber
             );
         }
@@ -114,14 +114,14 @@ namespace Obbenix.Fa.Vats.Domain.Write.Services
                                                     AmountType.PaymentAmount, invoicePosting.VatSummaryReference.Acquisition),
                 transaction: invoicePosting.Transaction,
                 text: invoicePosting.Text,
-                amounts: GetPostingFractionFromInvoiceAmount(invoicePosting, paymentPosting, inputPosting.InvoiceTotalAmount),
+                amount: GetPostingFractionFromInvoiceAmount(invoicePosting, paymentPosting, inputPosting.InvoiceTotalAmount),
                 debitCredit: GetDebitCreditForPaymentPosting(inputPosting.InvoiceId.PersonRole, inputPosting.InvoiceTotalAmount, invoicePosting, paymentPosting),
                 modifyDate: paymentPosting.ModifyDate,
                 invoiceId: invoicePosting.InvoiceId,
                 partyInfo: invoicePosting.PartyInfo,
                 postingType: PostingType.Payment,
                 hasDocument: invoicePosting.HasDocument || paymentPosting.HasDocument,
-                vatDate: invoicePosting.VatSummaryReference.Date,
+                valueDate: invoicePosting.VatSummaryReference.Date,
                 freeInvoiceNumber: invoicePosting.FreeInvoiceNumber);
         }
 

@@ -21,24 +21,24 @@ public enum VatControlMessageEnum
     VatNotAssigned,
     VatAssignedToNoVat,
     VatAssignedDifferentRequiredVat,
-    NoRateAPeriodForDate,
+    NoRateForDate,
     RevenueAccountAssignedToInputTax,
     CostAccountAssignedToSalesTax,
-    RateDifferentPeriodDate,
+    RateDifferentFromPeriod,
     NotIncludedInClosedPeriod
 }
 
 public enum VatControlVisibilityState
 {
     Excluded = 0,
-    Included
+    Visible
 }
 
 public enum VatPeriodType
 {
     Quarter = 0,
     Semester,
-    Annual,
+    Reconciliation,
     Custom
 }
 

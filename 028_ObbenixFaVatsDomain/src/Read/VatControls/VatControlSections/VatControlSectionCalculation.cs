@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Obbenix.Fa.BuildingBlocks.Application.Results;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Read.Calculations;
 using Obbenix.Fa.Vats.Domain.Read.Messages;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Obbenix.Fa.BuildingBlocks.Application.Results;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Read.ValueObjects;
 using Obbenix.Fa.Vats.Domain.VatControls;
