@@ -461,9 +461,9 @@ namespace Obbenix.Reporting.Application
                 // The key is per tenant database id and stays unhealthy if the migration throws.
                 var tenantDbHelthyKey = "Report-Tenant-Db-" + dbInfo.Id;
                 HealthManager.SetTenantUnhealthy(tenantDbHelthyKey);
-                // The context is created directly with createTenantContext false, so the migration
-                // does not depend on a tenant identity.
-                using var context = TenantReportingDbContextFactory.Create(dbInfo.ConnectionString, createTenantContext: false);
+                // The context is created directly from the connection string, so the migration does
+                // not depend on a tenant identity.
+                using var context = TenantReportingDbContextFactory.Create(dbInfo.ConnectionString, checkDatabaseExists: false);
                 await context.Database.MigrateAsync(cancellationToken);
                 HealthManager.SetTenantHealthy(tenantDbHelthyKey);
             }, async (tenant, cancellationToken) =>

@@ -25,4 +25,16 @@ public abstract class ApiControllerBase : ControllerBase
 
     protected IExecutionContextAccessor ExecutionContext =>
         HttpContext.RequestServices.GetRequiredService<IExecutionContextAccessor>();
+
+    /// <summary>
+    /// Sends a command through the module.
+    /// </summary>
+    protected Task<TResult> Send<TResult>(ICommand<TResult> command, CancellationToken cancellationToken) =>
+        Module.Send(command, cancellationToken);
+
+    /// <summary>
+    /// Sends a query through the module.
+    /// </summary>
+    protected Task<TResult> Send<TResult>(IQuery<TResult> query, CancellationToken cancellationToken) =>
+        Module.Send(query, cancellationToken);
 }

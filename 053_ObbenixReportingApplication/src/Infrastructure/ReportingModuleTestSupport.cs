@@ -2,6 +2,8 @@ using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Reporting.Application.Common.Interfaces;
 using Obbenix.Reporting.Application.Common.Interfaces.TenantDb;
 using Obbenix.Reporting.Application.Contracts;
+using Obbenix.Reporting.Application.Domain.Common.ValueObjects;
+using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb;
 
 namespace Obbenix.Reporting.Application.Infrastructure;
 
@@ -32,6 +34,25 @@ internal class ReportingModuleTestSupport : IReportingModuleTestSupport, IModule
 
     public IAttachmentVisibilityCache AttachmentVisibilityCache => this.attachmentVisibilityCache;
     public IAttachmentVisibilityCacheWarmer AttachmentVisibilityCacheWarmer => this.attachmentVisibilityCacheWarmer;
+
+    /// <summary>
+    /// Counts the tenant's rows in each tenant table that is keyed by the internal tenant id.
+    /// </summary>
+    public Dictionary<string, int> GetDataCountForTenant(int tenantId, string connectionString)
+    {
+        using var dbContext = TenantReportingDbContextFactory.Create(connectionString, true);
+        var id = TenantId.Of(tenantId);
+
+        return new Dictionary<string, int>
+        {
+            ["ReportPresetsCollection"] = dbContext?.ReportPresetsCollection.Count(x => x.TenantId == id) ?? 0,
+            ["ReportJobs"] = dbContext?.ReportJobs.Count(x => x.TenantId == id) ?? 0,
+            ["UserReportJobPreferences"] = dbContext?.UserReportJobPreferences.Count(x => x.TenantId == id) ?? 0,
+            ["UserAttachmentPreferences"] = dbContext?.UserAttachmentPreferences.Count(x => x.TenantId == id) ?? 0,
+            ["VisibleReports"] = dbContext?.VisibleReports.Count(x => x.TenantId == id) ?? 0,
+            ["VisibleAttachments"] = dbContext?.VisibleAttachments.Count(x => x.TenantId == id) ?? 0
+        };
+    }
 
     public Task TriggerEventReplayAsync(
         Guid tenantExternalId, 

@@ -50,6 +50,12 @@ namespace Obbenix.Reporting.Application.Resources {
             }
         }
         
+        internal static string Reports {
+            get {
+                return ResourceManager.GetString("Reports", resourceCulture);
+            }
+        }
+
         internal static string _Copy {
             get {
                 return ResourceManager.GetString("_Copy", resourceCulture);

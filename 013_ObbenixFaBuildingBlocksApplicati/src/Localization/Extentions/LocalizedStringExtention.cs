@@ -15,4 +15,9 @@ public static class LocalizedStringExtention
         var it = resourceManager.GetString(value, new CultureInfo("it")) ?? string.Empty;
         return new LocalizedString(de, en, fr, it);
     }
+
+    /// <summary>
+    /// Reads a localized string from its stored JSON form (see LocalizedStringSerializer).
+    /// </summary>
+    public static LocalizedString Deserialize(this string value) => LocalizedStringSerializer.Deserialize(value);
 }

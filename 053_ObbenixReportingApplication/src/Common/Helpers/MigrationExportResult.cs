@@ -24,7 +24,7 @@ public static class MigrationExportResult
 #endif
     };
 
-    public static IResult ToJsonStream<T>(T data, CancellationToken token)
+    public static IResult ToJsonStream<T>(this T data, CancellationToken token)
     {
         var u8 = JsonSerializer.SerializeToUtf8Bytes(data, _jsonSettings);
 

@@ -28,7 +28,7 @@ public static class ReportJobImportAssembler
         // The aggregate is created before any item so each item can be attached through AddItem as
         // it is built.
         var reportJob = ReportJob.Create(
-            reportJobId: newReportJobId,
+            id: newReportJobId,
             tenantId: tenantId,
             title: title,
             subTitle: subTitle,
@@ -48,7 +48,7 @@ public static class ReportJobImportAssembler
                 reportJobItem = ReportJobItem.CreateAttachment(
                     attachmentId: item.AttachmentId,
                     orderNumber: item.OrderNumber,
-                    description: item.Description,
+                    itemDescription: item.Description,
                     autoRefresh: item.AutoRefresh);
             }
             else
@@ -59,10 +59,10 @@ public static class ReportJobImportAssembler
                 reportJobItem = ReportJobItem.CreateReport(
                     reportId: item.ReportId!,
                     preset: defaultPreset,
-                    presetId: defaultPreset.PresetId,
+                    reportPresetId: defaultPreset.PresetId,
                     orderNumber: item.OrderNumber,
                     reportType: item.ReportType!,
-                    description: item.Description,
+                    itemDescription: item.Description,
                     autoRefresh: item.AutoRefresh);
             }
 

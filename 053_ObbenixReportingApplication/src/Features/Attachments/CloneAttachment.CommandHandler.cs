@@ -8,7 +8,7 @@ using Obbenix.Reporting.Application.Domain.Attachments.ValueObjects;
 using Obbenix.Fa.BuildingBlocks.Application;
 using Obbenix.Fa.BuildingBlocks.Application.Localization.Extentions;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
-using Obbenix.Reporting.Application.Resources.Localization;
+using Obbenix.Reporting.Application.Resources;
 
 namespace Obbenix.Reporting.Application.Features.Attachments;
 

@@ -1,6 +1,5 @@
 using FluentValidation;
 using Microsoft.Extensions.Localization;
-using Obbenix.Reporting.Application.Resources.Common;
 
 namespace Obbenix.Reporting.Application.Features.Attachments;
 

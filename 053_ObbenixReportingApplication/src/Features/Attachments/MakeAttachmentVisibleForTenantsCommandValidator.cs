@@ -1,6 +1,5 @@
 using FluentValidation;
 using Microsoft.Extensions.Localization;
-using Obbenix.Reporting.Application.Common.Validation;
 using Obbenix.Reporting.Application.Features.Attachments;
 
 namespace Obbenix.Reporting.Application.Features.Attachments;

@@ -40,7 +40,7 @@ internal sealed class GetReportJobItemAvailabilityHandler(
         // A job item that no longer exists in the tenant's job values counts as deleted, not
         // unavailable.
         if (row is null)
-            return ItemAvailability.Deleted;
+            return ItemAvailability.NotFound;
 
         // ItemType 1 is an attachment, anything else a report.
         return ((int)row.ItemType == 1)

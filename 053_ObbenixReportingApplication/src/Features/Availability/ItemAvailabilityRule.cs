@@ -10,17 +10,17 @@ public static class ItemAvailabilityRule
 {
     public static ItemAvailability ForReport(bool existsInMaster, bool isDefault, bool isVisibleToTenant)
     {
-        if (!existsInMaster) return ItemAvailability.Deleted;
+        if (!existsInMaster) return ItemAvailability.NotFound;
         // A default report is available even when it is not visible to the tenant; only
         // non-default reports need tenant visibility.
-        if (!isDefault && !isVisibleToTenant) return ItemAvailability.Unavailable;
+        if (!isDefault && !isVisibleToTenant) return ItemAvailability.NotVisibleToTenant;
         return ItemAvailability.Available;
     }
 
     public static ItemAvailability ForAttachment(bool existsInMaster, bool isVisibleToTenant)
     {
-        if (!existsInMaster) return ItemAvailability.Deleted;
-        if (!isVisibleToTenant) return ItemAvailability.Unavailable;
+        if (!existsInMaster) return ItemAvailability.NotFound;
+        if (!isVisibleToTenant) return ItemAvailability.NotVisibleToTenant;
         return ItemAvailability.Available;
     }
 }

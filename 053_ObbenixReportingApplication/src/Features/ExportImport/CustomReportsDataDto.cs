@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using Obbenix.Fa.BuildingBlocks.Application.Authorization;
 using Obbenix.Fa.BuildingBlocks.Application.Helpers;
 using Obbenix.Reporting.Application.Common;
-using Obbenix.Reporting.Application.Common.Constants.Authentication;
 using Obbenix.Reporting.Application.Contracts;
 using Obbenix.Reporting.Application.Features.ExportImport.Services;
-using Obbenix.Reporting.Application.Features.ReportLibrary.ReportBuilder.Shared.Dtos;
-using Obbenix.Reporting.Application.Features.Shared.Services;
 
 namespace Obbenix.Reporting.Application.Features.ExportImport;
 

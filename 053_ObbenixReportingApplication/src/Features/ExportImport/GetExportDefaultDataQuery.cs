@@ -3,7 +3,6 @@ using FluentValidation;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Obbenix.Fa.BuildingBlocks.Application.Authorization;
-using Obbenix.Fa.BuildingBlocks.Application.Extensions;
 using Obbenix.Fa.BuildingBlocks.Application.Helpers;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.Application.Localization;
@@ -49,7 +48,7 @@ internal sealed class GetExportDefaultDataQueryHandler : IRequestHandler<GetExpo
         // QuerySingleOrDefault expects at most one row in DefaultReports; more than one row
         // throws, and no row gives null.
         var version = await connection.QuerySingleOrDefaultAsync<string>(
-            new CommandDefinition(sql: "SELECT version FROM [reporting].[DefaultReports]", cancellationToken: cancellationToken));
+            new CommandDefinition(commandText: "SELECT version FROM [reporting].[DefaultReports]", cancellationToken: cancellationToken));
 
         // A missing or empty stored version starts from 0.0, so the first export is numbered 0.1.
         var initialVersion = string.IsNullOrEmpty(version)

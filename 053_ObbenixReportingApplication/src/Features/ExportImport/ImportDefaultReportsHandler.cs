@@ -1,3 +1,5 @@
+using Microsoft.Extensions.Localization;
+
 namespace Obbenix.Reporting.Application.Features.ExportImport;
 
 /// <summary>

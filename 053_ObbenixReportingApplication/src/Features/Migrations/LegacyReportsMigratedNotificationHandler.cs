@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.SignalR;
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
 using Obbenix.Fa.BuildingBlocks.Application.EventBus;
 using Obbenix.Fa.BuildingBlocks.SignalR;
-using Obbenix.Fa.BuildingBlocks.SignalR.Notification;
 using Obbenix.Fa.Reporting.IntegrationEvents;
 using Obbenix.Reporting.Application.Domain.Migrations.DomainEvents;
 

@@ -16,6 +16,7 @@ using Obbenix.Reporting.Application.Domain.Reports;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb;
+using Report = Obbenix.Reporting.Application.Domain.Reports.Report;
 using ReportJob = Obbenix.Reporting.Application.Domain.ReportJobs.ReportJob;
 using ReportJobItem = Obbenix.Reporting.Application.Domain.ReportJobs.ReportJobItem;
 
@@ -218,7 +219,7 @@ public sealed record MigrateTenantReportsHandler : IRequestHandler<MigrateTenant
             jobItem.Order,
             report.ReportType,
             LocalizedString.Empty,
-            saveToArchive: true ) );
+            autoRefresh: true ) );
         }
         else
         {
@@ -240,7 +241,7 @@ public sealed record MigrateTenantReportsHandler : IRequestHandler<MigrateTenant
             jobItem.Order,
             report.ReportType,
             LocalizedString.Empty,
-            saveToArchive: true ) );
+            autoRefresh: true ) );
         }
       }
 

@@ -1,14 +1,17 @@
 using Dapper;
 using MediatR;
 using System.Text.Json;
-using Obbenix.Fa.BuildingBlocks.Application.Data;
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
-using Obbenix.Fa.BuildingBlocks.Application.Messaging;
 using Obbenix.Reporting.Application.Common.Interfaces;
 
 namespace Obbenix.Reporting.Application.Features.Outbox;
 
 public record OutboxMessageDto(Guid Id, string Type, string Data);
+
+/// <summary>
+/// Sent by OutboxProcessor to deliver the master database's pending outbox messages.
+/// </summary>
+public record ProcessOutboxCommand : CommandBase;
 
 
 

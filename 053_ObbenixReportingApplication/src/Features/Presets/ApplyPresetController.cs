@@ -42,9 +42,9 @@ public class ApplyPresetController : ApiControllerBase
         var result = await Module.Send(new GetDefaultPresetValueQuery(
             TenantId: tenantId,
             ReportId: reportId,
-            Date: date,
-            FromMaster: false,
-            IsFlat: isFlat), cancellationToken);
+            ValidFromDate: date,
+            IsLocalized: false,
+            UseFlatFormat: isFlat), cancellationToken);
 
         return Ok(result);
     }
@@ -76,9 +76,9 @@ public class ApplyPresetController : ApiControllerBase
         var result = await Module.Send(new GetDefaultPresetValueQuery(
             TenantId: tenantId,
             ReportId: reportId,
-            Date: date,
-            FromMaster: false,
-            IsFlat: isFlat), cancellationToken);
+            ValidFromDate: date,
+            IsLocalized: false,
+            UseFlatFormat: isFlat), cancellationToken);
 
         return Ok(result);
     }

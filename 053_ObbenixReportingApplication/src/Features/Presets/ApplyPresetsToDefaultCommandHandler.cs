@@ -15,8 +15,6 @@ using Microsoft.EntityFrameworkCore;
 using System.Threading.Tasks;
 using System.Threading;
 using Services;
-using Domain.Reports.ValueObjects.ReportPresets.Tenant;
-using Domain.Reports.ValueObjects.ReportPresets.Tenant.ReportEntries;
 using Fa.BuildingBlocks.Application;
 
 public sealed class ApplyPresetsToDefaultCommandHandler : IRequestHandler<ApplyPresetsToDefaultCommand, Unit>

@@ -32,8 +32,8 @@ public class CreateReportPresetController : ApiControllerBase
         await Module.Send(new CreateReportPresetCommand(
             TenantId: ExecutionContext.TenantId,
             ReportId: reportId,
-            Id: dto.PresetInfoId,
-            Name: dto.PresetInfoName,
+            PresetId: dto.PresetInfoId,
+            PresetInfoName: dto.PresetInfoName,
             PresetValues: dto.PresetValues,
             ValidFromDate: date,
             IsStructured: isStructured), cancellationToken);

@@ -51,9 +51,9 @@ internal sealed class GetLocalizedPresetsNamesForReportHandler : IRequestHandler
         // the preset query.
         switch (availability)
         {
-            case ItemAvailability.Missing:
+            case ItemAvailability.NotFound:
                 throw new NotFoundException("reportId", request.ReportId.ToString());
-            case ItemAvailability.Foreign:
+            case ItemAvailability.NotVisibleToTenant:
                 throw ForbiddenException.Forbid(_executionContextAccessor);
         }
 

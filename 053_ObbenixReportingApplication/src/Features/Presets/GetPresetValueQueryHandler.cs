@@ -12,12 +12,10 @@ using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.Application.Localization;
 using Obbenix.Fa.BuildingBlocks.Presets;
 using Obbenix.Reporting.Application.Common;
-using Obbenix.Reporting.Application.Common.Extensions;
 using Obbenix.Reporting.Application.Common.Interfaces;
 using Obbenix.Reporting.Application.Domain.Common;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
 using Obbenix.Reporting.Application.Features.Presets.Services;
-using Obbenix.Reporting.Application.Features.Reports.Queries.GetReports;
 
 namespace Obbenix.Reporting.Application.Features.Presets;
 

@@ -23,9 +23,10 @@ public record ChangeReportJobSettingsCommand(
 
 /// <summary>
 /// Request body for the settings endpoint; the tenant and report job id come from the execution
-/// context and the route, not from this body.
+/// context and the route, not from this body. The settings query fills Id with the job's id.
 /// </summary>
 public record ReportJobSettingsDto(
+    Guid Id,
     LocalizedStringDto Title,
     LocalizedStringDto SubTitle,
     LocalizedStringDto Description,

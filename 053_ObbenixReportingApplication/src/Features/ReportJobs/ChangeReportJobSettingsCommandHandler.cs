@@ -4,7 +4,7 @@ using Obbenix.Fa.BuildingBlocks.Application.Localization;
 using Obbenix.Reporting.Application.Domain.Common.ValueObjects;
 using Obbenix.Reporting.Application.Domain.ReportJobs;
 using Obbenix.Reporting.Application.Domain.ReportJobs.ValueObjects;
-using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb.TenantReportingDbContext;
+using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb;
 
 namespace Obbenix.Reporting.Application.Features.ReportJobs;
 

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Obbenix.Fa.BuildingBlocks.Application;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
-using Obbenix.Fa.BuildingBlocks.Application.Multitenancy;
 using Obbenix.Reporting.Application.Common;
 
 namespace Obbenix.Reporting.Application.Features.ReportJobs;

@@ -10,16 +10,6 @@ using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb;
 
 namespace Obbenix.Reporting.Application.Features.ReportJobs;
 
-public record RemoveReportJobCommand : TenantCommandBase
-{
-    [DefaultValue(null)] public Guid ReportJobId { get; init; }
-
-    public RemoveReportJobCommand(Guid TenantId) : base(TenantId)
-    {
-    }
-}
-
-
 internal sealed class RemoveReportJobCommandHandler : IRequestHandler<RemoveReportJobCommand, Unit>
 {
     private readonly TenantReportingDbContext _context;

@@ -2,7 +2,6 @@ using MediatR;
 using Obbenix.Fa.BuildingBlocks.Application;
 using Obbenix.Reporting.Application.Contracts;
 using Obbenix.Reporting.Application.Domain.ReportJobs;
-using Obbenix.Reporting.Application.Features.ReportJobs.GetReportJob;
 
 namespace Obbenix.Reporting.Application.Features.ReportJobs;
 

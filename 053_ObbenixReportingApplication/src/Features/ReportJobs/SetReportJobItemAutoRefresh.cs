@@ -24,13 +24,6 @@ public class SetReportJobItemAutoRefreshController : ApiControllerBase
 }
 
 /// <summary>
-/// Callers need the reporting.reportjobs.propertyitem permission on top of being signed in.
-/// </summary>
-[RequirePermission("reporting.reportjobs.propertyitem")]
-public record SetReportJobItemAutoRefreshCommand(Guid TenantId, Guid ReportJobId, Guid ReportJobItemId, bool AutoRefresh)
-    : TenantCommandBase(TenantId);
-
-/// <summary>
 /// Rejects empty GUIDs for both ids; AutoRefresh needs no rule since either value is allowed.
 /// </summary>
 public sealed class SetReportJobItemAutoRefreshValidator : AbstractValidator<SetReportJobItemAutoRefreshCommand>

@@ -10,10 +10,7 @@ using Obbenix.Reporting.Application.Contracts;
 using Obbenix.Reporting.Application.Domain.Reports;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
 using Obbenix.Reporting.Application.Features.Presets;
-using Obbenix.Reporting.Application.Features.Presets.Common;
-using Obbenix.Reporting.Application.Helpers;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
-using static Obbenix.Reporting.Application.Features.Presets.Consts.Defaults;
 
 namespace Obbenix.Reporting.Application.Features.Reports;
 

@@ -84,10 +84,10 @@ public sealed class CloneReportCommandHandler(ReportingDbContext context,
             // The new id from the command is used here, the same id given to the copy above.
             scheduler.ScheduleAssignment(
                 reportId: command.ClonedReportId,
-                tenantIds: [executionContextAccessor.TenantId],
-                localizedTitle: LocalizedStringSerializer.Serialize(uniqueTitle),
-                localizedSubTitle: LocalizedStringSerializer.Serialize(report.SubTitle),
-                localizedDescription: LocalizedStringSerializer.Serialize((report.GetDescription())));
+                assignedTenantIds: [executionContextAccessor.TenantId],
+                title: LocalizedStringSerializer.Serialize(uniqueTitle),
+                subTitle: LocalizedStringSerializer.Serialize(report.SubTitle),
+                description: LocalizedStringSerializer.Serialize((report.GetDescription())));
         }
 
         context.Reports.Add(clonedReport);

@@ -5,7 +5,6 @@ using Obbenix.Reporting.Application.Common;
 using Obbenix.Reporting.Application.Contracts;
 using Obbenix.Fa.BuildingBlocks.Presets;
 using Obbenix.Reporting.Application.Features.Presets;
-using Obbenix.Reporting.Application.Helpers;
 
 namespace Obbenix.Reporting.Application.Features.Reports;
 

@@ -27,7 +27,7 @@ public sealed class UnassignReportFromTenantCommandValidator
             .WithMessage(_ => localizer["ReportId is required"]);
 }
 
-internal sealed class UnassignReportFromTenantCommandHandler : IRequestHandler<UnassignReportFromTenantCommand>
+internal sealed class UnassignReportFromTenantCommandHandler : IRequestHandler<UnassignReportFromTenantCommand, Unit>
 {
     private readonly ReportingDbContext _context;
     private readonly IReportVisibilityEventScheduler _scheduler;
@@ -52,7 +52,7 @@ internal sealed class UnassignReportFromTenantCommandHandler : IRequestHandler<U
 
         // The unassignment is handed to the scheduler rather than applied here, so returning does
         // not mean the tenant has already lost the report.
-        _scheduler.ScheduleUnassignment(request.ReportId, request.TenantId);
+        _scheduler.ScheduleUnassignment(request.ReportId, [request.TenantId]);
 
         return Unit.Value;
     }

@@ -6,7 +6,7 @@ using Obbenix.Fa.BuildingBlocks.Application.Authorization;
 using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.Application.Localization;
-using Obbenix.Fa.BuildingBlocks.Application.Validators;
+using LocalizedString = Obbenix.Fa.BuildingBlocks.Application.Localization.LocalizedString;
 using Obbenix.Reporting.Application.Common;
 using Obbenix.Reporting.Application.Contracts;
 using Obbenix.Reporting.Application.Domain.Common.ValueObjects;
@@ -40,7 +40,7 @@ public sealed class UpdateLocalizationStringValuesCommandValidator
     }
 }
 
-internal sealed class UpdateLocalizationStringValuesCommandHandler : IRequestHandler<UpdateLocalizationStringValuesCommand>
+internal sealed class UpdateLocalizationStringValuesCommandHandler : IRequestHandler<UpdateLocalizationStringValuesCommand, Unit>
 {
     private readonly ReportingDbContext _context;
     private readonly IExecutionContextAccessor _executionContextAccessor;

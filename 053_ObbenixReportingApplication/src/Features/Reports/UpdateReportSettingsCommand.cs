@@ -1,3 +1,5 @@
+using Microsoft.Extensions.Localization;
+
 namespace Obbenix.Reporting.Application.Features.Reports;
 
 [RequirePermission("reporting.reports.properties")]// we require the properties permission since most properties of a report can be set here

@@ -7,19 +7,20 @@ using Obbenix.Reporting.Application.Domain.Attachments.ValueObjects;
 using Obbenix.Reporting.Application.Domain.Common.ValueObjects;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
 using Obbenix.Reporting.Application.Domain.UserPreferences.ValueObjects;
+using Obbenix.Reporting.Application.Infrastructure.Persistence;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb;
 
 namespace Obbenix.Reporting.Application.Features.TenantManagement;
 
 /// <summary>
 /// Firma silindiğinde tetiklenen event handler.
-/// Firmanın Reporting DB'sindeki tüm verileri siler, connection pool'dan kapatır, visibility cache'ini temizler.
+/// Firmanın Reporting DB'sindeki tüm verileri siler, visibility cache'ini temizler.
 /// </summary>
 internal class TenantDeletedIntegrationEventHandler : IIntegrationEventHandler<TenantDeletedIntegrationEvent>
 {
     /// <summary>
-    /// Handles tenant deletion: closes the tenant's pooled connections, bulk-deletes its rows in
-    /// its reporting schema, then clears both visibility caches.
+    /// Handles tenant deletion: bulk-deletes its rows in its tenant reporting tables, then clears
+    /// both visibility caches.
     /// </summary>
     readonly ILogger _logger;
     readonly ITenantDbRegistry _tenantDbRegistry;
@@ -40,112 +41,72 @@ internal class TenantDeletedIntegrationEventHandler : IIntegrationEventHandler<T
 
     public async Task Handle(TenantDeletedIntegrationEvent @event, CancellationToken cancellation)
     {
-        // The same raw event id is wrapped twice because UserReportPreferences is keyed by
-        // ExternalTenantId while the other tables use TenantId.
-        var tenantId = TenantId.Of(@event.TenantId.Value);
-        var externalTenantId = ExternalTenantId.Of(@event.TenantId.Value);
-        using (_logger.BeginScope(new Dictionary<string, object>() { { "FirmaId", @event.TenantId.Value } }))
+        // The tenant tables are keyed by the internal id; the caches by the external id.
+        var tenantId = TenantId.Of(@event.TenantInternalId);
+        var externalTenantId = ExternalTenantId.Of(@event.TenantId);
+        using (_logger.BeginScope(new Dictionary<string, object>() { { "FirmaId", @event.TenantId } }))
         {
-            _logger.LogInformation("Firma silme event'i işleniyor | FirmaIsim: {FirmaIsim}", @event.Name.Value);
+            _logger.LogInformation("Firma silme event'i işleniyor | FirmaIsim: {FirmaIsim}", @event.TenantName);
 
-            // The schema comes from the external id, so the per-tenant context points at this
-            // tenant's own schema.
-            var schemaName = externalTenantId.ReportingDbSchemaName();
+            // The tenant's rows live in the tenant_reporting schema of its own database.
+            var schemaName = SchemaInfo.TenantName;
 
             try
             {
-                // 1. Connection pool'dan bu firmanın DB bağlantılarını kapat
-                await _tenantDbRegistry.CloseConnectionsAsync(tenantId);
-
-                // 2. Firmanın DbContext'ini oluştur ve tüm tabloları sil
-                using var dbContext = new TenantReportingDbContext(schemaName);
+                // Firmanın DbContext'ini oluştur ve tüm tabloları sil
+                using var dbContext = TenantReportingDbContextFactory.Create(@event.DatabaseInfo.ConnectionString)!;
 
                 // Counts are kept by name only for the summary log; their sum is the total row
                 // count reported.
                 var deletedCounts = new Dictionary<string, int>();
 
                 // Bağımlı tablolar önce silinmeli
-                deletedCounts["ReportPreferences"] = await dbContext.ReportPreferences
+                deletedCounts["UserReportJobPreferences"] = await dbContext.UserReportJobPreferences
                     .Where(x => x.TenantId == tenantId)
                     .ExecuteDeleteAsync(cancellation);
 
-                // Filtered by externalTenantId, not tenantId, matching how preferences are stored
-                // by the preferences service.
-                deletedCounts["UserReportPreferences"] = await dbContext.UserReportPreferences
-                    .Where(x => x.TenantId == externalTenantId)
-                    .ExecuteDeleteAsync(cancellation);
-
-                deletedCounts["ReportVisibilityReports"] = await dbContext.ReportVisibilityReports
+                deletedCounts["UserAttachmentPreferences"] = await dbContext.UserAttachmentPreferences
                     .Where(x => x.TenantId == tenantId)
                     .ExecuteDeleteAsync(cancellation);
 
-                deletedCounts["ReportVisibilityDeps"] = await dbContext.ReportVisibilityDeps
+                deletedCounts["VisibleReports"] = await dbContext.VisibleReports
                     .Where(x => x.TenantId == tenantId)
                     .ExecuteDeleteAsync(cancellation);
 
-                deletedCounts["ReportVisibilityUsers"] = await dbContext.ReportVisibilityUsers
+                deletedCounts["VisibleAttachments"] = await dbContext.VisibleAttachments
                     .Where(x => x.TenantId == tenantId)
                     .ExecuteDeleteAsync(cancellation);
 
-                deletedCounts["AttachmentVisibilityDeps"] = await dbContext.AttachmentVisibilityDeps
+                // Report jobs and preset collections go last; their items, presets and values are
+                // removed with them by the cascading foreign keys.
+                deletedCounts["ReportJobs"] = await dbContext.ReportJobs
                     .Where(x => x.TenantId == tenantId)
                     .ExecuteDeleteAsync(cancellation);
 
-                deletedCounts["AttachmentVisibilityUsers"] = await dbContext.AttachmentVisibilityUsers
+                deletedCounts["ReportPresetsCollection"] = await dbContext.ReportPresetsCollection
                     .Where(x => x.TenantId == tenantId)
                     .ExecuteDeleteAsync(cancellation);
 
-                // Attachments go after their visibility rows, which reference them.
-                deletedCounts["Attachments"] = await dbContext.Attachments
-                    .Where(x => x.TenantId == tenantId)
-                    .ExecuteDeleteAsync(cancellation);
-
-                deletedCounts["ReportVisibilityTenants"] = await dbContext.ReportVisibilityTenants
-                    .Where(x => x.TenantId == tenantId)
-                    .ExecuteDeleteAsync(cancellation);
-
-                deletedCounts["WidgetSectors"] = await dbContext.WidgetSectors
-                    .Where(x => x.TenantId == tenantId)
-                    .ExecuteDeleteAsync(cancellation);
-
-                deletedCounts["Widgets"] = await dbContext.Widgets
-                    .Where(x => x.TenantId == tenantId)
-                    .ExecuteDeleteAsync(cancellation);
-
-                // Reports are deleted last because preference, visibility and widget rows depend
-                // on them; moving this earlier can fail on foreign keys.
-                deletedCounts["Reports"] = await dbContext.Reports
-                    .Where(x => x.TenantId == tenantId)
-                    .ExecuteDeleteAsync(cancellation);
-
-                // Example: 3 reports, 5 widgets and 2 preferences with all else empty give
-                // TotalRows 10.
                 var totalDeleted = deletedCounts.Values.Sum();
 
                 _logger.LogInformation(
                     "Firma verileri silindi | FirmaId: {FirmaId} | Schema: {Schema} | TotalRows: {TotalRows} | " +
-                    "Reports: {Reports}, Widgets: {Widgets}, WidgetSectors: {WidgetSectors}, " +
-                    "VisibilityReports: {VisReports}, VisibilityDeps: {VisDeps}, VisibilityUsers: {VisUsers}, " +
-                    "AttachmentVisibilityDeps: {AttVisDeps}, AttachmentVisibilityUsers: {AttVisUsers}, Attachments: {Attachments}, " +
-                    "ReportPrefs: {ReportPrefs}, UserReportPrefs: {UserReportPrefs}",
+                    "ReportJobs: {ReportJobs}, PresetCollections: {PresetCollections}, " +
+                    "VisibleReports: {VisReports}, VisibleAttachments: {VisAttachments}, " +
+                    "ReportJobPrefs: {ReportJobPrefs}, AttachmentPrefs: {AttachmentPrefs}",
                     tenantId, schemaName, totalDeleted,
-                    deletedCounts.GetValueOrDefault("Reports"),
-                    deletedCounts.GetValueOrDefault("Widgets"),
-                    deletedCounts.GetValueOrDefault("WidgetSectors"),
-                    deletedCounts.GetValueOrDefault("ReportVisibilityReports"),
-                    deletedCounts.GetValueOrDefault("ReportVisibilityDeps"),
-                    deletedCounts.GetValueOrDefault("ReportVisibilityUsers"),
-                    deletedCounts.GetValueOrDefault("AttachmentVisibilityDeps"),
-                    deletedCounts.GetValueOrDefault("AttachmentVisibilityUsers"),
-                    deletedCounts.GetValueOrDefault("Attachments"),
-                    deletedCounts.GetValueOrDefault("ReportPreferences"),
-                    deletedCounts.GetValueOrDefault("UserReportPreferences"));
+                    deletedCounts.GetValueOrDefault("ReportJobs"),
+                    deletedCounts.GetValueOrDefault("ReportPresetsCollection"),
+                    deletedCounts.GetValueOrDefault("VisibleReports"),
+                    deletedCounts.GetValueOrDefault("VisibleAttachments"),
+                    deletedCounts.GetValueOrDefault("UserReportJobPreferences"),
+                    deletedCounts.GetValueOrDefault("UserAttachmentPreferences"));
 
-                // 3. Visibility cache'ini temizle
-                await _visibilityCache.InvalidateAllAsync(tenantId);
+                // Visibility cache'ini temizle
+                _visibilityCache.RemoveTenant(externalTenantId.Value);
 
-                // 3b. Attachment visibility cache'ini temizle
-                await _attachmentVisibilityCache.InvalidateAllAsync(tenantId);
+                // Attachment visibility cache'ini temizle
+                _attachmentVisibilityCache.RemoveTenant(externalTenantId.Value);
 
                 _logger.LogInformation("Firma silme temizliği tamamlandı | FirmaId: {FirmaId}", tenantId);
             }

@@ -1,6 +1,5 @@
 using MediatR;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
-using Obbenix.Reporting.Application.Contracts.Requests;
 using Obbenix.Reporting.Application.Domain.Common.ValueObjects;
 using Obbenix.Reporting.Application.Domain.Favorites.ValueObjects;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;

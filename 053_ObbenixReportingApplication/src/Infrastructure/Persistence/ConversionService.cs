@@ -1,5 +1,4 @@
 using Obbenix.Fa.BuildingBlocks.Application.Localization;
-using Obbenix.Reporting.Application.Infrastructure.Persistence.ValueConverter;
 
 namespace Obbenix.Reporting.Application.Infrastructure.Persistence;
 
@@ -8,9 +7,9 @@ namespace Obbenix.Reporting.Application.Infrastructure.Persistence;
 /// </summary>
 public static class ConversionService
 {
-    public static LocalizedString GetLocalizedString(string s)
+    public static LocalizedString GetLocalizedString(this string s)
         => LocalizedStringSerializer.Deserialize(s);
 
-    public static string GetStringFromLocalized(LocalizedString s)
+    public static string GetStringFromLocalized(this LocalizedString s)
         => LocalizedStringSerializer.Serialize(s);
 }

@@ -4,7 +4,6 @@ using Obbenix.Reporting.Application.Domain.Attachments;
 using Obbenix.Reporting.Application.Domain.Attachments.ValueObjects;
 using Obbenix.Reporting.Application.Domain.ExportImport;
 using Obbenix.Reporting.Application.Domain.ExportImport.ValueObjects;
-using Obbenix.Reporting.Application.Features.ExportImport.Commands;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
 
 namespace Obbenix.Reporting.Application.Features.ExportImport.Services;
@@ -28,10 +27,10 @@ internal static class AttachmentImportService
 
         var incomingAttachments = data.Attachments.Select(dto => new ImportingAttachment(
             AttachmentId.Of(dto.Id),
-            Title: LocalizedStringSerializer.Serialize(LocalizedString.Of(dto.Title)),
-            SubTitle: LocalizedStringSerializer.Serialize(LocalizedString.Of(dto.SubTitle)),
-            Description: LocalizedStringSerializer.Serialize(LocalizedString.Of(dto.Description)),
-            Category: LocalizedStringSerializer.Serialize(dto.Category is null
+            title: LocalizedStringSerializer.Serialize(LocalizedString.Of(dto.Title)),
+            subTitle: LocalizedStringSerializer.Serialize(LocalizedString.Of(dto.SubTitle)),
+            description: LocalizedStringSerializer.Serialize(LocalizedString.Of(dto.Description)),
+            category: LocalizedStringSerializer.Serialize(dto.Category is null
                 ? LocalizedString.Empty
                 : LocalizedString.Of(dto.Category)),
             dto.TemplateId,

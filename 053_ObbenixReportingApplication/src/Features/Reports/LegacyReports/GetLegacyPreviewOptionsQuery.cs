@@ -5,7 +5,6 @@ using Obbenix.Fa.BuildingBlocks.Application;
 using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
 using Obbenix.Fa.BuildingBlocks.Presets;
 using Obbenix.Reporting.Application.Contracts;
-using Obbenix.Reporting.Application.Domain.Reports.Entities;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
 

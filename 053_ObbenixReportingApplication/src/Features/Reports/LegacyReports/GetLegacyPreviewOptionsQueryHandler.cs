@@ -1,5 +1,4 @@
 using Obbenix.Fa.BuildingBlocks.Presets;
-using Obbenix.Reporting.Application.Domain.Reports.Entities;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
 using System.Text.Json;

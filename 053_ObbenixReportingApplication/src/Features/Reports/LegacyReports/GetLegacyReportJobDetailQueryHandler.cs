@@ -135,7 +135,7 @@ WHERE a.Id IN @attachmentIds";
                         null,
                         null,
                         item.OrderNumber,
-                        ItemAvailability.Missing));
+                        ItemAvailability.NotFound));
                     continue;
                 }
 

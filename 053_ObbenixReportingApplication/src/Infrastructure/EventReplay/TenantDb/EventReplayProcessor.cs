@@ -62,9 +62,9 @@ internal class EventReplayProcessor : IEventReplayProcessor
 
             await _tenantQueue.EnqueueAsync(
                 tenantId: tenantId,
-                jobKey: ReplayJobKey,
-                work: DrainTenantAsync(tenantId),
-                cancellationToken: linkedCts.Token).ConfigureAwait(false);
+                dedupKey: ReplayJobKey,
+                action: DrainTenantAsync(tenantId),
+                ct: linkedCts.Token).ConfigureAwait(false);
         }
         catch (OperationCanceledException)
         {
@@ -123,9 +123,9 @@ internal class EventReplayProcessor : IEventReplayProcessor
                 // supplied for this run.
                 await _tenantQueue.EnqueueAsync(
                     tenantId: tenantId,
-                    jobKey: ReplayJobKey,
-                    work: DrainTenantAsync(tenantId),
-                    cancellationToken: ct).ConfigureAwait(false);
+                    dedupKey: ReplayJobKey,
+                    action: DrainTenantAsync(tenantId),
+                    ct: ct).ConfigureAwait(false);
             }
         };
 }

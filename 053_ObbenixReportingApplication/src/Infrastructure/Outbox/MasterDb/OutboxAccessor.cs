@@ -37,7 +37,8 @@ public class OutboxAccessor : IOutbox
             notification.Id,
             notification.DomainEvent.DateOccurred,
             notificationName,
-            serializedData);
+            serializedData,
+            null);
 
         // Only staged on the context; the row is written when the caller saves changes, in the
         // same transaction as its other changes.

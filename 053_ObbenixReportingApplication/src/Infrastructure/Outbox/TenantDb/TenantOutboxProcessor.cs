@@ -52,9 +52,9 @@ internal class TenantOutboxProcessor : ITenantOutboxProcessor
             // queue when it runs.
             await _tenantQueue.EnqueueAsync(
                 tenantId: tenantId,
-                jobKey: "ProcessTenantReportOutBox",
-                work: DrainOutboxAsync(tenantId),
-                cancellationToken: linkedCts.Token).ConfigureAwait(false);
+                dedupKey: "ProcessTenantReportOutBox",
+                action: DrainOutboxAsync(tenantId),
+                ct: linkedCts.Token).ConfigureAwait(false);
         }
         catch (OperationCanceledException)
         {

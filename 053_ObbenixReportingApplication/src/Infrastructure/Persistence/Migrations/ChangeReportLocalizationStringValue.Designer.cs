@@ -5,13 +5,8 @@ using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Obbenix.Reporting.Application.Domain.Favorites;
-using Obbenix.Reporting.Application.Domain.Options;
-using Obbenix.Reporting.Application.Domain.Options.ValueObjects;
 using Obbenix.Reporting.Application.Domain.Reports;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
-using Obbenix.Reporting.Application.Domain.TreeNodes;
-using Obbenix.Reporting.Application.Domain.Trees;
-using Obbenix.Reporting.Application.Features.ReportJobs.Model;
 using Obbenix.Reporting.Application.Features.ReportStrings.Model;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
 

@@ -5,9 +5,7 @@ using Microsoft.EntityFrameworkCore.Migrations;
 using Obbenix.Reporting.Application.Domain.Favorites;
 using Obbenix.Reporting.Application.Domain.Reports;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
-using Obbenix.Reporting.Application.Domain.TreeNodes;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
-using Obbenix.Reporting.Application.Common.Localization;
 
 #nullable disable
 

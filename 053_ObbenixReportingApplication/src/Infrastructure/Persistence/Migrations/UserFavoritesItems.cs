@@ -11,7 +11,6 @@ namespace Obbenix.Reporting.Application.Infrastructure.Persistence.Migrations
     using Obbenix.Reporting.Application.Domain.Favorites;
     using Obbenix.Reporting.Application.Domain.Reports;
     using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
-    using Obbenix.Reporting.Application.Domain.TreeNodes;
     using Obbenix.Reporting.Application.Infrastructure.Persistence.MasterDb;
 
     /// <inheritdoc />

@@ -48,10 +48,10 @@ namespace Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb.Conf
                 build.Ignore(e => e.DomainEvents);
                 // The owner's key doubles as the foreign key, and together with the valid-from
                 // date forms the composite key, so a preset holds at most one value per date.
-                build.WithOwner().HasForeignKey(nameof(PresetValue.PresetId));
+                build.WithOwner().HasForeignKey("PresetId");
                 build.ToTable("ReportPresetValues", "tenant_reporting");
 
-                build.Property<PresetId>(nameof(PresetValue.PresetId))
+                build.Property<PresetId>("PresetId")
                     .HasConversion(v => v.Value, v => PresetId.Of(v));
 
                 // Dates are stored as strings, so ordering and comparison in SQL follow the string
@@ -64,7 +64,7 @@ namespace Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb.Conf
                     .HasColumnName("Value")
                     .HasConversion(v => v.ToString(), s => PresetsBag.Create(s));
 
-            build.HasKey(nameof(PresetValue.PresetId), 
+            build.HasKey("PresetId", 
                 nameof(PresetValue.ValidFromDate));
 
             });

@@ -34,7 +34,7 @@ internal class ReportPresetsCollectionConfiguration : IEntityTypeConfiguration<R
         // The report type is stored by its Enumeration Id and resolved through FromId on load, so
         // renaming a type keeps existing rows valid while changing an Id does not.
         builder.Property<ReportType>("_reportType")
-            .HasColumnName(nameof(ReportPresetsCollection.ReportType))
+            .HasColumnName("ReportType")
             .IsRequired()
             .HasConversion(
                 v => v.Id,

@@ -17,7 +17,7 @@ internal class VisibleAttachmentConfiguration: IEntityTypeConfiguration<VisibleA
     {
         builder.ToTable("VisibleAttachments", "tenant_reporting");
 
-        builder.Property(x => x.AttachmentId).HasColumnName(nameof(Domain.Reports.ReportAttachment.AttachmentId))
+        builder.Property(x => x.AttachmentId).HasColumnName(nameof(VisibleAttachment.AttachmentId))
             .HasConversion(
                 v => v.Value, v => AttachmentId.Of(v));
         

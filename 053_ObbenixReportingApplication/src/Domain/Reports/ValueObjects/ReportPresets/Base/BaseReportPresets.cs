@@ -246,7 +246,7 @@ public class BaseReportPresets
     public IDictionary<string, object?> GetMergedDictionary(IDictionary<string, object?> savedPresets)
     {
         // Throws through the business-rule check unless Reset has already been called.
-        this.Check(new PresetMustBeInitializedRule(_presetsContext));
+        new PresetMustBeInitializedRule(_presetsContext).Check();
 
         // Runs before the merge so subclasses can rewrite saved keys before they overwrite the
         // defaults.

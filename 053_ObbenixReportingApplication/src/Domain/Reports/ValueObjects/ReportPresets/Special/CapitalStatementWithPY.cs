@@ -1,9 +1,6 @@
 using System;
 using Obbenix.Fa.BuildingBlocks.Presets;
-using Obbenix.Reporting.Application.Domain.Presets.DateLabels;
-using Obbenix.Reporting.Application.Domain.Reports.Assets.Lookups;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Base;
-using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Labels;
 
 
 namespace Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Special;

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Obbenix.Fa.BuildingBlocks.Presets;
-using Obbenix.Reporting.Application.Domain.Presets.Arrays;
-using Obbenix.Reporting.Application.Domain.Presets.DateLabels;
-using Obbenix.Reporting.Application.Domain.Presets.OptionalInts;
-using Obbenix.Reporting.Application.Domain.Reports.Assets.Lookups;
 using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Base;
-using Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Labels;
 
 
 namespace Obbenix.Reporting.Application.Domain.Reports.ValueObjects.ReportPresets.Invoices.Receivables;
