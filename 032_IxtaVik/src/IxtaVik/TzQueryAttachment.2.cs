@@ -58,6 +58,10 @@ namespace IxtaVik
         /// <summary>
         /// A system query.
         /// </summary>
-        System = 0x02
+        System = 0x02,
+        /// <summary>
+        /// A data query, as the client-side handlers name it.
+        /// </summary>
+        Read = Data
     }
 }

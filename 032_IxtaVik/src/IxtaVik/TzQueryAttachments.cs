@@ -72,12 +72,12 @@ namespace IxtaVik
 			return this.hash.ContainsKey(name);
 		}
 
-		public IEnumerator GetEnumerator()
+		public IEnumerator<TzQueryAttachment> GetEnumerator()
 		{
 			return this.list.GetEnumerator();
 		}
 
-		IEnumerator<TzQueryAttachment> IEnumerable<TzQueryAttachment>.GetEnumerator()
+		IEnumerator IEnumerable.GetEnumerator()
 		{
 			return this.list.GetEnumerator();
 		}

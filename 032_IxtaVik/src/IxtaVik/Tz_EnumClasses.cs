@@ -485,6 +485,7 @@ namespace IxtaVik
 	{
 		Demo = 0,		
 		Normal = 1,
+		Stopped = 2,
 		Emergency = 3
 	}
 	#endregion

@@ -81,7 +81,7 @@ public class Util : Constants
     /// <summary>
     /// Pads with fillChar up to fieldLength, then truncates, so longer values are cut on the right.
     /// </summary>
-    public static String getFormattedField(String s, int fieldLength, char fillChar, bool isLeftOriented)
+    public static String getFormattedField(String s, int fieldLength, char fillChar, bool leftalign = false)
     {
         String convertedString = s != null ? getConvertedString(s) : "";
         int len = convertedString.Length;
@@ -91,7 +91,7 @@ public class Util : Constants
             intString.Append(fillChar);
         }
 
-        if (isLeftOriented)
+        if (leftalign)
         {
             intString.Insert(0, convertedString);
         }

@@ -101,7 +101,7 @@ public class CertificateField
         return certificate?.Extensions.Cast<X509Extension>()
             .Where(e => e.Oid.Value.EqualNoCase(oidName) || e.Oid.FriendlyName.EqualNoCase(oidName))
             .Select(e => useAsnEncoding ? new AsnEncodedData(e.Oid, e.RawData).Format(false) :
-                    Encoding.ASCII.GetString(e.RawData.Select(b => (byte)((b < 32 || b > 127) ? '.' : b)).ToArray()))
+                    Encoding.ASCII.GetString(e.RawData.Select(b => ((b < 32 || b > 127) ? (byte)'.' : b)).ToArray()))
              .FirstOrDefault();
     }
 }

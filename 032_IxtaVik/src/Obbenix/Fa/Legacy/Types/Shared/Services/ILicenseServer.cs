@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using IxtaVik;
 
 namespace Obbenix.Fa.Legacy.Types.Shared.Services
 {

@@ -5,18 +5,17 @@ using IxtaVik;
 namespace Obbenix.Fa.Legacy.Types.Shared.Services
 {
     /// <summary>
-    /// Implementation that handles automatically all licenses request. It's useful for testcases that do not
-    /// want to handle licenses.
+    /// Stands in where no licence server is available. It refuses: the status is Stopped and no
+    /// licence item is ever licensed.
     /// </summary>
     public class NullLicenseServer : ILicenseServer
     {
         /// <summary>
-        /// Return Normal always (i.e for demo or full users)
+        /// Reports Stopped always: with no licence server there is no licence.
         /// </summary>
         public TzLicenseStatus Status
         {
-            // Always reports Normal, whatever IsDemo holds.
-            get { return TzLicenseStatus.Normal; }
+            get { return TzLicenseStatus.Stopped; }
         }
 
         /// <summary>
@@ -78,38 +77,12 @@ namespace Obbenix.Fa.Legacy.Types.Shared.Services
         }
 
         /// <summary>
-        /// Initializes the license.
+        /// Refuses: every item of the licence is left unlicensed and the licence is stopped.
         /// </summary>
-        /// <param name="license">The license.</param>
-        /// <param name="licenseFileName">Name of the license file.</param>
         public void InitLicense(TzLicenseInstance license, string licenseFileName = null)
         {
-            // Setup all items with value 1000 so all restrictions are OK
-            foreach (object value in license.AllLicenseItems.Values)
-            {
-                // Values that are not license items are skipped.
-                TzLicenseItemBase item = value as TzLicenseItemBase;
-
-                if (item != null)
-                {
-                    item.Licensed = true;
-                    // Each item is licensed under its own code with a limit of 1000, and each of
-                    // its headers gets the same limit.
-                    item.SetRestriction(item.Code, 1000);
-
-                    // In this case, just set restriction to all available headers
-                    if (item.LicenseHeaders != null)
-                    {
-                        foreach (string header in item.LicenseHeaders)
-                        {
-                            item.SetRestriction(header, 1000);
-                        }
-                    }
-                }
-            }
-
-            // Each time is inited, we setup the status in normal (i.e full version or demo, but normal version)
-            license.Status = TzLicenseStatus.Normal;
+            license.Reset();
+            license.Status = TzLicenseStatus.Stopped;
         }
 
         /// <summary>

@@ -17,7 +17,10 @@ namespace Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.DTA_LSV
     {
         TA_826 = 826,
         TA_827 = 827,
+        TA_828 = 828,
+        TA_829 = 829,
         TA_830 = 830,
+        TA_831 = 831,
         TA_832 = 832,
         TA_836 = 836,
         TA_870 = 870,

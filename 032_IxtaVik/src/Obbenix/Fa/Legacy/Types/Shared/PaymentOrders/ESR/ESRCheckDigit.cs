@@ -34,7 +34,7 @@ namespace Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.ESR
             try
             {
                 // Any exception, including empty or non-digit input, yields false.
-                return System.Convert.ToInt32(esr[esr.Length - 1].ToString()) != GetCheckDigit(esr.Substring(0, esr.Length - 1), TzCommandError.OK);
+                return System.Convert.ToInt32(esr[esr.Length - 1].ToString()) == GetCheckDigit(esr.Substring(0, esr.Length - 1), TzCommandError.OK);
             }
             catch { return false; }
         }

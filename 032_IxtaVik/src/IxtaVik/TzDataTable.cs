@@ -1,0 +1,298 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace IxtaVik
+{
+    /// <summary>The stored name, .NET type and default value of a field enum member.</summary>
+    public class TzFieldInfo
+    {
+        public TzFieldInfo(Enum field)
+        {
+            Field = field;
+            var attr = field == null ? null : TzAttributProvider.GetAttribute<TzFieldAttribute>(field);
+            Name = attr?.Name ?? (field == null ? null : TzAttributProvider.GetAttribute<TzReferenceAttribute>(field)?.Name) ?? field?.ToString();
+            if (attr != null)
+            {
+                FieldType = attr.Type;
+                Type = GetType(attr.Type);
+                DefValue = GetDefault(attr.Type);
+            }
+            else
+            {
+                Type = typeof(object);
+                DefValue = DBNull.Value;
+            }
+        }
+
+        public Enum Field { get; }
+        public string Name { get; }
+        public TzFieldType? FieldType { get; }
+        public Type Type { get; }
+        public object DefValue { get; }
+
+        public static Type GetType(TzFieldType type)
+        {
+            switch (type)
+            {
+                case TzFieldType.Integer0:
+                case TzFieldType.Integer1:
+                case TzFieldType.Integer1m: return typeof(int);
+                case TzFieldType.Decimal0:
+                case TzFieldType.Decimal1:
+                case TzFieldType.Decimal100: return typeof(decimal);
+                case TzFieldType.False:
+                case TzFieldType.True: return typeof(bool);
+                case TzFieldType.Guid: return typeof(Guid);
+                case TzFieldType.Date:
+                case TzFieldType.DateMin:
+                case TzFieldType.DateMax:
+                case TzFieldType.SqlDateMin:
+                case TzFieldType.DateTime: return typeof(DateTime);
+                case TzFieldType.VarBinary: return typeof(byte[]);
+                case TzFieldType.Array: return typeof(object);
+                default: return typeof(string);
+            }
+        }
+
+        /// <summary>The default value that the type's name gives (Integer1m: -1, DateMax: DateTime.MaxValue, ...).</summary>
+        public static object GetDefault(TzFieldType type)
+        {
+            switch (type)
+            {
+                case TzFieldType.Integer0: return 0;
+                case TzFieldType.Integer1: return 1;
+                case TzFieldType.Integer1m: return -1;
+                case TzFieldType.Decimal0: return 0m;
+                case TzFieldType.Decimal1: return 1m;
+                case TzFieldType.Decimal100: return 100m;
+                case TzFieldType.False: return false;
+                case TzFieldType.True: return true;
+                case TzFieldType.Guid: return Guid.Empty;
+                case TzFieldType.DateMin: return DateTime.MinValue;
+                case TzFieldType.DateMax: return DateTime.MaxValue;
+                case TzFieldType.SqlDateMin: return new DateTime(1753, 1, 1);
+                case TzFieldType.String:
+                case TzFieldType.StringNoTrim:
+                case TzFieldType.Version: return string.Empty;
+                default: return DBNull.Value;
+            }
+        }
+    }
+
+    /// <summary>The rows of a table typed as TzDataRow (or a row type derived from it).</summary>
+    public class DataRowList<T> : IEnumerable<T> where T : DataRow
+    {
+        private readonly DataTable table;
+
+        public DataRowList(DataTable table)
+        {
+            this.table = table;
+        }
+
+        public T this[int index] => (T)table.Rows[index];
+
+        public int Count => table.Rows.Count;
+
+        public void Add(T row) => table.Rows.Add(row);
+
+        public void InsertAt(T row, int pos) => table.Rows.InsertAt(row, pos);
+
+        public void Remove(T row) => table.Rows.Remove(row);
+
+        public void RemoveAt(int index) => table.Rows.RemoveAt(index);
+
+        public void Clear() => table.Rows.Clear();
+
+        public IEnumerator<T> GetEnumerator() => table.Rows.Cast<T>().GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>
+    /// A DataTable of one table of the database: its columns are the fields of the table's field
+    /// enum, and its rows are TzDataRows whose cells are reached by field enum member.
+    /// </summary>
+    public class TzDataTable : DataTable
+    {
+        private DataRowBuilder captured;
+        private bool capturing;
+
+        public TzDataTable() { }
+
+        /// <summary>An empty table with the columns of the table's fields; table is a TzTable member.</summary>
+        public TzDataTable(Enum table)
+        {
+            Table = table;
+            var settings = TzAttributProvider.GetTableSettingsAttribute(table);
+            TableName = settings?.Name ?? table.ToString();
+            if (settings?.Type != null)
+                foreach (Enum field in TzAttributProvider.GetEnums(settings.Type))
+                {
+                    var info = new TzFieldInfo(field);
+                    if (!Columns.Contains(info.Name))
+                        Columns.Add(info.Name, info.Type).DefaultValue = info.DefValue;
+                }
+        }
+
+        /// <summary>A copy of the table's columns and rows; the table is found by its name.</summary>
+        public TzDataTable(DataTable dt)
+        {
+            TableName = dt.TableName;
+            Table = FindTable(dt.TableName);
+            foreach (DataColumn column in dt.Columns)
+                Columns.Add(column.ColumnName, column.DataType);
+            foreach (DataRow row in dt.Rows)
+                ImportRow(row);
+        }
+
+        /// <summary>The TzTable member of the table, or null when none is known.</summary>
+        public Enum Table { get; set; }
+
+        public new DataRowList<TzDataRow> Rows => new DataRowList<TzDataRow>(this);
+
+        public new TzDataRow NewRow() => (TzDataRow)base.NewRow();
+
+        /// <summary>A table with the given fields only, for sending.</summary>
+        public DataTable Export(TzFilter fields)
+        {
+            var result = new DataTable(TableName);
+            var names = fields.Select(f => new TzFieldInfo(f).Name).Where(n => Columns.Contains(n)).ToList();
+            foreach (string name in names)
+                result.Columns.Add(name, Columns[name].DataType);
+            foreach (DataRow row in base.Rows)
+            {
+                DataRow copy = result.NewRow();
+                foreach (string name in names)
+                    copy[name] = row[name];
+                result.Rows.Add(copy);
+            }
+            return result;
+        }
+
+        /// <summary>The TzTable member whose stored name is the given name, or null.</summary>
+        public static Enum FindTable(string name)
+        {
+            foreach (TzTable table in TzAttributProvider.GetEnums(typeof(TzTable)))
+                if (string.Equals(TzAttributProvider.GetTableSettingsAttribute(table)?.Name, name, StringComparison.OrdinalIgnoreCase))
+                    return table;
+            return null;
+        }
+
+        protected override Type GetRowType() => typeof(TzDataRow);
+
+        protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+        {
+            if (capturing)
+                captured = builder;
+            return new TzDataRow(builder);
+        }
+
+        protected override DataTable CreateInstance() => new TzDataTable();
+
+        /// <summary>A builder for a new detached row of the table.</summary>
+        internal DataRowBuilder CaptureBuilder()
+        {
+            capturing = true;
+            try
+            {
+                base.NewRow();
+                return captured;
+            }
+            finally
+            {
+                capturing = false;
+                captured = null;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A row of a TzDataTable. Its cells are reached by field enum member (or by column name);
+    /// PKey is the table's key field and ID its value.
+    /// </summary>
+    public class TzDataRow : DataRow
+    {
+        protected internal TzDataRow(DataRowBuilder builder) : base(builder) { }
+
+        /// <summary>A new detached row of the table (a TzTable member).</summary>
+        public TzDataRow(Enum table) : base(new TzDataTable(table).CaptureBuilder()) { }
+
+        /// <summary>A detached copy of the row, in a table of the same columns.</summary>
+        public TzDataRow(DataRow row) : base(CopyTable(row.Table).CaptureBuilder())
+        {
+            foreach (DataColumn column in row.Table.Columns)
+                base[column.ColumnName] = row.RowState == DataRowState.Deleted ? row[column, DataRowVersion.Original] : row[column];
+        }
+
+        private static TzDataTable CopyTable(DataTable table)
+        {
+            var copy = new TzDataTable { TableName = table.TableName, Table = (table as TzDataTable)?.Table ?? TzDataTable.FindTable(table.TableName) };
+            foreach (DataColumn column in table.Columns)
+                copy.Columns.Add(column.ColumnName, column.DataType);
+            return copy;
+        }
+
+        public new TzDataTable Table => (TzDataTable)base.Table;
+
+        /// <summary>The TzTable member of the row's table.</summary>
+        public Enum TableEnum => Table.Table;
+
+        /// <summary>The key field of the row's table.</summary>
+        public TzFieldInfo PKey => new TzFieldInfo(TzAttributProvider.GetTableSettingsAttribute(TableEnum)?.KeyEnum);
+
+        /// <summary>The key value of the row as an int.</summary>
+        public int ID => this[PKey.Name].IntValue;
+
+        public TzDataCell this[Enum field] => new TzDataCell(this, new TzFieldInfo(field).Name);
+
+        public new TzDataCell this[string name] => new TzDataCell(this, name);
+
+        /// <summary>The value of a column (DataRow's own indexer).</summary>
+        public object GetValue(string name) => base[name];
+
+        /// <summary>Sets a column, adding it to the table when it has none of that name.</summary>
+        public void SetValue(string name, object value)
+        {
+            if (!base.Table.Columns.Contains(name))
+                base.Table.Columns.Add(name, value == null || value is DBNull ? typeof(object) : value.GetType());
+            base[name] = value ?? DBNull.Value;
+        }
+    }
+
+    /// <summary>One cell of a TzDataRow, read as the type asked for; a missing column or DBNull reads as the type's default.</summary>
+    public class TzDataCell
+    {
+        private readonly TzDataRow row;
+
+        public TzDataCell(TzDataRow row, string name)
+        {
+            this.row = row;
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public bool IsNull => !row.Table.Columns.Contains(Name) || row.GetValue(Name) is DBNull;
+
+        public object Value
+        {
+            get => row.Table.Columns.Contains(Name) ? row.GetValue(Name) : DBNull.Value;
+            set => row.SetValue(Name, value);
+        }
+
+        public int IntValue => IsNull ? 0 : Convert.ToInt32(Value);
+        public long LongValue => IsNull ? 0 : Convert.ToInt64(Value);
+        public decimal DecimalValue => IsNull ? 0m : Convert.ToDecimal(Value);
+        public bool BooleanValue => !IsNull && Convert.ToBoolean(Value);
+        public DateTime DateTimeValue => IsNull ? DateTime.MinValue : Convert.ToDateTime(Value);
+        public DateTime DateValue => DateTimeValue.Date;
+        public Guid GuidValue => IsNull ? Guid.Empty : Value is Guid g ? g : new Guid(Value.ToString());
+        public string StringValue => IsNull ? string.Empty : Convert.ToString(Value);
+        public string StringTrimValue => StringValue.Trim();
+
+        public override string ToString() => StringValue;
+    }
+}
