@@ -11,8 +11,17 @@ public class ObbenixHttpRequestException : HttpRequestException
     public string Title { get; }
     public string Detail { get; }
 
-    public ObbenixHttpRequestException(string message, HttpStatusCode statusCode, string title, string detail) : base(HttpRequestError.HttpProtocolError, message, null, statusCode)
+    public ObbenixHttpRequestException(string message, HttpStatusCode statusCode, string title, string detail)
+#if NETFRAMEWORK
+        // .NET Framework's HttpRequestException has no status code: its StatusCode stand-in reads it from Data.
+        : base(message)
+#else
+        : base(HttpRequestError.HttpProtocolError, message, null, statusCode)
+#endif
     {
+#if NETFRAMEWORK
+        Data[HttpRequestExceptionCompat.StatusCodeKey] = statusCode;
+#endif
         Title = title;
         Detail = detail;
     }

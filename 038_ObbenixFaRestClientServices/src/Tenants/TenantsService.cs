@@ -45,4 +45,10 @@ public class TenantsService : ITenantsService
         // Returns no body, so completion of the task is the only result.
         return _restClient.DeleteAsync(ObbenixRoutes.Legacy.Tenants.Remove.Client(tenantId), cancellationToken);
     }
+
+    public Task<Guid> CreateTenant(CreateTenantDto tenant, CancellationToken cancellationToken = default)
+    {
+        // Posted to the tenants collection; the server answers with the new tenant's id.
+        return _restClient.PostWithResultAsync<CreateTenantDto, Guid>(ObbenixRoutes.Tenants.All.Client(), tenant, cancellationToken);
+    }
 }

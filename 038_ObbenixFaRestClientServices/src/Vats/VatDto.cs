@@ -1,9 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Obbenix.Fa.Shared.Dto.Fa;
-using Obbenix.Fa.Shared.Dto.Hb;
 using Obbenix.Fa.Shared.Dto.Vat;
-using Obbenix.Fa.Shared.Dto.Voucher;
-using Obbenix.Fa.Shared.Utils;
 
 namespace Obbenix.Fa.Rest.Client.Services.Vats;
 

@@ -1,4 +1,3 @@
-using Obbenix.Fa.Rest.Client.Json;
 using Obbenix.Fa.Shared;
 using Obbenix.Fa.Shared.Dto;
 using Obbenix.Fa.Shared.Routes;

@@ -1,4 +1,3 @@
-using Obbenix.Fa.Rest.Client.Services.HubConnectionRegistration;
 
 namespace Obbenix.Fa.Rest.Client.Services.Vats;
 

@@ -1,5 +1,4 @@
 using Obbenix.Fa.Shared.Routes;
-using Obbenix.Fa.Shared.Rest;
 
 namespace Obbenix.Fa.Rest.Client.Services.Accounting.Balances;
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Obbenix.Fa.Rest.Client.Objects;
-using Obbenix.Fa.Shared.Dto.Responses.Cockpit;
 
 namespace Obbenix.Fa.Rest.Client.Services.Cockpits.Cockpit
 {

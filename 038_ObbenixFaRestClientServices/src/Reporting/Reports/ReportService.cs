@@ -7,9 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Obbenix.Fa.Rest.Client.Common;
 using Obbenix.Fa.Shared.Dto;
-using Obbenix.Fa.Shared.Dto.Reporting.Reports;
-using Obbenix.Fa.Shared.Dto.Reporting.ReportStrings;
-using Obbenix.Fa.Shared.Dto.Reporting.Visibility;
 using Obbenix.Fa.Shared.Routes;
 
 namespace Obbenix.Fa.Rest.Client.Services.Reporting.Reports;

@@ -35,7 +35,7 @@ public class CostCenterItem : ISelectableItem<int>
 {
     private bool? _selected;
 
-    public static CostCenterItem Map(CostCenter cc)
+    public static CostCenterItem Map(FCA.CostCenter cc)
     {
         return new CostCenterItem(cc.Id, cc.Code, cc.Name);
     }

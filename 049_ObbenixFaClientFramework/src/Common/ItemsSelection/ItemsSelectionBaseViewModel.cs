@@ -23,10 +23,20 @@ public interface ISelectableItem<TId> where TId : notnull
     TId ItemId { get; }
     bool? Selected { get; set; }
     event EventHandler SelectedChanged;
-    /// <summary>
-    /// Indeterminate (null) counts as not selected.
-    /// </summary>
-    bool IsSelected => Selected.GetValueOrDefault();
+}
+
+/// <summary>
+/// IsSelected was a default interface member, which .NET Framework's runtime does not support.
+/// </summary>
+public static class SelectableItemExtensions
+{
+    extension<TId>(ISelectableItem<TId> item) where TId : notnull
+    {
+        /// <summary>
+        /// Indeterminate (null) counts as not selected.
+        /// </summary>
+        public bool IsSelected => item.Selected.GetValueOrDefault();
+    }
 }
 
 public abstract class ItemsSelectionBaseViewModel<TItem, TId> : InitializedViewModel, IDialogViewModel

@@ -3,7 +3,6 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Localization;
-using Obbenix.Fa.Rest.Client.Helpers;
 
 namespace Obbenix.Fa.Client.Framework.Framework.Dialogs;
 /// <summary>

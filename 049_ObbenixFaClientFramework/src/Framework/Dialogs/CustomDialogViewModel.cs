@@ -2,7 +2,6 @@ using System.Reactive;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
-using Obbenix.Fa.Rest.Client.Helpers;
 
 namespace Obbenix.Fa.Client.Framework.Framework.Dialogs;
 /// <summary>

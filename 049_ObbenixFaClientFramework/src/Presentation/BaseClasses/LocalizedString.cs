@@ -86,6 +86,21 @@ public partial class LocalizedString : ReactiveObject, IComparable, IComparable<
     { 
     
     } 
+
+    /// <summary>
+    /// Text follows the languages and the current localization; an edit of Text is written back
+    /// into the languages.
+    /// </summary>
+    public LocalizedString(string? en, string? de, string? fr, string? it)
+    {
+        JsonChanged = new Subject<string>();
+        En = en;
+        De = de;
+        Fr = fr;
+        It = it;
+        this.WhenAnyValue(x => x.En, x => x.De, x => x.Fr, x => x.It).Subscribe(HandleTextChanged);
+        this.WhenAnyValue(x => x.Text).Subscribe(HandleTextValueChanged);
+    }
  
     public void Clear()
     {

@@ -5,4 +5,4 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 /// <summary>
 /// Carries the page that was just navigated to.
 /// </summary>
-public record NavigatedMessage(NavigatedViewModel vm) : BaseMessage();
+public record NavigatedMessage(NavigatedViewModel vm) : BaseMessage(vm.ViewModelId);

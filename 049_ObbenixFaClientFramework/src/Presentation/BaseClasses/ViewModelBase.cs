@@ -274,5 +274,15 @@ public class ViewModelBase : ReactiveObject, IActivatableViewModel, IDisposable
         // An empty permission name always counts as granted.
         return permission == string.Empty || permissions.Any(p => p.Name == permission);
     }
+    /// <summary>
+    /// Sends a message on this view model's message contract.
+    /// </summary>
+    protected void SendMessage<T>(T message) where T : Framework.Messages.BaseMessage => ViewModelBaseExtention.SendMessage(this, message);
+
+    /// <summary>
+    /// Creates a child view model with this one as its parent; an owned child is disposed with it.
+    /// </summary>
+    protected T CreateViewModel<T>(Func<T> vmFactory, bool owner = true) where T : ViewModelBase =>
+        ViewModelBaseExtention.CreateViewModel(this, vmFactory, owner);
     #endregion Methods
 }

@@ -136,14 +136,14 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses
             MessageBusContractCleaner.ClearRetainedMessage<NavigationMessage>(vm.MessageContract);
         }
 
-        public static T CreateViewModel<T>(this ViewModelBase viewModel, bool disposeWithParent) where T : ViewModelBase, new()
+        public static T CreateViewModel<T>(this ViewModelBase viewModel, bool owner = true) where T : ViewModelBase, new()
         {
-            return ConfigureViewModel(viewModel, new T(), disposeWithParent);
+            return ConfigureViewModel(viewModel, new T(), owner);
         }
 
-        public static T CreateViewModel<T>(this ViewModelBase viewModel, Func<T> vmFactory, bool disposeWithParent) where T : ViewModelBase
+        public static T CreateViewModel<T>(this ViewModelBase viewModel, Func<T> vmFactory, bool owner = true) where T : ViewModelBase
         {
-            return ConfigureViewModel(viewModel, vmFactory(), disposeWithParent);
+            return ConfigureViewModel(viewModel, vmFactory(), owner);
         }
 
         /// <summary>

@@ -7,12 +7,9 @@ using System;
 using System.Reactive.Disposables;
 using System.Text.Json;
 
-using Obbenix.Fa.Client.Framework.Framework.Extentions;
 using Obbenix.Fa.Client.Framework.Framework.Messages;
-using Obbenix.Fa.Client.Framework.Network.Products;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module;
-using Obbenix.Fa.Client.Framework.Presentation.Utilities;
 
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit
@@ -61,4 +58,9 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit
     /// CockpitId is nullable, so an item may carry no cockpit reference.
     /// </summary>
     public record CostCenterItemViewModel(string Description,string Title,  Guid? CockpitId);
+
+    /// <summary>
+    /// The balance cockpit's counterpart of CostCenterItemViewModel.
+    /// </summary>
+    public record BalanceItemViewModel(string Description, string Title, Guid? CockpitId);
 }

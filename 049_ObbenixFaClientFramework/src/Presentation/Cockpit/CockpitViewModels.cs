@@ -8,7 +8,6 @@ using System;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
-using Obbenix.Fa.Client.Framework.Presentation.Utilities;
 
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit

@@ -1,7 +1,7 @@
 using System;
 using Obbenix.Fa.Shared.Utilities;
 
-using static Obbenix.Fa.Shared.Utilities.DateJokers;
+using Obbenix.Fa.Shared.Utilities.DateJokers;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Common;
 

@@ -8,6 +8,13 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module
     /// </summary>
     public record SideSettingsMessage : BaseMessage
     {
+        public SideSettingsMessage(ViewModelBase settingsViewModel, SettingsPresentationMode presentationMode)
+            : base(settingsViewModel.ViewModelId)
+        {
+            SettingsViewModel = settingsViewModel;
+            PresentationMode = presentationMode;
+        }
+
         public ViewModelBase SettingsViewModel { get; init; }
         public SettingsPresentationMode PresentationMode { get; init; }
     }

@@ -1,4 +1,3 @@
-using Obbenix.Fa.Client.Framework.Framework.Validations;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Navigation;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.TileControl

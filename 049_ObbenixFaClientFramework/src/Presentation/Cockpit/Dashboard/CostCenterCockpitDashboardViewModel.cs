@@ -20,9 +20,6 @@ using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Base;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Model;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Postings;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings;
-using Obbenix.Fa.Common.Framework.Defaults;
-using Obbenix.Fa.Shared.Errors;
-using Obbenix.Fa.Shared.Exceptions;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard;
 

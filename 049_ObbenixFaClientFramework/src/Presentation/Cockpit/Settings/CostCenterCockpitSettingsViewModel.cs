@@ -3,15 +3,12 @@ using DynamicData;
 using Obbenix.Fa.Client.Framework.Common.Accounts;
 using Obbenix.Fa.Client.Framework.Common.CostCenter;
 using Obbenix.Fa.Client.Framework.Common.Model;
-using Obbenix.Fa.Client.Framework.Framework.Extensions;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.Coas;
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module;
-using Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module.CockpitChart;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Localization;
-using Obbenix.Fa.Client.Framework.Services;
 using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Cockpit;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Category;
@@ -47,7 +44,7 @@ public class CostCenterCockpitSettingsViewModel : ViewModel
     public string SelectedAccountsTextTemplate = "Accounts ({0} selected)";
     public string SelectedCostCentersTextTemplate = "Cost centers ({0} selected)";
 
-    public override bool CloseOnOuterClick => false;
+    public bool CloseOnOuterClick => false;
     public Guid CockpitId { get; set; }
 
     [Reactive] public LocalizedString SubTitle { get; set; } = string.Empty;

@@ -1,5 +1,4 @@
 using Obbenix.Fa.Client.Framework.DI;
-using Obbenix.Fa.Client.Framework.Models.ReportJobs;
 using Obbenix.Fa.Rest.Client.Services.Reporting.ReportJobs;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Attachments;

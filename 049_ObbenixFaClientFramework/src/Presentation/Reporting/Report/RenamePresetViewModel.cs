@@ -11,7 +11,6 @@ using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Validations;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Report.Presets;
-using Obbenix.Fa.Client.Framework.Reactive;
 using Obbenix.Fa.Rest.Client.Services.Reporting.ReportPresets;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Report

@@ -6,8 +6,6 @@ using Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Navigation;
 using Obbenix.Fa.Client.Framework.Presentation.Common.FormsViewModels;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Validations;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Messages;
-using Obbenix.Fa.Client.Framework.Services.Dialog.Interfaces;
-using Obbenix.Fa.Client.Framework.Services.Localization.Interfaces;
 using Obbenix.Fa.Rest.Client.Services.Reporting.ReportJobs;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;

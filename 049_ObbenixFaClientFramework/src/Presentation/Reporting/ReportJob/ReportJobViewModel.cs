@@ -5,7 +5,6 @@ using System.Reactive.Subjects;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.DI;
-using Obbenix.Fa.Client.Framework.Extentions;
 using Obbenix.Fa.Client.Framework.Framework.Context;
 using Obbenix.Fa.Client.Framework.Framework.Dialogs;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;

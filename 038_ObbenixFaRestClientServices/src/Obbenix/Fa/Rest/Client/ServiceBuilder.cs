@@ -494,6 +494,6 @@ public class ApiClientInvoker
     public void KeepAlive()
     {
         // Sends one keep-alive request with authentication included.
-        _restApiClient.KeepAlive(ignoreAuthentication: false);
+        _restApiClient.KeepAlive(isDefferedRun: false);
     }
 }

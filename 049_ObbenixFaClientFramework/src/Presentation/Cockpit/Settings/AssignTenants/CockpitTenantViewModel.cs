@@ -1,4 +1,3 @@
-using Obbenix.Fa.Client.Framework.Presentation.Cockpit.ReportSettings;
 using ReactiveUI.Fody.Helpers;
 using ReactiveUI;
 

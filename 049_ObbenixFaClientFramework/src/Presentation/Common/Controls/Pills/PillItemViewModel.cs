@@ -5,7 +5,6 @@ using System.Reactive.Linq;
 using DynamicData;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
-using Obbenix.Fa.Client.Framework.Utilities;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Common.Controls.Pills
 {

@@ -5,7 +5,6 @@ using ReactiveUI.Fody.Helpers;
 using System.Reactive.Linq;
 using Obbenix.Fa.Client.Framework.Framework;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
-using Obbenix.Fa.Client.Framework.Presentation.Common.Attachments;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Attachments.Pills.Templates;
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Attachments.Pills
 {

@@ -15,7 +15,6 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.Report;
 using Obbenix.Fa.Rest.Client.Common;
 using Obbenix.Fa.Rest.Client.Services.Reporting.ReportCategories;
 using Obbenix.Fa.Rest.Client.Services.Reporting.Reports;
-using IServiceProvider = Obbenix.Fa.Client.Framework.DI.IServiceProvider;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Functions.CreateReport;
 

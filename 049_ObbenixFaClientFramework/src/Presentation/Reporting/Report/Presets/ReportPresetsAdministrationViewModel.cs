@@ -15,7 +15,6 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.OptionsOverivew;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Services.OptionsNavigation;
-using Obbenix.Fa.Client.Framework.Services.Configuration;
 using Obbenix.Fa.Rest.Client.Common;
 using Obbenix.Fa.Rest.Client.Services.Reporting.ReportPresets;
 using Obbenix.Fa.Rest.Client.Services.Reporting.ReportPresets.Dto;

@@ -9,10 +9,8 @@ using System.Reactive.Linq;
 using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
-using Obbenix.Fa.Client.Framework.Presentation.Common.Models;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;
 using Obbenix.Fa.Rest.Client.Common;
-using Obbenix.Fa.Rest.Client.Services.Common;
 using Obbenix.Fa.Rest.Client.Services.Reporting.ReportPresets;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Report.Presets;

@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 using System.Linq;
 using System.Linq.Expressions;
 using ReactiveUI;
-using Obbenix.Fa.Client.Framework.Presentation.Reporting.Reports;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 

@@ -4,7 +4,6 @@ using System.Reactive.Linq;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.DI;
-using Obbenix.Fa.Client.Framework.Extensions;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;

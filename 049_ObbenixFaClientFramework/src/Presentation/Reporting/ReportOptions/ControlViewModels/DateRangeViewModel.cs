@@ -11,7 +11,6 @@ using Obbenix.Fa.Client.Framework.Presentation.Common;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Validations;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
-using Obbenix.Fa.Shared.Dto.Reporting.Desktop.Interfaces;
 using Obbenix.Fa.Shared.Utilities.DateJokers;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;

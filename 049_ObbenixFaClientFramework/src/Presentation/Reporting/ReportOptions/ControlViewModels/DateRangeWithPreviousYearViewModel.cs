@@ -6,7 +6,6 @@ using Obbenix.Fa.Client.Framework.Presentation.Common;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Validations;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using DeepL;
-using Obbenix.Fa.Shared.Dto.Reporting.Desktop.Interfaces;
 using System.Reactive;
 using Obbenix.Fa.Shared.Utilities.DateJokers;
 

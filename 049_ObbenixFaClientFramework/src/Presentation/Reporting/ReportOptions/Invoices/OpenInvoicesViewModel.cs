@@ -230,7 +230,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
                 ]);
         }
 
-        public abstract Task<IReadOnlyList<Party>> RefreshPartiesAsync();
+        public abstract Task<IReadOnlyList<FCA.Party>> RefreshPartiesAsync();
 
         /// <summary>
         /// Keeps receivables accounts for debtors and payables accounts for every other role.

@@ -7,7 +7,6 @@ using Microsoft.Extensions.Logging;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.DI;
-using Obbenix.Fa.Client.Framework.Exceptions;
 using Obbenix.Fa.Client.Framework.Framework;
 using Obbenix.Fa.Client.Framework.Framework.Context;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;

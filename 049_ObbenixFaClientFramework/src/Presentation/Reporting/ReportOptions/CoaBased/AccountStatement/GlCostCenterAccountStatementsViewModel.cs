@@ -2,7 +2,6 @@ using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using Obbenix.Fa.Client.Framework.Common.ItemsSelection;
-using Obbenix.Fa.Client.Framework.Common.Tracking.WeakReferences;
 using Obbenix.Fa.Client.Framework.Framework.Context;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;

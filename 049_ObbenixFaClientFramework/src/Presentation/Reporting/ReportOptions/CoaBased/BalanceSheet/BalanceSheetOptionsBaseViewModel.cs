@@ -1,4 +1,3 @@
-using Obbenix.Fa.Client.Framework.Presentation.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.HotOptions;

@@ -1,5 +1,4 @@
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
-using Obbenix.Fa.Client.Framework.Presentation.Localization;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.BalanceSheet;
 

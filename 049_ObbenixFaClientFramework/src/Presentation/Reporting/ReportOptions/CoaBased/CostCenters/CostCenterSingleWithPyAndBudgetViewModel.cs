@@ -3,7 +3,6 @@ using System.Linq;
 using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
-using Obbenix.Fa.Client.Framework.Presentation.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;

@@ -9,7 +9,6 @@ using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework.Dialogs;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
-using Obbenix.Fa.Client.Framework.Framework.Models;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;

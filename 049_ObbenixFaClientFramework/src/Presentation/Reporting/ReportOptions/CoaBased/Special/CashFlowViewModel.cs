@@ -11,7 +11,6 @@ using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
-using Obbenix.Fa.Client.Framework.Framework.LegacyServices.Extentions;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;

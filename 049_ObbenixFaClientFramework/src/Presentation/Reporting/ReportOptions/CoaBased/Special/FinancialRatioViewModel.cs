@@ -12,7 +12,6 @@ using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
-using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.CoaBased;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.HotOptions;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.HotOptions.Options.Periods;
 

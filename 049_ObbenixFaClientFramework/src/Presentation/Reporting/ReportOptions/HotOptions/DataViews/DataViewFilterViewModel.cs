@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Reactive.Disposables;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
-using Obbenix.Fa.Client.Framework.Framework.Exceptions;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;

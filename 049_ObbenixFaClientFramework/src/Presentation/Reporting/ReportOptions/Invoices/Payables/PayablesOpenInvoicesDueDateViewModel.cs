@@ -9,7 +9,6 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.Common.ItemsSelection;
 using Obbenix.Fa.Client.Framework.DI;
-using Obbenix.Fa.Client.Framework.Framework.Exceptions;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;

@@ -9,7 +9,6 @@ using Microsoft.Extensions.Logging;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.DI;
-using Obbenix.Fa.Client.Framework.Framework.Exceptions;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
@@ -108,7 +107,7 @@ public class PayablesOpenInvoicesViewModel : OpenInvoicesViewModel
     /// <summary>
     /// Limits party choices to creditor parties, matching the Creditor role of this screen.
     /// </summary>
-    public override async Task<IReadOnlyList<Party>> RefreshPartiesAsync()
+    public override async Task<IReadOnlyList<FCA.Party>> RefreshPartiesAsync()
     {
         Logger.LogInformation("RefreshParties {0}", "Start...");
         var result = await _partyService.GetCreditorParties(CancellationToken);

@@ -2,8 +2,6 @@ using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoices.Receivables;
-using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.PaymentOptions;
-using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.PaymentOptions.ControlViewModels;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoices.Payables;
 

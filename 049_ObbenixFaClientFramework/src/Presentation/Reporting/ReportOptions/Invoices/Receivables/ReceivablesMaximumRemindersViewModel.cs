@@ -1,5 +1,4 @@
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
-using Obbenix.Fa.Client.Framework.Framework.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoices.Receivables

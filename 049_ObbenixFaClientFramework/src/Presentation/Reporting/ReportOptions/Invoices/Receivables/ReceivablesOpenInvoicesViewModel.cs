@@ -16,7 +16,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
         {
         }
 
-        public async override Task<IReadOnlyList<Party>> RefreshPartiesAsync()
+        public async override Task<IReadOnlyList<FCA.Party>> RefreshPartiesAsync()
         {
             // Party choices here are limited to debtor parties.
             return await _partyService.GetDebtorParties(CancellationToken);

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Obbenix.Fa.Client.Framework.Framework.Extentions;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
-using Obbenix.Fa.Client.Framework.Framework.RestClients;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common;

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Obbenix.Fa.Client.Framework.DI;
-using Obbenix.Fa.Client.Framework.Framework.Extentions;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;

@@ -1,3 +1,5 @@
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
+
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;
 
 public class BalanceAmountViewModel : BaseAmountViewModel

@@ -1,3 +1,5 @@
+using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Shared.Utilities.DateJokers;
 

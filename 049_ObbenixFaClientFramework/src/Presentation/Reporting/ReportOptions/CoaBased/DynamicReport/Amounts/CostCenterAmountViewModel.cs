@@ -3,8 +3,6 @@ using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
-using Obbenix.Fa.Rest.Client.Framework.MainServiceOptions.CostCenters;
-using Obbenix.Fa.Rest.Client.Services.CostCenters;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;
 
