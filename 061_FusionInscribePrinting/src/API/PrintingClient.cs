@@ -55,7 +55,7 @@ namespace Fusion.Inscribe.Printing.API
             {
                 _webSocket = new WebSocket(configuration.baseAddress);
                 _webSocket.Log.Level = LogLevel.Debug;
-                _webSocket.Log.File = @"C:\Logs\wslog.txt";
+                _webSocket.Log.File = ConfigurationManager.AppSettings.Get("WebSocketLogFile") ?? @"C:\Logs\wslog.txt";
                 _webSocket.OnOpen += _webSocketClient_OnConnected;
                 _webSocket.OnClose += _webSocketClient_OnDisconnected;
                 _webSocket.OnError += _webSocketClient_OnError;
@@ -356,9 +356,9 @@ namespace Fusion.Inscribe.Printing.API
 
             printDocument.Print();
         }
-        private static string ResolveImagePath(string fileName)
+        private string ResolveImagePath(string fileName)
         {
-            string baseFolder = Path.GetFullPath(@"C:\Scanning\Images\");
+            string baseFolder = Path.GetFullPath(_configuration.RootImageDirectory);
             string fullPath = Path.GetFullPath(Path.Combine(baseFolder, fileName));
 
             if (!fullPath.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase) || fullPath.Length == baseFolder.Length)

@@ -53,7 +53,7 @@ namespace Fusion.Inscribe.Printing.API
                 _webApiHost = WebApp.Start<WebApiStartup>(webApiUrl);
                 Console.WriteLine("3");
 
-                this.printClient = PrintingClient.CreateSingletonObj(new Configuration()
+                this.printClient = PrintingClient.CreateSingletonObj(new Model.Configuration()
                 {
                     Name = name,
                     baseAddress = webSocketUrl,
@@ -89,7 +89,7 @@ namespace Fusion.Inscribe.Printing.API
                     // The upload handler is attached only after a successful start, so no document
                     // is forwarded before then. A failed start is rethrown so the catch below
                     // reports it.
-                    if (scanningClient.Start(ref errorMessage))
+                    if (scanningClient.Start(out errorMessage))
                     {
                         scanningClient.DocumentRecieved += ScanningClient_DocumentRecieved;
                     }

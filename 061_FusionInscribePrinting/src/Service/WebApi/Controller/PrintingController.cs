@@ -90,10 +90,10 @@ namespace Fusion.Inscribe.Printing.Service.WebApi.Controller
                     throw new Exception(errorMessage);
                 }
 
-                printingClient = PrintingClient.CreateSingletonObj(new Printing.Model.Configuration { baseAddress = value.Config.baseAddress } ,true);
+                printingClient = PrintingClient.CreateSingletonObj(new Printing.Model.Configuration { baseAddress = value.Config.baseAddress, Name = value.Config.Name, interval = Convert.ToDouble(ConfigurationManager.AppSettings.Get("RetryInterval")) } ,true);
 
                 
-                AddUpdateAppSettings("URL", value.Config.baseAddress);
+                AddUpdateAppSettings("WebSocketURL", value.Config.baseAddress);
                 AddUpdateAppSettings("Name", value.Config.Name);
 
                 if (!printingClient.Start(out errorMessage))

@@ -8,5 +8,14 @@ namespace Fusion.Inscribe.Scanning.API
     /// </summary>
     public class DocumentEvents
     {
+        /// <summary>
+        /// Event to fire when a document has been processed.
+        /// </summary>
+        public event System.EventHandler DocumentRecieved;
+
+        protected void OnDocumentRecieved(DocumentRecievedEventArgs e)
+        {
+            DocumentRecieved?.Invoke(this, e);
+        }
     }
 }
