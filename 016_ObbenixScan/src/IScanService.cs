@@ -1,5 +1,3 @@
-using static Obbenix.Scan.DTO.Gen.Obbenix.Scan.Grpc;
-
 namespace Obbenix.Scan;
 
 /// <summary>

@@ -78,7 +78,7 @@ namespace LORRADEX
 				// DeclaredOnly means members inherited by the wrapped type's base classes are not
 				// found.
 				return Type.InvokeMember(property,
-					BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.GetProperty, null, obj, new object[0]);
+					BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.GetProperty, null, obj, new object[0]);
 			}
 			catch (ThreadAbortException)
 			{
@@ -103,7 +103,7 @@ namespace LORRADEX
 				}
 
 				return Type.InvokeMember(property,
-					BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.SetProperty, null, obj, new object[] { value });
+					BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.SetProperty, null, obj, new object[] { value });
 			}
 			catch (ThreadAbortException)
 			{
@@ -132,7 +132,7 @@ namespace LORRADEX
 					res.ThrowIfExistException();
 					return res.Result;
 				}
-				return Type.InvokeMember(method, BindingFlags.DeclaredOnly | BindingFlags.Public |
+				return Type.InvokeMember(method, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public |
 					BindingFlags.NonPublic | BindingFlags.InvokeMethod, null, obj, args);
 			}
 			catch (ThreadAbortException)

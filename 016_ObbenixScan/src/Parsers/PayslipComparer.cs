@@ -16,10 +16,10 @@ public class PayslipComparer : IComparer<OCRPayslip>
         {
             // When both passed, x is still put first, so the order among equal candidates is not
             // symmetric.
-            if (x.PayslipNumber.CheckResult == CheckResult.Ok)
+            if (x.PayslipNumber.CheckResult == ESRCheckResult.OK)
                 return -1;
 
-            if (y.PayslipNumber.CheckResult == CheckResult.Ok)
+            if (y.PayslipNumber.CheckResult == ESRCheckResult.OK)
                 return 1;
         }
 

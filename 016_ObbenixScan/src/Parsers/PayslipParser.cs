@@ -10,7 +10,7 @@ public class PayslipParser : IPayslipParser
     {
         var payslipNumber = new PayslipNumber(input);
 
-        if (payslipNumber.CheckResult != CheckResult.Ok)
+        if (payslipNumber.CheckResult != ESRCheckResult.OK)
             throw new System.Exception(payslipNumber.CheckResult.ToString());
 
         return new Payslip
