@@ -28,3 +28,12 @@ public class ObbenixException : Exception
     {
     }
 }
+
+/// <summary>A command refused with an error code; the message is the code's name.</summary>
+public class TzCommandErrorException : ObbenixException
+{
+    public TzCommandErrorException(TzCommandError error)
+        : base(error.ToString(), error)
+    {
+    }
+}

@@ -23,6 +23,7 @@ namespace IxtaVik
         /// </summary>
         NONE    = 0b00000000, //   0
         SELECT  = 0b00000001, //   1
+        READ    = SELECT,
         INSERT  = 0b00000010, //   2
         UPDATE  = 0b00000100, //   4
         DELETE  = 0b00001000, //   8

@@ -52,6 +52,9 @@ namespace IxtaVik
 
         public static TzAccessAreaAttribute GetAccessAreaAttribute(Enum value) => GetAttribute<TzAccessAreaAttribute>(value);
 
+        /// <summary>The group attribute of a group member; a member without one is a top group.</summary>
+        public static TzGroupAccessAreaAttribute GetGroupAccessAreaAttribute(TzGroupAccessArea value) => GetAttribute<TzGroupAccessAreaAttribute>(value) ?? new TzGroupAccessAreaAttribute(value);
+
         /// <summary>
         /// The table settings of a TzTable member, or of the table that a field enum value
         /// belongs to.

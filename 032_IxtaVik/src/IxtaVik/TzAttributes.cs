@@ -451,6 +451,18 @@ namespace IxtaVik
         public string ID { get; }
     }
 
+    /// <summary>On a command line enum member: the argument names that select it ("-name" or "-name=value").</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public class TzCommandLineAttribute : Attribute
+    {
+        public TzCommandLineAttribute(string[] commandArgs)
+        {
+            CommandArgs = commandArgs ?? new string[0];
+        }
+
+        public string[] CommandArgs { get; }
+    }
+
     /// <summary>The localized name of an alias: a localization number and text, or a text and key prefix.</summary>
     [AttributeUsage(AttributeTargets.Field)]
     public class TzAliasLocName : Attribute
@@ -656,6 +668,28 @@ namespace IxtaVik
         public TzAccessModule Module { get; }
         public TzSarKind SarKind { get; }
         public bool IsSimple { get; }
+
+        /// <summary>A new right of the area, with no access; each read gives a new one.</summary>
+        public TzSarInfo sarInfo => new TzSarInfo(Area, GroupArea, Module, SarKind, IsSimple);
+    }
+
+    /// <summary>A group of access areas and the group it lies in (NONE for a top group).</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public class TzGroupAccessAreaAttribute : Attribute
+    {
+        public TzGroupAccessAreaAttribute(TzGroupAccessArea groupArea, TzGroupAccessArea parentGroupArea = TzGroupAccessArea.NONE, bool isSimple = false)
+        {
+            GroupArea = groupArea;
+            ParentGroupArea = parentGroupArea;
+            IsSimple = isSimple;
+        }
+
+        public TzGroupAccessArea GroupArea { get; }
+        public TzGroupAccessArea ParentGroupArea { get; }
+        public bool IsSimple { get; }
+
+        /// <summary>A new, empty group of rights; each read gives a new one.</summary>
+        public TzSarGroup sarGroup => new TzSarGroup(GroupArea, ParentGroupArea, IsSimple);
     }
 
     /// <summary>An access area that is only allowed or not.</summary>

@@ -1,17 +1,22 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Xml;
 using System.Xml.Linq;
 
 namespace IxtaVik
 {
     /// <summary>
     /// Stores the members marked [TzConfigItem] of an object: as an XML string (one element per
-    /// member, named after it) or from the first row of a table whose columns are named after
-    /// the members. Values are written in the invariant culture, enums by name.
+    /// member, named after it, its value in the attribute "value") or from the first row of a
+    /// table whose columns are named after the members. Values are written in the invariant
+    /// culture, enums by name. A list member holds one element per item, named by the property
+    /// that the item's TzConfigClass attribute names (else by its type); on reading, each element
+    /// loads into the item of the list that has its name.
     /// </summary>
     public class TzConfigManager
     {
@@ -24,23 +29,56 @@ namespace IxtaVik
 
         public static string Serialize(object item)
         {
-            var root = new XElement(item.GetType().Name);
+            return ToElement(item.GetType().Name, item).ToString(SaveOptions.DisableFormatting);
+        }
+
+        private static XElement ToElement(string name, object item)
+        {
+            var element = new XElement(XmlConvert.EncodeLocalName(name));
             foreach (MemberInfo member in ConfigMembers(item.GetType()))
-                root.Add(new XElement(member.Name, ToText(GetValue(member, item))));
-            return root.ToString(SaveOptions.DisableFormatting);
+            {
+                object value = GetValue(member, item);
+                if (value is IList list)
+                    element.Add(new XElement(member.Name, list.Cast<object>().Select(entry => ToElement(ItemName(entry), entry))));
+                else
+                    element.Add(new XElement(member.Name, new XAttribute("value", ToText(value))));
+            }
+            return element;
         }
 
         public static void Deserialize(object item, string xml)
         {
             if (string.IsNullOrEmpty(xml))
                 return;
-            XElement root = XElement.Parse(xml);
+            FromElement(item, XElement.Parse(xml));
+        }
+
+        private static void FromElement(object item, XElement root)
+        {
             foreach (MemberInfo member in ConfigMembers(item.GetType()))
             {
                 XElement element = root.Element(member.Name);
-                if (element != null)
-                    SetValue(member, item, FromText(element.Value, MemberType(member)));
+                if (element == null)
+                    continue;
+                if (GetValue(member, item) is IList list)
+                {
+                    foreach (XElement entryElement in element.Elements())
+                    {
+                        object entry = list.Cast<object>().FirstOrDefault(e => XmlConvert.EncodeLocalName(ItemName(e)) == entryElement.Name.LocalName);
+                        if (entry != null)
+                            FromElement(entry, entryElement);
+                    }
+                }
+                else
+                    SetValue(member, item, FromText(element.Attribute("value")?.Value ?? element.Value, MemberType(member)));
             }
+        }
+
+        /// <summary>The value of the property that the item's TzConfigClass attribute names, else the item's type name.</summary>
+        private static string ItemName(object item)
+        {
+            string property = (item.GetType().GetCustomAttributes(typeof(TzConfigClassAttribute), true).FirstOrDefault() as TzConfigClassAttribute)?.NameProperty;
+            return string.IsNullOrEmpty(property) ? item.GetType().Name : Convert.ToString(item.GetType().GetProperty(property).GetValue(item, null), CultureInfo.InvariantCulture);
         }
 
         /// <summary>Reads the members from the first row of the table; members without a column are left.</summary>
@@ -50,7 +88,7 @@ namespace IxtaVik
                 return;
             DataRow row = table.Rows[0];
             foreach (MemberInfo member in ConfigMembers(item.GetType()))
-                if (table.Columns.Contains(member.Name) && !(row[member.Name] is DBNull))
+                if (table.Columns.Contains(member.Name) && !(row[member.Name] is DBNull) && !typeof(IList).IsAssignableFrom(MemberType(member)))
                 {
                     object value = row[member.Name];
                     Type type = MemberType(member);
@@ -61,7 +99,7 @@ namespace IxtaVik
         private static IEnumerable<MemberInfo> ConfigMembers(Type type)
         {
             return type.GetMembers(BindingFlags.Public | BindingFlags.Instance)
-                .Where(m => (m is FieldInfo || m is PropertyInfo p && p.CanRead && p.CanWrite) && m.IsDefined(typeof(TzConfigItemAttribute), true));
+                .Where(m => (m is FieldInfo || m is PropertyInfo p && p.CanRead && (p.CanWrite || typeof(IList).IsAssignableFrom(p.PropertyType))) && m.IsDefined(typeof(TzConfigItemAttribute), true));
         }
 
         private static Type MemberType(MemberInfo member) => member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;

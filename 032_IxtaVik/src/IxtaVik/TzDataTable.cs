@@ -253,6 +253,41 @@ namespace IxtaVik
         /// <summary>The value of a column (DataRow's own indexer).</summary>
         public object GetValue(string name) => base[name];
 
+        /// <summary>Any object the caller hangs on the row; it is not stored.</summary>
+        public object Tag { get; set; }
+
+        /// <summary>The key value of the row as a Guid.</summary>
+        public Guid Guid
+        {
+            get => this[PKey.Name].GuidValue;
+            set => this[PKey.Name].Value = value;
+        }
+
+        /// <summary>Takes the values of all columns of the row, adding the columns it lacks.</summary>
+        public void Import(DataRow row) => Import(row, true);
+
+        /// <summary>Takes the values of the row's columns; addColumns false takes only the columns this row's table has.</summary>
+        public void Import(DataRow row, bool addColumns)
+        {
+            foreach (DataColumn column in row.Table.Columns)
+                if (addColumns || base.Table.Columns.Contains(column.ColumnName))
+                    SetValue(column.ColumnName, row[column]);
+        }
+
+        /// <summary>Writes the row's values into the other row.</summary>
+        public void CopyTo(TzDataRow row) => row.Import(this);
+
+        /// <summary>An empty table with the row's table name and columns.</summary>
+        public DataTable CreateTableSchema() => base.Table.Clone();
+
+        /// <summary>A table with the row's table name and columns that holds a copy of the row.</summary>
+        public DataTable ExportToDataTable()
+        {
+            DataTable table = CreateTableSchema();
+            table.Rows.Add(ItemArray);
+            return table;
+        }
+
         /// <summary>Sets a column, adding it to the table when it has none of that name.</summary>
         public void SetValue(string name, object value)
         {

@@ -37,7 +37,8 @@ namespace IxtaVik
             return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes);
         }
 
-        public static bool EqualNoCase(this string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        /// <summary>Compares ignoring case; trim compares the texts without leading and trailing blanks.</summary>
+        public static bool EqualNoCase(this string a, string b, bool trim = false) => string.Equals(trim ? a?.Trim() : a, trim ? b?.Trim() : b, StringComparison.OrdinalIgnoreCase);
 
         public static bool IsEmpty(this string value) => string.IsNullOrEmpty(value);
 

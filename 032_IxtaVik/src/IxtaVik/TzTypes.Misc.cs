@@ -95,3 +95,18 @@ namespace IxtaVik
     public class TzPostingVATValidationInfoAttribute : TzValidationInfoAttribute { }
     public class TzTransactionUserValidationInfoAttribute : TzValidationInfoAttribute { }
 }
+
+namespace IxtaVik
+{
+    /// <summary>An operand of an expression: what the expression operators take and give.</summary>
+    public interface IOperand { }
+
+    /// <summary>
+    /// The string aliases of invoice texts. The code names none of them yet; LOC_STRING.Localize
+    /// registers whatever members the enum holds.
+    /// </summary>
+    public enum TzInvoiceStringAliases { }
+
+    /// <summary>A data set whose tables are kept by TzDataTableCollection.</summary>
+    public class TzDataSet : System.Data.DataSet { }
+}

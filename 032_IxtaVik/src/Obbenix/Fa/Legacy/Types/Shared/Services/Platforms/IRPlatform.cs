@@ -34,7 +34,7 @@ namespace Obbenix.Fa.Legacy.Types.Shared.Services.Platforms
         void DoApplicationEvent();
         void ShowQueryMessage(TzQuery query);
         IReadOnlyList<ProcessInfo> GetProcess(string name);
-        IRegistryKey OpenRegistryKey(string path, Scope scope, bool writable);
+        IRegistryKey OpenRegistryKey(string path, Scope scope, bool writable = false);
         IRegistryKey CreateRegistryKey(string path, Scope scope);
         void DeleteRegistryKey(string path, Scope scope);
         PlatformInfo GetPlatformInfo();

@@ -1,0 +1,35 @@
+using System;
+
+namespace TelbeNix
+{
+    /// <summary>
+    /// A value of a field of a list based DMS, as a file is filed or searched by it. 032 names the
+    /// type only; its members come with the DMS providers that fill it.
+    /// </summary>
+    public class FieldValue { }
+
+    /// <summary>
+    /// An entry below a list of a list based DMS (a folder and its sub folders). 032 names the
+    /// type only; its members come with the DMS providers that fill it.
+    /// </summary>
+    public class SubListItem { }
+
+    /// <summary>An import or export template, stored as the XML of its [TzConfigItem] members.</summary>
+    [IxtaVik.TzConfigClass]
+    public class TzTemplateSettings
+    {
+        [IxtaVik.TzConfigItem]
+        public string Name { get; set; } = string.Empty;
+    }
+
+    /// <summary>The template that a template event is about.</summary>
+    public class TzTemplateSettingsEventArgs : EventArgs
+    {
+        public TzTemplateSettingsEventArgs(TzTemplateSettings settings)
+        {
+            Settings = settings;
+        }
+
+        public TzTemplateSettings Settings { get; }
+    }
+}
