@@ -312,7 +312,7 @@ public static class VatStartup
         _ = services.AddDomainEvents(typeof(VatStartup).Assembly);
         _ = services.AddScoped<IOutbox, OutboxAccessor>();
 
-        _ = services.AddIntegrationEvents(typeof(VatStartup).Assembly);
+        services.AddIntegrationEvents(typeof(VatStartup).Assembly);
         // Everything registered above is frozen here; any registration added after this line is
         // never resolved. SubscribeToEvents must come after, because it resolves handlers from
         // this provider.
@@ -333,13 +333,13 @@ public static class VatStartup
     private static IServiceCollection AddTenantDb(this IServiceCollection services, ITenantDbRegistry tenantDbRegistry, ITenantWorkQueue tenantWorkQueue, bool withSyncronizationJob)
     {
         // These callbacks run once per tenant database known to tenantDbRegistry.
-        _ = services.AddTenantDb<VatDbContext>(
+        services.AddTenantDb<VatDbContext>(
             moduleName: "VatModule",
             tenantDbRegistry: tenantDbRegistry,
             // MigrateAsync
-            migrateAsync: async (dbInfo, cancellationToken) =>
+            dbInitializer: async (dbInfo, cancellationToken) =>
             {
-                using VatDbContext? context = VatDbContextFactory.Create(dbInfo.ConnectionString, logDebugInfo: false);
+                using VatDbContext? context = VatDbContextFactory.Create(dbInfo.ConnectionString, false);
                 // When the factory returns no context, migration is skipped silently for that
                 // tenant.
                 if (context != null)
@@ -347,7 +347,7 @@ public static class VatStartup
             },
 
             // OnTenantAddedAsync
-            onTenantAddedAsync: async (tenant, cancellationToken) =>
+            tenantInitializer: async (tenant, cancellationToken) =>
             {
                 using IServiceScope scope = RootServiceProvider.CreateScope();
                 var sp = scope.ServiceProvider;
@@ -365,11 +365,11 @@ public static class VatStartup
                 if (withSyncronizationJob)
                     sp.GetRequiredService<ITenantSyncPostingQueue>().Enqueue(
                         tenant.Identity.ExternalId,
-                        JobName: "Vat-posting-sync",
+                        dedupKey: "Vat-posting-sync",
                         cancellationToken);
             },
 
-            onTenantRemoved: (tenant, _) => { tenantWorkQueue.CancelTenant(tenant.Identity.ExternalId); return Task.CompletedTask; });
+            tenantDeinitializer: (tenant, _) => { tenantWorkQueue.CancelTenant(tenant.Identity.ExternalId); return Task.CompletedTask; });
 
         _ = services.AddScoped<IPostingCheckpointRepository, PostingCheckpointRepository>();
 

@@ -1,6 +1,6 @@
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
 
-namespace Obbenix.Fa.Vats.Application.Domain.DomainEvents;
+namespace Obbenix.Fa.Vats.Domain.DomainEvents;
 
 /// <summary>
 /// Raised with the tenant id after legacy VAT reports are migrated.

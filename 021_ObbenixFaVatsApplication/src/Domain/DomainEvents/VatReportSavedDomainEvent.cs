@@ -1,6 +1,6 @@
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
 
-namespace Obbenix.Fa.Vats.Application.Domain.DomainEvents;
+namespace Obbenix.Fa.Vats.Domain.DomainEvents;
 
 /// <summary>
 /// Raised when a VAT report is saved, carrying the tenant and report ids.

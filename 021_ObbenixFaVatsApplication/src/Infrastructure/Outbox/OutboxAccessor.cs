@@ -1,3 +1,4 @@
+using System.Text.Json;
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.Application.Outbox;

@@ -42,18 +42,21 @@ public sealed class VatReport
         IEnumerable<VatGroupAmount> groups,
         bool simplified,
         bool swissRounding,
-        bool use510Group = false)
+        bool use510Group = false,
+        bool keepAllComputedGroups = false)
         => Create(
             VatReportGroupCollection.FromVatGroupAmounts(groups),
             simplified,
             swissRounding,
-            use510Group);
+            use510Group,
+            keepAllComputedGroups);
 
     public static VatReport Create(
         VatReportGroupCollection groups,
         bool simplified,
         bool swissRounding,
-        bool use510Group = false)
+        bool use510Group = false,
+        bool keepAllComputedGroups = false)
     {
         // Codes not shaped "g_<integer>" are dropped here, so later ParseCode calls on this list
         // cannot fail.
@@ -70,16 +73,20 @@ public sealed class VatReport
         InvertGroup(groupList, 415);
         InvertGroup(groupList, 420);
 
+        // keepAllComputedGroups writes every derived total, zero ones included; otherwise a zero
+        // result is not written.
+        Action<IList<VatGroupAmount>, VatGroupAmount> addDerived = keepAllComputedGroups ? AddOrReplace : AddOrReplaceIfNotZero;
+
         // Order matters: 500 and 510 read 399 and 479 from the list, so those totals must already
         // be added or replaced.
-        AddOrReplaceIfNotZero(groupList, Create289(groupList, swissRounding));
-        AddOrReplaceIfNotZero(groupList, Create299(groupList, swissRounding));
-        AddOrReplaceIfNotZero(groupList, Create399(groupList, simplified, swissRounding));
-        AddOrReplaceIfNotZero(groupList, Create479(groupList, simplified, swissRounding));
-        // A zero result is not written, so a 500 or 510 group already in the input keeps its
-        // amount.
-        AddOrReplaceIfNotZero(groupList, Create500(groupList, simplified, swissRounding, use510Group));
-        AddOrReplaceIfNotZero(groupList, Create510(groupList, simplified, swissRounding, use510Group));
+        addDerived(groupList, Create289(groupList, swissRounding));
+        addDerived(groupList, Create299(groupList, swissRounding));
+        addDerived(groupList, Create399(groupList, simplified, swissRounding));
+        addDerived(groupList, Create479(groupList, simplified, swissRounding));
+        // Without keepAllComputedGroups, a zero result is not written, so a 500 or 510 group
+        // already in the input keeps its amount.
+        addDerived(groupList, Create500(groupList, simplified, swissRounding, use510Group));
+        addDerived(groupList, Create510(groupList, simplified, swissRounding, use510Group));
 
         // Derived groups are appended at the end, so the list is sorted again by number.
         return new VatReport(groupList.OrderBy(group => ParseCode(group.Code)).ToArray());

@@ -2,7 +2,6 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System.Data;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
-using Obbenix.Fa.BuildingBlocks.Application.Logging;
 using Obbenix.Fa.Vats.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Write.Entities;
@@ -59,11 +58,11 @@ public sealed class ImportModuleDataCommandHandler : IRequestHandler<ImportModul
             // VatGroupAmounts table gives a report with no groups.
             var groups = (request.ds.Tables["VatGroupAmounts"]?.Select($"vatReportId = '{dr["Id"]}'") ?? [])
                           .Select(drGroup => new VatGroupAmount(
-                              Code: (string)drGroup["Code"],
-                              Rate: (decimal)drGroup["Rate"],
-                              AmountValue: new Amount(
-                                  Net: new CurrencyAmount((decimal)drGroup["NetAmount"], (decimal)drGroup["NetFcAmount"]),
-                                  Vat: new CurrencyAmount((decimal)drGroup["VatAmount"], (decimal)drGroup["VatFcAmount"]))))
+                              code: (string)drGroup["Code"],
+                              rate: (decimal)drGroup["Rate"],
+                              amount: new Amount(
+                                  netAmount: new CurrencyAmount((decimal)drGroup["NetAmount"], (decimal)drGroup["NetFcAmount"]),
+                                  vatAmount: new CurrencyAmount((decimal)drGroup["VatAmount"], (decimal)drGroup["VatFcAmount"]))))
                           .ToList();
 
             var id = (Guid)dr["Id"];
@@ -97,7 +96,7 @@ public sealed class ImportModuleDataCommandHandler : IRequestHandler<ImportModul
                 tenantId,
                 groups,
                 (DateTime)dr["GenerationDate"],
-                vatReportId: newVatReportId,
+                reportId: newVatReportId,
                 linkedTransactionId: newLinkedTransactionId,
                 isLinkedInvoicePaid: isLinkedInvoicePaid);
 

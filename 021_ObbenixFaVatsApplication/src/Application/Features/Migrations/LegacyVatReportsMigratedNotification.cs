@@ -1,7 +1,7 @@
 using MediatR;
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
 using Obbenix.Fa.BuildingBlocks.Application.EventBus;
-using Obbenix.Fa.Vats.Application.Domain.DomainEvents;
+using Obbenix.Fa.Vats.Domain.DomainEvents;
 using Obbenix.Fa.Vats.IntegrationEvents;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.Migrations;

@@ -3,13 +3,14 @@ using Microsoft.EntityFrameworkCore;
 using Obbenix.Fa.Vats.Application.Application.Common.Contracts;
 using Obbenix.Fa.Vats.Application.Application.Features.VatReports.Helpers;
 using Obbenix.Fa.Vats.Application.Application.Interfaces;
-using Obbenix.Fa.Vats.Application.Domain.DomainEvents;
+using Obbenix.Fa.Vats.Domain.DomainEvents;
 using Obbenix.Fa.Vats.Application.Infrastructure.Persistence;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.Application.Outbox;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Read.Calculations;
 using Obbenix.Fa.Vats.Domain.Read.VatReports;
+using VatGroup = Obbenix.Fa.Vats.Migrations.VatGroup;
 using Obbenix.Fa.Vats.Domain.Write.Entities;
 using Obbenix.Fa.Vats.Migrations;
 
@@ -90,19 +91,21 @@ internal sealed class MigrateLegacyVatReportsCommandHandler : IRequestHandler<Mi
             // Only new ids are added; existing reports are left as they are.
             if (!existingIds.Contains(legacyReport.LegacyReportId))
             {
-                // Reports are always imported as non-reconciliation with an unpaid linked invoice;
-                // the dates come from the plan's target range, not the legacy report.
+                // Reports keep their legacy reconciliation flag (the planner matched them to periods
+                // of the same kind) and are imported without subtraction and with an unpaid linked
+                // invoice; the dates come from the plan's target range, not the legacy report.
                 var import = Obbenix.Fa.Vats.Domain.Write.Entities.VatReport.Import(
                     dateFrom: item.TargetRange.DateFrom,
                     dateUntil: item.TargetRange.DateUntil,
                     isPaymentBased: legacyReport.VatPaymentBased,
                     isSimplified: legacyReport.VatSimplified,
-                    isReconciliation: false,
-                    hasReconciliation: legacyReport.Reconciliation,
+                    subtractPreviousVatReports: false,
+                    isReconciliation: legacyReport.Reconciliation,
                     tenantId: internalTenant,
                     vatGroupAmounts: vatGroupAmounts,
                     generationDate: legacyReport.GenerationDate,
-                    id: legacyReport.LegacyReportId,
+                    reportId: legacyReport.LegacyReportId,
+                    linkedTransactionId: null,
                     isLinkedInvoicePaid: false);
 
                 _context.VatReports.Add(import);

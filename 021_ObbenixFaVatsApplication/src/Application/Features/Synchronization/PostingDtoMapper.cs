@@ -57,7 +57,7 @@ internal static class PostingDtoMapper
 						InvoiceId.Of(postingDto.InvoiceNumber, postingDto.PersonRole),
 						new CurrencyAmount(postingDto.InvoiceTotalAmount ?? 0, postingDto.InvoiceTotalFcAmount ?? 0),
 						PartyInfo.Of(postingDto.PartyId),
-						PostingType.Of((int)postingDto.PostingType),
+						Domain.Common.ValueObjects.PostingType.Of((int)postingDto.PostingType),
 						postingDto.HasDocument,
 						FreeInvoiceNumber.Of(postingDto.FreeInvoiceNumber));
 		return inputPosting;

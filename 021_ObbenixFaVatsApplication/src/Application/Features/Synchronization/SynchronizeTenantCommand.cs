@@ -6,4 +6,4 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.Synchronization;
 /// A failed sync is retried up to three times, starting from a one-second base delay.
 /// </summary>
 public record SynchronizeTenantCommand(Guid TenantId, bool ThrowOnFailure = false)
-    : RetriableCommandBase<bool>(MaxRetries: 3, BaseDelayMs: 1000);
+    : RetriableCommandBase<bool>(RetryCount: 3, SleepDurationMs: 1000);

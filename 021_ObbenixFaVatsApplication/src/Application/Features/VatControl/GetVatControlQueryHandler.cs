@@ -220,25 +220,25 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
                 : Array.Empty<VatControlMessageDefinition>();
 
             return new VatControlDto(
-                salesTax: salesTax,
-                inputTax: inputTax,
-                acquisitionTax: acquisitionTax,
-                noVat: noVat,
-                totals: totals,
-                currency: currency,
-                availableCurrencies: availableCurrencies,
-                availablePeriods: allDateRanges,
-                selectedPeriod: selectedPeriodDto,
-                previousPeriodsRange: previousPeriodsRangeDto,
-                messageDefinitions: messageDefinitions);
+                salesTax,
+                inputTax,
+                acquisitionTax,
+                noVat,
+                totals,
+                currency,
+                availableCurrencies,
+                allDateRanges,
+                selectedPeriodDto,
+                previousPeriodsRangeDto,
+                messageDefinitions);
         }
 
         private IReadOnlyList<VatControlTotalDto> MapTotals(Domain.Read.VatControls.VatControl vatControl) =>
             vatControl.Totals.Select(total => new VatControlTotalDto(
-                type: ToDtoType(total.Type),
-                caption: BuildTotalCaption(total.Type, vatControl),
-                state: ToDtoState(total.State),
-                amounts: ToTotalAmounts(total.Amount)
+                ToDtoType(total.Type),
+                BuildTotalCaption(total.Type, vatControl),
+                ToDtoState(total.State),
+                ToTotalAmounts(total.Amount)
             )).ToList();
 
         private string BuildTotalCaption(Domain.Read.VatControls.VatControlTotalType type, Domain.Read.VatControls.VatControl vatControl)
@@ -267,12 +267,12 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
             if (section.State == Domain.Read.VatControls.VatControlVisibilityState.Excluded) return null;
 
             return new SalesTaxSectionDto(
-                name: _localizer["VatControl.Group.Sales.Name"],
-                totalCaption: _localizer["VatControl.GroupTotal.Sales.Name"],
-                amounts: ToAmounts(section.TotalAmount),
-                vats: MapVatSummaries(section.VatAmounts, includeMessages),
-                hasHighlightedErrors: section.HasHighlightedErrors,
-                hasHighlightedWarnings: section.HasHighlightedWarnings);
+                _localizer["VatControl.Group.Sales.Name"],
+                _localizer["VatControl.GroupTotal.Sales.Name"],
+                ToAmounts(section.TotalAmount),
+                MapVatSummaries(section.VatAmounts, includeMessages),
+                section.HasHighlightedErrors,
+                section.HasHighlightedWarnings);
         }
 
         private InputTaxSectionDto? MapInputTaxSection(InputTaxSection section, bool includeMessages)
@@ -280,28 +280,28 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
             if (section.State == Domain.Read.VatControls.VatControlVisibilityState.Excluded) return null;
 
             return new InputTaxSectionDto(
-                name: _localizer["VatControl.Group.Input.Name"],
-                totalCaption: _localizer["VatControl.GroupTotal.Input.Name"],
-                amounts: ToAmounts(section.TotalAmount),
-                vats: MapVatSummaries(section.DisplayVatAmounts, includeMessages),
-                materialAndServiceCosts: MapSubGroup(
+                _localizer["VatControl.Group.Input.Name"],
+                _localizer["VatControl.GroupTotal.Input.Name"],
+                ToAmounts(section.TotalAmount),
+                MapVatSummaries(section.DisplayVatAmounts, includeMessages),
+                MapSubGroup(
                     _localizer["VatControl.SubGroup.Input.MaterialAndServiceCosts.Name"],
                     _localizer["VatControl.SubGroup.Input.MaterialAndServiceCosts.TotalName"],
                     section.MaterialAndServiceCostsSection, includeMessages),
-                operatingExpenses: MapSubGroup(
+                MapSubGroup(
                     _localizer["VatControl.SubGroup.Input.OperatingExpenses.Name"],
                     _localizer["VatControl.SubGroup.Input.OperatingExpenses.TotalName"],
                     section.OperatingExpensesSection, includeMessages),
-                adjustmentsAndReductions: MapSubGroup(
+                MapSubGroup(
                     _localizer["VatControl.SubGroup.Input.AdjustmentsAndReductions.Name"],
                     _localizer["VatControl.SubGroup.Input.AdjustmentsAndReductions.TotalName"],
                     section.AdjustmentsAndReductionsSection, includeMessages),
-                noCategory: MapSubGroup(
+                MapSubGroup(
                     _localizer["VatControl.SubGroup.Input.NoCategory.Name"],
                     _localizer["VatControl.SubGroup.Input.NoCategory.TotalName"],
                     section.NoCategorySection, includeMessages),
-                hasHighlightedErrors: section.HasHighlightedErrors,
-                hasHighlightedWarnings: section.HasHighlightedWarnings);
+                section.HasHighlightedErrors,
+                section.HasHighlightedWarnings);
         }
 
         private AcquisitionTaxSectionDto? MapAcquisitionTaxSection(AcquisitionTaxSection section, bool includeMessages)
@@ -309,12 +309,12 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
             if (section.State == Domain.Read.VatControls.VatControlVisibilityState.Excluded) return null;
 
             return new AcquisitionTaxSectionDto(
-                name: _localizer["VatControl.Group.Acquisition.Name"],
-                totalCaption: _localizer["VatControl.Total.Acquisition.Name"],
-                amounts: ToAmounts(section.TotalAmount),
-                vats: MapVatSummaries(section.VatAmounts, includeMessages),
-                hasHighlightedErrors: section.HasHighlightedErrors,
-                hasHighlightedWarnings: section.HasHighlightedWarnings);
+                _localizer["VatControl.Group.Acquisition.Name"],
+                _localizer["VatControl.Total.Acquisition.Name"],
+                ToAmounts(section.TotalAmount),
+                MapVatSummaries(section.VatAmounts, includeMessages),
+                section.HasHighlightedErrors,
+                section.HasHighlightedWarnings);
         }
 
         private NoVatSectionDto? MapNoVatSection(NoVatSection section, bool includeMessages)
@@ -322,13 +322,13 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
             if (section.State == Domain.Read.VatControls.VatControlVisibilityState.Excluded) return null;
 
             return new NoVatSectionDto(
-                name: _localizer["VatControl.Group.EmptyVat.Name"],
-                totalCaption: _localizer["VatControl.Total.EmptyVat.Name"],
-                itemCaption: _localizer["VatControl.Item.EmptyVat.Name"],
-                amounts: ToAmounts(section.TotalAmount),
-                accountAmounts: section.AccountAmounts.Select(x => MapAccountEntry(x, includeMessages)).ToList(),
-                hasHighlightedErrors: section.HasHighlightedErrors,
-                hasHighlightedWarnings: section.HasHighlightedWarnings);
+                _localizer["VatControl.Group.EmptyVat.Name"],
+                _localizer["VatControl.Total.EmptyVat.Name"],
+                _localizer["VatControl.Item.EmptyVat.Name"],
+                ToAmounts(section.TotalAmount),
+                section.AccountAmounts.Select(x => MapAccountEntry(x, includeMessages)).ToList(),
+                section.HasHighlightedErrors,
+                section.HasHighlightedWarnings);
         }
 
         private VatSubGroup MapSubGroup(
@@ -336,25 +336,25 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
         {
             var vats = MapVatSummaries(section.VatAmounts, includeMessages);
             return new VatSubGroup(
-                name: name,
-                totalCaption: totalCaption,
-                state: ToDtoState(section.State),
-                amounts: ToAmounts(section.TotalAmount),
-                vats: vats,
-                hasHighlightedErrors: vats.Any(x => x.HasHighlightedErrors),
-                hasHighlightedWarnings: vats.Any(x => x.HasHighlightedWarnings));
+                name,
+                totalCaption,
+                ToDtoState(section.State),
+                ToAmounts(section.TotalAmount),
+                vats,
+                vats.Any(x => x.HasHighlightedErrors),
+                vats.Any(x => x.HasHighlightedWarnings));
         }
 
         private List<VatSummary> MapVatSummaries(
             IReadOnlyList<Domain.Read.VatControls.VatControlVatAmount> vatAmounts, bool includeMessages) =>
             vatAmounts.Select(vatAmount => new VatSummary(
-                vatId: vatAmount.Vat.Id,
-                code: vatAmount.Vat.Code,
-                description: vatAmount.Vat.Description,
-                amounts: ToAmounts(vatAmount.TotalAmount),
-                accounts: vatAmount.AccountAmounts.Select(x => MapAccountEntry(x, includeMessages)).ToList(),
-                hasHighlightedErrors: vatAmount.HasHighlightedErrors,
-                hasHighlightedWarnings: vatAmount.HasHighlightedWarnings)).ToList();
+                vatAmount.Vat.Id,
+                vatAmount.Vat.Code,
+                vatAmount.Vat.Description,
+                ToAmounts(vatAmount.TotalAmount),
+                vatAmount.AccountAmounts.Select(x => MapAccountEntry(x, includeMessages)).ToList(),
+                vatAmount.HasHighlightedErrors,
+                vatAmount.HasHighlightedWarnings)).ToList();
 
         private AccountSummary MapAccountEntry(Domain.Read.VatControls.VatControlAccountAmount entry, bool includeMessages)
         {
@@ -363,15 +363,15 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
                 : [];
 
             return new AccountSummary(
-                account_Id: entry.Account.Id,
-                code: entry.Account.Code,
-                name: entry.Account.Name,
-                rate: entry.VatRate.Rate,
-                quote: entry.VatRate.Quote,
-                amounts: ToAmounts(entry.Amount),
-                messages: messages,
-                hasHighlightedErrors: entry.HasHighlightedErrors,
-                hasHighlightedWarnings: entry.HasHighlightedWarnings);
+                entry.Account.Id,
+                entry.Account.Code,
+                entry.Account.Name,
+                entry.VatRate.Rate,
+                entry.VatRate.Quote,
+                ToAmounts(entry.Amount),
+                messages,
+                entry.HasHighlightedErrors,
+                entry.HasHighlightedWarnings);
         }
 
         private static Amounts ToAmounts(Domain.VatControls.VatControlAmount t) =>
@@ -382,16 +382,16 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl
 
         private static VatControlTotalType ToDtoType(Domain.Read.VatControls.VatControlTotalType type) => type switch
         {
-            Domain.Read.VatControls.VatControlTotalType.Sales      => VatControlTotalType.Sales,
-            Domain.Read.VatControls.VatControlTotalType.Input      => VatControlTotalType.Input,
-            Domain.Read.VatControls.VatControlTotalType.Difference => VatControlTotalType.Difference,
-            Domain.Read.VatControls.VatControlTotalType.GrandTotal => VatControlTotalType.GrandTotal,
+            _ when type == Domain.Read.VatControls.VatControlTotalType.Sales      => VatControlTotalType.Sales,
+            _ when type == Domain.Read.VatControls.VatControlTotalType.Input      => VatControlTotalType.Input,
+            _ when type == Domain.Read.VatControls.VatControlTotalType.Difference => VatControlTotalType.Difference,
+            _ when type == Domain.Read.VatControls.VatControlTotalType.GrandTotal => VatControlTotalType.GrandTotal,
             _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
         };
 
         private static VatControlVisibilityState ToDtoState(Domain.Read.VatControls.VatControlVisibilityState state)
             => state == Domain.Read.VatControls.VatControlVisibilityState.Included
-                ? VatControlVisibilityState.Included
+                ? VatControlVisibilityState.Visible
                 : VatControlVisibilityState.Excluded;
     }
 }

@@ -3,7 +3,6 @@ using Dapper;
 using MediatR;
 using Microsoft.Extensions.Localization;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
-using Obbenix.Fa.BuildingBlocks.Application.Models;
 using Obbenix.Fa.LegacyServer.Contracts;
 using Obbenix.Fa.Shared.Dto.Vat;
 using Obbenix.Fa.Vats.Application.Application.Features.Services;
@@ -298,24 +297,24 @@ internal sealed class GetVatDifferencePostingsQueryHandler(
                 PartyNumber: party.Number,
                 PartyShortName: party.ShortName,
                 FreeInvoiceNumber: posting.FreeInvoiceNumber,
-                FreePartyNumber: party.FreeNumber,
-                FormattedInvoiceNumber: displaySettings.DisplayInvoiceNumber(PersonRole.Of(posting.InvoicePersonRole), posting.InvoiceNumber, posting.FreeInvoiceNumber),
-                FormattedPartyNumber: displaySettings.DisplayPartyNumber(PersonRole.Of(posting.InvoicePersonRole), party.Number, party.FreeNumber),
+                PartyFreeNumber: party.FreeNumber,
+                DisplayInvoiceNumber: displaySettings.DisplayInvoiceNumber(PersonRole.Of(posting.InvoicePersonRole), posting.InvoiceNumber, posting.FreeInvoiceNumber),
+                DisplayPartyNumber: displaySettings.DisplayPartyNumber(PersonRole.Of(posting.InvoicePersonRole), party.Number, party.FreeNumber),
                 NetAmount: amounts.Amount.NetAmount.Value,
                 VatAmount: amounts.Amount.VatAmount.Value,
                 CalculatedVatAmount: amounts.CalculatedVatAmount.Value,
-                DifferenceAmount: amounts.DifferenceAmount.Value,
+                VatAmountDifference: amounts.DifferenceAmount.Value,
                 NetFcAmount: amounts.Amount.NetAmount.FcValue,
                 VatFcAmount: amounts.Amount.VatAmount.FcValue,
                 CalculatedVatFcAmount: amounts.CalculatedVatAmount.FcValue,
-                DifferenceFcAmount: amounts.DifferenceAmount.FcValue,
+                VatFcAmountDifference: amounts.DifferenceAmount.FcValue,
                 VatRate: posting.VatRate,
                 Messages: messages,
                 HasHighlightedErrors: HasHighlightedErrors(messages, highlightedMessages),
                 HasHighlightedWarnings: HasHighlightedWarnings(messages, highlightedMessages),
                 HasDocument: posting.HasDocument,
                 ModifyDate: DateOnly.FromDateTime(posting.ModifyDate),
-                Notes: party.Notes
+                PartyNotes: party.Notes
             ));
         }
 

@@ -1,3 +1,4 @@
+using Obbenix.Fa.Shared.Dto.Vat;
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl;
 
 /// <summary>

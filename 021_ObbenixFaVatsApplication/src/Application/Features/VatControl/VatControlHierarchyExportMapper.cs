@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using Obbenix.Fa.Shared.Dto.Vat;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl;
 

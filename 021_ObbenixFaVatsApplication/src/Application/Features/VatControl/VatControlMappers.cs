@@ -7,6 +7,7 @@ using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Read;
 using Obbenix.Fa.Vats.Domain.Read.Messages;
 using Obbenix.Fa.Vats.Domain.Read.ValueObjects;
+using Obbenix.Fa.Vats.Domain.Read.WvTotalVatReport;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl;
 
@@ -151,12 +152,12 @@ internal static class VatControlMappers
         return new VatDefinitionResolver(definitions, definitionRatesByVatId, vatGroupsByFromDate);
     }
 
-    internal static Domain.Read.ValueObjects.SavedVatReport ToDomainSavedVatReport(this VatReportLists.SavedVatReportInfo info)
+    internal static Domain.Read.ValueObjects.SavedVatReport ToDomainSavedVatReport(this Domain.Read.VatReportLists.SavedVatReportInfo info)
         => new(new DateRange(info.DateFrom, info.DateUntil),
                Obbenix.Fa.Vats.Domain.Common.ValueObjects.Date.Of(info.GenerationDate), []);
 
     internal static Domain.Read.ValueObjects.SavedVatReport ToDomainSavedVatReport(
-        this VatReportLists.SavedVatReportInfo info,
+        this Domain.Read.VatReportLists.SavedVatReportInfo info,
         IReadOnlyList<Obbenix.Fa.Vats.Domain.Common.ValueObjects.VatGroupAmount> groupAmounts)
         => new(new DateRange(info.DateFrom, info.DateUntil),
                Obbenix.Fa.Vats.Domain.Common.ValueObjects.Date.Of(info.GenerationDate), groupAmounts);
@@ -219,7 +220,7 @@ internal static class VatControlMappers
 
     internal static VatPostingAmounts ToPostingAmounts(this PostingRow row,
         Domain.Read.ValueObjects.Vat vat)
-        => VatPosting.Create(
+        => Domain.Read.VatPosting.Create(
             new Domain.Common.ValueObjects.Amount(
                 new Domain.Common.ValueObjects.CurrencyAmount(row.NetAmount, row.NetFcAmount),
                 new Domain.Common.ValueObjects.CurrencyAmount(row.VatAmount, row.VatFcAmount)),

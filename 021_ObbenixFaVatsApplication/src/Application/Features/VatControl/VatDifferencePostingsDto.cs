@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Obbenix.Fa.Vats.Domain.ValueObjects;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl;
 

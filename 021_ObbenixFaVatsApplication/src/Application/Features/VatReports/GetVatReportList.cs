@@ -2,7 +2,6 @@ using Obbenix.Fa.BuildingBlocks.Application.Authorization;
 using Obbenix.Fa.Vats.Application.Application.Common.Contracts;
 using FluentValidation;
 using Microsoft.Extensions.Localization;
-using Obbenix.Fa.Vats.Domain.VatReports;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatReports;
 

@@ -87,7 +87,7 @@ internal sealed class GetVatReportListQueryHandler
     {
         return vatFilingPeriodType switch
         {
-            VatFilingPeriodType.Reconciliation => year,
+            _ when vatFilingPeriodType == VatFilingPeriodType.Reconciliation => year,
             _ => isSimplified ? 
                 localizer[$"VatPeriod.Name.Prefix.Simplified{vatPeriodNumber}"] : 
                 localizer[$"VatPeriod.Name.Prefix{vatPeriodNumber}"]
@@ -129,27 +129,27 @@ internal sealed class GetVatReportListQueryHandler
         var deleteMessage = localizer[deleteMessageKey];
 
         return new VatReportItem(
-            savedReportId: period.SavedReportId,
-            name: name,
-            shortName: shortName,
-            number: vatPeriod.Number,
-            vatYear: vatPeriod.VatYear.Year,
-            dateFrom: (DateOnly)vatPeriod.DateRange.DateFrom,
-            dateUntil: (DateOnly)vatPeriod.DateRange.DateUntil,
-            lastSubmissionDate: vatPeriod.LastSubmissionDate,
-            isCustom: period.Kind == VatFilingPeriodKind.Custom,
-            isReconciliation: period.PeriodType == VatFilingPeriodType.Reconciliation,
-            isSimplified: isSimplified,
-            isSaved: period.IsSaved,
-            isCurrent: period.IsCurrent,
-            canLock: period.CanLock,
-            canUnlock: period.CanUnlock,
-            description: description,
-            subtitle: subtitle,
-            deleteMessageIncludesFurtherDelete: !period.IsInvoicePaid,
-            deleteMessage: deleteMessage,
-            transactionId: period.TransactionId,
-            isEmpty: period.IsEmpty);
+            period.SavedReportId,
+            name,
+            shortName,
+            vatPeriod.Number,
+            vatPeriod.VatYear.Year,
+            (DateOnly)vatPeriod.DateRange.DateFrom,
+            (DateOnly)vatPeriod.DateRange.DateUntil,
+            vatPeriod.LastSubmissionDate,
+            period.Kind == VatFilingPeriodKind.Custom,
+            period.PeriodType == VatFilingPeriodType.Reconciliation,
+            isSimplified,
+            period.IsSaved,
+            period.IsCurrent,
+            period.CanLock,
+            period.CanUnlock,
+            description,
+            subtitle,
+            !period.IsInvoicePaid,
+            deleteMessage,
+            period.TransactionId,
+            period.IsEmpty);
     }
 
     private static string GetSubtitle(

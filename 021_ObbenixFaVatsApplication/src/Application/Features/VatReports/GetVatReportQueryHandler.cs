@@ -9,6 +9,8 @@ using Obbenix.Fa.Vats.Application.Application.Interfaces;
 using Obbenix.Fa.Vats.Domain.Read;
 using Obbenix.Fa.Vats.Domain.Read.ValueObjects;
 using ResourceHelper = Obbenix.Fa.Vats.Application.Application.Features.VatReports.Services.ResourceHelper;
+using Vat = Obbenix.Fa.Vats.Application.Application.Interfaces.Vat;
+using VatGroup = Obbenix.Fa.Vats.Application.Application.Interfaces.VatGroup;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatReports
 {

@@ -6,7 +6,7 @@ using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.LegacyServer.Contracts;
 using Obbenix.Fa.Vats.Application.Application.Features.VatReports.Services;
 using Obbenix.Fa.Vats.Application.Application.Interfaces;
-using Obbenix.Fa.Vats.Application.Domain.DomainEvents;
+using Obbenix.Fa.Vats.Domain.DomainEvents;
 using Obbenix.Fa.Vats.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Read.ValueObjects;

@@ -38,7 +38,7 @@ internal class ReportTransactionDeletedIntegrationEventHandler : IIntegrationEve
 
         // Each tenant has its own database, so the context is opened per event from that tenant's
         // connection string; migrations are not applied here.
-        await using var vatDbContext = VatDbContextFactory.Create(tenantRegistration.DbInfo.ConnectionString, applyMigrations: false)
+        await using var vatDbContext = VatDbContextFactory.Create(tenantRegistration.DbInfo.ConnectionString, false)
             ?? throw new InvalidOperationException($"VAT database is not available for tenant '{@event.TenantId}'.");
 
         var report = await vatDbContext.VatReports

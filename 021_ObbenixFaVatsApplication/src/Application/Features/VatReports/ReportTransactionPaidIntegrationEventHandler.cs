@@ -31,7 +31,7 @@ internal class ReportTransactionPaidIntegrationEventHandler : IIntegrationEventH
 
         // Opened against the tenant's own database; a null context is turned into an exception, so
         // the event fails rather than being dropped.
-        await using var vatDbContext = VatDbContextFactory.Create(tenantRegistration.DbInfo.ConnectionString, applyMigrations: false)
+        await using var vatDbContext = VatDbContextFactory.Create(tenantRegistration.DbInfo.ConnectionString, false)
             ?? throw new InvalidOperationException($"VAT database is not available for tenant '{@event.TenantId}'.");
 
         var report = await vatDbContext.VatReports

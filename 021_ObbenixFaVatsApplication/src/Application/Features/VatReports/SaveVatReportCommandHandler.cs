@@ -12,7 +12,7 @@ using Obbenix.Fa.Vats.Application.Application.Features.VatControl;
 using Obbenix.Fa.Vats.Application.Application.Features.VatReports.Helpers;
 using Obbenix.Fa.Vats.Application.Application.Features.VatReports.Services;
 using Obbenix.Fa.Vats.Application.Application.Interfaces;
-using Obbenix.Fa.Vats.Application.Domain.DomainEvents;
+using Obbenix.Fa.Vats.Domain.DomainEvents;
 using Obbenix.Fa.Vats.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Read;
@@ -97,8 +97,8 @@ internal sealed class SaveVatReportCommandHandler : IRequestHandler<SaveVatRepor
                                                         subtractPreviousVatReports, Currency.Of(tenant.CurrencyCode), Validate: false), vatDefinitionResolver,
                                                         fiscalYearAmounts, savedReports, fiscalYear, vatRange)
                                             .VatGroupAmounts
-                                            .Select(x => new VatGroupAmount(x.Code, x.Rate, x.Amount));
-        var vatReport = VatReport.Create(new Date(dateFrom), new Date(dateUntil), tenant.VatPaymentBased, tenant.VatSimplified,
+                                            .Select(x => new Domain.Common.ValueObjects.VatGroupAmount(x.Code, x.Rate, x.Amount));
+        var vatReport = Domain.Write.Entities.VatReport.Create(new Date(dateFrom), new Date(dateUntil), tenant.VatPaymentBased, tenant.VatSimplified,
                                                              subtractPreviousVatReports, vatRange.IsReconciliation, tenantId, vatSnapshot);
         // The event is attached before the report is added, so it travels with the entity and is
         // published only when the context saves it.

@@ -8,5 +8,5 @@ namespace Obbenix.Fa.Vats.Application.Application.Features.VatReports;
 /// </summary>
 public record VatReport(
     OldDomain.SavedVatReportInfo VatReportInfo,
-    List<VatGroupAmount> GroupAmounts
+    List<Obbenix.Fa.Vats.Domain.Common.ValueObjects.VatGroupAmount> GroupAmounts
 );

@@ -1,7 +1,7 @@
 using MediatR;
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
 using Obbenix.Fa.Vats.Application.Application.Common;
-using Obbenix.Fa.Vats.Application.Domain.DomainEvents;
+using Obbenix.Fa.Vats.Domain.DomainEvents;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatReports;
 

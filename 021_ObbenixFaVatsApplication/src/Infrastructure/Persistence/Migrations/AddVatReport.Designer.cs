@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Obbenix.Fa.Vats.Application;
-using Obbenix.Fa.Vats.Application.Domain;
 
 #nullable disable
 

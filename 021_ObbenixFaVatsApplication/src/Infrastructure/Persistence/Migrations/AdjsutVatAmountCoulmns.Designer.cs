@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Obbenix.Fa.Vats.Application.Infrastructure.Outbox;
 using Obbenix.Fa.Vats.Application.Infrastructure.Persistence.Models;
-using Obbenix.Fa.Vats.Domain.Common.Types;
 
 #nullable disable
 

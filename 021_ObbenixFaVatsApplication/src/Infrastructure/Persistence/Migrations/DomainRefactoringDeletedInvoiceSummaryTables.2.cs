@@ -11,9 +11,19 @@ namespace Obbenix.Fa.Vats.Application.Infrastructure.Persistence.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // The target model defines no entities.
+            // The target model has none of the invoice summary tables; the postings go first, as
+            // their foreign keys point at vat.InvoiceVatSummaries.
             migrationBuilder.DropTable(
-                name: "InvoiceVatSummaries");
+                name: "InvoicePostings",
+                schema: "vat");
+
+            migrationBuilder.DropTable(
+                name: "PaymentPostings",
+                schema: "vat");
+
+            migrationBuilder.DropTable(
+                name: "InvoiceVatSummaries",
+                schema: "vat");
         }
 
         /// <inheritdoc />

@@ -5,7 +5,6 @@ using Microsoft.EntityFrameworkCore.SqlServer;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using System;
 using System.Collections.Generic;
-using Obbenix.Fa.Vats.Application.Domain;
 
 #nullable disable
 

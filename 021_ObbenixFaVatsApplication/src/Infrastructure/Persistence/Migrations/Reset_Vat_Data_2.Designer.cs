@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
-using Obbenix.Fa.Vats.Application.Domain;
 using Obbenix.Fa.Vats.Application.Infrastructure.Persistence;
 
 #nullable disable

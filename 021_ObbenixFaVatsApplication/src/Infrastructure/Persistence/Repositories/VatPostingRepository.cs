@@ -21,6 +21,12 @@ internal class VatPostingRepository : BulkChangeRepository<VatPostingReference, 
     private VatDbContext _context;
     private ICurrentTenantIdentityAccessor _currentTenantIdentityAccessor;
 
+    public VatPostingRepository(VatDbContext context, ICurrentTenantIdentityAccessor currentTenantIdentityAccessor) : base(context)
+    {
+        _context = context;
+        _currentTenantIdentityAccessor = currentTenantIdentityAccessor;
+    }
+
     public void Create(VatPosting vatPosting)
     {
         var id = new VatPostingReference(vatPosting.SourcePostingId, vatPosting.LinkedPostingId);

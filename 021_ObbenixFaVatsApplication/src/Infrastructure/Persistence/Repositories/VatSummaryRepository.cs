@@ -4,7 +4,6 @@ using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Vats.Application.Application.Interfaces.Repositories;
-using Obbenix.Fa.Vats.Application.Infrastructure.Mapping;
 using Obbenix.Fa.Vats.Application.Infrastructure.Persistence.Models;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Write.Entities;
@@ -20,6 +19,12 @@ internal class VatSummaryRepository : BulkChangeRepository<VatReference, VatSumm
 {
     private VatDbContext _context;
     private ICurrentTenantIdentityAccessor _currentTenantIdentityAccessor;
+
+    public VatSummaryRepository(VatDbContext context, ICurrentTenantIdentityAccessor currentTenantIdentityAccessor) : base(context)
+    {
+        _context = context;
+        _currentTenantIdentityAccessor = currentTenantIdentityAccessor;
+    }
 
     /// <summary>
     /// Bulk updates match existing rows on these two columns, so Id alone is only unique within a

@@ -1,9 +1,11 @@
+using Obbenix.Fa.Shared.Dto.Vat;
 using MediatR;
 using Obbenix.Fa.Vats.Application.Application.Interfaces;
 using Obbenix.Fa.Vats.Contracts.Interfaces;
-using Obbenix.Fa.Vats.Contracts.Models;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatControl.Services;
+
+using Obbenix.Fa.Vats.Contracts.Models;
 
 /// <summary>
 /// Maps the module's internal VAT query results to the shared contract models, keeping the field
@@ -55,7 +57,7 @@ class VatControlReportProvider : IVatControlReportProvider
 		return new GetDifferencePostingsResponse(postings, range);
 	}
 
-	static VatPosting MapPosting(Obbenix.Fa.Vats.Application.Application.Common.Dtos.VatPosting x) => new(
+	static VatPosting MapPosting(Obbenix.Fa.Vats.Application.Application.Features.VatControl.VatPosting x) => new(
 		x.TransactionId, x.PostingId, x.DocumentNumber, x.InvoiceNumber, x.Date,
 		x.VatId, x.VatCode, x.AccountId, x.AccountCode, x.Text,
 		x.PartyName, x.PartyNumber, x.PartyShortName, x.FreeInvoiceNumber, x.PartyFreeNumber,
@@ -83,7 +85,7 @@ class VatControlReportProvider : IVatControlReportProvider
 	/// null when absent, while totals, ranges, the selected period and currencies are read as
 	/// always present.
 	/// </summary>
-	VatControlDto? MapToContractDto(Obbenix.Fa.Vats.Application.Application.Features.VatControl.Read.Models.VatControlDto? src)
+	VatControlDto? MapToContractDto(Obbenix.Fa.Vats.Application.Application.Features.VatControl.VatControlDto? src)
 	{
 		if (src is null)
 			return null;
@@ -145,28 +147,28 @@ class VatControlReportProvider : IVatControlReportProvider
 	/// Copies net, VAT, calculated VAT and difference in that order; swapping two arguments would
 	/// compile and still silently mix up the amounts.
 	/// </summary>
-	static Amounts ToAmounts(Domain.Dtos.Amounts a) =>
+	static Amounts ToAmounts(Obbenix.Fa.Shared.Dto.Vat.Amounts a) =>
 		new(a.NetAmount, a.VatAmount, a.CalculatedVatAmount, a.VatAmountDifference);
 
 	/// <summary>
 	/// Totals carry only net and VAT amounts, with no calculated or difference values.
 	/// </summary>
-	static TotalAmounts ToTotalAmounts(Domain.Dtos.TotalAmounts t) =>
+	static TotalAmounts ToTotalAmounts(Obbenix.Fa.Shared.Dto.Vat.TotalAmounts t) =>
 		new(t.NetAmount, t.VatAmount);
 
-	static VatSubGroup MapSubGroup(Domain.Dtos.VatSubGroup s) =>
+	static VatSubGroup MapSubGroup(Obbenix.Fa.Shared.Dto.Vat.VatSubGroup s) =>
 		new(s.Name, s.TotalCaption, s.State, ToAmounts(s.TotalAmounts), s.VatAmounts.Select(MapVatSummary).ToList(),
 			s.HasHighlightedErrors, s.HasHighlightedWarnings);
 
-	static VatSummary MapVatSummary(Domain.Dtos.VatSummary v) =>
+	static VatSummary MapVatSummary(Obbenix.Fa.Shared.Dto.Vat.VatSummary v) =>
 		new(v.Id, v.Code, v.Description, ToAmounts(v.TotalAmounts), v.AccountSummaries.Select(MapAccountSummary).ToList(),
 			v.HasHighlightedErrors, v.HasHighlightedWarnings);
 
 	/// <summary>
 	/// Reads the lowercase id member as it stands on the source summary.
 	/// </summary>
-	static AccountSummary MapAccountSummary(Domain.Dtos.AccountSummary a) =>
+	static AccountSummary MapAccountSummary(Obbenix.Fa.Shared.Dto.Vat.AccountSummary a) =>
 		new(a.id, a.Code, a.Name, a.Rate, a.Quote, ToAmounts(a.Amounts),
-			a.Messages.Select(m => new VatControlMessage(m.Msg, m.Message, m.IsError)).ToList(),
+			a.Messages.Select(m => new Obbenix.Fa.Shared.Dto.Vat.VatControlMessage(m.Msg, m.Message, m.IsError)).ToList(),
 			a.HasHighlightedErrors, a.HasHighlightedWarnings);
 }

@@ -9,6 +9,8 @@ using PreviewVatReportInfo = Obbenix.Fa.Vats.Domain.Read.ValueObjects.SavedVatRe
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatReports.Helpers;
 
+using VatGroupAmount = Obbenix.Fa.Vats.Domain.Common.ValueObjects.VatGroupAmount;
+
 /// <summary>
 /// PreviewVatReportInfo is an alias for SavedVatReport, so the two range lookups return different
 /// types despite their similar names.

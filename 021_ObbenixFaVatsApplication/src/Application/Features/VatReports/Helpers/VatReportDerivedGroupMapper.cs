@@ -3,6 +3,9 @@ using Obbenix.Fa.Vats.Domain.Read.VatReports;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatReports.Helpers;
 
+using VatGroupAmount = Obbenix.Fa.Vats.Domain.Common.ValueObjects.VatGroupAmount;
+using VatReport = Obbenix.Fa.Vats.Domain.Read.VatReports.VatReport;
+
 /// <summary>
 /// Prepares report groups: numeric "g_" groups go through VatReport, other codes are passed through
 /// unchanged.
@@ -65,6 +68,6 @@ internal static class VatReportDerivedGroupMapper
             return group.Amount;
         }
 
-        return group.Amount.Round(swissRounding: true);
+        return group.Amount.Round(isSwissRounding: true);
     }
 }

@@ -12,8 +12,11 @@ using Obbenix.Fa.Vats.Application.Application.Interfaces;
 using Obbenix.Fa.Vats.Domain.Read.VatReportLists;
 using Obbenix.Fa.Vats.Domain.Read.ValueObjects;
 using Obbenix.Fa.Vats.Domain.Common.ValueObjects;
+using Obbenix.Fa.Vats.Domain.Read.WvTotalVatReport;
 
 namespace Obbenix.Fa.Vats.Application.Application.Features.VatReports.Helpers;
+
+using VatGroupAmount = Obbenix.Fa.Vats.Domain.Common.ValueObjects.VatGroupAmount;
 
 internal class VatReportFinder : IVatReportFinder
 {
