@@ -5,3 +5,5 @@ global using ReactiveUI;
 global using ReactiveUI.Fody.Helpers;
 global using FCA = Obbenix.Fa.Client.Framework.Framework.LegacyServices;
 global using CoaTreeItemType = Obbenix.Fa.Client.Framework.Framework.LegacyServices.Coas.CoaTreeItemType;
+global using DataViewTypes = Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
+global using Obbenix.Fa.Client.Framework.DI;

@@ -12,6 +12,7 @@ public record VatPosting(
     int DocumentNumber,
     int? InvoiceNumber,
     DateOnly Date,
+    DateOnly ValueDate,
     int VatId,
     string VatCode,
     int AccountId,

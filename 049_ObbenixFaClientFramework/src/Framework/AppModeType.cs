@@ -53,8 +53,8 @@ namespace Obbenix.Fa.Client.Framework.Framework
                 imageIndex: 0,
                 subModes: new List<AppSubModeType>
                 {
-                    new("Client", c => new ClientsViewModel(c)),
-                    new("Fiscal year", c => new FiscalYearsViewModel(c))
+                    new("Client", _ => new ClientsViewModel("Client")),
+                    new("Fiscal year", _ => new FiscalYearsViewModel("Fiscal year"))
                 }),
             new(name: "Master data", imageIndex: 1),
             new(name: "Chart of Accounts", imageIndex: 2),

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -12,6 +13,10 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework.Context;
+using Tenant = Obbenix.Fa.Client.Framework.Framework.Dto.Tenant;
+using Obbenix.Fa.Client.Framework.Framework.LegacyServices;
+using Obbenix.Fa.Client.Framework.Presentation.Common.Controls.Pills;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.Functions.AssignTenants;
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Postings;
@@ -37,6 +42,7 @@ public class ClientFrameworkTests
             .AddSingleton<CurrentContextAcessor>()
             .AddSingleton<ICurrentContextAcessor>(sp => sp.GetRequiredService<CurrentContextAcessor>())
             .AddTransient(_ => _cockpitService)
+            .AddSingleton<ITenantService>(new SessionTenants())
             .BuildServiceProvider());
     }
 
@@ -99,5 +105,67 @@ public class ClientFrameworkTests
         Assert.Collection(messages,
             m => Assert.Same(columns, ((PostingsSettingsViewModel.CostCentersPostingsSettingsChangedMessage)m).selectedColumns),
             m => Assert.IsType<CloseMessage>(m));
+    }
+
+    [Fact]
+    public async Task Tenant_picker_lists_the_other_tenants_and_hands_the_ticked_ids_to_the_save()
+    {
+        Guid[] saved = null;
+        using var viewModel = new TransferReminderSettingsViewModel { SaveTask = ids => { saved = ids; return Task.CompletedTask; } };
+        var closed = new List<CloseMessage>();
+        using var closing = MessageBus.Current.Listen<CloseMessage>().Where(m => m.SenderId == viewModel.ViewModelId).Subscribe(closed.Add);
+
+        viewModel.SubTitle = "Reminder settings";
+        await viewModel.LoadCommand.Execute("Reminder settings");
+
+        // The session's own tenant (the context's current one) is not offered here; nothing starts ticked.
+        Assert.Equal(new[] { "North", "South" }, viewModel.Tenants.Select(t => t.Name));
+        Assert.Empty(viewModel.AssignedTenants);
+
+        viewModel.Tenants[1].Assigned = true;
+        Assert.Equal(new[] { "South" }, viewModel.AssignedTenants.Select(t => t.Name));
+
+        Assert.True(await viewModel.AssignCommand.Execute());
+        Assert.Equal(new[] { SessionTenants.South }, saved);
+        Assert.Single(closed);
+    }
+
+    [Fact]
+    public void Pills_wider_than_the_control_make_the_woven_scroll_properties_follow_the_offset()
+    {
+        PillsControlViewModel.ThrottlePeriodMs = 0;
+        using var viewModel = new PillsControlViewModel();
+        var changed = new List<string>();
+        ((INotifyPropertyChanged)viewModel).PropertyChanged += (_, e) => changed.Add(e.PropertyName);
+
+        viewModel.SetPills(new PillData("First", 1), new PillData("Second", 2));
+        foreach (var pill in viewModel.Pills)
+            pill.SetViewInfo(new ViewInfo(new Rectangle(0, 0, 80, 20), 0, 0));
+        viewModel.Size = new Size(100, 20);
+
+        Assert.True(viewModel.CanScrollRight);
+        Assert.False(viewModel.CanScrollLeft);
+        Assert.True(viewModel.CanScroll);
+        Assert.Contains(nameof(PillsControlViewModel.CanScrollRight), changed);
+
+        viewModel.ScrollRightCommand.Execute().Subscribe();
+
+        Assert.True(viewModel.CanScrollLeft);
+        Assert.False(viewModel.CanScrollRight);
+    }
+
+    /// <summary>The legacy server's tenant list (027 answers it in the program), here two tenants.</summary>
+    private sealed class SessionTenants : ITenantService
+    {
+        public static readonly Guid North = Guid.NewGuid();
+        public static readonly Guid South = Guid.NewGuid();
+
+        public Task<IReadOnlyList<Tenant>> GetTenants(CancellationToken cancellationToken = default) =>
+            Task.FromResult<IReadOnlyList<Tenant>>(new[]
+            {
+                new Tenant(Guid.Empty, "0", "Session", "8000", "Zurich"),
+                new Tenant(North, "1", "North", "8400", "Winterthur"),
+                new Tenant(South, "2", "South", "6900", "Lugano"),
+            });
     }
 }

@@ -191,10 +191,10 @@ public class SelectAccountsViewModel : ViewModel
         // dialog with nothing to choose and no type filter options.
         return cockpitType switch
         {
-            CockpitTypes.BalanceGroups => allAccounts
+            CockpitTypes.Balance => allAccounts
                 .Where(w => !w.IsInactive)
                 .ToImmutableList(),          
-            CockpitTypes.Idea => allAccounts
+            CockpitTypes.CostCenter => allAccounts
                 .Where(w => !w.IsInactive && w.Type != CoaTreeItemType.Result &&
                             w.Type != CoaTreeItemType.Counter && w.Type != CoaTreeItemType.AccountMirror)
                 .ToImmutableList(),
@@ -265,7 +265,7 @@ public class SelectAccountsViewModel : ViewModel
     {
         return cockpitType switch
         {
-            CockpitTypes.BalanceGroups => new List<(int Code, string Name)>
+            CockpitTypes.Balance => new List<(int Code, string Name)>
             {
                 ((int)AccountTypeFilterType.Group, CommonLocalization.AccountFilter_Group),
                 ((int)AccountTypeFilterType.Counter, CommonLocalization.AccountFilter_Counter),
@@ -273,7 +273,7 @@ public class SelectAccountsViewModel : ViewModel
                 ((int)AccountTypeFilterType.MirrorAccount, CommonLocalization.AccountFilter_MirrorAccount),
                 ((int)AccountTypeFilterType.Result, CommonLocalization.AccountFilter_Result),
             }.AsReadOnly(),
-            CockpitTypes.Idea => new List<(int Code, string Name)>
+            CockpitTypes.CostCenter => new List<(int Code, string Name)>
             {
                 ((int)AccountTypeFilterType.Group, CommonLocalization.AccountFilter_Group),
                 ((int)AccountTypeFilterType.Account, CommonLocalization.AccountFilter_Account),
@@ -306,7 +306,7 @@ public class SelectAccountsViewModel : ViewModel
                 .Where(x => x.Category == AccountAreaType.Balance)
                 .ToList(),
             AccountCategoryFilterType.ProfitAndLoss => accountsToFilter
-                .Where(x => x.Category == AccountAreaType.ProfitAndLoss)
+                .Where(x => x.Category == AccountAreaType.Nominal)
                 .ToList(),
             _ => accountsToFilter.ToList(),
         };

@@ -320,7 +320,7 @@ public class AccountSelectionViewModel : ItemsSelectionBaseViewModel<AccountTree
         return filterType switch
         {
             AccountCategoryFilterType.Balance => AccountAreaType.Balance,
-            AccountCategoryFilterType.ProfitAndLoss => AccountAreaType.ProfitAndLoss,
+            AccountCategoryFilterType.ProfitAndLoss => AccountAreaType.Nominal,
             _ => null
         };
     }

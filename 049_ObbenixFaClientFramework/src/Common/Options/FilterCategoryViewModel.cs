@@ -16,6 +16,13 @@ namespace Obbenix.Fa.Client.Framework.Common.Options;
 /// </summary>
 public class FilterCategoryViewModel : BaseOptionsViewModel
 {
+    /// <summary>
+    /// Created through CreateViewModel; the caller sets Title, Data and FilterType afterwards.
+    /// </summary>
+    public FilterCategoryViewModel() : base(string.Empty, string.Empty)
+    {
+    }
+
     [Reactive]
     public IReadOnlyList<(int ID, string Text)> Data { get; set; }
 

@@ -130,4 +130,15 @@ public static class ReportOptionName
     public const string withDetails = "withDetails";
     public const string withDifferencePostings = "withDifferencePostings";
     public const string withFrames = "withFrames";
+    public const string accountFID = "accountFID";
+    public const string afterFirstLimit = "afterFirstLimit";
+    public const string afterSecondLimit = "afterSecondLimit";
+    public const string allParties = "allParties";
+    public const string invoiceOrder = "invoiceOrder";
+    public const string openStatus = "openStatus";
+    public const string orderBy = "orderBy";
+    public const string partyNumbers = "partyNumbers";
+    public const string reportDate = "reportDate";
+    public const string sinceFirstLimit = "sinceFirstLimit";
+    public const string sinceSecondLimit = "sinceSecondLimit";
 }

@@ -284,5 +284,16 @@ public class ViewModelBase : ReactiveObject, IActivatableViewModel, IDisposable
     /// </summary>
     protected T CreateViewModel<T>(Func<T> vmFactory, bool owner = true) where T : ViewModelBase =>
         ViewModelBaseExtention.CreateViewModel(this, vmFactory, owner);
+
+    /// <summary>
+    /// Shows a settings view model as a modal dialog; completes with whether it was confirmed.
+    /// </summary>
+    protected Task<bool> ShowModalSettings(ViewModelBase vmSettings) => ViewModelBaseExtention.ShowModalSettings(this, vmSettings);
+
+    /// <summary>
+    /// A command that asks the host to close this view model's window.
+    /// </summary>
+    protected ReactiveCommand<Unit, Unit> CreateCloseCommand() =>
+        ReactiveCommand.Create(() => SendMessage(new Framework.Messages.CloseMessage(ViewModelId)));
     #endregion Methods
 }

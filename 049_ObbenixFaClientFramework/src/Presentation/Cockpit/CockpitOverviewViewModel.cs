@@ -369,7 +369,7 @@ public class CockpitOverviewViewModel : ModuleOverviewViewModel
             return;
         }
 
-        _cockpitCategoryVm = new CockpitCategorySettingsViewModel("Category", Description).SetParent(this);
+        _cockpitCategoryVm = (CockpitCategorySettingsViewModel)new CockpitCategorySettingsViewModel("Category", Description).SetParent(this);
         this.SendMessage(new SideSettingsMessage(_cockpitCategoryVm, SettingsPresentationMode.Flyout));
     }
 

@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Framework.Strings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,7 +47,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting
             // Mirrors the items view model's toolbar visibility, starting as false until the first
             // value arrives.
             _barVisible = ItemsViewModel.WhenAnyValue(x => x.ToolBarVisible)
-                .ToProperty(this, x => x.BarVisible, false)
+                .ToProperty(this, x => x.BarVisible, initialValue: false)
                 .DisposeWith(Disposables);
 
             BrowseAllReportsCommand = ReactiveCommand.Create(() =>
@@ -150,7 +151,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting
                       .Merge(favoritesChangedMessage)
                       .Merge(tenantChanged)
                       .Merge(refresh)
-                    .Select(_ => Observable.FromAsync(async () => await availableItemsService.GetAsync()))
+                    .Select(_ => Observable.FromAsync(async () => await availableItemsService.GetAvailableItems()))
                     .Switch()
                     .ObserveOn(RxApp.MainThreadScheduler)
                     .Subscribe(
@@ -170,23 +171,23 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting
 
                     // First throws if a tab is missing; the list is filled in
                     // CreateTileControlViewModel, which must run before items arrive.
-                    var favTab = _navigationTabs.First(t => t.Name == ReportViewType.favorites);
-                    var customTab = _navigationTabs.First(t => t.Name == ReportViewType.custom);
-                    var defaultTab = _navigationTabs.First(t => t.Name == ReportViewType.@default);
+                    var favTab = _navigationTabs.First(t => t.Name == LinkStrings.Favorites);
+                    var customTab = _navigationTabs.First(t => t.Name == LinkStrings.Custom);
+                    var defaultTab = _navigationTabs.First(t => t.Name == LinkStrings.Default);
 
-                    favTab.Visible = ReportTabAvailability.IsVisible( ReportViewType.favorites, items.Favorites, items.CustomReports);
-                    customTab.Visible = ReportTabAvailability.IsVisible(ReportViewType.custom, items.Favorites, items.CustomReports);
+                    favTab.Visible = ReportTabAvailability.IsVisible( LinkStrings.Favorites, items.Favorites, items.CustomReports);
+                    customTab.Visible = ReportTabAvailability.IsVisible(LinkStrings.Custom, items.Favorites, items.CustomReports);
 
                     // A hidden tab must not stay selected, so selection falls back to the default
                     // tab, which is never hidden here.
-                    if (!customTab.Visible && TabViewModel.SelectedTab == ReportViewType.custom)
+                    if (!customTab.Visible && TabViewModel.SelectedTab == LinkStrings.Custom)
                     {
-                        TabViewModel.SelectedTab = ReportViewType.@default;
+                        TabViewModel.SelectedTab = LinkStrings.Default;
                     }
 
-                    if (!favTab.Visible && TabViewModel.SelectedTab == ReportViewType.favorites)
+                    if (!favTab.Visible && TabViewModel.SelectedTab == LinkStrings.Favorites)
                     {
-                        TabViewModel.SelectedTab = ReportViewType.@default;
+                        TabViewModel.SelectedTab = LinkStrings.Default;
                     }
 
                     var visibleTabs = _navigationTabs.Where(t => t.Visible).ToArray();
@@ -257,7 +258,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting
 
                             if (selDefTabAfterCheck)
                             {
-                                TabViewModel.SelectedTab = ReportViewType.@default;
+                                TabViewModel.SelectedTab = LinkStrings.Default;
                             }
                             else
                             {
@@ -281,21 +282,21 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting
                         // EntityId compared against below.
                         var entityId = cloneResult.Id.ToString("N");
 
-                        if (cloneResult.CloneType == CloneType.CustomReport && TabViewModel.SelectedTab != ReportViewType.custom)
+                        if (cloneResult.CloneType == CloneType.Report && TabViewModel.SelectedTab != LinkStrings.Custom)
                         {
-                            TabViewModel.SelectedTab = ReportViewType.custom;
+                            TabViewModel.SelectedTab = LinkStrings.Custom;
                         }
 
                         // This compares against attachments rather than reportJobs, so when the
                         // attachments tab is selected a report job clone does not switch tabs.
-                        if (cloneResult.CloneType == CloneType.ReportJob && TabViewModel.SelectedTab != ReportViewType.attachments)
+                        if (cloneResult.CloneType == CloneType.ReportJob && TabViewModel.SelectedTab != LinkStrings.Attachments)
                         {
-                            TabViewModel.SelectedTab = ReportViewType.reportJobs;
+                            TabViewModel.SelectedTab = LinkStrings.ReportJobs;
                         }
 
-                        if (cloneResult.CloneType == CloneType.Attachment && TabViewModel.SelectedTab != ReportViewType.attachments)
+                        if (cloneResult.CloneType == CloneType.Attachment && TabViewModel.SelectedTab != LinkStrings.Attachments)
                         {
-                            TabViewModel.SelectedTab = ReportViewType.attachments;
+                            TabViewModel.SelectedTab = LinkStrings.Attachments;
                         }
 
                         if (ItemsViewModel.Adapter is not null)
@@ -338,23 +339,23 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting
         /// </summary>
         protected override TileControlViewModel CreateTileControlViewModel()
         {
-            var favorites = new NavigationTabViewModel(ReportViewType.favorites, ReportingLocalization.Favourites, this.CreateViewModel<FavoritesItemsAdapter>());
+            var favorites = new NavigationTabViewModel(LinkStrings.Favorites, ReportingLocalization.Favourites, this.CreateViewModel<FavoritesItemsAdapter>());
             _navigationTabs.Add(favorites);
 
             _customReportItemsAdapter = this.CreateViewModel<CustomReportItemsAdapter>();
 
-            var customViewModel = new NavigationTabViewModel(ReportViewType.custom, ReportingLocalization.Custom_reports, _customReportItemsAdapter);
+            var customViewModel = new NavigationTabViewModel(LinkStrings.Custom, ReportingLocalization.Custom_reports, _customReportItemsAdapter);
             _navigationTabs.Add(customViewModel);
 
             _defaultReportItemsAdapter = this.CreateViewModel<DefaultReportItemsAdapter>();
 
-            var defViewModel = new NavigationTabViewModel(ReportViewType.@default, ReportingLocalization.Default_reports, _defaultReportItemsAdapter);
+            var defViewModel = new NavigationTabViewModel(LinkStrings.Default, ReportingLocalization.Default_reports, _defaultReportItemsAdapter);
             _navigationTabs.Add(defViewModel);
 
-            var attachmentsViewModel = new NavigationTabViewModel(ReportViewType.attachments, ReportingLocalization.Attachments, this.CreateViewModel<AttachmentsItemsAdapter>());
+            var attachmentsViewModel = new NavigationTabViewModel(LinkStrings.Attachments, ReportingLocalization.Attachments, this.CreateViewModel<AttachmentsItemsAdapter>());
             _navigationTabs.Add(attachmentsViewModel);
 
-            var reportJobsViewModel = new NavigationTabViewModel(ReportViewType.reportJobs, ReportingLocalization.Report_jobs, this.CreateViewModel<ReportJobsItemsAdapter>());
+            var reportJobsViewModel = new NavigationTabViewModel(LinkStrings.ReportJobs, ReportingLocalization.Report_jobs, this.CreateViewModel<ReportJobsItemsAdapter>());
             _navigationTabs.Add(reportJobsViewModel);
 
             // The initial adapter comes from whatever tab the tab view model has selected at this

@@ -56,7 +56,7 @@ public class TileControlViewModel : InitializedViewModel
 
     public virtual bool UseSorting { get; set; } = false;
 
-    public DragAndDropBehaviorTypes DragAndDropBehavior { get; set; } = DragAndDropBehaviorTypes.Default;
+    public DragAndDropBehaviorTypes DragAndDropBehavior { get; set; } = DragAndDropBehaviorTypes.None;
 
     [Reactive]
     public bool HasMore { get; set; } = false;

@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Framework.Messages;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
@@ -165,7 +166,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
                 OnCreateColumn(ColumnTypes.Budget)).HandleExceptions(this);
 
             AddFormulaColumn = ReactiveCommand.Create(() =>
-                OnCreateColumn(ColumnTypes.MathematicalFormula)).HandleExceptions(this);
+                OnCreateColumn(ColumnTypes.Formula)).HandleExceptions(this);
 
             AddCostCenterColumn = ReactiveCommand.Create(() =>
                 OnCreateColumn(ColumnTypes.CostCenter)).HandleExceptions(this);
@@ -179,7 +180,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
                 OnCreateColumn(ColumnTypes.Budget, true)).HandleExceptions(this);
 
             AddFormulaColumnFromMainBar = ReactiveCommand.Create(() =>
-                OnCreateColumn(ColumnTypes.MathematicalFormula, true)).HandleExceptions(this);
+                OnCreateColumn(ColumnTypes.Formula, true)).HandleExceptions(this);
 
             AddCostCenterColumnFromMainBar = ReactiveCommand.Create(() =>
                OnCreateColumn(ColumnTypes.CostCenter, true)).HandleExceptions(this);
@@ -264,7 +265,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
                 }
 
                 //Warning when the column is used in a mathematical formula column before deleting 
-                if (column.ColumnType != ColumnTypes.MathematicalFormula)
+                if (column.ColumnType != ColumnTypes.Formula)
                 {
                     var formulasUsingColumn = GetFormulasUsingColumn(column.ColumnId);
 
@@ -380,7 +381,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
             if (_cockpitExportVm != null)
                 return;
 
-            _cockpitExportVm = new BalanceExportViewModel().SetParent(this);
+            _cockpitExportVm = (BalanceExportViewModel)new BalanceExportViewModel().SetParent(this);
             this.SendMessage(new SideSettingsMessage(_cockpitExportVm, SettingsPresentationMode.Flyout));
         }
 
@@ -702,7 +703,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
         private IList<CustomColumn> GetFormulasUsingColumn(Guid columnId)
         {
             var formulaColumns = CustomColumns
-                .Where(c => c.ColumnType == ColumnTypes.MathematicalFormula && 
+                .Where(c => c.ColumnType == ColumnTypes.Formula && 
                            !string.IsNullOrEmpty(c.Formula))
                 .ToList();
 

@@ -1,3 +1,5 @@
+using Obbenix.Fa.Client.Framework.Framework.Helpers;
+using Obbenix.Fa.Client.Framework.Framework.Messages;
 using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
@@ -20,36 +22,35 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Postings;
 public class PostingsViewModel : NavigatedViewModel
 {
     /// <summary>
-    /// Maps the numeric column ids the server sends to property names on
-    /// PostingsColumnsSettingsItemModel; ids 21 to 24 have no entry, so columns with those ids are
+    /// Maps the numeric column ids the server sends to the field names of the posting rows; ids 21 to 24 have no entry, so columns with those ids are
     /// dropped when the selection is loaded.
     /// </summary>
     private static readonly Dictionary<int, string> ColumnMappings = new()
     {
-        [1] = nameof(PostingsColumnsSettingsItemModel.DocumentNumber),
-        [2] = nameof(PostingsColumnsSettingsItemModel.DocumentDate),
-        [3] = nameof(PostingsColumnsSettingsItemModel.DocumentGroup),
-        [4] = nameof(PostingsColumnsSettingsItemModel.AccountCode),
-        [5] = nameof(PostingsColumnsSettingsItemModel.Text),
-        [6] = nameof(PostingsColumnsSettingsItemModel.DebitDisplayAmount),
-        [7] = nameof(PostingsColumnsSettingsItemModel.CreditDisplayAmount),
-        [8] = nameof(PostingsColumnsSettingsItemModel.ContraAccountCode),
-        [9] = nameof(PostingsColumnsSettingsItemModel.VatAmount),
-        [10] = nameof(PostingsColumnsSettingsItemModel.Balance),
-        [11] = nameof(PostingsColumnsSettingsItemModel.Link),
-        [12] = nameof(PostingsColumnsSettingsItemModel.BalanceFC),
-        [13] = nameof(PostingsColumnsSettingsItemModel.CostCenterCode),
-        [14] = nameof(PostingsColumnsSettingsItemModel.CreditFC),
-        [15] = nameof(PostingsColumnsSettingsItemModel.Curr),
-        [16] = nameof(PostingsColumnsSettingsItemModel.DebitFC),
-        [17] = nameof(PostingsColumnsSettingsItemModel.ExRate),
-        [18] = nameof(PostingsColumnsSettingsItemModel.FAmount),
-        [19] = nameof(PostingsColumnsSettingsItemModel.Free),
-        [20] = nameof(PostingsColumnsSettingsItemModel.FreeInvNo),
-        [25] = nameof(PostingsColumnsSettingsItemModel.Timestamp),
-        [26] = nameof(PostingsColumnsSettingsItemModel.User),
-        [27] = nameof(PostingsColumnsSettingsItemModel.Vat),
-        [28] = nameof(PostingsColumnsSettingsItemModel.VatCode),
+        [1] = nameof(Posting.DocumentNumber),
+        [2] = nameof(Posting.DocumentDate),
+        [3] = nameof(Posting.DocumentGroup),
+        [4] = nameof(Posting.AccountCode),
+        [5] = nameof(Posting.Text),
+        [6] = nameof(Posting.DebitDisplayAmount),
+        [7] = nameof(Posting.CreditDisplayAmount),
+        [8] = nameof(Posting.ContraAccountCode),
+        [9] = nameof(Posting.VatAmount),
+        [10] = "Balance",
+        [11] = "Link",
+        [12] = "BalanceFC",
+        [13] = nameof(Posting.CostCenterCode),
+        [14] = "CreditFC",
+        [15] = "Curr",
+        [16] = "DebitFC",
+        [17] = "ExRate",
+        [18] = "FAmount",
+        [19] = "Free",
+        [20] = "FreeInvNo",
+        [25] = "Timestamp",
+        [26] = "User",
+        [27] = "Vat",
+        [28] = nameof(Posting.VatCode),
     };
     private int AccountId { get; set; }
 
@@ -97,6 +98,32 @@ public class PostingsViewModel : NavigatedViewModel
     public ReactiveCommand<Unit, Unit> SaveVATCommand { get; }
     public ReactiveCommand<Unit, Unit> SaveDocumentGroupCommand { get; }
     public ReactiveCommand<Unit, Unit> RefreshPostingsCommand { get; }
+
+    /// <summary>
+    /// The postings of one account in a date range, with the selected columns and the mass changes
+    /// of the posting list.
+    /// </summary>
+    public PostingsViewModel(PostingsItemModel item)
+    {
+        AccountId = item.AcountId;
+        DateFrom = DateOnly.FromDateTime(item.DateFrom);
+        DateUntil = DateOnly.FromDateTime(item.DateUntil);
+
+        LoadCommand = ReactiveCommand.CreateFromTask(LoadService).HandleExceptions(this);
+        RefreshPostingsCommand = ReactiveCommand.CreateFromTask(RefreshPostings).HandleExceptions(this);
+        SettingsCommand = ReactiveCommand.Create(OpenSettings).HandleExceptions(this);
+        ExportCommand = ReactiveCommand.Create(OpenExport).HandleExceptions(this);
+        CloseCommand = ReactiveCommand.Create(() => this.SendMessage(new CloseMessage(ViewModelId)));
+        OpenCommand = ReactiveCommand.Create(OpenTransaction).HandleExceptions(this);
+        DeleteCommand = ReactiveCommand.Create(DeleteTransaction).HandleExceptions(this);
+        CloneCommand = ReactiveCommand.Create(CloneTransaction).HandleExceptions(this);
+        AddCommand = ReactiveCommand.Create(AddTransaction).HandleExceptions(this);
+        SaveTextCommand = ReactiveCommand.CreateFromTask(SaveText).HandleExceptions(this);
+        SaveAccountCommand = ReactiveCommand.CreateFromTask(SaveAccount).HandleExceptions(this);
+        SaveDateCommand = ReactiveCommand.CreateFromTask(SaveDate).HandleExceptions(this);
+        SaveVATCommand = ReactiveCommand.CreateFromTask(SaveVAT).HandleExceptions(this);
+        SaveDocumentGroupCommand = ReactiveCommand.CreateFromTask(SaveDocumentGroup).HandleExceptions(this);
+    }
 
     protected override void OnWhenActivated(CompositeDisposable disposables)
     {

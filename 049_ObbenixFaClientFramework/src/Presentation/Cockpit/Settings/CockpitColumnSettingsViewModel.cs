@@ -179,7 +179,7 @@ public class CockpitColumnSettingsViewModel : ViewModel
                 // A formula column drops its year, date, budget and cost-center selections, so
                 // none of them is written to the column below. SelectedCustomColumn.FiscalYear is
                 // not assigned in this branch and keeps its copied value.
-                if (SelectedCustomColumn.ColumnType == Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Formel)
+                if (SelectedCustomColumn.ColumnType == Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Formula)
                 {
                     SelectedFiscalYear = default;
                     DateFrom = default;
@@ -270,10 +270,10 @@ public class CockpitColumnSettingsViewModel : ViewModel
 
         string columnName = columnType switch
         {
-            Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Saldo => nameof(CockpitLocalization.DefaultCustomColumnBalanceName),
+            Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Balance => nameof(CockpitLocalization.DefaultCustomColumnBalanceName),
             Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Budget => nameof(CockpitLocalization.DefaultCustomColumnBudgetName),
-            Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Kostenstelle => nameof(CockpitLocalization.DefaultCustomColumnCostcenterName),
-            Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Formel => nameof(CockpitLocalization.DefaultCustomColumnFormulaName),
+            Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.CostCenter => nameof(CockpitLocalization.DefaultCustomColumnCostcenterName),
+            Obbenix.Fa.Rest.Client.Services.Cockpits.ColumnTypes.Formula => nameof(CockpitLocalization.DefaultCustomColumnFormulaName),
             _ => "Custom Column"
         };
 

@@ -80,7 +80,7 @@ public class CostCenterCockpitSettingsViewModel : ViewModel
     private ICoaService _coaService => this.GetRequiredService<ICoaService>();
     private ICockpitCategoriesService _cockpitCategoryService => this.GetRequiredService<ICockpitCategoriesService>();
 
-    public CostCenterCockpitSettingsViewModel(Guid? cockpitId, bool isCloned = false, bool isExportMode = false)
+    public CostCenterCockpitSettingsViewModel(Guid? cockpitId = null, bool isCloned = false, bool isExportMode = false)
     {
         this.isCloned = isCloned;
         this.isExportMode = isExportMode;

@@ -1,6 +1,7 @@
 using System.Reactive;
 using System.Reactive.Disposables;
 using ReactiveUI;
+using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews;
 using Obbenix.Fa.Rest.Client.Services.Accounts;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;
@@ -16,6 +17,14 @@ public class AccountFilterValueViewModel : RangeFilterValueViewModel
     public IReadOnlyList<AccountDto> Accounts => _accounts.Value;
 
     private ReactiveCommand<Unit, IReadOnlyList<AccountDto>> GetAccounts { get; }
+
+    public AccountFilterValueViewModel(DataViewField field)
+        : base(field)
+    {
+        GetAccounts = ReactiveCommand.CreateFromTask(async ct =>
+            GetAccountsSetInitialized(await this.GetRequiredService<IAccountsService>().GetAll(ct)));
+        _accounts = GetAccounts.ToProperty(this, x => x.Accounts, Array.Empty<AccountDto>());
+    }
 
     protected override void OnWhenActivated(CompositeDisposable disposables)
     {

@@ -226,7 +226,7 @@ public class AttachmentConfigureViewModel : NavigatedViewModel, ICancellablePrev
             .Where(msg => msg.EntityId == AttachmentItemViewModel.Id)
             .Subscribe(async _ =>
             {
-                var attachments = await AttachmentsService.GetAttachments(CancellationToken: CancellationToken);
+                var attachments = await AttachmentsService.GetAttachments(cancellationToken: CancellationToken);
                 var attachment = attachments.FirstOrDefault(x => x.Id == AttachmentItemViewModel.Id);
                 if (attachment != null)
                 {
@@ -274,7 +274,7 @@ public class AttachmentConfigureViewModel : NavigatedViewModel, ICancellablePrev
         if (option is IAttachmentActionOption act)
             act.ActCommand.Execute().Where(x => x)
                 .SelectMany(_ => Observable.FromAsync(() =>
-                    this.GetRequiredService<IAttachmentsService>().GetAttachments(CancellationToken: CancellationToken)))
+                    this.GetRequiredService<IAttachmentsService>().GetAttachments(cancellationToken: CancellationToken)))
                 .Do(async list =>
                 {
                     var attachment = list.FirstOrDefault(x => x.Id == AttachmentItemViewModel.Id);

@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using System.Reactive;
@@ -19,6 +20,25 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Attachments;
 /// </summary>
 public class AttachmentSettingsViewModel : BaseBladeContentViewModel
 {
+    public AttachmentSettingsViewModel(Guid attachmentsId, string title)
+    {
+        Title = new(title);
+        SubTitle = new(nameof(SubTitle));
+        Description = new(nameof(Description));
+        Category = new(nameof(Category));
+        Categories = [];
+        ValidationViewModel = ValidationViewModelFactory.CreateFor(this);
+        RefreshCommand = ReactiveCommand.CreateFromTask(() => InitDetails(attachmentsId));
+        OkCommand = ReactiveCommand.CreateFromTask(() => SaveDetails(attachmentsId),
+            this.WhenAnyValue(x => x.ValidationViewModel.IsValid, x => x.Initialized, (x, y) => x && y));
+        CloseCommand = ReactiveCommand.Create(() => RevertDetails(attachmentsId));
+        // Edits are previewed once loaded.
+        Title.JsonChanged.Merge(SubTitle.JsonChanged).Merge(Description.JsonChanged)
+            .Where(_ => Initialized)
+            .Subscribe(_ => UpdateDetails(attachmentsId))
+            .DisposeWith(Disposables);
+    }
+
     public LocalizedString Title { get; }
 
     public LocalizedString SubTitle { get; }

@@ -19,7 +19,7 @@ public static class IconNamesHelper
     public static string GetIconNameForReportJobItem(ReportJobItemType reportJobItemType, bool isDefault)
         => reportJobItemType switch
         {
-            ReportJobItemType.DefaultReport => GetIconNameForReport(isDefault),
+            ReportJobItemType.Report => GetIconNameForReport(isDefault),
             _ => nameof(IconNames.ReportAttachment)
         };
 }

@@ -1,3 +1,6 @@
+using System.Linq;
+using Obbenix.Fa.Rest.Client.Services.Reporting.Reports;
+
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Common;
 
 /// <summary>
@@ -17,4 +20,11 @@ public static class ReportPreviewGate
     /// automatischer Refresh ist nur zulässig, wenn er konfiguriert ist <em>und</em> kein Missing-Zustand vorliegt.
     /// </summary>
     public static bool ShouldAutoPreview(bool isMissing, bool autoRefresh) => !isMissing && autoRefresh;
+
+    /// <summary>
+    /// Template choices for an attachment: a blank template (empty id, like TemplateItem.Default)
+    /// stays in the list only when allowBlankTemplate is set.
+    /// </summary>
+    public static IReadOnlyList<ReportDto> FilterTemplateDropdown(IReadOnlyList<ReportDto> templates, bool allowBlankTemplate) =>
+        allowBlankTemplate ? templates : templates.Where(t => t.Id != Guid.Empty).ToArray();
 }

@@ -38,9 +38,9 @@ public class ReportingImportHelper
             detection = await _importService.DetectImportSource(detectStream, cancellationToken);
         }
 
-        // Unknown and None stop here, so the title and success switches below only ever see a
+        // Unknown stops here, so the title and success switches below only ever see a
         // recognised source.
-        if (detection.Source is ImportSource.Unknown or ImportSource.None)
+        if (detection.Source is ImportSource.Unknown)
         {
             ShowImportFailed(ReportingLocalization.Import_unknown_file, ReportingLocalization.Import_invalid_import_file);
             return;
@@ -58,9 +58,9 @@ public class ReportingImportHelper
         // wording. The same default is used for the refresh message and the success text below.
         string title = detection.Source switch
         {
-            ImportSource.None => throw new System.NotSupportedException(),
-            ImportSource.ReportJob => ReportingLocalization.Import_report_jobs_title,
-            ImportSource.Attachment => ReportingLocalization.Import_attachments_title,
+            ImportSource.Unknown => throw new System.NotSupportedException(),
+            ImportSource.ReportJobs => ReportingLocalization.Import_report_jobs_title,
+            ImportSource.Attachments => ReportingLocalization.Import_attachments_title,
             _ => ReportingLocalization.Import_custom_reports_title
         };
 
@@ -105,10 +105,10 @@ public class ReportingImportHelper
         // new Guid, so every import produces a distinct message.
         switch (result.Source)
         {
-            case ImportSource.Attachment:
+            case ImportSource.Attachments:
                 MessageBus.Current.SendMessage(new ImportAttachmentsMessage(System.Guid.NewGuid()));
                 break;
-            case ImportSource.ReportJob:
+            case ImportSource.ReportJobs:
                 MessageBus.Current.SendMessage(new ImportReportJobMessage(System.Guid.NewGuid()));
                 break;
             default:
@@ -118,8 +118,8 @@ public class ReportingImportHelper
 
         string successTemplate = result.Source switch
         {
-            ImportSource.Attachment => ReportingLocalization.Import_attachments_success,
-            ImportSource.ReportJob => ReportingLocalization.Import_report_jobs_success,
+            ImportSource.Attachments => ReportingLocalization.Import_attachments_success,
+            ImportSource.ReportJobs => ReportingLocalization.Import_report_jobs_success,
             _ => ReportingLocalization.Import_custom_reports_success
         };
 

@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
@@ -30,12 +31,15 @@ public class ReportPropertiesViewModel : BaseBladeContentViewModel
         CloseCommand = ReactiveCommand.Create(Close);
         // OK stays disabled until validation passes and a refresh has completed, so an empty or
         // half-loaded form is never saved.
-        OkCommand = ReactiveCommand.CreateFromTask(OkAsync, this.WhenAnyValue(x => x.ValidationViewModel.IsValid, x => x.Initialized, (x, y) => x && y));
         Title = new(nameof(Title));
         SubTitle = new(nameof(SubTitle));
         Description = new(nameof(Description));
         Category = new(nameof(Category));
         ValidationViewModel = ValidationViewModelFactory.CreateFor(this);
+        Title.JsonChanged.Merge(SubTitle.JsonChanged).Merge(Description.JsonChanged)
+            .Subscribe(TitleChanged)
+            .DisposeWith(Disposables);
+        OkCommand = ReactiveCommand.CreateFromTask(OkAsync, this.WhenAnyValue(x => x.ValidationViewModel.IsValid, x => x.Initialized, (x, y) => x && y));
 
         async Task RefreshAsync()
         {

@@ -84,10 +84,10 @@ public class ReportJobItem
 					Description,
 					CategoryItem.Empty,
 					ReportType,
-					isBackTitleReplacementTakenFromParameters: true,
-					isTitleTakenFromParameters: true,
-					isSubTitleTakenFromParameters: false,
-					isAutoRefresh: dto.IsAutoRefresh ?? false);
+					IsDefault: IsDefaultReport,
+					IsForReportJob: true,
+					IsFavorite: false,
+					AutoRefresh: dto.IsAutoRefresh ?? false);
 
 				return parent.CreateViewModel(() => new ReportJobReportConfigurePreviewViewModel(this, reportItemViewModel, jobIdAccessor)
 				{
@@ -159,7 +159,7 @@ public class ReportJobItem
 			string.Empty,
 			false,
 			hasBody: dto.HasBody,
-			isAutoRefresh: dto.IsAutoRefresh ?? true
+			autoRefresh: dto.IsAutoRefresh ?? true
 		);
 	}
 }

@@ -17,6 +17,24 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportJob;
 
 public class ReportJobPropertiesViewModel : BaseBladeContentViewModel
 {
+    private readonly Guid _reportJobId;
+
+    public ReportJobPropertiesViewModel(Guid reportJobId, string reportJobName)
+    {
+        _reportJobId = reportJobId;
+        ReportJobName = reportJobName;
+        Title = new(nameof(Title));
+        SubTitle = new(nameof(SubTitle));
+        Description = new(nameof(Description));
+        Category = new(nameof(Category));
+        ValidationViewModel = ValidationViewModelFactory.CreateFor(this);
+        var reportJobService = this.GetRequiredService<IReportJobService>();
+        RefreshCommand = ReactiveCommand.CreateFromTask(() => ExecuteRefreshCommand(reportJobService, this.GetRequiredService<IReportJobCategoriesService>()));
+        OkCommand = ReactiveCommand.CreateFromTask(() => ExecuteOkCommand(reportJobService),
+            this.WhenAnyValue(x => x.ValidationViewModel.IsValid, x => x.Initialized, (x, y) => x && y));
+        CloseCommand = ReactiveCommand.Create(ExecuteCloseCommand);
+    }
+
     [ReactiveAttribute]
     public CategoryInfo? CategoryInfo { get; set; }
 
@@ -53,8 +71,7 @@ public class ReportJobPropertiesViewModel : BaseBladeContentViewModel
     
     private async Task ExecuteOkCommand(IReportJobService reportJobService)
     {
-        // ViewModelId must hold a GUID; Parse throws otherwise.
-        var id = Guid.Parse(this.ViewModelId);
+        var id = _reportJobId;
 
         var dto = new ReportJobSettingsDto(id, Title.ToDto(), SubTitle.ToDto(), Description.ToDto(), Category.ToDto());
 
@@ -74,7 +91,7 @@ public class ReportJobPropertiesViewModel : BaseBladeContentViewModel
         // Initialized stays false while both server calls run; an exception leaves it false.
         Initialized = false;
         
-        var id = Guid.Parse(this.ViewModelId);
+        var id = _reportJobId;
 
         var settings = await reportJobService.GetReportJobSettings(id, CancellationToken);
         
@@ -124,7 +141,7 @@ public class ReportJobPropertiesViewModel : BaseBladeContentViewModel
 
     private void ExecuteCloseCommand()
     {
-        var id = Guid.Parse(this.ViewModelId);
+        var id = _reportJobId;
 
         // Cancel sends the snapshots of the three texts, but the category as it currently stands,
         // so listeners can undo live title edits without a server call.

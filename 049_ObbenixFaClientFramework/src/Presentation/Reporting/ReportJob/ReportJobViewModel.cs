@@ -438,7 +438,7 @@ public class ReportJobViewModel : NavigatedViewModel
             {
                 RemoveReportItems(ReportJobValues);
             }
-        }, hasItems).HandleExceptions(this, _handleGlobalException: false);
+        }, hasItems).HandleExceptions(this);
 
         ReportJobPropertiesCommand = ReactiveCommand.CreateFromTask(async () =>
         {
@@ -460,7 +460,7 @@ public class ReportJobViewModel : NavigatedViewModel
             Guid jobId = await SaveReportJobHeader();
 
             await SideBladePropertiesHelper.OpenReportJobProperties(this, jobId, Title);
-        }, selectedIndex.Select(i => i >= 0 && CanPropertyItem)).HandleExceptions(this, _handleGlobalException: false);
+        }, selectedIndex.Select(i => i >= 0 && CanPropertyItem)).HandleExceptions(this);
 
         DuplicateCommand = ReactiveCommand.CreateFromTask(async () =>
         {
@@ -965,7 +965,7 @@ public class ReportJobViewModel : NavigatedViewModel
                             await GetCommand.Execute(PREVIOUS_INDEX);
                         }
                     }
-                }).HandleExceptions(this, _handleGlobalException: false);
+                }).HandleExceptions(this);
 
                 // Under PREVIOUS_INDEX, the first tile that had to be rebuilt becomes active.
                 // After a save or reload, the selection moves to a new or changed item rather than

@@ -428,8 +428,8 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl
                             Array.Empty<VatSubGroup>(),
                             false,
                             false,
-                            t.Type != VatControlTotalType.Total,
-                            t.Type == VatControlTotalType.Total)))
+                            t.Type != VatControlTotalType.GrandTotal,
+                            t.Type == VatControlTotalType.GrandTotal)))
                         .ToArray();
                 })
                 .ToProperty(this, x => x.VatGroups)
@@ -490,7 +490,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl
             var suffix = range switch
             {
                 null => DateTime.Now.ToString("yyyyMMdd_HHmmss"),
-                { PeriodType: VatPeriodType.Year } => range.Year.ToString(),
+                { PeriodType: VatPeriodType.Reconciliation } => range.Year.ToString(),
                 { PeriodType: VatPeriodType.Custom } => $"{range.DateFrom:dd.MM.yyyy}-{range.DateUntil:dd.MM.yyyy}",
                 _ => $"{range.ShortName}_{range.Year}"
             };
@@ -679,7 +679,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl
             {
                 return false;
             }
-            return vatControl.Totals.Any(x => x.Type == VatControlTotalType.PostLockChanges && x.State == VatControlVisibilityState.Visible);
+            return vatControl.Totals.Any(x => x.Type == VatControlTotalType.Difference && x.State == VatControlVisibilityState.Visible);
         }
 
         public void SetSelectedItem(VatSummary parentVat, AccountSummary account, VatGroup parentGroup, VatSubGroup parentSubGroup)
@@ -710,7 +710,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl
         public void SetSelectedItem(VatGroup group)
         {
             var postLockTotal = VatControl?.Totals
-                .FirstOrDefault(x => x.Type == VatControlTotalType.PostLockChanges && x.State == VatControlVisibilityState.Visible);
+                .FirstOrDefault(x => x.Type == VatControlTotalType.Difference && x.State == VatControlVisibilityState.Visible);
 
             SelectedItem = postLockTotal != null
                 && group.IsTotalGroup

@@ -129,10 +129,10 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl
             {
                 // Yearly and custom ranges are left out so that both bounds come from the shorter
                 // periods only.
-                MinDate = ranges.Where(x => x.PeriodType != VatPeriodType.Yearly && x.PeriodType != VatPeriodType.Custom).Min(r => r.DateFrom);
+                MinDate = ranges.Where(x => x.PeriodType != VatPeriodType.Reconciliation && x.PeriodType != VatPeriodType.Custom).Min(r => r.DateFrom);
                 // The upper bound is limited to periods ending on or before the end of the current
                 // fiscal year.
-                MaxDate = ranges.Where(x => x.PeriodType != VatPeriodType.Yearly && x.PeriodType != VatPeriodType.Custom &&
+                MaxDate = ranges.Where(x => x.PeriodType != VatPeriodType.Reconciliation && x.PeriodType != VatPeriodType.Custom &&
                     x.DateUntil <= DateOnly.FromDateTime(Context.CurrentFiscalYear.DateUntil)).Max(r => r.DateUntil);
             }
             else

@@ -59,6 +59,38 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl
 
         public VatChecksSelectionViewModel VatChecksSelectionViewModel { get; }
 
+        /// <summary>
+        /// The postings of one VAT code and account in the period, with the checks the user selected.
+        /// </summary>
+        public VatPostingListViewModel(NavigationFrameViewModel frameVm, string vatCode, int vatId, int accountId, string accountCode,
+            decimal rate, DateOnly dateFrom, DateOnly dateUntil, VatChecksSelectionViewModel vatChecksSelectionViewModel)
+            : base(frameVm)
+        {
+            VatCode = vatCode;
+            Title = $"{vatCode} / {accountCode}";
+            VatChecksSelectionViewModel = vatChecksSelectionViewModel;
+            VatMassMutationViewModel = new VatMassMutationViewModel(vatCode);
+            _getPostings = ct => VatService.GetVatControlPostings(dateFrom, dateUntil, vatId, accountId, rate,
+                VatChecksSelectionViewModel?.SelectedChecks?.Select(x => x.Message).ToArray(), ct);
+            Init();
+        }
+
+        /// <summary>
+        /// The postings changed in closed periods after they were locked (the difference total).
+        /// </summary>
+        public VatPostingListViewModel(NavigationFrameViewModel frameVm, string title, DateOnly fiscalYearDateFrom, DateOnly fiscalYearDateUntil,
+            DateOnly dateFrom, DateOnly dateUntil)
+            : base(frameVm)
+        {
+            VatCode = string.Empty;
+            IsDifference = true;
+            Title = title;
+            VatMassMutationViewModel = new VatMassMutationViewModel(string.Empty);
+            _getPostings = async ct => (await VatService.GetVatControlDifferencePostings(fiscalYearDateFrom, fiscalYearDateUntil, dateFrom, dateUntil,
+                cancellationToken: ct)).Postings;
+            Init();
+        }
+
         private void Init()
         {
             // Set here from the current tenant and kept in step by the tenant subscription below.

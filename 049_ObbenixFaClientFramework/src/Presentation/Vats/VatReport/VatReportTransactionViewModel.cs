@@ -98,7 +98,7 @@ public class VatReportTransactionViewModel : ViewModelBase
     {
         var modal = new CustomDialogViewModel(DialogService);
 
-        modal.Show(string.Empty, VatLocalization.VatReport_NoTransactionRequired, VatLocalization.VatReport_NoVatPostings, string.Empty, VatLocalization.VatReport_Ok, string.Empty, showOk: true);
+        modal.Show(string.Empty, VatLocalization.VatReport_NoTransactionRequired, VatLocalization.VatReport_NoVatPostings, string.Empty, VatLocalization.VatReport_Ok, string.Empty, onlyCloseButton: true);
     }
 
     /// <summary>

@@ -218,14 +218,14 @@ public class AssignTenantsToCockpitViewModel : ViewModel
 
         // The dashboard type decides which service call is made. Any other type assigns nothing,
         // yet the message is still sent and the screen still closes.
-        if (CockpitType == CockpitTypes.CostCenterCockpit)
+        if (CockpitType == CockpitTypes.CostCenter)
         {
             var accountCodes = await AssignCostCenterAccountValues(CockpitId);
             var costCenterCodes = await AssignCostCenterCostCenterValues(CockpitId);
             await _cockpitService.AssignCostCenterCockpitToTenants(this.CockpitId, tenantIds, accountCodes, costCenterCodes, CancellationToken);
         }
 
-        if (CockpitType == CockpitTypes.BalanceCockpit)
+        if (CockpitType == CockpitTypes.Balance)
         {
             balanceValues = await AssignBalanceValues(CockpitId);
             await _cockpitService.AssignBalanceCockpitToTenants(this.CockpitId, tenantIds, balanceValues, CancellationToken);

@@ -101,7 +101,7 @@ public class ReportPresetsAdministrationViewModel : InitializedViewModel
             .CreateFromTask(
                 DeletePreset,
                 canExecute: observableHasSelectedPreset)
-            .HandleExceptions(this, showCommonException: true, forwardException: false);
+            .HandleExceptions(this, showErrors: true);
         
         // CLOSE
         CloseCommand = ReactiveCommand
@@ -325,8 +325,7 @@ public class ReportPresetsAdministrationViewModel : InitializedViewModel
         BaseReportOptionsViewModel options = BaseReportOptionsViewModel.CreateFrom(
             Report, 
             SelectedPresetId, 
-            skipScopeLoading: true, 
-            ApplyOptionMessageContract!);
+            messageContract: ApplyOptionMessageContract!);
 
         using ReportOptionsViewModel vm = this.CreateViewModel(() => new ReportOptionsViewModel(Report, options), false);
         await _reportOptionsNavigator.NavigateToOption(this, vm, Report, null);
@@ -344,8 +343,8 @@ public class ReportPresetsAdministrationViewModel : InitializedViewModel
 
         if (DeleteItemConfirmationDialogHelper.ShowStrong(
             DialogService,
-            itemType: ReportingLocalization.Preset_DeleteItemType,
-            itemNameStartText: ReportingLocalization.Preset_DeleteItemStartName,
+            itemTypeLabel: ReportingLocalization.Preset_DeleteItemType,
+            itemStartName: ReportingLocalization.Preset_DeleteItemStartName,
             (string)preset.Name,
             null,
             420))

@@ -358,4 +358,4 @@ public class BaseReportOptionsViewModel : InitializedViewModel
 	}
 }
 
-public record ApplyOptionsRequested(BaseReportOptionsViewModel Options, bool Refresh, bool WithPreview) : BaseMessage;
+public record ApplyOptionsRequested(BaseReportOptionsViewModel Options, bool Refresh, bool WithPreview) : BaseMessage(Guid.Empty);

@@ -48,7 +48,7 @@ public class DynamicOptionsViewModel : DynamicObject, ICustomTypeDescriptor, INo
     /// </summary>
     public IEnumerable<string> OptionKeys => dictionary.Keys.ToList();
 
-    public T GetSafeOption<T>(string key, T defValue)
+    public T GetSafeOption<T>(string key, T defValue = default!)
     {
         // Throws InvalidCastException when the stored value is not a T; the default is used only
         // when the key is missing.

@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;

@@ -56,8 +56,8 @@ public class DateRangeViewModel : ValidationViewModel
     public DynamicOptionsViewModel ReportOptions { get; }
 
     public DateRangeViewModel(BaseReportOptionsViewModel baseReportOptions
-        , string dateFromOptionName
-        , string dateUntilOptionName
+        , string dateFromKey = "dateFrom"
+        , string dateUntilKey = "dateUntil"
         , DateTime? minDate = null
         , DateTime? maxDate = null)
     {
@@ -70,8 +70,8 @@ public class DateRangeViewModel : ValidationViewModel
             .Subscribe(x => FiscalYear = x)
             .DisposeWith(Disposables);
 
-        DateFromOptionName = dateFromOptionName;
-        DateUntilOptionName = dateUntilOptionName;
+        var dateFromOptionName = DateFromOptionName = dateFromKey;
+        var dateUntilOptionName = DateUntilOptionName = dateUntilKey;
         ReportOptions = baseReportOptions.Options;
 
         _dateFrom = ReportOptions.WhenAnyValue<DateTime>(dateFromOptionName, true)

@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using System.ComponentModel.DataAnnotations;
@@ -76,6 +77,63 @@ public class DateRangeWithPreviousYearViewModel
     /// Gets the option name associated with the previous year's end date.
     /// </summary>
     public string DatePreviousYearUntilOptionName { get; }
+
+    public DateRangeWithPreviousYearViewModel(BaseReportOptionsViewModel baseReportOptions
+        , string dateFromKey = "dateFrom"
+        , string dateUntilKey = "dateUntil"
+        , string previousDateFromKey = "prevDateFrom"
+        , string previousDateUntilKey = "prevDateUntil")
+        : base(baseReportOptions, dateFromKey, dateUntilKey)
+    {
+        DatePreviousYearFromOptionName = previousDateFromKey;
+        DatePreviousYearUntilOptionName = previousDateUntilKey;
+
+        _previousFiscalYear = this.WhenAnyValue(x => x.FiscalYear)
+            .Select(x => Context.CurrentTenant.FiscalYears.GetPreviousFiscalYear(x))
+            .ToProperty(this, x => x.PreviousFiscalYear, FiscalYear.None)
+            .DisposeWith(Disposables);
+        _prevYearEnabled = this.WhenAnyValue(x => x.PreviousFiscalYear)
+            .Select(x => x != FiscalYear.None)
+            .ToProperty(this, x => x.PreviousFiscalYearEnabled)
+            .DisposeWith(Disposables);
+
+        // Only missing keys are seeded, as for the current year's dates.
+        var (from, until) = PreviousRange(PreviousFiscalYear, FiscalYear);
+        if (!ReportOptions.OptionKeys.Contains(previousDateFromKey))
+            ReportOptions[previousDateFromKey] = from;
+        if (!ReportOptions.OptionKeys.Contains(previousDateUntilKey))
+            ReportOptions[previousDateUntilKey] = until;
+        _prevDateFrom = ReportOptions.WhenAnyValue<DateTime>(previousDateFromKey, true)
+            .ToProperty(this, x => x.PreviousDateFrom)
+            .DisposeWith(Disposables);
+        _prevDateUntil = ReportOptions.WhenAnyValue<DateTime>(previousDateUntilKey, true)
+            .ToProperty(this, x => x.PreviousDateUntil)
+            .DisposeWith(Disposables);
+
+        ValidationPreviousYear = new DateRangeValidationViewModel<DateRangeWithPreviousYearViewModel>(this, x => x.PreviousDateFrom, x => x.PreviousDateUntil);
+
+        // The bounds follow the previous fiscal year; in custom period mode they are open.
+        this.WhenAnyValue(x => x.PreviousFiscalYear, x => x.FiscalYear)
+            .CombineLatest(baseReportOptions.WhenAnyValue(x => x.CustomPeriod), (years, customPeriod) => (years, customPeriod))
+            .Subscribe(x =>
+            {
+                var (minimum, maximum) = x.customPeriod ? (DateTime.MinValue, DateTime.MaxValue) : PreviousRange(x.years.Item1, x.years.Item2);
+                MinimumPreviousYearDate = minimum;
+                MaximumPreviousYearDate = maximum;
+                if (PreviousDateFrom < minimum || PreviousDateFrom > maximum)
+                    ReportOptions[previousDateFromKey] = minimum;
+                if (PreviousDateUntil < minimum || PreviousDateUntil > maximum)
+                    ReportOptions[previousDateUntilKey] = maximum;
+            })
+            .DisposeWith(Disposables);
+
+        ResetPreviousYearDatesCommand = ReactiveCommand.Create(() =>
+        {
+            var (resetFrom, resetUntil) = PreviousRange(PreviousFiscalYear, FiscalYear);
+            ReportOptions[previousDateFromKey] = resetFrom;
+            ReportOptions[previousDateUntilKey] = resetUntil;
+        });
+    }
 
     /// <summary>
     /// Returns the comparison bounds. For a current year starting 2024-01-01 with no previous

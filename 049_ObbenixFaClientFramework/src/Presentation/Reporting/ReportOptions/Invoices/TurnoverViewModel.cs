@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Framework.Strings;
 using System.Reactive.Disposables;
 using Obbenix.Fa.Client.Framework.Framework;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
@@ -37,17 +38,17 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
 
             // Each range is bound to its own pair of option keys, so the three ranges stay
             // independent despite sharing bounds.
-            DateRange1 = new DateRangeViewModel(this, nameof(Options.dateFrom1), nameof(Options.dateUntil1),
+            DateRange1 = new DateRangeViewModel(this, ReportOptionName.dateFrom1, ReportOptionName.dateUntil1,
                 dateFrom, dateUntil)
             {
                 FiscalYear = fiscalYear
             };
-            DateRange2 = new DateRangeViewModel(this, nameof(Options.dateFrom2), nameof(Options.dateUntil2),
+            DateRange2 = new DateRangeViewModel(this, ReportOptionName.dateFrom2, ReportOptionName.dateUntil2,
                 dateFrom, dateUntil)
             {
                 FiscalYear = fiscalYear
             };
-            DateRange3 = new DateRangeViewModel(this, nameof(Options.dateFrom3), nameof(Options.dateUntil3),
+            DateRange3 = new DateRangeViewModel(this, ReportOptionName.dateFrom3, ReportOptionName.dateUntil3,
                 dateFrom, dateUntil)
             {
                 FiscalYear = fiscalYear
@@ -55,16 +56,16 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
 
             // Party name is the default ordering, and the subscription below also falls back to
             // it.
-            Options[nameof(Options.orderBy)] = TurnoverReportOrder.PartyName.Id;
-            Options[nameof(Options.additionalTitle)] = string.Empty;
-            Options.WhenAnyValue<int>(nameof(Options.orderBy))
+            Options[ReportOptionName.orderBy] = TurnoverReportOrder.PartyName.Id;
+            Options[ReportOptionName.additionalTitle] = string.Empty;
+            Options.WhenAnyValue<int>(ReportOptionName.orderBy)
                 .Subscribe(x =>
                 {
                     // Any orderBy value not among the known TurnoverReportOrder ids, for example
                     // one restored from older saved options, is reset to party name.
                     if (!TurnoverReportOrder.All.Select(a => a.Id).Contains(x))
                     {
-                        Options[nameof(Options.orderBy)] = TurnoverReportOrder.PartyName.Id;
+                        Options[ReportOptionName.orderBy] = TurnoverReportOrder.PartyName.Id;
                     }
                 }).DisposeWith(_disposables);
         }

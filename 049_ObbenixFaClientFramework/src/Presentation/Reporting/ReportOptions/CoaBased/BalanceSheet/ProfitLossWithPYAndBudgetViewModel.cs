@@ -52,7 +52,7 @@ public class ProfitLossWithPYAndBudgetViewModel : BalanceSheetOptionsBaseViewMod
                 .ToArray();
 
         })
-        .HandleExceptions(this, isBlockingInteractionDeadlock: true);
+        .HandleExceptions(this);
 
         // Only after Initialized does an id that is not in the list fall back to the first entry,
         // which is Budget.NONE once loaded.

@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Framework.Strings;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
 
@@ -11,10 +12,10 @@ public class CostCenterSingleOnlyCcViewModel : BaseCostCentersViewModel
     // Constructor
     public CostCenterSingleOnlyCcViewModel()
     {
-        Options[nameof(CommonOption.useForPreviousYear)] = false;
+        Options[ReportOptionName.useForPreviousYear] = false;
         // The key is "costCenter1"; -1 matches the id of the entry prepended to the loaded cost
         // centres.
-        Options[$"{nameof(CommonOption.costCenter)}{1}"] = -1;
+        Options[$"{ReportOptionName.costCenter}{1}"] = -1;
     }
 
     protected override DateRangeViewModel OnCreateDateRange() => new DateRangeViewModel(this);

@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Framework.Strings;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
 
@@ -11,9 +12,9 @@ public class CostCenterSingleViewModel : BaseCostCentersViewModel
     // Constructor
     public CostCenterSingleViewModel()
     {
-        Options[nameof(CommonOption.useForPreviousYear)] = false;
+        Options[ReportOptionName.useForPreviousYear] = false;
         // -1 is the id of the prepended "no cost centre" entry.
-        Options[$"{nameof(CommonOption.costCenter)}{1}"] = -1;
+        Options[$"{ReportOptionName.costCenter}{1}"] = -1;
     }
 
     protected override DateRangeViewModel OnCreateDateRange() => new DateRangeViewModel(this);

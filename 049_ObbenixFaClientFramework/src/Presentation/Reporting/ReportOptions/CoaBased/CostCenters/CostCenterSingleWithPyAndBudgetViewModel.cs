@@ -70,8 +70,7 @@ public class CostCenterSingleWithPyAndBudgetViewModel : BaseCostCentersViewModel
             .DisposeWith(Disposables);
 
         // Loads the budgets once on start-up; errors go through HandleExceptions.
-        RefreshBudgetsCommand
-            .ExecInitCommand()
+        ExecInitCommand(RefreshBudgetsCommand)
             .DisposeWith(_disposables);
     }
 

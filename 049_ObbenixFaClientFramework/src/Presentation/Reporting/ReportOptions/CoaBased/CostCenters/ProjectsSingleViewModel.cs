@@ -68,7 +68,7 @@ public class ProjectsSingleViewModel : CoaReportOptionsViewModel
             .DisposeWith(_disposables);
 
         // Loads the projects once on start-up; errors go through HandleExceptions.
-        RefreshProjectsCommand.ExecInitCommand()
+        ExecInitCommand(RefreshProjectsCommand)
             .DisposeWith(_disposables);
     }
 

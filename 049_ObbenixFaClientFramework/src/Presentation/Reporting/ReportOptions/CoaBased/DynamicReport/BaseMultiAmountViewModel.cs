@@ -90,14 +90,14 @@ public abstract class BaseMultiAmountViewModel : CoaReportOptionsViewModel
             // Throws for the first item (index - 1 is -1); the view is expected to gate this with
             // CanMoveUp.
             MoveModels(vm, AmountValues[index - 1]);
-        }).HandleExceptions(viewModel: this);
+        }).HandleExceptions(this);
 
         MoveDownCommand = ReactiveCommand.Create((BaseAmountViewModel vm) =>
         {
             var index = AmountValues.IndexOf(vm);
             // Throws for the last item; the view is expected to gate this with CanMoveDown.
             MoveModels(vm, AmountValues[index + 1]);
-        }).HandleExceptions(viewModel: this);
+        }).HandleExceptions(this);
 
         EditCommand = ReactiveCommand.CreateFromTask(async (BaseAmountViewModel vm) =>
         {

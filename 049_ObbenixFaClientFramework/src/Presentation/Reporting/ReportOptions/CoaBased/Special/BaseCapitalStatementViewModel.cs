@@ -99,7 +99,7 @@ public class CapitalStatementViewModel : BaseCapitalStatementViewModel
         Options["additionalTitle"] = string.Empty;
     }
     
-    protected override DateRangeViewModel OnCreateDateRange() => new(this, keyDateFrom: "dateFrom", keyDateUntil: "dateUntil");
+    protected override DateRangeViewModel OnCreateDateRange() => new(this, dateFromKey: "dateFrom", dateUntilKey: "dateUntil");
 }
 
 public class CapitalStatementWithPYViewModel : BaseCapitalStatementViewModel
@@ -112,6 +112,6 @@ public class CapitalStatementWithPYViewModel : BaseCapitalStatementViewModel
     /// <summary>
     /// Adds previous year keys so the report can compare against the prior period.
     /// </summary>
-    protected override DateRangeViewModel OnCreateDateRange() => new DateRangeWithPreviousYearViewModel(this, keyDateFrom: "dateFrom", keyDateUntil: "dateUntil",
-        keyPreviousDateFrom: "prevDateFrom", keyPreviousDateUntil: "prevDateUntil");
+    protected override DateRangeViewModel OnCreateDateRange() => new DateRangeWithPreviousYearViewModel(this, dateFromKey: "dateFrom", dateUntilKey: "dateUntil",
+        previousDateFromKey: "prevDateFrom", previousDateUntilKey: "prevDateUntil");
 }

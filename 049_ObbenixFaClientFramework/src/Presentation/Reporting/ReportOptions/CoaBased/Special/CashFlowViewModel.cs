@@ -41,8 +41,8 @@ public class CashFlowViewModel : BaseCoaReportOptionsViewModel
         // formulas arrive.
         Options["cfTreeFID"] = -1;
         
-        DateRange = new DateRangeWithPreviousYearViewModel(this, keyDateFrom: "dateFrom", keyDateUntil: "dateUntil",
-            keyPreviousDateFrom: "prevDateFrom", keyPreviousDateUntil: "prevDateUntil");
+        DateRange = new DateRangeWithPreviousYearViewModel(this, dateFromKey: "dateFrom", dateUntilKey: "dateUntil",
+            previousDateFromKey: "prevDateFrom", previousDateUntilKey: "prevDateUntil");
 
         RefreshFormulasCommand = ReactiveCommand.CreateFromTask(RefreshCashFlowFormulas)
             .HandleExceptions(this);

@@ -48,7 +48,7 @@ public class LiquidityPlaningViewModel : BaseReportOptionsViewModel
         [
             ..options,
 
-            new DateHotOptionViewModel(this, OptionName: "valueDate")
+            new DateHotOptionViewModel(this, dateOptionName: "valueDate")
         ];
     }
 }

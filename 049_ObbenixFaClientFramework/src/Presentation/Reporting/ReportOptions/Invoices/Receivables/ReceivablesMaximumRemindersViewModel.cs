@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Framework.Strings;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.DataViewTypes;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 
@@ -15,7 +16,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
         {
             // Starts with an empty additional title so the key is present before any binding reads
             // it.
-            Options[nameof(Options.additionalTitle)] = string.Empty;
+            Options[ReportOptionName.additionalTitle] = string.Empty;
         }
     }
 }

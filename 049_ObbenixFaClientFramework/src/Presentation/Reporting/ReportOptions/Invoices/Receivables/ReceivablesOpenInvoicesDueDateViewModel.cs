@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Framework.Strings;
 using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
@@ -53,19 +54,19 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
 
             // -1 stands for no account chosen; the account subscriptions fall back to the first
             // loaded account when no id matches.
-            Options[nameof(Options.accountFID)] = -1;
-            Options[nameof(Options.additionalTitle)] = string.Empty;
-            Options[nameof(Options.openStatus)] = InvoiceSelectEnum.ConfirmedOpen.Id;
-            Options[nameof(Options.reportDate)] = DateTime.Now;
+            Options[ReportOptionName.accountFID] = -1;
+            Options[ReportOptionName.additionalTitle] = string.Empty;
+            Options[ReportOptionName.openStatus] = InvoiceSelectEnum.ConfirmedOpen.Id;
+            Options[ReportOptionName.reportDate] = DateTime.Now;
             // Ageing limits in days: 30 and 15 before the report date, 15 and 30 after it.
-            Options[nameof(Options.sinceFirstLimit)] = 30;
-            Options[nameof(Options.sinceSecondLimit)] = 15;
-            Options[nameof(Options.afterFirstLimit)] = 15;
-            Options[nameof(Options.afterSecondLimit)] = 30;
-            Options[nameof(Options.invoiceOrder)] = InvoiceReportOrder.PartyName.Id;
-            Options[nameof(Options.newPagePerParty)] = false;
-            Options[nameof(Options.allParties)] = true;
-            Options[nameof(Options.partyNumbers)] = Array.Empty<int>();
+            Options[ReportOptionName.sinceFirstLimit] = 30;
+            Options[ReportOptionName.sinceSecondLimit] = 15;
+            Options[ReportOptionName.afterFirstLimit] = 15;
+            Options[ReportOptionName.afterSecondLimit] = 30;
+            Options[ReportOptionName.invoiceOrder] = InvoiceReportOrder.PartyName.Id;
+            Options[ReportOptionName.newPagePerParty] = false;
+            Options[ReportOptionName.allParties] = true;
+            Options[ReportOptionName.partyNumbers] = Array.Empty<int>();
             PartiesSelectionViewModel = this.CreateViewModel<PartiesSelectionViewModel>(() => new PartiesSelectionViewModel(this, PersonRole.Debtor));
 
             RefreshAccountsCommand = ReactiveCommand.CreateFromTask(RefreshAccounts)
@@ -73,7 +74,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
 
             // Skipped until accounts have loaded, because an empty list would leave CurrentAccount
             // null.
-            Options.WhenAnyValue<int>(nameof(Options.accountFID))
+            Options.WhenAnyValue<int>(ReportOptionName.accountFID)
                 .Where(_ => Accounts != null && Accounts.Any())
                 .Select(id => Accounts.SingleOrDefault(x => x.Id == id) ?? Accounts.FirstOrDefault())
                 .Subscribe(x => CurrentAccount = x)
@@ -82,34 +83,34 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
             // Payment-run inclusion is derived from the open status. This and the handler below
             // each set the other; they settle because each writes back the value that already
             // produced it.
-            Options.WhenAnyValue<int>(nameof(Options.openStatus), true).Subscribe(x =>
+            Options.WhenAnyValue<int>(ReportOptionName.openStatus, true).Subscribe(x =>
             {
-                Options[nameof(Options.inclInvoiceInPaymentRun)] = (x == InvoiceSelectEnum.ConfirmedOpen.Id);
+                Options[ReportOptionName.inclInvoiceInPaymentRun] = (x == InvoiceSelectEnum.ConfirmedOpen.Id);
             }).DisposeWith(_disposables);
 
             // A new page per party conflicts with invoice-date ordering, so switching it on moves
             // ordering back to party name.
-            Options.WhenAnyValue<bool>(nameof(Options.newPagePerParty)).Subscribe(x =>
+            Options.WhenAnyValue<bool>(ReportOptionName.newPagePerParty).Subscribe(x =>
             {
-                if (x && (int)Options[nameof(Options.invoiceOrder)] == InvoiceReportOrder.InvoiceDate.Id)
+                if (x && (int)Options[ReportOptionName.invoiceOrder] == InvoiceReportOrder.InvoiceDate.Id)
                 {
-                    Options[nameof(Options.invoiceOrder)] = InvoiceReportOrder.PartyName.Id;
+                    Options[ReportOptionName.invoiceOrder] = InvoiceReportOrder.PartyName.Id;
                 }
             }).DisposeWith(_disposables);
 
-            Options.WhenAnyValue<int>(nameof(Options.invoiceOrder)).Subscribe(x =>
+            Options.WhenAnyValue<int>(ReportOptionName.invoiceOrder).Subscribe(x =>
             {
                 // The reverse rule: choosing invoice-date ordering turns the per-party page break
                 // off.
-                if (x == InvoiceReportOrder.InvoiceDate.Id && (bool)Options[nameof(Options.newPagePerParty)])
+                if (x == InvoiceReportOrder.InvoiceDate.Id && (bool)Options[ReportOptionName.newPagePerParty])
                 {
-                    Options[nameof(Options.newPagePerParty)] = false;
+                    Options[ReportOptionName.newPagePerParty] = false;
                 }
             }).DisposeWith(_disposables);
 
-            Options.WhenAnyValue<bool>(nameof(Options.inclInvoiceInPaymentRun)).Subscribe(x =>
+            Options.WhenAnyValue<bool>(ReportOptionName.inclInvoiceInPaymentRun).Subscribe(x =>
             {
-                Options[nameof(Options.openStatus)] = x ?
+                Options[ReportOptionName.openStatus] = x ?
                     InvoiceSelectEnum.ConfirmedOpen.Id : InvoiceSelectEnum.NotConfirmedOpen.Id;
             }).DisposeWith(_disposables);
 
@@ -122,7 +123,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
                 // current choice.
                 if (CurrentAccount == null)
                 {
-                    var account = x.SingleOrDefault(a => a.Id == (int)Options[nameof(Options.accountFID)]) ?? x.FirstOrDefault();
+                    var account = x.SingleOrDefault(a => a.Id == (int)Options[ReportOptionName.accountFID]) ?? x.FirstOrDefault();
                     CurrentAccount = account;
                 }
             })
@@ -162,7 +163,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
                 specifcHotOptions[i] = baseHotOption;
                 i++;
             }
-            specifcHotOptions[i] = new DateHotOptionViewModel(this, nameof(Options.reportDate));
+            specifcHotOptions[i] = new DateHotOptionViewModel(this, ReportOptionName.reportDate);
             return specifcHotOptions;
         }
     }

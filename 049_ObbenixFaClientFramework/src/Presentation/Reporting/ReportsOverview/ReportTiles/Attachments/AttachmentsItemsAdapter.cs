@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reactive.Linq;
 using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework.Context;
 using Obbenix.Fa.Client.Framework.Framework.Helpers;
@@ -123,8 +125,8 @@ public class AttachmentsItemsAdapter : ReportingItemsAdapterBase
         // fills them in afterwards.
         CreateAttachmentDto createAttachmentDto =
             new CreateAttachmentDto(Id: Guid.NewGuid(), Title: LocalizedStringDto.Empty,
-                Filename: LocalizedStringDto.Empty, DefaultFilename: LocalizedStringDto.Empty,
-                Description: LocalizedStringDto.Empty, ColorScheme: default);
+                SubTitle: LocalizedStringDto.Empty, Description: LocalizedStringDto.Empty,
+                Category: LocalizedStringDto.Empty, TemplateId: null);
 
         AttachmentDto result = await this.GetRequiredService<IAttachmentsService>().CreateAttachment(createAttachmentDto, cancellationToken);
 

@@ -77,7 +77,7 @@ public class AttachmentTileItemViewModel : ReportingTileItemBaseViewModel<Attach
     private ReportHelperService ReportHelperService => this.GetRequiredService<ReportHelperService>();
 
     public AttachmentTileItemViewModel(AttachmentItemViewModel viewModel, CategoryItem category, string name, string text, string description, bool favorite)
-        : base(viewModel, category, name, text, description, attention: false)
+        : base(viewModel, category, name, text, description, isDefault: false)
     {
         Image = "ReportAttachment";
         Favorite = favorite;

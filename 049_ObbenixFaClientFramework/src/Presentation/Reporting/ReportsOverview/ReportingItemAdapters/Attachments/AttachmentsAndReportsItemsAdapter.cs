@@ -24,8 +24,8 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportsOverview.Rep
         {
             // The two calls run one after the other; a cancellation or failure in either stops the
             // whole load.
-            var attachments = await AttachmentsService.GetAttachments(cancellation: cancellation);
-            var unfilteredReports = await ReportService.GetAllReports(cancellation: cancellation);
+            var attachments = await AttachmentsService.GetAttachments(cancellationToken: cancellation);
+            var unfilteredReports = await ReportService.GetAllReports(cancellationToken: cancellation);
             // Report list passes through the system attachment template gate first, and the debug
             // mode flag decides what survives.
             var reports = SystemAttachmentTemplateGate.FilterReportList(unfilteredReports, Context.IsDebugMode);

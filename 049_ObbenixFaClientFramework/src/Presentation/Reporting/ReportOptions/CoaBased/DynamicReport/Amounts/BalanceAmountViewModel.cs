@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;

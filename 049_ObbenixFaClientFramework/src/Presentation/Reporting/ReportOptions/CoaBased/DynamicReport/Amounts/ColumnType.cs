@@ -1,3 +1,4 @@
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;
 
 /// <summary>

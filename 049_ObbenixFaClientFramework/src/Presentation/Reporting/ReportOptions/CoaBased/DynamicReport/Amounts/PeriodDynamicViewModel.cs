@@ -53,11 +53,11 @@ public class PeriodDynamicViewModel : ValidationViewModel
     // Methods
     private IReadOnlyList<RangeMask> GetJockerQuarter() => new List<RangeMask>
     {
-        new RangeMask(label: ReportingLocalization.QuarterRange_Fiscal_year, dayMonthFrom: new DayMonth(1, 1), dayMonthUntil: new DayMonth(31, 12)),
-        new RangeMask(label: ReportingLocalization.QuarterRange_1st_Quarter, dayMonthFrom: new DayMonth(1, 1), dayMonthUntil: new DayMonth(31, 3)),
-        new RangeMask(label: ReportingLocalization.QuarterRange_2nd_Quarter, dayMonthFrom: new DayMonth(1, 4), dayMonthUntil: new DayMonth(30, 6)),
-        new RangeMask(label: ReportingLocalization.QuarterRange_3rd_Quarter, dayMonthFrom: new DayMonth(1, 7), dayMonthUntil: new DayMonth(30, 9)),
-        new RangeMask(label: ReportingLocalization.QuarterRange_4th_Quarter, dayMonthFrom: new DayMonth(1, 10), dayMonthUntil: new DayMonth(31, 12))
+        new RangeMask(Name: ReportingLocalization.QuarterRange_Fiscal_year, DayMonthFrom: new DayMonth(1, 1), DayMonthUntil: new DayMonth(31, 12)),
+        new RangeMask(Name: ReportingLocalization.QuarterRange_1st_Quarter, DayMonthFrom: new DayMonth(1, 1), DayMonthUntil: new DayMonth(31, 3)),
+        new RangeMask(Name: ReportingLocalization.QuarterRange_2nd_Quarter, DayMonthFrom: new DayMonth(1, 4), DayMonthUntil: new DayMonth(30, 6)),
+        new RangeMask(Name: ReportingLocalization.QuarterRange_3rd_Quarter, DayMonthFrom: new DayMonth(1, 7), DayMonthUntil: new DayMonth(30, 9)),
+        new RangeMask(Name: ReportingLocalization.QuarterRange_4th_Quarter, DayMonthFrom: new DayMonth(1, 10), DayMonthUntil: new DayMonth(31, 12))
     };
 
     /// <summary>
