@@ -191,8 +191,9 @@ namespace Obbenix.Reporting.Application
             }
 
             // This runs once the host has started, on a fire-and-forget async callback. Exceptions
-            // thrown after the first await do not return to Register. The rethrow below only logs
-            // the failure and leaves the health key unhealthy.
+            // thrown after the first await do not return to Register: an exception escaping this
+            // async void callback would end the process, so a failure is only logged and leaves
+            // the health key unhealthy.
             lifeTime.ApplicationStarted.Register(async () =>
             {
                 // ClearAll runs before any health keys are set again. Keys set earlier by
@@ -206,14 +207,14 @@ namespace Obbenix.Reporting.Application
                 {
                     IServiceProvider sp = scope.ServiceProvider;
                     var logger = sp.GetRequiredService<ILogger>();
-                    logger.LogInformation("Waiting until master DB available...");
-                    // Waits without limit until the master database can be reached. Stopping the
-                    // application cancels the wait through ApplicationStopping.
-                    await masterDbInfo.WaitUntilAvailableAsync(cancellationToken);
-                    logger.LogInformation("Finish waiting master DB");
-
                     try
                     {
+                        logger.LogInformation("Waiting until master DB available...");
+                        // Waits without limit until the master database can be reached. Stopping the
+                        // application cancels the wait through ApplicationStopping.
+                        await masterDbInfo.WaitUntilAvailableAsync(cancellationToken);
+                        logger.LogInformation("Finish waiting master DB");
+
                         // The master schema must exist before default reports are refreshed and
                         // before the outbox is processed, because both read and write these
                         // tables.
@@ -245,7 +246,7 @@ namespace Obbenix.Reporting.Application
                     catch (Exception ex)
                     {
                         logger.LogError(ex, "An error occurred while migrating reporting database.");
-                        throw;
+                        return;
                     }
 
                     // The master database key is marked healthy and tenant report migrations are
