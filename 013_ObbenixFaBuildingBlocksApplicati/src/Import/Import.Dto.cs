@@ -13,5 +13,5 @@ public record ModuleExportSettings(
     /// <summary>
     /// A null date means no cutoff, so every record is exported.
     /// </summary>
-    public static ModuleExportSettings FullExport { get; } = new ModuleExportSettings(default);
+    public static ModuleExportSettings FullExport { get; } = new ModuleExportSettings(MandalinkDateUntil: null);
 }

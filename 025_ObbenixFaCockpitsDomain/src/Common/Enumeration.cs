@@ -1,5 +1,6 @@
 namespace Obbenix.Fa.Cockpits.Domain.Common;
 
+using Obbenix.Fa.BuildingBlocks.Application;
 using Obbenix.Fa.BuildingBlocks.Application.Domain;
 using System.Collections.Generic;
 using System.Linq;

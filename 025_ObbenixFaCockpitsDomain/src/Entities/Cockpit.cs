@@ -1,5 +1,5 @@
 using Obbenix.Fa.Cockpits.Domain.Abstractions;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 
 namespace Obbenix.Fa.Cockpits.Domain.Entities;

@@ -1,4 +1,4 @@
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 
 namespace Obbenix.Fa.Cockpits.Domain.Entities;

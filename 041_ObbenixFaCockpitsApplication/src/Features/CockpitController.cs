@@ -5,7 +5,7 @@ using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 
 namespace Obbenix.Fa.Cockpits.Application.Features;
 

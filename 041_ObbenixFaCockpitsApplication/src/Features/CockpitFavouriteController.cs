@@ -20,7 +20,7 @@ public class CockpitFavouriteController : ApiControllerBase
     public async Task<ActionResult> Create(Guid cockpitId, CancellationToken token)
     {
         // The command result is discarded; the caller only ever receives an empty 200.
-        _ = await Module.Send(new AddCockpitToFavouritesCommand(cockpitId), token);
+        await Module.Send(new AddCockpitToFavouritesCommand(cockpitId), token);
 
         return Ok();
     }
@@ -31,7 +31,7 @@ public class CockpitFavouriteController : ApiControllerBase
     [HttpDelete("/api/finance/v1/cockpit/{cockpitId:guid}/favourites")]
     public async Task<ActionResult> DeleteFavoriteFromList(Guid cockpitId, CancellationToken token)
     {
-        _ = await Module.Send(new RemoveCockpitFavouriteFromListCommand(cockpitId), token);
+        await Module.Send(new RemoveCockpitFavouriteFromListCommand(cockpitId), token);
 
         return Ok();
     }

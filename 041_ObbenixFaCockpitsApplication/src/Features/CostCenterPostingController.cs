@@ -25,7 +25,7 @@ public class CostCenterPostingController : ApiControllerBase
     [HttpPut("/api/finance/v1/cost-center/posting")]
     public async Task SetCostCenterPostingSelectedColumns(PostingSelectedColumnsDtos selectedColumns, CancellationToken cancellationToken = default)
     {
-        _ = await Module.Send(new UpdatePostingSelectedColumnsCommand(selectedColumns), cancellationToken);
+        await Module.Send(new UpdatePostingSelectedColumnsCommand(selectedColumns), cancellationToken);
     }
 }
 

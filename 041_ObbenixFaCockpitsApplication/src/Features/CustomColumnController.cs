@@ -6,9 +6,10 @@ using Mapster;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Features.Base;
 using Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit;
+using Obbenix.Fa.Cockpits.Application.Features.Commands.CustomColumn;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Column;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 
 namespace Obbenix.Fa.Cockpits.Application.Features;

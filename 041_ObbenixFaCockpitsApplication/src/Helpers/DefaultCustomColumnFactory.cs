@@ -4,7 +4,7 @@ using Obbenix.Fa.Cockpits.Application.Features;
 using Obbenix.Fa.Cockpits.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Application.Resources.Localization;
 using Obbenix.Fa.Cockpits.Domain.Entities;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 
 namespace Obbenix.Fa.Cockpits.Application.Helpers;

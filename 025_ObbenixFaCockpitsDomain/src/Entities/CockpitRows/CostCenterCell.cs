@@ -14,7 +14,7 @@ namespace Obbenix.Fa.Cockpits.Domain.Entities.CockpitRows
         private readonly BalanceAmount _totalAmount;
         private readonly IEnumerable<ICockpitCell> _cells;
 
-        public CostCenterCell(BalanceAmount balanceAmount, BalanceAmount totalAmount, IEnumerable<ICockpitCell> cells, ColumnId columnId, BalanceCell compareCell) : base(columnId, compareCell)
+        public CostCenterCell(BalanceAmount balanceAmount, BalanceAmount totalAmount, IEnumerable<ICockpitCell> cells, ColumnId columnId, BalanceCell compareCell = null) : base(columnId, compareCell)
         {
             _balanceAmount = balanceAmount;
             _totalAmount = totalAmount;

@@ -7,7 +7,7 @@ using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Cockpits.Domain.Entities;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Import;
@@ -29,7 +29,7 @@ public class ImportCockpitModuleDataCommandHandler(
         CancellationToken cancellationToken)
     {
         Guid tenantId = executionContextAccessor.TenantId;
-        Guid userId = executionContextAccessor.UserId;
+        var userId = executionContextAccessor.UserId;
         // Taken from the maps, but the code below never reads this one.
         IDictionary<int, int> accountIdsDictionary = request.importedIdsDictionary.AccountIds;
         IDictionary<int, int> coaTreeViewIdsDictionary = request.importedIdsDictionary.CoaTreeViewIds;

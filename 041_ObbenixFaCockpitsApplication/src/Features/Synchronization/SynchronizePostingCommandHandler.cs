@@ -5,6 +5,7 @@ using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Cockpits.Domain.Entities;
 using Obbenix.Fa.Cockpits.Domain.Entities.Balances;
 using Obbenix.Fa.Cockpits.Domain.Entities.Common;
+using AccountType = Obbenix.Fa.Cockpits.Domain.Entities.Common.AccountType;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Synchronization;
 

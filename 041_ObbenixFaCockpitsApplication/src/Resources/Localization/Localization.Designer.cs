@@ -433,5 +433,23 @@ namespace Obbenix.Fa.Cockpits.Application.Resources.Localization {
                 return ResourceManager.GetString("VATCode", resourceCulture);
             }
         }
+        
+        internal static string BalanceDescription {
+            get {
+                return ResourceManager.GetString("BalanceDescription", resourceCulture);
+            }
+        }
+        
+        internal static string CostCenterName {
+            get {
+                return ResourceManager.GetString("CostCenterName", resourceCulture);
+            }
+        }
+        
+        internal static string CostCenterDescription {
+            get {
+                return ResourceManager.GetString("CostCenterDescription", resourceCulture);
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using FluentValidation;
 using MediatR;
 using Microsoft.Extensions.Localization;
@@ -5,7 +6,6 @@ using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Helpers;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Dtos;
 using Obbenix.Fa.Cockpits.Domain.Entities;
 using Obbenix.Fa.Cockpits.Utilities.Inspectors;
 using Obbenix.Fa.Cockpits.Utilities.Exceptions;
@@ -54,7 +54,7 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
             var cockpitRequest = request.Cockpit;
             // Incoming row ids and default flags are cleared so every column is stored as a new,
             // non-default row owned by this cockpit.
-            var customColumns = cockpitRequest.CustomColumns.Adapt<List<CustomColumn>>();
+            var customColumns = cockpitRequest.CustomColumns.Adapt<List<Domain.Entities.CustomColumn>>();
             customColumns.ForEach(x =>
             {
                 x.Id = Guid.Empty;
@@ -66,7 +66,7 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
                 // Formulas are rewritten against the full column list, so a formula may reference
                 // any custom column regardless of its position; an empty or null formula is stored
                 // as an empty string.
-                if (x.ColumnType == Domain.Enums.ColumnTypes.Calculated)
+                if (x.ColumnType == ColumnTypes.Formula)
                     x.Formula = !string.IsNullOrEmpty(x.Formula)
                         ? ColumnFormulaMapper.ReplaceTitlesWithIds(x.Formula, ColumnFormulaMapper.MapToDto(customColumns))
                         : string.Empty;

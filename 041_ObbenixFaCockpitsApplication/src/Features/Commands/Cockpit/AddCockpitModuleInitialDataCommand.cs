@@ -164,9 +164,9 @@ internal class AddCockpitModuleInitialDataCommandHandler: IRequestHandler<AddCoc
         return new LocalizedString(de, en, fr, it);
     }
 
-    private Category GetCategory(Guid tenantId)
+    private Domain.Entities.Category GetCategory(Guid tenantId)
     {
-        var category = Category.Create(
+        var category = Domain.Entities.Category.Create(
             Guid.NewGuid(),
             ReadAllLanguages(nameof(CockpitResources.CockpitType)),
             true,

@@ -6,7 +6,6 @@ using Microsoft.Extensions.Localization;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Dtos;
 using Obbenix.Fa.Cockpits.Utilities.Inspectors;
 using Obbenix.Fa.Cockpits.Utilities.Exceptions;
 using Obbenix.Fa.Cockpits.Utilities.Localization;

@@ -76,7 +76,7 @@ public class AssignCockpitToTenantCommandHandler : IRequestHandler<AssignBalance
             clonedCockpit.AccountsIds = accountIds;
 
             // Clone custom columns with updated Formula
-            clonedCockpit.CustomColumns = balanceCockpit.CustomColumns.Select(c => new CustomColumn
+            clonedCockpit.CustomColumns = balanceCockpit.CustomColumns.Select(c => new Domain.Entities.CustomColumn
             {
                 Id = Guid.NewGuid(),
                 Name = c.Name,
@@ -113,7 +113,7 @@ public class AssignCockpitToTenantCommandHandler : IRequestHandler<AssignBalance
             // is added.
             if (existingCategory == null)
             {
-                var newCategory = Category.Create(Guid.NewGuid(), (balanceCockpit.Category.Name), false, tenantId);
+                var newCategory = Domain.Entities.Category.Create(Guid.NewGuid(), (balanceCockpit.Category.Name), false, tenantId);
                 await tenantDbContext.Categories.AddAsync(newCategory, cancellationToken);
                 await tenantDbContext.SaveChangesAsync(cancellationToken);
                 clonedCockpit.CategoryId = newCategory.Id;

@@ -42,7 +42,7 @@ public class AssignCostCenterCockpitToTenantCommandHandler : IRequestHandler<Ass
         {
             var tenantDbContext = _dbContextFactory.GetDbContext(destinationTenantId);
 
-            List<Category> categories = await tenantDbContext
+            List<Domain.Entities.Category> categories = await tenantDbContext
                 .Categories
                 .ToListAsync(cancellationToken);
 
@@ -108,7 +108,7 @@ public class AssignCostCenterCockpitToTenantCommandHandler : IRequestHandler<Ass
             // A missing category is created and saved first so the cockpit can point at its id.
             if (category == null)
             {
-                var categoryToSave = Category.Create(Guid.NewGuid(), costCenterCockpit.Category.Name, false, destinationTenantId);
+                var categoryToSave = Domain.Entities.Category.Create(Guid.NewGuid(), costCenterCockpit.Category.Name, false, destinationTenantId);
                 await tenantDbContext.Categories.AddAsync(categoryToSave, cancellationToken);
                 await tenantDbContext.SaveChangesAsync(cancellationToken);
                 clonedCockpit.CategoryId = categoryToSave.Id;

@@ -4,7 +4,6 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
     using Microsoft.EntityFrameworkCore;
     using Domain;
     using Domain.Entities;
-    using Domain.Exceptions;
     using Infrastructure.Persistence;
 
     using Utilities.Inspectors;

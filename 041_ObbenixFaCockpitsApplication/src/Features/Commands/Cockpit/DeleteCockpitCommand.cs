@@ -6,7 +6,6 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
     using Contracts;
     using Domain;
     using Domain.Entities;
-    using Domain.Exceptions;
     using Infrastructure.Persistence;
     using Microsoft.Extensions.Localization;
     using Utilities.Inspectors;

@@ -3,6 +3,7 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
 using Obbenix.Fa.Cockpits.Application.Contracts;
+using Obbenix.Fa.Cockpits.Application.Features.Commands.CustomColumn;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Cockpits.Utilities.Exceptions;
 using Obbenix.Fa.Cockpits.Utilities.Inspectors;

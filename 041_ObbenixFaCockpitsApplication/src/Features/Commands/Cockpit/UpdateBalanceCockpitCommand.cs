@@ -117,9 +117,9 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
 
             // Every field below is overwritten from the request, so a value the caller leaves out
             // replaces the stored one instead of keeping it.
-            original.Title = LocalizedString.Of(cockpit.Title);
-            original.SubTitle = LocalizedString.Of(cockpit.SubTitle);
-            original.Description = LocalizedString.Of(cockpit.Description);
+            original.Title = Utilities.Localization.LocalizedString.Of(cockpit.Title);
+            original.SubTitle = Utilities.Localization.LocalizedString.Of(cockpit.SubTitle);
+            original.Description = Utilities.Localization.LocalizedString.Of(cockpit.Description);
             original.CategoryId = cockpit.CategoryId;
             original.IsAutoSaveEnabled = cockpit.IsAutoSaveEnabled;
             original.ShowZeroBalanceAccounts = cockpit.ShowZeroBalanceAccounts;

@@ -46,7 +46,7 @@ public class UpdateCustomColumnCommandHandler(CockpitDbContext dbContext) : IReq
 
         // The incoming DTO is mapped to a detached entity only to carry the new values; the
         // tracked entity loaded above is the one changed.
-        var requestCustomColumn = request.CustomColumn.Adapt<CustomColumn>();
+        var requestCustomColumn = request.CustomColumn.Adapt<Domain.Entities.CustomColumn>();
 
         // The change is applied through the entity's own Update method and saved when the context
         // is committed outside this handler.

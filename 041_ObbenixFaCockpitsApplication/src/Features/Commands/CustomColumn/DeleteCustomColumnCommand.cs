@@ -7,7 +7,7 @@ using Microsoft.Extensions.Localization;
 
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Inspectors;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Commands.CustomColumn;

@@ -1,4 +1,3 @@
-using Obbenix.Fa.Cockpits.Application.Dtos;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;

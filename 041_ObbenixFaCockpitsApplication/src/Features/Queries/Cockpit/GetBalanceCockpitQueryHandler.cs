@@ -3,8 +3,7 @@ using Mapster;
 using MediatR;
 using Microsoft.Data.SqlClient;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence.Security;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Inspectors;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 

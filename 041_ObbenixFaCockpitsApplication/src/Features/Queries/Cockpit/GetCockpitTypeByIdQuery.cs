@@ -2,7 +2,7 @@ using Dapper;
 using MediatR;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit

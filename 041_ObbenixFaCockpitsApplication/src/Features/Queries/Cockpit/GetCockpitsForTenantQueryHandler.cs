@@ -3,7 +3,7 @@ using MediatR;
 using System.Collections.Immutable;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;

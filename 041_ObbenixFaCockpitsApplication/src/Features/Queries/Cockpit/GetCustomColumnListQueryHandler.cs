@@ -3,7 +3,7 @@ using MediatR;
 using Obbenix.Fa.Cockpits.Application;
 using Obbenix.Fa.Cockpits.Application.Features.Queries;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 using Dapper;

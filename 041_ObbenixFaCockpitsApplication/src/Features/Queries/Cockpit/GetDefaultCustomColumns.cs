@@ -8,7 +8,7 @@ using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Helpers;
 using Obbenix.Fa.Cockpits.Application.Interfaces;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;

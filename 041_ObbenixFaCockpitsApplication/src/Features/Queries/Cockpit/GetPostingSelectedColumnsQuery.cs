@@ -1,3 +1,5 @@
+using Microsoft.Extensions.Localization;
+
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;
 
 public record GetPostingSelectedColumnsQuery : IQueryRequest<PostingSelectedColumnsDtos>;

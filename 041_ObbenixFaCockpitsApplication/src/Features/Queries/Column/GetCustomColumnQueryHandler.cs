@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Dapper;
 using MediatR;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Inspectors;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 

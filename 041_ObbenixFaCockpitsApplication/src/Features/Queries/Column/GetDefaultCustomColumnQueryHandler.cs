@@ -3,7 +3,7 @@ using Dapper;
 using MediatR;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.BuildingBlocks.Application;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Column;

@@ -2,7 +2,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Obbenix.Fa.Cockpits.Domain.Entities;
-using Obbenix.Fa.Cockpits.Domain.Enums;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 #endregion
 namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence.EntityConfigurations

@@ -1,5 +1,7 @@
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Cockpits.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Domain.Entities.Balances;
+using Account = Obbenix.Fa.Cockpits.Application.Interfaces.Account;
 using Obbenix.Fa.Cockpits.Domain.Entities.Cells;
 using Obbenix.Fa.Cockpits.Domain.Entities.Cells.ValueObjects;
 using Obbenix.Fa.Cockpits.Domain.Entities.CockpitRows;
@@ -51,7 +53,7 @@ public class CockpitCellService : ICockpitCellService
             {
                 var columnId = ColumnId.Of(column.ColumnId.ToString());
 
-                if (column.ColumnType == Domain.Enums.ColumnTypes.Balance)
+                if (column.ColumnType == ColumnTypes.Balance)
                 {
                     var balanceCells = CreateBalanceCell(account, column, accountLedger, currentFiscalYear, columnId);
                     if (balanceCells  != null)
@@ -59,7 +61,7 @@ public class CockpitCellService : ICockpitCellService
                         cells.Add(balanceCells);
                     }
                 }
-                else if (column.ColumnType == Domain.Enums.ColumnTypes.Budget)
+                else if (column.ColumnType == ColumnTypes.Budget)
                 {
                     // budgetId is passed by ref and is shared across columns and accounts. A
                     // non-static budget column whose fiscal year is not found keeps the id set by
@@ -70,7 +72,7 @@ public class CockpitCellService : ICockpitCellService
                         cells.Add(budgetCells);
                     }
                 }
-                else if (column.ColumnType == Domain.Enums.ColumnTypes.Formula)
+                else if (column.ColumnType == ColumnTypes.Formula)
                 {
                     // Formula columns will be processed in second pass
                     formulaColumns.Add((column, columnId));

@@ -1,3 +1,4 @@
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using System.Data.SqlTypes;
 using Dapper;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance;
@@ -162,7 +163,7 @@ public class CockpitDataService(ISqlConnectionFactory sqlConnectionFactory) : IC
   /// </summary>
   private Domain.Entities.Balances.DateRange CalculateDateRange(IEnumerable<CustomColumnDto> columns, int currentFiscalYear)
   {
-    var staticColumns = columns.Where(x => x.ColumnType == Domain.Enums.ColumnTypes.Static);
+    var staticColumns = columns.Where(x => x.ColumnType == ColumnTypes.Balance);
     // If there are no static columns, or none has a FromDate, the range falls back to the SQL
     // Server datetime bounds. Those bounds are used rather than DateTime.MinValue/MaxValue so the
     // parameters stay valid for SQL datetime.

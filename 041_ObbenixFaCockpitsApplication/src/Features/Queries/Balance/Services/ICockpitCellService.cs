@@ -1,5 +1,6 @@
 using Obbenix.Fa.Cockpits.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Domain.Entities.Balances;
+using Account = Obbenix.Fa.Cockpits.Application.Interfaces.Account;
 using Obbenix.Fa.Cockpits.Domain.Entities.Cells;
 
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Balance.Services;

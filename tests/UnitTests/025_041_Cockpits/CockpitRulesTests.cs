@@ -1,0 +1,199 @@
+using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
+using Obbenix.Fa.Cockpits.Application.Features;
+using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance;
+using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance.Services;
+using Obbenix.Fa.Cockpits.Application.Helpers;
+using Obbenix.Fa.Cockpits.Application.Infrastructure.Services.Formula;
+using Obbenix.Fa.Cockpits.Application.Interfaces;
+using Obbenix.Fa.Cockpits.Domain.Entities;
+using Obbenix.Fa.Cockpits.Domain.Entities.Balances;
+using Obbenix.Fa.Cockpits.Domain.Entities.Balances.DomainEvents;
+using Obbenix.Fa.Cockpits.Domain.Entities.Cells;
+using Obbenix.Fa.Cockpits.Domain.Entities.Cells.ValueObjects;
+using Obbenix.Fa.Cockpits.Domain.Entities.CockpitRows;
+using Obbenix.Fa.Cockpits.Domain.Entities.Common;
+using Obbenix.Fa.Cockpits.Utilities.Exceptions;
+using Obbenix.Fa.Cockpits.Utilities.Localization;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
+using Account = Obbenix.Fa.Cockpits.Domain.Entities.Balances.Account;
+using FiscalYear = Obbenix.Fa.Cockpits.Domain.Entities.Balances.FiscalYear;
+
+namespace UnitTests.Cockpits;
+
+/// <summary>
+/// The rules the cockpit jobs rest on: formula evaluation (NCalc), the cells of a cockpit row, the
+/// balances built from postings, and the chart-of-accounts rows of a balance cockpit.
+/// </summary>
+public class CockpitRulesTests
+{
+    private static readonly NCalcEvaluator Evaluator = new();
+    private static Dictionary<string, Amount> Values(params (string Name, decimal Value)[] values) =>
+        values.ToDictionary(x => x.Name, x => Amount.Of(x.Value));
+
+    [Theory]
+    [InlineData("[Umsatz] - [Aufwand]", 150)]
+    [InlineData("[umsatz] * 2", 400)]
+    [InlineData("Tax([Umsatz], 8)", 16)]
+    [InlineData("Discount([Umsatz], 10)", 180)]
+    [InlineData("[Umsatz] / ([Aufwand] - 50)", 0)]
+    public void Formulas_are_evaluated_over_the_named_amounts(string formula, decimal expected)
+    {
+        Assert.Equal(expected, Evaluator.Evaluate(formula, Values(("Umsatz", 200), ("Aufwand", 50))).Value);
+    }
+
+    [Theory]
+    [InlineData("[Umsatz] + [Fehlt]")]
+    [InlineData("[Umsatz] +* 2")]
+    public void A_formula_naming_an_unknown_column_or_badly_formed_is_a_column_error(string formula)
+    {
+        Assert.Throws<CockpitColumnException>(() => Evaluator.Evaluate(formula, Values(("Umsatz", 200))));
+    }
+
+    [Fact]
+    public void Formula_cells_evaluate_debit_and_credit_apart_and_stop_at_cycles()
+    {
+        var balance = new BalanceCell(BalanceAmount.Of(100m, 40m), ColumnId.Of("a"));
+        var cells = new List<ICockpitCell> { balance };
+        var doubled = new FormulaCell(new Formula("[a] * 2"), AccountType.Assets, cells, Evaluator, ColumnId.Of("b"));
+        cells.Add(doubled);
+        var plusOne = new FormulaCell(new Formula("[b] + [c]"), AccountType.Assets, cells, Evaluator, ColumnId.Of("c"));
+        cells.Add(plusOne);
+
+        Assert.Equal(BalanceAmount.Of(200m, 80m), doubled.GetValue());
+        // c names itself: it is resolved once more inside, where it counts as empty, so the
+        // evaluation ends instead of recursing for ever.
+        Assert.Equal(BalanceAmount.Of(400m, 160m), plusOne.GetValue());
+    }
+
+    [Fact]
+    public void Cost_center_cells_sum_their_children_and_give_their_share_of_the_total()
+    {
+        var children = new ICockpitCell[]
+        {
+            new CostCenterCell(BalanceAmount.Of(250m, 0m), BalanceAmount.Of(1000m, 0m), [], ColumnId.Of("1")),
+            new CostCenterCell(BalanceAmount.Of(125m, 0m), BalanceAmount.Of(1000m, 0m), [], ColumnId.Of("2"))
+        };
+        var parent = new CostCenterCell(BalanceAmount.Empty, BalanceAmount.Of(1000m, 0m), children, ColumnId.Of("0"));
+
+        Assert.Equal(37.5m, parent.GetPercentage());
+        Assert.Equal(375m, parent.GetValue().GetAmount().Value);
+        Assert.Equal(0m, new CostCenterCell(BalanceAmount.Of(5m, 0m), BalanceAmount.Empty, [], ColumnId.Of("3")).GetPercentage());
+    }
+
+    [Fact]
+    public void Balance_sheet_accounts_carry_earlier_years_and_the_result_account_gets_last_years_result()
+    {
+        var cash = AccountBalanceKey.Of(1000, -1);
+        var equity = AccountBalanceKey.Of(2900, -1);
+        var sales = AccountBalanceKey.Of(3000, -1);
+        var y2023 = DateRange.Of(new DateTime(2023, 1, 1), new DateTime(2023, 12, 31));
+        var y2024 = DateRange.Of(new DateTime(2024, 1, 1), new DateTime(2024, 12, 31));
+        var ledger = AccountLedger.Create(
+            [new FiscalYear(y2024, AccountId.Of(2900)), new FiscalYear(y2023, AccountId.Of(2900))],
+            [Account.Create(cash, AccountType.Assets, Amount.Of(100m)), Account.Create(equity, AccountType.Liabilities, Amount.Empty),
+             Account.Create(sales, AccountType.Revenue, Amount.Empty)],
+            [new DailyBalanceAmount(cash, Date.Of(new DateTime(2024, 1, 10)), BalanceAmount.Of(30m, 0m)),
+             new DailyBalanceAmount(sales, Date.Of(new DateTime(2023, 6, 1)), BalanceAmount.Of(0m, 70m)),
+             new DailyBalanceAmount(sales, Date.Of(new DateTime(2024, 3, 1)), BalanceAmount.Of(0m, 20m))],
+            [new AnnualBalanceAmount(cash, Year.Of(2023), BalanceAmount.Of(50m, 0m))],
+            []);
+        var march = DateRange.Of(new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
+
+        Assert.Equal(180m, ledger.GetBalance(cash, march).GetAmount().Value);
+        Assert.Equal(-20m, ledger.GetBalance(sales, march).GetAmount().Value);
+        Assert.Equal(-70m, ledger.GetBalance(equity, y2024).GetAmount().Value);
+        Assert.Throws<KeyNotFoundException>(() => ledger.GetBalance(AccountBalanceKey.Of(9, -1), march));
+    }
+
+    [Fact]
+    public void Postings_become_daily_and_yearly_changes_without_unconfirmed_and_with_deleted_reversed()
+    {
+        var balance = Balance.Create(TenantId.Of(Guid.NewGuid()), AccountId.Of(1000), CostCenterId.Of(-1), AccountType.Assets);
+        var day = Date.Of(new DateTime(2024, 5, 2));
+        balance.ProcessPostings([
+            new Posting(day, AccountType.Assets, BalanceAmount.Of(100m, 0m), ConfirmationState.Confitrmed, DeletionState.NotDeleted),
+            new Posting(day, AccountType.Assets, BalanceAmount.Of(0m, 30m), ConfirmationState.Confitrmed, DeletionState.Deleted),
+            new Posting(day, AccountType.Assets, BalanceAmount.Of(999m, 0m), ConfirmationState.NotConfirmed, DeletionState.NotDeleted)]);
+
+        var daily = Assert.Single(balance.DomainEvents.OfType<DailyBalanceChangedDomainEvent>());
+        Assert.Equal(BalanceAmount.Of(100m, -30m), daily.BalanceAmount);
+        Assert.Equal(Year.Of(2024), Assert.Single(balance.DomainEvents.OfType<AnnualBalanceChangedDomainEvent>()).Year);
+        Assert.Throws<BusinessRuleValidationException>(() => balance.ProcessPostings(
+            [new Posting(day, AccountType.Revenue, BalanceAmount.Of(1m, 0m), ConfirmationState.Confitrmed, DeletionState.NotDeleted)]));
+    }
+
+    [Fact]
+    public void The_posting_checkpoint_only_moves_forward()
+    {
+        var checkpoint = PostingCheckpoint.Create(Guid.NewGuid());
+        checkpoint.Update(7);
+
+        Assert.Throws<Obbenix.Fa.Cockpits.Utilities.Exceptions.ValidationException>(() => checkpoint.Update(3));
+        Assert.Equal(7, checkpoint.Value);
+    }
+
+    [Fact]
+    public void Formula_titles_are_written_as_column_ids()
+    {
+        var saldo = new CustomColumnDto { Title = "Saldo", ColumnId = Guid.NewGuid() };
+
+        Assert.Equal($"[{saldo.ColumnId}] - [Unbekannt]", ColumnFormulaMapper.ReplaceTitlesWithIds("[ Saldo ] - [Unbekannt]", [saldo]));
+    }
+
+    [Fact]
+    public async Task Chart_of_accounts_rows_carry_each_columns_signed_amount_and_report_failing_formulas()
+    {
+        var saldo = Column(ColumnTypes.Balance, "Saldo", 1, null);
+        var twice = Column(ColumnTypes.Formula, "Doppelt", 2, "[Saldo] * 2");
+        var broken = Column(ColumnTypes.Formula, "Kaputt", 3, "[Fehlt] + 1");
+        var cockpit = new BalanceCockpitDto(Guid.NewGuid(), null!, null!, null!, Guid.NewGuid(), Guid.NewGuid(), false, false, true, 1, [0], [], [saldo, twice, broken]);
+        var handler = new GetCoaCockpitQueryHandler(new Tenant(), new Tenant(), new Tenant(), new Tenant(), new Tenant(), new Tenant(),
+            new CockpitCellService(Evaluator), new CoaBuilderService());
+
+        var response = await handler.Handle(new GetCoaCockpitQuery(cockpit, 2024, [0]), CancellationToken.None);
+
+        Assert.Equal([1, 10], response.CoaItems.Select(x => x.Id));
+        Assert.Equal("150", response.CoaItems[1].GetValue(saldo.ColumnId.ToString()));
+        Assert.Equal("300", response.CoaItems[0].GetValue(twice.ColumnId.ToString()));
+        Assert.Equal(string.Empty, response.CoaItems[1].GetValue(broken.ColumnId.ToString()));
+        Assert.Equal([broken.ColumnId.ToString()], response.ErrorColumnNames);
+    }
+
+    private static CustomColumnDto Column(ColumnTypes type, string name, int order, string? formula) => new()
+    {
+        ColumnType = type, ColumnId = Guid.NewGuid(), DisplayOrder = order, Formula = formula, IsStatic = true,
+        Name = new LocalizedStringDto(name, name, name, name), FromDate = new DateTime(2024, 1, 1), ToDate = new DateTime(2024, 12, 31)
+    };
+
+    /// <summary>One tenant's catalogue and ledger: a cash account (start 100, +50 in March) under a group.</summary>
+    private sealed class Tenant : Obbenix.Fa.BuildingBlocks.Application.Interfaces.IExecutionContextAccessor, ICoaService, IAccountService, ITenantService,
+        IBudgetService, ICockpitDataService
+    {
+        private static readonly CoaTreeItem Cash = new(10, "1000", "Kasse", CoaTreeItemType.Account, false, 1000, true, false, [], []);
+        public string UserId => "anna";
+        public string AppId => "";
+        public Guid TenantId { get; } = Guid.NewGuid();
+        public string[] Roles => [];
+        public bool IsTenantContext => true;
+        public string LocalizationLanguageName => "de";
+        public Task<CoaInfo> GetCoas(Guid tenantId, CancellationToken cancellationToken) => throw new NotSupportedException();
+        public Task<IReadOnlyList<AccountAreaWithItems>> GetCoaTrees(Guid tenantId, int coaId, IReadOnlyList<int> accountAreaIds, CancellationToken cancellationToken) =>
+            Task.FromResult<IReadOnlyList<AccountAreaWithItems>>([new AccountAreaWithItems(0, "Bilanz", AccountAreaType.BALANCE,
+                [new CoaTreeItem(1, "1", "Aktiven", CoaTreeItemType.Group, false, 0, true, true, [Cash], [])])]);
+        public IEnumerable<CoaTreeItem> FlattenTree(CoaTreeItem root) => [root];
+        public Task<AccountInfo> GetAll(Guid tenantId, CancellationToken cancellationToken) =>
+            Task.FromResult(new AccountInfo([new Obbenix.Fa.Cockpits.Application.Interfaces.Account(1000, "1000", "Kasse", 1, false, -1, "", 100, 0)]));
+        public Task<TenantInfo> GetTenantInfo(Guid tenantId, CancellationToken cancellationToken) => Task.FromResult(new TenantInfo("Muster AG", "", "", "", []));
+        public Task<BudgetDetails> GetBudgetsDetails(Guid tenantId, IEnumerable<int> budgetIds, IEnumerable<int> accountIds, CancellationToken cancellationToken) => throw new NotSupportedException();
+        public Task<IReadOnlyList<Obbenix.Fa.Cockpits.Application.Interfaces.Budget>> GetAll(Guid tenantId, int fiscalYearId, CancellationToken cancellationToken) => throw new NotSupportedException();
+        public Task<AccountLedger> CreateLedger(DateTime dateFrom, DateTime dateUntil, CostCenterCockpitDto cockpit, IEnumerable<Obbenix.Fa.Cockpits.Application.Interfaces.Account> sourceAccounts, CancellationToken cancellationToken) => throw new NotSupportedException();
+
+        public Task<AccountLedger> CreateAccountLedgerAsync(IEnumerable<Obbenix.Fa.Cockpits.Application.Interfaces.Account> sourceAccounts, IEnumerable<int> costCenterIds,
+            IEnumerable<CustomColumnDto> columns, int currentFiscalYearId, Guid tenantId, IBudgetService budgetClient, CancellationToken cancellationToken)
+        {
+            var key = AccountBalanceKey.Of(1000, -1);
+            return Task.FromResult(AccountLedger.Create([], [Account.Create(key, AccountType.Assets, Amount.Of(100m))],
+                [new DailyBalanceAmount(key, Date.Of(new DateTime(2024, 3, 1)), BalanceAmount.Of(50m, 0m))], [], []));
+        }
+    }
+}
