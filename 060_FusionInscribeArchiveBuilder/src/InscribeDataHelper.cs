@@ -6,6 +6,7 @@ using Fusion.Inscribe.ArchiveBuilder.Models.Responses.Migration;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using MongoDB.Driver.GridFS;
+using DataHelper = Fusion.Inscribe.ArchiveBuilder.Models.DataHelper;
 
 
 namespace Fusion.Inscribe.ArchiveBuilder

@@ -280,9 +280,9 @@ public partial class BlobManagerPanelUserControl : XtraUserControl
         return ValidationHelper.ValidateFields(
             fields: fieldsToValidate,
             errorProvider: errorProviderNotification,
-            parentControl: this,
-            toastTitle: toastTitle,
-            showToast: (msg, title) => ShowToast(msg, title, ToastType.Error)
+            contextControl: this,
+            title: toastTitle,
+            showMessage: (msg, title) => ShowToast(msg, title, ToastType.Error)
         );
     }
 

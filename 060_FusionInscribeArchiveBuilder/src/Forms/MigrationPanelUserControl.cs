@@ -11,6 +11,9 @@ using Fusion.Inscribe.ArchiveBuilder.Models.Responses;
 using Fusion.Inscribe.ArchiveBuilder.Models.Responses.Migration;
 using Fusion.Inscribe.ArchiveBuilder.Services;
 
+using Fusion.Corporate.ReportSubscription.Service;
+using Fusion.Inscribe.V1Migration;
+
 using Microsoft.Data.SqlClient;
 
 using MongoDB.Bson;

@@ -1,0 +1,290 @@
+// Stand-in for DevExpress.XtraGrid (grid control, grid view and columns): only what the desktop parts
+// call. The grid control is a WinForms DataGridView; its main view keeps the columns, creates them from
+// the data source's item properties when none are defined, and passes their options to the grid.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridControl : DataGridView
+    {
+        private BaseView _mainView;
+        private object _dataSource;
+
+        public GridControl()
+        {
+            AutoGenerateColumns = false;
+            ViewCollection = new ViewRepositoryCollection();
+        }
+
+        public ViewRepositoryCollection ViewCollection { get; }
+
+        public BaseView MainView
+        {
+            get => _mainView;
+            set { _mainView = value; if (value != null) value.GridControl = this; }
+        }
+
+        /// <summary>The rows' list; the main view lays out its columns before the grid binds it.</summary>
+        public new object DataSource
+        {
+            get => _dataSource;
+            set
+            {
+                _dataSource = value;
+                (MainView as GridView)?.PopulateColumns(value);
+                base.DataSource = value;
+            }
+        }
+
+        public void RefreshDataSource()
+        {
+            if (_dataSource != null && BindingContext != null && BindingContext[_dataSource] is CurrencyManager manager)
+                manager.Refresh();
+            Refresh();
+        }
+    }
+
+    public class ViewRepositoryCollection : Collection<BaseView>
+    {
+        public void AddRange(BaseView[] views)
+        {
+            foreach (var view in views) Add(view);
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class BaseView : Component, ISupportInitialize
+    {
+        private GridControl _gridControl;
+
+        public string Name { get; set; }
+
+        public GridControl GridControl
+        {
+            get => _gridControl;
+            set { if (_gridControl == value) return; _gridControl = value; OnGridControlChanged(); }
+        }
+
+        protected virtual void OnGridControlChanged() { }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public class GridOptionsView
+    {
+        public bool ShowGroupPanel { get; set; } = true;
+        public bool ShowFooter { get; set; }
+    }
+
+    public class GridOptionsSelection
+    {
+        private readonly GridView _view;
+        private bool _multiSelect;
+
+        internal GridOptionsSelection(GridView view) { _view = view; }
+
+        public bool MultiSelect
+        {
+            get => _multiSelect;
+            set { _multiSelect = value; if (_view.GridControl != null) _view.GridControl.MultiSelect = value; }
+        }
+    }
+
+    /// <summary>The grid's columns and row operations over the WinForms grid it is the main view of.</summary>
+    public class GridView : BaseView
+    {
+        private bool _currentRowWasDirty;
+
+        public GridView()
+        {
+            Columns = new GridColumnCollection(this);
+            OptionsSelection = new GridOptionsSelection(this);
+        }
+
+        public event EventHandler InitNewRow;
+        public event EventHandler RowDeleted;
+        public event EventHandler RowUpdated;
+        public event EventHandler CellValueChanged;
+
+        public GridColumnCollection Columns { get; }
+        public GridOptionsView OptionsView { get; } = new GridOptionsView();
+        public GridOptionsSelection OptionsSelection { get; }
+
+        protected override void OnGridControlChanged()
+        {
+            var grid = GridControl;
+            if (grid == null) return;
+            grid.MultiSelect = OptionsSelection.MultiSelect;
+            grid.UserAddedRow += (s, e) => InitNewRow?.Invoke(this, EventArgs.Empty);
+            grid.UserDeletedRow += (s, e) => RowDeleted?.Invoke(this, EventArgs.Empty);
+            grid.CellValueChanged += (s, e) => CellValueChanged?.Invoke(this, EventArgs.Empty);
+            grid.RowValidating += (s, e) => _currentRowWasDirty = grid.IsCurrentRowDirty;
+            grid.RowValidated += (s, e) => { if (_currentRowWasDirty) RowUpdated?.Invoke(this, EventArgs.Empty); _currentRowWasDirty = false; };
+            SyncColumns();
+        }
+
+        /// <summary>The indexes of the selected rows (the rows of the selected cells), in ascending order.</summary>
+        public int[] GetSelectedRows()
+        {
+            if (GridControl == null) return new int[0];
+            var rows = GridControl.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)
+                .Concat(GridControl.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex));
+            return rows.Where(i => i >= 0 && !GridControl.Rows[i].IsNewRow).Distinct().OrderBy(i => i).ToArray();
+        }
+
+        /// <summary>Removes the row from the bound list (or from the grid when nothing is bound).</summary>
+        public void DeleteRow(int rowHandle)
+        {
+            if (GridControl == null || rowHandle < 0) return;
+            if (GridControl.DataSource is IList list && !list.IsReadOnly && !list.IsFixedSize)
+                list.RemoveAt(rowHandle);
+            else
+                GridControl.Rows.RemoveAt(rowHandle);
+            RowDeleted?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>With no columns defined, one visible column per property of the list's items.</summary>
+        internal void PopulateColumns(object dataSource)
+        {
+            if (Columns.Count == 0 && dataSource != null)
+            {
+                int index = 0;
+                foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(dataSource))
+                    Columns.Add(new GridColumn { FieldName = property.Name, Caption = property.DisplayName, Visible = true, VisibleIndex = index++ });
+            }
+            SyncColumns();
+        }
+
+        /// <summary>Rebuilds the grid's columns from this view's columns.</summary>
+        internal void SyncColumns()
+        {
+            var grid = GridControl;
+            if (grid == null) return;
+            grid.Columns.Clear();
+            foreach (var column in Columns)
+            {
+                var gridColumn = new DataGridViewTextBoxColumn { Name = column.FieldName, DataPropertyName = column.FieldName };
+                grid.Columns.Add(gridColumn);
+                column.Bind(gridColumn);
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    /// <summary>Hit-test results of a grid view; the namespace is imported by forms.</summary>
+    public class GridHitInfo
+    {
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class OptionsColumn
+    {
+        private readonly Action _changed;
+        private bool _allowEdit = true, _readOnly, _fixedWidth;
+
+        internal OptionsColumn(Action changed) { _changed = changed; }
+
+        public bool AllowEdit { get => _allowEdit; set { _allowEdit = value; _changed(); } }
+        public bool ReadOnly { get => _readOnly; set { _readOnly = value; _changed(); } }
+        public bool FixedWidth { get => _fixedWidth; set { _fixedWidth = value; _changed(); } }
+    }
+
+    /// <summary>A column of a grid view; once bound it passes its settings to the grid's column.</summary>
+    public class GridColumn : Component
+    {
+        private DataGridViewColumn _bound;
+        private string _caption;
+        private int _width, _minWidth, _visibleIndex = -1;
+        private bool _visible;
+
+        public GridColumn()
+        {
+            OptionsColumn = new OptionsColumn(Apply);
+            AppearanceCell.Changed += (s, e) => Apply();
+        }
+
+        public string Name { get; set; }
+        public string FieldName { get; set; }
+        public bool Visible { get => _visible; set { _visible = value; Apply(); } }
+        public int VisibleIndex { get => _visibleIndex; set { _visibleIndex = value; Apply(); } }
+        public OptionsColumn OptionsColumn { get; }
+        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+        public string Caption { get => _caption; set { _caption = value; Apply(); } }
+        public int Width { get => _width; set { _width = value; Apply(); } }
+        public int MinWidth { get => _minWidth; set { _minWidth = value; Apply(); } }
+
+        /// <summary>Sizes the column to its content.</summary>
+        public void BestFit()
+        {
+            if (_bound?.DataGridView != null)
+                _bound.DataGridView.AutoResizeColumn(_bound.Index, DataGridViewAutoSizeColumnMode.AllCells);
+        }
+
+        internal void Bind(DataGridViewColumn column)
+        {
+            _bound = column;
+            Apply();
+        }
+
+        private void Apply()
+        {
+            if (_bound == null) return;
+            _bound.HeaderText = _caption ?? FieldName;
+            _bound.Visible = _visible;
+            if (_visibleIndex >= 0 && _bound.DataGridView != null && _visibleIndex < _bound.DataGridView.Columns.Count)
+                _bound.DisplayIndex = _visibleIndex;
+            if (_minWidth >= 2) _bound.MinimumWidth = _minWidth;
+            if (_width > 0) _bound.Width = Math.Max(_width, _bound.MinimumWidth);
+            _bound.ReadOnly = !OptionsColumn.AllowEdit || OptionsColumn.ReadOnly;
+            _bound.Resizable = OptionsColumn.FixedWidth ? DataGridViewTriState.False : DataGridViewTriState.True;
+            var style = _bound.DefaultCellStyle;
+            if (!AppearanceCell.BackColor.IsEmpty) style.BackColor = AppearanceCell.BackColor;
+            if (!AppearanceCell.ForeColor.IsEmpty) style.ForeColor = AppearanceCell.ForeColor;
+            var alignment = AppearanceCell.TextOptions.HAlignment;
+            style.Alignment = alignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter
+                : alignment == HorzAlignment.Far ? DataGridViewContentAlignment.MiddleRight : DataGridViewContentAlignment.MiddleLeft;
+        }
+    }
+
+    public class GridColumnCollection : Collection<GridColumn>
+    {
+        private readonly GridView _view;
+
+        internal GridColumnCollection(GridView view) { _view = view; }
+
+        /// <summary>The column bound to the field, or null.</summary>
+        public GridColumn this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName);
+
+        public void AddRange(GridColumn[] columns)
+        {
+            foreach (var column in columns) Add(column);
+            _view.SyncColumns();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            _view.SyncColumns();
+        }
+    }
+}

@@ -1,0 +1,136 @@
+// Stand-in for DevExpress.XtraLayout (layout control, groups and items): only what the desktop parts
+// call. The controls keep the places the designer gave them; the layout control draws each item's
+// caption to the left of its control.
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+
+namespace DevExpress.XtraLayout
+{
+    public enum SizeConstraintsType { Default, Custom }
+
+    public class ColumnDefinition
+    {
+        public SizeType SizeType { get; set; }
+        public double Width { get; set; }
+    }
+
+    public class RowDefinition
+    {
+        public SizeType SizeType { get; set; }
+        public double Height { get; set; }
+    }
+
+    public class OptionsTableLayoutItem
+    {
+        public int ColumnIndex { get; set; }
+        public int RowIndex { get; set; }
+    }
+
+    public class DefinitionCollection<T> : Collection<T>
+    {
+        public void AddRange(T[] items)
+        {
+            foreach (var item in items) Add(item);
+        }
+    }
+
+    public class OptionsTableLayoutGroup
+    {
+        public DefinitionCollection<ColumnDefinition> ColumnDefinitions { get; } = new DefinitionCollection<ColumnDefinition>();
+        public DefinitionCollection<RowDefinition> RowDefinitions { get; } = new DefinitionCollection<RowDefinition>();
+    }
+
+    public class BaseLayoutItem : Component, ISupportInitialize
+    {
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public Size TextSize { get; set; }
+        public bool TextVisible { get; set; } = true;
+        public Point Location { get; set; }
+        public Size Size { get; set; }
+        public Size MaxSize { get; set; }
+        public Size MinSize { get; set; }
+        public Utils.Padding Padding { get; set; }
+        public SizeConstraintsType SizeConstraintsType { get; set; }
+        public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
+        public OptionsTableLayoutItem OptionsTableLayoutItem { get; } = new OptionsTableLayoutItem();
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class LayoutControlItem : BaseLayoutItem
+    {
+        public Control Control { get; set; }
+    }
+
+    public class EmptySpaceItem : BaseLayoutItem
+    {
+        public bool AllowHotTrack { get; set; }
+    }
+
+    public class LayoutControlGroup : BaseLayoutItem
+    {
+        public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
+        public bool GroupBordersVisible { get; set; } = true;
+        public Utils.LayoutMode LayoutMode { get; set; }
+        public DefinitionCollection<BaseLayoutItem> Items { get; } = new DefinitionCollection<BaseLayoutItem>();
+        public OptionsTableLayoutGroup OptionsTableLayoutGroup { get; } = new OptionsTableLayoutGroup();
+    }
+
+    public class LayoutControl : Panel, ISupportInitialize, IStyleController
+    {
+        public LayoutControl() { SetStyle(ControlStyles.ResizeRedraw, true); }
+
+        public LayoutControlGroup Root { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Root != null) DrawCaptions(e.Graphics, Root);
+        }
+
+        private void DrawCaptions(Graphics graphics, LayoutControlGroup group)
+        {
+            foreach (var item in group.Items)
+            {
+                if (item is LayoutControlGroup inner) DrawCaptions(graphics, inner);
+                if (!(item is LayoutControlItem controlItem) || !item.TextVisible || string.IsNullOrEmpty(item.Text)) continue;
+                var control = controlItem.Control;
+                if (control == null || control.Parent != this || !control.Visible) continue;
+                int width = item.TextSize.Width > 0 ? item.TextSize.Width : TextRenderer.MeasureText(item.Text, Font).Width;
+                var area = new Rectangle(control.Left - width - 6, control.Top, width + 4, control.Height);
+                TextRenderer.DrawText(graphics, item.Text, item.AppearanceItemCaption.GetFont(Font), area, ForeColor,
+                    TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraLayout.Utils
+{
+    public enum LayoutMode { Regular, Table }
+
+    public struct Padding
+    {
+        public Padding(int left, int right, int top, int bottom)
+        {
+            Left = left;
+            Right = right;
+            Top = top;
+            Bottom = bottom;
+        }
+
+        public int Left { get; }
+        public int Right { get; }
+        public int Top { get; }
+        public int Bottom { get; }
+    }
+}
