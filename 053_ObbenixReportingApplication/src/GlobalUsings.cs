@@ -11,6 +11,7 @@ global using Obbenix.Fa.BuildingBlocks.Application.EventBus;
 global using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 global using Obbenix.Fa.BuildingBlocks.Application.Localization;
 global using Obbenix.Reporting.Application.Common;
+global using Obbenix.Reporting.Application.Domain.Exceptions.Api;
 global using Obbenix.Reporting.Application.Common.Interfaces;
 global using Obbenix.Reporting.Application.Contracts;
 global using Obbenix.Reporting.Application.Domain.Common;

@@ -101,6 +101,19 @@ namespace Obbenix.Reporting.Application
 
             services.BridgeScoped<ReportingModuleScope, ILegacyReportingService>();
 
+            // The attachments API at api/reporting/attachments (Api/Attachments/AttachmentController):
+            // its services live in the host, on the current request and the module.
+            services.AddHttpContextAccessor();
+            services.AddDistributedMemoryCache();
+            services.AddSingleton<Cache.IRedisCacheService, Cache.RedisCacheService>();
+            services.AddSingleton<Fa.BuildingBlocks.Application.Storage.AttachmentSettings>();
+            services.AddScoped<Services.Tenancy.RequestContext>();
+            services.AddScoped<Services.Tenancy.ICurrentTenant>(sp => sp.GetRequiredService<Services.Tenancy.RequestContext>());
+            services.AddScoped<API.IRequestStream>(sp => sp.GetRequiredService<Services.Tenancy.RequestContext>());
+            services.AddScoped<API.ILanguageSetter>(sp => sp.GetRequiredService<Services.Tenancy.RequestContext>());
+            services.AddScoped<Fa.BuildingBlocks.Application.Services.Attachments.IAttachmentService, Api.Attachments.AttachmentService>();
+            services.BridgeScoped<ReportingModuleScope, API.IInternalAttachmentApi>();
+
             return services;
         }
 
@@ -380,6 +393,7 @@ namespace Obbenix.Reporting.Application
             services.AddScoped<IReportingProvider, ReportingProvider>();
             services.AddScoped<IReportsQuery, ReportsQuery>();
             services.AddScoped<ILegacyReportingService, LegacyReportingContractService>();
+            services.AddScoped<API.IInternalAttachmentApi, LegacyReportingContractService>();
 
             // expose current user account to execution context
             services.AddScoped<IForcableExecutionContextAccessor>(_ => new ForcableExecutionContextAccessor(

@@ -220,6 +220,16 @@ public sealed class ReportingHostTests(ReportingHost host) : IClassFixture<Repor
     [Fact]
     public Task Attachments_List() => ReachesTheServer(Request(HttpMethod.Get, "attachments"));
 
+    /// <summary>The other attachments API (Api/Attachments/AttachmentController): cache, then the module's list.</summary>
+    [Fact]
+    public Task Attachments_OtherApi_List()
+    {
+        var request = new HttpRequestMessage(HttpMethod.Get, "/api/reporting/attachments/list?AttachmentCategoryId=" + Guid.NewGuid());
+        request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", host.Users.Token("anna"));
+        request.Headers.Add("Tenant-Id", host.Tenant.ToString());
+        return ReachesTheServer(request);
+    }
+
     [Fact]
     public Task Presets_ValueOnADate() => ReachesTheServer(Request(HttpMethod.Get, $"presets/{Guid.NewGuid()}/value/date/2024-03-01"));
 

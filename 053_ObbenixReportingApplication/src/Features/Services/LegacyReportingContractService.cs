@@ -15,7 +15,7 @@ namespace Obbenix.Reporting.Application.Features.Services;
 /// Adapts the legacy reporting contract onto this module's queries and commands, mapping results
 /// into the legacy DTO shapes.
 /// </summary>
-internal class LegacyReportingContractService : ILegacyReportingService
+internal class LegacyReportingContractService : ILegacyReportingService, API.IInternalAttachmentApi
 {
     private IReportingModule _module;
 

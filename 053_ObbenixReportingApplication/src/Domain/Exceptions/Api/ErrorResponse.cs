@@ -1,4 +1,4 @@
-namespace Obbenix.Reporting.Application.Common;
+namespace Obbenix.Reporting.Application.Domain.Exceptions.Api;
 
 /// <summary>
 /// Body of an error answer (400, 401, 404) of the API.
