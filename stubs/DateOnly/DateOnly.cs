@@ -5,7 +5,7 @@ using System.Globalization;
 namespace System
 {
     [System.Text.Json.Serialization.JsonConverter(typeof(DateOnlyJsonConverter))]
-    public readonly struct DateOnly : IComparable<DateOnly>, IEquatable<DateOnly>, IComparable
+    public readonly struct DateOnly : IComparable<DateOnly>, IEquatable<DateOnly>, IComparable, IFormattable
     {
         private readonly int _dayNumber;
 

@@ -20,6 +20,17 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.Functions.AssignTenants
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Postings;
+using Obbenix.Fa.Client.Framework.Framework;
+using Obbenix.Fa.Client.Framework.Framework.Navigations;
+using Obbenix.Fa.Client.Framework.Framework.StateManagement;
+using Obbenix.Fa.Client.Framework.Presentation.Main;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Services.OptionsNavigation;
+using Obbenix.Fa.Client.Framework.Presentation.Vats;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;
+using Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl;
+using ContextTenant = Obbenix.Fa.Client.Framework.Framework.Context.Tenant;
 using Obbenix.Fa.Rest.Client;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Cockpit;
 using ReactiveUI;
@@ -34,16 +45,32 @@ public class ClientFrameworkTests
 {
     private static ICockpitService _cockpitService;
 
+    /// <summary>The loopback port the framework's REST services are registered against.</summary>
+    private static readonly int ServerPort = FreePort();
+
     static ClientFrameworkTests()
     {
-        // The framework resolves its services through the process-wide provider, registered as
-        // AddFaClientFramework does for the context and the REST services.
-        ServiceProviderExtentions.RegisterServiceProvider(() => new ServiceCollection()
-            .AddSingleton<CurrentContextAcessor>()
-            .AddSingleton<ICurrentContextAcessor>(sp => sp.GetRequiredService<CurrentContextAcessor>())
-            .AddTransient(_ => _cockpitService)
-            .AddSingleton<ITenantService>(new SessionTenants())
-            .BuildServiceProvider());
+        // Registered as the client's start does (AddFaClientFramework), with the host's parts the
+        // program hands in left empty; the cockpit service and the legacy tenant list are set per test.
+        var services = new ServiceCollection().AddFaClientFramework(
+            new Uri($"http://127.0.0.1:{ServerPort}/api/finance/v1/"), "token-1", null,
+            _ => null, _ => null, _ => null, _ => null, _ => null, _ => null,
+            new InMemoryStateRepository(), new NullLegacyReportOptionNavigator(), null, CancellationToken.None);
+        services.AddTransient(_ => _cockpitService);
+        services.AddSingleton<ITenantService>(new SessionTenants());
+        services.AddSingleton<INavigationService>(Navigation);
+    }
+
+    /// <summary>The desktop host's document navigation (045 registers its own the same way).</summary>
+    private static readonly RecordingNavigation Navigation = new();
+
+    private static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     [Fact]
@@ -152,6 +179,146 @@ public class ClientFrameworkTests
 
         Assert.True(viewModel.CanScrollLeft);
         Assert.False(viewModel.CanScrollRight);
+    }
+
+    [Fact]
+    public async Task Vat_control_loads_the_period_and_sections_of_the_session_tenant_from_the_server()
+    {
+        var tenant = new ContextTenant(Guid.NewGuid(), "7", "Vat tenant", new FiscalYearCollection(new[] { Year2024 }), true, false, false, new(false, false, false, false));
+        var context = ServiceProviderExtentions.GetRequiredService<ContextManager>();
+        context.SetCurrentTenant(tenant);
+        context.SetCurrentFiscalYear(Year2024);
+        var listener = new HttpListener();
+        listener.Prefixes.Add($"http://127.0.0.1:{ServerPort}/");
+        listener.Start();
+        try
+        {
+            var received = new TaskCompletionSource<HttpListenerRequest>();
+            _ = Task.Run(async () =>
+            {
+                var http = await listener.GetContextAsync();
+                received.TrySetResult(http.Request);
+                var body = Encoding.UTF8.GetBytes(VatControlJson);
+                http.Response.ContentType = "application/json";
+                http.Response.OutputStream.Write(body, 0, body.Length);
+                http.Response.Close();
+            });
+            using var frame = new VatControlNavigationFrameViewModel();
+            using var viewModel = new VatControlViewModel(frame);
+
+            await viewModel.RefreshCommand.Execute();
+
+            var request = await received.Task;
+            Assert.Equal("/api/finance/v1/vat/control", request.Url.AbsolutePath);
+            Assert.Equal("2024-01-01", request.QueryString["fiscalYearDateFrom"]);
+            Assert.Equal("2024-12-31", request.QueryString["fiscalYearDateUntil"]);
+            Assert.Equal(tenant.Id.ToString(), request.Headers["Tenant-Id"]);
+            Assert.Equal("Bearer token-1", request.Headers["Authorization"]);
+
+            Assert.Equal("Q2", viewModel.SelectedRange.ShortName);
+            Assert.Equal(new[] { "Q1", "Q2" }, viewModel.Ranges.Select(r => r.ShortName));
+            Assert.Equal("CHF", viewModel.SelectedCurrency);
+            Assert.Equal(1000m, viewModel.VatControl.SalesTaxSection.TotalAmounts.NetAmount);
+            Assert.Equal(VatGroupType.Sales, viewModel.VatControl.SalesTaxSection.Type);
+            Assert.True(viewModel.VatControl.HasHighlightedErrors);
+            Assert.Null(viewModel.VatControl.InputTaxSection);
+        }
+        finally
+        {
+            listener.Close();
+            context.SetCurrentTenant(ContextTenant.None);
+            context.SetCurrentFiscalYear(FiscalYear.None);
+        }
+    }
+
+    [Fact]
+    public void Main_view_lists_the_vat_mode_only_for_tenants_with_vat_and_opens_a_sub_mode_through_the_navigation()
+    {
+        var context = ServiceProviderExtentions.GetRequiredService<ContextManager>();
+        Navigation.Navigated.Clear();
+        using var viewModel = new MainViewModel(Navigation);
+        try
+        {
+            context.SetCurrentTenant(new ContextTenant(Guid.NewGuid(), "1", "With VAT", new FiscalYearCollection(new[] { Year2024 }), true, false, false, new(false, false, false, false)));
+            using var activation = viewModel.Activator.Activate();
+            Assert.Equal(12, viewModel.AppModes.Count);
+            var vat = viewModel.AppModes.Last();
+            Assert.Equal("Vat", vat.Name);
+
+            context.SetCurrentTenant(new ContextTenant(Guid.NewGuid(), "2", "Without VAT", new FiscalYearCollection(new[] { Year2024 }), false, false, false, new(false, false, false, false)));
+            Assert.DoesNotContain(viewModel.AppModes, m => m.Name == "Vat");
+            Assert.Equal("Client / FiscaYear", viewModel.AppModes[0].Name);
+
+            var opened = viewModel.InitSubModeCommand.Execute(vat.SubModes.Single()).Wait();
+            Assert.IsType<VatViewModel>(opened);
+            Assert.Same(opened, Navigation.Navigated.Single());
+        }
+        finally
+        {
+            context.SetCurrentTenant(ContextTenant.None);
+        }
+    }
+
+    [Fact]
+    public void Report_column_writes_its_period_and_flags_under_its_number_and_a_reloaded_column_reads_them_back()
+    {
+        var context = ServiceProviderExtentions.GetRequiredService<ContextManager>();
+        context.SetCurrentTenant(new ContextTenant(Guid.NewGuid(), "3", "Columns", new FiscalYearCollection(new[] { Year2024 }), false, false, false, new(false, false, false, false)));
+        context.SetCurrentFiscalYear(Year2024);
+        try
+        {
+            var options = new DynamicOptionsViewModel();
+            using var column = new BalanceAmountViewModel(options, 2);
+            Assert.Equal(new DateTime(2024, 1, 1), column.Period.DateFrom);
+            column.Period.SelectDataRange.Execute(column.Period.Ranges[2]).Subscribe();
+            column.IsBalanceCF = true;
+            column.BalanceTitle = "Assets";
+
+            Assert.False(column.OkCommand.Execute().Wait());
+
+            Assert.Equal(ColumnType.Balance.Id, options["columnType2"]);
+            Assert.Equal(Year2024.Id, options["fiscalYearFID2"]);
+            Assert.Equal(true, options["columnIsCF2"]);
+            Assert.False(options.ContainsOption("columnType1"));
+
+            using var reloaded = new BalanceAmountViewModel(options, 2);
+            Assert.False(reloaded.IsBalanceCF);
+            reloaded.AssignOptions();
+            Assert.True(reloaded.IsBalanceCF);
+            Assert.Equal("Assets", reloaded.BalanceTitle.Text);
+            Assert.Equal((new DateTime(2024, 4, 1), new DateTime(2024, 6, 30)), (reloaded.Period.DateFrom, reloaded.Period.DateUntil));
+            Assert.Equal(ReportingLocalization.PeriodType_BalanceCF, reloaded.Description);
+            Assert.Equal(column.DatesDescription, reloaded.DatesDescription);
+        }
+        finally
+        {
+            context.SetCurrentTenant(ContextTenant.None);
+            context.SetCurrentFiscalYear(FiscalYear.None);
+        }
+    }
+
+    private static readonly FiscalYear Year2024 = new(24, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), -1);
+
+    /// <summary>A VAT control as the VAT server answers it: one sales section, two quarters, two currencies.</summary>
+    private const string VatControlJson = """
+        {"salesTaxSection":{"name":"Sales","totalCaption":"Total sales","totalAmounts":{"netAmount":1000,"vatAmount":81,"calculatedVatAmount":81,"vatAmountDifference":0},
+          "vatAmounts":[],"hasHighlightedErrors":true,"hasHighlightedWarnings":false},
+         "totals":[],"selectedCurrency":"CHF","availableCurrencies":["CHF","EUR"],
+         "allDateRanges":[{"number":1,"year":2024,"periodType":0,"shortName":"Q1","name":"1st quarter","dateFrom":"2024-01-01","dateUntil":"2024-03-31"},
+                          {"number":2,"year":2024,"periodType":0,"shortName":"Q2","name":"2nd quarter","dateFrom":"2024-04-01","dateUntil":"2024-06-30"}],
+         "selectedPeriod":{"number":2,"year":2024,"periodType":0,"shortName":"Q2","name":"2nd quarter","dateFrom":"2024-04-01","dateUntil":"2024-06-30"},
+         "previousPeriodsRange":{"dateFrom":"2023-01-01","dateUntil":"2023-12-31"},"availableMessages":[]}
+        """;
+
+    /// <summary>The desktop host's document navigation (045), here only recording what it is given.</summary>
+    private sealed class RecordingNavigation : INavigationService
+    {
+        public List<NavigatableViewModel> Navigated { get; } = new();
+        public IObservable<bool> CanNavigateBack => Observable.Return(false);
+        public void NavigateTo(NavigatableViewModel vm) => Navigated.Add(vm);
+        public void ResetHistory() { }
+        public void Back() { }
+        public void Dispose() { }
     }
 
     /// <summary>The legacy server's tenant list (027 answers it in the program), here two tenants.</summary>

@@ -37,6 +37,44 @@ public class AccountSelectionViewModel : ItemsSelectionBaseViewModel<AccountTree
 
     public ReactiveCommand<string, Unit> SearchCommand { get; }
 
+    /// <summary>
+    /// Account tree picker of a report's options; the picked codes go to the options on OK.
+    /// </summary>
+    public AccountSelectionViewModel(BaseReportOptionsViewModel parentModel, AccountSelectionType selectionType)
+        : base(parentModel, cancellationToken => GetTreeItems(selectionType, parentModel, cancellationToken))
+    {
+        FilterCategoryViewModel = CreateViewModel(() => new FilterCategoryViewModel());
+        FilterCategoryViewModel.Title = CommonLocalization.AccountFilter_Category;
+        FilterCategoryViewModel.Data = GetFilterCategoryOptions();
+        FilterCategoryViewModel.FilterType = typeof(AccountCategoryFilterType);
+
+        FilterTypeViewModel = CreateViewModel(() => new FilterTypeViewModel());
+        FilterTypeViewModel.Data = GetFilterTypeOptions(selectionType);
+        FilterTypeViewModel.FilterType = typeof(AccountTypeFilterType);
+
+        // Search runs over the filtered accounts and matches code or name.
+        SearchCommand = ReactiveCommand.Create<string>(text =>
+        {
+            var filtered = FilterAccounts(SelectedCategoryFilter, SelectedTypeFilter);
+            FilteredItems = string.IsNullOrEmpty(text)
+                ? filtered
+                : filtered.Where(x => x.Label.IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0).ToList();
+        });
+
+        this.WhenAnyValue(x => x.Items)
+            .Subscribe(_ => FilteredItems = FilterAccounts(SelectedCategoryFilter, SelectedTypeFilter))
+            .DisposeWith(Disposables);
+
+        // Each selection change runs through the tree, so groups follow their children and the other way round.
+        this.WhenAnyValue(x => x.SelectedItems)
+            .Subscribe(_ => SyncSelection())
+            .DisposeWith(Disposables);
+
+        _selectedChanged
+            .Subscribe(_ => SetSelectedAccounts())
+            .DisposeWith(Disposables);
+    }
+
     protected override void OnWhenActivated(CompositeDisposable disposables)
     {
         var filterCategoryMessages = MessageBus.Current.Listen<FilterCategoryViewModel.CostCentersFilterChangedMessage>(MessageContract)

@@ -370,7 +370,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
             if (_cockpitSettingsVm != null)
                 return;
 
-            _cockpitSettingsVm = new CockpitSettingsViewModel(CockpitId, false, true).SetParent(this);
+            _cockpitSettingsVm = (CockpitSettingsViewModel)new CockpitSettingsViewModel(CockpitId, false, true).SetParent(this);
             this.SendMessage(new SideSettingsMessage(_cockpitSettingsVm, SettingsPresentationMode.Flyout));
         }
 

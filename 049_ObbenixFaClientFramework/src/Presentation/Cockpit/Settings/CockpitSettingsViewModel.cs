@@ -4,6 +4,7 @@ using Obbenix.Fa.Client.Framework.Common.Accounts;
 using Obbenix.Fa.Client.Framework.Common.Model;
 using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework;
+using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.Coas;
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
@@ -219,6 +220,103 @@ public class CockpitSettingsViewModel : ViewModel
   private ICoaTreeService coaTreeService => this.GetRequiredService<ICoaTreeService>();
 
   private ICockpitCategoriesService _cockpitCategoryService => this.GetRequiredService<ICockpitCategoriesService>();
+
+  /// <summary>
+  /// Settings of a balance cockpit: a new one (<paramref name="isEdit"/> false), an existing one, or a clone.
+  /// </summary>
+  public CockpitSettingsViewModel(Guid cockpitId, bool isCloned, bool isEdit)
+  {
+    this._isCloned = isCloned;
+    this.Id = cockpitId;
+    this.SelectedCockpitId = cockpitId;
+    this.IsEdit = isEdit;
+    this.IsCreate = !isEdit;
+    this.SelectedAccountsTextTemplate = "Accounts ({0} selected)";
+    this.Title = this.SubTitle = this.Description = string.Empty;
+    this.AccountsIds = this.SelectedAccountsIds = this.StoredAccountsIds = new List<int>();
+    this.CustomColumns = new List<CustomColumn>();
+    this.Categories = [];
+    this.Coas = [];
+    this.AccountAreas = [];
+
+    this.CreateDefaultColumnsCommand = ReactiveCommand.CreateFromTask(async () =>
+    {
+      var defaults = await this._customColumnService.GetDefaultCustomColumn(this.CancellationToken);
+      this.CustomColumns = defaults.Select(x => CustomColumn.FromDto(x, this.Context.CurrentFiscalYear.DateFrom.Year)).ToList();
+    }).HandleExceptions(this, true, true);
+
+    this.LoadCommand = ReactiveCommand.CreateFromTask(async () =>
+    {
+      this.Categories = (await this._cockpitCategoryService.GetCockpitCategories(this.CancellationToken)).OrderBy(x => x.Name).ToArray();
+      var coas = await this._coaService.GetAll(this.CancellationToken);
+      this.Coas = coas.Coas.OrderBy(x => x.Name).ToArray();
+
+      if (!isEdit)
+      {
+        this.Title = await this.GenerateCockpitName();
+        this.SubTitle = this.CreateDefaultSubTitle();
+        this.SelectedCategory = this.Categories.FirstOrDefault(x => x.IsDefault);
+        this.SelectedCoa = this.Coas.FirstOrDefault(x => x.IsMaster);
+        this.AccountAreas = coas.AccountAreas.Select(x => new CockpitAccountArea(x.Id, x.Name, true, x.Type)).ToArray();
+        await this.CreateDefaultColumnsCommand.Execute();
+        return;
+      }
+
+      var cockpit = await this._cockpitService.GetBalanceCockpit(cockpitId, this.CancellationToken);
+      // A clone gets a new unique default title, so it does not clash with its source.
+      this.Title = isCloned ? await this.GenerateCockpitName() : LocalizedString.CreateFrom(cockpit.Title);
+      this.SubTitle = LocalizedString.CreateFrom(cockpit.SubTitle);
+      this.Description = LocalizedString.CreateFrom(cockpit.Description);
+      this.IsDefault = cockpit.IsDefault;
+      this.IsAutoSaveEnabled = cockpit.IsAutoSaveEnabled;
+      this.ShowZeroBalanceAccounts = cockpit.ShowZeroBalanceAccounts;
+      this.SelectedCategory = this.Categories.FirstOrDefault(x => x.Id == cockpit.CategoryId);
+      this.SelectedCoa = this.Coas.FirstOrDefault(x => x.Id == cockpit.ChartOfAccountId);
+      this.AccountAreas = coas.AccountAreas.Select(x => new CockpitAccountArea(x.Id, x.Name, cockpit.AccountAreasIds.Contains(x.Id), x.Type)).ToArray();
+      this.StoredAccountsIds = cockpit.AccountsIds;
+      this.SelectedAccountsIds = cockpit.AccountsIds;
+      this.AccountsIds = cockpit.ChartOfAccountId.HasValue ? await this.GetSelectedAcountsIds(cockpit) : cockpit.AccountsIds;
+      this.CustomColumns = cockpit.CustomColumns.Select(x => CustomColumn.FromDto(x, this.Context.CurrentFiscalYear.DateFrom.Year)).ToList();
+    }).HandleExceptions(this, true, true);
+
+    this.OkCommand = ReactiveCommand.CreateFromTask(async () =>
+    {
+      // With an empty title nothing is saved and the settings stay open.
+      if (string.IsNullOrEmpty(this.Title))
+        return;
+
+      await this.SaveCockpit();
+      this.SendMessage(new CockpitsUpdateAfterOk(this.ViewModelId));
+      this.Close();
+    }).HandleExceptions(this, true, true);
+
+    this.ValidateAndAddColumnIdCommand = ReactiveCommand.CreateFromTask(async () =>
+    {
+      if (await this.ExistColumnName(this.Title))
+        return false;
+
+      await this.OkCommand.Execute();
+      return true;
+    });
+
+    this.SelectAccountsCommand = ReactiveCommand.Create(() =>
+    {
+      // The account picker needs a chart of accounts. Without one the command does nothing.
+      if (this.SelectedCoa is null)
+        return;
+
+      var picker = new SelectAccountsViewModel(this.StoredAccountsIds.ToArray(), this.SelectedCoa.Id, CockpitTypes.Balance).SetParent(this);
+      this.SendMessage(new SideSettingsMessage(picker, SettingsPresentationMode.Flyout));
+    }).HandleExceptions(this, true, true);
+
+    this.EditCustomColumn = ReactiveCommand.Create<CustomColumn>(column =>
+    {
+      var columnSettings = new CockpitColumnSettingsViewModel(column, true, this.CustomColumns).SetParent(this);
+      this.SendMessage(new SideSettingsMessage(columnSettings, SettingsPresentationMode.Flyout));
+    }).HandleExceptions(this, true, true);
+
+    this.CloseCommand = ReactiveCommand.Create(this.Close);
+  }
 
   private async Task<bool> ExistColumnName(string name)
   {

@@ -199,6 +199,92 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.Report
         public ReactiveCommand<Guid, Unit> ResetSettingsFromCommand { get; }
 
         /// <summary>
+        /// Screen of one report: its options, presets and preview. A missing report is never loaded.
+        /// </summary>
+        public ReportConfigurePreviewViewModel(ReportItemViewModel report, bool isMissing = false)
+        {
+            _report = report;
+            _isMissing = isMissing;
+            ApplyOptionsMessageContract = Guid.NewGuid().ToString();
+
+            Id = report.Id.ToString("N");
+            Title = report.Title;
+            Subtitle = report.SubTitle;
+            Description = report.Description;
+            AutoRefresh = report.AutoRefresh;
+            Presets = [];
+
+            // Owned by this screen, and its apply requests come back under this screen's contract.
+            OptionsViewModel = this.CreateViewModel(() => BaseReportOptionsViewModel.CreateFrom(report, report.ReportOptionsId, false, ApplyOptionsMessageContract));
+            OptionsViewModel.IsMissing = isMissing;
+            HasOptions = OptionsViewModel.HasOptions;
+
+            var initialized = this.WhenAnyValue(x => x.Initialized);
+
+            GetReportCommand = ReactiveCommand.CreateFromTask(async () =>
+            {
+                var dto = await this.GetRequiredService<IReportService>().GetReport(_report.Id, CancellationToken);
+                Title = dto.Title;
+                Subtitle = dto.SubTitle;
+                Description = dto.Description;
+                Presets = dto.Presets.Select(x => new ReportPresetModel(x.PresetId, LocalizedString.CreateFrom(x.LocalizedPresetName), false)).ToArray();
+                ReportInitialized = true;
+            }).HandleExceptions(this);
+
+            SettingsCommand = ReactiveCommand.CreateFromTask(async () =>
+            {
+                using var vm = this.CreateViewModel(() => new ReportOptionsViewModel(_report, OptionsViewModel), false);
+                SideOptionsViewModel = vm;
+                try
+                {
+                    if (ShowSettingsHandler is not null)
+                    {
+                        await ShowSettingsHandler(vm);
+                    }
+                    else
+                    {
+                        await ReportOptionsNavigator!.NavigateToOption(this, vm, _report);
+                    }
+                }
+                finally
+                {
+                    SideOptionsViewModel = null;
+                }
+            }, initialized).HandleExceptions(this);
+
+            PresetAdministrationCommand = ReactiveCommand.CreateFromTask(PresetAdministration, initialized).HandleExceptions(this);
+            GeneratePreviewCommand = ReactiveCommand.Create(PreviewReport, initialized).HandleExceptions(this);
+            RefreshCommand = ReactiveCommand.Create(PreviewReport, initialized).HandleExceptions(this);
+
+            AutoRefreshCommand = ReactiveCommand.CreateFromTask<bool>(async autoRefresh =>
+            {
+                // The choice is persisted first, so a failing save leaves the report and this screen unchanged.
+                await PersistAutoRefresh(autoRefresh);
+                _report.AutoRefresh = autoRefresh;
+                AutoRefresh = autoRefresh;
+                this.SendMessage(new ReportSettingsChangedMessage(ViewModelId, _report.Id));
+
+                if (ReportPreviewGate.ShouldAutoPreview(_isMissing, autoRefresh))
+                {
+                    PreviewReport();
+                }
+            }).HandleExceptions(this);
+
+            SaveNewPresetCommand = ReactiveCommand.CreateFromTask(async () =>
+            {
+                var name = await this.GetRequiredService<IReportPresetService>().GetNextPresetName(_report.Id, CancellationToken);
+                using var vm = this.CreateViewModel(() => new SavePresetViewModel(Guid.Empty, LocalizedString.CreateFrom(name), _report.Id, Presets ?? [], OptionsViewModel.GetOptionValues()), false);
+                await vm.ShowDialog(false);
+            }, initialized).HandleExceptions(this);
+
+            ResetSettingsCommand = ReactiveCommand.CreateFromTask(() => OnResetSettings(_report), initialized).HandleExceptions(this);
+            ResetSettingsFromCommand = ReactiveCommand.CreateFromTask<Guid>(presetId => OnResetSettingsFromPreset(_report, presetId), initialized).HandleExceptions(this);
+
+            OkCommand = ReactiveCommand.Create(() => true);
+            CancelCommand = ReactiveCommand.Create(() => false);
+        }
+
+        /// <summary>
         /// PersistAutoRefresh
         /// </summary>
         /// <param name="autoRefresh">autoRefresh</param>

@@ -1,8 +1,12 @@
 using System.Reactive;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using DynamicData;
 using ReactiveUI;
 using Obbenix.Fa.Shared.Dto;
+using Obbenix.Fa.Client.Framework.DI;
+using Obbenix.Fa.Client.Framework.Framework.Helpers;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Navigation;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses.TileControl;
@@ -34,6 +38,54 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportJob
         /// Initialization is not started automatically and must be triggered explicitly.
         /// </summary>
         protected override bool AutoInitialize => false;
+
+        private readonly ReactiveCommand<Unit, Unit> _loadCommand;
+
+        /// <summary>
+        /// Gallery of reports and attachments to add to a report job; picked items go out as
+        /// <see cref="UseReportItemMessage"/> and <see cref="UseAttachmentItemMessage"/>.
+        /// </summary>
+        public ReportGalleryViewModel(bool showDescription, bool showGrouping)
+        {
+            TabViewModel = ConfigureGalleryTabs(this.CreateViewModel<NavigationTabsViewModel>());
+            CategoriesViewModel = this.CreateViewModel<NavigationCategoriesViewModel>();
+            ItemsViewModel = this.CreateViewModel(() => new ReportingItemsViewModel
+            {
+                AutoFillItems = false,
+                ShowDescription = showDescription,
+                ShowGrouping = showGrouping,
+                OnItemOpen = HandleItemOpen,
+                Adapter = this.CreateViewModel<AttachmentsAndReportsItemsAdapter>()
+            });
+            _toFillSubject = new Subject<(string tab, CategoryItem? category)>();
+
+            _loadCommand = ReactiveCommand.CreateFromTask(async () =>
+            {
+                ApplyTabAvailability(TabViewModel, await this.GetRequiredService<IAvailableItemsService>().GetAvailableItems(CancellationToken));
+                // Switching the adapter on loads its items.
+                ItemsViewModel.Adapter.IsActive = true;
+                Initialized = true;
+            }).HandleExceptions(this);
+
+            var hasItem = this.WhenAnyValue(x => x.ItemsViewModel.ActiveItem).Select(x => x is ReportingTileItemBaseViewModel);
+            AddCommand = ReactiveCommand.Create(() => HandleItemOpen((ReportingTileItemBaseViewModel)ItemsViewModel.ActiveItem!), hasItem);
+            CloseCommand = CreateCloseCommand();
+        }
+
+        protected override void OnWhenActivated(CompositeDisposable disposables)
+        {
+            base.OnWhenActivated(disposables);
+
+            // Tab, category and loaded items all refill the shown tiles, after the items view model has taken the adapter's items.
+            _toFillSubject.ObserveOn(RxApp.MainThreadScheduler)
+                .Subscribe(x => FillItems(x.tab, x.category))
+                .DisposeWith(disposables);
+            this.WhenAnyValue(x => x.TabViewModel.SelectedTab, x => x.CategoriesViewModel.SelectedCategory, x => x.ItemsViewModel.Adapter.Items, (tab, category, _) => (tab, category))
+                .Subscribe(_toFillSubject.OnNext)
+                .DisposeWith(disposables);
+
+            _loadCommand.Execute().Subscribe().DisposeWith(disposables);
+        }
 
         public static NavigationTabsViewModel ConfigureGalleryTabs(NavigationTabsViewModel tabs)
         {

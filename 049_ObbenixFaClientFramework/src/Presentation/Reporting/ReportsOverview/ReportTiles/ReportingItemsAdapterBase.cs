@@ -55,6 +55,15 @@ public abstract class ReportingItemsAdapterBase : InitializedViewModel
         // The result is an error message, or null on success or when the adapter is inactive.
         RefreshCommand = ReactiveCommand.CreateFromTask<string, string?>(id => RefreshTask(id)).HandleExceptions(this);
         ThrottleRefreshCommand = ReactiveCommand.Create<string, string>(x => x);
+        // Refresh requests arriving in a burst load the items once; switching the adapter on loads them.
+        ThrottleRefreshCommand.Throttle(TimeSpan.FromMilliseconds(100), RxApp.MainThreadScheduler)
+            .InvokeCommand(RefreshCommand)
+            .DisposeWith(Disposables);
+        this.WhenAnyValue(x => x.IsActive)
+            .Where(isActive => isActive)
+            .Select(_ => (string?)null)
+            .InvokeCommand(RefreshCommand)
+            .DisposeWith(Disposables);
         FavoritesCommand = CreateActiveItemForwardingCommand<Unit>(vm => vm.FavoritesCommand);
         // These abstract members are called from the base constructor, so overrides run before any
         // derived constructor body and must not depend on derived fields.

@@ -225,6 +225,7 @@ public abstract class BaseMultiAmountViewModel : CoaReportOptionsViewModel
                 .First();
 
             var vm = CreateAmountByType(columnType, i);
+            vm.AssignOptions();
             // The list owns these view models; they are disposed with this view model or by
             // Delete/RemoveAll, not by the dialog.
             vm.AutoDisposed = false;

@@ -2,6 +2,7 @@ using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Shared.Utilities.DateJokers;
+using System.Reactive.Disposables;
 
 namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;
 
@@ -15,6 +16,70 @@ public abstract partial class BaseAmountViewModel : InitializedViewModel, IDialo
     public string Description { get; protected set; }
     public PeriodDynamicViewModel Period { get; }
     public string? DatesDescription { get; private set; }
+
+    private readonly DynamicOptionsViewModel _options;
+    private readonly int _amountNumber;
+
+    /// <summary>
+    /// Column <paramref name="amountNumber"/> (1-based) of a dynamic report; its settings live in
+    /// <paramref name="options"/> under each option name prefix followed by that number.
+    /// </summary>
+    protected BaseAmountViewModel(DynamicOptionsViewModel options, int amountNumber)
+    {
+        _options = options;
+        _amountNumber = amountNumber;
+        BalanceTitle = string.Empty;
+        PLTitle = string.Empty;
+        Description = string.Empty;
+        Period = new PeriodDynamicViewModel(Context.CurrentTenant.FiscalYears, Context.CurrentFiscalYear).DisposeWith(Disposables);
+        InitOptions();
+
+        this.WhenAnyValue(x => x.Period.DateFrom, x => x.Period.DateUntil)
+            .Subscribe(x => DatesDescription = $"{x.Item1:d} - {x.Item2:d}")
+            .DisposeWith(Disposables);
+
+        OkCommand = ReactiveCommand.Create(() =>
+        {
+            Apply();
+            return Close();
+        }, Period.Validation.WhenAnyValue(x => x.IsValid));
+        CancelCommand = ReactiveCommand.Create(Close);
+    }
+
+    /// <summary>
+    /// Takes the stored settings of this column, once the column's constructors have set their defaults.
+    /// </summary>
+    public void AssignOptions()
+    {
+        if (!_options.ContainsOption($"columnType{_amountNumber}"))
+        {
+            return;
+        }
+
+        var jokerFrom = _options.GetSafeOption<string>($"dateFromJoker{_amountNumber}");
+        var jokerUntil = _options.GetSafeOption<string>($"dateUntilJoker{_amountNumber}");
+        SetYear(jokerFrom, jokerUntil);
+        Period.JockerFrom = jokerFrom;
+        Period.JockerUntil = jokerUntil;
+        BalanceTitle = LocalizedString.CreateFrom(_options.GetSafeOption<string>($"columnBalanceTitle{_amountNumber}"));
+        PLTitle = LocalizedString.CreateFrom(_options.GetSafeOption<string>($"columnPLTitle{_amountNumber}"));
+        InclCompare = _options.GetSafeOption<bool>($"columnInclCompare{_amountNumber}");
+        OnAssignOptions(_options, _amountNumber);
+        RefreshDescription();
+    }
+
+    private void Apply()
+    {
+        _options[$"columnType{_amountNumber}"] = Type.Id;
+        _options[$"fiscalYearFID{_amountNumber}"] = Period.CurrentYear.Id;
+        _options[$"dateFromJoker{_amountNumber}"] = Period.JockerFrom;
+        _options[$"dateUntilJoker{_amountNumber}"] = Period.JockerUntil;
+        _options[$"columnBalanceTitle{_amountNumber}"] = BalanceTitle.Text;
+        _options[$"columnPLTitle{_amountNumber}"] = PLTitle.Text;
+        _options[$"columnInclCompare{_amountNumber}"] = InclCompare;
+        OnApply(_options, _amountNumber);
+        RefreshDescription();
+    }
 
     protected abstract void OnAddOptionNamePrefixes(List<string> namePrefixes);
     public abstract ColumnType Type { get; }

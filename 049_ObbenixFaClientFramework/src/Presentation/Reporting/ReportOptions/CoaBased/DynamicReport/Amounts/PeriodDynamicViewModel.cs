@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
+using ReactiveUI;
+using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Framework.Context;
 using Obbenix.Fa.Client.Framework.Presentation.Common;
 using Obbenix.Fa.Client.Framework.Presentation.Common.Validations;
@@ -49,6 +53,31 @@ public class PeriodDynamicViewModel : ValidationViewModel
     public bool StaticYear { get; set; }
 
     public ValidationViewModel Validation { get; }
+
+    /// <summary>
+    /// Starts on the whole tenant fiscal year; every later change goes through the handlers below.
+    /// </summary>
+    public PeriodDynamicViewModel(IReadOnlyList<FiscalYear> years, FiscalYear currentTenantFiscalYear)
+    {
+        Years = years;
+        CurrentTenantFiscalYear = currentTenantFiscalYear;
+        CurrentYear = currentTenantFiscalYear;
+        MinDate = currentTenantFiscalYear.DateFrom;
+        MaxDate = currentTenantFiscalYear.DateUntil;
+        Ranges = GetJockerQuarter();
+        OnSelectRangeMask(Ranges[0]);
+
+        SelectDataRange = ReactiveUI.ReactiveCommand.Create<RangeMask>(OnSelectRangeMask);
+        Validation = new DateRangeValidationViewModel<PeriodDynamicViewModel>(this, x => x.DateFrom, x => x.DateUntil);
+
+        this.WhenAnyValue(x => x.JockerFrom).Subscribe(OnJockerFromChanged).DisposeWith(Disposables);
+        this.WhenAnyValue(x => x.JockerUntil).Subscribe(OnJockerUntilChanged).DisposeWith(Disposables);
+        this.WhenAnyValue(x => x.DateFrom).Subscribe(OnDateFromChanged).DisposeWith(Disposables);
+        this.WhenAnyValue(x => x.DateUntil).Subscribe(OnDateUntilChanged).DisposeWith(Disposables);
+        this.WhenAnyValue(x => x.CurrentYear).Skip(1).WhereNotNull().Subscribe(OnCurrentYearChanged).DisposeWith(Disposables);
+        this.WhenAnyValue(x => x.StaticYear).Skip(1).Subscribe(OnStaticYearChanged).DisposeWith(Disposables);
+        MessageBus.Current.Listen<CultureChangedMessage>().Subscribe(_ => OnCurrentCultureChanged(Context.CurrentLocalization)).DisposeWith(Disposables);
+    }
 
     // Methods
     private IReadOnlyList<RangeMask> GetJockerQuarter() => new List<RangeMask>
