@@ -48,9 +48,9 @@ public static class ServerServiceLocator
 
     private static Func<IReportNotificationService> _reportNotificationServiceFactory;
 
-    public static Action _sendOutbox;
+    public static System.Action _sendOutbox;
 
-    public static Action _sendMasterOutbox;
+    public static System.Action _sendMasterOutbox;
 
     private static Func<IEventsBus> _eventsBusFactory;
 
@@ -131,12 +131,12 @@ public static class ServerServiceLocator
     }
 
 
-    public static void WithSendOutboxAction(Action sendOutbox)
+    public static void WithSendOutboxAction(System.Action sendOutbox)
     {
         _sendOutbox = sendOutbox;
     }
 
-    public static void WithSendMasterOutboxAction(Action sendMasterOutbox)
+    public static void WithSendMasterOutboxAction(System.Action sendMasterOutbox)
     {
         _sendMasterOutbox = sendMasterOutbox;
     }

@@ -13,12 +13,7 @@ using Obbenix.Fa.Legacy.Types.Shared;
 using Obbenix.Fa.Legacy.Types.Shared.Dto;
 using TelbeNix;
 using IxtaVik;
-using static ObbenixLIB.TzLIBSnippets;
-using ObbenixDate = IxtaVik.TzDate;
 
-using ObbenixQM = ObbenixLIB.TzQueryManagerWrapper;
-using static JalraRex.Utils.Helpers.FormManagerHelper;
-using static JalraRex.Utils.Helpers.DMSHelper;
 using static JalraRex.Utils.Helpers.ClientHelper;
 using JalraRex.MasterDB;
 using Obbenix.Core.Constants;

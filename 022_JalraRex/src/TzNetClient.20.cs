@@ -27,8 +27,6 @@ using IxtaVik;
 using Obbenix.Shared.Scan;
 using Obbenix.Core.CloudStorage;
 using static System.Net.Mime.MediaTypeNames;
-using static JalraRex.MasterDB.StoredProceduresDefinition;
-using CollectionExtensions = System.Collections.Generic.CollectionExtensions;
 using Path = System.IO.Path;
 
 namespace JalraRex

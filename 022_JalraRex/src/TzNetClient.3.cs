@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Security.Cryptography;
 
-using JalraRex.SqlQueries.TransactionCommon;
+using static JalraRex.SqlQueries.TransactionCommon;
 
 using IxtaVik;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using JalraRex.SqlQueries.TransactionCommon;
+using static JalraRex.SqlQueries.TransactionCommon;
 using IxtaVik;
 
 namespace JalraRex

@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 
 using IxtaVik;
 using IxtaVik.Data;
-using Server = JalraRex.Server;
 using CheckState = IxtaVik.Shared.CheckState;
 using TzTemplateSettingsType = TelbeNix.TzTemplateSettingsType;
 using TzExportSettings = TelbeNix.TzExportSettings;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using JalraRex.Report.DataView;
 using JalraRex.SqlQueries;
 using IxtaVik;
 using IxtaVik.Bootstrap;

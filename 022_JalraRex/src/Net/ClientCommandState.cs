@@ -14,7 +14,7 @@ namespace JalraRex.Net
     {
         private TaskCompletionSource<bool> _tcs;
         private DataTable _resultTable;
-        private Action _handler;
+        private System.Action _handler;
         private System.Collections.Generic.IDictionary<Guid, ClientCommandState> _clientCommmands;
         private readonly object _lock = new object();
 

@@ -10,6 +10,11 @@ namespace IxtaVik
         LINEITEMALLOWANCEANDCHARGE = 2,
         GLOBALALLOWANCEANDCHARGE = 3,
         SHIPPINGANDHANDLING = 4,
-        ROUNDING = 5
+        ROUNDING = 5,
+        Fee = 6,
+        Freight = 7,
+        Rounding = ROUNDING,
+        Service = 8,
+        Unknown = 9,
     }
 }

@@ -70,7 +70,7 @@ namespace IxtaVik
     /// <summary>
     /// Builds a text from a pattern: {0}, {1}, ... take the values, {x} is a line break.
     /// </summary>
-    public static class TzFormat
+    public static partial class TzFormat
     {
         public static string CreateText(string text, params object[] values)
         {

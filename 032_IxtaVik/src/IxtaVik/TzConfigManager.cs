@@ -18,7 +18,7 @@ namespace IxtaVik
     /// that the item's TzConfigClass attribute names (else by its type); on reading, each element
     /// loads into the item of the list that has its name.
     /// </summary>
-    public class TzConfigManager
+    public partial class TzConfigManager
     {
         /// <summary>The XML of the last saved item, or the XML to load from.</summary>
         public string XmlString { get; set; }

@@ -1132,6 +1132,10 @@ namespace IxtaVik
         [TzSQLQuery(@"CONVERT(decimal(15,4), 0)")]
         recurrent_accrualAmount,
         [TzSQLQuery(@"CONVERT(decimal(15,4), 0)")]
-        recurrent_accrualFCAmount
+        recurrent_accrualFCAmount,
+        AccountAreaAccounts = 545,
+        AccountAreaCounterAccounts = 546,
+        TrnStatusStart = 547,
+        UserGroupUsers = 548,
     }
 }

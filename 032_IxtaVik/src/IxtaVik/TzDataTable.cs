@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Text;
 
 namespace IxtaVik
 {
@@ -148,8 +150,72 @@ namespace IxtaVik
                 ImportRow(row);
         }
 
+        /// <summary>The table's rows taken from dt, in the columns of its fields; values of columns that are no field of it are dropped.</summary>
+        public TzDataTable(Enum table, DataTable dt) : this(table)
+        {
+            foreach (DataRow source in dt.Rows)
+            {
+                DataRow row = base.NewRow();
+                foreach (DataColumn column in dt.Columns)
+                    if (Columns.Contains(column.ColumnName))
+                        row[column.ColumnName] = source[column];
+                base.Rows.Add(row);
+            }
+        }
+
+        /// <summary>The table's rows taken from the data set's table of its stored name (none when the set has no such table).</summary>
+        public TzDataTable(Enum table, DataSet ds) : this(table, ds.Tables[TzTableProvider.Instance.GetTableName(table)] ?? new DataTable()) { }
+
         /// <summary>The TzTable member of the table, or null when none is known.</summary>
         public Enum Table { get; set; }
+
+        /// <summary>The catalogue entry of the table.</summary>
+        public TzTableInfo TableInfo => TzTableProvider.Instance[Table];
+
+        /// <summary>
+        /// Appends INSERT statements for the rows to the script: the stored fields that the table has
+        /// as columns, at most bulkInsertLimit rows per statement; useIdentity wraps them in
+        /// SET IDENTITY_INSERT so that the key values are kept.
+        /// </summary>
+        public void GenerateDataScripts(StringBuilder sql, bool useIdentity, int bulkInsertLimit)
+        {
+            if (base.Rows.Count == 0)
+                return;
+            var columns = TableInfo.FilterPrimary.Select(f => new TzFieldInfo(f).Name).Where(Columns.Contains).ToList();
+            string insert = "INSERT [dbo].[" + TableName + "] (" + string.Join(", ", columns.Select(c => "[" + c + "]")) + ") VALUES";
+            if (useIdentity)
+                sql.AppendLine("SET IDENTITY_INSERT [dbo].[" + TableName + "] ON");
+            int inStatement = 0;
+            foreach (DataRow row in base.Rows)
+            {
+                sql.AppendLine(inStatement == 0 ? insert : ",");
+                sql.Append('(').Append(string.Join(", ", columns.Select(c => SqlLiteral(row[c])))).Append(')');
+                if (++inStatement >= Math.Max(bulkInsertLimit, 1))
+                {
+                    sql.AppendLine();
+                    inStatement = 0;
+                }
+            }
+            if (inStatement > 0)
+                sql.AppendLine();
+            if (useIdentity)
+                sql.AppendLine("SET IDENTITY_INSERT [dbo].[" + TableName + "] OFF");
+        }
+
+        private static string SqlLiteral(object value)
+        {
+            switch (value)
+            {
+                case null:
+                case DBNull _: return "NULL";
+                case string s: return "N'" + TzIxtaVikHelper.SQLString(s) + "'";
+                case DateTime d: return "CAST(N'" + d.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AS DateTime)";
+                case bool b: return b ? "1" : "0";
+                case Guid g: return "'" + g + "'";
+                case byte[] bytes: return "0x" + BitConverter.ToString(bytes).Replace("-", "");
+                default: return Convert.ToString(value, CultureInfo.InvariantCulture);
+            }
+        }
 
         public new DataRowList<TzDataRow> Rows => new DataRowList<TzDataRow>(this);
 
@@ -246,6 +312,9 @@ namespace IxtaVik
         /// <summary>The key value of the row as an int.</summary>
         public int ID => this[PKey.Name].IntValue;
 
+        /// <summary>Whether the table's key is an int (an identity), not a Guid.</summary>
+        public bool IsInt => PKey.Type == typeof(int);
+
         public TzDataCell this[Enum field] => new TzDataCell(this, new TzFieldInfo(field).Name);
 
         public new TzDataCell this[string name] => new TzDataCell(this, name);
@@ -288,6 +357,21 @@ namespace IxtaVik
             return table;
         }
 
+        /// <summary>A table with the row's table name and only the fields of the filter, holding the row's values of them.</summary>
+        public DataTable ExportToDataTable(TzFilter filter)
+        {
+            var table = new DataTable(base.Table.TableName);
+            var values = new List<object>();
+            foreach (Enum field in filter)
+            {
+                TzDataCell cell = this[field];
+                table.Columns.Add(cell.Name, cell.IsNull ? typeof(object) : cell.Value.GetType());
+                values.Add(cell.Value);
+            }
+            table.Rows.Add(values.ToArray());
+            return table;
+        }
+
         /// <summary>Sets a column, adding it to the table when it has none of that name.</summary>
         public void SetValue(string name, object value)
         {
@@ -310,6 +394,11 @@ namespace IxtaVik
 
         public string Name { get; }
 
+        /// <summary>The type of the cell's field, found by its stored name among the fields of the row's table; null for a column that is no field.</summary>
+        public TzFieldType? FieldType => TzAttributProvider.GetTableSettingsAttribute(row.TableEnum)?.Type is Type type
+            ? TzAttributProvider.GetEnums(type).Select(f => new TzFieldInfo(f)).FirstOrDefault(f => f.Name == Name)?.FieldType
+            : null;
+
         public bool IsNull => !row.Table.Columns.Contains(Name) || row.GetValue(Name) is DBNull;
 
         public object Value
@@ -327,6 +416,7 @@ namespace IxtaVik
         public Guid GuidValue => IsNull ? Guid.Empty : Value is Guid g ? g : new Guid(Value.ToString());
         public string StringValue => IsNull ? string.Empty : Convert.ToString(Value);
         public string StringTrimValue => StringValue.Trim();
+        public byte[] BytesValue => IsNull ? null : (byte[])Value;
 
         public override string ToString() => StringValue;
     }

@@ -9,6 +9,13 @@ namespace IxtaVik
         NotConfirmedOpen = 1,
         ConfirmedOpen = 2,
         WholeClient = 3,
-        CustomOpen = 4
+        CustomOpen = 4,
+        BalanceOpen = 5,
+        Custom = 6,
+        Open = 7,
+        TIS_ALL = 8,
+        TIS_HALFOPEN = 9,
+        TIS_UNPAID = 10,
+        TIS_UNPOSTED = 11,
     }
 }

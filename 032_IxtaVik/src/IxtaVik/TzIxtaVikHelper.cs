@@ -42,6 +42,9 @@ namespace IxtaVik
 
         public static bool IsEmpty(this string value) => string.IsNullOrEmpty(value);
 
+        /// <summary>The text for a quoted SQL string literal: each quote doubled.</summary>
+        public static string SQLString(string value) => (value ?? string.Empty).Replace("'", "''");
+
         /// <summary>The value of the column as an int; DBNull or a missing column give 0.</summary>
         public static int IntValue(DataRow row, string column)
         {

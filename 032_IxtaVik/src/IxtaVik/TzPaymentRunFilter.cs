@@ -49,6 +49,31 @@ namespace IxtaVik
         /// </summary>
         [TzDescription(@"Date Payment Run was sent on", TzRequieredState.requiered), TzField("sentDate", TzFieldType.Date)]
         sentDate = 7,
+        ATFID = 8,
+        CURRENCY_FID = 9,
+        DATECOMPLETED = 10,
+        defaultBankAccountFID = 11,
+        flt_All = 12,
+        flt_PaymentOrderDetailFID = 13,
+        ID = 14,
+        ISBATCH = 15,
+        isBOS = 16,
+        isCAS = 17,
+        IsFileCreated = 18,
+        ISINSTALLMENT = 19,
+        IsPrinted = isPrinted,
+        IsSent = isSent,
+        PaymentID = 20,
+        PaymentRunID = paymentRunID,
+        paymentrunTransactionID = 21,
+        PublishPaymentsToNextSoft = 22,
+        SentDate = sentDate,
+        TransactionFID = 23,
+        transactionFID = TransactionFID,
+        transactionGUID = 24,
+        TransactionID = 25,
+        tzTransactionFID = TransactionFID,
+        ValueDate = valueDate,
     };
 
     /// <summary>
@@ -131,5 +156,17 @@ namespace IxtaVik
         rate = 21,
         [TzField("invoiceCurrencyFID", TzFieldType.Integer1m, false)]
         invoiceCurrencyFID = 22,
+        AddressID = 23,
+        All = 24,
+        ClientFID = clientFID,
+        DocDate = docDate,
+        FiscalyearID = 25,
+        frn_All = 26,
+        IsDeleted = isDeleted,
+        ISFORVERIFY = 27,
+        paymentrunFrnClientRef = 28,
+        paymentrunFrnIsPRO = 29,
+        pmrt_fy_number = 30,
+        Processed = 31,
     };
 }

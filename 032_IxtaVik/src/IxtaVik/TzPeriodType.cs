@@ -4,6 +4,8 @@ namespace IxtaVik {
 	/// </summary>
 	public enum TzPeriodType {
 		Days	= 0,
-		Monthes	= 1
+		Monthes	= 1,
+	    DailyRatio = 2,
+	    DailyRatioContinuous = 3,
 	}
 }

@@ -1254,6 +1254,11 @@ namespace IxtaVik
       catch (Exception e)
       {
         this.exception = e;
+        // A failing socket or stream is told apart, so that the reader can check the network.
+        if (e is System.Net.Sockets.SocketException || e.InnerException is System.Net.Sockets.SocketException)
+          state = TzQueryStateEnum.SocketError;
+        else if (e is IOException || e is ObjectDisposedException)
+          state = TzQueryStateEnum.IOError;
         TzQuery.LogMessage(0, "TzQuery.Read", "Exception: " + e.Message);
         TzQuery.LogException(0, "TzQuery.Read", e);
         if (exceptionHandler != null && exceptionHandler.OnException(this, e))

@@ -40,7 +40,16 @@ namespace IxtaVik
         /// <summary>
         /// Unknown protocol version
         /// </summary>
-        WRONG_VERSION
+        WRONG_VERSION,
+        /// <summary>
+        /// Reading failed on the socket or the stream.
+        /// </summary>
+        SocketError,
+        IOError,
+        // The names the client manager reads the other states by.
+        Closed = NODATA,
+        Timeout = TIMEOUT,
+        Aborted = BREAK
     }
     /// <summary>
     /// Represents the type of a dataview query.
@@ -62,6 +71,21 @@ namespace IxtaVik
         /// <summary>
         /// A data query, as the client-side handlers name it.
         /// </summary>
-        Read = Data
+        Read = Data,
+        _Request = 3,
+        ClientQuery = 4,
+        Command = 5,
+        Execute = 6,
+        Info = 7,
+        Normal = 8,
+        Notify = 9,
+        qtUpdateDB = 10,
+        Request = _Request,
+        REQUEST = _Request,
+        Response = 11,
+        Standard = 12,
+        Tunnel = 13,
+        tzqtSilent = 14,
+        UPDATE = 15,
     }
 }

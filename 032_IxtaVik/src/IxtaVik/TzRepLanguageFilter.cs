@@ -45,5 +45,23 @@ namespace IxtaVik
       /// </summary>
       [TzField("version", TzFieldType.Version, 1, 128)]
       version,
+       Active = 6,
+       All = 7,
+       Code = code,
+       Def = 8,
+       DefCult = 9,
+       Description = 10,
+       ID = 11,
+       id = ID,
+       LFormat = 12,
+       lName = 13,
+       Name = name,
+       rep_code = 14,
+       rep_langname = 15,
+       rep_name = 16,
+       RepLanguageID = repLanguageID,
+       ReportTreeConfig = reportTreeConfig,
+       Value = 17,
+       Version = version,
    }
 }

@@ -39,6 +39,17 @@ namespace IxtaVik
       /// Collection description
       /// </summary>
       [TzField("description", TzFieldType.String, 0, 256)]
-      description
+      description,
+       ClientID = 5,
+       CollectionID = 6,
+       Empty = 7,
+       FileName = 8,
+       ID = 9,
+       Name = name,
+       RepLanguageID = 10,
+       REPORT_COLLECTION_ID = reportCollectionID,
+       ReportCollectionID = reportCollectionID,
+       rpcl_caption = 11,
+       rpcl_id = 12,
    }
 }

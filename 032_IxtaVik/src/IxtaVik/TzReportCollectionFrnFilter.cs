@@ -10,6 +10,8 @@ namespace IxtaVik
       /// ClientGUID
       /// </summary>
       [TzReference("clientGUID", TzReportCollectionFilter.clientFID, TzClientFilter.GUID)]
-      clientGUID
+      clientGUID,
+       ClientId = 1,
+       Empty = 2,
    }
 }

@@ -45,6 +45,16 @@ namespace IxtaVik
       /// Unbounded string with no length limits, unlike the other string fields in this table.
       /// </summary>
       [TzField("filePath", TzFieldType.String)]
-      filePath
+      filePath,
+       Empty = 6,
+       LinkToKey = 7,
+       OrderPos = 8,
+       Parameter = 9,
+       ReportCollectionFID = reportCollectionFID,
+       ReportCollectionId = 10,
+       ReportFID = reportFID,
+       ReportFilterId = 11,
+       ReportPrinterLocation = 12,
+       ReportsType = 13,
    }
 }

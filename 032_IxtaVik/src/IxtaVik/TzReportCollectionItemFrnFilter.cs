@@ -81,6 +81,16 @@ namespace IxtaVik
       /// IsShowProperties from report filter table
       /// </summary>
       [TzReference("reportFilterIsShowProperties", TzReportCollectionItemFilter.reportFilterFID, TzReportFilterFilter.isShowProperties)]
-      reportFilterIsShowProperties
+      reportFilterIsShowProperties,
+       ClientID = 13,
+       ClientId = ClientID,
+       FiscalYearFID = fiscalYearFID,
+       LinkToKeyClientID = 14,
+       LinkToKeyFiscalYearID = 15,
+       RepLanguageFID = 16,
+       ReportDescription = 17,
+       ReportName = reportName,
+       ReportRepLanguageFID = 18,
+       ReportType = reportType,
    }
 }

@@ -35,6 +35,32 @@ namespace IxtaVik
       /// </summary>
       [TzField("reportType", TzFieldType.Integer1m)]
       [TzJoin(TzReportTypeFilter.reportTypeID, TzRemoveConstraint.Ignore)]
-      reportType
+      reportType,
+       All = 4,
+       Client = 5,
+       ClientFID = clientFID,
+       ClientNo = 6,
+       Customer = 7,
+       DatabaseNo = 8,
+       Empty = 9,
+       Enabled = 10,
+       FiscalYear = 11,
+       FK_Client = 12,
+       FK_FYear = 13,
+       GUID = 14,
+       Guid = GUID,
+       ID = 15,
+       ReportFilter = 16,
+       reportFilter_0 = 17,
+       ReportGUID = 18,
+       ReportID = reportID,
+       ReportType = reportType,
+       ReportTypeNr = 19,
+       Rguid = 20,
+       rlReportTypeFID = 21,
+       Size = 22,
+       Supplier = 23,
+       Tag = 24,
+       Type = 25,
    }
 }

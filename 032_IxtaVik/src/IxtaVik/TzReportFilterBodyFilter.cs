@@ -32,6 +32,16 @@ namespace IxtaVik
       /// Report body
       /// </summary>
       [TzField("filterBody", TzFieldType.Array)]
-      filterBody
+      filterBody,
+       Empty = 4,
+       Filter = 5,
+       FilterBody = filterBody,
+       FilterValueLink = 6,
+       FiscalYearFID = fiscalYearFID,
+       ForFiscalYearFID = 7,
+       FRN_ReportLanguage = 8,
+       ReportFilterData = 9,
+       ReportFilterFID = reportFilterFID,
+       ReportId = 10,
    }
 }

@@ -46,6 +46,14 @@ namespace IxtaVik
       /// RepLanguageFID
       /// </summary>
       [TzReference("repLanguageFID", TzReportFilterBodyFilter.reportFilterFID, TzReportFilterFrnFilter.repLanguageFID)]
-      repLanguageFID
+      repLanguageFID,
+       ClientId = 7,
+       DateModif = 8,
+       Empty = 9,
+       FRN_Client = 10,
+       FRN_ReportLanguage = 11,
+       FRN_ReportType = 12,
+       ReportId = 13,
+       Timestamp = 14,
    }
 }

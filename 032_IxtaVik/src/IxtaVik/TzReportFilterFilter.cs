@@ -45,6 +45,21 @@ namespace IxtaVik
       /// IsShowProperties
       /// </summary>
       [TzField("isShowProperties", TzFieldType.False)]
-      isShowProperties
+      isShowProperties,
+       ClientFID = clientFID,
+       Empty = 6,
+       FilterName = 7,
+       FRN_Client = 8,
+       GUID = 9,
+       ID = 10,
+       IsDefault = isDefault,
+       IsLayout = 11,
+       IsPrivat = 12,
+       IsTextSelect = 13,
+       Name = name,
+       Report = 14,
+       ReportFID = reportFID,
+       ReportFilter = 15,
+       ReportFilterID = reportFilterID,
    }
 }

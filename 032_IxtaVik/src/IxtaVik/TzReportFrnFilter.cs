@@ -81,6 +81,32 @@ namespace IxtaVik
       /// no joined table; its default is false.
       /// </summary>
       [TzField("isFavorite", TzFieldType.False, false)]
-      isFavorite
+      isFavorite,
+       ClientId = 12,
+       DateModif = 13,
+       DESCR = 14,
+       EBENE = 15,
+       EmailFile = 16,
+       Empty = 17,
+       FaxFile = 18,
+       FileName = 19,
+       FilePath = 20,
+       FilterBody = 21,
+       FRN_ReportLanguage = 22,
+       IsFavorite = isFavorite,
+       isShowDesignProperties = 23,
+       Name = name,
+       PlatformTenantId_Old = 24,
+       RepLanguageFID = repLanguageFID,
+       RepLanguageId = 25,
+       ReportBodyFID = reportBodyFID,
+       reportFrnFilter_1 = 26,
+       ReportName = 27,
+       rlfLanguageFID = 28,
+       rlfReportFlows = 29,
+       Rname = 30,
+       TemplateBody = 31,
+       TenantGuid = 32,
+       WithoutFrame = 33,
    }
 }

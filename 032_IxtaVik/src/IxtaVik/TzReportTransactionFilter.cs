@@ -22,7 +22,21 @@ public enum TzReportTransactionFilter
   [TzField("reportFID", TzFieldType.Guid)]
   [TzJoin(TzReportFilter.reportID)]
   [TzCoincedenceField]
-  reportFID=2
+  reportFID=2,
+    ClientInvoiceID = 3,
+    DocumentFID = 4,
+    GUID = 5,
+    InvoiceID = 6,
+    linkedTransactionFID = 7,
+    originTransactionFID = 8,
+    Report_GUID = 9,
+    ReportFID = reportFID,
+    Transaction_GUID = 10,
+    TransactionFID = transactionFID,
+    transactionGUID = Transaction_GUID,
+    transactionReference = 11,
+    TZ_RET_RP_GUID = 12,
+    TZ_RET_TR_GUID = 13,
 }
 
 /// <summary>

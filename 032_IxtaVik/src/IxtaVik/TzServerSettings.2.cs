@@ -11,6 +11,9 @@ namespace IxtaVik
         USER = 0,
         SYS = 1,
         ALL = 2,
+        // The names the login window uses.
+        Standard = USER,
+        System = SYS,
     }
 
     public interface IXmlAttributeOverrides

@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Text;
 using System.Reflection;
 using NLog;
 using Obbenix.Fa.Legacy.Types.Shared.Services;
@@ -11,7 +13,7 @@ namespace IxtaVik
     /// the network and SQL tuning values that the settings files overwrite, the paths of the
     /// settings, temporary and log files, and the logging entry points.
     /// </summary>
-    public static class TzTypesSettings
+    public static partial class TzTypesSettings
     {
         private static readonly Logger logger = LogManager.GetLogger("Obbenix");
         private static string logDir;
@@ -33,7 +35,6 @@ namespace IxtaVik
         public static bool IsPortable { get; set; }
         /// <summary>Set when the server runs inside the modules host, which serves the REST API and web app itself.</summary>
         public static bool IsHostingEnvironment { get; set; }
-        public static bool isDebugMode { get; set; }
         public static bool TraceEnabled { get; set; }
 
         #endregion
@@ -113,6 +114,32 @@ namespace IxtaVik
         public static string ObbenixSettingsFilePath => Path.Combine(DataDirectory, "ObbenixSettings.json");
         public static string ObbenixServerSettingsXML => Path.Combine(DataDirectory, "ObbenixServerSettings.xml");
         public static string ObbenixDBSettingsXML => Path.Combine(DataDirectory, "ObbenixDBSettings.xml");
+
+        /// <summary>The backup of an empty Obbenix database that ships with the product; a new database is restored from it when no script is used.</summary>
+        public static string ObbenixBackupPath => Path.Combine(AppPath, "Obbenix.bak");
+
+        /// <summary>The folder of the template clients' backups (*.xml) that a new database can take in.</summary>
+        public static string TemplateClientPath => Path.Combine(AppPath, "Templates");
+
+        /// <summary>The product's language list (the Language table) as data set XML, which a new Obbenix database receives.</summary>
+        public static byte[] Zip { get; set; } = Encoding.UTF8.GetBytes(
+            "<Obbenix>" +
+            "<Language><languageID>1</languageID><code>en</code><name>English</name></Language>" +
+            "<Language><languageID>2</languageID><code>de</code><name>Deutsch</name></Language>" +
+            "<Language><languageID>3</languageID><code>fr</code><name>Français</name></Language>" +
+            "<Language><languageID>4</languageID><code>it</code><name>Italiano</name></Language>" +
+            "</Obbenix>");
+
+        /// <summary>A new data set for exports and imports; withTables gives it an empty table of every table of the catalogue, so that what is read in takes the fields' types.</summary>
+        public static DataSet CreateDS(bool withTables = false)
+        {
+            var ds = new DataSet("Obbenix");
+            if (withTables)
+                foreach (TzTable table in TzAttributProvider.GetEnums(typeof(TzTable)))
+                    if (TzAttributProvider.GetTableSettingsAttribute(table) != null && !ds.Tables.Contains(TzTableProvider.Instance.GetTableName(table)))
+                        ds.Tables.Add(new TzDataTable(table));
+            return ds;
+        }
 
         /// <summary>The backup folder of an instance, created if missing.</summary>
         public static string CreateBackupDir(string instanceName)

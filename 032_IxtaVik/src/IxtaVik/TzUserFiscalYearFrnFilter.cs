@@ -58,7 +58,27 @@ namespace IxtaVik
 
     /// <remarks/>
     [TzReference("defESRPaymentCurrNum", TzUserFiscalYearFilter.defESRPaymentNumRangeFID, TzNumRangeFilter.currNum)]
-    defESRPaymentCurrNum
+    defESRPaymentCurrNum,
+      ClientFID = clientFID,
+      FID = 14,
+      InvoiceNumber = 15,
+      InvoiceNumberNumber = 16,
+      PaymentPur = 17,
+      PaymentPurNumber = 18,
+      PaymentRec = 19,
+      PaymentRecNumber = 20,
+      PaymentSrv = 21,
+      PostingNumber = 22,
+      PostingNumberNumber = 23,
+      ufyf_confTaxBeginDate = 24,
+      ufyf_confTaxEndDate = 25,
+      ufyf_corTaxBeginDate = 26,
+      ufyf_fyBeginDate = 27,
+      ufyf_fyEndDate = 28,
+      ufyf_payTaxBeginDate = 29,
+      ufyf_payTaxEndDate = 30,
+      ufyf_vatBeginDate = 31,
+      ufyf_vatEndDate = 32,
   }
   #endregion
 

@@ -45,7 +45,23 @@ namespace IxtaVik
     /// Synchronization Time
     /// </summary>
     [TzField("syncTime", TzFieldType.SqlDateMin)]
-    syncTime
+    syncTime,
+      BelongsToFrn = 6,
+      Description_PRM = 7,
+      hasClientAssignmentTemplate = 8,
+      ID = 9,
+      Key = 10,
+      Name = name,
+      None = 11,
+      rights = 12,
+      Sar = sar,
+      SAR = sar,
+      sarBLOB = 13,
+      SARights = 14,
+      TUserGroupid = 15,
+      UserGroupID = userGroupID,
+      userGroupName = 16,
+      UserGroupNAME = userGroupName,
   }
   #endregion
 }

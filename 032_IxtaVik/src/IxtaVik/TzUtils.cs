@@ -9,7 +9,7 @@ namespace IxtaVik
     /// <summary>
     /// Helpers for hashes, salts, encryption of settings values, files and numbers.
     /// </summary>
-    public static class TzUtils
+    public static partial class TzUtils
     {
         /// <summary>A new random salt.</summary>
         public static byte[] generateSalt()
@@ -128,20 +128,47 @@ namespace IxtaVik
             return true;
         }
 
-        /// <summary>Deletes the file if it exists; a failure is thrown only when throwOnError is set, else logged.</summary>
-        public static void DeleteFile(string path, bool throwOnError)
+        /// <summary>Deletes the file if it exists; a failure is thrown only when throwOnError is set, else logged. True when the file is gone.</summary>
+        public static bool DeleteFile(string path, bool throwOnError)
         {
             try
             {
                 if (!string.IsNullOrEmpty(path) && File.Exists(path))
                     File.Delete(path);
+                return true;
             }
             catch (Exception ex)
             {
                 if (throwOnError)
                     throw;
                 TzTypesSettings.LogException("TzUtils.DeleteFile", ex);
+                return false;
             }
+        }
+
+        /// <summary>Packs the file into a zip archive beside it (same name, extension .zip) and returns the archive's path.</summary>
+        public static string ZipFile(string path)
+        {
+            string zipPath = Path.ChangeExtension(path, ".zip");
+            using (var zip = new System.IO.Compression.ZipArchive(File.Create(zipPath), System.IO.Compression.ZipArchiveMode.Create))
+            using (var entry = zip.CreateEntry(Path.GetFileName(path)).Open())
+            using (var file = File.OpenRead(path))
+                file.CopyTo(entry);
+            return zipPath;
+        }
+
+        /// <summary>A file size for display: "512 B", "1.5 KB", "20.3 MB", "1.2 GB".</summary>
+        public static string GetStringFileSize(long length)
+        {
+            string[] units = { "B", "KB", "MB", "GB", "TB" };
+            double size = length;
+            int unit = 0;
+            while (size >= 1024 && unit < units.Length - 1)
+            {
+                size /= 1024;
+                unit++;
+            }
+            return unit == 0 ? length + " B" : size.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + " " + units[unit];
         }
 
         /// <summary>

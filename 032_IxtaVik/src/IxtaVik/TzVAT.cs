@@ -83,7 +83,32 @@ namespace IxtaVik
     /// <remarks/>
     [TzDescription("Whether vat amount included = true or excluded = false to posting amount", TzRequieredState.optional)]
     [TzField("isInclusive", TzFieldType.True)]
-    isInclusive
+    isInclusive,
+      AccountFlag = 5,
+      ClientFID = clientFID,
+      clientID = 6,
+      ClientID = clientID,
+      Code = code,
+      Description = description,
+      ID = 7,
+      IsInclusive = isInclusive,
+      Name = 8,
+      Percent = 9,
+      Percentage = 10,
+      PercentName = 11,
+      PKey = 12,
+      Type = 13,
+      vat = 14,
+      VATCAbbreviation = 15,
+      VATCDescription = 16,
+      vatClientRef = 17,
+      VATFID = 18,
+      VATGuid = 19,
+      VATIsIn = 20,
+      vatRate = 21,
+      vrclientFID = 22,
+      vrvatCode = 23,
+      vrvatID = 24,
   }
   #endregion
 }

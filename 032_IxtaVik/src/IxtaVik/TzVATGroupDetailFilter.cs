@@ -26,7 +26,11 @@ namespace IxtaVik
     /// <remarks/>
     [TzDescription("Link to VAT", TzRequieredState.requiered)]
     [TzField("vatFID", TzFieldType.Integer1m), TzJoin(TzVATFilter.vatID, TzRemoveConstraint.Auto), TzExportField(TzExportFieldKind.AlwaysExportable), TzCoincedenceField]
-    vatFID
+    vatFID,
+      TzVATGroupDetailFilter_VAT_ID = 3,
+      VATFID = vatFID,
+      vatGroupID = 4,
+      VATPeriodGroupFID = vatPeriodGroupFID,
   }
   #endregion
 }

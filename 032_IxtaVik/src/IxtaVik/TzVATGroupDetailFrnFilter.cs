@@ -47,7 +47,33 @@ namespace IxtaVik
     groupCode,
     /// <remarks/>
     [TzReference("currencyFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.currencyFID)]
-    currencyFID
+    currencyFID,
+      ClientFID = clientFID,
+      ClientFK = 12,
+      FiscalYearID = 13,
+      fl_yearFID = 14,
+      isNetAmountLiable = 15,
+      TzVATGroupDetailFrnFilter_CLIENT_ID = 16,
+      TzVATGroupDetailFrnFilter_GROUP_CODE = 17,
+      TzVATGroupDetailFrnFilter_GROUP_ID = 18,
+      TzVATGroupDetailFrnFilter_PERIOD_ID = 19,
+      TzVATGroupDetailFrnFilter_VAT_CODE = 20,
+      VATCode = vatCode,
+      VATGroupCode = 21,
+      VATPeriodCode = 22,
+      VATPeriodFID = vatPeriodFID,
+      VATPeriodGroup = 23,
+      VATPeriodGroupCode = 24,
+      VATPeriodID = 25,
+      vgdf_detailCaption = 26,
+      vgdf_detailCode = 27,
+      vgdf_detailFID = 28,
+      vgdf_groupCaption = 29,
+      vgdf_groupCode = 30,
+      vgdf_groupFID = 31,
+      vgdf_gsort = 32,
+      vgdf_isSelected = 33,
+      vgdf_isVisiblePeriod = 34,
   }
   #endregion
 }

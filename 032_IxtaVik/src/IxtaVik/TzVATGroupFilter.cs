@@ -26,7 +26,11 @@ namespace IxtaVik
     /// <remarks/>
     [TzDescription("VAT Group description", TzRequieredState.requiered)]
     [TzField("description", TzFieldType.String, 0, 128)]
-    description
+    description,
+      Code = code,
+      ID = 3,
+      PeriodGroupCode = 4,
+      Type = 5,
   }
   #endregion
 }

@@ -32,7 +32,41 @@ namespace IxtaVik
     /// <remarks/>
     [TzDescription("Link to Official VAT Report", TzRequieredState.optional)]
     [TzField("vatReportFID", TzFieldType.Guid)]
-    vatReportFID
+    vatReportFID,
+      AccountStart = 4,
+      asPeriod = 5,
+      asYear = 6,
+      BEGINDATE = 7,
+      ClientFID = clientFID,
+      ClientID = 8,
+      currClientFID = 9,
+      DateFrom = dateFrom,
+      DateTo = 10,
+      DefVATType = 11,
+      FiscalYear = 12,
+      FiscalYearID = 13,
+      FKeyCatalog = 14,
+      Guid = 15,
+      ID = 16,
+      PeriodBeg = 17,
+      PeriodBeginDate = 18,
+      PeriodFrom = 19,
+      PeriodIndex = 20,
+      PKey = 21,
+      startDate = 22,
+      StartDate = startDate,
+      TzVATPeriodFilter_CLIENT_ID = 23,
+      TzVATPeriodFilter_dtFrom = 24,
+      TzVATPeriodFilter_ID = 25,
+      Value = 26,
+      VATPeriod = 27,
+      VATPeriodCode = 28,
+      vatPeriodFilter_0 = 29,
+      vatPeriodFilter_1 = 30,
+      vatPeriodFilter_2 = 31,
+      vatPeriodFilter_3 = 32,
+      VATPeriodId = vatPeriodID,
+      VATPeriodLinkId = 33,
   }
   #endregion
 
@@ -46,7 +80,16 @@ namespace IxtaVik
     dateUntil,
     /// <remarks/>
     [TzReference("clientGUID", TzVATPeriodFilter.clientFID, TzClientFilter.GUID), TzValidationOption(UseInValidation = false)]
-    clientGUID
+    clientGUID,
+      AccountFinish = 2,
+      ClientGuid = clientGUID,
+      ClientGUID = clientGUID,
+      ClientID = 3,
+      currClientGUID = 4,
+      DateFrom = 5,
+      DateTo = 6,
+      endDate = 7,
+      FID = 8,
   }
   #endregion
 }

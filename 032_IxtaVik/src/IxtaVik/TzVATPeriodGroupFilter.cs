@@ -47,7 +47,16 @@ namespace IxtaVik
     /// </summary>
     [TzDescription("XML report activityId", TzRequieredState.requiered)]
     [TzField("activityId", TzFieldType.String, 0, 5)]
-    activityId
+    activityId,
+      Description = 5,
+      ID = 6,
+      VATActivityCode = 7,
+      VATGroupFID = vatGroupFID,
+      VATGroupGuid = 8,
+      VATPeriodFID = vatPeriodFID,
+      VATPeriodGroupID = vatPeriodGroupID,
+      VATPeriodID = 9,
+      vatPeriodID = VATPeriodID,
   }
   #endregion
 }

@@ -23,7 +23,11 @@ namespace IxtaVik
     groupCode,
     /// <remarks/>
     [TzReference("groupDescription", TzVATPeriodGroupFilter.vatGroupFID, TzVATGroupFilter.description)]
-    groupDescription
+    groupDescription,
+      ClientFID = clientFID,
+      VATGroupCode = 3,
+      VATPeriodCode = 4,
+      VATType = 5,
   }
   #endregion
 }

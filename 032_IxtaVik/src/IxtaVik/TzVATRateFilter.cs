@@ -45,7 +45,36 @@ namespace IxtaVik
     /// <remarks/>
     [TzDescription("VAT quote(percentage)", TzRequieredState.optional)]
     [TzField("quote", TzFieldType.Decimal100)]
-    quote
+    quote,
+      Account = 8,
+      AccountFID = accountFID,
+      AcquisitionAccount = 9,
+      AcquisitionAccountFID = acquisitionAccountFID,
+      acvACCID = 10,
+      Add = 11,
+      BusinessFID = 12,
+      IsInputTax = isInputTax,
+      Quote = quote,
+      Rate = rate,
+      TzVATRateFilter_ACCOUNTID = 13,
+      TzVATRateFilter_AccountID_Acquisition = 14,
+      TzVATRateFilter_BIG_VALUE = 15,
+      TzVATRateFilter_PERIOD_ID = 16,
+      TzVATRateFilter_RATE = 17,
+      TzVATRateFilter_RATE2 = 18,
+      TzVATRateFilter_VAT_ID = 19,
+      VAT_FID = vatFID,
+      VatFID = vatFID,
+      VATID = 20,
+      VATNo = 21,
+      VATPERIOD_FID = vatPeriodFID,
+      VATPeriodEnd = 22,
+      VatPeriodFID = vatPeriodFID,
+      VATPeriodFID = vatPeriodFID,
+      VATPeriodID = 23,
+      VATPeriodNo = 24,
+      VATPeriodStart = 25,
+      VATRateID = vatRateID,
   }
   #endregion
 }

@@ -47,7 +47,21 @@ namespace IxtaVik
     dateFrom,
 
     [TzReference("currencyFID", TzVATRateFilter.accountFID, TzAccountFilter.currencyFID)]
-    currencyFID
+    currencyFID,
+      AccountFID = 8,
+      AcquisitionAccountFID = 9,
+      ClientFID = clientFID,
+      Code = code,
+      Description = description,
+      FiscalYearID = 10,
+      ID = 11,
+      rowID = 12,
+      TzVATRateFrnFilter_CLIENT_ID = 13,
+      TzVATRateFrnFilter_CODE = 14,
+      VATPeriod = 15,
+      VATPeriodStart = 16,
+      VATPeriodType = 17,
+      VATType = 18,
   }
   #endregion
 }

@@ -16,6 +16,12 @@ namespace IxtaVik
         [TzField("zip", TzFieldType.String, 1, 16), TzCoincedenceField()]
         zip = 2,
         [TzField("city", TzFieldType.String, 1, 35), TzCoincedenceField()]
-        city = 3
+        city = 3,
+        City = city,
+        Country = country,
+        ID = 4,
+        PrimaryKey = 5,
+        ZipCode = 6,
+        ZipCodeId = zipcodeID,
     }
 }

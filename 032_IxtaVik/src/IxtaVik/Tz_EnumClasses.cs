@@ -118,6 +118,14 @@ namespace IxtaVik
 		[TzDescription("Language name", TzRequieredState.requiered)]
 		[TzField("name", TzFieldType.String, 1, 35)]
 		name,
+	    ClientFID = clientFID,
+	    ClientFiD = clientFID,
+	    ClientID = 4,
+	    clientID = ClientID,
+	    CLIENTID = ClientID,
+	    DefAppID = 5,
+	    ID = 6,
+	    ISO_CODE = 7,
 	}
 	#endregion
 
@@ -401,7 +409,30 @@ namespace IxtaVik
 
 		[TzApiUser]
 		[TzLocalizationAttribute(536108, "REST/API User Packages")]
-		APIUsers
+		APIUsers,
+	    ApiUserPackage = 59,
+	    ConsolidationIntercompany = 60,
+	    DMS_NoSAPStorage = 61,
+	    DMS_ReadOnly = 62,
+	    DMSObbenixArchive = 63,
+	    MaxUsersClients = 64,
+	    ObbenixDW = 65,
+	    ObbenixIDP = 66,
+	    ObbenixWeb = 67,
+	    PelvaTorPrint = 68,
+	    Reporting = 69,
+	    SAP_B1 = 70,
+	    TMP10 = 71,
+	    TMP30 = 72,
+	    TMP40 = 73,
+	    TMP50 = 74,
+	    tz_li_ApiUser = 75,
+	    tz_li_Users = 76,
+	    tz_li_WebUserPackage = 77,
+	    UserAccounts = 78,
+	    Users = 79,
+	    WebUserPackage = 80,
+	    ZAM_BilltoBank = 81,
 	}
 	#endregion
 
@@ -466,6 +497,18 @@ namespace IxtaVik
 
 		[TzCommandErrorAttribute(TzCommandError.LICENSE_GLOBAL_CLIENT_RESTRICTION_COUNT_CHECK)]
 		ClientRestrictionAmount,
+	    ClientDisable = 17,
+	    DevicesExceeded = 18,
+	    E_MOBILELC_EXPIRED = 19,
+	    EmergencyExpired = 20,
+	    ExpiredLicense = 21,
+	    LoksTwiceOrMore = 22,
+	    MaxClientRights = 23,
+	    NoInstallationData = 24,
+	    OpenError = 25,
+	    PathsOfLoks2 = 26,
+	    WrongInstallation = 27,
+	    WrongProduct = 28,
 	};
 	#endregion
 
@@ -486,7 +529,14 @@ namespace IxtaVik
 		Demo = 0,		
 		Normal = 1,
 		Stopped = 2,
-		Emergency = 3
+		Emergency = 3,
+	    Active = 4,
+	    LicenseNotFound = 5,
+	    NotActive = 6,
+	    OK = 7,
+	    S_DEMO = 8,
+	    S_NORMAL = 9,
+	    valid = 10,
 	}
 	#endregion
 
@@ -528,7 +578,9 @@ namespace IxtaVik
 
 		[TzField("name", TzFieldType.String, 1, 32)]
 		[TzCoincedenceField]
-		name
+		name,
+	    ID = 2,
+	    Nr = 3,
 	};
 	#endregion
 
@@ -540,7 +592,9 @@ namespace IxtaVik
 	public enum TzLiquidityGroupTypeFrnFilter
 	{
 		[TzField("locName", TzFieldType.String, TzCriteriaFilter.liquidityGroupTypeName)]
-		locName
+		locName,
+	    name = 1,
+	    Text = 2,
 	};
 	#endregion
 
@@ -655,6 +709,9 @@ namespace IxtaVik
 		[TzLocalization(264017, "Database exist! Override ?")]
 		DBExist				= 264017,
 
+		[TzLocalization(264017, "Database exist! Override ?")]
+		DatabaseExists		= DBExist,
+
 		[TzLocalization(264018, "There are already database files with the same name exists in your SQL folder, they should be removed before installation. Remove them?")]
 		DBFilesExist		= 264018,
 
@@ -669,6 +726,9 @@ namespace IxtaVik
 
 		[TzLocalization(264022, "Can't locate Database Backup file")]
 		DBBackupFileNotExist = 264022,
+
+		[TzLocalization(264022, "Can't locate Database Backup file")]
+		NoDatabase_Backup	= DBBackupFileNotExist,
 
 		[TzLocalization(264024, "Select Database To Delete")]
 		SelectDatabaseToDelete  = 264024,
@@ -797,6 +857,17 @@ namespace IxtaVik
 
 		[TzField("lockModifyDate", TzFieldType.DateTime)]
 		lockModifyDate,
+	    All = 4,
+	    ClientFID = clientFID,
+	    ClientId = 5,
+	    ClientID = ClientId,
+	    clientID = ClientId,
+	    Date = 6,
+	    DocDate = 7,
+	    MandaFID = 8,
+	    ModDate = 9,
+	    ModifyDate = 10,
+	    Time = 11,
 	};
 	#endregion
 
@@ -904,7 +975,47 @@ namespace IxtaVik
 
 		[TzDescription("NumRange current number", TzRequieredState.requiered)]
 		[TzField("currNum", TzFieldType.Integer1)]
-		currNum
+		currNum,
+	    ACTUALNUM = 6,
+	    AF_FiscalYearID = 7,
+	    All = 8,
+	    Caption = 9,
+	    CODE = code,
+	    CurrFYearFID = 10,
+	    Empty = 11,
+	    fid = 12,
+	    fidNrRange = 13,
+	    fidNumRangeID = 14,
+	    fidNumRangeNum = 15,
+	    FILLER = 16,
+	    firstNo = 17,
+	    FiscalYearFID = fiscalYearFID,
+	    FiscalyearFID = fiscalYearFID,
+	    FiscalYearID = 18,
+	    FISCALYEARID = FiscalYearID,
+	    FKeyFiscalYear = 19,
+	    FromDate = 20,
+	    FY_ = 21,
+	    FYearFID = 22,
+	    Id = 23,
+	    ID = Id,
+	    LastDocNum = 24,
+	    lastNoAssigned = 25,
+	    NAME = name,
+	    NextAvailableNum = 26,
+	    nrng_fy_number = 27,
+	    Number = 28,
+	    NumberFrom = 29,
+	    NumberRange = 30,
+	    NumRange = 31,
+	    QuoteNumNext = 32,
+	    RangeNumber = 33,
+	    rangeYear = 34,
+	    RecNum = 35,
+	    StartNum = startNum,
+	    stopNum = 36,
+	    title = 37,
+	    ToNumber = 38,
 	};
 	#endregion
 
@@ -939,7 +1050,23 @@ namespace IxtaVik
 		/// stopNum is only a criteria field and is not a column of TzNumRangeFilter.
 		/// </summary>
 		[TzField("stopNum", TzFieldType.Integer1, TzCriteriaFilter.numRangeStopNum)]
-		stopNum
+		stopNum,
+	    AF_FiscalYearCode = 7,
+	    AF_FiscalYearName = 8,
+	    ClientFID = clientFID,
+	    CompanyName = 9,
+	    CurrentNumber = 10,
+	    dbid = 11,
+	    Default = 12,
+	    fidDateFrom = 13,
+	    fidDateTo = 14,
+	    fidFiscalYearFrnID = 15,
+	    FiscalYearDescr = 16,
+	    Indicator = 17,
+	    ISDEFAULT = isDefault,
+	    IsDefaultUser = 18,
+	    RecordFID = 19,
+	    TableName = 20,
 	};
 	#endregion
 
@@ -1001,7 +1128,13 @@ namespace IxtaVik
 		data,
 
 		[TzField("processedDate", TzFieldType.DateTime)]
-		processedDate
+		processedDate,
+	    ClientFID = clientFID,
+	    Content = 6,
+	    DateOccurred = 7,
+	    DateReadByAll = 8,
+	    Name = 9,
+	    UID = 10,
 	};
 
 	[TzSetupTable(TzTable.Outbox, true)]

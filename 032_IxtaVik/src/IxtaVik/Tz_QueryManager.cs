@@ -68,7 +68,10 @@ namespace IxtaVik
     public enum LoginViewModeEnum
     {
         Users,
-        Certificates
+        Certificates,
+        // The names the login window uses.
+        Standard = Users,
+        Certificate = Certificates
     }
 
     /// <summary>

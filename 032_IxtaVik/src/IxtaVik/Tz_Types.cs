@@ -22,6 +22,11 @@ namespace IxtaVik
         PORTABLE_DISALLOW,
         PROCESS_KILLED,
         DIRECTORY_NOT_EXIST,
+        NoPermission = 8,
+        Ok = OK,
+        Path2 = 9,
+        Procedure1 = 10,
+        ProcedureFail = 11,
     }
 
     #region TzLicense Interfaces
@@ -155,6 +160,14 @@ namespace IxtaVik
         None = 0,
         Ascending = 1,
         Descending = 2,
+        ASC = 3,
+        ASCENDING = Ascending,
+        Desc = 4,
+        DESC = Desc,
+        DESCENDING = Descending,
+        eDescending = Descending,
+        orDescending = 5,
+        soDesc = Desc,
     }
 
     public enum SpecialWindowHandles

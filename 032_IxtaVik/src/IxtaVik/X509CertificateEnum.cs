@@ -7,6 +7,12 @@ namespace IxtaVik
 	{
 		Other,
 		ClientSSL,
-		ServerSSL
+		ServerSSL,
+		// The names the certificate managers and lists use for the same kinds.
+		Client = ClientSSL,
+		ClientSSLCertificate = ClientSSL,
+		Client_id_kp_clientAuth = ClientSSL,
+		Server = ServerSSL,
+		Server_id_kp_serverAuth = ServerSSL
 	}
 }

@@ -23,6 +23,13 @@ namespace TelbeNix
         MFiles       = 16,
         ELO          = 32,
         Agorum       = 64,
-        Therefore    = 128
+        Therefore    = 128,
+        _NONE = None,
+        Directory = 129,
+        Docuware = DocuWare,
+        Elo = ELO,
+        ExpertDMS = 130,
+        ObbenixArchive = 131,
+        STANDALONE = 132,
     }
 }

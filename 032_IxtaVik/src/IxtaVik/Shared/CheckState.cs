@@ -7,6 +7,11 @@ namespace IxtaVik.Shared
 	{
 		Unchecked,
 		Checked,
-		Indeterminate
+		Indeterminate,
+	    All = 3,
+	    Deleted = 4,
+	    Empty = 5,
+	    Included = 6,
+	    ReadOnly = 7,
 	}
 }

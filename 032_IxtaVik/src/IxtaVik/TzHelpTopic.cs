@@ -1,0 +1,10 @@
+namespace IxtaVik
+{
+	/// <summary>
+	/// The topics of the program's help file that a window or control opens with F1; the topic's
+	/// name is its help keyword.
+	/// </summary>
+	public enum TzHelpTopic
+	{
+	}
+}
