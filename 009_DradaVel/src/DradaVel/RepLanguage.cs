@@ -19,15 +19,15 @@ namespace DradaVel
 		/// </summary>
 		int IRepLanguage.ID
 		{
-			get{ return this[TzRepLanguageFilter.LanguageID].IntValue;}
+			get{ return this[TzRepLanguageFilter.repLanguageID].IntValue;}
 		}
 		public string Code
 		{
-			get {return this[TzRepLanguageFilter.Code].StringTrimValue;}
+			get {return this[TzRepLanguageFilter.code].StringTrimValue;}
 		}
 		public string Name
 		{
-			get {return this[TzRepLanguageFilter.Text].StringTrimValue;}
+			get {return this[TzRepLanguageFilter.name].StringTrimValue;}
 		}
 	}
 	#endregion

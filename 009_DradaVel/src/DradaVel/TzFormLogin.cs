@@ -84,6 +84,35 @@ namespace DradaVel
             this.InitForm();
         }
 
+        /// <summary>
+        /// Builds the window and fills it from the manager: the servers logged in to (the browse
+        /// entry last), the server and user to log in as with their saved login, the check boxes
+        /// and the version.
+        /// </summary>
+        protected override void InitForm()
+        {
+            base.InitForm();
+            InitializeComponent();
+            loc_Version = new TzLocalizationVersionString();
+            loc_Version.TextChanged += loc_Version_TextChanged;
+
+            locker.Lock();
+            cb_Servers.Items.AddRange(manager.Settings.GetServers().Where(s => !string.IsNullOrEmpty(s)).ToArray());
+            cb_Servers.Items.Add(specItem);
+            cb_Servers.Text = manager.ServerAddress;
+            cb_Users.Items.AddRange(manager.Settings.GetLogins(manager.ServerAddress).ToArray());
+            cb_Users.Text = manager.LoginName;
+            chb_UseSSL.Checked = manager.UseSSL;
+            chb_SysLogin.Checked = manager.IsSysLogin;
+            chb_ClientSelectionOnLogin.Checked = manager.ClientSelectionOnLogin;
+            locker.Unlock();
+
+            SLPProcessing();
+            FillCheckboxes();
+            FillVersion();
+            btn_OK.Enabled = IsOkEnabled();
+        }
+
         #endregion //Constructors
 
         #region Theming

@@ -447,7 +447,7 @@ namespace DradaVel
       // 
       // pageRecent
       // 
-      this.pageRecent.AccessArea = TzAccessArea.Control;
+      this.pageRecent.AccessArea = TzAccessArea.NONE;
       this.pageRecent.BackColor = System.Drawing.Color.Transparent;
       this.pageRecent.Controls.Add(this.lv_Recent);
       this.pageRecent.Location = new System.Drawing.Point(4, 24);
@@ -494,7 +494,7 @@ namespace DradaVel
       // 
       // pageNetwork
       // 
-      this.pageNetwork.AccessArea = TzAccessArea.Control;
+      this.pageNetwork.AccessArea = TzAccessArea.NONE;
       this.pageNetwork.BackColor = System.Drawing.Color.Transparent;
       this.pageNetwork.Controls.Add(this.lbl_RetrievingData);
       this.pageNetwork.Controls.Add(this.lv_Servers);

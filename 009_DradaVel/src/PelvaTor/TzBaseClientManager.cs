@@ -556,7 +556,7 @@ namespace PelvaTor
 
         public string ClientName
         {
-            get { return client[TzClientFilter.Name].StringTrimValue; }
+            get { return client[TzClientFilter.name].StringTrimValue; }
         }
 
         public bool WithGUI
@@ -664,7 +664,7 @@ namespace PelvaTor
                 Message = msg,
                 Status = result == TzCommandError.Error || result == TzCommandError.CustomError
                     ? NotificationStatus.Error
-                    : result == TzCommandError.Warning ? NotificationStatus.Warning : NotificationStatus.Info
+                    : result == TzCommandError.Warning ? NotificationStatus.Warning : NotificationStatus.Information
             });
             if (!withGUI || isDisposed || !withMessages)
             {
@@ -2924,7 +2924,7 @@ namespace PelvaTor
             Action<TzQuery> callback = x =>
             {
                 cancellationSubscription?.Dispose();
-                cmdError = x.GetErrorMessage(ref errorCaption, ref errorMessage, ref errorDescription);
+                cmdError = x.GetErrorMessage(out errorCaption, out errorMessage, out errorDescription);
                 // The result is cloned and deep-copied before the original is disposed, so the
                 // task returns its own copy.
                 queryMRE.Query = (TzQuery)x.Clone();
@@ -3157,7 +3157,7 @@ namespace PelvaTor
                 {
                     handler();
                 }
-                cmdError = readQuery.GetErrorMessage(ref errorCaption, ref errorMessage, ref errorDescription);
+                cmdError = readQuery.GetErrorMessage(out errorCaption, out errorMessage, out errorDescription);
                 if (withEvents)
                 {
                     if (synchronizationContext != null && UseSyncContext)

@@ -52,7 +52,7 @@ namespace IxtaVik
 				{
 					if (buf == null)
 					{
-						using (var dlg = new TzFormPassword())
+						using (var dlg = new FormPassword())
 						{
 							dlg.Text = "Certificate Password";
 							if (dlg.ShowDialog(owner) != DialogResult.OK)

@@ -18,7 +18,7 @@ namespace IxtaVik
 
         public override X509Certificate2 GetCertificate(string certThumbprint)
         {
-            using (TzQuery q = new TzQuery((int)TzCommand.GetRestCertificate))
+            using (TzQuery q = new TzQuery(TzCommand.GetRestCertificate))
             {
                 DataTable table = q.DS.Tables.Add("Certificate");
                 table.Columns.Add("instance", typeof(string));
@@ -37,7 +37,7 @@ namespace IxtaVik
         /// </summary>
         public override bool SetCertificate(X509Certificate2 certificate)
         {
-            using (TzQuery q = new TzQuery((int)TzCommand.SetRestCertificate))
+            using (TzQuery q = new TzQuery(TzCommand.SetRestCertificate))
             {
                 DataTable table = q.DS.Tables.Add("Certificate");
                 table.Columns.Add("thumbPrint", typeof(System.String));

@@ -63,7 +63,7 @@ namespace IxtaVik
         {
             // The thumbprint argument is not sent; the server picks the certificate by instance
             // name alone.
-            using (TzQuery q = new TzQuery((int)TzCommand.GetCertificate))
+            using (TzQuery q = new TzQuery(TzCommand.GetCertificate))
             {
                 DataTable table = q.DS.Tables.Add("Certificate");
                 table.Columns.Add("instance",typeof(string));
@@ -87,7 +87,7 @@ namespace IxtaVik
         public List<X509Certificate2Data> GetCertificates(bool onlyCompatible)
         {
             List<X509Certificate2Data> list= new List<X509Certificate2Data>();
-            using (TzQuery q = new TzQuery((int)TzCommand.GetCertificates))
+            using (TzQuery q = new TzQuery(TzCommand.GetCertificates))
             {
                 using (TzQuery r = this.manager.ProcessQuery(q, true, null))
                 {
@@ -138,7 +138,7 @@ namespace IxtaVik
             certThumbprint = cert.Thumbprint;
 
 
-            using (TzQuery q = new TzQuery((int)TzCommand.ChangeCertificate))
+            using (TzQuery q = new TzQuery(TzCommand.ChangeCertificate))
             {
                 if (cert.HasPrivateKey && !withKey)
                 {
@@ -169,7 +169,7 @@ namespace IxtaVik
 
         public virtual bool SetCertificate(X509Certificate2 certificate)
         {
-            using (TzQuery q = new TzQuery((int)TzCommand.SetCertificate))
+            using (TzQuery q = new TzQuery(TzCommand.SetCertificate))
             {
                 DataTable table = q.DS.Tables.Add("Certificate");
                 table.Columns.Add("thumbPrint",typeof(System.String));

@@ -29,48 +29,48 @@ namespace IxtaVik
 
         public override X509Certificate2 GetCertificate(string certThumbprint)
         {
-            using (TzQuery q = new TzQuery((int)TzCommand.GetUserCertificate))
+            using (TzQuery q = new TzQuery(TzCommand.GetUserCertificate))
             {
-                // The request identifies the account by Id and carries the password field; the
+                // The request identifies the account by its id and carries the password field; the
                 // thumbprint argument is ignored.
-                q.DS.Tables.Add(userAccount.ExportToDataTable(TzFilter.EmptyFilter | TzUserAccountFilter.Id | TzUserAccountFrnFilter.Password));
+                q.DS.Tables.Add(userAccount.ExportToDataTable(TzFilter.EmptyFilter | TzUserAccountFilter.userID | TzUserAccountFrnFilter.passwordUser));
 
                 using (TzQuery r = this.manager.ProcessQuery(q,true,null))
                 {
                     if (r.Result!=TzCommandError.OK)
                         return null;
                     else
-                        return new X509Certificate2(new TzDataTable(TzTable.UserAccount, r.DS).Rows[0][TzUserAccountFrnFilter.CertificateRAW].BytesValue);
+                        return new X509Certificate2(new TzDataTable(TzTable.UserAccount, r.DS).Rows[0][TzUserAccountFrnFilter.cert].BytesValue);
                 }
             }
         }
 
         public override bool SetCertificate(X509Certificate2 certificate)
         {
-            using (TzQuery q = new TzQuery(this, (int)TzCommand.SetUserCertificate))
+            using (TzQuery q = new TzQuery(this, TzCommand.SetUserCertificate))
             {
                 // Saved first so only the thumbprint can be restored if the request fails.
-                string oldThumbPrint = this.userAccount[TzUserAccountFilter.Flag1].StringTrimValue;
+                string oldThumbPrint = this.userAccount[TzUserAccountFilter.certThumbprint].StringTrimValue;
                 if (certificate != null)
                 {
-                    this.userAccount[TzUserAccountFilter.Flag1].Value = certificate.Thumbprint;
-                    this.userAccount[TzUserAccountFrnFilter.CertificateRAW].Value = certificate.RawData;
+                    this.userAccount[TzUserAccountFilter.certThumbprint].Value = certificate.Thumbprint;
+                    this.userAccount[TzUserAccountFrnFilter.cert].Value = certificate.RawData;
                 }
                 else
                 {
-                    this.userAccount[TzUserAccountFilter.Flag1].Value = string.Empty;
-                    this.userAccount[TzUserAccountFrnFilter.CertificateRAW].Value = null;
+                    this.userAccount[TzUserAccountFilter.certThumbprint].Value = string.Empty;
+                    this.userAccount[TzUserAccountFrnFilter.cert].Value = null;
                 }
                 // The row is changed before export because the request is built from the row's
                 // current values.
-                q.DS.Tables.Add(userAccount.ExportToDataTable(TzFilter.EmptyFilter | TzUserAccountFilter.Id | TzUserAccountFrnFilter.Password | TzUserAccountFrnFilter.CertificateRAW));
+                q.DS.Tables.Add(userAccount.ExportToDataTable(TzFilter.EmptyFilter | TzUserAccountFilter.userID | TzUserAccountFrnFilter.passwordUser | TzUserAccountFrnFilter.cert));
                 TzCommandError result = this.manager.Query(q);
 
                 #region rollback on failure
-                // Only Flag1 is rolled back; CertificateRAW keeps the new value after a failed
+                // Only the thumbprint is rolled back; the certificate keeps the new value after a failed
                 // request.
                 if (result != TzCommandError.OK)
-                    this.userAccount[TzUserAccountFilter.Flag1].Value = oldThumbPrint;
+                    this.userAccount[TzUserAccountFilter.certThumbprint].Value = oldThumbPrint;
                 #endregion
 
                 return result == TzCommandError.OK;

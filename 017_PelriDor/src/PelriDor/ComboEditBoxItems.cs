@@ -94,3 +94,10 @@ namespace PelriDor
 	}
 
 }
+
+namespace PelriDor
+{
+	public delegate void ComboEditBoxClearItemsHandler();
+	public delegate void ComboEditBoxAddItemHandler(int index, object value);
+	public delegate void ComboEditBoxRemoveItemHandler(int index, object value);
+}

@@ -132,6 +132,14 @@ namespace PelriDor
         {
         }
 
+        /// <summary>
+        /// The items' texts may have changed with the language, so they are read again.
+        /// </summary>
+        private void TzLocalization_EndLocalization(object sender, EventArgs e)
+        {
+            UpdateItems();
+        }
+
         #endregion Events
     }
 }

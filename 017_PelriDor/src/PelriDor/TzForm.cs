@@ -312,8 +312,8 @@ public class TzForm : Form
     {
         WithTaskManager = true;
         _taskManager = new TaskManager(
-            isDisposed: () => this.IsDisposed,
-            onException: (ex) =>
+            exitHandler: () => this.IsDisposed,
+            exceptionHandler: (ex) =>
             {
                 OnExceptionHandled(ex);
             });

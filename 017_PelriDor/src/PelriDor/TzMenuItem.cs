@@ -49,7 +49,7 @@ namespace PelriDor
 		{
 			// An area-bound item is enabled or disabled by the access manager once it is placed on
 			// a strip.
-			this.accessKind = TzAccessKind.area;
+			this.accessKind = TzAccessKind.ITEM;
 			this.accessArea = area;
 			Init();
 		}
@@ -57,7 +57,7 @@ namespace PelriDor
 		// Token: 0x06000170 RID: 368 RVA: 0x0000C45F File Offset: 0x0000A65F
 		public TzMenuItem(string text, TzAccessArea area, TzAccessMethod method) : base(text)
 		{
-			this.accessKind = TzAccessKind.area;
+			this.accessKind = TzAccessKind.ITEM;
 			this.accessArea = area;
 			this.accessMethod = method;
 			Init();
@@ -68,7 +68,7 @@ namespace PelriDor
 		{
 			// A group-bound item is checked through the access manager as one group rather than a
 			// single area.
-			this.accessKind = TzAccessKind.group;
+			this.accessKind = TzAccessKind.GROUP;
 			this.accessGroupArea = groupArea;
 			Init();
 		}
@@ -82,7 +82,7 @@ namespace PelriDor
 		// Token: 0x06000173 RID: 371 RVA: 0x0000C4B6 File Offset: 0x0000A6B6
 		public TzMenuItem(string text, TzAccessArea area, EventHandler handler) : base(text, null, handler)
 		{
-			this.accessKind = TzAccessKind.area;
+			this.accessKind = TzAccessKind.ITEM;
 			this.accessArea = area;
 			Init();
 		}
@@ -90,7 +90,7 @@ namespace PelriDor
 		// Token: 0x06000174 RID: 372 RVA: 0x0000C4D4 File Offset: 0x0000A6D4
 		public TzMenuItem(string text, TzGroupAccessArea groupArea, EventHandler handler) : base(text, null, handler)
 		{
-			this.accessKind = TzAccessKind.group;
+			this.accessKind = TzAccessKind.GROUP;
 			this.accessGroupArea = groupArea;
 			Init();
 		}
@@ -116,10 +116,10 @@ namespace PelriDor
 			bool flag = false;
 			switch (this.accessKind)
 			{
-				case TzAccessKind.group:
+				case TzAccessKind.GROUP:
 					flag = (this.accessGroupArea != 0);
 					break;
-				case TzAccessKind.area:
+				case TzAccessKind.ITEM:
 					flag = (this.accessArea != 0);
 					break;
 			}
@@ -225,9 +225,9 @@ namespace PelriDor
 			{
 				// Returns the one enum this item is bound to, or an empty array when it has no
 				// access binding.
-				if (this.accessKind != TzAccessKind.group)
+				if (this.accessKind != TzAccessKind.GROUP)
 				{
-					if (this.accessKind == TzAccessKind.area)
+					if (this.accessKind == TzAccessKind.ITEM)
 					{
 						return new Enum[]
 						{
@@ -252,9 +252,9 @@ namespace PelriDor
 		{
 			get
 			{
-				if (this.accessKind != TzAccessKind.group)
+				if (this.accessKind != TzAccessKind.GROUP)
 				{
-					if (this.accessKind == TzAccessKind.area)
+					if (this.accessKind == TzAccessKind.ITEM)
 					{
 						// A zero area means unrestricted.
 						if (this.accessArea == 0)

@@ -20,7 +20,7 @@ namespace PelriDor
 		private System.Windows.Forms.ToolTip tooltip = null;
 
         private TzLocalizationString m_Text = null;
-        private TzAccessArea m_accessArea = TzAccessArea.None;
+        private TzAccessArea m_accessArea = TzAccessArea.NONE;
         
         #endregion
 
@@ -178,7 +178,7 @@ namespace PelriDor
             {
                 // A page with no access area is always accessible, and the access manager is not
                 // asked.
-                return (m_accessArea == TzAccessArea.None || TzAccessManager.Accessed(this));
+                return (m_accessArea == TzAccessArea.NONE || TzAccessManager.Accessed(this));
             }
         }
 

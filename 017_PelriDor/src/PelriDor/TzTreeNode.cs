@@ -80,8 +80,8 @@ namespace PelriDor
         private void Init()
         {
 	        m_Nodes = new TzTreeNodeCollection(base.Nodes);
-	        // The default is the Accs license type with no access area.
-	        Init(TzLicenseItemType.Accs, TzAccessArea.None);
+	        // The default is no license type and no access area.
+	        Init(TzLicenseItemType.NONE, TzAccessArea.NONE);
         }
         
         private void Init(Enum licenseType, Enum accessType)

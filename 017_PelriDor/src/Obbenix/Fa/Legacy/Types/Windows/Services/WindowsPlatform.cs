@@ -55,12 +55,12 @@ namespace Obbenix.Fa.Legacy.Types.Windows.Services
         {
             // The User scope maps to CurrentUser and any other scope maps to LocalMachine. Data
             // must be unprotected with the same scope and entropy.
-            return ProtectedData.Protect(bytes, enthropy, scope == Scope.User ? DataProtectionScope.CurrentUser : DataProtectionScope.LocalMachine);
+            return ProtectedData.Protect(bytes, enthropy, scope == Scope.CurrentUser ? DataProtectionScope.CurrentUser : DataProtectionScope.LocalMachine);
         }
 
         public byte[] UnprotectBytes(byte[] bytes, byte[] enthropy, Scope scope)
         {
-            return ProtectedData.Unprotect(bytes, enthropy, scope == Scope.User ? DataProtectionScope.CurrentUser : DataProtectionScope.LocalMachine);
+            return ProtectedData.Unprotect(bytes, enthropy, scope == Scope.CurrentUser ? DataProtectionScope.CurrentUser : DataProtectionScope.LocalMachine);
         }
 
         public void SetFileAccess(string fileName)
@@ -108,7 +108,7 @@ namespace Obbenix.Fa.Legacy.Types.Windows.Services
         {
             // The 32-bit registry view is always used, so a 64-bit process reads and writes the
             // same keys as a 32-bit one. A missing key gives null, not an exception.
-            RegistryKey? key = RegistryKey.OpenBaseKey(scope == Scope.User ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(path, writable);
+            RegistryKey? key = RegistryKey.OpenBaseKey(scope == Scope.CurrentUser ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(path, writable);
 
             if (key == null)
             {
@@ -122,13 +122,13 @@ namespace Obbenix.Fa.Legacy.Types.Windows.Services
         {
             // DeleteSubKeyTree removes the key and all of its subkeys. It throws if the key does
             // not exist.
-            RegistryKey.OpenBaseKey(scope == Scope.User ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).DeleteSubKeyTree(path);
+            RegistryKey.OpenBaseKey(scope == Scope.CurrentUser ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).DeleteSubKeyTree(path);
         }
 
         public IRegistryKey? CreateRegistryKey(string path, Scope scope)
         {
             // CreateSubKey opens the key if it already exists, so calling this twice is harmless.
-            RegistryKey? key = RegistryKey.OpenBaseKey(scope == Scope.User ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).CreateSubKey(path);
+            RegistryKey? key = RegistryKey.OpenBaseKey(scope == Scope.CurrentUser ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).CreateSubKey(path);
 
             if (key == null)
             {
