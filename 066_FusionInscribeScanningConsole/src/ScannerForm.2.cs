@@ -11,7 +11,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraSplashScreen;
 
 using Newtonsoft.Json;
 
@@ -22,12 +21,15 @@ using Fusion.Inscribe.Scanning.Console.Models;
 using Fusion.Inscribe.Scanning.Console.Properties;
 using Fusion.Inscribe.Printing.Model;
 
+#if DRABERELCODE
 using DrabeRelCode;
+#endif
 
 namespace Fusion.Inscribe.Scanning.Console
 {
     public partial class ScannerForm : XtraForm
     {
+#if DRABERELCODE
         /// <summary>
         /// Sorts scanned images into documents. An image whose barcode has text starts a new
         /// document with that text. An image without barcode text joins the current document while
@@ -102,6 +104,7 @@ namespace Fusion.Inscribe.Scanning.Console
                 e.Cancel = true;
             }
         }
+#endif
 
         /// <summary>
         /// Resets the page viewer and ends the current document, so the next page scanned starts a
@@ -163,32 +166,6 @@ namespace Fusion.Inscribe.Scanning.Console
             }
         }
 
-        private async void barButtonScan_ItemClick(object sender, EventArgs e)
-        {
-            try
-            {
-                // An empty source list still returns true. In that case Strings[0] throws, and the
-                // catch below reports it.
-                if (await GetSourceList())
-                {
-                    barListScanner.ItemIndex = 0;
-                    // The first listed source is always opened, whatever was chosen before.
-                    await _twainPipeClient.OpenDeviceAsync(this.Handle, barListScanner.Strings[0]);
-                }
-                else
-                {
-                    LogWarning("Failed to read a source list");
-                    XtraMessageBox.Show("No Scanner found. Please make sure the scanner is on and connected.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }
-            }
-            catch (Exception ex)
-            {
-                LogError(ex, "Error occurred. Failed to enumerate sources. Exception in barButtonScan_ItemClick method.");
-                XtraMessageBox.Show("Error occurred. Failed to enumerate source.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-
-            }
-        }
-
         /// <summary>
         /// Turns raw scan streams into standalone bitmaps. Streams that fail to load are logged and
         /// skipped, so the result can hold fewer images than there are streams.
@@ -240,6 +217,7 @@ namespace Fusion.Inscribe.Scanning.Console
             return scannedImages;
         }
 
+#if DRABERELCODE
         /// <summary>
         /// Reads barcodes according to ScanSettingType. "ALL" runs both the QR and the 1D pass,
         /// while "QR" or "1D" runs only that one. Any other value runs neither pass and returns
@@ -330,7 +308,9 @@ namespace Fusion.Inscribe.Scanning.Console
                 return null;
             }
         }
+#endif
 
+#if DRABERELCODE
         /// <summary>
         /// Wraps GetBarcodeData for the scan worker. A null image gives null. Any exception is
         /// logged, shown to the user, and also gives null.
@@ -355,7 +335,9 @@ namespace Fusion.Inscribe.Scanning.Console
                 return null;
             }
         }
+#endif
 
+#if DRABERELCODE
         /// <summary>
         /// Shows the barcode texts of the displayed page, joined by commas. Nothing is shown when
         /// no barcode is read.
@@ -374,81 +356,7 @@ namespace Fusion.Inscribe.Scanning.Console
                 }
             }
         }
-
-        /// <summary>
-        /// Uploads each selected history record separately. A failure on one record is logged and
-        /// the loop goes on to the next.
-        /// </summary>
-        private async void barButtonUpload_Item_ItemClick(object sender, ItemClickEventArgs e)
-        {
-            try
-            {
-                this.Cursor = Cursors.WaitCursor;
-                var records = grdViewMain.GetSelectedRows().Select(a => grdViewMain.GetRow(a) as HistoryRecord).ToList();
-                if (records.Count > 0)
-                {
-                    foreach (var record in records)
-                    {
-                        var documents = documentHelper.GetDocumentsForHistory(record.Id);
-                        var processingHelper = new DocumentProcessingHelper();
-                        try
-                        {
-                            LogDebug("Starting document upload process (single).");
-                            var worker = new DocumentUploadWorker(record, documents, configHelper.GetConfig, _twainPipeClient, loggerHelper);
-                            worker.UploadDocument(grdViewMain, calendarControl1);
-                        }
-                        catch (Exception ex)
-                        {
-                            LogError(ex, "Exception has occurred whilst single uploading. Exception in barButtonUpload_Item_ItemClick method.");
-                        }
-                    }
-                }
-                else
-                {
-                    LogDebug("Documents hasn't been uploaded and no records selected for upload.");
-                    Cursor = Cursors.Default;
-                    XtraMessageBox.Show("No records were selected to upload documents.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }
-            }
-            catch (Exception ex)
-            {
-                LogError(ex, "Exception has occurred whilst uploading single document. Exception in barButtonUpload_Item_ItemClick method.");
-                this.Cursor = Cursors.Default;
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-        }
-
-        private async void barButtonUploadAll_Item_ItemClick(object sender, ItemClickEventArgs e)
-        {
-            try
-            {
-                this.Cursor = Cursors.WaitCursor;
-                // The focused row and date range are read before the upload, so the same view can
-                // be restored after reloading.
-                int selectedRowNo = grdViewMain.FocusedRowHandle;
-                var calendarDateRange = calendarControl1.SelectedRanges;
-                LogDebug($"Uplod all selected with {calendarDateRange.Start} and {calendarDateRange.End}");
-
-                await documentUploadHelper.UploadHistoryRecordsAsync(grdViewMain, calendarControl1);
-
-                // The end date is moved forward one day before loading. For example, a range
-                // ending on the 10th loads up to the 11th.
-                LoadHistory(calendarDateRange.Start, calendarDateRange.End.AddDays(1));
-                grdViewMain.FocusedRowHandle = selectedRowNo;
-            }
-            catch (Exception ex)
-            {
-                LogError(ex, "Error occurred. Uploading all documents. Exception in barButtonUploadAll_Item_ItemClick method.");
-                this.Cursor = Cursors.Default;
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-        }
+#endif
 
         /// <summary>
         /// Shows an upload progress dialog for the selected rows and closes it again. The close is
@@ -509,7 +417,7 @@ namespace Fusion.Inscribe.Scanning.Console
 
                     foreach (HistoryRecord record in records)
                     {
-                        List<DocumentRecord> documents = documentHelper.GetDocumentsForHistory(record.Id);
+                        List<DocumentRecord> documents = documentHelper.GetDocumentsForHistory(record.Id).Cast<DocumentRecord>().ToList();
                         Document newDocuemnt = new Document();
                         // A record counts as exported as soon as its pages are read, before its
                         // PDF is built.
@@ -758,47 +666,6 @@ namespace Fusion.Inscribe.Scanning.Console
             }
         }
 
-        private async void barListItemDPI_ItemClick(object sender, ListItemClickEventArgs e)
-        {
-            // A DPI is sent by its text, so an empty entry is skipped. Paper size and depth are
-            // sent by position.
-            if (!string.IsNullOrEmpty(barListItemDPI.Strings[e.Index]))
-            {
-                await _twainPipeClient.SetDPISettings(barListItemDPI.Strings[e.Index]);
-            }
-        }
-
-        private async void barListItemPaperSize_ItemClick(object sender, ListItemClickEventArgs e)
-        {
-            await _twainPipeClient.SetPaperSizes(e.Index);
-        }
-
-        private async void barListItemScale_ItemClick(object sender, ListItemClickEventArgs e)
-        {
-            await _twainPipeClient.SetDepthSettings(e.Index);
-        }
-
-        /// <summary>
-        /// The setting is saved and the button is updated before the device call. If the device
-        /// call fails, the saved value stays and the failure is only logged.
-        /// </summary>
-        private async void barCheckItemDuplex_CheckedChanged(object sender, ItemClickEventArgs e)
-        {
-            try
-            {
-                var _bool = barCheckItemDuplex.Checked;
-                Settings.Default.DuplexMode = _bool;
-                Settings.Default.Save();
-                configHelper.SetScannerSettings(ScannerSettingType.DuplexMode, _bool.ToString());
-                UpdateDuplexButtonAppearance(Settings.Default.DuplexMode);
-                await _twainPipeClient.SetDuplexSettings(_bool);
-            }
-            catch (Exception ex)
-            {
-                LogError(ex, "Exception has occured while changing value of Duplex checkitem. Opertion in barCheckItemDuplex_CheckedChanged method.");
-            }
-        }
-
         /// <summary>
         /// Green with white text marks ON, and light grey with black text marks OFF. The Use flags
         /// make the colours take effect.
@@ -820,27 +687,6 @@ namespace Fusion.Inscribe.Scanning.Console
                 barCheckItemDuplex.ItemAppearance.Normal.ForeColor = Color.Black;
                 barCheckItemDuplex.ItemAppearance.Normal.Options.UseBackColor = true;
                 barCheckItemDuplex.ItemAppearance.Normal.Options.UseForeColor = true;
-            }
-        }
-
-        /// <summary>
-        /// Same order as duplex: the setting is saved and the button updated first, then the device
-        /// is called.
-        /// </summary>
-        private async void barCheckItemDiscardBlankPages_CheckedChanged(object sender, ItemClickEventArgs e)
-        {
-            try
-            {
-                var _bool = barCheckItemDiscardBlankPages.Checked;
-                Settings.Default.DiscardBlankPageMode = _bool;
-                Settings.Default.Save();
-                configHelper.SetScannerSettings(ScannerSettingType.DiscardBlankPages, _bool.ToString());
-                UpdateDiscardBlankPagesButtonAppearance(Settings.Default.DiscardBlankPageMode);
-                await _twainPipeClient.SetDiscardBlankPagesSettings(_bool);
-            }
-            catch (Exception ex)
-            {
-                LogError(ex, "Exception has occured while changing value of DiscardBlankPages checkitem. Opertion in barCheckItemDiscardBlankPages_CheckedChanged method.");
             }
         }
 

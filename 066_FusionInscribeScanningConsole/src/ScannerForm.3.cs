@@ -4,11 +4,9 @@ using Fusion.Inscribe.Scanning.FluentAPI;
 using Fusion.Inscribe.Scanning.Console.Forms;
 using Fusion.Inscribe.Scanning.Console.Models;
 using Fusion.Inscribe.Scanning.Console.Properties;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraSplashForm;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -20,7 +18,6 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.Utils;
@@ -307,7 +304,7 @@ namespace Fusion.Inscribe.Scanning.Console
                     {
                         DocumentRecord doc = (DocumentRecord)loadedDocument;
                         LogDebug("Call - LoadDoc Page " + doc.Barcode);
-                        if (doc.Type == DocTypeListValues.DocTypeEnum.Document && doc.Image != null)
+                        if (doc.Type == DocumentRecordType.HEADER && doc.Image != null)
                         {
                             Bitmap bmp;
 
@@ -415,75 +412,6 @@ namespace Fusion.Inscribe.Scanning.Console
         {
             
         }
-        private async void barListScanner_ListItemClick(object sender, ListItemClickEventArgs e)
-        {
-            bool connected;
-            string[] sources;
-
-            try
-            {
-                // The source name is read from the clicked item's appearance text.
-                string updatedSource = e.Item.AppearanceItem.Normal.GetStringValue();
-                // The client reconnects only when there is no client, it is disconnected, or a
-                // different source was picked. Picking the current connected source skips the
-                // connect. When _twainPipeClient is null, ConnectToSource dereferences it and
-                // throws into the catch below.
-                if (_twainPipeClient == null)
-                    connected = await ConnectToSource(updatedSource);
-                else if (!_twainPipeClient.IsConnected)
-                    connected = await ConnectToSource(updatedSource);
-                else if (!_twainPipeClient.ConnectedSource.Equals(updatedSource))
-                    connected = await ConnectToSource(updatedSource);
-                else
-                    connected = true;
-
-                if (connected)
-                {
-                    // After a successful connect, the list is cut down to just the chosen source.
-                    if (!barListScanner.Strings.Contains(updatedSource))
-                    {
-                        barListScanner.Strings.Clear();
-                        barListScanner.Strings.Add(updatedSource);
-                        barListScanner.ItemIndex = 0;
-                    }
-                }
-                // Scan settings are loaded for the chosen source whether or not the connection
-                // succeeded.
-                Program._customScannerSettings = configHelper.GetScanSettings(updatedSource);
-            }
-            catch (Exception ex)
-            {
-                LogError(ex, "Exception occurred trying to select scanner! Exception in barListScanner_ListItemClick method");
-                XtraMessageBox.Show("Error selecting scanner.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-            }
-        }
-
-        /// <summary>
-        /// Always returns true, even for an empty source or when the command gets no useful reply.
-        /// The reply assigned to message is never looked at.
-        /// </summary>
-        private async Task<bool> ConnectToSource(string source)
-        {
-            // if there's a source registered
-            if (!string.IsNullOrEmpty(source))
-            {
-                _twainPipeClient.InitializePipeClient(source);
-                PipeMessage message;
-
-                // HandleCommand runs on a pool thread so the UI stays responsive. 1000 is passed
-                // as the second argument alongside the Connect message.
-                await Task.Run(() => message = _twainPipeClient.HandleCommand(new PipeMessage
-                {
-                    Action = "Connect",
-                    Width = 1300,
-                    Height = 60,
-
-                }, 1000));
-            }
-            
-            return true;
-        }
-
         private void barButtonSettings_ItemClick(object sender, ItemClickEventArgs e)
         {
             ConfigForm frm = new ConfigForm(database, _x3Folders);
@@ -780,13 +708,13 @@ namespace Fusion.Inscribe.Scanning.Console
 
                 try
                 {
-                    string inboxFolder = $"{scanFolderLocation}\\Inbox";
-                    string processingFolder = $"{scanFolderLocation}\\Processing";
-                    string processedFolder = $"{scanFolderLocation}\\Processed";
-                    string errorFolder = $"{scanFolderLocation}\\Error";
+                    string inboxFolder = System.IO.Path.Combine(scanFolderLocation, "Inbox");
+                    string processingFolder = System.IO.Path.Combine(scanFolderLocation, "Processing");
+                    string processedFolder = System.IO.Path.Combine(scanFolderLocation, "Processed");
+                    string errorFolder = System.IO.Path.Combine(scanFolderLocation, "Error");
 
                     string result = string.Empty;
-                    LogDebug($"WebAPI - Update device {configHelper.GetConfig.DeviceName} pending document count");
+                    LogDebug($"WebAPI - Update device {configHelper.GetConfig.Device} pending document count");
 
                     // Worker_DocumentRecieved is raised once for each document the inbox produces,
                     // on this worker thread.
@@ -795,7 +723,7 @@ namespace Fusion.Inscribe.Scanning.Console
 
                     string message = string.Empty;
                     // Process files in the processingFolder and sends each image created to the Worker_DocumentRecieved event.
-                    if (!fluentInbox.Inbox(inboxFolder).Processing(processingFolder).Processed(processedFolder).Error(errorFolder).ProcessFiles(consolidateMatchingDocs, ScanSettingType, ref scanCount, ref message))
+                    if (!fluentInbox.Inbox(inboxFolder).Processing(processingFolder).Processed(processedFolder).Error(errorFolder).ProcessFiles(consolidateMatchingDocs, ScanSettingType, out scanCount, out message))
                         LogError($"Error during job execution - File Read {message}");
                 }
                 catch (Exception ex)

@@ -2,13 +2,12 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout.Utils;
 using Fusion.Inscribe.Scanning.API;
-using Fusion.Inscribe.Scanning.API.Models.BankInfo;
-using Fusion.Inscribe.Scanning.API.Models.PrintModel;
 using Fusion.Inscribe.Scanning.Common;
-using Fusion.Inscribe.Scanning.Common.Models.ESF;
 using Fusion.Inscribe.Scanning.Console.Forms;
 using Fusion.Inscribe.Scanning.Console.Helpers;
+#if DRABERELCODE
 using DrabeRelCode;
+#endif
 using Newtonsoft.Json;
 using System;
 using System.ServiceProcess;

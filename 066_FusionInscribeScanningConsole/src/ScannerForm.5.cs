@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 
-using Fusion.Inscribe.Scanning.Console.Common;
 using Fusion.Inscribe.Scanning.Console.Forms;
 using Fusion.Inscribe.Scanning.Console.Models;
 
@@ -64,6 +63,7 @@ namespace Fusion.Inscribe.Scanning.Console
             }
         }
 
+#if DRABERELCODE
         /// <summary>
         /// Description - Trigger Button To Scan Files.
         /// </summary>
@@ -194,6 +194,7 @@ namespace Fusion.Inscribe.Scanning.Console
                 XtraMessageBox.Show(exception.Message, "Failed to scan", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
+#endif
 
         /// <summary>
         /// Description - Handle Upload Button To Upload All Valid Documents.

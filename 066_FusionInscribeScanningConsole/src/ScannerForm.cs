@@ -9,33 +9,28 @@ using System.ServiceProcess;
 using System.ComponentModel;
 using System.Configuration;
 using System.Drawing.Imaging;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraRichEdit.Services.Implementation;
 using System.Threading;
 using DevExpress.XtraBars;
-using Fusion.Inscribe.Scanning.API.Models;
-using Code128BarcodeDraw;
 using Fusion.Inscribe.Scanning.Common;
-using DevExpress.XtraSplashScreen;
-using DevExpress.Images;
 using DevExpress.XtraEditors.Repository;
 using System.Drawing;
-using DevExpress.XtraRichEdit.Interfaces;
 using Fusion.Inscribe.Scanning.API;
 using Fusion.Inscribe.Printing.Model;
 using DevExpress.XtraGrid.Views.Grid;
 using Fusion.Inscribe.Scanning.Console.Models;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Mask;
-using Fusion.Inscribe.Scanning.Console.Fonts;
 using Newtonsoft.Json;
 using Fusion.Inscribe.Scanning.Console.Helpers;
 using Fusion.Inscribe.Scanning.Console.Properties;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
+#if DRABERELCODE
 using DrabeRelCode;
+#endif
 using System.Timers;
+#if DRABERELCODE
 using IronSoftware.Drawing;
+#endif
 using System.Drawing.Drawing2D;
 using Document = Fusion.Inscribe.Printing.Model.Document;
 
@@ -158,7 +153,9 @@ namespace Fusion.Inscribe.Scanning.Console
 
         public ScannerForm()
         {
+#if DRABERELCODE
             DrabeRelCode.License.LicenseKey = "DRABERELCODE_LICENSE_KEY_PLACEHOLDER";
+#endif
 
 
             InitializeComponent();
@@ -692,21 +689,21 @@ namespace Fusion.Inscribe.Scanning.Console
 
             // Create history record.
             int? historyId = historyHelper.InsertHistoryRecord(
-                userName: "SYSTEM",
-                Status: "PENDING",
+                username: "SYSTEM",
+                status: "PENDING",
                 device: this.configHelper.GetConfig.Device,
-                barcode: Document.DocumentRef,
+                transactionRef: Document.DocumentRef,
                 documentType: Document.DocumentType,
-                jsonBarcode: firstBarcode,
+                barcodeValue: firstBarcode,
                 x3Folder: folder
             );
 
             // Add the document.
             documentHelper.AddNewDocument(
-                historyId: historyId,
-                jsonBarcode: firstBarcode,
-                deserializedBarcode: Document,
-                img: scannedImage
+                _historyId: historyId,
+                barcodeData: firstBarcode,
+                doc: Document,
+                image: scannedImage
             );
 
             // Add it local in-memory.
@@ -715,6 +712,7 @@ namespace Fusion.Inscribe.Scanning.Console
         }
 
         #region Soure Events
+#if DRABERELCODE
         /// <summary>
         /// May be raised off the UI thread, so the work is marshalled with BeginInvoke. ShowDialog
         /// blocks inside that callback until the upload worker's completed handler closes the
@@ -754,6 +752,7 @@ namespace Fusion.Inscribe.Scanning.Console
                 }
             }));
         }
+#endif
 
         private void _imageUploadThread_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {

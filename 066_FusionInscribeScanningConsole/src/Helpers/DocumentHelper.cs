@@ -111,7 +111,9 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
         {
             // Checks sqlite_master so the index is created only once, which makes this safe to
             // call on every start.
-            List<object> table_Indexes = database.GetTableData<object>("SELECT * FROM sqlite_master WHERE type='index' AND name=?", "idx_column1");
+            // Only the number of rows is used. sqlite-net maps no rows onto object, so they are read onto a
+            // record type that has none of sqlite_master's columns.
+            List<object> table_Indexes = database.GetTableData<HistoryRecord>("SELECT * FROM sqlite_master WHERE type='index' AND name=?", "idx_column1");
 
             if (table_Indexes.Count == 0)
                 database.ExecuteNonQuery("CREATE INDEX idx_column1 ON DocumentRecord(HistoryId)");

@@ -1,5 +1,4 @@
 using Fusion.Inscribe.Printing.Model;
-using Fusion.Inscribe.Scanning.API.Models;
 using Fusion.Inscribe.Scanning.Console.Models;
 using System.Collections.Generic;
 

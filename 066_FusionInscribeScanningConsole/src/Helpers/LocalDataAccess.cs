@@ -130,7 +130,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
         }
         public void RunVacuum()
         {
-            conn_config.RunVacuum();
+            conn_config.Execute("VACUUM");
         }
 
         /// <summary>

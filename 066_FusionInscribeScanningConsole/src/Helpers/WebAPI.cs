@@ -52,7 +52,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
             {
                 _webSocketServer = new WebSocketSharp.WebSocket(url);
                 _webSocketServer.Log.Level = WebSocketSharp.LogLevel.Debug;
-                _webSocketServer.Log.File = @"C:\Logs\wslog.txt";
+                _webSocketServer.Log.File = System.Configuration.ConfigurationManager.AppSettings.Get("WebSocketLogFile") ?? @"C:\Logs\wslog.txt";
 
 
                 _webSocketServer.OnOpen += OnOpen;

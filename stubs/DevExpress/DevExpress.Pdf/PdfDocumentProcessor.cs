@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.Pdf.PdfDocumentProcessor, PdfDocument, PdfPage and PdfRectangle, on PDFsharp.
+// Stand-in for DevExpress.Pdf.PdfDocumentProcessor, PdfDocument, PdfPage, PdfRectangle and PdfPaperSize, on PDFsharp.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +19,25 @@ namespace DevExpress.Pdf
             Document = new PdfDocument(PdfReader.Open(stream, PdfDocumentOpenMode.Modify));
         }
 
+        /// <summary>
+        /// Starts a new document with no pages in place of the current one.
+        /// </summary>
+        public void CreateEmptyDocument()
+        {
+            Document?.Inner.Dispose();
+            Document = new PdfDocument(new PdfSharp.Pdf.PdfDocument());
+        }
+
+        public PdfPage AddNewPage(PdfRectangle mediaBox)
+        {
+            PdfSharp.Pdf.PdfPage inner = Document.Inner.AddPage();
+            inner.Width = PdfSharp.Drawing.XUnit.FromPoint(mediaBox.Width);
+            inner.Height = PdfSharp.Drawing.XUnit.FromPoint(mediaBox.Height);
+            var page = new PdfPage(inner);
+            Document.Pages.Add(page);
+            return page;
+        }
+
         public PdfGraphics CreateGraphics()
         {
             return new PdfGraphics();
@@ -27,6 +46,11 @@ namespace DevExpress.Pdf
         public void SaveDocument(Stream stream, bool leaveOpen)
         {
             Document.Inner.Save(stream, !leaveOpen);
+        }
+
+        public void SaveDocument(Stream stream)
+        {
+            SaveDocument(stream, true);
         }
 
         public void Dispose()
@@ -68,6 +92,14 @@ namespace DevExpress.Pdf
                 return new PdfRectangle(box.Width, box.Height);
             }
         }
+    }
+
+    /// <summary>
+    /// Paper sizes in points.
+    /// </summary>
+    public static class PdfPaperSize
+    {
+        public static PdfRectangle A4 => new PdfRectangle(595, 842);
     }
 
     public class PdfRectangle

@@ -1,8 +1,11 @@
 // Stand-in for DevExpress.Pdf.PdfGraphics, PdfStringFormat and PdfStringAlignment, on PDFsharp's
-// XGraphics: drawing is recorded in world units and played onto a page by AddToPageForeground.
+// XGraphics: drawing is recorded in world units and played onto a page by AddToPageForeground (over its
+// content) or AddToPageBackground (under it).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
 
@@ -45,6 +48,33 @@ namespace DevExpress.Pdf
             }
         }
 
+        /// <summary>
+        /// Images are embedded as JPEG when set, else as PNG.
+        /// </summary>
+        public bool ConvertImagesToJpeg { get; set; }
+
+        public void DrawImage(Image image, RectangleF bounds)
+        {
+            var data = new MemoryStream();
+            image.Save(data, ConvertImagesToJpeg ? ImageFormat.Jpeg : ImageFormat.Png);
+            DrawImage(data.ToArray(), bounds);
+        }
+
+        /// <summary>
+        /// The data is an image file (JPEG, PNG or BMP), embedded as it is.
+        /// </summary>
+        public void DrawImage(byte[] image, RectangleF bounds)
+        {
+            var data = new MemoryStream(image);
+            _operations.Add(g =>
+            {
+                using (XImage ximage = XImage.FromStream(data))
+                {
+                    g.DrawImage(ximage, bounds.X, bounds.Y, bounds.Width, bounds.Height);
+                }
+            });
+        }
+
         public void TranslateTransform(float dx, float dy)
         {
             _operations.Add(g => g.TranslateTransform(dx, dy));
@@ -72,7 +102,17 @@ namespace DevExpress.Pdf
         /// </summary>
         public void AddToPageForeground(PdfPage page, float dpiX, float dpiY)
         {
-            using (XGraphics graphics = XGraphics.FromPdfPage(page.Inner, XGraphicsPdfPageOptions.Append))
+            AddToPage(page, dpiX, dpiY, XGraphicsPdfPageOptions.Append);
+        }
+
+        public void AddToPageBackground(PdfPage page, float dpiX, float dpiY)
+        {
+            AddToPage(page, dpiX, dpiY, XGraphicsPdfPageOptions.Prepend);
+        }
+
+        private void AddToPage(PdfPage page, float dpiX, float dpiY, XGraphicsPdfPageOptions options)
+        {
+            using (XGraphics graphics = XGraphics.FromPdfPage(page.Inner, options))
             {
                 graphics.ScaleTransform(72.0 / dpiX, 72.0 / dpiY);
                 foreach (Action<XGraphics> operation in _operations)

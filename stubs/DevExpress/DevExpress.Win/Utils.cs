@@ -1,7 +1,9 @@
-// Stand-in for DevExpress.Utils (appearances, tool tips, the flyout panel, transitions, SVG images),
-// DevExpress.LookAndFeel and DevExpress.Skins: only what the desktop parts call.
+// Stand-in for DevExpress.Utils (appearances, tool tips, the flyout panel, transitions, SVG images,
+// image URIs, mouse arguments, popup menus, drawing states), DevExpress.LookAndFeel and DevExpress.Skins:
+// only what the desktop parts call.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -23,6 +25,7 @@ namespace DevExpress.Utils
         public bool UseFont { get; set; }
         public bool UseBorderColor { get; set; }
         public bool UseTextOptions { get; set; }
+        public bool UseForeColor { get; set; }
     }
 
     public class TextOptions
@@ -71,7 +74,35 @@ namespace DevExpress.Utils
             return _fontStyleDelta == FontStyle.Regular ? baseFont : new Font(baseFont, baseFont.Style | _fontStyleDelta);
         }
 
+        /// <summary>Draws the text in the bounds with this appearance's font and colour (black when unset).</summary>
+        public void DrawString(Drawing.GraphicsCache cache, string text, Rectangle bounds)
+        {
+            using (var brush = new SolidBrush(_foreColor.IsEmpty ? Color.Black : _foreColor))
+                cache.Graphics.DrawString(text, GetFont(Control.DefaultFont), brush, bounds);
+        }
+
         private void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
+    }
+
+    /// <summary>The name of one of DevExpress's built-in images; the stand-in keeps the name and draws no image.</summary>
+    public class DxImageUri
+    {
+        public DxImageUri(string uri) { Uri = uri; }
+
+        public string Uri { get; }
+
+        public override string ToString() => Uri;
+    }
+
+    /// <summary>Mouse arguments with a Handled flag that handlers set to say they dealt with the event.</summary>
+    public class DXMouseEventArgs : MouseEventArgs
+    {
+        public DXMouseEventArgs(MouseEventArgs e) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { }
+
+        public bool Handled { get; set; }
+
+        /// <summary>The arguments themselves when the control raised DXMouseEventArgs, else a wrapper.</summary>
+        public static DXMouseEventArgs GetMouseArgs(MouseEventArgs e) => e as DXMouseEventArgs ?? new DXMouseEventArgs(e);
     }
 
     /// <summary>Tool tips with a title and an icon type, shown through a WinForms ToolTip.</summary>
@@ -147,6 +178,70 @@ namespace DevExpress.Utils
 
         public void BeginInit() { }
         public void EndInit() { }
+    }
+}
+
+namespace DevExpress.Utils.Behaviors
+{
+    /// <summary>Attaches behaviours to controls; the stand-in attaches none.</summary>
+    public class BehaviorManager : Component
+    {
+        public BehaviorManager() { }
+
+        public BehaviorManager(IContainer container) { container?.Add(this); }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    public enum ObjectState { Normal, Hot, Pressed, Disabled, Selected }
+
+    /// <summary>The graphics a custom-draw handler paints on.</summary>
+    public class GraphicsCache
+    {
+        public GraphicsCache(Graphics graphics) { Graphics = graphics; }
+
+        public Graphics Graphics { get; }
+    }
+
+    /// <summary>Where and in which state an element is drawn.</summary>
+    public class ObjectInfoArgs
+    {
+        public Rectangle Bounds { get; set; }
+        public ObjectState State { get; set; }
+    }
+}
+
+namespace DevExpress.Utils.Menu
+{
+    public class DXMenuItem
+    {
+        public DXMenuItem(string caption, EventHandler click) { Caption = caption; Click = click; }
+
+        public string Caption { get; set; }
+        public EventHandler Click { get; }
+    }
+
+    public class DXMenuItemCollection : Collection<DXMenuItem>
+    {
+    }
+
+    /// <summary>A context menu's items, shown through a WinForms ContextMenuStrip.</summary>
+    public class DXPopupMenu
+    {
+        public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
+
+        internal void Show(Control control, Point location)
+        {
+            var strip = new ContextMenuStrip();
+            foreach (var item in Items)
+            {
+                var menuItem = item;
+                strip.Items.Add(menuItem.Caption, null, (s, e) => menuItem.Click?.Invoke(control, EventArgs.Empty));
+            }
+            strip.Closed += (s, e) => control.BeginInvoke(new Action(strip.Dispose));
+            strip.Show(control, location);
+        }
     }
 }
 

@@ -1,5 +1,6 @@
-// Stand-in for DevExpress.XtraEditors (forms, panels, labels, buttons and editors with their repository
-// items): only what the desktop parts call. Each editor derives from the matching WinForms control.
+// Stand-in for DevExpress.XtraEditors (forms, dialogs, panels, split containers, labels, buttons, the
+// calendar, the picture editor and editors with their repository items): only what the desktop parts call.
+// Each editor derives from the matching WinForms control.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -7,6 +8,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
+using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
@@ -23,6 +25,45 @@ namespace DevExpress.XtraEditors
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(text, caption, buttons);
 
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(owner, text, caption, buttons);
+
+        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text, caption, buttons, icon);
+    }
+
+    /// <summary>Shows a control in a modal dialog above a row of buttons.</summary>
+    public static class XtraDialog
+    {
+        public static DialogResult Show(Control content, string caption, MessageBoxButtons buttons)
+        {
+            using (var form = new XtraForm { Text = caption, StartPosition = FormStartPosition.CenterParent, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false })
+            {
+                var row = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
+                foreach (var result in ButtonResults(buttons))
+                {
+                    var button = new SimpleButton { Text = result.ToString(), DialogResult = result };
+                    row.Controls.Add(button);
+                }
+                content.Dock = DockStyle.Fill;
+                form.Controls.Add(content);
+                form.Controls.Add(row);
+                form.ClientSize = new Size(Math.Max(360, content.Width), content.Height + row.Height);
+                return form.ShowDialog();
+            }
+        }
+
+        private static DialogResult[] ButtonResults(MessageBoxButtons buttons)
+        {
+            switch (buttons)
+            {
+                case MessageBoxButtons.OKCancel: return new[] { DialogResult.Cancel, DialogResult.OK };
+                case MessageBoxButtons.YesNo: return new[] { DialogResult.No, DialogResult.Yes };
+                case MessageBoxButtons.YesNoCancel: return new[] { DialogResult.Cancel, DialogResult.No, DialogResult.Yes };
+                case MessageBoxButtons.RetryCancel: return new[] { DialogResult.Cancel, DialogResult.Retry };
+                case MessageBoxButtons.AbortRetryIgnore: return new[] { DialogResult.Ignore, DialogResult.Retry, DialogResult.Abort };
+                default: return new[] { DialogResult.OK };
+            }
+        }
     }
 
     public class FormIconOptions
@@ -211,6 +252,91 @@ namespace DevExpress.XtraEditors
         public object EditValue { get => Value; set => Value = Convert.ToDateTime(value); }
     }
 
+    /// <summary>A horizontal line between editors.</summary>
+    public class SeparatorControl : Control
+    {
+        public SeparatorControl() { Height = 10; SetStyle(ControlStyles.ResizeRedraw, true); }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            e.Graphics.DrawLine(SystemPens.ControlDark, 0, Height / 2, Width, Height / 2);
+        }
+    }
+
+    public class CheckEdit : CheckBox
+    {
+        public IStyleController StyleController { get; set; }
+    }
+
+    public class CheckedListBoxControl : CheckedListBox
+    {
+    }
+
+    public class SplitContainerControl : SplitContainer, ISupportInitialize
+    {
+        /// <summary>True (the default) puts the panels side by side, false one above the other.</summary>
+        public bool Horizontal
+        {
+            get => Orientation == Orientation.Vertical;
+            set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal;
+        }
+
+        public int SplitterPosition { get => SplitterDistance; set => SplitterDistance = value; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>Shows an image at ZoomPercent from its top left corner (clipped); the image is the editor's
+    /// value. Its context menu offers Copy and Delete (which clears the image).</summary>
+    public class PictureEdit : PictureBox
+    {
+        public PictureEdit()
+        {
+            Properties = new RepositoryItemPictureEdit(Invalidate);
+            SetStyle(ControlStyles.ResizeRedraw, true);
+        }
+
+        public event EventHandler EditValueChanged;
+
+        public RepositoryItemPictureEdit Properties { get; }
+
+        public new Image Image
+        {
+            get => base.Image;
+            set
+            {
+                if (ReferenceEquals(base.Image, value)) return;
+                base.Image = value;
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public object EditValue { get => Image; set => Image = value as Image; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            e.Graphics.Clear(BackColor);
+            var image = base.Image;
+            if (image == null) return;
+            float scale = Properties.ZoomPercent / 100f;
+            e.Graphics.DrawImage(image, 0, 0, image.Width * scale, image.Height * scale);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button != MouseButtons.Right) return;
+            var menu = new DXPopupMenu();
+            menu.Items.Add(new DXMenuItem("&Copy", (s, a) => { if (Image != null) Clipboard.SetImage(Image); }));
+            menu.Items.Add(new DXMenuItem("&Delete", (s, a) => Image = null));
+            var args = new Events.PopupMenuShowingEventArgs(menu);
+            Properties.RaisePopupMenuShowing(this, args);
+            if (!args.Cancel && menu.Items.Count > 0) menu.Show(this, e.Location);
+        }
+    }
+
     public class ProgressBarControl : ProgressBar
     {
         public RepositoryItemProgressBar Properties { get; } = new RepositoryItemProgressBar();
@@ -220,9 +346,51 @@ namespace DevExpress.XtraEditors
     }
 }
 
+namespace DevExpress.XtraEditors.Events
+{
+    public class PopupMenuShowingEventArgs : CancelEventArgs
+    {
+        public PopupMenuShowingEventArgs(DXPopupMenu menu) { PopupMenu = menu; }
+
+        public DXPopupMenu PopupMenu { get; }
+    }
+
+    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+}
+
 namespace DevExpress.XtraEditors.Controls
 {
     public enum BorderStyles { Default, NoBorder, Simple, HotFlat }
+
+    public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
+
+    /// <summary>The dates a calendar selects, from Start up to End (the day after the last one).</summary>
+    public class DateRangeCollection
+    {
+        public DateRangeCollection(DateTime start, DateTime end) { Start = start; End = end; }
+
+        public DateTime Start { get; }
+        public DateTime End { get; }
+    }
+
+    /// <summary>A month calendar; the selection ends at midnight after its last day, as DevExpress's does.</summary>
+    public class CalendarControl : MonthCalendar
+    {
+        public CalendarControl()
+        {
+            // Mono draws the day numbers only in a font that is set on the control.
+            Font = new Font(FontFamily.GenericSansSerif, 8f);
+            MaxSelectionCount = 366;
+            DateChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public event EventHandler SelectionChanged;
+
+        public DateTime DateTime { get => base.SelectionStart.Date; set => SetDate(value); }
+        public new DateTime SelectionStart => base.SelectionStart.Date;
+        public new DateTime SelectionEnd => base.SelectionEnd.Date.AddDays(1);
+        public DateRangeCollection SelectedRanges => new DateRangeCollection(SelectionStart, SelectionEnd);
+    }
 
     public enum TextEditStyles { Standard, DisableTextEditor }
 
@@ -259,8 +427,95 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItem : ISupportInitialize
     {
+        public string Name { get; set; }
+
         public void BeginInit() { }
         public void EndInit() { }
+
+        /// <summary>The control that edits a bar item's value: a text box unless the item kind says otherwise.</summary>
+        internal virtual Control CreateBarEditor(Action<object> valueChanged)
+        {
+            var box = new TextBox { Width = 120 };
+            box.TextChanged += (s, e) => valueChanged(box.Text);
+            return box;
+        }
+
+        internal virtual void UpdateBarEditor(Control editor, string caption, object value)
+        {
+            if (editor.Text != (value?.ToString() ?? string.Empty)) editor.Text = value?.ToString() ?? string.Empty;
+        }
+    }
+
+    public class RepositoryItemPictureEdit : RepositoryItem
+    {
+        private readonly Action _changed;
+        private int _zoomPercent = 100;
+
+        internal RepositoryItemPictureEdit(Action changed) { _changed = changed; }
+
+        public event XtraEditors.Events.PopupMenuShowingEventHandler PopupMenuShowing;
+
+        public PictureSizeMode SizeMode { get; set; }
+
+        /// <summary>The zoom, at least 1 percent.</summary>
+        public int ZoomPercent { get => _zoomPercent; set { _zoomPercent = Math.Max(1, value); _changed(); } }
+
+        internal void RaisePopupMenuShowing(object sender, XtraEditors.Events.PopupMenuShowingEventArgs e) => PopupMenuShowing?.Invoke(sender, e);
+    }
+
+    public class RadioGroupItem
+    {
+        public RadioGroupItem(object value, string description) { Value = value; Description = description; }
+
+        public object Value { get; }
+        public string Description { get; }
+    }
+
+    public class RadioGroupItemCollection : Collection<RadioGroupItem>
+    {
+        public void AddRange(RadioGroupItem[] items)
+        {
+            foreach (var item in items) Add(item);
+        }
+    }
+
+    /// <summary>Shown in a bar as a group box of radio buttons, one for each item.</summary>
+    public class RepositoryItemRadioGroup : RepositoryItem
+    {
+        public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
+
+        internal override Control CreateBarEditor(Action<object> valueChanged)
+        {
+            var box = new GroupBox { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            var row = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = false };
+            foreach (var item in Items)
+            {
+                var radio = new RadioButton { Text = item.Description, Tag = item.Value, AutoSize = true };
+                radio.CheckedChanged += (s, e) => { if (radio.Checked) valueChanged(radio.Tag); };
+                row.Controls.Add(radio);
+            }
+            box.Controls.Add(row);
+            return box;
+        }
+
+        internal override void UpdateBarEditor(Control editor, string caption, object value)
+        {
+            editor.Text = caption;
+            foreach (Control radio in editor.Controls[0].Controls)
+                ((RadioButton)radio).Checked = Equals(radio.Tag, value) || (value != null && Equals(radio.Tag?.ToString(), value.ToString()));
+        }
+    }
+
+    public class RepositoryItemSpinEdit : RepositoryItem
+    {
+    }
+
+    public class RepositoryItemMemoEdit : RepositoryItem
+    {
+    }
+
+    public class RepositoryItemRichTextEdit : RepositoryItem
+    {
     }
 
     public class RepositoryItemTextEdit : RepositoryItem

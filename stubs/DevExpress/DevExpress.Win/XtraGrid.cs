@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraGrid (grid control, grid view and columns): only what the desktop parts
-// call. The grid control is a WinForms DataGridView; its main view keeps the columns, creates them from
+// call. The grid control is a WinForms DataGridView (a row handle is a row index); its main view keeps the columns, creates them from
 // the data source's item properties when none are defined, and passes their options to the grid.
 using System;
 using System.Collections;
@@ -65,6 +65,20 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get; }
+        public int FocusedRowHandle { get; }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
     public class BaseView : Component, ISupportInitialize
     {
         private GridControl _gridControl;
@@ -86,6 +100,23 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
+    public enum GridMenuType { User, Column, Group, Row, Footer, Summary }
+
+    public class PopupMenuShowingEventArgs : EventArgs
+    {
+        public PopupMenuShowingEventArgs(GridMenuType menuType, ViewInfo.GridHitInfo hitInfo)
+        {
+            MenuType = menuType;
+            HitInfo = hitInfo;
+        }
+
+        public GridMenuType MenuType { get; }
+        public ViewInfo.GridHitInfo HitInfo { get; }
+        public bool Allow { get; set; } = true;
+    }
+
+    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+
     public class GridOptionsView
     {
         public bool ShowGroupPanel { get; set; } = true;
@@ -110,6 +141,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridView : BaseView
     {
         private bool _currentRowWasDirty;
+        private int _focusedRowHandle = -1;
 
         public GridView()
         {
@@ -121,6 +153,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler RowDeleted;
         public event EventHandler RowUpdated;
         public event EventHandler CellValueChanged;
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event PopupMenuShowingEventHandler PopupMenuShowing;
+        public event KeyEventHandler KeyDown;
 
         public GridColumnCollection Columns { get; }
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
@@ -136,7 +171,60 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellValueChanged += (s, e) => CellValueChanged?.Invoke(this, EventArgs.Empty);
             grid.RowValidating += (s, e) => _currentRowWasDirty = grid.IsCurrentRowDirty;
             grid.RowValidated += (s, e) => { if (_currentRowWasDirty) RowUpdated?.Invoke(this, EventArgs.Empty); _currentRowWasDirty = false; };
+            grid.CurrentCellChanged += (s, e) => UpdateFocusedRow();
+            grid.DataBindingComplete += (s, e) => UpdateFocusedRow();
+            grid.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
+            grid.CellMouseDown += (s, e) =>
+            {
+                if (e.Button == MouseButtons.Right)
+                    PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(e.RowIndex >= 0 ? GridMenuType.Row : GridMenuType.Column, new ViewInfo.GridHitInfo { RowHandle = e.RowIndex }));
+            };
             SyncColumns();
+        }
+
+        /// <summary>The focused row (the current cell's row); -1 when the grid has no current row. Setting it
+        /// moves the current cell to that row.</summary>
+        public int FocusedRowHandle
+        {
+            get => _focusedRowHandle;
+            set
+            {
+                var grid = GridControl;
+                if (grid == null || !IsValidRowHandle(value)) return;
+                var column = grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Visible);
+                if (column != null) grid.CurrentCell = grid.Rows[value].Cells[column.Index];
+                UpdateFocusedRow();
+            }
+        }
+
+        private void UpdateFocusedRow()
+        {
+            int handle = GridControl?.CurrentCell?.RowIndex ?? -1;
+            if (handle == _focusedRowHandle) return;
+            int previous = _focusedRowHandle;
+            _focusedRowHandle = handle;
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, handle));
+        }
+
+        public bool IsValidRowHandle(int rowHandle) => GridControl != null && rowHandle >= 0 && rowHandle < GridControl.Rows.Count && !GridControl.Rows[rowHandle].IsNewRow;
+
+        /// <summary>The list item shown in the row, or null for an invalid handle.</summary>
+        public object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? GridControl.Rows[rowHandle].DataBoundItem : null;
+
+        public void ClearSelection() => GridControl?.ClearSelection();
+
+        public void SelectRow(int rowHandle) => SetRowSelected(rowHandle, true);
+
+        public void UnselectRow(int rowHandle) => SetRowSelected(rowHandle, false);
+
+        /// <summary>Selects or unselects every cell of the row (a row is selected when any of its cells is).</summary>
+        private void SetRowSelected(int rowHandle, bool selected)
+        {
+            if (!IsValidRowHandle(rowHandle)) return;
+            var row = GridControl.Rows[rowHandle];
+            foreach (DataGridViewCell cell in row.Cells) cell.Selected = selected;
+            if (GridControl.SelectionMode == DataGridViewSelectionMode.FullRowSelect || GridControl.SelectionMode == DataGridViewSelectionMode.RowHeaderSelect)
+                row.Selected = selected;
         }
 
         /// <summary>The indexes of the selected rows (the rows of the selected cells), in ascending order.</summary>
@@ -192,6 +280,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     /// <summary>Hit-test results of a grid view; the namespace is imported by forms.</summary>
     public class GridHitInfo
     {
+        public int RowHandle { get; set; } = -1;
     }
 }
 

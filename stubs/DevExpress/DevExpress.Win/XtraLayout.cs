@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraLayout (layout control, groups and items): only what the desktop parts
-// call. The controls keep the places the designer gave them; the layout control draws each item's
+// call. The controls keep the places the designer gave them (AddItem stacks them); the layout control draws each item's
 // caption to the left of its control.
+using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -87,6 +88,24 @@ namespace DevExpress.XtraLayout
         public LayoutControl() { SetStyle(ControlStyles.ResizeRedraw, true); }
 
         public LayoutControlGroup Root { get; set; }
+
+        /// <summary>Adds the control as a new item under the ones added before, as wide as the layout; an item
+        /// with a caption leaves room for it on the left.</summary>
+        public LayoutControlItem AddItem(string text, Control control)
+        {
+            if (Root == null) Root = new LayoutControlGroup();
+            int top = Padding.Top + 4;
+            foreach (var item in Root.Items)
+                if (item is LayoutControlItem added && added.Control != null) top = Math.Max(top, added.Control.Bottom + 4);
+            int left = 4 + (string.IsNullOrEmpty(text) ? 0 : TextRenderer.MeasureText(text, Font).Width + 8);
+            control.Location = new Point(left, top);
+            control.Width = Math.Max(20, ClientSize.Width - left - 4);
+            control.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
+            Controls.Add(control);
+            var layoutItem = new LayoutControlItem { Text = text, Control = control, TextVisible = !string.IsNullOrEmpty(text) };
+            Root.Items.Add(layoutItem);
+            return layoutItem;
+        }
 
         public void BeginInit() { }
         public void EndInit() { }

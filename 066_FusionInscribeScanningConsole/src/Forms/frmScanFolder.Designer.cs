@@ -1,0 +1,28 @@
+namespace Fusion.Inscribe.Scanning.Console.Forms
+{
+    partial class frmScanFolder
+    {
+        private DevExpress.XtraWaitForm.ProgressPanel progressPanel1;
+
+        private void InitializeComponent()
+        {
+            this.progressPanel1 = new DevExpress.XtraWaitForm.ProgressPanel();
+            this.SuspendLayout();
+            // 
+            // progressPanel1
+            // 
+            this.progressPanel1.Caption = "Please Wait";
+            this.progressPanel1.Description = "Scanning folder ...";
+            this.progressPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.progressPanel1.Name = "progressPanel1";
+            // 
+            // frmScanFolder
+            // 
+            this.ClientSize = new System.Drawing.Size(246, 82);
+            this.Controls.Add(this.progressPanel1);
+            this.Name = "frmScanFolder";
+            this.Text = "Please Wait";
+            this.ResumeLayout(false);
+        }
+    }
+}
