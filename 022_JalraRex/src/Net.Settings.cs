@@ -411,7 +411,7 @@ namespace JalraRex {
 
                                     TzServer.LogMessage(null, "Backup DB " + db.ID + " ...");
                                     string backupPath = db.BackupPath;
-                                    var bm = await DBBackupAsync(db, backupPath, includeAuditTrails: true, settings.UseDateSubdir ? settings.SubDir : null, settings.AllowOverwrite, settings.UseZip, true);
+                                    var bm = await DBBackupAsync(db, backupPath, allowRemote: true, settings.UseDateSubdir ? settings.SubDir : null, settings.AllowOverwrite, settings.UseZip, true);
                                     TzServer.LogMessage(null, "Backup DB " + db.ID + " Result: " + (bm.Error == TzCommandError.tzcmOK ? "OK" : bm.Message));
                                     db.Error = bm.Error;
                                     db.Message = bm.Message;

@@ -15,7 +15,7 @@ namespace JalraRex
     /// Server-side handlers for the per-client COA grid column setup and the dynamic report list.
     /// Each handler returns the first non-success error from the checks or database calls it makes.
     /// </summary>
-    internal class OnAT : SQLTransaction
+    internal partial class OnAT : SQLTransaction
     {
         #region COA Grid Columns
         /// <summary>

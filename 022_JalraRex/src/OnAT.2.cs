@@ -6,7 +6,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-	internal class OnAT : SQLTransaction
+	internal partial class OnAT : SQLTransaction
 	{
 		internal static TzCommandError bllSaveTransaction(
 			TzNetClient TZ_CI, 

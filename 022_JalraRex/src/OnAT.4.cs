@@ -8,7 +8,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    internal class OnAT : SQLTransaction
+    internal partial class OnAT : SQLTransaction
     {
 
         /// <summary>

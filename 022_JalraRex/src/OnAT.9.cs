@@ -11,7 +11,7 @@ namespace JalraRex
     /// Опрерации с таблицей OnAT. <br/>
     /// Операции с банковска сметка
     /// </summary>
-    internal class OnAT : SQLTransaction
+    internal partial class OnAT : SQLTransaction
     {
         /// <summary>
         /// Премахва записите от таблица Posting по зададен TransactionFID

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static IxtaVik;
+using IxtaVik;
 
 namespace JalraRex
 {

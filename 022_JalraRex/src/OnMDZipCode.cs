@@ -10,7 +10,7 @@ namespace JalraRex
             IxtaVik.TzDBManager TZ_DBM = new IxtaVik.TzDBManager(TZ_CI, IxtaVik.TzTable.Tzd_ZipCode);
 
             TzDBDataViewManager TZ_VMan = null;
-            result = TzDBDataViewManager.GetInstance(TZ_CI, (IxtaVik.TzDataViewEnum)jalraRex.MDDataViewEnum.Tzdv_ZipCode_Full, ref TZ_VMan); if (result != IxtaVik.TzCommandError.Tzw_Ok) { return result; }
+            result = TzDBDataViewManager.GetInstance(TZ_CI, IxtaVik.TzDataViewEnum.ZipCode, ref TZ_VMan); if (result != IxtaVik.TzCommandError.Tzw_Ok) { return result; }
             // Every step returns at the first result that is not Tzw_Ok, so the client only gets
             // an output table on success.
             TZ_VMan.FillDBManager(TZ_DBM, true);

@@ -12,7 +12,7 @@ using System.Collections;
 
 	#region OnPayment
 
-	internal class OnPayment : SQLTransaction {
+	internal partial class OnPayment : SQLTransaction {
 		#region Methods
 
 		internal static TzCommandError ParseESR(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI) {

@@ -7,7 +7,7 @@ using IxtaVik;
 
 namespace JalraRex;
 
-internal class OnPayment : SQLTransaction {
+internal partial class OnPayment : SQLTransaction {
     /// <summary>
     /// Saves the client's reference-number layout, creating the row on first save and overwriting
     /// it after that. Index checks run on the shifted values, so the min/max limits are in stored

@@ -9,7 +9,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    internal class OnPayment : SQLTransaction
+    internal partial class OnPayment : SQLTransaction
     {
         internal static TzCommandError PreparePaymentRunData(TzNetClient TZ_CI)
         {

@@ -3,7 +3,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-	internal class OnPayment : SQLTransaction
+	internal partial class OnPayment : SQLTransaction
 	{
 		private static TzCommandError CreatePostingsByInvoice(TzNetClient TZ_CI, ref System.Data.DataTable dtPosting, out decimal decPayedAmount, out decimal decPayedAmountFC, int intKeyCurrencyFID, System.Data.DataRow drInvoice, System.Data.DataTable dtDiscAccount, System.Data.DataTable dtWriteOffAccount, System.Data.DataTable dtContraAccount, TzPersonRole personRole, PaymentDefaultTextManager defaultTextManager, bool boolIsVATRequired, bool boolIsVATSimplified)
 		{

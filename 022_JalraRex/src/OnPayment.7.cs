@@ -5,7 +5,7 @@ using IxtaVik;
 
 namespace JalraRex;
 
-class OnPayment : SQLTransaction
+partial class OnPayment : SQLTransaction
 {
     /// <summary>
     /// Builds the postings for one payment over dtInvoice: the contra-account payment row, the

@@ -7,7 +7,7 @@ using IxtaVik.PaymentOrder;
 
 namespace JalraRex
 {
-	internal class OnPayment : SQLTransaction
+	internal partial class OnPayment : SQLTransaction
 	{
 		#region GetPaymentOrderList
 

@@ -5,7 +5,7 @@ using JalraRex;
 using IxtaVik;
 
 namespace JalraRex;
-internal class OnPayment : SQLTransaction
+internal partial class OnPayment : SQLTransaction
 {
 /// <summary>
 /// Leading zeros are ignored, so "9000", "09000" and "0009000" all match.

@@ -1,6 +1,6 @@
 namespace JalraRex
 {
-    public class TzNetClient : IxtaVik.INetClient, System.IDisposable, IxtaVik.IQueryManager, IxtaVik.IDBInfo, IxtaVik.IObbenixInstanceQueryManager, IxtaVik.IDBQueryManager, IxtaVik.IDBInfoProvider, IxtaVik.IErrorManager
+    public partial class TzNetClient : IxtaVik.INetClient, System.IDisposable, IxtaVik.IQueryManager, IxtaVik.IDBInfo, IxtaVik.IObbenixInstanceQueryManager, IxtaVik.IDBQueryManager, IxtaVik.IDBInfoProvider, IxtaVik.IErrorManager
     {
         /// <summary>
         /// Creates a new client database on the same SQL Server instance as db, registers it in the

@@ -367,7 +367,7 @@ public partial class TzNetClient : INetClient
 	#endregion
 
 	#region AccountArea
-	public class AccountArea : TzDataRow
+	public partial class AccountArea : TzDataRow
 	{
 		#region CONSTRUCTOR
 		public AccountArea() : base(TzTable.Accountarea) { }
@@ -379,7 +379,6 @@ public partial class TzNetClient : INetClient
 		}
 
 		#region PROPERTIES
-		public string Name { get; set; }
 		public bool BalanceOrNominal
 		{
 			get { return base[TzAccountAreaFilter.BalanceOrNominal].BooleanValue; }

@@ -9,10 +9,8 @@ public partial class TzNetClient
 	/// Mirror of the account named by AccountID: it reports the opposite side of that account, so
 	/// Debit becomes Credit and IncomingStatus becomes OutgoingStatus, and the reverse.
 	/// </summary>
-	public class COAAccountMirrorItem : COAAccountItem
+	public partial class COAAccountMirrorItem : COAAccountItem
 	{
-		private bool m_withoutMirrors;
-
 		public override void OnCalculateBalance(System.Collections.Hashtable accountHash, COAItem[] innerItems, ref decimal balance, ref decimal balancePY, ref decimal reportBalance, ref decimal reportBalancePY, ref System.Collections.Hashtable balanceItems, ref System.Collections.Hashtable reportBalanceItems, ref System.Collections.Hashtable plainBalanceItems, ref IxtaVik.TzAccountTypeEnum accType)
 		{
 			var balanceAcc = accountHash[AccountID] as TzBalanceAccountItem;

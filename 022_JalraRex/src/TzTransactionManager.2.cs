@@ -1826,7 +1826,6 @@ public partial class TzTransactionManager : TzBaseManager
 
     #region IMPORT TRANSACTIONS
 
-    private DataTable dtJoker;
 
     #endregion IMPORT TRANSACTIONS
 }

@@ -37,3 +37,23 @@ public class TzCommandErrorException : ObbenixException
     {
     }
 }
+
+public static class TzCommandErrorExtensions
+{
+    /// <summary>Throws the error as a TzCommandErrorException.</summary>
+    public static void ThrowException(this TzCommandError error) => throw new TzCommandErrorException(error);
+
+    /// <summary>Throws unless the command succeeded (NONE).</summary>
+    public static void ThrowExceptionIfError(this TzCommandError error)
+    {
+        if (error != TzCommandError.NONE)
+            throw new TzCommandErrorException(error);
+    }
+
+    /// <summary>Throws unless the command succeeded; no result counts as success.</summary>
+    public static void ThrowExceptionIfError(this TzCommandError? error)
+    {
+        if (error.HasValue)
+            error.Value.ThrowExceptionIfError();
+    }
+}

@@ -38,6 +38,13 @@ namespace IxtaVik
         /// ALLOWED &amp; DELETE is DELETE and any mask combined with ALLOWED by OR becomes 255.
         /// </summary>
         ALLOWED = 0b11111111, // 255
+        // The other spellings the server code uses for these members.
+        Delete = DELETE,
+        Insert = INSERT,
+        Read = READ,
+        Select = SELECT,
+        Update = UPDATE,
+        read = READ,
     }
 
     /// <summary>
@@ -503,5 +510,8 @@ namespace IxtaVik
         [TzLocalization("VAT Review", null, null, "ID_VAT_REVIEW")]
         [TzSimpleAccessArea(TzGroupAccessArea.VAT, TzAccessArea.VAT_REVIEW, TzAccessModule.VAT, TzSarKind.ClientRights)]
         VAT_REVIEW,
+        // The other spellings the server code uses for these members.
+        Export = EXPORT,
+        Transaction = TRANSACTION,
     }
 }

@@ -25,11 +25,20 @@ namespace IxtaVik
         {
             if (value == null)
                 return new Attribute[0];
+            // Another spelling of a member (an alias of the same value) carries no attributes, and
+            // Enum.GetName may give either spelling: the first member of the value that carries
+            // attributes is read.
             return memberAttributes.GetOrAdd(value, v =>
             {
-                string name = Enum.GetName(v.GetType(), v);
-                FieldInfo field = name == null ? null : v.GetType().GetField(name, BindingFlags.Public | BindingFlags.Static);
-                return field == null ? new Attribute[0] : Attribute.GetCustomAttributes(field, true);
+                foreach (FieldInfo field in v.GetType().GetFields(BindingFlags.Public | BindingFlags.Static))
+                {
+                    if (!v.Equals(field.GetValue(null)))
+                        continue;
+                    Attribute[] attributes = Attribute.GetCustomAttributes(field, true);
+                    if (attributes.Length > 0)
+                        return attributes;
+                }
+                return new Attribute[0];
             });
         }
 

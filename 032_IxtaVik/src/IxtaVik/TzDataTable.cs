@@ -84,31 +84,55 @@ namespace IxtaVik
         }
     }
 
-    /// <summary>The rows of a table typed as TzDataRow (or a row type derived from it).</summary>
-    public class DataRowList<T> : IEnumerable<T> where T : DataRow
+    /// <summary>
+    /// The rows of a table typed as TzDataRow (or a row type derived from it); made without a table,
+    /// a list of rows that each keep their own table (the client manager's entity lists).
+    /// </summary>
+    public class DataRowList<T> : IEnumerable<T>, ObbenixLogicLayer.IData where T : DataRow
     {
         private readonly DataTable table;
+        private readonly List<T> list;
 
         public DataRowList(DataTable table)
         {
             this.table = table;
         }
 
-        public T this[int index] => (T)table.Rows[index];
+        public DataRowList()
+        {
+            list = new List<T>();
+        }
 
-        public int Count => table.Rows.Count;
+        public T this[int index] => list != null ? list[index] : (T)table.Rows[index];
 
-        public void Add(T row) => table.Rows.Add(row);
+        public int Count => list?.Count ?? table.Rows.Count;
 
-        public void InsertAt(T row, int pos) => table.Rows.InsertAt(row, pos);
+        public void Add(T row)
+        {
+            if (list != null) list.Add(row); else table.Rows.Add(row);
+        }
 
-        public void Remove(T row) => table.Rows.Remove(row);
+        public void InsertAt(T row, int pos)
+        {
+            if (list != null) list.Insert(pos, row); else table.Rows.InsertAt(row, pos);
+        }
 
-        public void RemoveAt(int index) => table.Rows.RemoveAt(index);
+        public void Remove(T row)
+        {
+            if (list != null) list.Remove(row); else table.Rows.Remove(row);
+        }
 
-        public void Clear() => table.Rows.Clear();
+        public void RemoveAt(int index)
+        {
+            if (list != null) list.RemoveAt(index); else table.Rows.RemoveAt(index);
+        }
 
-        public IEnumerator<T> GetEnumerator() => table.Rows.Cast<T>().GetEnumerator();
+        public void Clear()
+        {
+            if (list != null) list.Clear(); else table.Rows.Clear();
+        }
+
+        public IEnumerator<T> GetEnumerator() => list?.GetEnumerator() ?? table.Rows.Cast<T>().GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -343,6 +367,13 @@ namespace IxtaVik
                     SetValue(column.ColumnName, row[column]);
         }
 
+        /// <summary>Sets every column back to its default value (the field's default; DBNull for added columns).</summary>
+        public virtual void Reset()
+        {
+            foreach (DataColumn column in base.Table.Columns)
+                base[column] = column.DefaultValue;
+        }
+
         /// <summary>Writes the row's values into the other row.</summary>
         public void CopyTo(TzDataRow row) => row.Import(this);
 
@@ -370,6 +401,31 @@ namespace IxtaVik
             }
             table.Rows.Add(values.ToArray());
             return table;
+        }
+
+        /// <summary>
+        /// Adds a row holding this row's values to the table, at the index or at the end (-1): the
+        /// fields of the filter, or every column of the table that this row has too.
+        /// </summary>
+        public void ExportToDataRow(DataTable table, TzFilter filter = null, int index = -1)
+        {
+            DataRow target = table.NewRow();
+            ExportToDataRow(target, filter);
+            if (index < 0 || index >= table.Rows.Count)
+                table.Rows.Add(target);
+            else
+                table.Rows.InsertAt(target, index);
+        }
+
+        /// <summary>Copies this row's values into the columns of the target row that this row has too (only the filter's fields, if given).</summary>
+        public void ExportToDataRow(DataRow target, TzFilter filter = null)
+        {
+            IEnumerable<string> names = filter == null
+                ? target.Table.Columns.Cast<DataColumn>().Select(c => c.ColumnName)
+                : filter.Select(f => new TzFieldInfo(f).Name);
+            foreach (string name in names)
+                if (base.Table.Columns.Contains(name) && target.Table.Columns.Contains(name))
+                    target[name] = base[name];
         }
 
         /// <summary>Sets a column, adding it to the table when it has none of that name.</summary>

@@ -74,6 +74,9 @@ namespace IxtaVik
             return table;
         }
 
+        /// <summary>The other name the server uses for ToTable.</summary>
+        public DataTable ToDataTable() => ToTable();
+
         /// <summary>Replaces the items with those of a table made by ToTable.</summary>
         public void RefreshFromTable(DataTable table)
         {

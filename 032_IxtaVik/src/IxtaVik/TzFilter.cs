@@ -18,17 +18,47 @@ namespace IxtaVik
 
         public TzFilter(Type enumType)
         {
-            EnumType = enumType;
+            if (enumType != null)
+                EnumTypes.Add(enumType);
         }
 
-        public TzFilter(TzFilter filter)
+        public TzFilter(TzFilter filter) : this(filter, true) { }
+
+        private TzFilter(TzFilter filter, bool withItems)
         {
-            EnumType = filter.EnumType;
-            items.AddRange(filter.items);
+            EnumTypes.AddRange(filter.EnumTypes);
+            IsLocked = filter.IsLocked;
+            if (withItems)
+                items.AddRange(filter.items);
         }
 
         /// <summary>The enum type of the members; taken from the first member when not given.</summary>
-        public Type EnumType { get; private set; }
+        public Type EnumType => EnumTypes.Count > 0 ? EnumTypes[0] : null;
+
+        /// <summary>The enum types the filter takes once locked; the first is EnumType.</summary>
+        public List<Type> EnumTypes { get; } = new List<Type>();
+
+        /// <summary>A locked filter takes only members of its EnumTypes.</summary>
+        public bool IsLocked { get; private set; }
+
+        public void Lock() => IsLocked = true;
+
+        /// <summary>A new filter of the same types and lock, with no members.</summary>
+        public TzFilter Empty => new TzFilter(this, false);
+
+        /// <summary>The members, as a new list.</summary>
+        public List<Enum> Enums => new List<Enum>(items);
+
+        public Enum this[int index] => items[index];
+
+        public void Reset() => items.Clear();
+
+        /// <summary>Adds the member to this filter and gives the filter back.</summary>
+        public TzFilter AppendFlag(Enum item)
+        {
+            Add(item);
+            return this;
+        }
 
         /// <summary>A new, empty filter of no type yet.</summary>
         public static TzFilter EmptyFilter => new TzFilter();
@@ -55,8 +85,10 @@ namespace IxtaVik
         {
             if (item == null || items.Contains(item))
                 return;
-            if (EnumType == null)
-                EnumType = item.GetType();
+            if (EnumTypes.Count == 0)
+                EnumTypes.Add(item.GetType());
+            else if (IsLocked && !EnumTypes.Contains(item.GetType()))
+                throw new ArgumentException("The filter of " + EnumType.Name + " takes no " + item.GetType().Name + "." + item);
             items.Add(item);
         }
 
@@ -91,7 +123,7 @@ namespace IxtaVik
 
         public static TzFilter operator &(TzFilter filter, TzFilter other)
         {
-            var result = new TzFilter(filter.EnumType);
+            var result = filter.Empty;
             foreach (Enum item in filter)
                 if (other.Contains(item))
                     result.Add(item);
@@ -116,28 +148,93 @@ namespace IxtaVik
             IsAnd = isAnd;
         }
 
+        /// <summary>A condition given as its SQL text.</summary>
+        public TzCriteriaItem(string statement)
+        {
+            Statement = statement ?? string.Empty;
+            IsAnd = true;
+        }
+
         public Enum Field { get; }
         public TzSQLOperator Operator { get; }
         public object Value { get; }
         /// <summary>Joined to the conditions before it with AND (else OR).</summary>
-        public bool IsAnd { get; }
+        public bool IsAnd { get; internal set; }
+        /// <summary>The SQL text of a condition given as text; empty for a field condition.</summary>
+        public string Statement { get; } = string.Empty;
+
+        public Enum enumValue => Field;
+        public object objValue => Value;
+        public TzSQLOperator op => Operator;
+
+        /// <summary>Brackets opened before the condition and closed after it.</summary>
+        internal int OpenGroups { get; set; }
+        internal int CloseGroups { get; set; }
+    }
+
+    public enum TzSQLGroupOperator
+    {
+        And,
+        Or,
     }
 
     /// <summary>The conditions of a select, in the order they were added.</summary>
     public class TzCriteria : IEnumerable<TzCriteriaItem>
     {
         private readonly List<TzCriteriaItem> items = new List<TzCriteriaItem>();
+        // The operator that joins the next conditions (until set again) and the brackets still to
+        // open before the next one.
+        private TzSQLGroupOperator groupOperator = TzSQLGroupOperator.And;
+        private int pendingGroups;
 
         public int Count => items.Count;
 
-        public void Add(TzCriteriaItem item) => items.Add(item);
+        public TzCriteriaItem this[int index] => items[index];
+
+        public void Add(TzCriteriaItem item)
+        {
+            item.IsAnd = item.IsAnd && groupOperator == TzSQLGroupOperator.And;
+            item.OpenGroups += pendingGroups;
+            pendingGroups = 0;
+            items.Add(item);
+        }
 
         public void Add(Enum field, TzSQLOperator sqlOperator, object value, bool isAnd = true)
         {
-            items.Add(new TzCriteriaItem(field, sqlOperator, value, isAnd));
+            Add(new TzCriteriaItem(field, sqlOperator, value, isAnd));
         }
 
-        public void Clear() => items.Clear();
+        /// <summary>Joins the conditions added from now on with this operator.</summary>
+        public void GroupOperator(TzSQLGroupOperator op) => groupOperator = op;
+
+        /// <summary>Opens a bracket before the next condition.</summary>
+        public void BeginGroup() => pendingGroups++;
+
+        /// <summary>Closes a bracket after the last condition.</summary>
+        public void EndGroup()
+        {
+            if (items.Count > 0)
+                items[items.Count - 1].CloseGroups++;
+        }
+
+        /// <summary>The operator written before condition i: none before the first.</summary>
+        public string GetOperator(int index) => index == 0 ? string.Empty : items[index].IsAnd ? "AND" : "OR";
+
+        /// <summary>The brackets written before (open) or after condition i.</summary>
+        public string isBrecket(int index, bool open)
+        {
+            TzCriteriaItem item = items[index];
+            return open ? new string('(', item.OpenGroups) : new string(')', item.CloseGroups);
+        }
+
+        public void Clear()
+        {
+            items.Clear();
+            groupOperator = TzSQLGroupOperator.And;
+            pendingGroups = 0;
+        }
+
+        public void Reset() => Clear();
 
         public IEnumerator<TzCriteriaItem> GetEnumerator() => items.GetEnumerator();
 
@@ -155,6 +252,14 @@ namespace IxtaVik
 
         public Enum Field { get; }
         public SortOrder SortOrder { get; }
+        public Enum enumValue => Field;
+
+        /// <summary>The SQL expression the field is sorted by, once the query has resolved it.</summary>
+        public string Value { get; private set; }
+
+        public void UpdateValue(string value) => Value = value;
+
+        public bool IsDescending => SortOrder == SortOrder.Descending || SortOrder == SortOrder.Desc || SortOrder == SortOrder.orDescending;
     }
 
     /// <summary>The sort fields of a select, in order.</summary>
@@ -169,6 +274,14 @@ namespace IxtaVik
         public void Add(Enum field, SortOrder sortOrder = SortOrder.Ascending) => items.Add(new TzOrderItem(field, sortOrder));
 
         public void Clear() => items.Clear();
+
+        public void Reset() => items.Clear();
+
+        public List<TzOrderItem> Items => items;
+
+        /// <summary>The ORDER BY clause from the resolved expressions; empty without sort fields.</summary>
+        public string Text => items.Count == 0 ? string.Empty
+            : " ORDER BY " + string.Join(", ", items.Select(i => (i.Value ?? i.Field.ToString()) + (i.IsDescending ? " DESC" : " ASC")));
 
         public IEnumerator<TzOrderItem> GetEnumerator() => items.GetEnumerator();
 

@@ -74,6 +74,8 @@ namespace IxtaVik
         /// </summary>
         [TzDescription(@"Person Salutation (used in reporting e.g. Reminder)", TzRequieredState.optional), TzField("salutation", TzFieldType.String, 0, 128), TzAnonymizedField]
         salutation = 12,
+        // The other spellings the server code uses for these members.
+        Salutation = salutation,
     };
 
     ///<summary>
@@ -120,5 +122,7 @@ namespace IxtaVik
         /// </summary>
         [TzField("isMale", TzFieldType.False, false), Obsolete]
         isMale = 10,
+        // The other spellings the server code uses for these members.
+        ClientFID = clientFID,
     };
 }

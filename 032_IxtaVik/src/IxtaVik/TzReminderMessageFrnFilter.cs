@@ -113,5 +113,7 @@ namespace IxtaVik
       /// </summary>
       [TzReference("reminderFee", "IsNull(<?>, '')", TzReminderMessageFilter.languageFID, TzReminderMessageTitleFilter.reminderFee)]
       reminderFee,
+      // The other spellings the server code uses for these members.
+      ClientFID = clientFID,
    }
 }

@@ -19,5 +19,7 @@ namespace IxtaVik
       /// </summary>
       [TzReference("clientFID", TzReminderMessageTitleFilter.languageFID, TzLanguageFilter.clientFID)]
       clientFID,
+      // The other spellings the server code uses for these members.
+      ClientFID = clientFID,
    }
 }

@@ -60,6 +60,11 @@ namespace IxtaVik
       /// Report.bodyHash through the reportID link.
       /// </summary>
       [TzField("bodyHash", TzFieldType.String, 1, 24)]
-      bodyHash
+      bodyHash,
+      // The other spellings the server code uses for these members.
+      Name = name,
+      RepLanguageFID = repLanguageFID,
+      ReportBodyID = reportBodyID,
+      ReportFID = reportFID,
    }
 }

@@ -97,6 +97,8 @@ namespace IxtaVik
       /// </summary>
       ALL =
          NONE | COA | RECEIVABLES | PAYABLES | GL | PARTY | MASTERDATA | OTHER
-         | CLIENT | BUDGET | DOCUMENT
+         | CLIENT | BUDGET | DOCUMENT,
+      // The other spellings the server code uses for these members.
+      Other = OTHER,
    }
 }

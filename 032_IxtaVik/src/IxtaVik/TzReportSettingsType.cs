@@ -271,6 +271,20 @@ namespace IxtaVik
       /// Document setup with a QR code. New members go after this one so that existing values stay
       /// as they are.
       /// </summary>
-      DocumentQRcode
+      DocumentQRcode,
+
+      // The kinds the COM API's report entity (009 Report.CreateReportFilter) names.
+      BalanceSheet,
+      AnnualPreschedule,
+      ProfitLoss,
+      BSCombined,
+      TrialBalance,
+      ProfitCenter,
+      ShiftMap,
+      TimesheetCollection,
+      ProjectExpense,
+      ProjectResult,
+      AccountsExtended,
+      EUVatDeclaration
    }
 }

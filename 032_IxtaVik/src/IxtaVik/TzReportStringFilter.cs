@@ -50,6 +50,9 @@ namespace IxtaVik
       /// String value
       /// </summary>
       [TzField("stringValue", TzFieldType.String)]
-      stringValue
+      stringValue,
+      // The other spellings the server code uses for these members.
+      ClientFID = clientFID,
+      ReportFID = reportFID,
    }
 }

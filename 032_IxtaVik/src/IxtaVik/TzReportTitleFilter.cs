@@ -63,5 +63,7 @@ public enum TzReportTitleFrnFilter
   /// the language row.
   /// </summary>
   [TzReference("clientFID", TzReportTitleFilter.languageFID, TzLanguageFilter.clientFID)]   clientFID=0
-  , [TzReference("clientGUID", TzReportTitleFilter.languageFID, TzLanguageFrnFilter.clientGUID)]  clientGUID=1
+  , [TzReference("clientGUID", TzReportTitleFilter.languageFID, TzLanguageFrnFilter.clientGUID)]  clientGUID=1,
+  // The other spellings the server code uses for these members.
+  ClientFID = clientFID,
 }

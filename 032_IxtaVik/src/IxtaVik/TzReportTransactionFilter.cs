@@ -56,5 +56,8 @@ public enum TzReportTransactionFrnFilter
   , [TzReference("docDate", TzReportTransactionFilter.transactionFID, TzTransactionFilter.docDate)]
   docDate=2
   , [TzReference("repLanguageFID", TzReportTransactionFilter.reportFID , TzReportFrnFilter.repLanguageFID)] 
-  repLanguageFID =3
+  repLanguageFID =3,
+  // The other spellings the server code uses for these members.
+  ClientFID = clientFID,
+  DocDate = docDate,
   }

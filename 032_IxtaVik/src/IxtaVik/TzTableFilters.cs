@@ -1669,6 +1669,19 @@ namespace IxtaVik
         trimInvoiceFreeNumber = 10,
         trimPartyFreeNumber = 11,
         toleranceDays = 12,
+        // The other spellings the server code uses for these members.
+        DiscountToleranceAmount = discountToleranceAmount,
+        InvoiceNumIndex = invoiceNumIndex,
+        InvoiceNumLength = invoiceNumLength,
+        PartyNumIndex = partyNumIndex,
+        PartyNumLength = partyNumLength,
+        ToleranceDays = toleranceDays,
+        TrimInvoiceFreeNumber = trimInvoiceFreeNumber,
+        TrimPartyFreeNumber = trimPartyFreeNumber,
+        UseInvoiceFreeNumber = useInvoiceFreeNumber,
+        UsePartyFreeNumber = usePartyFreeNumber,
+        UseReferenceNumber = useReferenceNumber,
+        WriteOffToleranceAmount = writeOffToleranceAmount,
     }
 
     [TzSetupTable(TzTable.ESRDetail, true)]
@@ -1705,6 +1718,8 @@ namespace IxtaVik
     {
         frTreeID = 0,
         name = 1,
+        // The other spellings the server code uses for these members.
+        Name = name,
     }
 
     [TzSetupTable(TzTable.FRTree, true)]
@@ -1906,6 +1921,15 @@ namespace IxtaVik
         Instance = 20,
         DebugMode = 21,
         IsDebugMode = 22,
+        // The other spellings the server code uses for these members.
+        APPID = AppID,
+        AUTOSETCONTRAACCOUNT = AutoSetContraAccount,
+        CLIENTVERSION = ClientVersion,
+        ISAPILOGIN = IsAPILogin,
+        ISSSO = IsSSO,
+        ISSYSLOGIN = IsSysLogin,
+        PASSKEY = PassKey,
+        PASSWORD = Password,
     }
 
     [TzSetupTable(TzTable.Interest)]
@@ -3301,6 +3325,8 @@ namespace IxtaVik
     public enum TzReportTypeFilter
     {
         reportTypeID = 0,
+        // The other spellings the server code uses for these members.
+        ReportTypeID = reportTypeID,
     }
 
     [TzSetupTable(TzTable.ReportType, true)]

@@ -1729,6 +1729,7 @@ namespace IxtaVik
         Equaled = EQUAL,
         EqualedToList = IN,
         EQUALS = EQUAL,
+        Equals = EQUAL,
         EqualThan = EQUAL,
         EqualTo = EQUAL,
         EqualWith = EQUAL,
@@ -1828,6 +1829,9 @@ namespace IxtaVik
         TzSQLEqual = EQUAL,
         TzSQLSmallerEqual = LESS_EQUAL,
         ValueMatch = LIKE,
+        // The other spellings the server code uses for these members.
+        greaterThan = GreaterThan,
+        lessThan = LessThan,
     }
 
     /// <summary>What a settings object writes when it is serialized.</summary>

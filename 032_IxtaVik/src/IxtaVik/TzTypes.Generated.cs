@@ -138,6 +138,21 @@ namespace IxtaVik {
         name,
         [TzField("body", TzFieldType.String)] 
         body,
+        // The other spellings the code uses for these fields.
+        GUID = templateSettingsID,
+        ID = templateSettingsID,
+        UserFID = userFID,
+        ClientFID = clientFID,
+        Type = typeFID,
+        TypeFID = typeFID,
+        SetType = typeFID,
+        settingsType = typeFID,
+        Name = name,
+        TemplateName = name,
+        Body = body,
+        Data = body,
+        BlobData = body,
+        transactionXml = body,
     }
     [TzSetupTable(TzTable.TestTable1)]
     public enum TzTestTable1Filter {
@@ -629,6 +644,8 @@ namespace IxtaVik {
         originDocDate,
         [TzReference("linkedDocDate", TzTransactionLinkFilter.linkedTransactionFID, TzTransactionFilter.docDate)]
         linkedDocDate,
+        // The other spellings the server code uses for these members.
+        ClientFID = clientFID,
     }
     /// <summary>
     /// String aliases name placeholders usable in text: each ties an alias member to a transaction

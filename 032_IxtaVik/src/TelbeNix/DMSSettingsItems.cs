@@ -20,6 +20,18 @@ namespace TelbeNix
     {
         [IxtaVik.TzConfigItem]
         public string Name { get; set; } = string.Empty;
+
+        /// <summary>The id of the template's row.</summary>
+        public Guid GUID { get; set; }
+
+        /// <summary>Loads the members from the XML body of a template settings row.</summary>
+        public void FillData(System.Data.DataRow row)
+        {
+            IxtaVik.TzConfigManager.Deserialize(this, Convert.ToString(row[new IxtaVik.TzFieldInfo(IxtaVik.TzTemplateSettingsFilter.body).Name]));
+        }
+
+        /// <summary>The XML body that a template settings row stores.</summary>
+        public string Save() => IxtaVik.TzConfigManager.Serialize(this);
     }
 
     /// <summary>The template that a template event is about.</summary>

@@ -10,6 +10,15 @@ namespace TelbeNix
     {
         None = -1,
         Import,
-        Export
+        Export,
+        // The other spellings the code uses: a backup is written with export settings, a restore
+        // read with import settings.
+        NONE = None,
+        ImportSettings = Import,
+        tstImport = Import,
+        Restore = Import,
+        ExportSettings = Export,
+        tstExport = Export,
+        BackUp = Export,
     }
 }
