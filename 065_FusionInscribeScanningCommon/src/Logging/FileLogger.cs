@@ -23,7 +23,8 @@ namespace Fusion.Logging.File
     }
 
     /// <summary>
-    /// Appends log entries to a daily text file; writers from several threads take turns.
+    /// Appends log entries to a daily text file; writers from several threads take turns, and
+    /// other writers of the same file (another app domain or process) may append beside them.
     /// </summary>
     public class FileLoggerProvider
     {
@@ -44,7 +45,11 @@ namespace Fusion.Logging.File
             lock (WriteLock)
             {
                 Directory.CreateDirectory(folder);
-                System.IO.File.AppendAllText(path, $"{entry.Level}: {entry.Text}{Environment.NewLine}");
+                using (var stream = new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete))
+                using (var writer = new StreamWriter(stream))
+                {
+                    writer.Write($"{entry.Level}: {entry.Text}{Environment.NewLine}");
+                }
             }
         }
     }
