@@ -22,7 +22,7 @@ public sealed class AdminRestClientFactory : IAdminRestClientFactory
     /// </summary>
     public ServiceBuilder Create(string? token = null)
     {
-        var builder = ServiceBuilder.Create(GetLocalRestBaseAddress())
+        var builder = ServiceBuilder.Create(GetLocalRestBaseAddress(), CancellationToken.None)
             .AddHttpClient(CreateHttpClient);
 
         return token is null ? builder : builder.WithToken(token);

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
 using Obbenix.Fa.Admin.Application.Rest;
+using Obbenix.Fa.Rest.Client;
 using Obbenix.Fa.Rest.Client.Services;
 using Obbenix.Fa.Rest.Client.Services.Vats;
 
