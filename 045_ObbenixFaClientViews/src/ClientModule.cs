@@ -139,12 +139,12 @@ public static class ClientModule
 
 
         services.AddFaClientFramework(apiBaseUri, token, legacyServiceBuilder,
-                    reportDesignService: (sp) => sp.GetMyRequiredService<ReportDesignerService>(),
-                    messageBoxService: (sp) => sp.GetMyRequiredService<MessageBoxService>(),
-                    windowsManager: (sp) => sp.GetMyRequiredService<WindowsManager>(),
-                    logger: (sp) => logger,
-                    errorHandlerService: (sp) => errorHandlerService,
-                    reportPreviewService: (sp) => sp.GetRequiredService<Reporting.Printing.ListLabels.LlReportPreviewService>(),
+                    reportDesignServiceFactory: (sp) => sp.GetMyRequiredService<ReportDesignerService>(),
+                    messageBoxServiceFactory: (sp) => sp.GetMyRequiredService<MessageBoxService>(),
+                    windowsManagerFactory: (sp) => sp.GetMyRequiredService<WindowsManager>(),
+                    logServiceFactory: (sp) => logger,
+                    errorHandlerFactory: (sp) => errorHandlerService,
+                    reportPreviewFactory: (sp) => sp.GetRequiredService<Reporting.Printing.ListLabels.LlReportPreviewService>(),
                     stateRepository,
                     legacyReportOptionNavigator,
                     commonOptionLocalizer: new CommonOptionLocalizer(),
@@ -186,7 +186,7 @@ public static class ClientModule
 
         var apiClientInvoker = GetRequiredService<ServiceBuilder>().GetApiClientInvoker();
         // Not awaited; it runs in the background.
-        _ = apiClientInvoker.KeepAlive();
+        apiClientInvoker.KeepAlive();
     }
 
     public static void Stop()

@@ -1,6 +1,9 @@
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using System;
+using System.Reactive;
 using System.Reactive.Disposables;
+using System.Reactive.Linq;
 using System.Windows.Forms;
 using Obbenix.Fa.Client.Framework.Common;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
@@ -44,6 +47,57 @@ namespace Obbenix.Fa.Client.Views
             ArgumentNullException.ThrowIfNull(viewModel, nameof(viewModel));
             return AddBinding(control, controlProperty, viewModel, vmProperty, disposables, nullValue);
         }        
+
+        /// <summary>
+        /// Runs the command when the button or bar item is clicked, and enables the button or item
+        /// while the command can execute.
+        /// </summary>
+        /// <param name="control">A control (its Click) or a bar item (its ItemClick)</param>
+        /// <param name="command">The command</param>
+        /// <param name="parameter">Gives the command's parameter at each click; none gives the default</param>
+        /// <returns>Disposing it unbinds the command</returns>
+        public static IDisposable BindCommand<TParam, TResult>(this Component control, ReactiveCommandBase<TParam, TResult> command, Func<object> parameter = null)
+        {
+            return BindCommand(control, command, parameter == null ? null : new Func<object, object>(_ => parameter()));
+        }
+
+        /// <summary>
+        /// Like <see cref="BindCommand{TParam, TResult}(Component, ReactiveCommandBase{TParam, TResult}, Func{object})"/>;
+        /// the parameter is given the clicked control or bar item.
+        /// </summary>
+        public static IDisposable BindCommand<TParam, TResult>(this Component control, ReactiveCommandBase<TParam, TResult> command, Func<object, object> parameter)
+        {
+            ArgumentNullException.ThrowIfNull(control, nameof(control));
+            ArgumentNullException.ThrowIfNull(command, nameof(command));
+
+            var disposables = new CompositeDisposable();
+            // A parameter of another type than the command's (a Unit command, say) runs it with the default.
+            void Execute(object sender)
+            {
+                var value = parameter?.Invoke(sender);
+                command.Execute(value is TParam p ? p : default).Subscribe(_ => { }, _ => { }).DisposeWith(disposables);
+            }
+
+            switch (control)
+            {
+                case Control c:
+                    EventHandler click = (s, e) => Execute(s);
+                    c.Click += click;
+                    Disposable.Create(() => c.Click -= click).DisposeWith(disposables);
+                    command.CanExecute.ObserveOn(RxApp.MainThreadScheduler).Subscribe(x => c.Enabled = x).DisposeWith(disposables);
+                    break;
+                case BarItem item:
+                    ItemClickEventHandler itemClick = (s, e) => Execute(e.Item);
+                    item.ItemClick += itemClick;
+                    Disposable.Create(() => item.ItemClick -= itemClick).DisposeWith(disposables);
+                    command.CanExecute.ObserveOn(RxApp.MainThreadScheduler).Subscribe(x => item.Enabled = x).DisposeWith(disposables);
+                    break;
+                default:
+                    throw new NotSupportedException($"Commands cannot be bound to {control.GetType().FullName}.");
+            }
+
+            return disposables;
+        }
 
         static Binding AddBinding(Control control, string controlProperty, object source, string sourceProperty,
                                             CompositeDisposable disposables, object nullValue = null)

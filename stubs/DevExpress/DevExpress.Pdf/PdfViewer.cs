@@ -55,6 +55,9 @@ namespace DevExpress.XtraPdfViewer
         /// <summary>
         /// Prints every page, scaled to fit the printable area, on the printer the settings name.
         /// </summary>
+        /// <summary>Prints on the default printer.</summary>
+        public void Print() => Print(new PdfPrinterSettings(new PrinterSettings()));
+
         public void Print(PdfPrinterSettings settings)
         {
             using (IDocReader reader = DocLib.Instance.GetDocReader(_document, new PageDimensions(2.0)))

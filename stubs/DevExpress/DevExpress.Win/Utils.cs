@@ -19,6 +19,10 @@ namespace DevExpress.Utils
 
     public enum ToolTipIconType { None, Information, Question, Warning, Error }
 
+    public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
+
+    public enum WordWrap { Default, Wrap, NoWrap }
+
     public class AppearanceOptions
     {
         public bool UseBackColor { get; set; }
@@ -37,6 +41,8 @@ namespace DevExpress.Utils
         internal TextOptions(Action changed) { _changed = changed; }
 
         public HorzAlignment HAlignment { get => _hAlignment; set { _hAlignment = value; _changed(); } }
+        public Trimming Trimming { get; set; }
+        public WordWrap WordWrap { get; set; }
         public VertAlignment VAlignment { get => _vAlignment; set { _vAlignment = value; _changed(); } }
 
         /// <summary>The WinForms alignment for these options (near and top when unset).</summary>
@@ -56,6 +62,13 @@ namespace DevExpress.Utils
         private FontStyle _fontStyleDelta;
 
         public AppearanceObject() { TextOptions = new TextOptions(OnChanged); }
+
+        /// <summary>A copy of another appearance's settings.</summary>
+        public AppearanceObject(AppearanceObject source) : this()
+        {
+            _backColor = source._backColor; _foreColor = source._foreColor; _borderColor = source._borderColor;
+            _font = source._font; _fontStyleDelta = source._fontStyleDelta;
+        }
 
         public event EventHandler Changed;
 
@@ -116,6 +129,43 @@ namespace DevExpress.Utils
 
         public ToolTipController(IContainer container) { container?.Add(this); }
 
+        /// <summary>The controller of controls that name none.</summary>
+        public static ToolTipController DefaultController { get; } = new ToolTipController();
+
+        /// <summary>Raised before a super tip shows; handlers may change or empty it.</summary>
+        public event ToolTipControllerBeforeShowEventHandler BeforeShow;
+
+        /// <summary>Raised to ask what a control shows at a point.</summary>
+        public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+
+        public int AutoPopDelay { get => _toolTip.AutoPopDelay; set => _toolTip.AutoPopDelay = value; }
+        public int InitialDelay { get => _toolTip.InitialDelay; set => _toolTip.InitialDelay = value; }
+        public bool AllowHtmlText { get; set; }
+        public ToolTipType ToolTipType { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        /// <summary>Shows a super tip on a control: its text items, after BeforeShow had its say.</summary>
+        public void ShowHint(SuperToolTip superTip, Control control)
+        {
+            var args = new ToolTipControllerShowEventArgs { SuperTip = superTip, SelectedControl = control };
+            BeforeShow?.Invoke(this, args);
+            var lines = new List<string>();
+            foreach (var item in args.SuperTip.Items)
+                if (item is ToolTipItem tip && !tip.IsEmpty) lines.Add(tip.Text);
+            _toolTip.Show(string.Join(Environment.NewLine, lines), control);
+        }
+
+        /// <summary>Asks the GetActiveObjectInfo handlers what to show at a point of a control, and shows it.</summary>
+        public void ShowActiveObjectInfo(Control control, Point position)
+        {
+            var args = new ToolTipControllerGetActiveObjectInfoEventArgs(control, position);
+            GetActiveObjectInfo?.Invoke(this, args);
+            if (args.Info?.SuperTip != null) ShowHint(args.Info.SuperTip, control);
+            else if (args.Info?.Text != null) _toolTip.Show(args.Info.Text, control, position);
+        }
+
+        public void HideHint() { }
+
         public void SetTitle(Control control, string title) { _titles[control] = title; Update(control); }
 
         public void SetToolTip(Control control, string text) { _texts[control] = text; Update(control); }
@@ -137,8 +187,41 @@ namespace DevExpress.Utils
         }
     }
 
+    public class FlyoutPanelBeakOptions
+    {
+        public Color BackColor { get; set; }
+        public Color BorderColor { get; set; }
+        public bool CloseOnOuterClick { get; set; } = true;
+    }
+
+    /// <summary>The form a flyout panel shows in; the stand-in shows the panel on its owner, so there is none.</summary>
+    public class FlyoutPanelState
+    {
+        public Form Form { get; internal set; }
+        public bool IsActive { get; internal set; }
+    }
+
+    public class FlyoutPanelBeforeHideEventArgs : CancelEventArgs
+    {
+        public PopupCloseMode CloseMode { get; set; }
+    }
+
+    public enum PopupCloseMode { Normal, Cancel, Immediate, CloseUpKey, ButtonClick }
+
+    public delegate void FlyoutPanelBeforeHideEventHandler(object sender, FlyoutPanelBeforeHideEventArgs e);
+
+    /// <summary>The content area of a flyout panel.</summary>
+    public class FlyoutPanelControl : XtraEditors.PanelControl
+    {
+        public FlyoutPanel FlyoutPanel { get; set; }
+        public bool AlwaysScrollActiveControlIntoView { get; set; }
+    }
+
     public class FlyoutPanelOptions
     {
+        public bool CloseOnOuterClick { get; set; } = true;
+        public int HorzIndent { get; set; }
+        public int VertIndent { get; set; }
         public Win.PopupToolWindowAnchor AnchorType { get; set; }
     }
 
@@ -153,7 +236,22 @@ namespace DevExpress.Utils
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public FlyoutPanelOptions Options { get; } = new FlyoutPanelOptions();
+        public FlyoutPanelBeakOptions OptionsBeakPanel { get; } = new FlyoutPanelBeakOptions();
+        public FlyoutPanelState FlyoutPanelState { get; } = new FlyoutPanelState();
         public Control OwnerControl { get; set; }
+
+        /// <summary>Raised before the panel hides; a handler may cancel.</summary>
+        public event FlyoutPanelBeforeHideEventHandler BeforeHide;
+        public event EventHandler Shown;
+
+        public void ShowPopup(bool immediate) { ShowPopup(); Shown?.Invoke(this, EventArgs.Empty); }
+
+        public void HidePopup(bool immediate)
+        {
+            var args = new FlyoutPanelBeforeHideEventArgs();
+            BeforeHide?.Invoke(this, args);
+            if (!args.Cancel) HidePopup();
+        }
 
         public void ShowPopup()
         {
@@ -179,6 +277,100 @@ namespace DevExpress.Utils
         public void BeginInit() { }
         public void EndInit() { }
     }
+}
+
+namespace DevExpress.Utils
+{
+    public enum ToolTipType { Default, Standard, SuperTip, Flyout }
+
+    public class BaseToolTipItem
+    {
+    }
+
+    /// <summary>A line of a super tip.</summary>
+    public class ToolTipItem : BaseToolTipItem
+    {
+        public string Text { get; set; }
+        public Image Image { get; set; }
+        public bool IsEmpty => string.IsNullOrEmpty(Text) && Image == null;
+    }
+
+    public class ToolTipTitleItem : ToolTipItem
+    {
+    }
+
+    public class ToolTipSeparatorItem : BaseToolTipItem
+    {
+    }
+
+    public class ToolTipItemCollection : System.Collections.CollectionBase
+    {
+        public BaseToolTipItem this[int index] => (BaseToolTipItem)List[index];
+
+        public void Add(BaseToolTipItem item) => List.Add(item);
+    }
+
+    /// <summary>A tool tip made of a title, lines and separators.</summary>
+    public class SuperToolTip
+    {
+        public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
+        public bool AllowHtmlText { get; set; }
+
+        public ToolTipTitleItem Add(string text) { var item = new ToolTipTitleItem { Text = text }; Items.Add(item); return item; }
+
+        public void Setup(SuperToolTipSetupArgs args)
+        {
+            if (!string.IsNullOrEmpty(args.Title.Text)) Items.Add(new ToolTipTitleItem { Text = args.Title.Text });
+            if (!string.IsNullOrEmpty(args.Contents.Text)) Items.Add(new ToolTipItem { Text = args.Contents.Text });
+        }
+    }
+
+    public class SuperToolTipSetupArgs
+    {
+        public ToolTipItem Title { get; } = new ToolTipItem();
+        public ToolTipItem Contents { get; } = new ToolTipItem();
+    }
+
+    public class ToolTipControllerShowEventArgs : EventArgs
+    {
+        public SuperToolTip SuperTip { get; set; }
+        public Control SelectedControl { get; set; }
+        public string ToolTip { get; set; }
+        public string Title { get; set; }
+    }
+
+    public delegate void ToolTipControllerBeforeShowEventHandler(object sender, ToolTipControllerShowEventArgs e);
+
+    /// <summary>What a tool tip shows for an object of a control.</summary>
+    public class ToolTipControlInfo
+    {
+        public ToolTipControlInfo() { }
+
+        public ToolTipControlInfo(object obj, string text) { Object = obj; Text = text; }
+
+        public ToolTipControlInfo(object obj, string text, string title) : this(obj, text) { Title = title; }
+
+        public object Object { get; set; }
+        public string Text { get; set; }
+        public string Title { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+        public ToolTipType ToolTipType { get; set; }
+        public Point ToolTipPosition { get; set; }
+        public bool ImmediateToolTip { get; set; }
+        public ToolTipIconType IconType { get; set; }
+        public bool AllowHtmlText { get; set; }
+    }
+
+    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
+    {
+        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point position) { SelectedControl = control; ControlMousePosition = position; }
+
+        public Control SelectedControl { get; }
+        public Point ControlMousePosition { get; }
+        public ToolTipControlInfo Info { get; set; }
+    }
+
+    public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
 }
 
 namespace DevExpress.Utils.Behaviors
@@ -298,19 +490,165 @@ namespace DevExpress.Utils.Svg
     }
 }
 
+namespace DevExpress.Utils.Svg
+{
+    /// <summary>A named colour of a palette.</summary>
+    public class SvgColor
+    {
+        public SvgColor(string name, Color value) { Name = name; Value = value; }
+
+        public string Name { get; }
+        public Color Value { get; set; }
+    }
+
+    /// <summary>The named colours that a skin's images and elements are drawn with.</summary>
+    public class SvgPalette
+    {
+        public List<SvgColor> Colors { get; } = new List<SvgColor>();
+
+        public SvgColor this[string name] => Colors.Find(c => c.Name == name);
+
+        /// <summary>Takes the colours of another palette in place of its own.</summary>
+        public void SetCustomPalette(SvgPalette palette, bool raiseChanged)
+        {
+            if (ReferenceEquals(palette, this)) return;
+            Colors.Clear();
+            Colors.AddRange(palette.Colors);
+        }
+    }
+
+    /// <summary>Images by name and by index, for controls and HTML templates.</summary>
+    public class SvgImageCollection : Component, IEnumerable<SvgImage>
+    {
+        private readonly List<KeyValuePair<string, SvgImage>> _images = new List<KeyValuePair<string, SvgImage>>();
+
+        public SvgImageCollection() { }
+
+        public SvgImageCollection(IContainer container) { container?.Add(this); }
+
+        public Size ImageSize { get; set; } = new Size(16, 16);
+        public int Count => _images.Count;
+        public SvgImage this[int index] => _images[index].Value;
+        public SvgImage this[string name] => _images.Find(i => i.Key == name).Value;
+
+        public void Add(string name, SvgImage image) => _images.Add(new KeyValuePair<string, SvgImage>(name, image));
+
+        /// <summary>Resource names are "name" or "assembly;name": the image is kept under its name with no image data.</summary>
+        public void Add(string name, string resourceUri) => _images.Add(new KeyValuePair<string, SvgImage>(name, null));
+
+        public bool ContainsKey(string name) => _images.Exists(i => i.Key == name);
+
+        public int IndexOf(string name) => _images.FindIndex(i => i.Key == name);
+
+        public Image GetImage(int index) => null;
+
+        public IEnumerator<SvgImage> GetEnumerator() { foreach (var image in _images) yield return image.Value; }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
+
 namespace DevExpress.LookAndFeel
 {
     public class UserLookAndFeel
     {
+        /// <summary>The application's look and feel, which controls follow unless they name their own.</summary>
+        public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
+
+        /// <summary>Raised when the skin or its palette changes.</summary>
+        public event EventHandler StyleChanged;
+
         public string SkinName { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
+
+        public void SetSkinStyle(string skinName)
+        {
+            SkinName = skinName;
+            OnStyleChanged();
+        }
+
+        internal void OnStyleChanged() => StyleChanged?.Invoke(this, EventArgs.Empty);
+    }
+
+    public static class LookAndFeelHelper
+    {
+        /// <summary>Tells everything that follows the default look and feel to repaint.</summary>
+        public static void ForceDefaultLookAndFeelChanged() => UserLookAndFeel.Default.OnStyleChanged();
     }
 }
 
 namespace DevExpress.Skins
 {
-    /// <summary>Skins are not drawn by the stand-in; the namespace is imported by forms.</summary>
-    public static class SkinManager
+    public class SkinManager
     {
+        private readonly List<System.Reflection.Assembly> _assemblies = new List<System.Reflection.Assembly>();
+
+        public static SkinManager Default { get; } = new SkinManager();
+
+        /// <summary>Skins are not drawn by the stand-in: the assembly that would hold them is kept.</summary>
+        public void RegisterAssembly(System.Reflection.Assembly assembly) => _assemblies.Add(assembly);
+    }
+
+    public class SvgPaletteCollection
+    {
+        private readonly Dictionary<string, Utils.Svg.SvgPalette> _palettes = new Dictionary<string, Utils.Svg.SvgPalette>();
+
+        /// <summary>A palette by name; one not yet known starts with no colours.</summary>
+        public Utils.Svg.SvgPalette this[string name]
+        {
+            get
+            {
+                if (!_palettes.TryGetValue(name, out var palette)) _palettes[name] = palette = new Utils.Svg.SvgPalette();
+                return palette;
+            }
+        }
+    }
+
+    /// <summary>A skin's palettes: the default one and the named custom ones.</summary>
+    public class Skin
+    {
+        public const string DefaultSkinPaletteName = "DefaultSkinPalette";
+
+        public Skin(string name) { Name = name; }
+
+        public string Name { get; }
+        public SvgPaletteCollection SvgPalettes { get; } = new SvgPaletteCollection();
+        public SvgPaletteCollection CustomSvgPalettes { get; } = new SvgPaletteCollection();
+    }
+
+    public static class CommonSkins
+    {
+        private static readonly Dictionary<string, Skin> Skins = new Dictionary<string, Skin>();
+
+        /// <summary>The skin that a look and feel names (one per name).</summary>
+        public static Skin GetSkin(LookAndFeel.UserLookAndFeel lookAndFeel)
+        {
+            var name = lookAndFeel.SkinName ?? string.Empty;
+            if (!Skins.TryGetValue(name, out var skin)) Skins[name] = skin = new Skin(name);
+            return skin;
+        }
+    }
+}
+
+namespace DevExpress.Mvvm
+{
+    public enum MessageButton { OK, OKCancel, YesNoCancel, YesNo }
+
+    public enum MessageResult { None, OK, Cancel, Yes, No }
+}
+
+namespace DevExpress.Utils.Extensions
+{
+    public static class ControlExtensions
+    {
+        /// <summary>The control's descendants (children first, depth first) that match.</summary>
+        public static IEnumerable<Control> CollectControls(this Control control, Func<Control, bool> match)
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (match(child)) yield return child;
+                foreach (var inner in child.CollectControls(match)) yield return inner;
+            }
+        }
     }
 }

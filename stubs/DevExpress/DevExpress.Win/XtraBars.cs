@@ -61,6 +61,14 @@ namespace DevExpress.XtraBars
 
         public string Name { get; set; }
         public int Id { get; set; }
+        public object Tag { get; set; }
+        public BarManager Manager { get; set; }
+        public BarShortcut ItemShortcut { get; set; }
+        public string ShortcutKeyDisplayString { get; set; }
+        public BarItemPaintStyle PaintStyle { get; set; }
+        public DefaultBoolean AllowHtmlText { get; set; }
+        public string Hint { get; set; }
+        public SuperToolTip SuperTip { get; set; }
         public RibbonItemStyles RibbonStyle { get; set; }
         public BarItemImageOptions ImageOptions { get; }
         public BarItemAppearances ItemAppearance { get; } = new BarItemAppearances();
@@ -121,11 +129,51 @@ namespace DevExpress.XtraBars
 
     public class BarButtonItem : BarItem
     {
+        private bool _down;
+
+        public BarButtonItem() { }
+
+        public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
+
+        public event ItemClickEventHandler DownChanged;
+
+        public BarButtonStyle ButtonStyle { get; set; }
+        public bool ActAsDropDown { get; set; }
+        public bool AllowAllUp { get; set; }
+        public int GroupIndex { get; set; }
+        /// <summary>The menu shown under the button when it acts as a drop-down.</summary>
+        public PopupMenu DropDownControl { get; set; }
+
+        /// <summary>Whether a check-style button is down; a click flips it.</summary>
+        public bool Down
+        {
+            get => _down;
+            set
+            {
+                if (_down == value) return;
+                _down = value;
+                DownChanged?.Invoke(this, new ItemClickEventArgs(this));
+            }
+        }
+
+        protected override void OnClick()
+        {
+            if (ButtonStyle == BarButtonStyle.Check) Down = GroupIndex != 0 || !Down;
+            if (ActAsDropDown && DropDownControl != null)
+            {
+                var owner = ItemControls.Find(c => c.IsHandleCreated && c.Visible);
+                if (owner != null) DropDownControl.ShowPopup(owner.PointToScreen(new Point(0, owner.Height)));
+                return;
+            }
+            base.OnClick();
+        }
     }
 
     /// <summary>A caption in a status bar or ribbon; clicking it raises ItemClick.</summary>
     public class BarStaticItem : BarItem
     {
+        public BarStaticItemSize AutoSize { get; set; }
+
         protected override Control CreateItemControl(bool small)
         {
             var label = new Label { AutoSize = true, Padding = new Padding(4, 6, 4, 6) };
@@ -447,6 +495,594 @@ namespace DevExpress.XtraBars.Ribbon
             var args = new RibbonPageChangingEventArgs();
             SelectedPageChanging?.Invoke(this, args);
             e.Cancel = args.Cancel;
+        }
+    }
+}
+
+namespace DevExpress.XtraBars
+{
+    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
+
+    public enum BarButtonStyle { Default, DropDown, Check, CheckDropDown }
+
+    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+
+    public enum BarCanDockStyle { Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+
+    public enum BarDockControlBorder { None, Top, Bottom, Left, Right, AllSides }
+
+    public enum BarLinkUserDefines { None = 0, Caption = 1, PaintStyle = 2, Width = 4 }
+
+    public enum BarStaticItemSize { None, Content, Spring }
+
+    public enum BarLinkState { Normal, Highlighted, Pressed, Checked, Disabled }
+
+    /// <summary>A keyboard shortcut of a bar item.</summary>
+    public class BarShortcut
+    {
+        public BarShortcut(Keys key) { Key = key; }
+
+        public Keys Key { get; }
+
+        public override string ToString() => Key.ToString();
+    }
+
+    /// <summary>A link of an item in a bar or menu, with a group separator before it when BeginGroup.</summary>
+    public class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item) : this(item, false) { }
+
+        public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+
+        public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, BarItemPaintStyle paintStyle) : this(item) { PaintStyle = paintStyle; }
+
+        public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup, bool visible, bool mostRecentlyUsed, int width, string keyTip, BarItemPaintStyle paintStyle)
+            : this(item, beginGroup) { PaintStyle = paintStyle; }
+
+        public BarItem Item { get; }
+        public bool BeginGroup { get; }
+        public BarItemPaintStyle PaintStyle { get; }
+    }
+
+    /// <summary>The links of a bar or menu; a change tells the owner to show them again.</summary>
+    public class LinksInfo : Collection<LinkPersistInfo>
+    {
+        internal event Action Changed;
+
+        public void AddRange(LinkPersistInfo[] links)
+        {
+            foreach (var link in links) Items.Add(link);
+            Changed?.Invoke();
+        }
+
+        protected override void InsertItem(int index, LinkPersistInfo item) { base.InsertItem(index, item); Changed?.Invoke(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(); }
+        protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(); }
+    }
+
+    /// <summary>The link of an item as a menu or bar shows it.</summary>
+    public class BarItemLink
+    {
+        public BarItemLink(BarItem item) { Item = item; }
+
+        public BarItem Item { get; }
+        public bool BeginGroup { get; set; }
+        public bool Visible { get; set; } = true;
+        public string Caption { get => Item.Caption; set => Item.Caption = value; }
+    }
+
+    public class BarItemLinks : List<BarItemLink>
+    {
+    }
+
+    public class BarOptions
+    {
+        public bool DrawDragBorder { get; set; } = true;
+        public bool DrawBorder { get; set; } = true;
+        public bool AllowQuickCustomization { get; set; } = true;
+        public bool DisableCustomization { get; set; }
+        public bool UseWholeRow { get; set; }
+        public bool MultiLine { get; set; }
+        public int MinHeight { get; set; }
+    }
+
+    public class BarAppearances
+    {
+        public AppearanceObject Normal { get; } = new AppearanceObject();
+        public AppearanceObject Disabled { get; } = new AppearanceObject();
+        public AppearanceObject Hovered { get; } = new AppearanceObject();
+        public AppearanceObject Pressed { get; } = new AppearanceObject();
+    }
+
+    /// <summary>A tool bar: its links are shown as buttons in its stand-alone dock control.</summary>
+    public class Bar : Component
+    {
+        private StandaloneBarDockControl _dockControl;
+
+        public Bar() { LinksPersistInfo.Changed += Show; }
+
+        public Bar(BarManager manager) : this() { Manager = manager; }
+
+        public BarManager Manager { get; set; }
+        public string BarName { get; set; }
+        public string Text { get; set; }
+        public int DockCol { get; set; }
+        public int DockRow { get; set; }
+        public BarDockStyle DockStyle { get; set; }
+        public BarCanDockStyle CanDockStyle { get; set; }
+        public Point FloatLocation { get; set; }
+        public int Offset { get; set; }
+        public int BarItemVertIndent { get; set; }
+        public bool Visible { get; set; } = true;
+        public BarOptions OptionsBar { get; } = new BarOptions();
+        public BarAppearances BarAppearance { get; } = new BarAppearances();
+        public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
+
+        public StandaloneBarDockControl StandaloneBarDockControl
+        {
+            get => _dockControl;
+            set { _dockControl = value; Show(); }
+        }
+
+        public void AddItem(BarItem item) => LinksPersistInfo.Add(new LinkPersistInfo(item));
+
+        public void AddItems(BarItem[] items) => LinksPersistInfo.AddRange(Array.ConvertAll(items, i => new LinkPersistInfo(i)));
+
+        private void Show()
+        {
+            if (_dockControl == null) return;
+            _dockControl.ShowItems(LinksPersistInfo);
+            if (BarAppearance.Normal.Options.UseBackColor) _dockControl.BackColor = BarAppearance.Normal.BackColor;
+        }
+    }
+
+    public class Bars : Collection<Bar>
+    {
+        public void AddRange(Bar[] bars) { foreach (var bar in bars) Add(bar); }
+    }
+
+    public class BarItems : Collection<BarItem>
+    {
+        public void AddRange(BarItem[] items) { foreach (var item in items) Add(item); }
+    }
+
+    public class BarDockControls : Collection<Control>
+    {
+    }
+
+    public class BarManagerAppearances
+    {
+        public Font ItemsFont { get; set; }
+        public AppearanceObject Bar { get; } = new AppearanceObject();
+    }
+
+    public class BarManagerProperties
+    {
+        public bool AllowLinkLighting { get; set; } = true;
+        public int BarItemHorzIndent { get; set; }
+        public int BarItemVertIndent { get; set; }
+    }
+
+    /// <summary>Look of the bars of the managers that use it (the stand-in keeps the settings).</summary>
+    public class BarAndDockingController : Component, ISupportInitialize
+    {
+        public BarAndDockingController() { }
+
+        public BarAndDockingController(IContainer container) { container?.Add(this); }
+
+        public static BarAndDockingController Default { get; } = new BarAndDockingController();
+
+        public BarManagerAppearances AppearancesBar { get; } = new BarManagerAppearances();
+        public BarManagerProperties PropertiesBar { get; } = new BarManagerProperties();
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>Holds the bars and items of a form or control.</summary>
+    public class BarManager : Component, ISupportInitialize
+    {
+        public BarManager() { }
+
+        public BarManager(IContainer container) { container?.Add(this); }
+
+        public Bars Bars { get; } = new Bars();
+        public BarItems Items { get; } = new BarItems();
+        public BarDockControls DockControls { get; } = new BarDockControls();
+        public Control Form { get; set; }
+        public int MaxItemId { get; set; }
+        public BarAndDockingController Controller { get; set; }
+        public object Images { get; set; }
+        public bool AllowCustomization { get; set; }
+        public bool AllowQuickCustomization { get; set; }
+        public bool AllowShowToolbarsPopup { get; set; }
+        public bool ShowScreenTipsInToolbars { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>An edge of the form where bars dock; the stand-in keeps it empty.</summary>
+    public class BarDockControl : Panel
+    {
+        public BarDockControl() { Size = Size.Empty; }
+
+        public BarManager Manager { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+    }
+
+    /// <summary>Shows a bar's items in a row of buttons wherever it is placed.</summary>
+    public class StandaloneBarDockControl : BarDockControl
+    {
+        private readonly FlowLayoutPanel _row = new FlowLayoutPanel { Dock = System.Windows.Forms.DockStyle.Fill, WrapContents = false, AutoSize = false };
+
+        public StandaloneBarDockControl()
+        {
+            Controls.Add(_row);
+            Appearance.Changed += (s, e) => { if (Appearance.Options.UseBackColor || !Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; };
+        }
+
+        public BarDockControlBorder Border { get; set; }
+        public bool AutoSize2 { get; set; }
+
+        internal void ShowItems(IEnumerable<LinkPersistInfo> links)
+        {
+            _row.Controls.Clear();
+            foreach (var link in links) _row.Controls.Add(link.Item.CreateControl(true));
+        }
+    }
+
+    /// <summary>A menu of bar items, shown at a point or under a drop-down button.</summary>
+    public class PopupMenu : Component
+    {
+        public PopupMenu() { }
+
+        public PopupMenu(IContainer container) { container?.Add(this); }
+
+        public PopupMenu(BarManager manager) { Manager = manager; }
+
+        public event EventHandler Popup;
+        public event EventHandler CloseUp;
+
+        public BarManager Manager { get; set; }
+        public string Name { get; set; }
+        public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
+        public bool Visible { get; private set; }
+
+        public BarItemLinks ItemLinks
+        {
+            get
+            {
+                var links = new BarItemLinks();
+                foreach (var info in LinksPersistInfo) links.Add(new BarItemLink(info.Item) { BeginGroup = info.BeginGroup });
+                return links;
+            }
+        }
+
+        public BarItemLink AddItem(BarItem item)
+        {
+            LinksPersistInfo.Add(new LinkPersistInfo(item));
+            return new BarItemLink(item);
+        }
+
+        public void AddItems(BarItem[] items) { foreach (var item in items) AddItem(item); }
+
+        public void ClearLinks() => LinksPersistInfo.Clear();
+
+        /// <summary>Shows the items as a context menu at a screen point; a click runs the item.</summary>
+        public void ShowPopup(Point screenPoint)
+        {
+            Popup?.Invoke(this, EventArgs.Empty);
+            var menu = new ContextMenuStrip();
+            foreach (var info in LinksPersistInfo)
+            {
+                if (info.Item.Visibility == BarItemVisibility.Never) continue;
+                if (info.BeginGroup && menu.Items.Count > 0) menu.Items.Add(new ToolStripSeparator());
+                var item = info.Item;
+                var entry = new ToolStripMenuItem(item.Caption) { Enabled = item.Enabled, Image = item.ImageOptions.Image };
+                entry.Click += (s, e) => item.PerformClick();
+                menu.Items.Add(entry);
+            }
+            Visible = true;
+            menu.Closed += (s, e) => { Visible = false; CloseUp?.Invoke(this, EventArgs.Empty); };
+            menu.Show(screenPoint);
+        }
+
+        public void HidePopup() { }
+    }
+
+    /// <summary>An item that opens a sub-menu of other items.</summary>
+    public class BarSubItem : BarItem
+    {
+        public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
+
+        public void AddItem(BarItem item) => LinksPersistInfo.Add(new LinkPersistInfo(item));
+
+        public void AddItems(BarItem[] items) { foreach (var item in items) AddItem(item); }
+
+        protected override void OnClick()
+        {
+            RaiseItemClick();
+            var owner = ItemControls.Find(c => c.IsHandleCreated && c.Visible);
+            if (owner == null) return;
+            var menu = new PopupMenu();
+            foreach (var link in LinksPersistInfo) menu.LinksPersistInfo.Add(link);
+            menu.ShowPopup(owner.PointToScreen(new Point(0, owner.Height)));
+        }
+    }
+
+    /// <summary>A caption heading a group of menu items.</summary>
+    public class BarHeaderItem : BarItem
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        protected override Control CreateItemControl(bool small) => new Label { AutoSize = true, Padding = new Padding(4, 6, 4, 6) };
+    }
+}
+
+namespace DevExpress.XtraBars.Docking2010
+{
+    using DevExpress.XtraBars.Docking2010.Views;
+    using DevExpress.XtraBars.Docking2010.Views.Tabbed;
+
+    /// <summary>Hosts documents (controls) in a view on a container control; the tabbed view shows them as tabs.</summary>
+    public class DocumentManager : Component, ISupportInitialize
+    {
+        private BaseView _view;
+        private Control _containerControl;
+
+        public DocumentManager() { }
+
+        public DocumentManager(IContainer container) { container?.Add(this); }
+
+        public BaseView View
+        {
+            get => _view;
+            set { _view = value; if (_view != null) { _view.Manager = this; Attach(); } }
+        }
+
+        public ViewCollection ViewCollection { get; } = new ViewCollection();
+
+        public Control ContainerControl
+        {
+            get => _containerControl;
+            set { _containerControl = value; Attach(); }
+        }
+
+        public Form MdiParent { get => _containerControl as Form; set => ContainerControl = value; }
+
+        private void Attach()
+        {
+            if (_view == null || _containerControl == null) return;
+            var host = _view.HostControl;
+            if (host.Parent != _containerControl)
+            {
+                host.Dock = DockStyle.Fill;
+                _containerControl.Controls.Add(host);
+                host.BringToFront();
+            }
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class ViewCollection : Collection<BaseView>
+    {
+        public void AddRange(BaseView[] views) { foreach (var view in views) Add(view); }
+    }
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views
+{
+    public class DocumentEventArgs : EventArgs
+    {
+        public DocumentEventArgs(BaseDocument document) { Document = document; }
+
+        public BaseDocument Document { get; }
+    }
+
+    public delegate void DocumentEventHandler(object sender, DocumentEventArgs e);
+
+    public class DocumentCancelEventArgs : CancelEventArgs
+    {
+        public DocumentCancelEventArgs(BaseDocument document) { Document = document; }
+
+        public BaseDocument Document { get; }
+    }
+
+    public delegate void DocumentCancelEventHandler(object sender, DocumentCancelEventArgs e);
+
+    /// <summary>A control hosted by a view, with its caption.</summary>
+    public class BaseDocument
+    {
+        private string _caption;
+
+        internal BaseDocument(BaseView view, Control control) { View = view; Control = control; }
+
+        public BaseView View { get; }
+        public Control Control { get; internal set; }
+        public object Tag { get; set; }
+        public bool IsActive => View.ActiveDocument == this;
+
+        public string Caption
+        {
+            get => _caption;
+            set { _caption = value; View.OnDocumentChanged(this); }
+        }
+    }
+
+    public class DocumentCollection : Collection<BaseDocument>
+    {
+        private readonly BaseView _view;
+
+        internal DocumentCollection(BaseView view) { _view = view; }
+
+        public BaseDocument FindFirst(Predicate<BaseDocument> match)
+        {
+            foreach (var document in this) if (match(document)) return document;
+            return null;
+        }
+
+        protected override void ClearItems()
+        {
+            var documents = new List<BaseDocument>(this);
+            base.ClearItems();
+            foreach (var document in documents) _view.OnDocumentRemoved(document);
+        }
+    }
+
+    /// <summary>Closes documents: asks DocumentClosing, then removes the document and disposes its control.</summary>
+    public class DocumentController
+    {
+        private readonly BaseView _view;
+
+        internal DocumentController(BaseView view) { _view = view; }
+
+        public bool Close(BaseDocument document)
+        {
+            if (document == null || !_view.Documents.Contains(document)) return false;
+            if (!_view.RaiseDocumentClosing(document)) return false;
+            _view.Documents.Remove(document);
+            _view.OnDocumentRemoved(document);
+            var control = document.Control;
+            document.Control = null;
+            control?.Dispose();
+            _view.RaiseDocumentClosed(document);
+            return true;
+        }
+
+        public void Activate(BaseDocument document) => _view.ActivateDocument(document?.Control);
+    }
+
+    /// <summary>The way a document manager shows its documents.</summary>
+    public abstract class BaseView : Component, ISupportInitialize
+    {
+        protected BaseView()
+        {
+            Documents = new DocumentCollection(this);
+            Controller = new DocumentController(this);
+        }
+
+        public event DocumentCancelEventHandler DocumentClosing;
+        public event DocumentEventHandler DocumentClosed;
+        public event DocumentEventHandler DocumentActivated;
+        public event DocumentEventHandler DocumentAdded;
+
+        public DocumentManager Manager { get; internal set; }
+        public DocumentCollection Documents { get; }
+        public DocumentController Controller { get; }
+        public BaseDocument ActiveDocument { get; private set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        internal abstract Control HostControl { get; }
+
+        /// <summary>Adds a control as a new document with the caption and shows it.</summary>
+        public BaseDocument AddDocument(Control control, string caption)
+        {
+            var document = new BaseDocument(this, control);
+            Documents.Add(document);
+            document.Caption = caption;
+            OnDocumentAdded(document);
+            DocumentAdded?.Invoke(this, new DocumentEventArgs(document));
+            return document;
+        }
+
+        public BaseDocument AddDocument(Control control) => AddDocument(control, control.Text);
+
+        public void ActivateDocument(Control control)
+        {
+            var document = Documents.FindFirst(d => d.Control == control);
+            if (document == null) return;
+            ActiveDocument = document;
+            OnDocumentActivated(document);
+            DocumentActivated?.Invoke(this, new DocumentEventArgs(document));
+        }
+
+        internal bool RaiseDocumentClosing(BaseDocument document)
+        {
+            var args = new DocumentCancelEventArgs(document);
+            DocumentClosing?.Invoke(this, args);
+            return !args.Cancel;
+        }
+
+        internal void RaiseDocumentClosed(BaseDocument document)
+        {
+            if (ActiveDocument == document) ActiveDocument = null;
+            DocumentClosed?.Invoke(this, new DocumentEventArgs(document));
+        }
+
+        internal abstract void OnDocumentAdded(BaseDocument document);
+        internal abstract void OnDocumentRemoved(BaseDocument document);
+        internal abstract void OnDocumentActivated(BaseDocument document);
+        internal abstract void OnDocumentChanged(BaseDocument document);
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
+{
+    using DevExpress.XtraBars.Docking2010.Views;
+
+    /// <summary>Shows each document on a tab page; a middle click on a tab closes its document.</summary>
+    public class TabbedView : BaseView
+    {
+        private readonly TabControl _tabs = new TabControl();
+
+        public TabbedView()
+        {
+            _tabs.SelectedIndexChanged += (s, e) =>
+            {
+                var document = _tabs.SelectedTab?.Tag as BaseDocument;
+                if (document != null && document != ActiveDocument) ActivateDocument(document.Control);
+            };
+            _tabs.MouseUp += (s, e) =>
+            {
+                if (e.Button != MouseButtons.Middle) return;
+                for (int i = 0; i < _tabs.TabCount; i++)
+                    if (_tabs.GetTabRect(i).Contains(e.Location)) Controller.Close(_tabs.TabPages[i].Tag as BaseDocument);
+            };
+        }
+
+        public TabbedView(IContainer container) : this() { container?.Add(this); }
+
+        internal override Control HostControl => _tabs;
+
+        private TabPage PageOf(BaseDocument document)
+        {
+            foreach (TabPage page in _tabs.TabPages) if (page.Tag == document) return page;
+            return null;
+        }
+
+        internal override void OnDocumentAdded(BaseDocument document)
+        {
+            var page = new TabPage(document.Caption) { Tag = document };
+            document.Control.Dock = DockStyle.Fill;
+            page.Controls.Add(document.Control);
+            _tabs.TabPages.Add(page);
+        }
+
+        internal override void OnDocumentRemoved(BaseDocument document)
+        {
+            var page = PageOf(document);
+            if (page == null) return;
+            if (document.Control != null) page.Controls.Remove(document.Control);
+            _tabs.TabPages.Remove(page);
+            page.Dispose();
+        }
+
+        internal override void OnDocumentActivated(BaseDocument document)
+        {
+            var page = PageOf(document);
+            if (page != null) _tabs.SelectedTab = page;
+        }
+
+        internal override void OnDocumentChanged(BaseDocument document)
+        {
+            var page = PageOf(document);
+            if (page != null) page.Text = document.Caption;
         }
     }
 }

@@ -75,11 +75,23 @@ namespace DevExpress.XtraEditors
         public bool ShowIcon { get => _form.ShowIcon; set => _form.ShowIcon = value; }
     }
 
+    public enum FormBorderEffect { Default, None, Shadow, Glow }
+
     public class XtraForm : Form
     {
-        public XtraForm() { IconOptions = new FormIconOptions(this); }
+        public XtraForm()
+        {
+            IconOptions = new FormIconOptions(this);
+            Appearance.Changed += (s, e) => { if (Appearance.Options.UseBackColor || !Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; };
+        }
 
         public FormIconOptions IconOptions { get; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public FormBorderEffect FormBorderEffect { get; set; }
+
+        /// <summary>Whether the caption shows a close button; WinForms shows it with the control box.</summary>
+        public bool CloseBox { get; set; } = true;
     }
 
     public class XtraUserControl : UserControl
@@ -94,11 +106,34 @@ namespace DevExpress.XtraEditors
 
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
+    public enum LabelLineOrientation { Default, Horizontal, Vertical }
+
+    public enum LineStyle { Solid, Dash, Dot }
+
+    public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+
+    public class ImageOptions
+    {
+        public Image Image { get; set; }
+        public Utils.Svg.SvgImage SvgImage { get; set; }
+        public Size SvgImageSize { get; set; }
+        public Utils.DxImageUri ImageUri { get; set; }
+        public object Images { get; set; }
+        public int ImageIndex { get; set; } = -1;
+    }
+
     public class PanelControl : Panel, ISupportInitialize
     {
         private BorderStyles _borderStyle;
 
-        public PanelControl() { base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; }
+        public PanelControl()
+        {
+            base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            Appearance.Changed += (s, e) => { if (Appearance.Options.UseBackColor || !Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; };
+        }
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         public new BorderStyles BorderStyle
         {
@@ -165,7 +200,15 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public LabelAutoSizeMode AutoSizeMode { get; set; }
+        public new LabelAutoSizeMode AutoSizeMode { get; set; }
+        public LabelLineOrientation LineOrientation { get; set; }
+        public bool LineVisible { get; set; }
+        public LineStyle LineStyle { get; set; }
+        public Color LineColor { get; set; }
+        public IStyleController StyleController { get; set; }
+        public DefaultBoolean AllowHtmlString { get; set; }
+        public ImageOptions ImageOptions { get; } = new ImageOptions();
+        public ImageAlignToText ImageAlignToText { get; set; }
     }
 
     public class SimpleButtonImageOptions
@@ -182,10 +225,24 @@ namespace DevExpress.XtraEditors
     {
         private ImageLocation _imageLocation;
 
-        public SimpleButton() { ImageOptions = new SimpleButtonImageOptions(this); }
+        public SimpleButton()
+        {
+            ImageOptions = new SimpleButtonImageOptions(this);
+            Appearance.Changed += (s, e) =>
+            {
+                if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor;
+                if (!Appearance.ForeColor.IsEmpty) ForeColor = Appearance.ForeColor;
+                if (Appearance.Font != null) Font = Appearance.Font;
+            };
+        }
 
         public SimpleButtonImageOptions ImageOptions { get; }
         public IStyleController StyleController { get; set; }
+        public DefaultBoolean ShowFocusRectangle { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
+        public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
 
         public ImageLocation ImageLocation
         {
@@ -200,6 +257,33 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Base of the text-box editors. The list editors (ComboBoxEdit, DateEdit) derive from their own WinForms controls.</summary>
+    /// <summary>The text box inside a text editor.</summary>
+    public class TextBoxMaskBox : TextBox
+    {
+    }
+
+    /// <summary>What a search control filters.</summary>
+    public interface ISearchControlClient
+    {
+        void ApplyFindFilter(string text);
+    }
+
+    /// <summary>A text editor whose text filters its client as it is typed.</summary>
+    public class SearchControl : TextEdit
+    {
+        public SearchControl() { Properties = new RepositoryItemSearchControl(this); }
+
+        public new RepositoryItemSearchControl Properties { get; }
+
+        public object Client { get => Properties.Client; set => Properties.Client = value; }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            (Client as ISearchControlClient)?.ApplyFindFilter(Text);
+        }
+    }
+
     public class BaseEdit : TextBox
     {
         public IStyleController StyleController { get; set; }
@@ -266,7 +350,19 @@ namespace DevExpress.XtraEditors
 
     public class CheckEdit : CheckBox
     {
+        public CheckEdit() { Properties = new Repository.RepositoryItemCheckEdit(this); }
+
         public IStyleController StyleController { get; set; }
+        public Repository.RepositoryItemCheckEdit Properties { get; }
+
+        /// <summary>The checked state as a value.</summary>
+        public object EditValue { get => Checked; set => Checked = value is bool b && b; }
+
+        public event EventHandler EditValueChanged
+        {
+            add => CheckedChanged += value;
+            remove => CheckedChanged -= value;
+        }
     }
 
     public class CheckedListBoxControl : CheckedListBox
@@ -398,6 +494,8 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
+        public EditorButton() { }
+
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
 
         public ButtonPredefines Kind { get; }
@@ -425,9 +523,22 @@ namespace DevExpress.XtraEditors.Mask
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItem : ISupportInitialize
+    public class RepositoryItem : Component, ISupportInitialize
     {
         public string Name { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
+        public bool AutoHeight { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public string NullText { get; set; }
+        public object Tag { get; set; }
+
+        /// <summary>Raised by an editor of this item when its value changes.</summary>
+        public event EventHandler EditValueChanged;
+
+        protected internal void RaiseEditValueChanged(object editor) => EditValueChanged?.Invoke(editor, EventArgs.Empty);
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -444,6 +555,54 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (editor.Text != (value?.ToString() ?? string.Empty)) editor.Text = value?.ToString() ?? string.Empty;
         }
+    }
+
+    public enum CheckBoxStyle { Default, CheckBox, SvgToggle1, SvgCheckBox1, Custom, SvgRadio1, SvgRadio2, SvgStar1, SvgFlag1, SvgHeart1, SvgLock1, SvgThumb1, SvgToggle2 }
+
+    /// <summary>The settings of a check box; the caption is the check box's text.</summary>
+    public class RepositoryItemCheckEdit : RepositoryItem
+    {
+        private readonly CheckEdit _owner;
+        private string _caption;
+
+        public RepositoryItemCheckEdit() { }
+
+        internal RepositoryItemCheckEdit(CheckEdit owner)
+        {
+            _owner = owner;
+            Appearance.Changed += (s, e) =>
+            {
+                if (Appearance.Font != null) _owner.Font = Appearance.Font;
+                if (!Appearance.ForeColor.IsEmpty) _owner.ForeColor = Appearance.ForeColor;
+            };
+        }
+
+        public string Caption
+        {
+            get => _owner?.Text ?? _caption;
+            set { _caption = value; if (_owner != null) _owner.Text = value; }
+        }
+
+        public CheckBoxStyle CheckBoxOptions_Style { get; set; }
+        public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
+        public object ValueChecked { get; set; } = true;
+        public object ValueUnchecked { get; set; } = false;
+        public bool AllowGrayed { get; set; }
+        public HorzAlignment GlyphAlignment { get; set; }
+        public bool AllowFocused { get; set; } = true;
+    }
+
+    public class CheckBoxOptions
+    {
+        public CheckBoxStyle Style { get; set; }
+        public Size SvgImageSize { get; set; }
+        public Color SvgColorChecked { get; set; }
+        public Color SvgColorUnchecked { get; set; }
+    }
+
+    public class RepositoryItemCollection : Collection<RepositoryItem>
+    {
+        public void AddRange(RepositoryItem[] items) { foreach (var item in items) Add(item); }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -525,8 +684,6 @@ namespace DevExpress.XtraEditors.Repository
 
         internal RepositoryItemTextEdit(TextBox owner) { _owner = owner; }
 
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
         public MaskProperties Mask { get; } = new MaskProperties();
 
         public BorderStyles BorderStyle
@@ -540,6 +697,22 @@ namespace DevExpress.XtraEditors.Repository
                         : value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
             }
         }
+    }
+
+    public class RepositoryItemSearchControl : RepositoryItemButtonEdit
+    {
+        private readonly SearchControl _owner;
+
+        public RepositoryItemSearchControl() { }
+
+        internal RepositoryItemSearchControl(SearchControl owner) { _owner = owner; }
+
+        public object Client { get; set; }
+        public string NullValuePrompt { get; set; }
+        public bool ShowSearchButton { get; set; } = true;
+        public bool ShowClearButton { get; set; } = true;
+        public bool ShowMRUButton { get; set; }
+        public int FindDelay { get; set; }
     }
 
     public class RepositoryItemButtonEdit : RepositoryItem

@@ -15,8 +15,24 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid
 {
-    public class GridControl : DataGridView
+    public class GridControl : DataGridView, XtraEditors.ISearchControlClient
     {
+        /// <summary>Shows only the rows with a cell that contains the text (any case); empty shows all.</summary>
+        public void ApplyFindFilter(string text)
+        {
+            var manager = _dataSource != null && BindingContext != null ? BindingContext[_dataSource] as CurrencyManager : null;
+            manager?.SuspendBinding();
+            foreach (DataGridViewRow row in Rows)
+            {
+                if (row.IsNewRow) continue;
+                bool match = string.IsNullOrEmpty(text);
+                foreach (DataGridViewCell cell in row.Cells)
+                    if (!match && cell.FormattedValue?.ToString().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0) match = true;
+                row.Visible = match;
+            }
+            manager?.ResumeBinding();
+        }
+
         private BaseView _mainView;
         private object _dataSource;
 
@@ -27,6 +43,12 @@ namespace DevExpress.XtraGrid
         }
 
         public ViewRepositoryCollection ViewCollection { get; }
+
+        /// <summary>The editors that the grid's columns use.</summary>
+        public XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new XtraEditors.Repository.RepositoryItemCollection();
+
+        /// <summary>The view that shows the grid's rows (the main view).</summary>
+        public BaseView DefaultView => MainView;
 
         public BaseView MainView
         {
@@ -213,6 +235,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void ClearSelection() => GridControl?.ClearSelection();
 
+        /// <summary>Writes the value being edited to the row.</summary>
+        public bool PostEditor() => GridControl == null || GridControl.EndEdit();
+
+        /// <summary>Ends the edit of the current row.</summary>
+        public bool UpdateCurrentRow()
+        {
+            if (GridControl?.DataSource != null && GridControl.BindingContext?[GridControl.DataSource] is CurrencyManager manager) manager.EndCurrentEdit();
+            return true;
+        }
+
         public void SelectRow(int rowHandle) => SetRowSelected(rowHandle, true);
 
         public void UnselectRow(int rowHandle) => SetRowSelected(rowHandle, false);
@@ -305,6 +337,9 @@ namespace DevExpress.XtraGrid.Columns
         private string _caption;
         private int _width, _minWidth, _visibleIndex = -1;
         private bool _visible;
+
+        /// <summary>The editor the column's cells are edited with.</summary>
+        public XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
 
         public GridColumn()
         {

@@ -47,7 +47,16 @@ namespace DevExpress.XtraLayout
 
     public class BaseLayoutItem : Component, ISupportInitialize
     {
+        private Utils.LayoutVisibility _visibility;
+
         public string Name { get; set; }
+
+        /// <summary>Whether the item shows; its control follows.</summary>
+        public Utils.LayoutVisibility Visibility
+        {
+            get => _visibility;
+            set { _visibility = value; if (this is LayoutControlItem item && item.Control != null) item.Control.Visible = value != Utils.LayoutVisibility.Never; }
+        }
         public string Text { get; set; }
         public Size TextSize { get; set; }
         public bool TextVisible { get; set; } = true;
@@ -83,11 +92,18 @@ namespace DevExpress.XtraLayout
         public OptionsTableLayoutGroup OptionsTableLayoutGroup { get; } = new OptionsTableLayoutGroup();
     }
 
+    public class OptionsFocus
+    {
+        public bool EnableAutoTabOrder { get; set; } = true;
+        public bool AllowFocusGroups { get; set; } = true;
+    }
+
     public class LayoutControl : Panel, ISupportInitialize, IStyleController
     {
         public LayoutControl() { SetStyle(ControlStyles.ResizeRedraw, true); }
 
         public LayoutControlGroup Root { get; set; }
+        public OptionsFocus OptionsFocus { get; } = new OptionsFocus();
 
         /// <summary>Adds the control as a new item under the ones added before, as wide as the layout; an item
         /// with a caption leaves room for it on the left.</summary>
@@ -135,10 +151,16 @@ namespace DevExpress.XtraLayout
 
 namespace DevExpress.XtraLayout.Utils
 {
+    public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
+
     public enum LayoutMode { Regular, Table }
 
     public struct Padding
     {
+        public static readonly Padding Empty = new Padding(0);
+
+        public Padding(int all) : this(all, all, all, all) { }
+
         public Padding(int left, int right, int top, int bottom)
         {
             Left = left;

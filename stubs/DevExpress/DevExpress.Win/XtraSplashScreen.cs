@@ -48,3 +48,57 @@ namespace DevExpress.XtraWaitForm
         public virtual void SetDescription(string description) { }
     }
 }
+
+namespace DevExpress.XtraSplashScreen
+{
+    /// <summary>Shows a wait form (a WaitForm of the given type) over a parent while work runs.</summary>
+    public class SplashScreenManager : System.ComponentModel.Component
+    {
+        private readonly Control _parent;
+        private readonly System.Type _waitFormType;
+        private XtraWaitForm.WaitForm _form;
+
+        public SplashScreenManager() { }
+
+        public SplashScreenManager(Control parent, System.Type waitFormType, bool useFadeIn, bool useFadeOut)
+        {
+            _parent = parent;
+            _waitFormType = waitFormType;
+        }
+
+        public SplashScreenManager(Control parent, System.Type waitFormType, bool useFadeIn, bool useFadeOut, bool throwExceptionIfAlreadyOpened)
+            : this(parent, waitFormType, useFadeIn, useFadeOut) { }
+
+        /// <summary>The palette the splash forms are drawn with.</summary>
+        public static string PaletteName { get; set; }
+
+        /// <summary>Skins are not drawn by the stand-in; the assembly is accepted.</summary>
+        public static void RegisterUserSkins(System.Reflection.Assembly assembly) { }
+
+        public bool IsSplashFormVisible => _form != null && _form.Visible;
+
+        public void ShowWaitForm()
+        {
+            if (_form != null) return;
+            _form = _waitFormType != null ? (XtraWaitForm.WaitForm)System.Activator.CreateInstance(_waitFormType) : new XtraWaitForm.WaitForm();
+            if (_parent?.FindForm() is Form owner && owner.Visible) _form.Show(owner); else _form.Show();
+        }
+
+        public void CloseWaitForm()
+        {
+            _form?.Close();
+            _form?.Dispose();
+            _form = null;
+        }
+
+        public void SetWaitFormCaption(string caption) => _form?.SetCaption(caption);
+
+        public void SetWaitFormDescription(string description) => _form?.SetDescription(description);
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) CloseWaitForm();
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -52,7 +52,7 @@ namespace Obbenix.Fa.Client.Views.Common.Helpers
                     // Only properties that exist and hold a non-null string are overwritten; any
                     // failure while reading or writing is swallowed, so one control cannot stop
                     // the walk.
-                    if (g.GetObjectProperty<string>(propertyName) != null) {
+                    if (g.GetObjectProperty<string>(propertyName, null) != null) {
                         var newValue = resources.GetString(g.Name + "." + propertyName);
                         if (newValue != null) {
                             g.SetObjectProperty(propertyName, newValue);

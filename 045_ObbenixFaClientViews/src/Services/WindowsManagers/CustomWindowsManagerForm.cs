@@ -173,7 +173,7 @@ public class CustomWindowsManagerForm : XtraForm
 
         ControlBox = false;
         FormBorderStyle = FormBorderStyle.None;
-        Padding = Padding.Empty;
+        Padding = System.Windows.Forms.Padding.Empty;
         // Frameless dialogs drop the group padding, so SizeToContent adds 0 above and below the
         // content.
         layoutControlGroup1.Padding = new DevExpress.XtraLayout.Utils.Padding(0);

@@ -20,8 +20,8 @@ namespace Obbenix.Fa.Client.Views.Services.WindowsManagers
             // button panel.
             var dialogButtons = windowsManagerOptions.Buttons switch
             {
-                DialogButtons.Ok => (DevExpress.Mvvm.MessageButton?)DevExpress.Mvvm.MessageButton.OK,
-                DialogButtons.OkCancel => DevExpress.Mvvm.MessageButton.OKCancel,
+                DialogButtons.OK => (DevExpress.Mvvm.MessageButton?)DevExpress.Mvvm.MessageButton.OK,
+                DialogButtons.OKCancel => DevExpress.Mvvm.MessageButton.OKCancel,
                 _ => null,
             };
 
@@ -45,8 +45,8 @@ namespace Obbenix.Fa.Client.Views.Services.WindowsManagers
         {
             var dialogButtons = windowsManagerOptions.Buttons switch
             {
-                DialogButtons.Ok => (DevExpress.Mvvm.MessageButton?)DevExpress.Mvvm.MessageButton.OK,
-                DialogButtons.OkCancel => DevExpress.Mvvm.MessageButton.OKCancel,
+                DialogButtons.OK => (DevExpress.Mvvm.MessageButton?)DevExpress.Mvvm.MessageButton.OK,
+                DialogButtons.OKCancel => DevExpress.Mvvm.MessageButton.OKCancel,
                 _ => null,
             };
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reactive.Disposables;
-using System.Reactive.Disposables.Fluent;
 using System.Reactive.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils.Extensions;
@@ -13,6 +12,7 @@ using Obbenix.Fa.Client.Framework;
 using Obbenix.Fa.Client.Framework.Framework.Dialogs;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Views.Common;
+using Style = Obbenix.Fa.Client.Views.Common.Style;
 
 
 namespace Obbenix.Fa.Client.Views.Services.WindowsManagers

@@ -8,4 +8,12 @@ public enum DialogStyle
     Default,
 
     None,
+
+    Standard,
+
+    Floating,
+
+    FormWithBorder,
+
+    BorderlessForm,
 }
