@@ -58,6 +58,9 @@ namespace Obbenix.Fa.Proxy.Module
             var logger = app.ApplicationServices.GetService<ILogger>() ?? throw new Exception("ILogger is not registered");
             _settings = new TcpProxySettings();
             configure.Invoke(_settings);
+            // The host raises this when the legacy server restarts: the settings are taken again
+            // (a changed listen port among them) and the TCP host starts over on them.
+            _settings.OnRestartNeeded = () => _ = RestartAsync(configure);
 
             _proxyConfigProvider = new ProxyConfigProvider(discovery)
             {
@@ -99,6 +102,13 @@ namespace Obbenix.Fa.Proxy.Module
             _tcpHost!.RestApiPort = _settings.RestApiPort;
             _tcpHost!.CertThumbprint = _settings.CertThumbprint;
             await _tcpHost.StartAsync(cancellationToken);
+        }
+        private static async Task RestartAsync(Action<TcpProxySettings> configure)
+        {
+            await StopAsync(default);
+            configure.Invoke(_settings!);
+            await StartAsync(CancellationTokenSource
+                   .CreateLinkedTokenSource(_cts.Token, _applicationStoppingToken).Token);
         }
         public static IEndpointRouteBuilder MapProxy(this IEndpointRouteBuilder builder)
         {
