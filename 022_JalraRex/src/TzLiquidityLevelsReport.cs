@@ -10,12 +10,7 @@ using JalraRex.SqlQueries.ClaimWare;
 using JalraRex.SqlQueries.DataBaseAdmin;
 using JalraRex.SqlQueries.IntegrityMgmt;
 using JalraRex.SqlQueries.Reporting;
-using JalraRex.SqlQueries.TransactionCommon;
-using JalraRex.SqlQueries.TransactionCommon.Account;
-using JalraRex.SqlQueries.TransactionCommon.Customer;
-using JalraRex.SqlQueries.TransactionCommon.Document;
-using JalraRex.SqlQueries.TransactionCommon.Report;
-using JalraRex.SqlQueries.TransactionCommon.GL;
+using static JalraRex.SqlQueries.TransactionCommon;
 using IxtaVik;
 
 namespace JalraRex

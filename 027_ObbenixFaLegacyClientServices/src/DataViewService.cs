@@ -6,7 +6,7 @@ using IxtaVik.Types.Enums;
 
 namespace Obbenix.Fa.Legacy.Client.Services;
 
-public class DataViewService : Framework.Framework.LegacyServices.DataViews.IDataViewService
+public class DataViewService : Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.IDataViewService
 {
     private readonly ObbenixManager _manager;
 

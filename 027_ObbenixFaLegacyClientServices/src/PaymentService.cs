@@ -48,12 +48,12 @@ internal class PaymentService : IPaymentService
         var row = table.NewRow();
         row["paymentTransactionTypeFID"] = (int)paymentTransactionType;
         row["personRoleFID"] = (int)personRole;
-        // For Both the isConfirmed column is left out entirely, so runs come back whatever their
+        // For All the isConfirmed column is left out entirely, so runs come back whatever their
         // confirmation state.
-        if (confirmationFilter != ConfirmationFilter.Both)
+        if (confirmationFilter != ConfirmationFilter.All)
         {
             table.Columns.Add("isConfirmed", typeof(bool));
-            row["isConfirmed"] = confirmationFilter == ConfirmationFilter.Yes;
+            row["isConfirmed"] = confirmationFilter == ConfirmationFilter.Confirmed;
         }
 
         // The row is added only after the optional column exists, so its value is kept.

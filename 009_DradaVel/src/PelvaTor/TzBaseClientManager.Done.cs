@@ -32,12 +32,13 @@ namespace PelvaTor
         /// <summary>
         /// Undoes Init once, when the manager ends: the connection is closed and the hooks Init set
         /// (message filter, debug mode handler, exception form hooks, message window) are removed.
+        /// False when it had ended already.
         /// </summary>
-        protected virtual void Done()
+        protected virtual bool Done()
         {
             if (isDisposed)
             {
-                return;
+                return false;
             }
             isDisposed = true;
             OnLogMessage("TzClientManager.Done", string.Empty);
@@ -57,6 +58,7 @@ namespace PelvaTor
                 }
             }
             formMessages = null;
+            return true;
         }
     }
 }

@@ -214,12 +214,4 @@ namespace TelbeNix
 			BackupPath = BackupPath.Replace(relOldPath, relPath);
 		}
 	}
-
-	public enum TzXMLWizardType
-	{
-		NONE,
-		Backup,
-		Restore,
-		SAVE
-	}
 }

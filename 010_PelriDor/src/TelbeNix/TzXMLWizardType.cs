@@ -13,6 +13,7 @@ namespace TelbeNix
         Backup,
         [TzCommandLine(new[] { "restore", "r" })]
         [TzLocalization(281723, "Restore", null)]
-        Restore
+        Restore,
+        SAVE
     }
 }

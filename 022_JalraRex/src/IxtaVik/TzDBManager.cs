@@ -536,9 +536,9 @@ namespace IxtaVik
             err = TzCommandError.NOERROR;
             str_err = string.Empty;
 
-            criteria = new TzCriteria();
+            criteria = new TzCriteria(dataRow?.FilterType, dataRow?.ForeignFilterType);
 
-            order = new TzOrder();
+            order = new TzOrder(dataRow?.FilterType, dataRow?.ForeignFilterType);
 
             topValue = 0;
 
@@ -840,7 +840,8 @@ namespace IxtaVik
                 }
                 else if ((op == TzSQLOperator.IS_START_WITH || op == TzSQLOperator.IS_END_WITH) && objValue is string)
                 {
-                    string c = AddParam(enumValue, 0, objValue);
+                    string pattern = GetLikeString((string)objValue, out _);
+                    string c = AddParam(enumValue, 0, op == TzSQLOperator.IS_START_WITH ? pattern + "%" : "%" + pattern);
 
                     // RTRIM removes trailing padding from fixed-width columns before the start/end
                     // match. Only the end-with form is compared case-sensitively.
@@ -856,6 +857,11 @@ namespace IxtaVik
                     }
 
                     sb.Append(" ESCAPE '/'");
+                }
+                else if (op == TzSQLOperator.IS_ZERO || op == TzSQLOperator.NOT_NULL)
+                {
+                    // These operators take no value.
+                    sb.Append(a + " " + s);
                 }
                 else
                 {

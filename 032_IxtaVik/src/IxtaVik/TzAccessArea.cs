@@ -45,6 +45,40 @@ namespace IxtaVik
         Select = SELECT,
         Update = UPDATE,
         read = READ,
+        AccessView = READ,
+        amRead = READ,
+        cSelect = READ,
+        eRead = READ,
+        SHOW = READ,
+        TAM_READ = READ,
+        tzamView = READ,
+        tzView = READ,
+        View = READ,
+        Add = INSERT,
+        amCreate = INSERT,
+        amInsert = INSERT,
+        Create = INSERT,
+        CREATE = INSERT,
+        inserting = INSERT,
+        MethodInsertRecord = INSERT,
+        New = INSERT,
+        amEdit = UPDATE,
+        amUpdate = UPDATE,
+        Edit = UPDATE,
+        MethodUpdateRecord = UPDATE,
+        Modify = UPDATE,
+        AccessDelete = DELETE,
+        amDelete = DELETE,
+        DataModification = UPSERT,
+        saving = UPSERT,
+        tmWrite = UPSERT,
+        Write = UPSERT,
+        WRITE = UPSERT,
+        AccessAllowed = ALLOWED,
+        All = ALLOWED,
+        FullAccess = ALLOWED,
+        waAll = ALLOWED,
+        waNone = NONE,
     }
 
     /// <summary>
@@ -510,8 +544,5 @@ namespace IxtaVik
         [TzLocalization("VAT Review", null, null, "ID_VAT_REVIEW")]
         [TzSimpleAccessArea(TzGroupAccessArea.VAT, TzAccessArea.VAT_REVIEW, TzAccessModule.VAT, TzSarKind.ClientRights)]
         VAT_REVIEW,
-        // The other spellings the server code uses for these members.
-        Export = EXPORT,
-        Transaction = TRANSACTION,
     }
 }

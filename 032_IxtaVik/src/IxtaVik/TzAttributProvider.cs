@@ -8,7 +8,7 @@ namespace IxtaVik
     /// <summary>
     /// Reads the attributes of enum members (and of enum types), keeping what it has read.
     /// </summary>
-    public static class TzAttributProvider
+    public static partial class TzAttributProvider
     {
         private static readonly ConcurrentDictionary<Enum, Attribute[]> memberAttributes = new ConcurrentDictionary<Enum, Attribute[]>();
         private static readonly ConcurrentDictionary<Type, Enum[]> enums = new ConcurrentDictionary<Type, Enum[]>();

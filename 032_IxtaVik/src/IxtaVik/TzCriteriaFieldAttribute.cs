@@ -9,7 +9,7 @@ namespace IxtaVik
     /// A data view: the items (columns) of a data view enum and the date range that relative date
     /// values are read against.
     /// </summary>
-    public class TzDataView
+    public partial class TzDataView
     {
         private readonly Dictionary<Enum, TzDataViewItem> items = new Dictionary<Enum, TzDataViewItem>();
 
@@ -30,7 +30,7 @@ namespace IxtaVik
     }
 
     /// <summary>One item of a data view: its member, the table field it shows (TzItem) and its criteria field.</summary>
-    public class TzDataViewItem
+    public partial class TzDataViewItem
     {
         public TzDataViewItem(TzDataView dataView, Enum item)
         {

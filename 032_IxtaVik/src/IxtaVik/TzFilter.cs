@@ -63,6 +63,9 @@ namespace IxtaVik
         /// <summary>A new, empty filter of no type yet.</summary>
         public static TzFilter EmptyFilter => new TzFilter();
 
+        /// <summary>The filter as text, its members separated by ", " (as ToString), for a query's DTO.</summary>
+        public static string GetString(TzFilter filter) => filter?.ToString() ?? string.Empty;
+
         /// <summary>A new filter that holds every member of the filter's enum type.</summary>
         public TzFilter All
         {
@@ -204,6 +207,30 @@ namespace IxtaVik
             Add(new TzCriteriaItem(field, sqlOperator, value, isAnd));
         }
 
+        public TzCriteria() { }
+
+        /// <summary>Criteria on a table: a field given by its number is a member of the first of these enums that has it.</summary>
+        public TzCriteria(params Type[] fieldTypes)
+        {
+            FieldTypes.AddRange(fieldTypes.Where(t => t != null));
+        }
+
+        /// <summary>The field enums a field number is looked up in, in order (the table's fields, then its foreign fields).</summary>
+        public List<Type> FieldTypes { get; } = new List<Type>();
+
+        /// <summary>A condition on the field with that number in FieldTypes.</summary>
+        public void Add(int field, TzSQLOperator sqlOperator, object value, bool isAnd = true)
+        {
+            Add(ToField(FieldTypes, field), sqlOperator, value, isAnd);
+        }
+
+        internal static Enum ToField(List<Type> fieldTypes, int field)
+        {
+            Type type = fieldTypes.FirstOrDefault(t => Enum.IsDefined(t, field))
+                ?? throw new ArgumentException("No field " + field + " in " + string.Join(", ", fieldTypes.Select(t => t.Name)));
+            return (Enum)Enum.ToObject(type, field);
+        }
+
         /// <summary>Joins the conditions added from now on with this operator.</summary>
         public void GroupOperator(TzSQLGroupOperator op) => groupOperator = op;
 
@@ -272,6 +299,20 @@ namespace IxtaVik
         public void Add(TzOrderItem item) => items.Add(item);
 
         public void Add(Enum field, SortOrder sortOrder = SortOrder.Ascending) => items.Add(new TzOrderItem(field, sortOrder));
+
+        public TzOrder() { }
+
+        /// <summary>The sort fields of a table: a field given by its number is a member of the first of these enums that has it.</summary>
+        public TzOrder(params Type[] fieldTypes)
+        {
+            FieldTypes.AddRange(fieldTypes.Where(t => t != null));
+        }
+
+        /// <summary>The field enums a field number is looked up in, in order.</summary>
+        public List<Type> FieldTypes { get; } = new List<Type>();
+
+        /// <summary>Sorts by the field with that number in FieldTypes.</summary>
+        public void Add(int field, SortOrder sortOrder = SortOrder.Ascending) => Add(TzCriteria.ToField(FieldTypes, field), sortOrder);
 
         public void Clear() => items.Clear();
 

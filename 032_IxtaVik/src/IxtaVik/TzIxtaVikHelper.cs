@@ -42,6 +42,9 @@ namespace IxtaVik
 
         public static bool IsEmpty(this string value) => string.IsNullOrEmpty(value);
 
+        /// <summary>Whether the server answered the query without error.</summary>
+        public static bool OK(this TzQuery query) => query.Result == TzCommandError.NoError;
+
         /// <summary>The text for a quoted SQL string literal: each quote doubled.</summary>
         public static string SQLString(string value) => (value ?? string.Empty).Replace("'", "''");
 

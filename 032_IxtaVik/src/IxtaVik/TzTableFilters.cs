@@ -636,6 +636,39 @@ namespace IxtaVik
     {
         coaGridColumnID = 0,
         columnType = 1,
+        ColumnOrder = 2,
+        eColumnPosition = 3,
+        eColumnPositionName = 4,
+        ObjectFID = 5,
+        DateFromJoker = 6,
+        DateUntilJoker = 7,
+        Value = 8,
+        ValueType = 9,
+        eClientFID = 10,
+        DateFrom = 11,
+        DateUntil = 12,
+        FiscalYearFID = 13,
+        ColumnIsCF = 14,
+        ReportColumnIsCF = 15,
+        transactionTemplateFID = 16,
+        eIsPrevYear = 17,
+        eIsCumuledBalance = 18,
+        eFromReportText = 19,
+        eFromReportTextCB = 20,
+        eBudgetFID = 21,
+        charValue1 = 22,
+        charValue2 = 23,
+        WinColumnName = 24,
+        PLTitle = 25,
+        COAItemFID = 26,
+        ColumnIsPercentage = 27,
+        Name = 28,
+        ID = coaGridColumnID,
+        eID = coaGridColumnID,
+        eColumnType = columnType,
+        eColumnValue = Value,
+        eDateFrom = DateFrom,
+        eDateUntil = DateUntil,
     }
 
     [TzSetupTable(TzTable.COAGridColumn, true)]
@@ -1575,6 +1608,10 @@ namespace IxtaVik
         dataViewEnumFID = 1,
         name = 2,
         comment = 3,
+        // Sent with the list of a type's views (TzDataView.ViewsTable): the kind of each view
+        // (TzDataViewState) and the name it shows.
+        TableType = 4,
+        ViewName = 5,
     }
 
     [TzSetupTable(TzTable.DataView, true)]

@@ -163,7 +163,29 @@ namespace IxtaVik
 
         public TzCommand Command { get; }
 
+        public TzCommand Cmd => Command;
+
         public bool IsModify { get; set; }
+
+        /// <summary>The access area (and the methods in it) a user needs for the command.</summary>
+        public TzAccessArea AccessArea { get; set; }
+
+        public TzAccessMethod AccessMethod { get; set; }
+
+        /// <summary>The right behind the access area, if the area carries one.</summary>
+        public TzSarInfo SarInfo { get; set; }
+
+        /// <summary>Runs without collecting messages on the SQL helper.</summary>
+        public bool IsAsync { get; set; }
+
+        /// <summary>Needs the client's database connection before it runs.</summary>
+        public bool IsSqlConnection { get; set; }
+
+        /// <summary>A changing command that writes the client's last-change time stamp.</summary>
+        public bool IsCheckLastTimeStamp { get; set; }
+
+        /// <summary>An exception of the command goes to the client as a plain error.</summary>
+        public bool IsHandleException { get; set; }
     }
 
     public static class WaitHandleExtensions

@@ -17,7 +17,7 @@ public class ClientManagerTests
     /// A one-connection server: it answers each query with the result the handler gives, under the
     /// query's command and id, and records the queries it read.
     /// </summary>
-    private sealed class LoopbackServer : IDisposable
+    internal sealed class LoopbackServer : IDisposable
     {
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         private readonly Func<TzQuery, TzQuery> handler;

@@ -11,7 +11,9 @@ namespace Obbenix.Fa.Legacy.Types.Shared.Services.Platforms
     public enum Scope
     {
         CurrentUser,
-        LocalMachine
+        LocalMachine,
+        // The spelling the server's token helper uses.
+        DataProtectionScopeLocalMachine = LocalMachine,
     }
 
     /// <summary>

@@ -19,5 +19,5 @@ public class TzJoinString
     public string LeftField { get; }
     public string RightField { get; }
 
-    public override string ToString() => $" LEFT JOIN [{TableName}] {TableAlias} ON {LeftField} = {RightField}";
+    public override string ToString() => $" LEFT JOIN [{TableName}] [{TableAlias}] ON {LeftField} = {RightField}";
 }

@@ -1,0 +1,3 @@
+// The server files use the IxtaVik types (TzCommandError, TzTable, TzFilter, ...) throughout; some
+// of them do not import the namespace themselves.
+global using IxtaVik;
