@@ -283,7 +283,7 @@ public static class ClientModule
         }
     }
 
-    public static IEnumerable<Type> GetLoadableTypes(this Module module)
+    public static IEnumerable<Type> GetLoadableTypes(this System.Reflection.Module module)
     {
         try
         {

@@ -39,7 +39,6 @@ namespace Obbenix.Fa.Client.Views.Common.Components { }
 namespace Obbenix.Fa.Client.Views.Common.Constants { }
 namespace Obbenix.Fa.Client.Views.Common.Controls.DragDrop { }
 namespace Obbenix.Fa.Client.Views.Common.Controls.Invoices { }
-namespace Obbenix.Fa.Client.Views.Common.Controls.Reporting.Preview { }
 namespace Obbenix.Fa.Client.Views.Common.Events { }
 namespace Obbenix.Fa.Client.Views.Common.Extentions { }
 namespace Obbenix.Fa.Client.Views.Common.Parts { }
@@ -49,7 +48,6 @@ namespace Obbenix.Fa.Client.Views.Core.Base.WindowsForms.Reporting.Bases.ReportO
 namespace Obbenix.Fa.Client.Views.Extensions { }
 namespace Obbenix.Fa.Client.Views.Forms.TaxTransaction { }
 namespace Obbenix.Fa.Client.Views.Properties { }
-namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Common { }
 namespace Obbenix.Fa.Client.Views.Reporting.ReportOptions.Base.Common { }
 namespace Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.Invoices { }
 namespace Obbenix.Fa.Client.Views.Reporting.ReportOptions.WidthProviders { }
@@ -64,3 +62,4 @@ namespace ReactiveUI.WinForms { }
 // DevExpress namespaces imported without a member taken from them (the stand-in has no types there).
 namespace DevExpress.XtraPrinting.Native { }
 namespace DevExpress.XtraPerspectiveLayout { }
+namespace DevExpress.XtraEditors.Customization { }

@@ -2,7 +2,7 @@
 
 #nullable disable
 
-namespace Obbenix.Fa.Client.Views.Common;
+namespace Obbenix.Fa.Client.Views.Common.Helpers;
 
 using DevExpress.XtraSplashScreen;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
@@ -13,7 +13,7 @@ using Obbenix.Fa.Client.Views.Common.Controls;
 /// Shows a progress window over a control while its view model initializes, and turns that window
 /// into an error display on failure.
 /// </summary>
-public static class ControlHelper
+public static partial class ControlHelper
 {
     /// <summary>
     /// One progress window per control, keyed by window handle. The map is static and shared by

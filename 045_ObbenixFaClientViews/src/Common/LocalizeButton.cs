@@ -21,7 +21,7 @@ public class LocalizeButton : SimpleButton
     public TranslateViewModel ViewModel { get; }
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    [DefaultValue(TranslateEditorMode.Auto)]
+    [DefaultValue(TranslateEditorMode.TextEdit)]
     public TranslateEditorMode EditorMode
     {
         // The designer gets the default value, because ViewModel is null in design mode.

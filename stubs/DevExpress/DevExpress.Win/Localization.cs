@@ -20,7 +20,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum StringId { None, OK, Cancel, Yes, No, TextEditMenuCopy, TextEditMenuCut, TextEditMenuPaste, TextEditMenuDelete, TextEditMenuSelectAll, DateEditToday, DateEditClear }
 
-    public class Localizer : Utils.Localization.XtraLocalizer<StringId>
+    public class Localizer : DevExpress.Utils.Localization.XtraLocalizer<StringId>
     {
     }
 }
@@ -29,7 +29,7 @@ namespace DevExpress.XtraBars.Localization
 {
     public enum BarString { None, AccordionControlSearchBoxPromptText, AddOrRemove }
 
-    public class BarLocalizer : Utils.Localization.XtraLocalizer<BarString>
+    public class BarLocalizer : DevExpress.Utils.Localization.XtraLocalizer<BarString>
     {
     }
 }
@@ -38,7 +38,7 @@ namespace DevExpress.XtraGrid.Localization
 {
     public enum GridStringId { None, FindControlFindButton, FindControlClearButton, GridGroupPanelText }
 
-    public class GridLocalizer : Utils.Localization.XtraLocalizer<GridStringId>
+    public class GridLocalizer : DevExpress.Utils.Localization.XtraLocalizer<GridStringId>
     {
     }
 }
@@ -49,11 +49,11 @@ namespace DevExpress.Utils.Filtering.Internal
 
     public enum FilterUIElementLocalizerStringId { None }
 
-    public class FilteringLocalizer : Utils.Localization.XtraLocalizer<FilteringLocalizerStringId>
+    public class FilteringLocalizer : DevExpress.Utils.Localization.XtraLocalizer<FilteringLocalizerStringId>
     {
     }
 
-    public class FilterUIElementLocalizer : Utils.Localization.XtraLocalizer<FilterUIElementLocalizerStringId>
+    public class FilterUIElementLocalizer : DevExpress.Utils.Localization.XtraLocalizer<FilterUIElementLocalizerStringId>
     {
     }
 }
@@ -62,7 +62,7 @@ namespace DevExpress.XtraPrinting.Localization
 {
     public enum PreviewStringId { None, Msg_EmptyDocument }
 
-    public class PreviewLocalizer : Utils.Localization.XtraLocalizer<PreviewStringId>
+    public class PreviewLocalizer : DevExpress.Utils.Localization.XtraLocalizer<PreviewStringId>
     {
     }
 }
@@ -83,7 +83,7 @@ namespace DevExpress.XtraPdfViewer.Localization
         BookmarksTextSizeSmallMenuCaptionGeneric
     }
 
-    public class XtraPdfViewerLocalizer : Utils.Localization.XtraLocalizer<XtraPdfViewerStringId>
+    public class XtraPdfViewerLocalizer : DevExpress.Utils.Localization.XtraLocalizer<XtraPdfViewerStringId>
     {
     }
 }

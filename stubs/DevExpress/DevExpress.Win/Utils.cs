@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -22,6 +23,17 @@ namespace DevExpress.Utils
     public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
 
     public enum WordWrap { Default, Wrap, NoWrap }
+
+    public enum FormatType { None, Numeric, DateTime, Custom }
+
+    /// <summary>How a value is turned into text: a .NET format string of the given kind.</summary>
+    public class FormatInfo
+    {
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; } = "";
+
+        public string GetDisplayText(object value) => value is System.IFormattable f && !string.IsNullOrEmpty(FormatString) ? f.ToString(FormatString, null) : value?.ToString() ?? "";
+    }
 
     public class AppearanceOptions
     {
@@ -223,6 +235,9 @@ namespace DevExpress.Utils
         public int HorzIndent { get; set; }
         public int VertIndent { get; set; }
         public Win.PopupToolWindowAnchor AnchorType { get; set; }
+        public Win.PopupToolWindowAnimation AnimationType { get; set; }
+        public Point Location { get; set; }
+        public bool CloseOnHidingOwner { get; set; } = true;
     }
 
     /// <summary>A panel that pops up over its owner control (at the anchor) and hides again.</summary>
@@ -250,7 +265,7 @@ namespace DevExpress.Utils
         {
             var args = new FlyoutPanelBeforeHideEventArgs();
             BeforeHide?.Invoke(this, args);
-            if (!args.Cancel) HidePopup();
+            if (!args.Cancel && OnBeforeHide(args)) HidePopup();
         }
 
         public void ShowPopup()
@@ -273,6 +288,12 @@ namespace DevExpress.Utils
         }
 
         public void HidePopup() => Visible = false;
+
+        /// <summary>Whether the panel is shown as a popup.</summary>
+        public bool IsPopupOpen => Visible;
+
+        /// <summary>Asked before the panel hides; false keeps it shown.</summary>
+        protected virtual bool OnBeforeHide(CancelEventArgs e) => !e.Cancel;
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -375,12 +396,189 @@ namespace DevExpress.Utils
 
 namespace DevExpress.Utils.Behaviors
 {
-    /// <summary>Attaches behaviours to controls; the stand-in attaches none.</summary>
+    /// <summary>Something that a behaviour manager attaches to a control or view.</summary>
+    public abstract class Behavior : IDisposable
+    {
+        /// <summary>The control or view it is attached to.</summary>
+        public object Owner { get; private set; }
+
+        internal void Attach(object owner) { Owner = owner; OnAttach(); }
+
+        protected virtual void OnAttach() { }
+
+        protected virtual void OnDetach() { }
+
+        public void Dispose() => OnDetach();
+    }
+
+    /// <summary>Attaches behaviours to controls and views, and lists those attached.</summary>
     public class BehaviorManager : Component
     {
+        private readonly List<Behavior> _behaviors = new List<Behavior>();
+
         public BehaviorManager() { }
 
         public BehaviorManager(IContainer container) { container?.Add(this); }
+
+        public Behavior[] GetBehaviors(object owner) => _behaviors.FindAll(b => ReferenceEquals(b.Owner, owner)).ToArray();
+
+        /// <summary>Creates a behaviour of the type, lets the setup configure it, and attaches it.</summary>
+        public T Attach<T>(object owner, Action<T> setup = null) where T : Behavior, new()
+        {
+            var behavior = new T();
+            setup?.Invoke(behavior);
+            behavior.Attach(owner);
+            _behaviors.Add(behavior);
+            return behavior;
+        }
+
+        public void Detach(object owner)
+        {
+            foreach (var behavior in GetBehaviors(owner)) { behavior.Dispose(); _behaviors.Remove(behavior); }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) foreach (var behavior in _behaviors) behavior.Dispose();
+            _behaviors.Clear();
+            base.Dispose(disposing);
+        }
+    }
+}
+
+namespace DevExpress.Utils.DragDrop
+{
+    using DevExpress.Utils.Behaviors;
+
+    public enum InsertType { None, Before, After, AsChild }
+
+    [Flags]
+    public enum DragDropActions { None = 0, Copy = 1, Move = 2, Link = 4, All = 7 }
+
+    public class DragDropBehaviorProperties
+    {
+        public bool AllowDrop { get; set; } = true;
+        public bool AllowDrag { get; set; } = true;
+        public bool InsertIndicatorVisible { get; set; } = true;
+        public bool PreviewVisible { get; set; } = true;
+    }
+
+    public class DragDropEventArgs : EventArgs
+    {
+        public object Source { get; internal set; }
+        public object Target { get; internal set; }
+        public object Data { get; internal set; }
+        public Point Location { get; internal set; }
+        public InsertType InsertType { get; internal set; } = InsertType.After;
+        public DragDropActions Action { get; set; } = DragDropActions.Move;
+        public Keys KeyState { get; internal set; }
+        public bool Handled { get; set; }
+    }
+
+    public class DragOverEventArgs : DragDropEventArgs
+    {
+        public bool AllowDrop { get; set; } = true;
+    }
+
+    public class DragEnterEventArgs : DragOverEventArgs
+    {
+    }
+
+    /// <summary>The payload of a drag between views: where it starts and the rows dragged.</summary>
+    internal class DragPayload
+    {
+        public object Source;
+        public object Data;
+    }
+
+    /// <summary>Dragging rows out of a view and dropping them on a view: the view's grid starts a WinForms
+    /// drag with the selected rows, and a drop raises DragDrop with the target, the point and the rows.</summary>
+    public class DragDropBehavior : Behavior
+    {
+        private Control _control;
+        private Point _downPoint;
+
+        public DragDropBehaviorProperties Properties { get; } = new DragDropBehaviorProperties();
+
+        public event EventHandler<DragEnterEventArgs> DragEnter;
+        public event EventHandler<DragOverEventArgs> DragOver;
+        public event EventHandler<DragDropEventArgs> DragDrop;
+
+        /// <summary>The control of the view (its grid) or the control itself.</summary>
+        private static Control ControlOf(object owner) =>
+            owner as Control ?? owner?.GetType().GetProperty("GridControl")?.GetValue(owner) as Control;
+
+        protected override void OnAttach()
+        {
+            _control = ControlOf(Owner);
+            if (_control == null) return;
+            _control.AllowDrop = Properties.AllowDrop;
+            _control.MouseDown += OnMouseDown;
+            _control.MouseMove += OnMouseMove;
+            _control.DragEnter += OnDragEnter;
+            _control.DragOver += OnDragOver;
+            _control.DragDrop += OnDragDrop;
+        }
+
+        protected override void OnDetach()
+        {
+            if (_control == null) return;
+            _control.MouseDown -= OnMouseDown;
+            _control.MouseMove -= OnMouseMove;
+            _control.DragEnter -= OnDragEnter;
+            _control.DragOver -= OnDragOver;
+            _control.DragDrop -= OnDragDrop;
+            _control = null;
+        }
+
+        private void OnMouseDown(object sender, MouseEventArgs e) => _downPoint = e.Location;
+
+        private void OnMouseMove(object sender, MouseEventArgs e)
+        {
+            if (!Properties.AllowDrag || e.Button != MouseButtons.Left) return;
+            var size = SystemInformation.DragSize;
+            if (Math.Abs(e.X - _downPoint.X) < size.Width && Math.Abs(e.Y - _downPoint.Y) < size.Height) return;
+            var rows = (Owner?.GetType().GetMethod("GetSelectedRows")?.Invoke(Owner, null) as int[]) ?? new int[0];
+            if (rows.Length == 0 && _control is DataGridView grid && grid.HitTest(_downPoint.X, _downPoint.Y).RowIndex is int row && row >= 0) rows = new[] { row };
+            if (rows.Length == 0) return;
+            _control.DoDragDrop(new DataObject(typeof(DragPayload).FullName, new DragPayload { Source = Owner, Data = rows }), DragDropEffects.Move | DragDropEffects.Copy);
+        }
+
+        private T Args<T>(DragEventArgs e) where T : DragDropEventArgs, new()
+        {
+            var payload = e.Data?.GetData(typeof(DragPayload).FullName) as DragPayload;
+            var point = _control.PointToClient(new Point(e.X, e.Y));
+            int row = _control is DataGridView grid ? grid.HitTest(point.X, point.Y).RowIndex : -1;
+            var args = new T { Source = payload?.Source, Target = Owner, Data = payload?.Data ?? e.Data, Location = point, KeyState = (Keys)e.KeyState };
+            if (row >= 0 && _control is DataGridView g && g.Rows[row].Height > 0)
+            {
+                var cell = g.GetRowDisplayRectangle(row, false);
+                args.InsertType = point.Y < cell.Top + cell.Height / 2 ? InsertType.Before : InsertType.After;
+            }
+            return args;
+        }
+
+        private void OnDragEnter(object sender, DragEventArgs e)
+        {
+            var args = Args<DragEnterEventArgs>(e);
+            args.AllowDrop = Properties.AllowDrop;
+            DragEnter?.Invoke(this, args);
+            e.Effect = args.AllowDrop && args.Action != DragDropActions.None ? (args.Action == DragDropActions.Copy ? DragDropEffects.Copy : DragDropEffects.Move) : DragDropEffects.None;
+        }
+
+        private void OnDragOver(object sender, DragEventArgs e)
+        {
+            var args = Args<DragOverEventArgs>(e);
+            args.AllowDrop = Properties.AllowDrop;
+            DragOver?.Invoke(this, args);
+            e.Effect = args.AllowDrop && args.Action != DragDropActions.None ? (args.Action == DragDropActions.Copy ? DragDropEffects.Copy : DragDropEffects.Move) : DragDropEffects.None;
+        }
+
+        private void OnDragDrop(object sender, DragEventArgs e)
+        {
+            if (!Properties.AllowDrop) return;
+            DragDrop?.Invoke(this, Args<DragDropEventArgs>(e));
+        }
     }
 }
 
@@ -388,12 +586,42 @@ namespace DevExpress.Utils.Drawing
 {
     public enum ObjectState { Normal, Hot, Pressed, Disabled, Selected }
 
-    /// <summary>The graphics a custom-draw handler paints on.</summary>
-    public class GraphicsCache
+    /// <summary>Cached GDI objects; the stand-in caches none, so a purge has nothing to free.</summary>
+    public static class ResourceCache
     {
+        public static class GDIFontHandle
+        {
+            public static void Purge() { }
+        }
+    }
+
+    /// <summary>The graphics a custom-draw handler paints on.</summary>
+    public class GraphicsCache : IDisposable
+    {
+        private readonly Dictionary<Color, SolidBrush> _brushes = new Dictionary<Color, SolidBrush>();
+
         public GraphicsCache(Graphics graphics) { Graphics = graphics; }
 
         public Graphics Graphics { get; }
+
+        /// <summary>A brush of the colour, kept until the cache is disposed.</summary>
+        public Brush GetSolidBrush(Color color)
+        {
+            if (!_brushes.TryGetValue(color, out var brush)) _brushes[color] = brush = new SolidBrush(color);
+            return brush;
+        }
+
+        public void FillRectangle(Brush brush, Rectangle rectangle) => Graphics.FillRectangle(brush, rectangle);
+
+        public void FillRectangle(Color color, Rectangle rectangle) => Graphics.FillRectangle(GetSolidBrush(color), rectangle);
+
+        public void DrawString(string text, Font font, Brush brush, Rectangle bounds) => Graphics.DrawString(text, font, brush, bounds);
+
+        public void Dispose()
+        {
+            foreach (var brush in _brushes.Values) brush.Dispose();
+            _brushes.Clear();
+        }
     }
 
     /// <summary>Where and in which state an element is drawn.</summary>
@@ -439,7 +667,9 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.Utils.Win
 {
-    public enum PopupToolWindowAnchor { Manual, Top, Bottom, Center }
+    public enum PopupToolWindowAnchor { Manual, Top, Bottom, Center, Left, Right, TopLeft, TopRight }
+
+    public enum PopupToolWindowAnimation { None, Slide, Fade }
 }
 
 namespace DevExpress.Utils.Animation
@@ -487,6 +717,54 @@ namespace DevExpress.Utils.Svg
         }
 
         public byte[] Data { get; }
+
+        public static SvgImage FromStream(Stream stream) => new SvgImage(stream);
+
+        public static SvgImage FromFile(string path) { using (var stream = File.OpenRead(path)) return new SvgImage(stream); }
+
+        public SvgImage Clone() => new SvgImage(new MemoryStream(Data));
+
+        /// <summary>A copy whose elements' attributes the action may change; attribute names are given capitalized (Fill, Stroke).</summary>
+        public SvgImage Clone(Action<SvgElement, Dictionary<string, string>> changeAttributes)
+        {
+            var document = System.Xml.Linq.XDocument.Load(new MemoryStream(Data));
+            foreach (var element in document.Descendants())
+            {
+                var attributes = new Dictionary<string, string>();
+                foreach (var attribute in element.Attributes().Where(a => !a.IsNamespaceDeclaration))
+                    attributes[char.ToUpperInvariant(attribute.Name.LocalName[0]) + attribute.Name.LocalName.Substring(1)] = attribute.Value;
+                changeAttributes(new SvgElement((string)element.Attribute("id"), element.Name.LocalName), attributes);
+                foreach (var pair in attributes)
+                    element.SetAttributeValue(char.ToLowerInvariant(pair.Key[0]) + pair.Key.Substring(1), pair.Value);
+            }
+            var copy = new MemoryStream();
+            document.Save(copy);
+            copy.Position = 0;
+            return new SvgImage(copy);
+        }
+    }
+
+    /// <summary>An element of an SVG image: its id and tag name.</summary>
+    public class SvgElement
+    {
+        public SvgElement(string id, string name) { Id = id; Name = name; }
+
+        public string Id { get; }
+        public string Name { get; }
+    }
+
+    /// <summary>Draws an SVG image at a size. SVG is not rendered by the stand-in: the bitmap is transparent.</summary>
+    public class SvgBitmap
+    {
+        public SvgBitmap(SvgImage image) { Image = image; }
+
+        public SvgImage Image { get; }
+
+        public static SvgBitmap Create(SvgImage image) => new SvgBitmap(image);
+
+        public Image Render(Size size, SvgPalette palette) => new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
+
+        public Image Render(Size size, SvgPalette palette, DefaultBoolean useCache, DefaultBoolean smoothing) => Render(size, palette);
     }
 }
 
@@ -516,9 +794,14 @@ namespace DevExpress.Utils.Svg
             Colors.AddRange(palette.Colors);
         }
     }
+}
+
+namespace DevExpress.Utils
+{
+    using DevExpress.Utils.Svg;
 
     /// <summary>Images by name and by index, for controls and HTML templates.</summary>
-    public class SvgImageCollection : Component, IEnumerable<SvgImage>
+    public class SvgImageCollection : Component, IEnumerable<SvgImage>, ISupportInitialize
     {
         private readonly List<KeyValuePair<string, SvgImage>> _images = new List<KeyValuePair<string, SvgImage>>();
 
@@ -541,6 +824,12 @@ namespace DevExpress.Utils.Svg
         public int IndexOf(string name) => _images.FindIndex(i => i.Key == name);
 
         public Image GetImage(int index) => null;
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
+        public Image GetImage(string name) => null;
 
         public IEnumerator<SvgImage> GetEnumerator() { foreach (var image in _images) yield return image.Value; }
 
@@ -651,4 +940,169 @@ namespace DevExpress.Utils.Extensions
             }
         }
     }
+}
+
+namespace DevExpress.Utils
+{
+    /// <summary>The category a property is listed under in a designer.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public class DXCategoryAttribute : CategoryAttribute
+    {
+        public DXCategoryAttribute(string category) : base(category) { }
+    }
+
+    public static class MouseButtonsExtensions
+    {
+        public static bool HasLeft(this MouseButtons buttons) => (buttons & MouseButtons.Left) != 0;
+
+        public static bool HasRight(this MouseButtons buttons) => (buttons & MouseButtons.Right) != 0;
+    }
+
+    /// <summary>An appearance that a designer serializes.</summary>
+    public class SerializableAppearanceObject : AppearanceObject
+    {
+    }
+
+    public enum ToolTipAnchor { Default, Cursor, Object }
+
+    public enum Locations { Default, Left, Top, Right, Bottom }
+
+    /// <summary>A key combination shown beside a command.</summary>
+    public class KeyShortcut
+    {
+        public KeyShortcut(Keys key) { Key = key; }
+
+        public Keys Key { get; }
+
+        public override string ToString() => Key == Keys.None ? "" : new KeysConverter().ConvertToString(Key);
+    }
+
+    /// <summary>Images kept by index and name.</summary>
+    public class ImageCollection : Component, ISupportInitialize
+    {
+        private readonly List<KeyValuePair<string, Image>> _images = new List<KeyValuePair<string, Image>>();
+
+        public ImageCollection() { }
+
+        public ImageCollection(IContainer container) { container?.Add(this); }
+
+        public Size ImageSize { get; set; } = new Size(16, 16);
+        public ImageCollectionStreamer ImageStream { get; set; }
+        public ImageCollectionImages Images => new ImageCollectionImages(_images);
+
+        public void AddImage(Image image) => _images.Add(new KeyValuePair<string, Image>(null, image));
+
+        public void AddImage(Image image, string name) => _images.Add(new KeyValuePair<string, Image>(name, image));
+
+        public void InsertImage(Image image, string name, Type resourceType, string resourceName, int index) => _images.Insert(Math.Min(index, _images.Count), new KeyValuePair<string, Image>(name, image));
+
+        public void InsertGalleryImage(string name, string resourceName, Image image, int index) => InsertImage(image, name, null, resourceName, index);
+
+        public Image GetImage(int index) => index >= 0 && index < _images.Count ? _images[index].Value : null;
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
+    }
+
+    /// <summary>The images of an image collection, with their names.</summary>
+    public class ImageCollectionImages
+    {
+        private readonly List<KeyValuePair<string, Image>> _images;
+
+        internal ImageCollectionImages(List<KeyValuePair<string, Image>> images) { _images = images; }
+
+        public int Count => _images.Count;
+        public Image this[int index] => _images[index].Value;
+        public Image this[string name] => _images.Find(i => i.Key == name).Value;
+
+        public void SetKeyName(int index, string name) { if (index >= 0 && index < _images.Count) _images[index] = new KeyValuePair<string, Image>(name, _images[index].Value); }
+    }
+
+    /// <summary>The serialized images of an image collection (from a designer's resources).</summary>
+    public class ImageCollectionStreamer
+    {
+        public ImageCollectionStreamer(IComponent owner) { }
+    }
+
+    public enum ContextItemVisibility { Auto, Visible, Hidden }
+
+    public enum ContextItemPanel { Center, Top, Bottom, Left, Right }
+
+    public enum ContextItemPosition { Center, Near, Far }
+
+    public class ContextItemAlignmentOptions
+    {
+        public ContextItemPanel Panel { get; set; }
+        public ContextItemPosition Position { get; set; }
+    }
+
+    /// <summary>An element shown over an item (a tile) of a view.</summary>
+    public class ContextItem : Component
+    {
+        public string Name { get; set; }
+        public string Caption { get; set; }
+        public string ToolTip { get; set; }
+        public object Tag { get; set; }
+        public Guid Id { get; set; }
+        public ContextItemVisibility Visibility { get; set; }
+        public ContextItemAlignmentOptions AlignmentOptions { get; } = new ContextItemAlignmentOptions();
+        public AppearanceObject AppearanceNormal { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceHover { get; } = new AppearanceObject();
+        public Image Glyph { get; set; }
+        public ContextItemImageOptions ImageOptions { get; } = new ContextItemImageOptions();
+        public bool Enabled { get; set; } = true;
+        public Size Size { get; set; }
+        public Padding Padding { get; set; }
+    }
+
+    public class ContextItemImageOptions
+    {
+        public Svg.SvgImage SvgImage { get; set; }
+        public Size SvgImageSize { get; set; }
+        public Image Image { get; set; }
+    }
+
+    public class ContextItemImageOptionsCollection
+    {
+        public ContextItemImageOptions ItemNormal { get; } = new ContextItemImageOptions();
+        public ContextItemImageOptions ItemHovered { get; } = new ContextItemImageOptions();
+    }
+
+    public class ContextButton : ContextItem
+    {
+        public ContextItemImageOptionsCollection ImageOptionsCollection { get; } = new ContextItemImageOptionsCollection();
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+
+    public class ContextItemCollection : Collection<ContextItem>
+    {
+        public ContextItemCollection() { }
+
+        public ContextItemCollection(object owner) { Owner = owner; }
+
+        public object Owner { get; }
+        public ContextItemCollectionOptions Options { get; set; } = new ContextItemCollectionOptions();
+
+        public ContextItem this[string name] => this.FirstOrDefault(i => i.Name == name);
+
+        public void AddRange(ContextItem[] items) { foreach (var item in items) Add(item); }
+    }
+
+    public class ContextItemCollectionOptions
+    {
+        public ContextItemCollectionOptions() { }
+
+        public ContextItemCollectionOptions(object owner) { Owner = owner; }
+
+        public object Owner { get; }
+        public ContextAnimationType AnimationType { get; set; }
+        public Padding TopPanelPadding { get; set; }
+        public Color TopPanelColor { get; set; }
+        public Color BottomPanelColor { get; set; }
+        public int Indent { get; set; }
+    }
+
+    public enum ContextAnimationType { Default, None, OpacityAnimation, OutAnimation }
 }

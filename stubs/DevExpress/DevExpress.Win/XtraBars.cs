@@ -131,6 +131,9 @@ namespace DevExpress.XtraBars
     {
         private bool _down;
 
+        /// <summary>The links that show this item (one per bar or menu it is on).</summary>
+        public BarItemLinks Links { get; } = new BarItemLinks();
+
         public BarButtonItem() { }
 
         public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
@@ -515,7 +518,8 @@ namespace DevExpress.XtraBars
 
     public enum BarStaticItemSize { None, Content, Spring }
 
-    public enum BarLinkState { Normal, Highlighted, Pressed, Checked, Disabled }
+    [Flags]
+    public enum BarLinkState { Normal = 0, Highlighted = 1, Pressed = 2, Checked = 4, Disabled = 8 }
 
     /// <summary>A keyboard shortcut of a bar item.</summary>
     public class BarShortcut
@@ -566,9 +570,18 @@ namespace DevExpress.XtraBars
         public BarItemLink(BarItem item) { Item = item; }
 
         public BarItem Item { get; }
+        public Bar Bar { get; internal set; }
+        public object LinkedObject { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public Rectangle ScreenBounds { get; internal set; }
+        public BarItemImageOptions ImageOptions => Item.ImageOptions;
+        public DevExpress.Utils.Svg.SvgImage SvgImage => Item.ImageOptions.SvgImage;
         public bool BeginGroup { get; set; }
         public bool Visible { get; set; } = true;
         public string Caption { get => Item.Caption; set => Item.Caption = value; }
+
+        /// <summary>Moves the keyboard focus to the link's control, if it is shown.</summary>
+        public bool Focus() => Item.ItemControls.Count > 0 && Item.ItemControls[0].Focus();
     }
 
     public class BarItemLinks : List<BarItemLink>
@@ -584,6 +597,8 @@ namespace DevExpress.XtraBars
         public bool UseWholeRow { get; set; }
         public bool MultiLine { get; set; }
         public int MinHeight { get; set; }
+        public bool DisableClose { get; set; }
+        public bool AllowRename { get; set; }
     }
 
     public class BarAppearances
@@ -616,6 +631,7 @@ namespace DevExpress.XtraBars
         public bool Visible { get; set; } = true;
         public BarOptions OptionsBar { get; } = new BarOptions();
         public BarAppearances BarAppearance { get; } = new BarAppearances();
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
 
         public StandaloneBarDockControl StandaloneBarDockControl
@@ -674,6 +690,7 @@ namespace DevExpress.XtraBars
 
         public BarManagerAppearances AppearancesBar { get; } = new BarManagerAppearances();
         public BarManagerProperties PropertiesBar { get; } = new BarManagerProperties();
+        public ViewInfo.BarPaintStyle PaintStyle { get; } = new ViewInfo.BarPaintStyle();
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -682,9 +699,30 @@ namespace DevExpress.XtraBars
     /// <summary>Holds the bars and items of a form or control.</summary>
     public class BarManager : Component, ISupportInitialize
     {
+        private XtraBars.Utils.BarManagerHelpers _helpers;
+
         public BarManager() { }
 
         public BarManager(IContainer container) { container?.Add(this); }
+
+        /// <summary>Raised for each bar item that the manager draws; the stand-in's bars are drawn by WinForms.</summary>
+        public event BarItemCustomDrawEventHandler CustomDrawItem;
+
+        /// <summary>The manager's painting helpers, created on first use.</summary>
+        public XtraBars.Utils.BarManagerHelpers Helpers => _helpers ??= CreateHelpers();
+
+        public ViewInfo.BarPaintStyle PaintStyle { get; } = new ViewInfo.BarPaintStyle();
+        public Bar MainMenu { get; set; }
+        public Bar StatusBar { get; set; }
+        public bool ShowCloseButton { get; set; }
+        public int BarItemHorzIndent { get; set; }
+        public int BarItemVertIndent { get; set; }
+
+        protected virtual XtraBars.Utils.BarManagerHelpers CreateHelpers() => new XtraBars.Utils.BarManagerHelpers(this);
+
+        public void LayoutChanged() => Form?.PerformLayout();
+
+        protected internal void RaiseCustomDrawItem(BarItemCustomDrawEventArgs e) => CustomDrawItem?.Invoke(this, e);
 
         public Bars Bars { get; } = new Bars();
         public BarItems Items { get; } = new BarItems();
@@ -699,7 +737,7 @@ namespace DevExpress.XtraBars
         public bool ShowScreenTipsInToolbars { get; set; }
 
         public void BeginInit() { }
-        public void EndInit() { }
+        public virtual void EndInit() { }
     }
 
     /// <summary>An edge of the form where bars dock; the stand-in keeps it empty.</summary>
@@ -772,6 +810,7 @@ namespace DevExpress.XtraBars
         /// <summary>Shows the items as a context menu at a screen point; a click runs the item.</summary>
         public void ShowPopup(Point screenPoint)
         {
+            screenPoint = CalcLocationInfo(screenPoint).Location;
             Popup?.Invoke(this, EventArgs.Empty);
             var menu = new ContextMenuStrip();
             foreach (var info in LinksPersistInfo)
@@ -789,6 +828,59 @@ namespace DevExpress.XtraBars
         }
 
         public void HidePopup() { }
+
+        /// <summary>What opened the menu (a bar item link, a control), if known.</summary>
+        public object Activator { get; protected set; }
+
+        /// <summary>Where the menu opens for a requested screen point: the point itself.</summary>
+        protected virtual ViewInfo.LocationInfo CalcLocationInfo(Point p) => new ViewInfo.LocationInfo(p);
+    }
+
+    public class BarItemCustomDrawEventArgs : EventArgs
+    {
+        private readonly Action<AppearanceObject> _drawText;
+
+        public BarItemCustomDrawEventArgs(Graphics graphics, ViewInfo.BarLinkViewInfo linkInfo, Action<AppearanceObject> drawText)
+        {
+            Cache = new DevExpress.Utils.Drawing.GraphicsCache(graphics);
+            LinkInfo = linkInfo;
+            _drawText = drawText;
+        }
+
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; }
+        public Graphics Graphics => Cache.Graphics;
+        public ViewInfo.BarLinkViewInfo LinkInfo { get; }
+        public Rectangle Bounds => LinkInfo?.Bounds ?? Rectangle.Empty;
+        public BarLinkState State => LinkInfo?.State ?? BarLinkState.Normal;
+        public Image Glyph => LinkInfo?.Link?.ImageOptions.Image;
+        public Rectangle GlyphBounds => LinkInfo?.Rects[ViewInfo.BarLinkParts.Glyph] ?? Rectangle.Empty;
+        public bool Handled { get; set; }
+
+        public void DrawText(AppearanceObject appearance) => _drawText?.Invoke(appearance);
+
+        public void DrawGlyph()
+        {
+            if (Glyph != null && !GlyphBounds.IsEmpty) Graphics.DrawImage(Glyph, GlyphBounds);
+        }
+
+        public void DrawArrow() { }
+
+        public void DrawBackground() { }
+    }
+
+    public delegate void BarItemCustomDrawEventHandler(object sender, BarItemCustomDrawEventArgs e);
+
+    public class BarButtonItemLink : BarItemLink
+    {
+        public BarButtonItemLink(BarButtonItem item) : base(item) { }
+
+        public new BarButtonItem Item => (BarButtonItem)base.Item;
+    }
+
+    /// <summary>What holds links: a bar or a menu.</summary>
+    public class BarLinksHolder : Component
+    {
+        public BarItemLinks ItemLinks { get; } = new BarItemLinks();
     }
 
     /// <summary>An item that opens a sub-menu of other items.</summary>
@@ -1083,6 +1175,161 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         {
             var page = PageOf(document);
             if (page != null) page.Text = document.Caption;
+        }
+    }
+}
+
+namespace DevExpress.XtraBars.ViewInfo
+{
+    [Flags]
+    public enum BarLinkParts { None = 0, Glyph = 1, Caption = 2, Arrow = 4, Content = 8, Checked = 16 }
+
+    public enum BarIndent { LeftIndentValue, RightIndentValue }
+
+    /// <summary>Where a popup menu opens.</summary>
+    public class LocationInfo
+    {
+        public LocationInfo(Point location) { Location = location; }
+
+        public Point Location { get; }
+    }
+
+    /// <summary>The sizes that bar links are laid out with.</summary>
+    public class BarConstants
+    {
+        public float ScaleFactor { get; set; } = 1f;
+        public int BarSeparatorWidth { get; set; } = 6;
+        public int BarCaptionGlyphIndent { get; set; } = 4;
+        public int ArrowPadding { get; set; } = 2;
+        public int SubMenuCaptionIndentShortCut { get; set; } = 20;
+    }
+
+    public class BarDrawParameters
+    {
+        public BarConstants Constants { get; } = new BarConstants();
+
+        /// <summary>The constants at a display scale.</summary>
+        public BarConstants GetConstants(float scaleFactor) { Constants.ScaleFactor = scaleFactor; return Constants; }
+    }
+
+    public class BarPaintStyle
+    {
+        public BarDrawParameters DrawParameters { get; } = new BarDrawParameters();
+    }
+
+    /// <summary>The rectangles of a link's parts.</summary>
+    public class BarLinkRects
+    {
+        private readonly Dictionary<BarLinkParts, Rectangle> _rects = new Dictionary<BarLinkParts, Rectangle>();
+
+        public Rectangle this[BarLinkParts part] { get => _rects.TryGetValue(part, out var r) ? r : Rectangle.Empty; set => _rects[part] = value; }
+    }
+
+    /// <summary>The layout of a bar item link: its bounds, parts and state.</summary>
+    public class BarLinkViewInfo
+    {
+        public BarLinkViewInfo(BarDrawParameters parameters, BarItemLink link)
+        {
+            DrawParameters = parameters;
+            Link = link;
+        }
+
+        public BarDrawParameters DrawParameters { get; }
+        public BarItemLink Link { get; }
+        public Rectangle Bounds { get; set; }
+        public BarLinkState State { get; set; }
+        public BarLinkRects Rects { get; } = new BarLinkRects();
+        public BarConstants DrawConstants => DrawParameters?.Constants ?? new BarConstants();
+        public BarLinkParts DrawParts { get; set; } = BarLinkParts.Glyph | BarLinkParts.Caption | BarLinkParts.Content;
+        public Point MousePosition { get; set; }
+        public string ShortCutDisplayText { get; set; }
+        public bool IsLinkInMenu { get; set; }
+        public bool IsDrawVerticalRotated { get; set; }
+        public bool IsRightToLeft { get; set; }
+        public bool ActAsMenuItem { get; set; }
+        public float ScaleFactor => DrawConstants.ScaleFactor;
+        public DevExpress.Utils.DPI.Internal.IScaleDpiProvider ScaleDpiProvider { get; set; }
+
+        protected virtual int UpdateLinkSizeByArrow(int size, DevExpress.Utils.Drawing.GraphicsCache cache, object sourceObject) => size + GetArrowWidth();
+
+        protected virtual Rectangle UpdateBoundsByArrowHorizontal(DevExpress.Utils.Drawing.GraphicsCache cache, object sourceObject, Rectangle r) { r.Width -= GetArrowWidth(); return r; }
+
+        protected virtual int GetDropDownAreaWidth() => GetArrowWidth() + 2 * CalcLinkIndent(BarIndent.LeftIndentValue);
+
+        protected int GetArrowWidth() => (int)(7 * ScaleFactor);
+
+        protected int CalcLinkIndent(BarIndent indent) => (int)(2 * ScaleFactor);
+    }
+
+    public class BarButtonLinkViewInfo : BarLinkViewInfo
+    {
+        public BarButtonLinkViewInfo(BarDrawParameters parameters, BarItemLink link) : base(parameters, link) { }
+    }
+}
+
+namespace DevExpress.XtraBars.Utils
+{
+    using DevExpress.XtraBars.ViewInfo;
+
+    /// <summary>Creates the layout of a manager's links.</summary>
+    public class BarManagerHelpers
+    {
+        public BarManagerHelpers(BarManager manager) { Manager = manager; }
+
+        public BarManager Manager { get; }
+        public BarPaintStyle PaintStyle => Manager.PaintStyle;
+
+        public virtual BarLinkViewInfo CreateLinkViewInfo(BarItemLink link, DevExpress.Utils.DPI.Internal.IScaleDpiProvider dpiProvider = null)
+            => new BarLinkViewInfo(PaintStyle.DrawParameters, link) { ScaleDpiProvider = dpiProvider };
+    }
+}
+
+namespace DevExpress.Utils.DPI.Internal
+{
+    /// <summary>Gives the scale of a control's display.</summary>
+    public interface IScaleDpiProvider
+    {
+        float DpiScaleFactor { get; }
+    }
+
+    /// <summary>The scale of the screen: 1 at 96 dpi.</summary>
+    public class DpiProvider : IScaleDpiProvider
+    {
+        public static DpiProvider Default { get; } = new DpiProvider();
+
+        public float DpiScaleFactor { get { using (var g = System.Drawing.Graphics.FromHwnd(IntPtr.Zero)) return g.DpiX / 96f; } }
+    }
+
+    public static class ScaleUtils
+    {
+        public static int ScaleValue(int value, float scaleFactor) => (int)Math.Round(value * scaleFactor);
+    }
+}
+
+namespace DevExpress.XtraBars.Alerter
+{
+    /// <summary>Shows short alert windows in a corner of the screen.</summary>
+    public class AlertControl : Component
+    {
+        public AlertControl() { }
+
+        public AlertControl(IContainer container) { container?.Add(this); }
+
+        public bool ShowPinButton { get; set; } = true;
+        public bool ShowCloseButton { get; set; } = true;
+        public int AutoFormDelay { get; set; } = 7000;
+
+        /// <summary>Shows the caption and text in a small window at the bottom right, closed after AutoFormDelay.</summary>
+        public void Show(Form owner, string caption, string text)
+        {
+            var form = new Form { Text = caption, FormBorderStyle = FormBorderStyle.FixedToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Size = new Size(300, 110), TopMost = true };
+            form.Controls.Add(new Label { Text = text, Dock = DockStyle.Fill, Padding = new Padding(8) });
+            var area = Screen.PrimaryScreen.WorkingArea;
+            form.Location = new Point(area.Right - form.Width - 8, area.Bottom - form.Height - 8);
+            var timer = new System.Windows.Forms.Timer { Interval = Math.Max(1, AutoFormDelay) };
+            timer.Tick += (s, e) => { timer.Dispose(); form.Close(); };
+            form.Show(owner);
+            timer.Start();
         }
     }
 }

@@ -3,6 +3,7 @@
 // Each editor derives from the matching WinForms control.
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -96,7 +97,13 @@ namespace DevExpress.XtraEditors
 
     public class XtraUserControl : UserControl
     {
+        public XtraUserControl()
+        {
+            Appearance.Changed += (s, e) => { if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; if (Appearance.Font != null) Font = Appearance.Font; };
+        }
+
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
     /// <summary>Marks what lays out and styles editors (the layout control).</summary>
@@ -110,7 +117,7 @@ namespace DevExpress.XtraEditors
 
     public enum LineStyle { Solid, Dash, Dot }
 
-    public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+    public enum ImageAlignToText { None, MiddleCenter, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
 
     public class ImageOptions
     {
@@ -206,9 +213,12 @@ namespace DevExpress.XtraEditors
         public LineStyle LineStyle { get; set; }
         public Color LineColor { get; set; }
         public IStyleController StyleController { get; set; }
-        public DefaultBoolean AllowHtmlString { get; set; }
+        public bool AllowHtmlString { get; set; }
         public ImageOptions ImageOptions { get; } = new ImageOptions();
         public ImageAlignToText ImageAlignToText { get; set; }
+
+        /// <summary>The size the text needs.</summary>
+        public Size CalcBestSize() => GetPreferredSize(Size.Empty);
     }
 
     public class SimpleButtonImageOptions
@@ -219,7 +229,16 @@ namespace DevExpress.XtraEditors
 
         public Image Image { get => _button.Image; set => _button.Image = value; }
         public ImageLocation Location { get => _button.ImageLocation; set => _button.ImageLocation = value; }
+        public Utils.Svg.SvgImage SvgImage { get; set; }
+        public Size SvgImageSize { get; set; }
+        public SvgImageColorizationMode SvgImageColorizationMode { get; set; }
+        public ImageAlignToText ImageToTextAlignment { get; set; }
+        public int ImageToTextIndent { get; set; }
+        public object ImageList { get; set; }
+        public int ImageIndex { get; set; } = -1;
     }
+
+    public enum SvgImageColorizationMode { Default, None, Full, Fill, Stroke }
 
     public class SimpleButton : Button
     {
@@ -238,6 +257,34 @@ namespace DevExpress.XtraEditors
 
         public SimpleButtonImageOptions ImageOptions { get; }
         public IStyleController StyleController { get; set; }
+        public Controls.PaintStyles PaintStyle { get; set; }
+        public bool AllowFocus { get => GetStyle(ControlStyles.Selectable); set => SetStyle(ControlStyles.Selectable, value); }
+
+        /// <summary>The command run on a click; the button is enabled while it can execute.</summary>
+        public System.Windows.Input.ICommand Command
+        {
+            get => _command;
+            set
+            {
+                if (_command != null) _command.CanExecuteChanged -= OnCanExecuteChanged;
+                _command = value;
+                if (_command != null) { _command.CanExecuteChanged += OnCanExecuteChanged; OnCanExecuteChanged(this, EventArgs.Empty); }
+            }
+        }
+
+        private System.Windows.Input.ICommand _command;
+
+        private void OnCanExecuteChanged(object sender, EventArgs e)
+        {
+            if (InvokeRequired) BeginInvoke(new Action(() => Enabled = _command?.CanExecute(null) ?? true));
+            else Enabled = _command?.CanExecute(null) ?? true;
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            if (_command != null && _command.CanExecute(null)) _command.Execute(null);
+        }
         public DefaultBoolean ShowFocusRectangle { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
@@ -294,6 +341,28 @@ namespace DevExpress.XtraEditors
         public TextEdit() { Properties = new RepositoryItemTextEdit(this); }
 
         public RepositoryItemTextEdit Properties { get; }
+        public object MenuManager { get; set; }
+
+        public event EventHandler EditValueChanged;
+
+        /// <summary>The text as a value; setting it asks EditValueChanging first.</summary>
+        public object EditValue
+        {
+            get => Text;
+            set
+            {
+                var args = new ChangingEventArgs(Text, value);
+                Properties.RaiseEditValueChanging(this, args);
+                if (!args.Cancel) Text = value?.ToString() ?? "";
+            }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            Properties.RaiseEditValueChanged(this);
+        }
 
         /// <summary>A numeric mask lets only digits, a sign and editing keys through.</summary>
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -306,11 +375,18 @@ namespace DevExpress.XtraEditors
 
     public class ComboBoxEdit : ComboBox
     {
-        public ComboBoxEdit() { Properties = new RepositoryItemComboBox(this); }
+        public ComboBoxEdit()
+        {
+            Properties = new RepositoryItemComboBox(this);
+            SelectedIndexChanged += (s, e) => EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
 
         public RepositoryItemComboBox Properties { get; }
         public IStyleController StyleController { get; set; }
         public string ToolTip { get; set; }
+        public string ToolTipTitle { get; set; }
+
+        public event EventHandler EditValueChanged;
 
         /// <summary>The selected item; null clears the selection.</summary>
         public object EditValue
@@ -326,7 +402,12 @@ namespace DevExpress.XtraEditors
         {
             Properties = new RepositoryItemDateEdit();
             Format = DateTimePickerFormat.Short;
+            ValueChanged += (s, e) => { DateTimeChanged?.Invoke(this, EventArgs.Empty); EditValueChanged?.Invoke(this, EventArgs.Empty); };
         }
+
+        public event EventHandler DateTimeChanged;
+        public event EventHandler EditValueChanged;
+        public object MenuManager { get; set; }
 
         public RepositoryItemDateEdit Properties { get; }
         public IStyleController StyleController { get; set; }
@@ -488,18 +569,110 @@ namespace DevExpress.XtraEditors.Controls
         public DateRangeCollection SelectedRanges => new DateRangeCollection(SelectionStart, SelectionEnd);
     }
 
-    public enum TextEditStyles { Standard, DisableTextEditor }
+    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
-    public enum ButtonPredefines { Combo }
+    public enum ButtonPredefines { Combo, Glyph, Ellipsis, Close, Clear, Search, Delete, OK, Plus, Minus, Down, Up, Left, Right, DropDown, Separator, Redo, Undo, SpinUp, SpinDown, SpinLeft, SpinRight }
 
+    public enum PaintStyles { Default, Light }
+
+    /// <summary>A button beside an editor's text.</summary>
     public class EditorButton
     {
         public EditorButton() { }
 
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
 
-        public ButtonPredefines Kind { get; }
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, EditorButtonImageOptions imageOptions,
+            KeyShortcut shortcut, AppearanceObject appearance, AppearanceObject appearanceHovered, AppearanceObject appearancePressed, AppearanceObject appearanceDisabled,
+            string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
+        {
+            Kind = kind; Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; ImageOptions = imageOptions ?? new EditorButtonImageOptions();
+            Shortcut = shortcut; ToolTip = toolTip; Tag = tag; SuperTip = superTip;
+        }
+
+        public ButtonPredefines Kind { get; set; }
+        public string Caption { get; set; }
+        public int Width { get; set; } = -1;
+        public bool Enabled { get; set; } = true;
+        public bool Visible { get; set; } = true;
+        public bool IsLeft { get; set; }
+        public EditorButtonImageOptions ImageOptions { get; set; } = new EditorButtonImageOptions();
+        public KeyShortcut Shortcut { get; set; }
+        public string ToolTip { get; set; }
+        public object Tag { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
+
+    public class EditorButtonImageOptions
+    {
+        public Image Image { get; set; }
+        public Utils.Svg.SvgImage SvgImage { get; set; }
+        public Size SvgImageSize { get; set; }
+        public ImageLocation Location { get; set; }
+    }
+
+    /// <summary>The radio group item under the editors' controls namespace.</summary>
+    public class RadioGroupItem : Repository.RadioGroupItem
+    {
+        public RadioGroupItem() : base(null, null) { }
+
+        public RadioGroupItem(object value, string description) : base(value, description) { }
+
+        public RadioGroupItem(object value, string description, bool enabled) : base(value, description) { }
+
+        public RadioGroupItem(object value, string description, bool enabled, object tag) : base(value, description) { }
+    }
+
+    public class LookUpColumnInfo
+    {
+        public LookUpColumnInfo() { }
+
+        public LookUpColumnInfo(string fieldName) { FieldName = fieldName; }
+
+        public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
+
+        public LookUpColumnInfo(string fieldName, string caption, int width) : this(fieldName, caption) { Width = width; }
+
+        public string FieldName { get; set; }
+        public string Caption { get; set; }
+        public int Width { get; set; }
+        public bool Visible { get; set; } = true;
+        public Utils.FormatType FormatType { get; set; }
+        public string FormatString { get; set; }
+    }
+
+    public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
+    {
+        public void AddRange(LookUpColumnInfo[] columns) { foreach (var column in columns) Add(column); }
+
+        public LookUpColumnInfo this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName);
+    }
+
+    public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
+
+    public enum ItemHorzAlignment { Default, Near, Center, Far, Around }
+
+    public enum BestFitMode { None, BestFit, BestFitResizePopup }
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button) { Button = button; }
+
+        public EditorButton Button { get; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
+
+        public object OldValue { get; }
+        public object NewValue { get; set; }
+    }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
 
     public class EditorButtonCollection : Collection<EditorButton>
     {
@@ -513,6 +686,20 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Mask
 {
     public enum MaskType { None, Numeric }
+
+    /// <summary>The mask of an editor, set by kind and expression.</summary>
+    public class MaskSettings
+    {
+        private readonly System.Collections.Generic.Dictionary<string, object> _values = new System.Collections.Generic.Dictionary<string, object>();
+
+        public string MaskManagerType { get; private set; }
+
+        public void Set(string name, object value) => _values[name] = value;
+
+        public object Get(string name) => _values.TryGetValue(name, out var value) ? value : null;
+
+        public static string NumericMaskManager => "NumericMaskManager";
+    }
 
     public class MaskProperties
     {
@@ -632,16 +819,30 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RadioGroupItemCollection : Collection<RadioGroupItem>
     {
+        /// <summary>Called after each change (the radio group rebuilds its buttons).</summary>
+        internal Action CollectionChanged { get; set; }
+
         public void AddRange(RadioGroupItem[] items)
         {
             foreach (var item in items) Add(item);
         }
+
+        protected override void InsertItem(int index, RadioGroupItem item) { base.InsertItem(index, item); CollectionChanged?.Invoke(); }
+
+        protected override void RemoveItem(int index) { base.RemoveItem(index); CollectionChanged?.Invoke(); }
+
+        protected override void ClearItems() { base.ClearItems(); CollectionChanged?.Invoke(); }
     }
 
     /// <summary>Shown in a bar as a group box of radio buttons, one for each item.</summary>
     public class RepositoryItemRadioGroup : RepositoryItem
     {
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
+        public BorderStyles BorderStyle { get; set; }
+        public int Columns { get; set; }
+        public Padding Padding { get; set; }
+        public HorzAlignment GlyphAlignment { get; set; }
+        public ItemHorzAlignment ItemHorzAlignment { get; set; }
 
         internal override Control CreateBarEditor(Action<object> valueChanged)
         {
@@ -669,8 +870,18 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
-    public class RepositoryItemMemoEdit : RepositoryItem
+    public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
+        private readonly TextBox _owner;
+
+        public RepositoryItemMemoEdit() : base(null) { }
+
+        internal RepositoryItemMemoEdit(TextBox owner) : base(owner) { _owner = owner; }
+
+        public ScrollBars ScrollBars { get => _owner?.ScrollBars ?? ScrollBars.None; set { if (_owner != null) _owner.ScrollBars = value; } }
+        public bool WordWrap { get => _owner?.WordWrap ?? true; set { if (_owner != null) _owner.WordWrap = value; } }
+        public bool AcceptsReturn { get; set; } = true;
+        public bool AcceptsTab { get; set; }
     }
 
     public class RepositoryItemRichTextEdit : RepositoryItem
@@ -681,10 +892,34 @@ namespace DevExpress.XtraEditors.Repository
     {
         private readonly TextBox _owner;
         private BorderStyles _borderStyle;
+        private int _maxLength;
+
+        public RepositoryItemTextEdit() { }
 
         internal RepositoryItemTextEdit(TextBox owner) { _owner = owner; }
 
         public MaskProperties Mask { get; } = new MaskProperties();
+        public MaskSettings MaskSettings { get; } = new MaskSettings();
+        public string NullValuePrompt { get; set; }
+        public bool NullValuePromptShowForEmptyValue { get; set; }
+        public bool AutoSearchColumnIndex { get; set; }
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+        public FormatInfo EditFormat { get; } = new FormatInfo();
+        public CharacterCasing CharacterCasing { get; set; }
+        public bool UseMaskAsDisplayFormat { get; set; }
+        public HorzAlignment GlyphAlignment { get; set; }
+        public Padding Padding { get; set; }
+
+        /// <summary>The most characters the editor takes; 0 for no limit.</summary>
+        public int MaxLength
+        {
+            get => _maxLength;
+            set { _maxLength = value; if (_owner != null) _owner.MaxLength = value > 0 ? value : 32767; }
+        }
+
+        public event ChangingEventHandler EditValueChanging;
+
+        internal void RaiseEditValueChanging(object sender, ChangingEventArgs e) => EditValueChanging?.Invoke(sender, e);
 
         public BorderStyles BorderStyle
         {
@@ -715,13 +950,197 @@ namespace DevExpress.XtraEditors.Repository
         public int FindDelay { get; set; }
     }
 
-    public class RepositoryItemButtonEdit : RepositoryItem
+    public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
+        public RepositoryItemButtonEdit() : base(null) { }
+
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+        public TextEditStyles TextEditStyle { get; set; }
+
+        /// <summary>The editor these settings belong to.</summary>
+        internal Control Owner { get; set; }
+
+        public event ButtonPressedEventHandler ButtonClick;
+        public event ButtonPressedEventHandler ButtonPressed;
+
+        internal void RaiseButtonClick(object sender, EditorButton button)
+        {
+            ButtonPressed?.Invoke(sender, new ButtonPressedEventArgs(button));
+            ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(button));
+        }
+    }
+
+    /// <summary>The list settings of a look-up editor, passed to its combo box.</summary>
+    public class RepositoryItemLookUpEdit : RepositoryItemButtonEdit
+    {
+        private readonly ComboBox _owner;
+        private object _dataSource;
+        private string _displayMember, _valueMember;
+
+        public RepositoryItemLookUpEdit() { }
+
+        internal RepositoryItemLookUpEdit(ComboBox owner) { _owner = owner; Owner = owner; }
+
+        public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
+        public bool ShowHeader { get; set; } = true;
+        public bool ShowFooter { get; set; } = true;
+        public int DropDownRows { get; set; } = 7;
+        public int PopupWidth { get; set; }
+        public SearchMode SearchMode { get; set; }
+        public bool AllowNullInput { get; set; }
+        public bool ShowLines { get; set; }
+        public BestFitMode BestFitMode { get; set; }
+        public string KeyMember { get; set; }
+        public bool AllowMouseWheel { get; set; } = true;
+        public bool PopupSizeable { get; set; } = true;
+        public int PopupFormMinSize { get; set; }
+
+        public object DataSource
+        {
+            get => _dataSource;
+            set { _dataSource = value; Apply(); }
+        }
+
+        public string DisplayMember
+        {
+            get => _displayMember;
+            set { _displayMember = value; Apply(); }
+        }
+
+        public string ValueMember
+        {
+            get => _valueMember;
+            set { _valueMember = value; Apply(); }
+        }
+
+        /// <summary>The display text of the row whose value is given.</summary>
+        public string GetDisplayText(object value)
+        {
+            var list = _dataSource == null ? null : ListBindingHelper.GetList(_dataSource) as System.Collections.IEnumerable;
+            if (list == null) return value?.ToString();
+            foreach (var row in list)
+            {
+                var key = string.IsNullOrEmpty(_valueMember) ? row : TypeDescriptor.GetProperties(row).Find(_valueMember, true)?.GetValue(row);
+                if (Equals(key, value))
+                    return string.IsNullOrEmpty(_displayMember) ? row?.ToString() : TypeDescriptor.GetProperties(row).Find(_displayMember, true)?.GetValue(row)?.ToString();
+            }
+            return value?.ToString();
+        }
+
+        public object GetDataSourceRowByKeyValue(object value)
+        {
+            var list = _dataSource == null ? null : ListBindingHelper.GetList(_dataSource) as System.Collections.IEnumerable;
+            if (list == null) return null;
+            foreach (var row in list)
+            {
+                var key = string.IsNullOrEmpty(_valueMember) ? row : TypeDescriptor.GetProperties(row).Find(_valueMember, true)?.GetValue(row);
+                if (Equals(key, value)) return row;
+            }
+            return null;
+        }
+
+        private void Apply()
+        {
+            if (_owner == null) return;
+            _owner.DataSource = null;
+            _owner.DisplayMember = _displayMember ?? "";
+            _owner.ValueMember = _valueMember ?? "";
+            if (_dataSource != null) _owner.DataSource = ListBindingHelper.GetList(_dataSource);
+        }
+    }
+
+    public class CheckedListBoxItem
+    {
+        public CheckedListBoxItem() { }
+
+        public CheckedListBoxItem(object value) { Value = value; }
+
+        public CheckedListBoxItem(object value, string description) { Value = value; Description = description; }
+
+        public CheckedListBoxItem(object value, bool isChecked) { Value = value; CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked; }
+
+        public object Value { get; set; }
+        public string Description { get; set; }
+        public CheckState CheckState { get; set; }
+        public bool Enabled { get; set; } = true;
+
+        public override string ToString() => Description ?? Value?.ToString();
+    }
+
+    public class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
+    {
+        public void Add(object value) => Add(new CheckedListBoxItem(value));
+
+        public void Add(object value, string description) => Add(new CheckedListBoxItem(value, description));
+
+        public void Add(object value, bool isChecked) => Add(new CheckedListBoxItem(value, isChecked));
+
+        public void AddRange(CheckedListBoxItem[] items) { foreach (var item in items) Add(item); }
+
+        public CheckedListBoxItem this[object value] => this.FirstOrDefault(i => Equals(i.Value, value));
+    }
+
+    public class RepositoryItemCheckedComboBoxEdit : RepositoryItemButtonEdit
+    {
+        private readonly CheckedComboBoxEdit _owner;
+        private object _dataSource;
+
+        public RepositoryItemCheckedComboBoxEdit() { }
+
+        internal RepositoryItemCheckedComboBoxEdit(CheckedComboBoxEdit owner) { _owner = owner; Owner = owner; }
+
+        public CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
+        public char SeparatorChar { get; set; } = ',';
+        public string DisplayMember { get; set; }
+        public string ValueMember { get; set; }
+        public bool SelectAllItemVisible { get; set; } = true;
+        public int DropDownRows { get; set; } = 7;
+
+        /// <summary>Setting the data source fills the items from its rows (ValueMember and DisplayMember).</summary>
+        public object DataSource
+        {
+            get => _dataSource;
+            set
+            {
+                _dataSource = value;
+                Items.Clear();
+                var list = value == null ? null : ListBindingHelper.GetList(value) as System.Collections.IEnumerable;
+                if (list == null) return;
+                foreach (var row in list)
+                {
+                    var properties = TypeDescriptor.GetProperties(row);
+                    var itemValue = string.IsNullOrEmpty(ValueMember) ? row : properties.Find(ValueMember, true)?.GetValue(row);
+                    var text = string.IsNullOrEmpty(DisplayMember) ? row?.ToString() : properties.Find(DisplayMember, true)?.GetValue(row)?.ToString();
+                    Items.Add(new CheckedListBoxItem(itemValue, text));
+                }
+                _owner?.RefreshText();
+            }
+        }
+    }
+
+    public class RepositoryItemToggleSwitch : RepositoryItem
+    {
+        public string OnText { get; set; } = "On";
+        public string OffText { get; set; } = "Off";
+        public bool ShowText { get; set; } = true;
+        public float EditorToThumbWidthRatio { get; set; } = 2.5f;
+    }
+
+    public enum VistaCalendarViewStyle { Default, MonthView, YearView, YearsGroupView, CenturyView }
+
+    public class ClearButton : EditorButton
+    {
+        public ClearButton() : base(ButtonPredefines.Clear) { }
+    }
+
+    public class SearchButton : EditorButton
+    {
+        public SearchButton() : base(ButtonPredefines.Search) { }
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
     {
+        public bool ImmediatePopup { get; set; }
         private readonly ComboBox _owner;
 
         internal RepositoryItemComboBox(ComboBox owner)
@@ -750,11 +1169,17 @@ namespace DevExpress.XtraEditors.Repository
         internal ComboBoxItemCollection(ComboBox owner) { _owner = owner; }
 
         public void AddRange(object[] items) => _owner.Items.AddRange(items);
+        public void Add(object item) => _owner.Items.Add(item);
         public void Clear() => _owner.Items.Clear();
+        public int Count => _owner.Items.Count;
     }
 
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
+        public DateTime MinValue { get; set; }
+        public DateTime NullDate { get; set; }
+        public VistaCalendarViewStyle VistaCalendarViewStyle { get; set; }
+        public bool ShowClear { get; set; }
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
 
         /// <summary>The latest date offered; values set in code may pass it, as in the real editor.</summary>
@@ -773,5 +1198,466 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     /// <summary>The editors' error provider: the WinForms one.</summary>
     public class DXErrorProvider : ErrorProvider
     {
+    }
+}
+
+namespace DevExpress.XtraEditors
+{
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using DevExpress.Utils.Html;
+
+    /// <summary>A panel that scrolls its content.</summary>
+    public class XtraScrollableControl : Panel
+    {
+        public XtraScrollableControl()
+        {
+            AutoScroll = true;
+            Appearance.Changed += (s, e) => { if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; };
+        }
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
+        public bool FireScrollEventOnMouseWheel { get; set; }
+    }
+
+    /// <summary>A label that describes an editor (a title above it).</summary>
+    public class DescriptionLabel : LabelControl
+    {
+    }
+
+    public class HyperlinkLabelControl : LabelControl
+    {
+        public HyperlinkLabelControl() { Cursor = Cursors.Hand; }
+
+        public event EventHandler<HyperlinkClickEventArgs> HyperlinkClick;
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            HyperlinkClick?.Invoke(this, new HyperlinkClickEventArgs { Text = Text });
+        }
+    }
+
+    public class HyperlinkClickEventArgs : EventArgs
+    {
+        public string Text { get; set; }
+        public string Link { get; set; }
+    }
+
+    /// <summary>A panel docked to a side, with a border on its inner edge; it can be resized from there.</summary>
+    public class SidePanel : PanelControl
+    {
+        public SidePanel() { BorderStyle = BorderStyles.NoBorder; }
+
+        public bool AllowResize { get; set; } = true;
+        public int BorderThickness { get; set; } = 1;
+        public int OverlayResizeZoneThickness { get; set; }
+
+        public event EventHandler<XtraBars.Navigation.OverlayResizeEventArgs> OverlayResizeEnter;
+
+        protected void RaiseOverlayResizeEnter(XtraBars.Navigation.OverlayResizeEventArgs e) => OverlayResizeEnter?.Invoke(this, e);
+    }
+
+    /// <summary>A button that opens its drop-down control (a popup menu) below itself.</summary>
+    public class DropDownButton : SimpleButton
+    {
+        public object DropDownControl { get; set; }
+        public bool ActAsDropDown { get; set; }
+        public DropDownArrowStyle DropDownArrowStyle { get; set; }
+
+        public event EventHandler ShowDropDownControl;
+
+        public void ShowDropDown()
+        {
+            ShowDropDownControl?.Invoke(this, EventArgs.Empty);
+            if (DropDownControl is XtraBars.PopupMenu menu) menu.ShowPopup(PointToScreen(new Point(0, Height)));
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            if (ActAsDropDown) ShowDropDown();
+        }
+    }
+
+    public enum DropDownArrowStyle { Default, SplitButton, Show, Hide }
+
+    /// <summary>A text editor with buttons beside it.</summary>
+    public class ButtonEdit : TextEdit
+    {
+        public ButtonEdit() { Properties = new Repository.RepositoryItemButtonEdit(); Properties.Owner = this; }
+
+        public new Repository.RepositoryItemButtonEdit Properties { get; }
+
+        public event Controls.ButtonPressedEventHandler ButtonClick
+        {
+            add => Properties.ButtonClick += value;
+            remove => Properties.ButtonClick -= value;
+        }
+
+        public event Controls.ButtonPressedEventHandler ButtonPressed
+        {
+            add => Properties.ButtonPressed += value;
+            remove => Properties.ButtonPressed -= value;
+        }
+
+        /// <summary>Double-click presses the first button.</summary>
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            var button = Properties.Buttons.FirstOrDefault();
+            if (button != null) Properties.RaiseButtonClick(this, button);
+        }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit() { Multiline = true; ScrollBars = ScrollBars.Vertical; Properties = new Repository.RepositoryItemMemoEdit(this); }
+
+        public new Repository.RepositoryItemMemoEdit Properties { get; }
+
+        /// <summary>The editor's layout: its appearance (font) and border.</summary>
+        public ViewInfo.BaseEditViewInfo GetViewInfo() => new ViewInfo.MemoEditViewInfo(this);
+    }
+
+    /// <summary>A drop-down list of the data source's rows: shows DisplayMember, its value is ValueMember.</summary>
+    public class LookUpEdit : ComboBox
+    {
+        public LookUpEdit()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+            Properties = new Repository.RepositoryItemLookUpEdit(this);
+            SelectedIndexChanged += (s, e) => { EditValueChanged?.Invoke(this, EventArgs.Empty); Properties.RaiseEditValueChanged(this); };
+        }
+
+        public Repository.RepositoryItemLookUpEdit Properties { get; }
+        public IStyleController StyleController { get; set; }
+        public object MenuManager { get; set; }
+        public string ToolTip { get; set; }
+
+        public event EventHandler EditValueChanged;
+        public event Controls.ChangingEventHandler EditValueChanging;
+        public event EventHandler QueryPopUp;
+        public event EventHandler Closed;
+
+        public object EditValue
+        {
+            get => string.IsNullOrEmpty(ValueMember) ? SelectedItem : SelectedValue;
+            set
+            {
+                var args = new Controls.ChangingEventArgs(EditValue, value);
+                EditValueChanging?.Invoke(this, args);
+                if (args.Cancel) return;
+                if (value == null) SelectedIndex = -1;
+                else if (string.IsNullOrEmpty(ValueMember)) SelectedItem = value;
+                else SelectedValue = value;
+            }
+        }
+
+        public object GetSelectedDataRow() => SelectedItem;
+
+        public void ShowPopup() { QueryPopUp?.Invoke(this, EventArgs.Empty); DroppedDown = true; }
+
+        public void ClosePopup() { DroppedDown = false; Closed?.Invoke(this, EventArgs.Empty); }
+
+        protected virtual Popup.PopupBaseForm CreatePopupForm() => null;
+    }
+
+    public class GridLookUpEdit : LookUpEdit
+    {
+    }
+
+    /// <summary>A drop-down of check boxes; its value is the checked items' values joined by the separator.</summary>
+    public class CheckedComboBoxEdit : ComboBox
+    {
+        public CheckedComboBoxEdit()
+        {
+            DropDownStyle = ComboBoxStyle.DropDownList;
+            Properties = new Repository.RepositoryItemCheckedComboBoxEdit(this);
+        }
+
+        public Repository.RepositoryItemCheckedComboBoxEdit Properties { get; }
+        public IStyleController StyleController { get; set; }
+
+        public event EventHandler EditValueChanged;
+
+        public object EditValue
+        {
+            get => string.Join(Properties.SeparatorChar + " ", Properties.Items.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value));
+            set
+            {
+                var values = (value?.ToString() ?? "").Split(Properties.SeparatorChar).Select(v => v.Trim()).Where(v => v.Length > 0).ToList();
+                foreach (var item in Properties.Items) item.CheckState = values.Contains(item.Value?.ToString()) ? CheckState.Checked : CheckState.Unchecked;
+                RefreshText();
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public void CheckAll() { foreach (var item in Properties.Items) item.CheckState = CheckState.Checked; RefreshText(); EditValueChanged?.Invoke(this, EventArgs.Empty); }
+
+        public void RefreshEditValue() => RefreshText();
+
+        internal void RefreshText()
+        {
+            Items.Clear();
+            var text = string.Join(Properties.SeparatorChar + " ", Properties.Items.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Description ?? i.Value?.ToString()));
+            Items.Add(text);
+            SelectedIndex = 0;
+        }
+    }
+
+    /// <summary>An on/off switch: a check box with on and off texts.</summary>
+    public class ToggleSwitch : CheckBox
+    {
+        public ToggleSwitch()
+        {
+            Properties = new Repository.RepositoryItemToggleSwitch();
+            CheckedChanged += (s, e) => { Toggled?.Invoke(this, EventArgs.Empty); EditValueChanged?.Invoke(this, EventArgs.Empty); };
+        }
+
+        public Repository.RepositoryItemToggleSwitch Properties { get; }
+        public bool IsOn { get => Checked; set => Checked = value; }
+        public object EditValue { get => Checked; set => Checked = value is bool b && b; }
+        public IStyleController StyleController { get; set; }
+
+        public event EventHandler Toggled;
+        public event EventHandler EditValueChanged;
+    }
+
+    /// <summary>One radio button per item; the value is the checked item's value.</summary>
+    public class RadioGroup : GroupBox
+    {
+        private readonly FlowLayoutPanel _panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true };
+        private object _value;
+
+        public RadioGroup()
+        {
+            Properties = new Repository.RepositoryItemRadioGroup();
+            Properties.Items.CollectionChanged = Rebuild;
+            Controls.Add(_panel);
+        }
+
+        public Repository.RepositoryItemRadioGroup Properties { get; }
+        public object MenuManager { get; set; }
+        public IStyleController StyleController { get; set; }
+        public int SelectedIndex { get => Properties.Items.ToList().FindIndex(i => Equals(i.Value, _value)); set => EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+
+        public event EventHandler EditValueChanged;
+        public event EventHandler SelectedIndexChanged;
+
+        public object EditValue
+        {
+            get => _value;
+            set
+            {
+                if (Equals(_value, value)) return;
+                _value = value;
+                foreach (RadioButton radio in _panel.Controls) radio.Checked = Equals(radio.Tag, value);
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private void Rebuild()
+        {
+            _panel.Controls.Clear();
+            foreach (var item in Properties.Items)
+            {
+                var radio = new RadioButton { Text = item.Description, Tag = item.Value, AutoSize = true, Checked = Equals(item.Value, _value) };
+                radio.CheckedChanged += (s, e) => { if (radio.Checked) EditValue = radio.Tag; };
+                _panel.Controls.Add(radio);
+            }
+        }
+    }
+
+    public class ListBoxHtmlElementMouseEventArgs : DxHtmlElementMouseEventArgs
+    {
+        public ListBoxHtmlElementMouseEventArgs(int index, DxHtmlElement element, MouseEventArgs mouse) : base(element, mouse) { Index = index; }
+
+        public int Index { get; }
+    }
+
+    public delegate void ListBoxHtmlElementMouseEventHandler(object sender, ListBoxHtmlElementMouseEventArgs e);
+
+    public class ListBoxDrawItemEventArgs : EventArgs
+    {
+        public ListBoxDrawItemEventArgs(Graphics graphics, Rectangle bounds, int index, object item, AppearanceObject appearance)
+        {
+            Cache = new Utils.Drawing.GraphicsCache(graphics); Bounds = bounds; Index = index; Item = item; Appearance = appearance;
+        }
+
+        public Utils.Drawing.GraphicsCache Cache { get; }
+        public Graphics Graphics => Cache.Graphics;
+        public Rectangle Bounds { get; }
+        public int Index { get; }
+        public object Item { get; }
+        public AppearanceObject Appearance { get; }
+        public bool Handled { get; set; }
+        public DrawItemState State { get; set; }
+    }
+
+    public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
+
+    /// <summary>A list box; with an item template its rows show the template's text for each item.</summary>
+    public class ListBoxControl : ListBox
+    {
+        private BorderStyles _borderStyle;
+
+        public ListBoxControl()
+        {
+            DrawMode = DrawMode.OwnerDrawVariable;
+            Appearance.Changed += (s, e) => { if (Appearance.Font != null) Font = Appearance.Font; if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; };
+        }
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public HtmlTemplateCollection HtmlTemplates { get; } = new HtmlTemplateCollection();
+        public SvgImageCollection HtmlImages { get; set; }
+        public bool ShowFocusRect { get; set; } = true;
+        public bool ItemAutoHeight { get; set; }
+        public bool HotTrackItems { get; set; }
+        public IStyleController StyleController { get; set; }
+
+        public new BorderStyles BorderStyle
+        {
+            get => _borderStyle;
+            set { _borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+
+        public event ListBoxHtmlElementMouseEventHandler HtmlElementMouseClick;
+        public event ListBoxDrawItemEventHandler CustomDrawItem;
+
+        public object GetItem(int index) => index >= 0 && index < Items.Count ? Items[index] : null;
+
+        public object GetItemValue(int index) => GetItem(index);
+
+        public string GetItemText(int index) => GetItemText(GetItem(index));
+
+        /// <summary>The field's value of a list item, by property name.</summary>
+        private static object Lookup(object item, string field)
+        {
+            if (item == null) return null;
+            var property = TypeDescriptor.GetProperties(item).Find(field, true);
+            return property?.GetValue(item);
+        }
+
+        private string ItemText(int index)
+        {
+            var item = GetItem(index);
+            var template = HtmlTemplates.FirstOrDefault();
+            return template == null || string.IsNullOrEmpty(template.Template) ? GetItemText(item) : template.RenderText(f => Lookup(item, f));
+        }
+
+        protected override void OnMeasureItem(MeasureItemEventArgs e)
+        {
+            base.OnMeasureItem(e);
+            if (e.Index < 0) return;
+            var size = TextRenderer.MeasureText(e.Graphics, ItemText(e.Index), Font, new Size(Math.Max(1, Width), 0), TextFormatFlags.WordBreak);
+            e.ItemHeight = Math.Min(255, Math.Max(ItemHeight, size.Height + 4));
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            base.OnDrawItem(e);
+            if (e.Index < 0) return;
+            var args = new ListBoxDrawItemEventArgs(e.Graphics, e.Bounds, e.Index, GetItem(e.Index), new AppearanceObject(Appearance)) { State = e.State };
+            CustomDrawItem?.Invoke(this, args);
+            if (args.Handled) return;
+            e.DrawBackground();
+            TextRenderer.DrawText(e.Graphics, ItemText(e.Index), Font, e.Bounds, (e.State & DrawItemState.Selected) != 0 ? SystemColors.HighlightText : ForeColor, TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
+            if (ShowFocusRect) e.DrawFocusRectangle();
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            int index = IndexFromPoint(e.Location);
+            if (index < 0) return;
+            var template = HtmlTemplates.FirstOrDefault();
+            var element = template?.ParseElements().FirstOrDefault(x => x.Id != null);
+            HtmlElementMouseClick?.Invoke(this, new ListBoxHtmlElementMouseEventArgs(index, element, e));
+        }
+    }
+
+    public enum SvgImageSizeMode { Normal, Stretch, Zoom, Squeeze }
+
+    /// <summary>An element of an SVG image (a path or group by id) whose look a box customizes.</summary>
+    public class SvgImageItem
+    {
+        public SvgImageItem() { }
+
+        public SvgImageItem(string id) { Id = id; }
+
+        public string Id { get; set; }
+        public bool Visible { get; set; } = true;
+        public SvgImageItemAppearances Appearance { get; } = new SvgImageItemAppearances();
+    }
+
+    public class SvgImageItemAppearances
+    {
+        public AppearanceObject Normal { get; } = new AppearanceObject();
+        public AppearanceObject Hovered { get; } = new AppearanceObject();
+        public AppearanceObject Pressed { get; } = new AppearanceObject();
+    }
+
+    /// <summary>Shows an SVG image; the stand-in keeps the image and draws none.</summary>
+    public class SvgImageBox : Control
+    {
+        public Utils.Svg.SvgImage SvgImage { get; set; }
+        public SvgImageSizeMode SizeMode { get; set; }
+        public SvgImageItemAppearances ItemAppearance { get; } = new SvgImageItemAppearances();
+        public List<SvgImageItem> CustomizedItems { get; } = new List<SvgImageItem>();
+
+        public SvgImageItem FindItemById(string id) => CustomizedItems.FirstOrDefault(i => i.Id == id);
+        public bool AutoSizeInLayoutControl { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Popup
+{
+    /// <summary>The form that a drop-down editor shows.</summary>
+    public class PopupBaseForm : Form
+    {
+        public PopupBaseForm() { }
+
+        public PopupBaseForm(Control owner) { OwnerEdit = owner; }
+
+        public Control OwnerEdit { get; }
+    }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    using DevExpress.Utils.Drawing;
+
+    /// <summary>Turns a client rectangle into the editor's bounds by adding its border.</summary>
+    public class BorderPainter
+    {
+        private readonly int _border;
+
+        internal BorderPainter(int border) { _border = border; }
+
+        public Rectangle CalcBoundsByClientRectangle(ObjectInfoArgs e) => Rectangle.Inflate(e.Bounds, _border, _border);
+    }
+
+    public class BaseEditViewInfo
+    {
+        internal BaseEditViewInfo(Control editor)
+        {
+            Appearance = new AppearanceObject { Font = editor.Font };
+            BorderPainter = new BorderPainter(editor is TextBox box && box.BorderStyle != System.Windows.Forms.BorderStyle.None ? 1 : 0);
+            Bounds = editor.Bounds;
+        }
+
+        public AppearanceObject Appearance { get; }
+        public BorderPainter BorderPainter { get; }
+        public Rectangle Bounds { get; }
+    }
+
+    public class MemoEditViewInfo : BaseEditViewInfo
+    {
+        internal MemoEditViewInfo(Control editor) : base(editor) { }
     }
 }

@@ -78,7 +78,7 @@ public partial class LocMemoEdit : DevExpress.XtraEditors.XtraUserControl, ISupp
     public LocMemoEdit()
     {
         InitializeComponent();
-        btnLocalize.EditorMode = TranslateEditorMode.PlainText;
+        btnLocalize.EditorMode = TranslateEditorMode.MemoEdit;
         // Every edit, including ones pushed in from the localized string, is written back to both
         // Text and the localized string's current text.
         memoEdit.TextChanged += (s,e) =>

@@ -12,7 +12,7 @@ using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 
 namespace Obbenix.Fa.Client.Views.Common.Helpers
 {
-    public static class ControlHelper
+    public static partial class ControlHelper
     {
         /// <summary>
         /// Throws when the resource is missing on a non-null control; a null control yields an

@@ -1,4 +1,3 @@
-using Obbenix.Fa.Client.Views.Common.Controls.Reporting.Preview;
 using Obbenix.Fa.Client.Views.Common.Helpers;
 using Obbenix.Fa.Client.Views.Services;
 using System.ComponentModel;

@@ -3,7 +3,7 @@ using Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOption
 using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions;
 using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Views;
 
-namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Client;
+namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Clients;
 
 public class ClientsView : ClientsViewBase
 {

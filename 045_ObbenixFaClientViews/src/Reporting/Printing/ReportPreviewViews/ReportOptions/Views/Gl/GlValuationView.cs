@@ -1,6 +1,5 @@
 using System.Reactive.Disposables;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Gl;
-using Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Common;
 using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Views;
 
 namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Gl
