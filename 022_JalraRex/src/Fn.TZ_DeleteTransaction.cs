@@ -26,13 +26,13 @@ namespace JalraRex
                 isMoneyMode = Convert.ToBoolean(settingsTable.Rows[0]["isMoneyMode"]);
             if (isMoneyMode)
             {
-                if (!TZ_CI.Access(TzAccessArea.AA_TRANSACTION,
+                if (!TZ_CI.Access(TzAccessArea.TRANSACTION,
                                     TzAccessMethod.AM_DELETE_ALL))
                     return TzCommandError.NoAccess;
             }
             else
             {
-                if (!TZ_CI.Access(TzAccessArea.AA_DOCUMENT,
+                if (!TZ_CI.Access(TzAccessArea.DMS_DOCUMENTS,
                                     TzAccessMethod.AM_DELETE_ALL))
                     return TzCommandError.NoAccess;
             }

@@ -647,7 +647,7 @@ namespace JalraRex
 		private TzCommandError HidePrivateAccountsPostings (TzNetClient TZ_CI, System.Data.DataTable dtPostings)
 		{
 			TzCommandError stdError = 0;
-			if (!TZ_CI.Access (TzAccessArea.AccountOperations, TzAccessMethod.ChangeAll)) // hide private postings on individual accounts
+			if (!TZ_CI.Access (TzAccessArea.TRANSACTION, TzAccessMethod.ChangeAll)) // hide private postings on individual accounts
 			{
 				var dbm = new TzDBManager (TZ_CI, false, null);
 				dbm.Table = TzTable.Account;

@@ -85,7 +85,7 @@ namespace JalraRex
                 tzDbManager.CheckLicense = false;
                 tzDbManager.AutoResetCheckLicense = false;
 
-                TzUserClientLicenseItem licenseItem1 = licenseInstance.AllLicenseItems[(object)TzLicenseItemType.MaxUsersClients] as TzUserClientLicenseItem;
+                TzUserClientLicenseItem licenseItem1 = licenseInstance.AllLicenseItems[TzLicenseItemType.MaxUsersClients] as TzUserClientLicenseItem;
                 int count1 = licenseItem1.GetCount(licenseInstance.GroupName, userClients, users);
                 // A RestrictionCount of 0 or less means no limit for this item.
                 if (licenseItem1.RestrictionCount > 0 && count1 > licenseItem1.RestrictionCount)
@@ -98,7 +98,7 @@ namespace JalraRex
                         RealCount = count1
                     });
                 }
-                TzUserAccountLicenseItem licenseItem2 = licenseInstance.AllLicenseItems[(object)TzLicenseItemType.UserAccounts] as TzUserAccountLicenseItem;
+                TzUserAccountLicenseItem licenseItem2 = licenseInstance.AllLicenseItems[TzLicenseItemType.UserAccounts] as TzUserAccountLicenseItem;
                 int count2 = licenseItem2.GetCount(licenseInstance.GroupName, users);
                 if (licenseItem2.RestrictionCount > 0 && count2 > licenseItem2.RestrictionCount)
                 {
@@ -112,9 +112,9 @@ namespace JalraRex
                 }
 
                 // Web users are counted only when the user account item is not IsTopalino.
-                if(!(licenseInstance.AllLicenseItems[(object)TzLicenseItemType.UserAccounts] as TzUserAccountLicenseItem).IsTopalino)
+                if(!(licenseInstance.AllLicenseItems[TzLicenseItemType.UserAccounts] as TzUserAccountLicenseItem).IsTopalino)
                 {
-                    TzWebUserPackage licenseItem3 = licenseInstance.AllLicenseItems[(object)TzLicenseItemType.WebUsersPackage] as TzWebUserPackage;
+                    TzWebUserPackage licenseItem3 = licenseInstance.AllLicenseItems[TzLicenseItemType.WebUsersPackage] as TzWebUserPackage;
                     int webUsersCount = licenseItem2.GetWebUsersCount(licenseInstance.GroupName, users);
                     // This comparison has no "0 means unlimited" rule: with TotalWebUserCount 0, a
                     // single web user is a breach.
@@ -130,7 +130,7 @@ namespace JalraRex
                     }
                 }
 
-                TzConsolidationLicenseItem licenseItem4 = licenseInstance.AllLicenseItems[(object)TzLicenseItemType.ConsolidationIntercompany] as TzConsolidationLicenseItem;
+                TzConsolidationLicenseItem licenseItem4 = licenseInstance.AllLicenseItems[TzLicenseItemType.ConsolidationIntercompany] as TzConsolidationLicenseItem;
                 // Without the consolidation licence, any consolidation entry tied to this client's
                 // consolidation record is a breach.
                 if (!licenseItem4.Licensed)
@@ -197,8 +197,8 @@ namespace JalraRex
                         bool flag = tableInfo.TableLicense.IsCheckRequiered(licenseInstance, tzDbManager.Criteria);
                         ITzServerLicenseItem serverLicenseItem = (ITzServerLicenseItem)null;
                         System.Enum licenseType = tableInfo.TableLicense.GetLicenseType((IDBManager)tzDbManager);
-                        if (licenseInstance.AllLicenseItems.Contains((object)licenseType))
-                            serverLicenseItem = licenseInstance.AllLicenseItems[(object)licenseType] as ITzServerLicenseItem;
+                        if (licenseInstance.AllLicenseItems.ContainsKey(licenseType))
+                            serverLicenseItem = licenseInstance.AllLicenseItems[licenseType] as ITzServerLicenseItem;
                         // A restriction item with a count of 0 or more forces the check even when
                         // the table itself did not ask for it.
                         if (!flag && serverLicenseItem != null && serverLicenseItem.IsRestrictionLicense && serverLicenseItem.RestrictionCount >= 0)

@@ -379,7 +379,7 @@ namespace JalraRex {
 
         internal async Task<TzCommandError> bllDBBackupBatchAsync(CancellationToken token) {
             var err = TzCommandError.tzcmOK;
-            if (!IsSysLogin && !Access(TzAccessArea.dacDatabaseUtilities, TzAccessMethod.tzamView))
+            if (!IsSysLogin && !Access(TzAccessArea.DB_BACKUP, TzAccessMethod.tzamView))
                 return TzCommandError.tzcmAccessDenied;
             DataTable dtSettings = ds_in.Tables["Settings"];
             TzDBSettings settings;
@@ -458,7 +458,7 @@ namespace JalraRex {
         }
 
         internal async Task<TzCommandError> bllDBBackupAsync(CancellationToken token) {
-            if (!IsSysLogin && !Access(TzAccessArea.dacDatabaseUtilities, TzAccessMethod.tzamView))
+            if (!IsSysLogin && !Access(TzAccessArea.DB_BACKUP, TzAccessMethod.tzamView))
                 return TzCommandError.tzcmAccessDenied;
             ObbenixDB db = new ObbenixDB();
             if (InstanceSettings.DBSettings.Databases.Count > 0) {
@@ -535,7 +535,7 @@ namespace JalraRex {
         }
 
         internal async Task<TzCommandError> bllDBRestoreBatchPrepareAsync(CancellationToken token) {
-            if (!IsSysLogin && !Access(TzAccessArea.dacDatabaseUtilities, TzAccessMethod.tzamManage))
+            if (!IsSysLogin && !Access(TzAccessArea.DB_BACKUP, TzAccessMethod.tzamManage))
                 return TzCommandError.tzcmAccessDenied;
             DataTable dtSettings = ds_in.Tables["Settings"];
             TzDBSettings settings;
@@ -590,7 +590,7 @@ namespace JalraRex {
 
         internal async Task<TzCommandError> bllDBRestoreBatchAsync(CancellationToken token) {
             var err = TzCommandError.tzcmOK;
-            if (!IsSysLogin && !Access(TzAccessArea.dacDatabaseUtilities, TzAccessMethod.tzamManage))
+            if (!IsSysLogin && !Access(TzAccessArea.DB_BACKUP, TzAccessMethod.tzamManage))
                 return TzCommandError.tzcmAccessDenied;
             DataTable dtSettings = ds_in.Tables["Settings"];
             TzDBSettings settings;
@@ -710,7 +710,7 @@ namespace JalraRex {
         }
 
         internal async Task<TzCommandError> bllDBRestoreAsync(CancellationToken token) {
-            if (!IsSysLogin && !Access(TzAccessArea.dacDatabaseUtilities, TzAccessMethod.tzamManage))
+            if (!IsSysLogin && !Access(TzAccessArea.DB_BACKUP, TzAccessMethod.tzamManage))
                 return TzCommandError.tzcmAccessDenied;
             string externalBackupPath = null;
 
@@ -776,7 +776,7 @@ namespace JalraRex {
         }
 
         internal async Task<TzCommandError> bllDBDeleteAsync(CancellationToken token) {
-            if (!IsSysLogin && !Access(TzAccessArea.dacDatabaseUtilities, TzAccessMethod.tzamManage))
+            if (!IsSysLogin && !Access(TzAccessArea.DB_BACKUP, TzAccessMethod.tzamManage))
                 return TzCommandError.tzcmAccessDenied;
             DataRow dr_Settings = ds_in.Tables["Settings"].Rows[0];
             string instance = (string)dr_Settings["instance"];

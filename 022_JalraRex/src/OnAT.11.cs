@@ -461,7 +461,7 @@ namespace JalraRex
             {
                 // The balance stays hidden only when the account hides it and the user also lacks
                 // view access to account balances.
-                row["noAccBalance"] = (bool)row["noAccBalance"] && !TZ_CI.Access(TzAccessArea.tzAccAccountBalance, TzAccessMethod.tzView);
+                row["noAccBalance"] = (bool)row["noAccBalance"] && !TZ_CI.Access(TzAccessArea.BALANCE_AUTHORIZATION, TzAccessMethod.tzView);
                 row["prevBalance"] = 0;
                 row["budget"] = 0;
 

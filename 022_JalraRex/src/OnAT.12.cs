@@ -504,7 +504,7 @@ namespace JalraRex
                 // noAccBalance stays true only when the user lacks read access to account
                 // journals.
                 drRecord["noAccBalance"] = (bool)drRecord["noAccBalance"] && !TZ_CI.Access(
-                    TzAccessArea.eRWEAllMenuAccJournalAccessing, TzAccessMethod.eRead);
+                    TzAccessArea.TRANSACTION, TzAccessMethod.eRead);
             }
             return TzCommandError.Ok;
         }

@@ -291,7 +291,7 @@ namespace JalraRex
             dbm.Table = TzTable.Account;
             dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.AccountID;
             DataTable dtAccs;
-            err = dbm.AddCriteria(TzAccountFilter.AccTypeFID, TzSQLOperator.In, new int[] { (int)TzAccountType.Assets, (int)TzAccountType.Liabilities }).AddCriteria(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID).dbSelect(out dtAccs);
+            err = dbm.AddCriteria(TzAccountFilter.AccTypeFID, TzSQLOperator.In, new int[] { (int)TzAccountTypeEnum.Assets, (int)TzAccountTypeEnum.Liabilities }).AddCriteria(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID).dbSelect(out dtAccs);
             if (err != TzCommandError.NoError) return err;
             err = TzReportCalculator.GetAccountsBalancesNoDataView(TZ_CI, TZ_CI.ClientID, false, TableColumnToArray(dtAccs, "accountID"), beginDate, endDate, ref dtAccs);
             if (err != TzCommandError.NoError) return err;
@@ -299,8 +299,8 @@ namespace JalraRex
             {
                 return TzCommandError.NoDataFoundInDatabase;
             }
-            if ((int)dtAccs.Rows[0]["accTypeFID"] == (int)TzAccountType.Liabilities
-                || (int)dtAccs.Rows[0]["accTypeFID"] == (int)TzAccountType.Income)
+            if ((int)dtAccs.Rows[0]["accTypeFID"] == (int)TzAccountTypeEnum.Liabilities
+                || (int)dtAccs.Rows[0]["accTypeFID"] == (int)TzAccountTypeEnum.Income)
             {
                 dtAccs.Rows[0]["balance"] = -(decimal)dtAccs.Rows[0]["balance"];
                 dtAccs.Rows[0]["balanceFC"] = -(decimal)dtAccs.Rows[0]["balanceFC"];
@@ -336,7 +336,7 @@ namespace JalraRex
             {
                 return TzCommandError.NoDataFoundInDatabase;
             }
-            if ((int)dt.Rows[0]["accTypeFID"] == (int)TzAccountType.Liabilities || (int)dt.Rows[0]["accTypeFID"] == (int)TzAccountType.Income)
+            if ((int)dt.Rows[0]["accTypeFID"] == (int)TzAccountTypeEnum.Liabilities || (int)dt.Rows[0]["accTypeFID"] == (int)TzAccountTypeEnum.Income)
             {
                 dt.Rows[0]["balance"] = -(decimal)dt.Rows[0]["balance"];
                 dt.Rows[0]["balanceFC"] = -(decimal)dt.Rows[0]["balanceFC"];

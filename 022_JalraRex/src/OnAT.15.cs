@@ -184,8 +184,8 @@ namespace JalraRex
             }
             else
             {
-                TzFormat.CalcVATAmount(amount, rate, divisor, true, state.client[(Enum)TzClientFilter.clntf_vatAmountRounding].BooleanValue, ref amount, ref prevVAT);
-                TzFormat.CalcVATAmount(fcAmount, rate, divisor, true, state.client[(Enum)TzClientFilter.clntf_vatAmountRounding].BooleanValue, ref fcAmount, ref prevFCVAT);
+                TzFormat.CalcVATAmount(amount, rate, divisor, true, state.client[(Enum)TzClientFilter.clntf_vatAmountRounding].BooleanValue, out amount, out prevVAT);
+                TzFormat.CalcVATAmount(fcAmount, rate, divisor, true, state.client[(Enum)TzClientFilter.clntf_vatAmountRounding].BooleanValue, out fcAmount, out prevFCVAT);
             }
 
             posting[(Enum)TzPostingFilter.pstngf_vatAmount].Value = prevVAT;

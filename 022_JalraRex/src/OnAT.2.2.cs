@@ -125,7 +125,7 @@ namespace JalraRex
             dbm.SelFlt = dbm.SelFlt.All;
             if (inRow.PKey.GuidValue == Guid.Empty)
             {
-                if (!TZ_CI.Access(TzAccessArea.TemplateSettings, TzAccessMethod.Insert))
+                if (!TZ_CI.Access(TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.Insert))
                 {
                     return TzCommandError.UserNoAccessRight;
                 }
@@ -138,7 +138,7 @@ namespace JalraRex
             }
             else
             {
-                if (!TZ_CI.Access(TzAccessArea.TemplateSettings, TzAccessMethod.Update))
+                if (!TZ_CI.Access(TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.Update))
                 {
                     return TzCommandError.UserNoAccessRight;
                 }

@@ -162,7 +162,7 @@ namespace JalraRex
 						 != drNew[TzTransactionFilter.bookingFiscalYearFID].IntValue)
 						{
 							if (!TZ_CI.Access(
-								TzAccessArea.xFIBookingFiscalYearSelected,
+								TzAccessArea.FISCAL_YEAR,
 								TzAccessMethod.Manage))
 							{
 								return TzCommandError.Xec30908;

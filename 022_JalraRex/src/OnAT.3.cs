@@ -70,7 +70,7 @@ namespace JalraRex
                     return TzCommandError.InvoiceNotFoundForTransaction;
 
                 TzPersonRole role = (TzPersonRole)SelInv.Rows[0][TzInvoiceFilter.PersonRole].IntValue;
-                TzAccessArea crArea = role == TzPersonRole.Supplier ? TzAccessArea.SupplierCreditNote : TzAccessArea.CustomerCreditNote;
+                TzAccessArea crArea = role == TzPersonRole.Supplier ? TzAccessArea.PURCHASE_INVOICES : TzAccessArea.SALES_INVOICES;
                 if (!TZ_CI.Access(crArea, TzAccessMethod.Insert))
                     return TzCommandError.UserNoAccessRight;
 
@@ -109,7 +109,7 @@ namespace JalraRex
             }
             else
             {
-                if (!TZ_CI.Access(TzAccessArea.Transaction, TzAccessMethod.Insert))
+                if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.Insert))
                     return TzCommandError.UserNoAccessRight;
 
                 errID = GetTransaction(TZ_CI, inTr, -1, docDate);

@@ -434,10 +434,10 @@ namespace JalraRex
             }
             if (isCompanyAccount)
             {
-                if (!TZ_CI.Access(TzAccessArea.XAREA_ACCOUNTSTATEMENT_INTERNAL_VIEW, TzAccessMethod.cSelect))
+                if (!TZ_CI.Access(TzAccessArea.ACCOUNT, TzAccessMethod.cSelect))
                     return TzCommandError.cInsufficientAccessPrivilege;
             }
-            else if (!TZ_CI.Access(TzAccessArea.XAREA_ACCOUNTSTATEMENT_VIEW, TzAccessMethod.cSelect))
+            else if (!TZ_CI.Access(TzAccessArea.ACCOUNT, TzAccessMethod.cSelect))
                 return TzCommandError.cInsufficientAccessPrivilege;
 
             DataTable dt_out = null;

@@ -127,7 +127,7 @@ namespace JalraRex
 				// Analysis accounts are removed when the user lacks view rights. i is stepped back
 				// after RemoveAt so the row that shifts into slot i is still checked.
 				if (dtRetDBTab_Accounts.Rows[i][TzAccountFrnFilter.IsAnalysisAccount].BooleanValue == true &&
-					 TZ_CI.Access(TzAccessArea.AnalysisAccounts, TzAccessMethod.View) == false)
+					 TZ_CI.Access(TzAccessArea.ACCOUNT, TzAccessMethod.View) == false)
 				{
 					foundPrivileged = true;
 					dtRetDBTab_Accounts.Rows.RemoveAt(i);

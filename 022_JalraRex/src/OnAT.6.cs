@@ -149,7 +149,7 @@ namespace JalraRex
             TzDBManager dbm = new TzDBManager(TZ_CI, TzTable.FiscalYear);
             bool fApIsClosed = false;
             bool isAllowBookClosedFY = TZ_CI.ClientRow[TzClientFilter.AllowBookClosedFY].BooleanValue;
-            bool hasFYRights = TZ_CI.SAR.Access(TzAccessArea.saLockedFiscalYears, TzAccessMethod.amEdit);
+            bool hasFYRights = TZ_CI.SAR.Access(TzAccessArea.FISCAL_YEAR, TzAccessMethod.amEdit);
             dt_Transaction = new DataTable("Transaction");
             dt_Posting = new DataTable("Posting");
 
@@ -351,10 +351,10 @@ namespace JalraRex
                     // Kolla så att vi har access till Booking och tillhörande Booking typer
                     if (trEditorType == TzTransactionEditorType.Voucher)
                     {
-                        if (!TZ_CI.Access(TzAccessArea.saPrivateBookings, TzAccessMethod.amRead))
+                        if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.amRead))
                             return TzCommandError.clNoAccessToTransactionType;
                     }
-                    else if (!TZ_CI.Access(TzAccessArea.saBookings, TzAccessMethod.amRead)) // Booking och andra transaktioner
+                    else if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.amRead)) // Booking och andra transaktioner
                         return TzCommandError.clNoAccessToTransactionType;
                 }
             }
@@ -413,7 +413,7 @@ namespace JalraRex
             if (dtAccount.Rows.Count == 0)
                 return TzCommandError.clUnknownAccount;
             // just in case
-            if (dtAccount.Rows[0][TzAccountFrnFilter.CFAccount].BooleanValue && !TZ_CI.Access(TzAccessArea.saCFAccounts, TzAccessMethod.amRead))
+            if (dtAccount.Rows[0][TzAccountFrnFilter.CFAccount].BooleanValue && !TZ_CI.Access(TzAccessArea.ACCOUNT, TzAccessMethod.amRead))
                 return TzCommandError.clNoAccessToTransactionType;
 
             DataTable dtDefLocalCurr = null;

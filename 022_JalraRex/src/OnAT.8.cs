@@ -249,8 +249,8 @@ namespace JalraRex
 			DataRow drUser = dtUserData.NewRow();
             drUser["keyCurrencyID"] = dataRowCurr[TzIsDefaultFilter.CurrencyID].IntValue;
             drUser["keyCurrencyCode"] = dataRowCurr[TzIsDefaultFrnFilter.CurrencyCode].StringTrimValue;
-			drUser["isNumRangeEditable"] = TZ_CI.Access(TzAccessArea.NumRange, TzAccessMethod.Edit);
-			drUser["isNumRangeSelectable"] = TZ_CI.Access(TzAccessArea.NumRange, TzAccessMethod.Select);
+			drUser["isNumRangeEditable"] = TZ_CI.Access(TzAccessArea.NUM_RANGE, TzAccessMethod.Edit);
+			drUser["isNumRangeSelectable"] = TZ_CI.Access(TzAccessArea.NUM_RANGE, TzAccessMethod.Select);
 			dtUserData.Rows.Add(drUser);
 			TZ_CI.ds_out.Tables.Add(dtUserData);
 			#endregion
@@ -288,7 +288,7 @@ namespace JalraRex
 			#endregion
 
 			#region Get Transaction Template Table
-			bool allCliTmplVisible = TZ_CI.Access(TzAccessArea.Template, TzAccessMethod.Select);
+			bool allCliTmplVisible = TZ_CI.Access(TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.Select);
             int filterTypeValue = -1;
 
             // Without a transactionEditorTypeFID in the input, templates are filtered on type -1.
@@ -471,12 +471,12 @@ namespace JalraRex
 				if (fiscalYearClosed)
 				{
 					// Access Area "Transaction" with Method "Edit" was not granted.
-					if (!TZ_CI.SAR.Access(TzAccessArea.Transaction, TzAccessMethod.Edit) || !allowBookClosedFY)
+					if (!TZ_CI.SAR.Access(TzAccessArea.TRANSACTION, TzAccessMethod.Edit) || !allowBookClosedFY)
 						return (TzCommandError)1524;
 					
 					// Dialog Parameter "warning" was not activated.
 					// Access Area "Transaction" with Method "Edit" was not granted.
-					if (withWarning || !TZ_CI.SAR.Access(TzAccessArea.Transaction, TzAccessMethod.Edit) || !allowBookClosedFY)
+					if (withWarning || !TZ_CI.SAR.Access(TzAccessArea.TRANSACTION, TzAccessMethod.Edit) || !allowBookClosedFY)
 						return (TzCommandError)1507;
 				}
 				
@@ -484,7 +484,7 @@ namespace JalraRex
 				if (transDate < fiscalYearDateStart || transDate > fiscalYearDateEnd)
 				{
 					// Access Area "Transaction" with Method "Edit" was not granted.
-					if (!TZ_CI.SAR.Access(TzAccessArea.Transaction, TzAccessMethod.Edit))
+					if (!TZ_CI.SAR.Access(TzAccessArea.TRANSACTION, TzAccessMethod.Edit))
 						return (TzCommandError)6018;
 					
 					// Dialog Parameter "warning" was not activated.

@@ -591,7 +591,7 @@ namespace JalraRex
                 // Balances are hidden only when the account is flagged BalanceHide and the user
                 // lacks local access to account balances. In every other case the flag is reset to
                 // false, even if it was set.
-                if (TZ_row[TzAccountFrnFilter.BalanceHide].BooleanValue && !TZ_CI.Access(TzAccessArea.AccountBalance, TzAccessMethod.Local))
+                if (TZ_row[TzAccountFrnFilter.BalanceHide].BooleanValue && !TZ_CI.Access(TzAccessArea.BALANCE_AUTHORIZATION, TzAccessMethod.Local))
                 {
                     TZ_row[TzAccountFrnFilter.BalanceHide].Value = true;
                     TZ_row[TzAccountFrnFilter.BalanceDebit].Value = 0;

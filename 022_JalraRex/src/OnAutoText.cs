@@ -29,7 +29,7 @@ internal class OnAutoText : SQLTransaction
     internal static TzCommandError Save(TzNetClient TZ_CI)
     {
 
-        if (!TZ_CI.Access(TzAccessArea.acSystemSetup, TzAccessMethod.amUpdate))
+        if (!TZ_CI.Access(TzAccessArea.SYSTEM, TzAccessMethod.amUpdate))
             return TzCommandError.tzNotAuthorized;
 
         var dm = new TzDataManager(TZ_CI, true);
@@ -48,7 +48,7 @@ internal class OnAutoText : SQLTransaction
     #region public TzCommandError CopyTo
     internal static TzCommandError CopyTo(TzNetClient TZ_CI)
     {
-        if (!TZ_CI.Access(TzAccessArea.acSystemSetup, TzAccessMethod.amUpdate))
+        if (!TZ_CI.Access(TzAccessArea.SYSTEM, TzAccessMethod.amUpdate))
             return TzCommandError.tzNotAuthorized;
 
         var retError = CheckOnInputValues(TZ_CI.ds_in, "Client", -1, "GUID", typeof(Guid));

@@ -30,10 +30,10 @@ public static class OnAutomation
         }
         else if (taskType == AutomationTaskType.ClientScheduledTask)
         {
-            if (!TZ_CI.Access(TzAccessArea.acAutomationClient, TzAccessMethod.amRead))
+            if (!TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amRead))
                 return TzCommandError.tzNotAuthorized;
         }
-        else if (!TZ_CI.Access(TzAccessArea.acAutomationProcess, TzAccessMethod.amRead))
+        else if (!TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amRead))
             return TzCommandError.tzNotAuthorized;
 
         var s = Manager.Subscribe(TZ_CI, id, taskType);
@@ -84,10 +84,10 @@ public static class OnAutomation
         }
         else if (taskType == AutomationTaskType.ClientScheduledTask)
         {
-            if (!TZ_CI.Access(TzAccessArea.acAutomationClient, TzAccessMethod.amDelete))
+            if (!TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amDelete))
                 return TzCommandError.tzNotAuthorized;
         }
-        else if (!TZ_CI.Access(TzAccessArea.acAutomationProcess, TzAccessMethod.amDelete))
+        else if (!TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amDelete))
             return TzCommandError.tzNotAuthorized;
 
         var tasks = TZ_CI.ds_in.Tables["Tasks"]!;
@@ -114,16 +114,16 @@ public static class OnAutomation
         }
         else if (taskType == AutomationTaskType.ClientScheduledTask)
         {
-            if (stask.ID == Guid.Empty && !TZ_CI.Access(TzAccessArea.acAutomationClient, TzAccessMethod.amCreate))
+            if (stask.ID == Guid.Empty && !TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amCreate))
                 return TzCommandError.tzNotAuthorized;
-            if (stask.ID != Guid.Empty && !TZ_CI.Access(TzAccessArea.acAutomationClient, TzAccessMethod.amUpdate))
+            if (stask.ID != Guid.Empty && !TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amUpdate))
                 return TzCommandError.tzNotAuthorized;
         }
         else
         {
-            if (stask.ID == Guid.Empty && !TZ_CI.Access(TzAccessArea.acAutomationProcess, TzAccessMethod.amCreate))
+            if (stask.ID == Guid.Empty && !TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amCreate))
                 return TzCommandError.tzNotAuthorized;
-            if (stask.ID != Guid.Empty && !TZ_CI.Access(TzAccessArea.acAutomationProcess, TzAccessMethod.amUpdate))
+            if (stask.ID != Guid.Empty && !TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amUpdate))
                 return TzCommandError.tzNotAuthorized;
         }
 

@@ -40,8 +40,8 @@ namespace JalraRex
 				(int)TZ_CI.ds_in.Tables[TzTable.Invoice.ToString()].Rows[0][TSFExtended[TzInvoiceFilter.PartyFID]]
 				: -1;
 
-			bool canReadFromCustomer = TZ_CI.Access(TzAccessArea.zaCustomer, TzAccessMethod.amRead);
-			bool canReadFromSupplier = TZ_CI.Access(TzAccessArea.zaSupplier, TzAccessMethod.amRead);
+			bool canReadFromCustomer = TZ_CI.Access(TzAccessArea.DEBTOR, TzAccessMethod.amRead);
+			bool canReadFromSupplier = TZ_CI.Access(TzAccessArea.CREDITOR, TzAccessMethod.amRead);
 
 			switch(roleJobDone)
 			{

@@ -243,7 +243,7 @@ namespace JalraRex
 				}
 				// Either the Edit or the Insert right is enough. Customer invoices use the Invoice
 				// area, every other role uses Bill.
-				if (!TZ_CI.Access(PersonRole == TzPersonRole.Customer ? TzAccessArea.Invoice : TzAccessArea.Bill, TzAccessMethod.Edit) && !TZ_CI.Access(PersonRole == TzPersonRole.Customer ? TzAccessArea.Invoice : TzAccessArea.Bill, TzAccessMethod.Insert))
+				if (!TZ_CI.Access(PersonRole == TzPersonRole.Customer ? TzAccessArea.SALES_INVOICES : TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.Edit) && !TZ_CI.Access(PersonRole == TzPersonRole.Customer ? TzAccessArea.SALES_INVOICES : TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.Insert))
 					return TzCommandError.tzcNoMainRight;
 				// Op basis van #45125; checken op Constraint 1.12 een aansluitende controle toevoegen bij factuur opslaan als page In transactiebooking
 				DateTime fyFromDate = DateTime.Now;

@@ -42,8 +42,8 @@ namespace JalraRex
                 TzDataRow row = new TzDataRow(_row);
 
                 TzAccessArea accessArea = row[TzInvoiceFilter.TypeFlag].IntValue == (int)TzPersonRole.ClientType
-                    ? TzAccessArea.OutgoingInvoice
-                    : TzAccessArea.IncomingInvoice;
+                    ? TzAccessArea.SALES_INVOICES
+                    : TzAccessArea.PURCHASE_INVOICES;
                 // One invoice outside the caller's delete rights rejects the whole request before
                 // anything is deleted.
                 if (!TZ_CI.Access(accessArea, TzAccessMethod.AccessDelete)) return TzCommandError.ErrAccessDeny;
@@ -254,7 +254,7 @@ namespace JalraRex
             {
                 case TzDataViewEnum.CustomerFilter:
                     {
-                        if (!TZ_CI.Access(TzAccessArea.OutgoingInvoice, TzAccessMethod.AccessView))
+                        if (!TZ_CI.Access(TzAccessArea.SALES_INVOICES, TzAccessMethod.AccessView))
                             return TzCommandError.ErrAccessDeny;
 
                         personRole = TzPersonRole.ClientType;
@@ -264,7 +264,7 @@ namespace JalraRex
 
                 case TzDataViewEnum.VendorFilter:
                     {
-                        if (!TZ_CI.Access(TzAccessArea.IncomingInvoice, TzAccessMethod.AccessView))
+                        if (!TZ_CI.Access(TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.AccessView))
                             return TzCommandError.ErrAccessDeny;
 
                         personRole = TzPersonRole.VendorType;

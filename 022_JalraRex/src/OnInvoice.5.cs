@@ -26,20 +26,20 @@ namespace JalraRex
             TzDBManager dbM = new TzDBManager(TZ_CI, false);
             // A negative authorizer profile means the invoice carries no authorization, so party
             // fields are never requested in that case.
-            bool withAuthFields = dr_Invoice[(int)TzInvoiceFilter.authorizerProfileFID].IntValue >= 0;
+            bool withAuthFields = dr_Invoice[TzInvoiceFilter.authorizerProfileFID].IntValue >= 0;
             bool withPartyFields = withAdditionalData && withAuthFields;
             bool withPayTerms = withAdditionalData;
             bool withAccExportRights = withAdditionalData;
             Guid docGuid = dr_Invoice.Guid;
-            TzPersonRole personRoleType = (TzPersonRole)dr_Invoice[(int)TzInvoiceFilter.personRoleFID].IntValue;
-            TzPaymentType paymType = (TzPaymentType)dr_Invoice[(int)TzInvoiceFrnFilter.paymentTypeFID].IntValue;
-            decimal totalAmount = dr_Invoice[(int)TzInvoiceFilter.totalAmount].DecimalValue;
-            decimal invoiceOpenAmount = dr_Invoice[(int)TzInvoiceFilter.openAmount].DecimalValue;
-            decimal? exchRate = dr_Invoice[(int)TzInvoiceFilter.exchangeRate].Assigned ? dr_Invoice[(int)TzInvoiceFilter.exchangeRate].DecimalValue : null;
-            string currencyCode = dr_Invoice[(int)TzInvoiceFrnFilter.currencyIsoCode].StringTrimValue;
-            string invoiceCostCenterCode = dr_Invoice[(int)TzInvoiceFrnFilter.costCenterCode].StringTrimValue;
-            string invoiceBookingAccountNum = dr_Invoice[(int)TzInvoiceFrnFilter.bookingAccountNum].StringTrimValue;
-            DateTime invoiceDate = dr_Invoice[(int)TzInvoiceFilter.invoiceDate].DateValue;
+            TzPersonRole personRoleType = (TzPersonRole)dr_Invoice[TzInvoiceFilter.personRoleFID].IntValue;
+            TzPaymentType paymType = (TzPaymentType)dr_Invoice[TzInvoiceFrnFilter.paymentTypeFID].IntValue;
+            decimal totalAmount = dr_Invoice[TzInvoiceFilter.totalAmount].DecimalValue;
+            decimal invoiceOpenAmount = dr_Invoice[TzInvoiceFilter.openAmount].DecimalValue;
+            decimal? exchRate = dr_Invoice[TzInvoiceFilter.exchangeRate].Assigned ? dr_Invoice[TzInvoiceFilter.exchangeRate].DecimalValue : null;
+            string currencyCode = dr_Invoice[TzInvoiceFrnFilter.currencyIsoCode].StringTrimValue;
+            string invoiceCostCenterCode = dr_Invoice[TzInvoiceFrnFilter.costCenterCode].StringTrimValue;
+            string invoiceBookingAccountNum = dr_Invoice[TzInvoiceFrnFilter.bookingAccountNum].StringTrimValue;
+            DateTime invoiceDate = dr_Invoice[TzInvoiceFilter.invoiceDate].DateValue;
             // The open amount takes precedence over the total whenever it is non-zero, and it also
             // applies when the total is zero. For example, a total of 500 with 200 still open
             // continues as 200. A total of 500 with nothing open stays 500. A total of 0 with an
@@ -49,17 +49,17 @@ namespace JalraRex
                 totalAmount = invoiceOpenAmount;
             }
 
-            string creditorIban = dr_Invoice[(int)TzInvoiceFrnFilter.creditorIban].StringTrimValue;
-            string isrPayslipCode = dr_Invoice[(int)TzInvoiceFilter.payslipCode].StringTrimValue;
-            string eInvoiceUid = dr_Invoice[(int)TzInvoiceFrnFilter.eInvoiceUID].StringTrimValue; // something like 03493325, for new eInvoice suppliers created on the fly
-            int invoiceAccountFID = dr_Invoice[(int)TzInvoiceFrnFilter.accountFID].IntValue; // creditor account if the party is unknown
-            int partyFID = dr_Invoice[(int)TzInvoiceFilter.partyFID].IntValue; // creditor ID if we could identify the party
-            int payMethodFID = dr_Invoice[(int)TzInvoiceFilter.payMethodFID].IntValue; // payMethod ID if we could identify the payMethod
+            string creditorIban = dr_Invoice[TzInvoiceFrnFilter.creditorIban].StringTrimValue;
+            string isrPayslipCode = dr_Invoice[TzInvoiceFilter.payslipCode].StringTrimValue;
+            string eInvoiceUid = dr_Invoice[TzInvoiceFrnFilter.eInvoiceUID].StringTrimValue; // something like 03493325, for new eInvoice suppliers created on the fly
+            int invoiceAccountFID = dr_Invoice[TzInvoiceFrnFilter.accountFID].IntValue; // creditor account if the party is unknown
+            int partyFID = dr_Invoice[TzInvoiceFilter.partyFID].IntValue; // creditor ID if we could identify the party
+            int payMethodFID = dr_Invoice[TzInvoiceFilter.payMethodFID].IntValue; // payMethod ID if we could identify the payMethod
 
-            var withQr = dr_Invoice[(int)TzInvoiceFrnFilter.withQrVIsr].BooleanValue;
-            var additionalText = dr_Invoice[(int)TzInvoiceFrnFilter.invoiceFurtherQuestion].StringTrimValue;
-            bool isAuthorized = dr_Invoice[(int)TzInvoiceFilter.isAuthorized].BooleanValue;
-            string authorizerName = dr_Invoice[(int)TzInvoiceFrnFilter.authorizerName].StringTrimValue;
+            var withQr = dr_Invoice[TzInvoiceFrnFilter.withQrVIsr].BooleanValue;
+            var additionalText = dr_Invoice[TzInvoiceFrnFilter.invoiceFurtherQuestion].StringTrimValue;
+            bool isAuthorized = dr_Invoice[TzInvoiceFilter.isAuthorized].BooleanValue;
+            string authorizerName = dr_Invoice[TzInvoiceFrnFilter.authorizerName].StringTrimValue;
 
             var askAccounts = false;
 
@@ -92,11 +92,11 @@ namespace JalraRex
                 // shown as authorizer.
                 if (personRoleType == TzPersonRole.Creditor && !withQr) // scanning from DMS would not set the authorized date
                 {
-                    isAuthorized = TZ_CI.sqlHelper.ClientCache[TZ_CI.ClientGUID][(int)TzClientFilter.authorizedGenerationOfCustomerInvoices].BooleanValue;
-                    dr_Invoice[(int)TzInvoiceFilter.isAuthorized].Value = isAuthorized;
+                    isAuthorized = TZ_CI.sqlHelper.ClientCache[TZ_CI.ClientGUID][TzClientFilter.authorizedGenerationOfCustomerInvoices].BooleanValue;
+                    dr_Invoice[TzInvoiceFilter.isAuthorized].Value = isAuthorized;
                     if (isAuthorized)
                     {
-                        dr_Invoice[(int)TzInvoiceFilter.customerFID].Value = TZ_CI.UserID;
+                        dr_Invoice[TzInvoiceFilter.customerFID].Value = TZ_CI.UserID;
                         authorizerName = TZ_CI.Login;
                     }
                     else
@@ -128,8 +128,8 @@ namespace JalraRex
                 {
                     // check, wether this invoice is a recurrent one
                     TzDataRow drInvoice = new TzDataRow(dt_Invoice.Rows[0]);
-                    invoiceDate = drInvoice[(int)TzInvoiceFilter.invoiceDate].DateValue;
-                    partyFID = drInvoice[(int)TzInvoiceFilter.partyFID].IntValue;
+                    invoiceDate = drInvoice[TzInvoiceFilter.invoiceDate].DateValue;
+                    partyFID = drInvoice[TzInvoiceFilter.partyFID].IntValue;
                     // This snapshot is taken before the isRecurrentGenerated column is added. Its
                     // partyFID and totals are the reference values for the QR/payslip branch later
                     // on.
@@ -144,7 +144,7 @@ namespace JalraRex
                     }
                     if (dtRecuPosting.Rows.Count > 0)
                     {
-                        Guid recuPostGuid = dtRecuPosting.Rows[0][(int)TzRecurrentPostingFilter.transactionFID].GuidValue;
+                        Guid recuPostGuid = dtRecuPosting.Rows[0][TzRecurrentPostingFilter.transactionFID].GuidValue;
                         dbM.Table = (int)TzTable.CabRecuTransaction;
                         dbM.SelFlt = TzFilter.EmptyFilter;
                         dbM.FrnFlt = TzFilter.EmptyFilter | TzRecurrentTransactionFrnFilter.isGenerated;
@@ -160,7 +160,7 @@ namespace JalraRex
                             // linked to a recurrent transaction, so readers of the output must
                             // check for the column first.
                             dt_Invoice.Columns.Add(TzInvoiceFrnFilter.isRecurrentGenerated.ToString(), typeof(bool));
-                            dt_Invoice.Rows[0]["isRecurrentGenerated"] = dtRecuTrans.Rows[0][(int)TzRecurrentTransactionFrnFilter.isGenerated].BooleanValue;
+                            dt_Invoice.Rows[0]["isRecurrentGenerated"] = dtRecuTrans.Rows[0][TzRecurrentTransactionFrnFilter.isGenerated].BooleanValue;
                         }
                     }
 
@@ -193,13 +193,13 @@ namespace JalraRex
                 dbM.Criteria.Add((int)TzCreditorFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                 // partyFID -1 means the sender is not yet linked, so the creditor is looked up by
                 // its eInvoice UID. Otherwise the given number is used as party number.
-                if (dr_Invoice[(int)TzInvoiceFilter.partyFID].IntValue == -1)
+                if (dr_Invoice[TzInvoiceFilter.partyFID].IntValue == -1)
                 {
                     dbM.Criteria.Add((int)TzCreditorFilter.eInvoiceUID, TzSQLOperator.Equal, eInvoiceUid);
                 }
                 else
                 {
-                    dbM.Criteria.Add((int)TzCreditorFilter.partyNum, TzSQLOperator.Equal, dr_Invoice[(int)TzInvoiceFilter.partyFID].IntValue);
+                    dbM.Criteria.Add((int)TzCreditorFilter.partyNum, TzSQLOperator.Equal, dr_Invoice[TzInvoiceFilter.partyFID].IntValue);
                 }
 
                 dbM.dbSelect(out TzDataTable? dtCreditor);
@@ -209,16 +209,16 @@ namespace JalraRex
                 }
                 if (dtCreditor.Rows.Count > 0)
                 {
-                    partyFID = dtCreditor.Rows[0][(int)TzCreditorFilter.partyNum].IntValue;
-                    int creditorDefAccountFID = dtCreditor.Rows[0][(int)TzCreditorFilter.accountFID].IntValue;
-                    dr_Invoice[(int)TzInvoiceFilter.partyFID].Value = partyFID;
+                    partyFID = dtCreditor.Rows[0][TzCreditorFilter.partyNum].IntValue;
+                    int creditorDefAccountFID = dtCreditor.Rows[0][TzCreditorFilter.accountFID].IntValue;
+                    dr_Invoice[TzInvoiceFilter.partyFID].Value = partyFID;
 
-                    if (dr_Invoice[(int)TzInvoiceFrnFilter.paymentTypeFID].IntValue != 0) // if set, try to find the payment method
+                    if (dr_Invoice[TzInvoiceFrnFilter.paymentTypeFID].IntValue != 0) // if set, try to find the payment method
                     {
                         dbM.Table = (int)TzTable.CabPaymethod;
                         dbM.SelFlt = TzFilter.EmptyFilter | TzPayMethodFilter.payMethodID | TzPayMethodFilter.isrPartyNum | TzPayMethodFilter.ibanNo;
                         dbM.Criteria.Add((int)TzPayMethodFilter.partyFID, TzSQLOperator.Equal, partyFID);
-                        dbM.Criteria.Add((int)TzPayMethodFilter.payTypeFID, TzSQLOperator.Equal, dr_Invoice[(int)TzInvoiceFrnFilter.paymentTypeFID].IntValue);
+                        dbM.Criteria.Add((int)TzPayMethodFilter.payTypeFID, TzSQLOperator.Equal, dr_Invoice[TzInvoiceFrnFilter.paymentTypeFID].IntValue);
                         dbM.dbSelect(out TzDataTable? dtPayMethod);
                         if (retVal != TzCommandError.OK)
                         {
@@ -226,13 +226,13 @@ namespace JalraRex
                         }
                         if (dtPayMethod.Rows.Count > 0)
                         {
-                            creditorDefAccountFID = dtPayMethod.Rows[0][(int)TzPayMethodFilter.payMethodID].IntValue;
+                            creditorDefAccountFID = dtPayMethod.Rows[0][TzPayMethodFilter.payMethodID].IntValue;
                             // With one pay method of the given type, that method is used. With
                             // several, the first row is the fallback unless the reference or IBAN
                             // picks a better one.
                             if (dtPayMethod.Rows.Count > 1) // find a better match
                             {
-                                switch ((TzPaymentType)dr_Invoice[(int)TzInvoiceFrnFilter.paymentTypeFID].IntValue)
+                                switch ((TzPaymentType)dr_Invoice[TzInvoiceFrnFilter.paymentTypeFID].IntValue)
                                 {
                                     case TzPaymentType.Iso20022: // checking the ref number
                                         foreach (TzDataRow dr in dtPayMethod.Rows)
@@ -241,11 +241,11 @@ namespace JalraRex
                                             // equal after right-padding either side with zeros to
                                             // 15 characters. For example, "12345" matches
                                             // "123450000000000". The first matching row wins.
-                                            if (dr[(int)TzPayMethodFilter.isrPartyNum].StringTrimValue == dr_Invoice[(int)TzInvoiceFrnFilter.isrReferenceNum].StringTrimValue ||
-                                                dr[(int)TzPayMethodFilter.isrPartyNum].StringTrimValue.PadRight(15, '0') == dr_Invoice[(int)TzInvoiceFrnFilter.isrReferenceNum].StringTrimValue ||
-                                                dr[(int)TzPayMethodFilter.isrPartyNum].StringTrimValue == dr_Invoice[(int)TzInvoiceFrnFilter.isrReferenceNum].StringTrimValue.PadRight(15, '0'))
+                                            if (dr[TzPayMethodFilter.isrPartyNum].StringTrimValue == dr_Invoice[TzInvoiceFrnFilter.isrReferenceNum].StringTrimValue ||
+                                                dr[TzPayMethodFilter.isrPartyNum].StringTrimValue.PadRight(15, '0') == dr_Invoice[TzInvoiceFrnFilter.isrReferenceNum].StringTrimValue ||
+                                                dr[TzPayMethodFilter.isrPartyNum].StringTrimValue == dr_Invoice[TzInvoiceFrnFilter.isrReferenceNum].StringTrimValue.PadRight(15, '0'))
                                             {
-                                                creditorDefAccountFID = dr[(int)TzPayMethodFilter.payMethodID].IntValue;
+                                                creditorDefAccountFID = dr[TzPayMethodFilter.payMethodID].IntValue;
                                                 break;
                                             }
                                         }
@@ -255,9 +255,9 @@ namespace JalraRex
                                     case TzPaymentType.QrBill:
                                         foreach (TzDataRow dr in dtPayMethod.Rows) // first try to match the IBAN
                                         {
-                                            if (dr[(int)TzPayMethodFilter.ibanNo].StringTrimValue == dr_Invoice[(int)TzInvoiceFrnFilter.creditorIban].StringTrimValue)
+                                            if (dr[TzPayMethodFilter.ibanNo].StringTrimValue == dr_Invoice[TzInvoiceFrnFilter.creditorIban].StringTrimValue)
                                             {
-                                                creditorDefAccountFID = dr[(int)TzPayMethodFilter.payMethodID].IntValue;
+                                                creditorDefAccountFID = dr[TzPayMethodFilter.payMethodID].IntValue;
                                                 break;
                                             }
                                         }
@@ -268,7 +268,7 @@ namespace JalraRex
                     }
                     // This holds the creditor's accountFID unless a pay method of the invoice's
                     // payment type was found above, in which case it holds that payMethodID.
-                    dr_Invoice[(int)TzInvoiceFilter.payMethodFID].Value = creditorDefAccountFID;
+                    dr_Invoice[TzInvoiceFilter.payMethodFID].Value = creditorDefAccountFID;
 
                     // get the payment methods PartyProductFIDs
                     dbM.Table = (int)TzTable.CabPaymethod;
@@ -310,19 +310,19 @@ namespace JalraRex
                         return retVal;
                     }
 
-                    int intInvoiceNum = dtInvNum.Rows[0][(int)TzIsDefaultFilter.invoiceCounter].IntValue;
-                    string? strCreditorInvoiceInfo = dtInvNum.Rows[0][(int)TzIsDefaultFrnFilter.creditorInvoiceInfo].StringTrimValue;
-                    int intDebtorInvoideNum = dtInvNum.Rows[0][(int)TzIsDefaultFilter.freeInvoiceNum].IntValue;
-                    _ = dtInvNum.Rows[0][(int)TzIsDefaultFrnFilter.debtorInvoiceInfo].StringTrimValue;
-                    int intPurchInvNum = dtInvNum.Rows[0][(int)TzIsDefaultFilter.purchInvData].IntValue;
-                    _ = dtInvNum.Rows[0][(int)TzIsDefaultFrnFilter.purchaseInvoiceInfo].StringTrimValue;
-                    int intSalesInvNum = dtInvNum.Rows[0][(int)TzIsDefaultFilter.salesInvData].IntValue;
-                    _ = dtInvNum.Rows[0][(int)TzIsDefaultFrnFilter.salesInvoiceInfo].StringTrimValue;
-                    int intDebCredManFormID = dtPayMethodFrn.Rows[0][(int)TzPayMethodFilter.partyProductFID].IntValue;
-                    string? strCurrencyCode = dtPayMethodFrn.Rows[0][(int)TzPayMethodFrnFilter.currencyCode].StringTrimValue;
+                    int intInvoiceNum = dtInvNum.Rows[0][TzIsDefaultFilter.invoiceCounter].IntValue;
+                    string? strCreditorInvoiceInfo = dtInvNum.Rows[0][TzIsDefaultFrnFilter.creditorInvoiceInfo].StringTrimValue;
+                    int intDebtorInvoideNum = dtInvNum.Rows[0][TzIsDefaultFilter.freeInvoiceNum].IntValue;
+                    _ = dtInvNum.Rows[0][TzIsDefaultFrnFilter.debtorInvoiceInfo].StringTrimValue;
+                    int intPurchInvNum = dtInvNum.Rows[0][TzIsDefaultFilter.purchInvData].IntValue;
+                    _ = dtInvNum.Rows[0][TzIsDefaultFrnFilter.purchaseInvoiceInfo].StringTrimValue;
+                    int intSalesInvNum = dtInvNum.Rows[0][TzIsDefaultFilter.salesInvData].IntValue;
+                    _ = dtInvNum.Rows[0][TzIsDefaultFrnFilter.salesInvoiceInfo].StringTrimValue;
+                    int intDebCredManFormID = dtPayMethodFrn.Rows[0][TzPayMethodFilter.partyProductFID].IntValue;
+                    string? strCurrencyCode = dtPayMethodFrn.Rows[0][TzPayMethodFrnFilter.currencyCode].StringTrimValue;
 
                     // change the sign of the postings according to the invoice head
-                    decimal amount = dr_Invoice[(int)TzInvoiceFilter.totalAmount].DecimalValue;
+                    decimal amount = dr_Invoice[TzInvoiceFilter.totalAmount].DecimalValue;
                     // The head posting and its lines are only built when the caller sent a valid
                     // optional Posting input table (a check result of 0).
                     if ((ushort)TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.CabPosting2, -1, TzFilter.EmptyFilter) == 0)
@@ -336,12 +336,12 @@ namespace JalraRex
                             // reverse of the line rule below for positive amounts.
                             TzDataRow drVatVal = dtPosting2_EInvoice.NewRow();
                             dtPosting2_EInvoice.Rows.Insert(0, drVatVal);
-                            drVatVal[(int)TzPostingFilter.postingAmount].Value = Math.Abs(amount);
-                            drVatVal[(int)TzPostingFilter.valuta].Value = Math.Abs(amount);
-                            drVatVal[(int)TzPostingFilter.drCrIndex].Value = amount < decimal.Zero;
-                            drVatVal[(int)TzPostingFilter.accountFID].Value = intDebCredManFormID;
-                            drVatVal[(int)TzPostingFrnFilter.accountCode].Value = strCurrencyCode;
-                            drVatVal[(int)TzPostingFilter.index].Value = counter++;
+                            drVatVal[TzPostingFilter.postingAmount].Value = Math.Abs(amount);
+                            drVatVal[TzPostingFilter.valuta].Value = Math.Abs(amount);
+                            drVatVal[TzPostingFilter.drCrIndex].Value = amount < decimal.Zero;
+                            drVatVal[TzPostingFilter.accountFID].Value = intDebCredManFormID;
+                            drVatVal[TzPostingFrnFilter.accountCode].Value = strCurrencyCode;
+                            drVatVal[TzPostingFilter.index].Value = counter++;
 
                             dbM.Table = (int)TzTable.GenAccount;
                             dbM.SelFlt = TzFilter.EmptyFilter | TzAccountFilter.index | TzAccountFilter.accountID;
@@ -363,7 +363,7 @@ namespace JalraRex
                                 return retVal;
                             }
                             dbM.Table = (int)TzTable.GenPartyProduct;
-                            dbM.Criteria.Add((int)TzPartyProductFilter.partyFID, TzSQLOperator.Equal, dtCreditor.Rows[0][(int)TzCreditorFilter.partyNum].Value);
+                            dbM.Criteria.Add((int)TzPartyProductFilter.partyFID, TzSQLOperator.Equal, dtCreditor.Rows[0][TzCreditorFilter.partyNum].Value);
                             retVal = dbM.dbCount(out int cnt);
                             if (retVal != TzCommandError.OK)
                             {
@@ -377,7 +377,7 @@ namespace JalraRex
                             for (int i = 1; i < dtPosting2_EInvoice.Rows.Count; i++)
                             {
                                 drVatVal = dtPosting2_EInvoice.Rows[i];
-                                EInvoicePostingType postingTypeFID = (EInvoicePostingType)drVatVal[(int)TzPostingFrnFilter.postingTypeFID].IntValue;
+                                EInvoicePostingType postingTypeFID = (EInvoicePostingType)drVatVal[TzPostingFrnFilter.postingTypeFID].IntValue;
 
                                 // Lines of unknown type and lines with a zero amount are dropped
                                 // before they are numbered or added to postingSum, so they never
@@ -396,20 +396,20 @@ namespace JalraRex
                                 }
                                 // The counter continues from the head row, which took index 1, so
                                 // kept lines are numbered 2, 3, and so on without gaps.
-                                drVatVal[(int)TzPostingFilter.index].Value = counter++;
+                                drVatVal[TzPostingFilter.index].Value = counter++;
                                 postingSum += drVatVal["amount"].DecimalValue;
                                 // Get the manual config for the creditor
                                 dbM.Table = (int)TzTable.GenPartyProduct;
                                 dbM.SelFlt = TzFilter.EmptyFilter | TzPartyProductFilter.accountFID;
                                 dbM.FrnFlt = TzFilter.EmptyFilter | TzPartyProductFrnFilter.accountCode;
-                                dbM.Criteria.Add((int)TzPartyProductFilter.partyFID, TzSQLOperator.Equal, dtCreditor.Rows[0][(int)TzCreditorFilter.partyNum].Value);
-                                dbM.Criteria.Add((int)TzPartyProductFilter.productFID, TzSQLOperator.Equal, drVatVal[(int)TzPostingFrnFilter.accountCode].Value);
+                                dbM.Criteria.Add((int)TzPartyProductFilter.partyFID, TzSQLOperator.Equal, dtCreditor.Rows[0][TzCreditorFilter.partyNum].Value);
+                                dbM.Criteria.Add((int)TzPartyProductFilter.productFID, TzSQLOperator.Equal, drVatVal[TzPostingFrnFilter.accountCode].Value);
                                 retVal = dbM.dbSelect(out TzDataTable? dtVatPartyProducts);
                                 if (retVal != TzCommandError.OK)
                                 {
                                     return retVal;
                                 }
-                                int creditorDefAccountFIDEx = dtCreditor.Rows[0][(int)TzCreditorFilter.defAccountFID].IntValue;
+                                int creditorDefAccountFIDEx = dtCreditor.Rows[0][TzCreditorFilter.defAccountFID].IntValue;
                                 // Rounding, fee and freight lines are booked on client-wide
                                 // accounts read from the client defaults above. Only other line
                                 // types use the creditor's per-product account or the creditor
@@ -428,7 +428,7 @@ namespace JalraRex
                                         // account, and any other fee goes to the salesInvData
                                         // account. This check reads the signed amount before it is
                                         // made absolute further down.
-                                        if (drVatVal[(int)TzPostingFilter.postingAmount].DecimalValue > decimal.Zero)
+                                        if (drVatVal[TzPostingFilter.postingAmount].DecimalValue > decimal.Zero)
                                         {
                                             creditorDefAccountFIDEx = intPurchInvNum;
                                         }
@@ -444,7 +444,7 @@ namespace JalraRex
                                         if (dtVatPartyProducts.Rows.Count > 0)
                                         {
                                             // creditor specific account revenue or expense account for the vatProducts
-                                            creditorDefAccountFIDEx = dtVatPartyProducts.Rows[0][(int)TzPartyProductFilter.accountFID].IntValue;
+                                            creditorDefAccountFIDEx = dtVatPartyProducts.Rows[0][TzPartyProductFilter.accountFID].IntValue;
                                         }
                                         else // no specific account for vatProducts -> take the account given in xml, if there is no manual config
                                         {
@@ -452,7 +452,7 @@ namespace JalraRex
                                             // hasManual is set only if the creditor has a default
                                             // account and at least one party-product entry exists,
                                             // as counted in cnt.
-                                            drVatVal[(int)TzPostingFrnFilter.hasManual].Value = creditorDefAccountFIDEx != -1 && cnt > 0;
+                                            drVatVal[TzPostingFrnFilter.hasManual].Value = creditorDefAccountFIDEx != -1 && cnt > 0;
                                         }
                                         break;
                                 }
@@ -460,16 +460,16 @@ namespace JalraRex
                                 //posting.DR_CR
                                 if (amount > decimal.Zero) // positive invoice amount will be booked on credit
                                 {
-                                    drVatVal[(int)TzPostingFilter.drCrIndex].Value = drVatVal[(int)TzPostingFilter.postingAmount].DecimalValue > decimal.Zero;
+                                    drVatVal[TzPostingFilter.drCrIndex].Value = drVatVal[TzPostingFilter.postingAmount].DecimalValue > decimal.Zero;
                                 }
                                 else // negative invoice amount will be booked on debit
                                 {
-                                    drVatVal[(int)TzPostingFilter.drCrIndex].Value = drVatVal[(int)TzPostingFilter.postingAmount].DecimalValue < decimal.Zero;
+                                    drVatVal[TzPostingFilter.drCrIndex].Value = drVatVal[TzPostingFilter.postingAmount].DecimalValue < decimal.Zero;
                                 }
                                 // Posting amount and valuta are stored as absolute values after
                                 // the flag is set, because the flag reads the sign first.
-                                drVatVal[(int)TzPostingFilter.postingAmount].Value = Math.Abs(drVatVal[(int)TzPostingFilter.postingAmount].DecimalValue);
-                                drVatVal[(int)TzPostingFilter.valuta].Value = Math.Abs(drVatVal[(int)TzPostingFilter.valuta].DecimalValue);
+                                drVatVal[TzPostingFilter.postingAmount].Value = Math.Abs(drVatVal[TzPostingFilter.postingAmount].DecimalValue);
+                                drVatVal[TzPostingFilter.valuta].Value = Math.Abs(drVatVal[TzPostingFilter.valuta].DecimalValue);
 
                                 // If the target account is not among the client's accounts,
                                 // service lines make the client ask the user for accounts, and
@@ -479,8 +479,8 @@ namespace JalraRex
                                 {
                                     string accountCode = accountRows[0]["code"].ToString() ?? "";
                                     int accountVatFID = (int)accountRows[0]["vatFID"];
-                                    drVatVal[(int)TzPostingFilter.accountFID].Value = creditorDefAccountFIDEx;
-                                    drVatVal[(int)TzPostingFrnFilter.accountCode].Value = accountCode;
+                                    drVatVal[TzPostingFilter.accountFID].Value = creditorDefAccountFIDEx;
+                                    drVatVal[TzPostingFrnFilter.accountCode].Value = accountCode;
                                     if (accountVatFID != -1)
                                     {
                                         DataRow[] vatRows = dtVat.Select("vatID = " + accountVatFID.ToString());
@@ -494,27 +494,27 @@ namespace JalraRex
                                             // A rate of -1 on the input line means no rate was
                                             // given, so the rate from the VAT table is used. Any
                                             // other value overrides it.
-                                            if (drVatVal[(int)TzPostingFilter.rate].DecimalValue != decimal.MinusOne)
+                                            if (drVatVal[TzPostingFilter.rate].DecimalValue != decimal.MinusOne)
                                             {
-                                                vatRate = drVatVal[(int)TzPostingFilter.rate].DecimalValue;
+                                                vatRate = drVatVal[TzPostingFilter.rate].DecimalValue;
                                             }
-                                            decimal newVatValue = drVatVal[(int)TzPostingFilter.postingAmount].DecimalValue;
+                                            decimal newVatValue = drVatVal[TzPostingFilter.postingAmount].DecimalValue;
                                             decimal newVatRounding = decimal.Zero;
                                             // CalcVATAmount writes its results back into
                                             // newVatValue and newVatRounding. Below, the rounding
                                             // result is stored both as vatValue and as
                                             // roundingDiff.
-                                            TzFormat.CalcVATAmount(newVatValue, vatRate, vatQuote, true, TZ_CI.isVATSwissRounded, ref newVatValue, ref newVatRounding);
-                                            drVatVal[(int)TzPostingFilter.vatFID].Value = accountVatFID;
-                                            drVatVal[(int)TzPostingFilter.vatAccountFID].Value = vatAccountFID;
-                                            drVatVal[(int)TzPostingFilter.vatAcquisitionAccountFID].Value = vatAccquisitionAccountFID;
-                                            drVatVal[(int)TzPostingFrnFilter.vatAccountCode].Value = vatCode;
-                                            drVatVal[(int)TzPostingFilter.rate].Value = vatRate;
-                                            drVatVal[(int)TzPostingFilter.quote].Value = vatQuote;
-                                            drVatVal[(int)TzPostingFilter.vatValue].Value = newVatRounding;
-                                            drVatVal[(int)TzPostingFilter.postingAmount].Value = newVatValue;
-                                            drVatVal[(int)TzPostingFilter.roundingDiff].Value = newVatRounding;
-                                            drVatVal[(int)TzPostingFilter.valuta].Value = newVatValue;
+                                            TzFormat.CalcVATAmount(newVatValue, vatRate, vatQuote, true, TZ_CI.isVATSwissRounded, out newVatValue, out newVatRounding);
+                                            drVatVal[TzPostingFilter.vatFID].Value = accountVatFID;
+                                            drVatVal[TzPostingFilter.vatAccountFID].Value = vatAccountFID;
+                                            drVatVal[TzPostingFilter.vatAcquisitionAccountFID].Value = vatAccquisitionAccountFID;
+                                            drVatVal[TzPostingFrnFilter.vatAccountCode].Value = vatCode;
+                                            drVatVal[TzPostingFilter.rate].Value = vatRate;
+                                            drVatVal[TzPostingFilter.quote].Value = vatQuote;
+                                            drVatVal[TzPostingFilter.vatValue].Value = newVatRounding;
+                                            drVatVal[TzPostingFilter.postingAmount].Value = newVatValue;
+                                            drVatVal[TzPostingFilter.roundingDiff].Value = newVatRounding;
+                                            drVatVal[TzPostingFilter.valuta].Value = newVatValue;
                                         }
                                     }
                                 }
@@ -524,7 +524,7 @@ namespace JalraRex
                                 }
                                 else
                                 {
-                                    drVatVal[(int)TzPostingFrnFilter.accountCode].Value = string.Empty;
+                                    drVatVal[TzPostingFrnFilter.accountCode].Value = string.Empty;
                                 }
                             }
                             // The rounding line is only built when the absolute invoice amount and
@@ -540,25 +540,25 @@ namespace JalraRex
                                 {
                                     drVatRounded = dtPosting2_EInvoice.NewRow();
                                     dtPosting2_EInvoice.Rows.Add(drVatRounded);
-                                    drVatRounded[(int)TzPostingFilter.additionalTextIndex].Value = TzLocalization.CreateText(510169, "VAT rounding difference");
+                                    drVatRounded[TzPostingFilter.additionalTextIndex].Value = TzLocalization.CreateText(510169, "VAT rounding difference");
                                 }
                                 else
                                 {
-                                    decimal difference = drVatRounded[(int)TzPostingFilter.postingAmount].DecimalValue;
+                                    decimal difference = drVatRounded[TzPostingFilter.postingAmount].DecimalValue;
                                     // An existing rounding posting counts as positive when its
                                     // drCrIndex is true and as negative otherwise. The new line
                                     // then carries only the remainder: 0.05 minus an existing 0.03
                                     // on the true side leaves 0.02.
-                                    difference = drVatRounded[(int)TzPostingFilter.drCrIndex].BooleanValue ? difference : -difference;
+                                    difference = drVatRounded[TzPostingFilter.drCrIndex].BooleanValue ? difference : -difference;
                                     diffSum = diffSum - difference;
                                 }
                                 // The rounding line is always numbered after every other posting
                                 // row, including the head row at index 0.
-                                drVatRounded[(int)TzPostingFilter.index].Value = dtPosting2_EInvoice.Rows.Count + 1;
-                                drVatRounded[(int)TzPostingFilter.postingAmount].Value = Math.Abs(diffSum);
-                                drVatRounded[(int)TzPostingFilter.valuta].Value = Math.Abs(diffSum);
-                                drVatRounded[(int)TzPostingFrnFilter.accountCode].Value = strCreditorInvoiceInfo;
-                                drVatRounded[(int)TzPostingFilter.accountFID].Value = intInvoiceNum;
+                                drVatRounded[TzPostingFilter.index].Value = dtPosting2_EInvoice.Rows.Count + 1;
+                                drVatRounded[TzPostingFilter.postingAmount].Value = Math.Abs(diffSum);
+                                drVatRounded[TzPostingFilter.valuta].Value = Math.Abs(diffSum);
+                                drVatRounded[TzPostingFrnFilter.accountCode].Value = strCreditorInvoiceInfo;
+                                drVatRounded[TzPostingFilter.accountFID].Value = intInvoiceNum;
                                 bool drCrLocal;
                                 // This uses the same sign rule as the other lines. For a positive
                                 // invoice, a positive remainder sets drCrIndex true; for a
@@ -571,7 +571,7 @@ namespace JalraRex
                                 {
                                     drCrLocal = diffSum < decimal.Zero;
                                 }
-                                drVatRounded[(int)TzPostingFilter.drCrIndex].Value = drCrLocal;
+                                drVatRounded[TzPostingFilter.drCrIndex].Value = drCrLocal;
 
                                 // drVatVal is the last row the loop processed, not the rounding
                                 // row. That row is dropped here when its amount is zero.
@@ -580,22 +580,22 @@ namespace JalraRex
                                     dtPosting2_EInvoice.Rows.Remove(drVatVal);
                                 }
                             }
-                            int intCreditorVatDefAccount = dtInvNum.Rows[0][(int)TzIsDefaultFilter.purchaseInvoiceInfo].IntValue;
+                            int intCreditorVatDefAccount = dtInvNum.Rows[0][TzIsDefaultFilter.purchaseInvoiceInfo].IntValue;
                             DataTable dtDocInfo = new() {
                                 Columns = {
                                     { "partyNum", typeof(string) }, { "partyShortName", typeof(string) }, { "partyName", typeof(string) }, { "invoiceNum", typeof(string) }, { "freeInvoiceNum", typeof(string) }, { "currencyCode", typeof(string) }, { "totalAmount", typeof(string) }, { "personRoleFID", typeof(int) }, { "docNum", typeof(string) }
                                 }
                             };
                             DataRow drDoc = dtDocInfo.NewRow();
-                            drDoc["partyNum"] = dtParty.Rows[0][(int)TzPartyFilter.partyNum].IntValue;
-                            drDoc["partyShortName"] = dtParty.Rows[0][(int)TzPartyFilter.shortName].StringTrimValue;
-                            drDoc["partyName"] = dtParty.Rows[0][(int)TzPartyFilter.name].StringTrimValue;
+                            drDoc["partyNum"] = dtParty.Rows[0][TzPartyFilter.partyNum].IntValue;
+                            drDoc["partyShortName"] = dtParty.Rows[0][TzPartyFilter.shortName].StringTrimValue;
+                            drDoc["partyName"] = dtParty.Rows[0][TzPartyFilter.name].StringTrimValue;
                             drDoc["invoiceNum"] = intCreditorVatDefAccount;
-                            drDoc["freeInvoiceNum"] = dr_Invoice[(int)TzInvoiceFilter.freeInvoiceNum].StringTrimValue;
+                            drDoc["freeInvoiceNum"] = dr_Invoice[TzInvoiceFilter.freeInvoiceNum].StringTrimValue;
                             // The document info used for the text placeholders always reports CHF,
                             // whatever the invoice currency is.
                             drDoc["currencyCode"] = "CHF";
-                            drDoc["totalAmount"] = dr_Invoice[(int)TzInvoiceFilter.totalAmount].DecimalValue;
+                            drDoc["totalAmount"] = dr_Invoice[TzInvoiceFilter.totalAmount].DecimalValue;
                             drDoc["personRoleFID"] = (int)TzPersonRole.Creditor;
                             drDoc["docNum"] = 0;
 
@@ -618,8 +618,8 @@ namespace JalraRex
                             // The resolved text becomes both the invoice text and the head
                             // posting's additional text.
                             string postText = TzJokerManager.GetString(strVatText, typeof(TzInvoiceJokers), drDoc);
-                            dr_Invoice[(int)TzInvoiceFilter.text].Value = postText;
-                            dtPosting2_EInvoice.Rows[0][(int)TzPostingFilter.additionalTextIndex].Value = postText;
+                            dr_Invoice[TzInvoiceFilter.text].Value = postText;
+                            dtPosting2_EInvoice.Rows[0][TzPostingFilter.additionalTextIndex].Value = postText;
                         }
                         TZ_CI.AddOutTable(dtPosting2_EInvoice);
                     }
@@ -1017,10 +1017,10 @@ namespace JalraRex
                             // The first rate valid on or before the invoice date is used, so the
                             // result depends on the order GetCurrencyRate returns. A rate sent
                             // with the invoice wins over the table.
-                            TzDataRow? rowCaseMatched = dt_CurrencyRate.Rows.Where(c => c[(int)TzCurrencyRateFilter.validFrom].DateValue <= invoiceDate).FirstOrDefault();
+                            TzDataRow? rowCaseMatched = dt_CurrencyRate.Rows.Where(c => c[TzCurrencyRateFilter.validFrom].DateValue <= invoiceDate).FirstOrDefault();
                             if (!exchRate.HasValue)
                             {
-                                exchRate = rowCaseMatched[(int)TzCurrencyRateFilter.buyRate].DecimalValue;
+                                exchRate = rowCaseMatched[TzCurrencyRateFilter.buyRate].DecimalValue;
                             }
 
                             DataRow dr = dt_Invoice.Rows[0];
@@ -1090,7 +1090,7 @@ namespace JalraRex
                                         return retVal;
                                     }
 
-                                    bookingAccFid = dtCreditor.Rows[0][(int)TzCreditorFilter.defAccountFID].IntValue;
+                                    bookingAccFid = dtCreditor.Rows[0][TzCreditorFilter.defAccountFID].IntValue;
                                 }
                                 else
                                 {
@@ -1103,7 +1103,7 @@ namespace JalraRex
                                         return retVal;
                                     }
 
-                                    bookingAccFid = dtDebtor.Rows[0][(int)TzDebtorFilter.defAccountFID].IntValue;
+                                    bookingAccFid = dtDebtor.Rows[0][TzDebtorFilter.defAccountFID].IntValue;
                                 }
                             }
 
@@ -1130,7 +1130,7 @@ namespace JalraRex
                                 TzDataRow drClient = dt_Invoice_stub.Rows[0];
                                 // The invoice number shown comes from the client's
                                 // purchaseInvoiceInfo setting.
-                                dt_Invoice.Rows[0][TzInvoiceFilter.invoiceNum.ToString()] = drClient[(int)TzIsDefaultFilter.purchaseInvoiceInfo].IntValue;
+                                dt_Invoice.Rows[0][TzInvoiceFilter.invoiceNum.ToString()] = drClient[TzIsDefaultFilter.purchaseInvoiceInfo].IntValue;
                             }
 
                             dt_Invoice.Rows[0]["partyNum"] = dtParty.Rows[0][TzPartyFilter.partyNum.ToString()];
@@ -1309,10 +1309,10 @@ namespace JalraRex
                 // set on the invoice further narrows them to that user.
                 dbM.Criteria.Add((int)TzUserAccountFilter.userFID, TzSQLOperator.OneOfThese, TableColumnToArray(dt_Usergroups, (int)TzUserClientFilter.userFID));
                 /* optionally filter accountFID (the one and only debtor for the screen) */
-                if (dr_Invoice[(int)TzInvoiceFilter.customerFID].IntValue != -1)
+                if (dr_Invoice[TzInvoiceFilter.customerFID].IntValue != -1)
                 {
                     dbM.Criteria.GroupOperator(TzSQLGroupOperator.AND);
-                    dbM.Criteria.Add((int)TzUserAccountFilter.userFID, TzSQLOperator.Equal, dr_Invoice[(int)TzInvoiceFilter.customerFID].IntValue);
+                    dbM.Criteria.Add((int)TzUserAccountFilter.userFID, TzSQLOperator.Equal, dr_Invoice[TzInvoiceFilter.customerFID].IntValue);
                 }
                 retVal = dbM.dbSelect(out DataTable? dt_UserAccounts);
                 if (retVal != TzCommandError.OK)
@@ -1350,12 +1350,12 @@ namespace JalraRex
             // incoming invoice date.
             if (docDate == null)
             {
-                docDate = dr_Invoice[(int)TzInvoiceFilter.invoiceDate].DateValue;
+                docDate = dr_Invoice[TzInvoiceFilter.invoiceDate].DateValue;
             }
 
             drVat.Guid = dr_Invoice.Guid;
-            drVat[(int)TzTransactionFilter.vatTransActive].Value = 0;
-            drVat[(int)TzTransactionFilter.vatTransConv].Value = TzTransactionType.CustomerInvoice;
+            drVat[TzTransactionFilter.vatTransActive].Value = 0;
+            drVat[TzTransactionFilter.vatTransConv].Value = TzTransactionType.CustomerInvoice;
             retVal = OnAT.GetTransaction(TZ_CI, drVat, intVatPeriodFID, docDate);
             if (retVal != TzCommandError.OK)
             {
@@ -1426,7 +1426,7 @@ namespace JalraRex
                             dt_Invoice.Columns.Add("dueDate", typeof(DateTime));
                         }
 
-                        dt_Invoice.Rows[0]["dueDate"] = ((DateTime)dt_Invoice.Rows[0]["invoiceDate"]).AddDays(dt_PayTerm.Rows[0][(int)TzPayTermFilter.payDays].IntValue);
+                        dt_Invoice.Rows[0]["dueDate"] = ((DateTime)dt_Invoice.Rows[0]["invoiceDate"]).AddDays(dt_PayTerm.Rows[0][TzPayTermFilter.payDays].IntValue);
                     }
                 }
             }

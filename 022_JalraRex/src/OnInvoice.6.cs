@@ -31,14 +31,14 @@ namespace JalraRex
             manager.Table = TzTable.VAT;
             manager.SelFlt = manager.SelFlt.Empty | TzVATFilter.ID | TzVATFilter.Code | TzVATFilter.IsInclusive;
             manager.FrnFlt = manager.FrnFlt.Empty | TzVATFrnFilter.AccountFID | TzVATFrnFilter.AcquisitionAccountFID | TzVATFrnFilter.AmtRate | TzVATFrnFilter.Multiplicator;
-            manager.Criteria.Add(TzVATFrnFilter.PeriodFID, SQLOP.IS_EQUAL_TO, periodID);
+            manager.Criteria.Add(TzVATFrnFilter.PeriodFID, TzSQLOperator.EQUAL, periodID);
             result = manager.dbSelect(out DataTable vatDT);
             if (result != TzCommandError.NO_ERROR) return result;
 
             manager.Table = TzTable.Account;
             manager.SelFlt = manager.SelFlt.Empty | TzAccountFilter.ID | TzAccountFilter.AccountNr | TzAccountFilter.Name | TzAccountFilter.CostCenterFID;
             manager.FrnFlt = manager.FrnFlt.Empty | TzAccountFrnFilter.CurrencyFID | TzAccountFrnFilter.ForCostCenter | TzAccountFrnFilter.ForCostUnit;
-            manager.Criteria.Add(TzAccountFrnFilter.ClientFID, SQLOP.IS_EQUAL_TO, TZ_CI.ClientID);
+            manager.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.EQUAL, TZ_CI.ClientID);
             result = manager.dbSelect(out TzDataTable accountDT);
             if (result != TzCommandError.NO_ERROR) return result;
 
@@ -48,8 +48,8 @@ namespace JalraRex
             {
                 manager.Table = TzTable.CostCenter;
                 manager.SelFlt = manager.SelFlt.Empty | TzCostCenterFilter.ID;
-                manager.Criteria.Add(TzCostCenterFilter.Code, SQLOP.IS_EQUAL_TO, costCenterCode);
-                manager.Criteria.Add(TzCostCenterFilter.ClientFID, SQLOP.IS_EQUAL_TO, TZ_CI.ClientID);
+                manager.Criteria.Add(TzCostCenterFilter.Code, TzSQLOperator.EQUAL, costCenterCode);
+                manager.Criteria.Add(TzCostCenterFilter.ClientFID, TzSQLOperator.EQUAL, TZ_CI.ClientID);
                 result = manager.dbSelect(out TzDataTable ccDT);
                 if (result != TzCommandError.NO_ERROR) return result;
                 if (ccDT.Rows.Count > 0)
@@ -220,11 +220,11 @@ namespace JalraRex
                                     // get vatID
                                     manager.Table = TzTable.Posting;
                                     manager.SelFlt = manager.SelFlt.Empty | TzPostingFilter.VATFID;
-                                    manager.Criteria.Add(TzPostingFrnFilter.ClientFID, SQLOP.IS_EQUAL_TO, TZ_CI.ClientID);
-                                    manager.Criteria.Add(TzPostingFrnFilter.ApplicationFID, SQLOP.IS_EQUAL_TO, (int)ApplicationMode.Invoice);
-                                    manager.Criteria.Add(TzPostingFrnFilter.AdressFID, SQLOP.IS_EQUAL_TO, partyFID);
-                                    manager.Criteria.Add(TzPostingFilter.AmtRate, SQLOP.IS_EQUAL_TO, amtRate);
-                                    manager.Criteria.Add(TzPostingFrnFilter.IsDebit, SQLOP.IS_EQUAL_TO, false);
+                                    manager.Criteria.Add(TzPostingFrnFilter.ClientFID, TzSQLOperator.EQUAL, TZ_CI.ClientID);
+                                    manager.Criteria.Add(TzPostingFrnFilter.ApplicationFID, TzSQLOperator.EQUAL, (int)ApplicationMode.Invoice);
+                                    manager.Criteria.Add(TzPostingFrnFilter.AdressFID, TzSQLOperator.EQUAL, partyFID);
+                                    manager.Criteria.Add(TzPostingFilter.AmtRate, TzSQLOperator.EQUAL, amtRate);
+                                    manager.Criteria.Add(TzPostingFrnFilter.IsDebit, TzSQLOperator.EQUAL, false);
                                     manager.Order.Add(TzPostingFrnFilter.ModDatetime, SortOrder.Descending);
                                     manager.TopValue = 1;
                                     result = manager.dbSelect(out TzDataTable result1);
@@ -272,8 +272,8 @@ namespace JalraRex
                         // amounts that include VAT; rates that carry an explicit amount are
                         // treated the other way. The same call runs twice so the local and the
                         // foreign amounts are each split and rounded on their own.
-                        TzFormat.CalcVATAmount(amount, rate, quote, data.totalAmount == null, TZ_CI.isVATSwissRounded, ref amount, ref vatAmount);
-                        TzFormat.CalcVATAmount(amountSC, rate, quote, data.totalAmount == null, TZ_CI.isVATSwissRounded, ref amountSC, ref vatAmountSC);
+                        TzFormat.CalcVATAmount(amount, rate, quote, data.totalAmount == null, TZ_CI.isVATSwissRounded, out amount, out vatAmount);
+                        TzFormat.CalcVATAmount(amountSC, rate, quote, data.totalAmount == null, TZ_CI.isVATSwissRounded, out amountSC, out vatAmountSC);
 
                         // When VAT is not posted individually, or VAT categories are in use, the
                         // VAT is folded back into the net amount. The posting then carries the
@@ -374,8 +374,8 @@ namespace JalraRex
                     var amount = (decimal)dtInvoice.Rows[0]["totalAmount"];
                     var amountSC = (decimal)dtInvoice.Rows[0]["totalAmountFC"];
 
-                    TzFormat.CalcVATAmount(amount, amtRate, quote, true, TZ_CI.isVATSwissRounded, ref amount, ref vatAmount);
-                    TzFormat.CalcVATAmount(amountSC, amtRate, quote, true, TZ_CI.isVATSwissRounded, ref amountSC, ref vatAmountSC);
+                    TzFormat.CalcVATAmount(amount, amtRate, quote, true, TZ_CI.isVATSwissRounded, out amount, out vatAmount);
+                    TzFormat.CalcVATAmount(amountSC, amtRate, quote, true, TZ_CI.isVATSwissRounded, out amountSC, out vatAmountSC);
 
                     if (clientVatConfiguration == false || useVatCategories)
                     {
@@ -436,11 +436,11 @@ namespace JalraRex
 
             manager.Table = TzTable.Payterm;
             manager.SelFlt = manager.SelFlt.Empty | TzPayTermFilter.ID | TzPayTermFilter.MaxTime;
-            manager.AddCriteria(TzPayTermFilter.ClientFID, SQLOP.IS_EQUAL_TO, TZ_CI.ClientID);
+            manager.AddCriteria(TzPayTermFilter.ClientFID, TzSQLOperator.EQUAL, TZ_CI.ClientID);
             // Only terms whose longest period equals the largest day count are candidates. With no
             // conditions, every term of the client is compared.
             if (conditions.Any())
-                manager.AddCriteria(TzPayTermFilter.MaxTime, SQLOP.IS_EQUAL_TO, conditions.Max(c => c.days));
+                manager.AddCriteria(TzPayTermFilter.MaxTime, TzSQLOperator.EQUAL, conditions.Max(c => c.days));
 
             var result = manager.dbSelect(out TzDataTable paytermDT);
             if (result != TzCommandError.NO_ERROR) return result;
@@ -451,7 +451,7 @@ namespace JalraRex
 
                 manager.Table = TzTable.PayTermDetail;
                 manager.SelFlt = manager.SelFlt.Empty | TzPayTermDetailFilter.DueOnTime | TzPayTermDetailFilter.DueRate | TzPayTermDetailFilter.PaytermFID;
-                manager.AddCriteria(TzPayTermDetailFilter.PaytermFID, SQLOP.IS_IN, paytermIDs);
+                manager.AddCriteria(TzPayTermDetailFilter.PaytermFID, TzSQLOperator.IN, paytermIDs);
 
                 result = manager.dbSelect(out TzDataTable paytermDetailDT);
                 if (result != TzCommandError.NO_ERROR) return result;

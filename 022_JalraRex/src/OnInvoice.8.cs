@@ -425,7 +425,7 @@ namespace JalraRex
             if (err != TzCommandError.NoError)
                 return err;
             // The caller needs execute access on transactions before any invoice data is read.
-            if (!TZ_CI.Access(TzAccessArea.acsTransactions, TzAccessMethod.Execute))
+            if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.Execute))
                 return TzCommandError.DenyStatePost;
             // Input numbers come from the freeInvoiceNum column and are matched against InvoiceId.
             ArrayList invoiceNumbers = TableColumnToArray(TZ_CI.ds_in.Tables["Invoice"], "freeInvoiceNum");

@@ -10,8 +10,8 @@ namespace JalraRex
         internal static TzCommandError bllLoadInvoices(TzNetClient TZ_CI)
         {
             TzCommandError error = TzCommandError.TEC_DONE;
-            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.TAA_RGOUT, TzAccessMethod.TAM_READ);
-            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.TAA_RGIN, TzAccessMethod.TAM_READ);
+            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.SALES_INVOICES, TzAccessMethod.TAM_READ);
+            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.TAM_READ);
             if (!permissionOUTAllowed && !permissionINAllowed)
                 return TzCommandError.TEC_NORIGHTS;
 
@@ -82,11 +82,11 @@ namespace JalraRex
             switch (VM.DataViewEnum)
             {
                 case TzDataViewEnum.TDV_RGOUTVIEW:
-                    if (!TZ_CI.Access(TzAccessArea.TAA_RGOUT, TzAccessMethod.TAM_READ))
+                    if (!TZ_CI.Access(TzAccessArea.SALES_INVOICES, TzAccessMethod.TAM_READ))
                         return TzCommandError.TEC_NORIGHTS;
                     break;
                 case TzDataViewEnum.TDV_RGINVIEW:
-                    if (!TZ_CI.Access(TzAccessArea.TAA_RGIN, TzAccessMethod.TAM_READ))
+                    if (!TZ_CI.Access(TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.TAM_READ))
                         return TzCommandError.TEC_NORIGHTS;
                     break;
                 default:
@@ -122,8 +122,8 @@ namespace JalraRex
             DataSet dsOutput = TZ_CI.ds_out;
 
             DataTable dtInvoice = null;
-            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.TAA_RGOUT, TzAccessMethod.TAM_READ);
-            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.TAA_RGIN, TzAccessMethod.TAM_READ);
+            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.SALES_INVOICES, TzAccessMethod.TAM_READ);
+            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.TAM_READ);
             if (!permissionOUTAllowed && !permissionINAllowed)
                 return TzCommandError.TEC_NORIGHTS;
 
@@ -398,8 +398,8 @@ namespace JalraRex
         internal static TzCommandError bllGetPaymentInvoiceList(TzNetClient TZ_CI)
         {
             DataTable dtInvoice = null;
-            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.TAA_RGOUT, TzAccessMethod.TAM_READ);
-            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.TAA_RGIN, TzAccessMethod.TAM_READ);
+            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.SALES_INVOICES, TzAccessMethod.TAM_READ);
+            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.TAM_READ);
             if (!permissionOUTAllowed && !permissionINAllowed)
                 return TzCommandError.TEC_NORIGHTS;
 
@@ -583,8 +583,8 @@ namespace JalraRex
             Boolean requestPayments = (CheckOnOptionalInputValues(TZ_CI.ds_in, "Invoice", 1, "withPaymentPostings", typeof(Boolean).ToString()) == TzCommandError.TEC_DONE);
 
             //Rechte checken
-            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.TAA_RGOUT, TzAccessMethod.TAM_READ);
-            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.TAA_RGIN, TzAccessMethod.TAM_READ);
+            Boolean permissionOUTAllowed = TZ_CI.Access(TzAccessArea.SALES_INVOICES, TzAccessMethod.TAM_READ);
+            Boolean permissionINAllowed = TZ_CI.Access(TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.TAM_READ);
 
             // Rights depend on the requested role. A role not listed in the cases passes with no
             // check.

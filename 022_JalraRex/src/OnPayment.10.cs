@@ -40,7 +40,7 @@ namespace JalraRex
 			if (ret != TzCommandError.Ok)
 				return ret;
 
-			if (!TZ_CI.Access(TzAccessArea.BANKING, TzAccessMethod.UPDATE))
+			if (!TZ_CI.Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.UPDATE))
 				return TzCommandError.NotEnoughPermission;
 
 			TzDBManager dbm = new TzDBManager(TZ_CI, false, null);
@@ -300,7 +300,7 @@ namespace JalraRex
 				{
 					case TzPersonRole.Client:
 					{
-						if (!TZ_CI.Access(TzAccessArea.BANKING_OWN, TzAccessMethod.UPDATE))
+						if (!TZ_CI.Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.UPDATE))
 						{
 							return TzCommandError.NotEnoughPermission;
 						}
@@ -308,7 +308,7 @@ namespace JalraRex
 					}
 					case TzPersonRole.Creditor:
 					{
-						if (!TZ_CI.Access(TzAccessArea.BANKING, TzAccessMethod.UPDATE))
+						if (!TZ_CI.Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.UPDATE))
 						{
 							return TzCommandError.NotEnoughPermission;
 						}
@@ -417,7 +417,7 @@ namespace JalraRex
 				{
 					case TzPersonRole.Client:
 					{
-						if (!TZ_CI.Access(TzAccessArea.BANKING_OWN, TzAccessMethod.READ))
+						if (!TZ_CI.Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.READ))
 						{
 							return TzCommandError.NotEnoughPermission;
 						}
@@ -425,7 +425,7 @@ namespace JalraRex
 					}
 					case TzPersonRole.Creditor:
 					{
-						if (!TZ_CI.Access(TzAccessArea.BANKING, TzAccessMethod.READ))
+						if (!TZ_CI.Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.READ))
 						{
 							return TzCommandError.NotEnoughPermission;
 						}
@@ -509,7 +509,7 @@ namespace JalraRex
 				{
 					case TzPersonRole.Client:
 					{
-						if (!TZ_CI.Access(TzAccessArea.BANKING_OWN, TzAccessMethod.DELETE))
+						if (!TZ_CI.Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.DELETE))
 						{
 							return TzCommandError.NotEnoughPermission;
 						}
@@ -517,7 +517,7 @@ namespace JalraRex
 					}
 					case TzPersonRole.Creditor:
 					{
-						if (!TZ_CI.Access(TzAccessArea.BANKING, TzAccessMethod.DELETE))
+						if (!TZ_CI.Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.DELETE))
 						{
 							return TzCommandError.NotEnoughPermission;
 						}

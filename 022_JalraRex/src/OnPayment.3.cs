@@ -332,8 +332,8 @@ namespace JalraRex
 					transactionTypeToGenerate = (TzPaymentTransactionType)dr[TzTransactionFrnFilter.PaymentTransactionType].IntValue;
 			}
 
-			var fvRight = TZ_CI.Access(TzAccessArea.AR_FROM_PAY, TzAccessMethod.ExecNew);
-			var ftRight = TZ_CI.Access(TzAccessArea.AR_PAYMENTGEN, TzAccessMethod.ExecNew);
+			var fvRight = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.ExecNew);
+			var ftRight = TZ_CI.Access(TzAccessArea.SALES_PAYMENT_RUNS, TzAccessMethod.ExecNew);
 
 			// Either of the two rights is enough to generate a payment; only lacking both is
 			// refused.

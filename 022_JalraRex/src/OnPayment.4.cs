@@ -104,12 +104,12 @@ namespace JalraRex
 							{
 								if (role == TzPersonRole.Debtor)
 								{
-									if (!TZ_CI.Access(TzAccessArea.atPaymentRunsOfPaymentOrders, TzAccessMethod.Read))
+									if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_RUNS, TzAccessMethod.Read))
 										return TzCommandError.NotEnoughAccessRights;
 								}
 								else
 								{
-									if (!TZ_CI.Access(TzAccessArea.brPaymentRunsOfPaymentOrders, TzAccessMethod.Read))
+									if (!TZ_CI.Access(TzAccessArea.PURCHASE_PAYMENT_RUNS, TzAccessMethod.Read))
 										return TzCommandError.NotEnoughAccessRights;
 								}
 
@@ -552,13 +552,13 @@ namespace JalraRex
 				switch (myType)
 				{
 					case TzPaymentTransactionType.Single:
-						myArea = (myPersonRole == TzPersonRole.Debtor) ? TzAccessArea.atPaymentOrders : TzAccessArea.brPaymentOrders;
+						myArea = (myPersonRole == TzPersonRole.Debtor) ? TzAccessArea.SALES_PAYMENT_ORDERS : TzAccessArea.PURCHASE_PAYMENT_ORDERS;
 						break;
 					case TzPaymentTransactionType.CustomCombo:
-						myArea = (myPersonRole == TzPersonRole.Debtor) ? TzAccessArea.atPaymentRunsOfPaymentOrders : TzAccessArea.brPaymentRunsOfPaymentOrders;
+						myArea = (myPersonRole == TzPersonRole.Debtor) ? TzAccessArea.SALES_PAYMENT_RUNS : TzAccessArea.PURCHASE_PAYMENT_RUNS;
 						break;
 					case TzPaymentTransactionType.ESR:
-						myArea = TzAccessArea.atESR;
+						myArea = TzAccessArea.ESR_PAYMENTS;
 						if (myPersonRole == TzPersonRole.Creditor)
 							return TzCommandError.AccessDenied;
 						break;

@@ -46,11 +46,11 @@ namespace JalraRex
                 switch (pr) 
                 {
                     case TzPersonRole.Customer:
-                        if (!TZ_CI.Access(TzAccessArea.CommercialRepay, TzAccessMethod.Accept))
+                        if (!TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.Accept))
                         { return TzCommandError.Err_AccessDenyed; }
                         break;
                     case TzPersonRole.Vendor:
-                        if (!TZ_CI.Access(TzAccessArea.TransactionsOut, TzAccessMethod.Accept))
+                        if (!TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.Accept))
                         { return TzCommandError.Err_AccessDenyed; }
                         break;
                 }

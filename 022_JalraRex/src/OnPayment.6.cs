@@ -210,7 +210,7 @@ namespace JalraRex
 						// The VAT is taken as included in num7. The call receives num7 and num11
 						// by reference and num11 also gets the return value. The residue sum then
 						// adds the net and the VAT back together.
-						num11 = TzFormat.CalcVATAmount(num7, (decimal)dataRow2["vatPercent"], (decimal)dataRow2["vatQuote"], true, TZ_CI.isVATSwissRounded, ref num7, ref num11);
+						num11 = TzFormat.CalcVATAmount(num7, (decimal)dataRow2["vatPercent"], (decimal)dataRow2["vatQuote"], true, TZ_CI.isVATSwissRounded, out num7, out num11);
 						dataRow2["amount"] = decimal.Round(System.Math.Abs(num7), 2, MidpointRounding.AwayFromZero);
 						dataRow2["vatAmount"] = decimal.Round(System.Math.Abs(num11), 2, MidpointRounding.AwayFromZero);
 					}
@@ -318,7 +318,7 @@ namespace JalraRex
 					{
 						// The write-off VAT is taken as included in num8, in the same way as for
 						// the discount.
-						num12 = TzFormat.CalcVATAmount(num8, (decimal)dataRow3["vatPercent"], (decimal)dataRow3["vatQuote"], true, TZ_CI.isVATSwissRounded, ref num8, ref num12);
+						num12 = TzFormat.CalcVATAmount(num8, (decimal)dataRow3["vatPercent"], (decimal)dataRow3["vatQuote"], true, TZ_CI.isVATSwissRounded, out num8, out num12);
 						dataRow3["amount"] = decimal.Round(System.Math.Abs(num8), 2, MidpointRounding.AwayFromZero);
 						dataRow3["vatAmount"] = decimal.Round(System.Math.Abs(num12), 2, MidpointRounding.AwayFromZero);
 					}

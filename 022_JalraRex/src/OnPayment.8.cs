@@ -804,13 +804,13 @@ namespace JalraRex
 				{
 					case TzPersonRole.Vendor:
 					{
-						if (!TZ_CI.Access(TzAccessArea.VendorPayment, TzAccessMethod.Update))
+						if (!TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.Update))
 							return TzCommandError.AccessDeniedNoUpdate;
 						break;
 					}
 					case TzPersonRole.Debitor:
 					{
-						if (!TZ_CI.Access(TzAccessArea.DebitorPayment, TzAccessMethod.Update))
+						if (!TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.Update))
 							return TzCommandError.AccessDeniedNoUpdate;
 						break;
 					}

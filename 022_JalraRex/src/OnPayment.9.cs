@@ -26,12 +26,12 @@ namespace JalraRex
 			switch (dvm.DataViewEnum)
 			{
 				case TzDataViewEnum.DvPaymentOrderReceivable:
-					if (!TZ_CI.Access(TzAccessArea.Payment, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 					break;
 
 				case TzDataViewEnum.DvPaymentOrderPayable:
-					if (!TZ_CI.Access(TzAccessArea.PaymentExpenses, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.PURCHASE_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 					break;
 			}
@@ -213,7 +213,7 @@ namespace JalraRex
 				case TzPaymentOrderType.EUTransfer:
 					personRole = TzPersonRole.Supplier;
 
-					if(!TZ_CI.Access(TzAccessArea.PaymentExpenses, TzAccessMethod.Read))
+					if(!TZ_CI.Access(TzAccessArea.PURCHASE_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 
 					dbm.Criteria.Add(TzPaymentFrnFilter.PaymentMethodPayable, TzSQLOperator.Equals, 1, true);
@@ -222,7 +222,7 @@ namespace JalraRex
 				case TzPaymentOrderType.ExpressCreditTransfer:
 					personRole = TzPersonRole.Supplier;
 
-					if (!TZ_CI.Access(TzAccessArea.PaymentExpenses, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.PURCHASE_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 
 					dbm.Criteria.Add(TzPaymentFrnFilter.PaymentMethodPayable, TzSQLOperator.Equals, 2, true);
@@ -235,7 +235,7 @@ namespace JalraRex
 
 					personRole = TzPersonRole.Customer;
 
-					if (!TZ_CI.Access(TzAccessArea.Payment, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 
 					dbm.Criteria.Add(TzPaymentFrnFilter.PaymentMethodPayable, TzSQLOperator.Equals, 1, true);
@@ -244,7 +244,7 @@ namespace JalraRex
 				case TzPaymentOrderType.DebitTransfer:
 					personRole = TzPersonRole.Customer;
 
-					if (!TZ_CI.Access(TzAccessArea.Payment, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 
 					dbm.Criteria.Add(TzPaymentFrnFilter.PaymentMethodPayable, TzSQLOperator.Equals, 2, true);
@@ -253,7 +253,7 @@ namespace JalraRex
 				case TzPaymentOrderType.DirectDebit:
 					personRole = TzPersonRole.Customer;
 
-					if (!TZ_CI.Access(TzAccessArea.Payment, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 
 					//!Lastschrift sieht wie eingehende Zahlung aus daher Inank prüfen!
@@ -550,11 +550,11 @@ namespace JalraRex
 			switch (TzAttributProvider.GetAttribute<TzPersonRoleAttribute>((TzPaymentOrderType)drPaymentOrder[TzPaymentOrderFilter.OrderType].IntValue).PersonRole)
 			{
 				case TzPersonRole.Customer:
-					if (!TZ_CI.Access(TzAccessArea.Payment, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 					break;
 				case TzPersonRole.Supplier:
-					if (!TZ_CI.Access(TzAccessArea.PaymentExpenses, TzAccessMethod.Read))
+					if (!TZ_CI.Access(TzAccessArea.PURCHASE_PAYMENT_ORDERS, TzAccessMethod.Read))
 						return TzCommandError.TzNotAllowed;
 					break;
 				default:

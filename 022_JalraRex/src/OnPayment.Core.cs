@@ -115,7 +115,7 @@ namespace JalraRex
                     jokerType = TzJokerType.jtPAIN001Jokers;
                     jokerFormat = typeof(TzPAIN001Jokers);
 
-                    if (!TZ_CI.Access(TzAccessArea.erReceivablesDirectSEPAPain001, TzAccessMethod.tmWrite))
+                    if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.tmWrite))
                         return TzCommandError.cmdNotAllowed;
 
                     break;
@@ -123,7 +123,7 @@ namespace JalraRex
                     jokerType = TzJokerType.jtLSVJokers;
                     jokerFormat = typeof(TzLSVJokers);
 
-                    if (!TZ_CI.Access(TzAccessArea.erReceivablesDirectDebitLSVPlus, TzAccessMethod.tmWrite))
+                    if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.tmWrite))
                         return TzCommandError.cmdNotAllowed;
 
                     break;
@@ -131,7 +131,7 @@ namespace JalraRex
                     jokerType = TzJokerType.jtLSVJokers;
                     jokerFormat = typeof(TzLSVJokers);
 
-                    if (!TZ_CI.Access(TzAccessArea.erReceivablesDirectDebitLSVPlus, TzAccessMethod.tmWrite))
+                    if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.tmWrite))
                         return TzCommandError.cmdNotAllowed;
 
                     break;
@@ -140,7 +140,7 @@ namespace JalraRex
                     jokerType = TzJokerType.jtPAIN008Jokers;
                     jokerFormat = typeof(TzPAIN008Jokers);
 
-                    if (!TZ_CI.Access(TzAccessArea.erReceivablesDirectDebitLSVPlus, TzAccessMethod.tmWrite))
+                    if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.tmWrite))
                         return TzCommandError.cmdNotAllowed;
 
                     break;

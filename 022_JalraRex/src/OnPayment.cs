@@ -32,11 +32,11 @@ TzPersonRole tzPersonRole = (TzPersonRole)(int)TZ_CI.ds_in.Tables["Payment"].Row
 bool flag = (bool)TZ_CI.ds_in.Tables["Payment"].Rows[0]["withFiscalYear"];
 DateTime dateTime = (DateTime)TZ_CI.ds_in.Tables["Payment"].Rows[0]["dateFrom"];
 DateTime dateTime2 = (DateTime)TZ_CI.ds_in.Tables["Payment"].Rows[0]["dateUntil"];
-bool flag2 = TZ_CI.Access(TzAccessArea.arPaymentClient, TzAccessMethod.amRead);
-bool flag3 = TZ_CI.Access(TzAccessArea.arPaymentFund, TzAccessMethod.amRead);
-bool flag4 = TZ_CI.Access(TzAccessArea.arPONClient, TzAccessMethod.amRead);
-bool flag5 = TZ_CI.Access(TzAccessArea.arPaymentFeeCreditor, TzAccessMethod.amRead);
-bool flag6 = TZ_CI.Access(TzAccessArea.arPaymentFeeDebtor, TzAccessMethod.amRead);
+bool flag2 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
+bool flag3 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
+bool flag4 = TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead);
+bool flag5 = TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead);
+bool flag6 = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
 // The caller needs at least one of the five payment read rights, or nothing is loaded.
 if (!flag2 && !flag3 && !flag4 && !flag5 && !flag6)
 {
@@ -156,7 +156,7 @@ switch (tzPaymentTransactionType)
 {
 case TzPaymentTransactionType.pttPONRequest:
 {
-flag2 = TZ_CI.Access(TzAccessArea.arPONClient, TzAccessMethod.amRead);
+flag2 = TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead);
 if (!flag2)
 {
 return TzCommandError.errUnauthorizedModify;
@@ -170,7 +170,7 @@ switch (tzPersonRole)
 {
 case TzPersonRole.prClient:
 {
-flag2 = TZ_CI.Access(TzAccessArea.arPaymentClient, TzAccessMethod.amRead);
+flag2 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
 if (!flag2)
 {
 return TzCommandError.errUnauthorizedModify;
@@ -179,7 +179,7 @@ break;
 }
 case TzPersonRole.prFund:
 {
-flag2 = TZ_CI.Access(TzAccessArea.arPaymentFeeCreditor, TzAccessMethod.amRead);
+flag2 = TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead);
 if (!flag2)
 {
 return TzCommandError.errUnauthorizedModify;
@@ -195,7 +195,7 @@ switch (tzPersonRole)
 {
 case TzPersonRole.prClient:
 {
-flag2 = TZ_CI.Access(TzAccessArea.arPaymentFund, TzAccessMethod.amRead);
+flag2 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
 if (!flag2)
 {
 return TzCommandError.errUnauthorizedModify;
@@ -204,7 +204,7 @@ break;
 }
 case TzPersonRole.prFund:
 {
-flag2 = TZ_CI.Access(TzAccessArea.arPaymentFeeDebtor, TzAccessMethod.amRead);
+flag2 = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
 if (!flag2)
 {
 return TzCommandError.errUnauthorizedModify;
@@ -218,7 +218,7 @@ break;
 // Any other type, including pttUnknown, needs the general payment read right.
 default:
 {
-flag2 = TZ_CI.Access(TzAccessArea.arPayment, TzAccessMethod.amRead);
+flag2 = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
 if (!flag2)
 {
 return TzCommandError.errUnauthorizedModify;
@@ -271,7 +271,7 @@ switch (instance.DataViewEnum)
 {
 case TzDataViewEnum.dvPaymentsClient:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentClient, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -279,7 +279,7 @@ break;
 }
 case TzDataViewEnum.dvPaymentsFeeCreditor:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentFeeCreditor, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -287,7 +287,7 @@ break;
 }
 case TzDataViewEnum.dvPaymentsFeeDebtor:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentFeeDebtor, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -295,7 +295,7 @@ break;
 }
 case TzDataViewEnum.dvPaymentsFund:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentFund, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -303,7 +303,7 @@ break;
 }
 case TzDataViewEnum.dvPaymentsCreditor:
 {
-if (!TZ_CI.Access(TzAccessArea.arPONClient, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -385,7 +385,7 @@ switch (tzPaymentTransactionType)
 {
 case TzPaymentTransactionType.pttPONRequest:
 {
-if (!TZ_CI.Access(TzAccessArea.arPONClient, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -410,7 +410,7 @@ switch (tzPersonRole)
 {
 case TzPersonRole.prClient:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentClient, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -418,7 +418,7 @@ break;
 }
 case TzPersonRole.prFund:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentFeeCreditor, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -433,7 +433,7 @@ switch (tzPersonRole)
 {
 case TzPersonRole.prClient:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentFund, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -441,7 +441,7 @@ break;
 }
 case TzPersonRole.prFund:
 {
-if (!TZ_CI.Access(TzAccessArea.arPaymentFeeDebtor, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -453,7 +453,7 @@ return TzCommandError.errInternal;
 break;
 default:
 {
-if (!TZ_CI.Access(TzAccessArea.arPayment, TzAccessMethod.amRead))
+if (!TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }

@@ -388,7 +388,7 @@ namespace JalraRex
         {
             TzCommandError err = TzCommandError.Ok;
 
-            if (Access(TzAccessArea.GetPrintTemplates, TzAccessMethod.Read))
+            if (Access(TzAccessArea.REPORTING, TzAccessMethod.Read))
             {
                 TzDBManager DBM = new TzDBManager(this) { Table = TzTable.Template };
                 DBM.SelFlt = DBM.SelFlt.All;

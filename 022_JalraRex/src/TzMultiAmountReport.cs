@@ -499,7 +499,7 @@ namespace JalraRex
                 dReturn += (decimal)drBudgetPeriod["amount"];
             }
             // Expense and income budgets are negated, then rounded to 2 decimals.
-            if ((int)drAccount["accountType"] == (int)TzAccountType.Expense || (int)drAccount["accountType"] == (int)TzAccountType.Income)
+            if ((int)drAccount["accountType"] == (int)TzAccountTypeEnum.Expense || (int)drAccount["accountType"] == (int)TzAccountTypeEnum.Income)
                 dReturn = -dReturn;
             return Math.Round(dReturn, 2);
         }

@@ -375,7 +375,7 @@ namespace JalraRex
                     || enableDocuWare != userClients.Rows[0][TzUserClientFilter.ObbenixDW].BooleanValue
                     || usePrintLicense != userClients.Rows[0][TzUserClientFilter.PelvaTorPrint].BooleanValue
                     || useArchiveLicense != userClients.Rows[0][TzUserClientFilter.ObbenixObbenixArchive].BooleanValue)
-                    && !TZ_CI.Access(TzAccessArea.Clients, TzAccessMethod.AdministratorClient))
+                    && !TZ_CI.Access(TzAccessArea.CLIENT, TzAccessMethod.AdministratorClient))
                 {
                     return TzCommandError.OnlyAdministratorsCanChangeLicenses; 
                 }

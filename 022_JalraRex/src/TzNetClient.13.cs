@@ -86,7 +86,7 @@ namespace JalraRex
 
          dr_Client = dt.Rows[0];
          // Records which database the company row came from, in the row handed back to the caller.
-         dr_Client[(int)TzClientFrnFilter.ToClearApp].Value = db.ID;
+         dr_Client[TzClientFrnFilter.ToClearApp].Value = db.ID;
 
          // require for following calls
          int client_id = dr_Client.ID;
@@ -572,12 +572,12 @@ namespace JalraRex
       {
          try
          {
-            var tenantId = dr_Client[(int)TzClientFilter.GUID].GuidValue;
-            var tenantName = dr_Client[(int)TzClientFilter.Name].StringTrimValue;
+            var tenantId = dr_Client[TzClientFilter.GUID].GuidValue;
+            var tenantName = dr_Client[TzClientFilter.Name].StringTrimValue;
             // With no database, the name and connection string go out empty instead of the event
             // being skipped.
             var dbName = db?.Database ?? string.Empty;
-            var dbId = dr_Client[(int)TzClientFilter.ID].IntValue;
+            var dbId = dr_Client[TzClientFilter.ID].IntValue;
 
             var connectionString = string.Empty;
             if (db != null)

@@ -496,7 +496,7 @@ namespace JalraRex
                 }
                 // A non-admin user without main-menu access must still reach at least one legal
                 // entity, or the login fails.
-                if (!user.IsAdmin && !Access(TzAccessArea.MainMenu, TzAccessMethod.SHOW))
+                if (!user.IsAdmin && !Access(TzAccessArea.SYSTEM, TzAccessMethod.SHOW))
                 {
                     CmdInfo.accessed = true;
 

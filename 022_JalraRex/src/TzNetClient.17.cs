@@ -589,9 +589,9 @@ namespace JalraRex
                         }
 
                         if (((templateType == TzTemplateSettingsType.ImportSettings) &&
-                             saR.Access(TzAccessArea.ImportTemplate, TzAccessMethod.AccessAllowed)) ||
+                             saR.Access(TzAccessArea.IMPORT, TzAccessMethod.AccessAllowed)) ||
                             ((templateType == TzTemplateSettingsType.ExportSettings) &&
-                             saR.Access(TzAccessArea.ExportTemplate, TzAccessMethod.AccessAllowed)))
+                             saR.Access(TzAccessArea.EXPORT, TzAccessMethod.AccessAllowed)))
                         {
                             clientFIDs.Add((int)dr["clientFID"]);
                         }

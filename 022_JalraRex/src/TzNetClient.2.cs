@@ -34,25 +34,25 @@ public partial class TzNetClient
         switch (treeItemType)
         {
             case TzTreeItemType.Balance:
-                if (!Access(TzAccessArea.MAIN_ACCPLAN_Balance_Class_Add, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
+                if (!Access(TzAccessArea.ACCOUNT_AREA, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
                 break;
             case TzTreeItemType.ElementCompare:
-                if (!Access(TzAccessArea.MAIN_ACCPLAN_Income_Class_Add, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
+                if (!Access(TzAccessArea.ACCOUNT_AREA, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
                 break;
             case TzTreeItemType.Nominal:
-                if (!Access(TzAccessArea.MAIN_ACCPLAN_Account_Group_Add, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
+                if (!Access(TzAccessArea.ACCOUNT_GROUP, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
                 break;
             case TzTreeItemType.Account:
-                if (!Access(TzAccessArea.MAIN_ACCPLAN_Account_Add, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
+                if (!Access(TzAccessArea.ACCOUNT, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
                 break;
             case TzTreeItemType.Compare:
-                if (!Access(TzAccessArea.MAIN_ACCPLAN_Compare_Add, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
+                if (!Access(TzAccessArea.COUNTER, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
                 break;
             case TzTreeItemType.CompareLink:
-                if (!Access(TzAccessArea.MAIN_ACCPLAN_More_Compares_Group_Add, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
+                if (!Access(TzAccessArea.COUNTER, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
                 break;
             case TzTreeItemType.Group:
-                if (!Access(TzAccessArea.MAIN_ACCPLAN_Compare_Element_Add, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
+                if (!Access(TzAccessArea.COUNTER, TzAccessMethod.Add)) { return TzCommandError.NoAccess; }
                 break;
         }
 

@@ -48,38 +48,38 @@ namespace JalraRex
                 
                 if (netClients.Count == 0)
                 {
-                    userAccountRow[TzUserAccount.netClientInfo].Value = string.Empty;
-                    userAccountRow[TzUserAccount.isLogined].Value = false;
-                    userAccountRow[TzUserAccount.loginTime].Value = userAccountRow[TzUserAccount.lastLoginTime].DateTimeValue;
-                    userAccountRow[TzUserAccount.netClientFID].Value = Guid.Empty;
+                    userAccountRow[TzUserAccountFrnFilter.LastKnownIP].Value = string.Empty;
+                    userAccountRow[TzUserAccountFrnFilter.IsNetLogin].Value = false;
+                    userAccountRow[TzUserAccountFilter.loginTime].Value = userAccountRow[TzUserAccountFrnFilter.lastLogin].DateTimeValue;
+                    userAccountRow[TzUserAccountFrnFilter.NetClientFID].Value = Guid.Empty;
                     outTable.Rows.Add(userAccount.Row);
                 }
                 else
                     foreach (TzNetClient netCl in netClients)
                     {
                         userAccountRow = (TzDataRow)userAccountRow.Clone();
-                        userAccountRow[TzUserAccount.netClientInfo].Value = netCl.NetInfo;
-                        userAccountRow[TzUserAccount.isLogined].Value = netCl.IsLogined;
-                        userAccountRow[TzUserAccount.loginTime].Value = netCl.LoginTime;
-                        userAccountRow[TzUserAccount.netClientFID].Value = netCl.ID;
-                        userAccountRow[TzUserAccount.netClientAppLogin].Value = netCl.AppID;
-                        userAccountRow[TzUserAccount.netClientCertThumbprint].Value = netCl.CertThumbprint;
+                        userAccountRow[TzUserAccountFrnFilter.LastKnownIP].Value = netCl.NetInfo;
+                        userAccountRow[TzUserAccountFrnFilter.IsNetLogin].Value = netCl.IsLogined;
+                        userAccountRow[TzUserAccountFilter.loginTime].Value = netCl.LoginTime;
+                        userAccountRow[TzUserAccountFrnFilter.NetClientFID].Value = netCl.ID;
+                        userAccountRow[TzUserAccountFrnFilter.LoginSpecification].Value = netCl.AppID;
+                        userAccountRow[TzUserAccountFrnFilter.PevCmdSSLThumbprint].Value = netCl.CertThumbprint;
                         //Obbenix FA 4.2.72 - ObbenixScanUI - Cmd and PrevCmd information to be available from ClientInfo Request
-                        userAccountRow[TzUserAccount.netClientLastCmd].Value = netCl.Cmd;
-                        userAccountRow[TzUserAccount.netClientPrevCmd].Value = netCl.PrevCmd;
+                        userAccountRow[TzUserAccountFrnFilter.CurrentCommand].Value = netCl.Cmd;
+                        userAccountRow[TzUserAccountFrnFilter.PreviousCommand].Value = netCl.PrevCmd;
                         outTable.Rows.Add(userAccountRow);
 
                         foreach (TzNetClient netClChild in netCl.ChildNetClients)
                         {
                             userAccountRow = (TzDataRow)userAccountRow.Clone();
-                            userAccountRow[TzUserAccount.netClientInfo].Value = netClChild.NetInfo;
-                            userAccountRow[TzUserAccount.netClientAppLogin].Value = netClChild.AppID;
-                            userAccountRow[TzUserAccount.isLogined].Value = netClChild.IsLogined;
-                            userAccountRow[TzUserAccount.loginTime].Value = netClChild.LoginTime;
-                            userAccountRow[TzUserAccount.netClientFID].Value = netClChild.ID;
-                            userAccountRow[TzUserAccount.netClientCertThumbprint].Value = netClChild.CertThumbprint;
-                            userAccountRow[TzUserAccount.netClientLastCmd].Value = netCl.Cmd;
-                            userAccountRow[TzUserAccount.netClientPrevCmd].Value = netCl.PrevCmd;
+                            userAccountRow[TzUserAccountFrnFilter.LastKnownIP].Value = netClChild.NetInfo;
+                            userAccountRow[TzUserAccountFrnFilter.LoginSpecification].Value = netClChild.AppID;
+                            userAccountRow[TzUserAccountFrnFilter.IsNetLogin].Value = netClChild.IsLogined;
+                            userAccountRow[TzUserAccountFilter.loginTime].Value = netClChild.LoginTime;
+                            userAccountRow[TzUserAccountFrnFilter.NetClientFID].Value = netClChild.ID;
+                            userAccountRow[TzUserAccountFrnFilter.PevCmdSSLThumbprint].Value = netClChild.CertThumbprint;
+                            userAccountRow[TzUserAccountFrnFilter.CurrentCommand].Value = netCl.Cmd;
+                            userAccountRow[TzUserAccountFrnFilter.PreviousCommand].Value = netCl.PrevCmd;
                             outTable.Rows.Add(userAccountRow);
                         }
                     }
@@ -90,53 +90,53 @@ namespace JalraRex
             {
                 var netCl = adminsClients[i];
                 var netClRow = new TzDataRow(TzTable.UserAccount);
-                netClRow[TzUserAccount.loginText].Value = netCl.UserName;
-                netClRow[TzUserAccount.login].Value = netCl.UserName;
-                netClRow[TzUserAccount.isAdmin].Value = false;
-                netClRow[TzUserAccount.lastLoginTime].Value = netCl.LoginTime;
-                netClRow[TzUserAccount.netClientInfo].Value = netCl.NetInfo;
+                netClRow[TzUserAccountFilter.name].Value = netCl.UserName;
+                netClRow[TzUserAccountFilter.login].Value = netCl.UserName;
+                netClRow[TzUserAccountFilter.UserUnderControl].Value = false;
+                netClRow[TzUserAccountFrnFilter.lastLogin].Value = netCl.LoginTime;
+                netClRow[TzUserAccountFrnFilter.LastKnownIP].Value = netCl.NetInfo;
                 //Amin flag
-                netClRow[TzUserAccount.isNetClientAdmin].Value = true;
-                netClRow[TzUserAccount.isLogined].Value = netCl.IsLogined;
-                netClRow[TzUserAccount.loginTime].Value = netCl.LoginTime;
-                netClRow[TzUserAccount.netClientFID].Value = netCl.ID;
-                netClRow[TzUserAccount.netClientCertThumbprint].Value = netCl.CertThumbprint;
+                netClRow[TzUserAccountFrnFilter.isSysLogin].Value = true;
+                netClRow[TzUserAccountFrnFilter.IsNetLogin].Value = netCl.IsLogined;
+                netClRow[TzUserAccountFilter.loginTime].Value = netCl.LoginTime;
+                netClRow[TzUserAccountFrnFilter.NetClientFID].Value = netCl.ID;
+                netClRow[TzUserAccountFrnFilter.PevCmdSSLThumbprint].Value = netCl.CertThumbprint;
                 //Obbenix FA 4.2.72 - ObbenixScanUI - Cmd and PrevCmd information to be available from ClientInfo Request
-                netClRow[TzUserAccount.netClientLastCmd].Value = netCl.Cmd;
-                netClRow[TzUserAccount.netClientPrevCmd].Value = netCl.PrevCmd;
+                netClRow[TzUserAccountFrnFilter.CurrentCommand].Value = netCl.Cmd;
+                netClRow[TzUserAccountFrnFilter.PreviousCommand].Value = netCl.PrevCmd;
                 outTable.Rows.Add(netClRow);
 
                 foreach (var netClChild in netCl.ChildNetClients)
                 {
                     netClRow = (TzDataRow)netClRow.Clone();
-                    netClRow[TzUserAccount.netClientInfo].Value = netClChild.NetInfo;
-                    netClRow[TzUserAccount.netClientAppLogin].Value = netClChild.AppID;
-                    netClRow[TzUserAccount.isLogined].Value = netClChild.IsLogined;
-                    netClRow[TzUserAccount.loginTime].Value = netClChild.LoginTime;
-                    netClRow[TzUserAccount.netClientFID].Value = netClChild.ID;
-                    netClRow[TzUserAccount.netClientCertThumbprint].Value = netClChild.CertThumbprint;
-                    netClRow[TzUserAccount.netClientLastCmd].Value = netCl.Cmd;
-                    netClRow[TzUserAccount.netClientPrevCmd].Value = netCl.PrevCmd;
+                    netClRow[TzUserAccountFrnFilter.LastKnownIP].Value = netClChild.NetInfo;
+                    netClRow[TzUserAccountFrnFilter.LoginSpecification].Value = netClChild.AppID;
+                    netClRow[TzUserAccountFrnFilter.IsNetLogin].Value = netClChild.IsLogined;
+                    netClRow[TzUserAccountFilter.loginTime].Value = netClChild.LoginTime;
+                    netClRow[TzUserAccountFrnFilter.NetClientFID].Value = netClChild.ID;
+                    netClRow[TzUserAccountFrnFilter.PevCmdSSLThumbprint].Value = netClChild.CertThumbprint;
+                    netClRow[TzUserAccountFrnFilter.CurrentCommand].Value = netCl.Cmd;
+                    netClRow[TzUserAccountFrnFilter.PreviousCommand].Value = netCl.PrevCmd;
                     outTable.Rows.Add(netClRow);
                 }
             }
 
             var filter = (TzFilter.EmptyFilter
-                | TzUserAccount.login
-                | TzUserAccount.isAdmin
-                | TzUserAccount.loginText
-                | TzUserAccount.fid
-                | TzUserAccount.isDisabled
-                | TzUserAccount.lastLoginTime
-                | TzUserAccount.netClientInfo
-                | TzUserAccount.isNetClientAdmin
-                | TzUserAccount.netClientAppLogin
-                | TzUserAccount.isLogined
-                | TzUserAccount.loginTime
-                | TzUserAccount.netClientLastCmd
-                | TzUserAccount.netClientPrevCmd
-                | TzUserAccount.netClientFID
-                | TzUserAccount.netClientCertThumbprint
+                | TzUserAccountFilter.login
+                | TzUserAccountFilter.UserUnderControl
+                | TzUserAccountFilter.name
+                | TzUserAccountFilter.userID
+                | TzUserAccountFilter.isInactive
+                | TzUserAccountFrnFilter.lastLogin
+                | TzUserAccountFrnFilter.LastKnownIP
+                | TzUserAccountFrnFilter.isSysLogin
+                | TzUserAccountFrnFilter.LoginSpecification
+                | TzUserAccountFrnFilter.IsNetLogin
+                | TzUserAccountFilter.loginTime
+                | TzUserAccountFrnFilter.CurrentCommand
+                | TzUserAccountFrnFilter.PreviousCommand
+                | TzUserAccountFrnFilter.NetClientFID
+                | TzUserAccountFrnFilter.PevCmdSSLThumbprint
                 );
             AddOutTable(outTable.Export(filter));
 

@@ -204,8 +204,8 @@ namespace JalraRex
                                     return err;
                                 // Rows[0] requires group 3 to exist.
                                 SaR sar = new SaR(userGroups.Rows[0][TzUserGroupFilter.rights].StringValue);
-                                sar[TzAccessArea.arUsers].access = TzAccessMethod.waNone;
-                                sar[TzAccessArea.arUserGroups].access = TzAccessMethod.waNone;
+                                sar[TzAccessArea.USER_ACCOUNTS].access = TzAccessMethod.waNone;
+                                sar[TzAccessArea.GROUP_ACCOUNTS].access = TzAccessMethod.waNone;
                                 userGroups.Rows[0][TzUserGroupFilter.rights].Value = (object)sar.SarToString();
                                 tzDbManager.DataRow = userGroups.Rows[0];
                                 tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzUserGroupFilter.rights;
@@ -798,14 +798,14 @@ namespace JalraRex
                                         // log and template link.
                                         if (sar.UserGroupName == "Power User" || sar.UserGroupName == "Guest")
                                         {
-                                            sar[TzAccessArea.arSystemSettings].access = TzAccessMethod.waNone;
-                                            sar[TzAccessArea.arExchangeRates].access = TzAccessMethod.waNone;
+                                            sar[TzAccessArea.SYSTEM].access = TzAccessMethod.waNone;
+                                            sar[TzAccessArea.CURRENCY].access = TzAccessMethod.waNone;
                                         }
-                                        sar[TzAccessArea.arLogin].access = TzAccessMethod.waNone;
-                                        sar[TzAccessArea.arChangePwd].access = TzAccessMethod.waCU;
-                                        sar[TzAccessArea.arAcceptLicense].access = TzAccessMethod.waNone;
-                                        sar[TzAccessArea.arChangeLog].access = TzAccessMethod.waNone;
-                                        sar[TzAccessArea.arTemplateLink].access = TzAccessMethod.waNone;
+                                        sar[TzAccessArea.USER_ACCOUNTS].access = TzAccessMethod.waNone;
+                                        sar[TzAccessArea.USER_PROFILE].access = TzAccessMethod.waCU;
+                                        sar[TzAccessArea.LICENSING].access = TzAccessMethod.waNone;
+                                        sar[TzAccessArea.SYSTEM].access = TzAccessMethod.waNone;
+                                        sar[TzAccessArea.TRANSACTION_TEMPLATES].access = TzAccessMethod.waNone;
                                     }
                                     if ((err = SetSAR(sar)) != TzCommandError.tzceNone)
                                         return err;
@@ -950,14 +950,14 @@ namespace JalraRex
                                         // other non-admin group gets none.
                                         foreach (TzAccessArea area in new TzAccessArea[]
                                         {
-                                            TzAccessArea.arExports,
-                                            TzAccessArea.arPaymentRun,
-                                            TzAccessArea.arDirPublicAccounts,
-                                            TzAccessArea.arDirTemplates,
-                                            TzAccessArea.arChangeLog,
-                                            TzAccessArea.arDmsDownloadLogging,
-                                            TzAccessArea.arDmsUploadLogging,
-                                            TzAccessArea.arAccountSettings
+                                            TzAccessArea.EXPORT,
+                                            TzAccessArea.SALES_PAYMENT_RUNS,
+                                            TzAccessArea.ACCOUNT,
+                                            TzAccessArea.TRANSACTION_TEMPLATES,
+                                            TzAccessArea.SYSTEM,
+                                            TzAccessArea.DMS_DOCUMENTS,
+                                            TzAccessArea.DMS_DOCUMENTS,
+                                            TzAccessArea.ACCOUNT
                                         })
                                         {
                                             TzSarInfo tzSarInfo = sar[area];
@@ -970,8 +970,8 @@ namespace JalraRex
                                         // logging of exceptional transactions.
                                         foreach (TzAccessArea area in new TzAccessArea[]
                                         {
-                                            TzAccessArea.arReports,
-                                            TzAccessArea.arExcTransactionsLogging
+                                            TzAccessArea.REPORTING,
+                                            TzAccessArea.TRANSACTION
                                         })
                                         {
                                             TzSarInfo tzSarInfo = sar[area];
@@ -996,7 +996,7 @@ namespace JalraRex
                                     if (sar.UserGroupName == "Administrator")
                                         sar.SetAdminRights();
                                     else
-                                        sar[TzAccessArea.arResetLogin].access = sar[TzAccessArea.arResetLogin].access == TzAccessMethod.waNone ? TzAccessMethod.waNone : TzAccessMethod.waAll;
+                                        sar[TzAccessArea.USER_ACCOUNTS].access = sar[TzAccessArea.USER_ACCOUNTS].access == TzAccessMethod.waNone ? TzAccessMethod.waNone : TzAccessMethod.waAll;
                                     if ((err = SetSAR(sar)) != TzCommandError.tzceNone)
                                         return err;
                                 }
@@ -1012,7 +1012,7 @@ namespace JalraRex
                                     if (sar.UserGroupName == "Administrator")
                                         sar.SetAdminRights();
                                     else
-                                        sar[TzAccessArea.arFiPaymentRunManager].access = TzAccessMethod.waNone;
+                                        sar[TzAccessArea.PURCHASE_PAYMENT_RUNS].access = TzAccessMethod.waNone;
                                     if ((err = SetSAR(sar)) != TzCommandError.tzceNone)
                                         return err;
                                 }

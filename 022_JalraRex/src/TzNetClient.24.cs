@@ -623,7 +623,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
             // After this loop SCLINK is true only for linked accounts the user may not view under
             // BankAccountSclink. Their last document ID is zeroed in the output.
             if (dataRow[TzBankAccountFrnFilter.F_VBA_SCLINK].BooleanValue &&
-                !Access(TzAccessArea.BankAccountSclink, TzAccessMethod.VH))
+                !Access(TzAccessArea.BANK_ACCOUNT, TzAccessMethod.VH))
             {
                 dataRow[TzBankAccountFrnFilter.F_VBA_SCLINK].Value = true;
                 dataRow[TzBankAccountFrnFilter.F_VBA_LAST_DOC_ID].Value = 0;

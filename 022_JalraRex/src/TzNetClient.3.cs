@@ -114,7 +114,7 @@ namespace JalraRex
             switch (pitype)
             {
                 case TzTreeItemType.Account:
-                    if (!this.Access(TzAccessArea.ViewAccountCard, TzAccessMethod.View))
+                    if (!this.Access(TzAccessArea.ACCOUNT, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     // запрос данных для счета
                     sldata.Table = TzTable.Account;
@@ -130,7 +130,7 @@ namespace JalraRex
                         return TzCommandError.UnknWhileEx;
                     // Accounts flagged noAccBalance are shown only to users who also hold the
                     // ViewAccountBalance right.
-                    if ((bool)dsacc.Rows[0]["noAccBalance"] && !this.Access(TzAccessArea.ViewAccountBalance, TzAccessMethod.View) )
+                    if ((bool)dsacc.Rows[0]["noAccBalance"] && !this.Access(TzAccessArea.BALANCE_AUTHORIZATION, TzAccessMethod.View) )
                         return TzCommandError.AccessUserEx;
                     sedata.Balance = Convert.ToDecimal(dsacc.Rows[0]["balance"]); //баланс
                     sedata.BalanceFC = Convert.ToDecimal(dsacc.Rows[0]["balanceFC"]); //баланс вал
@@ -361,7 +361,7 @@ namespace JalraRex
                     AddOutTable(dsacc, null, true);
                     break;
                 case TzTreeItemType.MasterAccount:
-                    if (!this.Access(TzAccessArea.EditCOA, TzAccessMethod.View))
+                    if (!this.Access(TzAccessArea.COA, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     // Master accounts, clusters and reports take their current and prior-year
                     // balances from COAItemManager rooted at this tree item.
@@ -372,7 +372,7 @@ namespace JalraRex
                     sedata.BalancePY = aciracc.BalancePY;
                     break;
                 case TzTreeItemType.Cluster:
-                    if (!this.Access(TzAccessArea.EditCluster, TzAccessMethod.View))
+                    if (!this.Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     COAItemManager iaciracc = new COAItemManager(this);
                     if ((retvat = iaciracc.SetRootItem(itvrow.ID)) != TzCommandError.NoError)
@@ -381,7 +381,7 @@ namespace JalraRex
                     sedata.BalancePY = iaciracc.BalancePY;
                     break;
                 case TzTreeItemType.SubsidiaryAccount:
-                    if (!this.Access(TzAccessArea.ViewSubsidiaryCard, TzAccessMethod.View))
+                    if (!this.Access(TzAccessArea.PARTY, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     // запрос данных для счета
                     sldata.Table = TzTable.Account;
@@ -395,7 +395,7 @@ namespace JalraRex
                         return retvat;
                     if (dssubsacc == null || dssubsacc.Rows.Count != 1)
                         return TzCommandError.UnknWhileEx;
-                    if ((bool)dssubsacc.Rows[0]["noAccBalance"] && !this.Access(TzAccessArea.ViewAccountBalance, TzAccessMethod.View) )
+                    if ((bool)dssubsacc.Rows[0]["noAccBalance"] && !this.Access(TzAccessArea.BALANCE_AUTHORIZATION, TzAccessMethod.View) )
                         return TzCommandError.AccessUserEx;
                     // Subsidiary accounts report the stored balance with its sign flipped. For
                     // example, a stored 120 is returned as -120.
@@ -411,11 +411,11 @@ namespace JalraRex
                     this.ds_out.Tables.Add(sahdt);
                     break;
                 case TzTreeItemType.HighLightedItem:
-                    if (!this.Access(TzAccessArea.ViewHighlight, TzAccessMethod.View))
+                    if (!this.Access(TzAccessArea.COA_VIEW, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     break;
                 case TzTreeItemType.SortedItems:
-                    if (!this.Access(TzAccessArea.ViewSorted, TzAccessMethod.View))
+                    if (!this.Access(TzAccessArea.COA_VIEW, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     // запрос данных для счета
                     sldata.Table = TzTable.Account;
@@ -429,7 +429,7 @@ namespace JalraRex
                         return retvat;
                     if (dssortacc == null || dssortacc.Rows.Count != 1)
                         return TzCommandError.UnknWhileEx;
-                    if ((bool)dssortacc.Rows[0]["noAccBalance"] && !this.Access(TzAccessArea.ViewAccountBalance, TzAccessMethod.View))
+                    if ((bool)dssortacc.Rows[0]["noAccBalance"] && !this.Access(TzAccessArea.BALANCE_AUTHORIZATION, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     sedata.Balance = Convert.ToDecimal(dssortacc.Rows[0]["balance"]); //баланс
                     sedata.BalanceFC = Convert.ToDecimal(dssortacc.Rows[0]["balanceFC"]); //баланс вал
@@ -448,7 +448,7 @@ namespace JalraRex
                     this.ds_out.Tables.Add(sortdt);
                     break;
                 case TzTreeItemType.Report:
-                    if (!this.Access(TzAccessArea.ViewReport, TzAccessMethod.View))
+                    if (!this.Access(TzAccessArea.COA_VIEW, TzAccessMethod.View))
                         return TzCommandError.AccessUserEx;
                     COAItemManager iarepo = new COAItemManager(this);
                     if ((retvat = iarepo.SetRootItem(itvrow.ID)) != TzCommandError.NoError)

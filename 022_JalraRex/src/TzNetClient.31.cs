@@ -57,7 +57,7 @@ namespace JalraRex
             CommandErrorMessage report;
 
             // Only the system login or an installation administrator may restore.
-            if ((!IsSysLogin) && !Access(TzAccessArea.InstallationAdmin))
+            if ((!IsSysLogin) && !Access(TzAccessArea.SUPERVISOR))
                 return TzCommandError.TzErrorDBNotAccessed;
 
             var querySettings = readQuery.Attachments["backup"];

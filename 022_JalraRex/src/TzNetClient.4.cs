@@ -59,31 +59,31 @@ namespace JalraRex
             switch (treeItemType)
             {
                 case TzTreeItemType.Account:
-                    if (!Access(TzAccessArea.AccountSummary, accessMode))
+                    if (!Access(TzAccessArea.ACCOUNT, accessMode))
                         return TzCommandError.dbAccessDenied;
                     break;
                 case TzTreeItemType.SubGroup:
-                    if (!Access(TzAccessArea.SubGroupSummary, accessMode))
+                    if (!Access(TzAccessArea.ACCOUNT_GROUP, accessMode))
                         return TzCommandError.dbAccessDenied;
                     break;
                 case TzTreeItemType.TotAcc2:
-                    if (!Access(TzAccessArea.TotAcc2Summary, accessMode))
+                    if (!Access(TzAccessArea.COUNTER, accessMode))
                         return TzCommandError.dbAccessDenied;
                     break;
                 case TzTreeItemType.Group:
-                    if (!Access(TzAccessArea.GroupSummary, accessMode))
+                    if (!Access(TzAccessArea.ACCOUNT_GROUP, accessMode))
                         return TzCommandError.dbAccessDenied;
                     break;
                 case TzTreeItemType.Total:
-                    if (!Access(TzAccessArea.TotalSummary, accessMode))
+                    if (!Access(TzAccessArea.RESULT, accessMode))
                         return TzCommandError.dbAccessDenied;
                     break;
                 case TzTreeItemType.Spacer:
-                    if (!Access(TzAccessArea.SpacerSummary, accessMode))
+                    if (!Access(TzAccessArea.COMMENTARY_LINE, accessMode))
                         return TzCommandError.dbAccessDenied;
                     break;
                 case TzTreeItemType.TotAcc1:
-                    if (!Access(TzAccessArea.TotAcc1Summary, accessMode))
+                    if (!Access(TzAccessArea.COUNTER, accessMode))
                         return TzCommandError.dbAccessDenied;
                     break;
                 default:

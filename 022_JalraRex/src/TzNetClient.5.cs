@@ -103,13 +103,13 @@ namespace JalraRex
             int accAreaFID = (int)ds_in.Tables["COATreeView"].Rows[0]["accAreaFID"];
             int coaFID = (int)ds_in.Tables["COATreeView"].Rows[0]["coaFID"];
 
-            bool canReadAccounts = Access(TzAccessArea.aaAccounts, TzAccessMethod.amRead);
-            bool canReadExternalConsolidations = Access(TzAccessArea.aaExternalConsolidations, TzAccessMethod.amRead);
-            bool canReadAccountAreaConsolidations = Access(TzAccessArea.aaAccountAreaConsolidations, TzAccessMethod.amRead);
-            bool canReadFiscalYearConsolidations = Access(TzAccessArea.aaFiscalYearConsolidations, TzAccessMethod.amRead);
-            bool canReadIntraSubsidiaryConsolidations = Access(TzAccessArea.aaIntraSubsidiaryConsolidations, TzAccessMethod.amRead);
-            bool canReadCounters = Access(TzAccessArea.aaCounters, TzAccessMethod.amRead);
-            bool canReadCOATreeViewObbenixVariables = Access(TzAccessArea.Van, TzAccessMethod.amRead);
+            bool canReadAccounts = Access(TzAccessArea.ACCOUNT, TzAccessMethod.amRead);
+            bool canReadExternalConsolidations = Access(TzAccessArea.CONSOLIDATION, TzAccessMethod.amRead);
+            bool canReadAccountAreaConsolidations = Access(TzAccessArea.CONSOLIDATION, TzAccessMethod.amRead);
+            bool canReadFiscalYearConsolidations = Access(TzAccessArea.CONSOLIDATION, TzAccessMethod.amRead);
+            bool canReadIntraSubsidiaryConsolidations = Access(TzAccessArea.CONSOLIDATION, TzAccessMethod.amRead);
+            bool canReadCounters = Access(TzAccessArea.COUNTER, TzAccessMethod.amRead);
+            bool canReadCOATreeViewObbenixVariables = Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.amRead);
 
             TzDBManager c = new TzDBManager(this, TzTable.COATreeView);
             if (IsCoaTreeViewRequired)
@@ -201,7 +201,7 @@ namespace JalraRex
                     AddOutTable(new DataTable("COATreeViewErrors"), null, true);
             }
 
-            if (Access(TzAccessArea.aaFiscalYearConsolidations, TzAccessMethod.amRead))
+            if (Access(TzAccessArea.CONSOLIDATION, TzAccessMethod.amRead))
             {
                 c.Table = TzTable.COATreeViewState;
                 c.SelFlt = c.SelFlt.All;

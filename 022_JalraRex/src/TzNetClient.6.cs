@@ -17,31 +17,31 @@ namespace JalraRex
             switch (enumType)
             {
                 case TzTreeItemType.Rubrik:
-                    if (!Access(TzAccessArea.GSAA_COA_HEADING, TzAccessMethod.DataModification))
+                    if (!Access(TzAccessArea.COA, TzAccessMethod.DataModification))
                         return TzCommandError.NoAccessToDataModification;
                     break;
                 case TzTreeItemType.Header:
-                    if (!Access(TzAccessArea.GSAA_COA_HEADER, TzAccessMethod.DataModification))
+                    if (!Access(TzAccessArea.COA, TzAccessMethod.DataModification))
                         return TzCommandError.NoAccessToDataModification;
                     break;
                 case TzTreeItemType.Summary:
-                    if (!Access(TzAccessArea.GSAA_COA_SUMMARY, TzAccessMethod.DataModification))
+                    if (!Access(TzAccessArea.COA, TzAccessMethod.DataModification))
                         return TzCommandError.NoAccessToDataModification;
                     break;
                 case TzTreeItemType.Position:
-                    if (!Access(TzAccessArea.GSAA_COA_POSITION, TzAccessMethod.DataModification))
+                    if (!Access(TzAccessArea.COA, TzAccessMethod.DataModification))
                         return TzCommandError.NoAccessToDataModification;
                     break;
                 case TzTreeItemType.Division:
-                    if (!Access(TzAccessArea.GSAA_COA_DIVISION, TzAccessMethod.DataModification))
+                    if (!Access(TzAccessArea.COA, TzAccessMethod.DataModification))
                         return TzCommandError.NoAccessToDataModification;
                     break;
                 case TzTreeItemType.PositionOPOS:
-                    if (!Access(TzAccessArea.GSAA_COA_POSITIONOPOS, TzAccessMethod.DataModification))
+                    if (!Access(TzAccessArea.COA, TzAccessMethod.DataModification))
                         return TzCommandError.NoAccessToDataModification;
                     break;
                 case TzTreeItemType.BwaPosition:
-                    if (!Access(TzAccessArea.GSAA_COA_BwaPosition, TzAccessMethod.DataModification))
+                    if (!Access(TzAccessArea.COA, TzAccessMethod.DataModification))
                         return TzCommandError.NoAccessToDataModification;
                     break;
             }

@@ -39,49 +39,49 @@ namespace JalraRex
             switch (itemType)
             {
                 case TzTreeItemType.Account:
-                    if (!Access(TzAccessArea.BKAccounts, TzAccessMethod.Delete))
+                    if (!Access(TzAccessArea.ACCOUNT, TzAccessMethod.Delete))
                     {
                         return TzCommandError.sysNoPrivileges;
                     }
                     break;
 
                 case TzTreeItemType.Form:
-                    if (!Access(TzAccessArea.BKForms, TzAccessMethod.Delete))
+                    if (!Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.Delete))
                     {
                         return TzCommandError.sysNoPrivileges;
                     }
                     break;
 
                 case TzTreeItemType.Report:
-                    if (!Access(TzAccessArea.BKReports, TzAccessMethod.Delete))
+                    if (!Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.Delete))
                     {
                         return TzCommandError.sysNoPrivileges;
                     }
                     break;
 
                 case TzTreeItemType.Document:
-                    if (!Access(TzAccessArea.BKDocuments, TzAccessMethod.Delete))
+                    if (!Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.Delete))
                     {
                         return TzCommandError.sysNoPrivileges;
                     }
                     break;
 
                 case TzTreeItemType.Submission:
-                    if (!Access(TzAccessArea.BKSubmissionSchemes, TzAccessMethod.Delete))
+                    if (!Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.Delete))
                     {
                         return TzCommandError.sysNoPrivileges;
                     }
                     break;
 
                 case TzTreeItemType.Website:
-                    if (!Access(TzAccessArea.BKWebSiteSchemes, TzAccessMethod.Delete))
+                    if (!Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.Delete))
                     {
                         return TzCommandError.sysNoPrivileges;
                     }
                     break;
 
                 case TzTreeItemType.Block:
-                    if (!Access(TzAccessArea.BKAccountBlock, TzAccessMethod.Delete))
+                    if (!Access(TzAccessArea.COA_TREE_VIEW, TzAccessMethod.Delete))
                     {
                         return TzCommandError.sysNoPrivileges;
                     }

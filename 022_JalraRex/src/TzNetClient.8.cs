@@ -100,9 +100,9 @@ namespace JalraRex {
                 dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.Equal, intCOAFID, true);
                 dbm.Criteria.Add(TzCOATreeViewFilter.ptrFID, TzSQLOperator.Equal, (int)nr["coaTreeViewID"], true);
                 IList arrAllElementTypes = new System.Collections.ArrayList();
-                arrAllElementTypes.Add((byte)TzCOATreeViewElementType.Account);
-                arrAllElementTypes.Add((byte)TzCOATreeViewElementType.Group);
-                arrAllElementTypes.Add((byte)TzCOATreeViewElementType.Result);
+                arrAllElementTypes.Add((byte)TzTreeItemType.Account);
+                arrAllElementTypes.Add((byte)TzTreeItemType.Group);
+                arrAllElementTypes.Add((byte)TzTreeItemType.Result);
                 dbm.Criteria.Add(TzCOATreeViewFilter.Type, TzSQLOperator.InList, arrAllElementTypes, true);
                 DataTable dtCOATreeViewElements = null;
                 cmdErr = dbm.dbSelect(out dtCOATreeViewElements);
@@ -113,13 +113,13 @@ namespace JalraRex {
                     DataRow rowTreeViewElement = dtCOATreeViewElements.Rows[intCnt_Node];
                     // Groups are queued for the walk, and accounts are sorted by account type.
                     // Account types other than the four listed are not counted.
-                    if ((byte)rowTreeViewElement["type"] == (byte)TzCOATreeViewElementType.Group) {
+                    if ((byte)rowTreeViewElement["type"] == (byte)TzTreeItemType.Group) {
                         DataRow rowNewTreeViewElement = dtCalcCOAView.NewRow();
                         rowNewTreeViewElement["coaTreeViewID"] = (int)rowTreeViewElement["coaTreeViewID"];
                         rowNewTreeViewElement["type"] = (byte)rowTreeViewElement["type"];
                         rowNewTreeViewElement["accountFID"] = (int)rowTreeViewElement["accountFID"];
                         dtCalcCOAView.Rows.Add(rowNewTreeViewElement);
-                    } else if ((byte)rowTreeViewElement["type"] == (byte)TzCOATreeViewElementType.Account) {
+                    } else if ((byte)rowTreeViewElement["type"] == (byte)TzTreeItemType.Account) {
                         switch ((TzAccountTypeEnum)rowTreeViewElement["accTypeFID"]) {
                             case TzAccountTypeEnum.Liability:
                                 coaAccounts_Ind1.Add((int)rowTreeViewElement["accountFID"]);
@@ -137,7 +137,7 @@ namespace JalraRex {
                     }
                     // Result elements are only counted. They are not walked and their balances are
                     // not added.
-                    if ((byte)rowTreeViewElement["type"] == (byte)TzCOATreeViewElementType.Result) {
+                    if ((byte)rowTreeViewElement["type"] == (byte)TzTreeItemType.Result) {
                         intNumOfResults++;
                     }
                 }
@@ -280,7 +280,7 @@ namespace JalraRex {
             dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.accountFID;
             dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.Equal, intCoaFID, true);
             dbm.Criteria.Add(TzCOATreeViewFilter.coaAreaFID, TzSQLOperator.Equal, intAccAreaFID, true);
-            dbm.Criteria.Add(TzCOATreeViewFilter.Type, TzSQLOperator.Equal, (byte)TzCOATreeViewElementType.Account, true);
+            dbm.Criteria.Add(TzCOATreeViewFilter.Type, TzSQLOperator.Equal, (byte)TzTreeItemType.Account, true);
             DataTable dtCOATreeViewA = null;
             cmdErr = dbm.dbSelect(out dtCOATreeViewA);
             if (cmdErr != TzCommandError.None) {

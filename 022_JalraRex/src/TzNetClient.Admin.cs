@@ -25,12 +25,12 @@ namespace JalraRex
 
       switch (type){
         case TzTemplateSettingsType.Import:
-          if (!Access(TzAccessArea.Clients, TzAccessMethod.Insert))
+          if (!Access(TzAccessArea.CLIENT, TzAccessMethod.Insert))
             return TzCommandError.TzAccessDenied;
           break;
 
         case TzTemplateSettingsType.Export:
-          if (!Access(TzAccessArea.Processings, TzAccessMethod.All))
+          if (!Access(TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.All))
             return TzCommandError.TzAccessDenied;
           break;
 
@@ -143,12 +143,12 @@ namespace JalraRex
 
       switch (type){
         case TzTemplateSettingsType.Import:
-          if (!Access(TzAccessArea.Clients, TzAccessMethod.Update))
+          if (!Access(TzAccessArea.CLIENT, TzAccessMethod.Update))
             return TzCommandError.TzAccessDenied;
           break;
 
         case TzTemplateSettingsType.Export:
-          if (!Access(TzAccessArea.Processings, TzAccessMethod.All))
+          if (!Access(TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.All))
             return TzCommandError.TzAccessDenied;
           break;
 
@@ -240,12 +240,12 @@ namespace JalraRex
       switch (setType)
       {
         case TzTemplateSettingsType.Import:
-          if (!Access(TzAccessArea.Clients, TzAccessMethod.Delete))
+          if (!Access(TzAccessArea.CLIENT, TzAccessMethod.Delete))
             return TzCommandError.TzAccessDenied;
           break;
 
         case TzTemplateSettingsType.Export:
-          if (!Access(TzAccessArea.Processings, TzAccessMethod.All))
+          if (!Access(TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.All))
             return TzCommandError.TzAccessDenied;
           break;
 
@@ -275,7 +275,7 @@ namespace JalraRex
     internal TzCommandError GetInvalidTemplateSettings(){
       TzCommandError err = TzCommandError.NoError;
 
-      if (!Access(TzAccessArea.Clients, TzAccessMethod.Update))
+      if (!Access(TzAccessArea.CLIENT, TzAccessMethod.Update))
         return TzCommandError.TzAccessDenied;
 
       TzDBManager dbManager = new TzDBManager(this, false);
@@ -317,7 +317,7 @@ namespace JalraRex
 
       TzDataTable dataTab = new TzDataTable(TzTable.Template_Settings, this.ds_in);
 
-      if (!Access(TzAccessArea.Clients, TzAccessMethod.Update))
+      if (!Access(TzAccessArea.CLIENT, TzAccessMethod.Update))
         return TzCommandError.TzAccessDenied;
 
       TzDBManager dbManager = new TzDBManager(this.TZ_CI, false);
@@ -469,7 +469,7 @@ namespace JalraRex
           if(!areEqual)
           {
             TzTypesSettings.LogMessage("SaveClientConfig", $"User: {this.UserName}.Client: {this.TZ_CI.ClientName}.  prev. count: {oldManager.Providers.Count}, curr. count  {newManager.Providers.Count} ");
-            if (!this.TZ_CI.Access(TzAccessArea.Export, TzAccessMethod.All))
+            if (!this.TZ_CI.Access(TzAccessArea.EXPORT, TzAccessMethod.All))
               return TzCommandError.TzAccessDenied;
           }
         } 

@@ -171,10 +171,10 @@ namespace JalraRex
 
 
                         TzDataRow drAcc = new TzDataRow(TzTable.Account); // new account for the new coa view placement
-                        drAcc[(int)TzAccountFilter.AccType].Value = accountType;
+                        drAcc[TzAccountFilter.AccType].Value = accountType;
                         // Takes the client's default currency from the first row, so a client
                         // without a default row fails here.
-                        drAcc[(int)TzAccountFilter.currencyFID].Value = (int)def_currency.Rows[0]["defCurrencyFID"];
+                        drAcc[TzAccountFilter.currencyFID].Value = (int)def_currency.Rows[0]["defCurrencyFID"];
                         dbMng.DataRow = drAcc;
                         dbMng.SelFlt = dbMng.SelFlt.Empty;
                         err = dbMng.dbInsert();
@@ -184,13 +184,13 @@ namespace JalraRex
                         dbMng.Table = TzTable.Balance;
 
                         // Uses the Id that the preceding insert filled in on drAcc.
-                        dbMng.DataRow[(int)TzBalanceFilter.AccountFID].Value = drAcc[(int)TzAccountFilter.Id].IntValue;
-                        dbMng.DataRow[(int)TzBalanceFilter.DebetOpening].Value = 0;
-                        dbMng.DataRow[(int)TzBalanceFilter.DebetCurrent].Value = 0;
-                        dbMng.DataRow[(int)TzBalanceFilter.CreditOpening].Value = 0;
-                        dbMng.DataRow[(int)TzBalanceFilter.CreditCurrent].Value = 0;
-                        dbMng.DataRow[(int)TzBalanceFilter.DebetBudget].Value = 0;
-                        dbMng.DataRow[(int)TzBalanceFilter.CreditBudget].Value = 0;
+                        dbMng.DataRow[TzBalanceFilter.AccountFID].Value = drAcc[TzAccountFilter.Id].IntValue;
+                        dbMng.DataRow[TzBalanceFilter.DebetOpening].Value = 0;
+                        dbMng.DataRow[TzBalanceFilter.DebetCurrent].Value = 0;
+                        dbMng.DataRow[TzBalanceFilter.CreditOpening].Value = 0;
+                        dbMng.DataRow[TzBalanceFilter.CreditCurrent].Value = 0;
+                        dbMng.DataRow[TzBalanceFilter.DebetBudget].Value = 0;
+                        dbMng.DataRow[TzBalanceFilter.CreditBudget].Value = 0;
 
 
                         DataTable bInsDT = null;
@@ -198,7 +198,7 @@ namespace JalraRex
                         // give three rows. With no fiscal years the account gets no balance.
                         for (int i=0; i < fy.Rows.Count; i++)
                         {
-                            dbMng.DataRow[(int)TzBalanceFilter.FiscalYearFID].Value = (int)fy.Rows[i]["fiscalYearID"];
+                            dbMng.DataRow[TzBalanceFilter.FiscalYearFID].Value = (int)fy.Rows[i]["fiscalYearID"];
 
                             err = dbMng.dbInsert(out bInsDT);
                             if (err != 0) return err;
@@ -231,7 +231,7 @@ namespace JalraRex
                     if (cElem.Type == (int)AccountType.Account)
                     {
                         dbMng.Table = TzTable.Account;
-                        dbMng.DataRow[(int)TzAccountFilter.Internal].Value = true;
+                        dbMng.DataRow[TzAccountFilter.Internal].Value = true;
                         dbMng.UpdFlt= dbMng.UpdFlt.Empty | TzAccountFilter.Internal;
                         dbMng.Criteria.Add(TzAccountFilter.Id, TzSQLOperator.Equals, cElem.AccountFID);
                         err = dbMng.dbUpdate();
@@ -260,15 +260,15 @@ namespace JalraRex
             // the order would hide the new chart too, leaving none visible.
             dbMng.Table = TzTable.COA; // remove visibility
             dbMng.UpdFlt = dbMng.UpdFlt.Empty | TzCOAFilter.Visibility;
-            dbMng.DataRow[(int)TzCOAFilter.Visibility].Value = false;
+            dbMng.DataRow[TzCOAFilter.Visibility].Value = false;
             dbMng.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.Equals, this.TZ_CI.ClientID);
             err = dbMng.dbUpdate();
             if (err != 0) return err;
 
             dbMng.Table = TzTable.COA; // coa migration
             dbMng.DataRow = coa.Rows[0];
-            dbMng.DataRow[(int)TzCOAFilter.Code].Value = dn;
-            dbMng.DataRow[(int)TzCOAFilter.Visibility].Value = true;
+            dbMng.DataRow[TzCOAFilter.Code].Value = dn;
+            dbMng.DataRow[TzCOAFilter.Visibility].Value = true;
             dbMng.SelFlt = dbMng.SelFlt.All;
             err = dbMng.dbInsert(out migrDT);
             if (err != 0) return err;
@@ -308,7 +308,7 @@ namespace JalraRex
                 dictViewID.Add(row.ID, cid);
                 
                 row.ID = cid;
-                row[(int)TzCOAViewFilter.coaFID].Value = migrDT.Rows[0].ID;
+                row[TzCOAViewFilter.coaFID].Value = migrDT.Rows[0].ID;
             }
 
 
@@ -325,7 +325,7 @@ namespace JalraRex
                 row.ID = -1;                
                 // The lookup throws KeyNotFoundException if a state points to a view that is not
                 // in this chart.
-                row[(int)TzCOATreeViewStateFilter.coaViewFID].Value = dictViewID[row[(int)TzCOATreeViewStateFilter.coaViewFID].IntValue];
+                row[TzCOATreeViewStateFilter.coaViewFID].Value = dictViewID[row[TzCOATreeViewStateFilter.coaViewFID].IntValue];
             }
 
 
@@ -345,7 +345,7 @@ namespace JalraRex
             foreach (TzDataRow row in cb.COATreeView)
             {
                 // Every placement built by the builder is attached to the newly inserted chart.
-                row[(int)TzCOATreeViewFilter.coaFID].Value = migrDT.Rows[0].ID;    //setting new coa
+                row[TzCOATreeViewFilter.coaFID].Value = migrDT.Rows[0].ID;    //setting new coa
 
                 coaTree.Rows.Add(row);
             }
@@ -395,12 +395,12 @@ namespace JalraRex
             // After import, each account leaf's ID is written back to its account as coaViewFID.
             // An accFID of -1 marks a leaf without an account.
             foreach (TzDataRow dr in coaTree.Rows)
-                if ((dr[(int)TzCOATreeViewFilter.accFID].IntValue != -1) && (dr[(int)TzCOATreeViewFilter.type].IntValue == (int)TzCOATreeViewType.Account))
+                if ((dr[TzCOATreeViewFilter.accFID].IntValue != -1) && (dr[TzCOATreeViewFilter.type].IntValue == (int)TzCOATreeViewType.Account))
                 {
                     dbMng.Table = TzTable.Account;
                     dbMng.UpdFlt = dbMng.UpdFlt.Empty | TzAccountFilter.coaViewFID;
-                    dbMng.DataRow[(int)TzAccountFilter.coaViewFID].Value = dr.ID;
-                    dbMng.Criteria.Add(TzAccountFilter.Id, TzSQLOperator.Equals, dr[(int)TzCOATreeViewFilter.accFID].IntValue);
+                    dbMng.DataRow[TzAccountFilter.coaViewFID].Value = dr.ID;
+                    dbMng.Criteria.Add(TzAccountFilter.Id, TzSQLOperator.Equals, dr[TzCOATreeViewFilter.accFID].IntValue);
                     err = dbMng.dbUpdate();
                     if (err != 0) return err;
 

@@ -32,7 +32,7 @@ namespace JalraRex
 
             // SingleOrDefault throws InvalidOperationException if more than one chart is visible.
             // It returns null, and the method fails, if none is.
-            if (coaDT.Rows.Where(dr => dr[(int)TzCOAFilter.Visibility].BooleanValue).SingleOrDefault() == null)
+            if (coaDT.Rows.Where(dr => dr[TzCOAFilter.Visibility].BooleanValue).SingleOrDefault() == null)
             {
                 TzServer.LogMessage("GetAccAreaMapingDictionary", "Can't find master coa", 1);
                 return TzCommandError.coaNif;
@@ -40,13 +40,13 @@ namespace JalraRex
 
             // The export needs at least one balance area (BalanceOrNominal true) and at least one
             // area where it is false. Each missing kind returns coaNif.
-            if (accAreaDT.Rows.Where(dr => dr[(int)TzAccountAreaFilter.BalanceOrNominal].BooleanValue).ToArray().Length == 0)
+            if (accAreaDT.Rows.Where(dr => dr[TzAccountAreaFilter.BalanceOrNominal].BooleanValue).ToArray().Length == 0)
             {
                 TzServer.LogMessage("GetAccAreaMapingDictionary", "Can't find balance acc area", 1);
                 return TzCommandError.coaNif;
             }
 
-            if (accAreaDT.Rows.Where(dr => !dr[(int)TzAccountAreaFilter.BalanceOrNominal].BooleanValue).ToArray().Length == 0)
+            if (accAreaDT.Rows.Where(dr => !dr[TzAccountAreaFilter.BalanceOrNominal].BooleanValue).ToArray().Length == 0)
             {
                 TzServer.LogMessage("GetAccAreaMapingDictionary", "Can't find Erfolgsrechnung/Investitionsrechnung", 1);
                 return TzCommandError.coaNif;
@@ -66,9 +66,9 @@ namespace JalraRex
 
                         AreaID = areaItem.ID,
                         CoaID = coaItem.ID,
-                        BalanceOrNominal = areaItem[(int)TzAccountAreaFilter.BalanceOrNominal].BooleanValue,
-                        IsMaster = coaItem[(int)TzCOAFilter.Visibility].BooleanValue,
-                        Name = coaItem[(int)TzCOAFilter.Code].StringTrimValue + " / " + areaItem[(int)TzAccountAreaFilter.Name].StringTrimValue
+                        BalanceOrNominal = areaItem[TzAccountAreaFilter.BalanceOrNominal].BooleanValue,
+                        IsMaster = coaItem[TzCOAFilter.Visibility].BooleanValue,
+                        Name = coaItem[TzCOAFilter.Code].StringTrimValue + " / " + areaItem[TzAccountAreaFilter.Name].StringTrimValue
                     };
                     areas.Add(areaItembb);
                 }

@@ -41,7 +41,7 @@ public partial class TzNetClient
 				dtCOAItems = new TzDataTable(TzTable.COATreeView);
 				foreach (TzDataRow dr in dtSelectedCOAItems.Rows)
 				{
-					if (dr[(int)TzCOATreeViewFilter.GroupID].IntValue == ID && dr[(int)TzCOATreeViewFilter.BaseType].IntValue != 3)
+					if (dr[TzCOATreeViewFilter.GroupID].IntValue == ID && dr[TzCOATreeViewFilter.BaseType].IntValue != 3)
 					{
 						TzDataRow drNewRow = dtCOAItems.NewRow();
 						// The rows are copied because a row belongs to the table it was created
@@ -106,11 +106,11 @@ public partial class TzNetClient
 				dtCOAItems = new TzDataTable(TzTable.COATreeView);
 				foreach (TzDataRow dr in dtSelectedCOAItems.Rows)
 				{
-					if (dr[(int)TzCOATreeViewFilter.AccAreaFID].IntValue == this.AccountAreaFID && dr[(int)TzCOATreeViewFilter.COA_FID].IntValue == this.COAFID)
+					if (dr[TzCOATreeViewFilter.AccAreaFID].IntValue == this.AccountAreaFID && dr[TzCOATreeViewFilter.COA_FID].IntValue == this.COAFID)
 					{
-						if (dr[(int)TzCOATreeViewFilter.BaseType].IntValue == (int)TzCOATreeViewBaseType.Account ||
-							dr[(int)TzCOATreeViewFilter.BaseType].IntValue == (int)TzCOATreeViewBaseType.Value ||
-							dr[(int)TzCOATreeViewFilter.BaseType].IntValue == (int)TzCOATreeViewBaseType.Summary)
+						if (dr[TzCOATreeViewFilter.BaseType].IntValue == (int)TzCOATreeViewBaseType.Account ||
+							dr[TzCOATreeViewFilter.BaseType].IntValue == (int)TzCOATreeViewBaseType.Value ||
+							dr[TzCOATreeViewFilter.BaseType].IntValue == (int)TzCOATreeViewBaseType.Summary)
 						{
 							TzDataRow drNewRow = dtCOAItems.NewRow();
 							dr.CopyTo(drNewRow);
@@ -183,7 +183,7 @@ public partial class TzNetClient
 					IList ids = m_detailTable.GetValuesList(TzCounterDetailFilter.CoaTreeViewID);
 					foreach (TzDataRow dr in dtSelectedCOAItems.Rows)
 					{
-						if (ids.Contains(dr[(int)TzCOATreeViewFilter.ID].IntValue))
+						if (ids.Contains(dr[TzCOATreeViewFilter.ID].IntValue))
 						{
 							TzDataRow drNewRow = dtCOAItems.NewRow();
 							dr.CopyTo(drNewRow);
@@ -261,8 +261,8 @@ public partial class TzNetClient
 		{
 			foreach (TzDataRow dataRow in m_detailTable.Rows)
 			{
-				if (dataRow[(int)TzCounterDetailFilter.CoaTreeViewID].IntValue == itemID)
-					return dataRow[(int)TzCounterDetailFilter.Status].BooleanValue;
+				if (dataRow[TzCounterDetailFilter.CoaTreeViewID].IntValue == itemID)
+					return dataRow[TzCounterDetailFilter.Status].BooleanValue;
 			}
 			// The children come from the detail rows, so a missing ID means the detail table and
 			// the children do not match.

@@ -40,10 +40,10 @@ namespace JalraRex
             DataTable dt_Client = ds_in.Tables["Client"];
             if (dt_Client.Rows.Count == 1 && (Guid)dt_Client.Rows[0]["GUID"] == ClientGUID)
             {
-                if (!Access(TzAccessArea.TzClientDelCurrentArea, TzAccessMethod.TzDeleteActionOnly))
+                if (!Access(TzAccessArea.CLIENT, TzAccessMethod.TzDeleteActionOnly))
                     return TzCommandError.ErrNoAccess;
             }
-            else if (!Access(TzAccessArea.TzClientSetupArea, TzAccessMethod.TzDeleteActionOnly))
+            else if (!Access(TzAccessArea.CLIENT, TzAccessMethod.TzDeleteActionOnly))
                 return TzCommandError.ErrNoAccess;
 
             HashSet<INetClient> hashNetClients = new HashSet<INetClient>();

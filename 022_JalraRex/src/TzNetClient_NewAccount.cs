@@ -38,7 +38,7 @@ namespace JalraRex
 
             // Rights are checked only after both inputs validate, so bad input is reported before
             // missing rights.
-            if (!Access(TzAccessArea.ChartOfAccounts, TzAccessMethod.Add))
+            if (!Access(TzAccessArea.ACCOUNT, TzAccessMethod.Add))
             {
                 return TzCommandError.UserNotAuthorized;
             }

@@ -39,7 +39,7 @@ namespace JalraRex
             for (int i = 0; i < dtb.Rows.Count; i++)
             {
                 if (dtb.Rows[i][TzAccountFrnFilter.TzrStatus].BooleanValue &&
-                    !Access(TzAccessArea.ManageMonthlyApostols, TzAccessMethod.View))
+                    !Access(TzAccessArea.ACCOUNT, TzAccessMethod.View))
                 {
                     // i is stepped back so the row that moves into slot i after RemoveAt is still
                     // checked.

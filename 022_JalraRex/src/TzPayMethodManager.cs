@@ -156,7 +156,7 @@ namespace JalraRex
 			// check global parameters
 			if (parent.IsLocal)
 			{
-				if (!TZ_CI.Access(TzAccessArea.PAYMETHOD_IO, TzAccessMethod.CREATE))
+				if (!TZ_CI.Access(TzAccessArea.PAY_TYPE, TzAccessMethod.CREATE))
 					return TzCommandError.SERVER_AUTH_ERROR;
 			}
 
@@ -335,7 +335,7 @@ namespace JalraRex
 			// check global parameters
 			if (parent.IsLocal)
 			{
-				if (!TZ_CI.Access(TzAccessArea.PAYMETHOD_IO, TzAccessMethod.WRITE))
+				if (!TZ_CI.Access(TzAccessArea.PAY_TYPE, TzAccessMethod.WRITE))
 					return TzCommandError.SERVER_AUTH_ERROR;
 			}
 

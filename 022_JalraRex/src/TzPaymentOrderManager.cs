@@ -529,7 +529,7 @@ namespace JalraRex
                             // mode. The early return still runs finally, and since the error is
                             // set, the save point is rolled back.
                             if (!TZ_CI.Access((personRoleAttribute == TzPersonRole.EmployeeFI) ?
-                                TzAccessArea.PaymentOrderFI : TzAccessArea.PaymentOrder, TzAccessMethod.MO))
+                                TzAccessArea.PURCHASE_PAYMENT_ORDERS : TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.MO))
                                 return obbenixError = TzCommandError.AccessDenied;
                         }
                         row_PaymentOrder.Guid = guidSavePaymentOrderID;
@@ -549,7 +549,7 @@ namespace JalraRex
                         if (parent.IsLocal)
                         {
                             if (!TZ_CI.Access((personRoleAttribute == TzPersonRole.EmployeeFI) ?
-                                TzAccessArea.PaymentOrderFI : TzAccessArea.PaymentOrder, TzAccessMethod.ME))
+                                TzAccessArea.PURCHASE_PAYMENT_ORDERS : TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.ME))
                                 return obbenixError = TzCommandError.AccessDenied;
                         }
 

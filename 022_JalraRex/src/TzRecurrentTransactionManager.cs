@@ -393,18 +393,18 @@ namespace JalraRex
 			row_Transaction[TzRecurrentTransactionFilter.AccrualAccountFID].Value = old_accrualAccountFID;
 			
 			//---
-			if(drDef[TzAccountFilter.AccountType].IntValue != (int)TzAccountType.Deferral)
+			if(drDef[TzAccountFilter.AccountType].IntValue != (int)TzAccountTypeEnum.Deferral)
 				{
-				if(drSoll[TzAccountFilter.AccountType].IntValue == (int)TzAccountType.Deferral)
+				if(drSoll[TzAccountFilter.AccountType].IntValue == (int)TzAccountTypeEnum.Deferral)
 					row_Transaction[TzRecurrentTransactionFilter.AccrualAccountFID].Value = old_deferralAccountFID;
 				else 
 				    row_Transaction[TzRecurrentTransactionFilter.AccrualAccountFID].Value = parent.defAccrualAccountFID;
                 }
 			//--
 			
-			if (drSoll[TzAccountFilter.AccountType].IntValue != (int)TzAccountType.Accrual)
+			if (drSoll[TzAccountFilter.AccountType].IntValue != (int)TzAccountTypeEnum.Accrual)
 				{
-				if (drDef[TzAccountFilter.AccountType].IntValue == (int)TzAccountType.Accrual)
+				if (drDef[TzAccountFilter.AccountType].IntValue == (int)TzAccountTypeEnum.Accrual)
 					row_Transaction[TzRecurrentTransactionFilter.DeferralAccountFID].Value = old_accrualAccountFID;
 				else 
 				    row_Transaction[TzRecurrentTransactionFilter.DeferralAccountFID].Value = parent.defDeferralAccountFID;
@@ -487,7 +487,7 @@ namespace JalraRex
             switch (coincidenceAction)
             {
                 case TzCoincidenceAction.Insert:
-                    if (parent.IsLocal && !TZ_CI.Access(TzAccessArea.RecurrentTransaction, TzAccessMethod.Write))
+                    if (parent.IsLocal && !TZ_CI.Access(TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.Write))
                         return TzCommandError.AuthenticateFailNoRights;
                     
                     // The transaction is inserted under transactionFID, and each posting is
@@ -509,7 +509,7 @@ namespace JalraRex
                     }
                     break;
                 case TzCoincidenceAction.Update:
-                    if (parent.IsLocal && !TZ_CI.Access(TzAccessArea.RecurrentTransaction, TzAccessMethod.Modify))
+                    if (parent.IsLocal && !TZ_CI.Access(TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.Modify))
                         return TzCommandError.AuthenticateFailNoRights;
 
                     // An update replaces all postings. The stored ones are deleted first, the

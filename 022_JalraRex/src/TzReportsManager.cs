@@ -41,7 +41,7 @@ namespace JalraRex
                 case TzReportGroup.Other:
                 case TzReportGroup.Module:
                 case TzReportGroup.Plugin:
-                    if (!TZ_CI.Access(TzAccessArea.Reports, TzAccessMethod.Read))
+                    if (!TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Read))
                         return TzCommandError.zceNoPermission;
                     break;
                 default:
@@ -52,7 +52,7 @@ namespace JalraRex
                         if (!TZ_CI.Access(attr.area, TzAccessMethod.Read))
                             return TzCommandError.zceNoPermission;
                     }
-                    else if (!TZ_CI.Access(TzAccessArea.Reports, TzAccessMethod.Read))
+                    else if (!TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Read))
                         return TzCommandError.zceNoPermission;
                     break;
             }
@@ -227,7 +227,7 @@ namespace JalraRex
             if (TRet != TzCommandError.zceNoError)
                 return TRet;
 
-            if (!TZ_CI.Access(TzAccessArea.Reports, TzAccessMethod.Read))
+            if (!TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Read))
                 return TzCommandError.zceNoPermission;
 
             Guid reportId = (Guid)TZ_CI.ds_in.Tables["Report"].Rows[0]["reportID"];
@@ -299,7 +299,7 @@ namespace JalraRex
                 case TzReportGroup.Other:
                 case TzReportGroup.Module:
                 case TzReportGroup.Plugin:
-                    if (!tzCI.Access(TzAccessArea.Reports, accessMethodForReport))
+                    if (!tzCI.Access(TzAccessArea.REPORTING, accessMethodForReport))
                         return (TzCommandError.zceNoPermission, report);
                     break;
                 default:
@@ -309,7 +309,7 @@ namespace JalraRex
                         if (!tzCI.Access(attr.area, accessMethodForReport))
                             return (TzCommandError.zceNoPermission, report);
                     }
-                    else if (!tzCI.Access(TzAccessArea.Reports, accessMethodForReport))
+                    else if (!tzCI.Access(TzAccessArea.REPORTING, accessMethodForReport))
                         return (TzCommandError.zceNoPermission, report);
                     break;
             }
@@ -657,7 +657,7 @@ namespace JalraRex
 
             if (insert)
             {
-                if (TZ_CI != null && !TZ_CI.Access(TzAccessArea.Reports, TzAccessMethod.Insert))
+                if (TZ_CI != null && !TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Insert))
                 {
                     TzLicenseEnumAttribute attr = TzAttributProvider.GetAttribute(report.Group, typeof(TzLicenseEnumAttribute)) as TzLicenseEnumAttribute;
                     if (attr != null)
@@ -743,7 +743,7 @@ namespace JalraRex
             }
             else
             {
-                if (TZ_CI != null && !TZ_CI.Access(TzAccessArea.Reports, TzAccessMethod.Update))
+                if (TZ_CI != null && !TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Update))
                 {
                     TzLicenseEnumAttribute attr = TzAttributProvider.GetAttribute(report.Group, typeof(TzLicenseEnumAttribute)) as TzLicenseEnumAttribute;
                     if (attr != null)
@@ -1108,7 +1108,7 @@ namespace JalraRex
 
         internal static TzCommandError bllSetCurrentReportLanguage(TzNetClient TZ_CI)
         {
-            if (!TZ_CI.Access(TzAccessArea.Options, TzAccessMethod.Update))
+            if (!TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Update))
                 return TzCommandError.zceNoPermission;
 
             System.Data.DataSet dsIn = TZ_CI.ds_in;
@@ -1190,7 +1190,7 @@ namespace JalraRex
             if (TRet != TzCommandError.zceNoError)
                 return TRet;
 
-            if (!TZ_CI.Access(TzAccessArea.Reports, TzAccessMethod.Update))
+            if (!TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Update))
                 return TzCommandError.zceNoPermission;
 
             TzDBManager dbManager = new TzDBManager(TZ_CI);

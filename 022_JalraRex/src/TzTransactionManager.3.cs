@@ -537,7 +537,7 @@ namespace JalraRex
             }   // EXT 5334
 
             // EXT START 5334
-            int numPostings = res_Postings.Rows.Count(dr => dr[TzPostingFilter.ACCTYPE].IntValue != (int)TzAccountType.VOID);
+            int numPostings = res_Postings.Rows.Count(dr => dr[TzPostingFilter.ACCTYPE].IntValue != (int)TzAccountTypeEnum.VOID);
 
             if (numPostings < 2)
             {
@@ -688,7 +688,7 @@ namespace JalraRex
                         {
                             if (row_Transaction[TzTransactionFrnFilter.IS_CORRECTIVE_IMPORT].BooleanValue ||
                                 !TZ_CI.SAR.Access(
-                                    TzAccessArea.BOOK_CLOSED_FISCAL_YEARS,
+                                    TzAccessArea.FISCAL_YEAR,
                                     TzAccessMethod.UPDATE) || !allowBookClosedFY)
                             {
                                 return TzCommandError.BookingFYIsClosed;
@@ -715,7 +715,7 @@ namespace JalraRex
                             {
                                 if (row_Transaction[TzTransactionFrnFilter.IS_CORRECTIVE_IMPORT].BooleanValue ||
                                     !TZ_CI.SAR.Access(
-                                        TzAccessArea.BOOK_CLOSED_FISCAL_YEARS,
+                                        TzAccessArea.FISCAL_YEAR,
                                         TzAccessMethod.UPDATE) || !allowBookClosedFY)
                                 {
                                     return TzCommandError.BookingFYIsClosed;
@@ -741,7 +741,7 @@ namespace JalraRex
                                 return TzCommandError.AccountingCalendarAreNotConsistentWithinTransactionCorrective;
                             }
                             if (!TZ_CI.SAR.Access(
-                                    TzAccessArea.BOOK_CLOSED_FISCAL_YEARS,
+                                    TzAccessArea.FISCAL_YEAR,
                                     TzAccessMethod.UPDATE))
                             {
                                 return TzCommandError.AccountingCalendarAreNotConsistentWithinTransactionCorrective;
@@ -945,14 +945,14 @@ namespace JalraRex
                                             // so a refusal depends on the savepoint rollback to
                                             // undo the rows already written.
                                             if (!TZ_CI.Access(
-                                                    TzAccessArea.BOOK_TXDIRECT_INPUT,
+                                                    TzAccessArea.TRANSACTION,
                                                     TzAccessMethod.INSERT))
                                             {
                                                 return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
                                             }
                                         }
                                         else if (!TZ_CI.Access(
-                                            TzAccessArea.BOOK_DIRECT_INPUT,
+                                            TzAccessArea.TRANSACTION,
                                             TzAccessMethod.INSERT))
                                         {
                                             return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
@@ -1039,12 +1039,12 @@ namespace JalraRex
                                     {
                                         if (row_Transaction[TzTransactionFrnFilter.TRANSACTION_SOURCE_TYPE_ID].IntValue == (int)TzTransactionSourceType.INDICATED)
                                         {
-                                            if (!TZ_CI.Access(TzAccessArea.BOOK_TXDIRECT_INPUT, TzAccessMethod.UPDATE))
+                                            if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE))
                                             {
                                                 return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
                                             }
                                         }
-                                        else if (!TZ_CI.Access(TzAccessArea.BOOK_DIRECT_INPUT, TzAccessMethod.UPDATE))
+                                        else if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE))
                                         {
                                             return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
                                         }

@@ -577,7 +577,7 @@ namespace JalraRex
 					}
 				}
 			}
-			TzAccessArea fnc = (party_PersonRole == TzPersonRole.Debitor) ? TzAccessArea.SalesInvoice : TzAccessArea.PurchaseInvoice;
+			TzAccessArea fnc = (party_PersonRole == TzPersonRole.Debitor) ? TzAccessArea.SALES_INVOICES : TzAccessArea.PURCHASE_INVOICES;
 			bool vat_allowed = false;
 			switch (coincidenceAction)
 			{

@@ -418,23 +418,23 @@ public partial class TzTransactionManager : TzBaseManager
         }
 
         TzPaymentTransactionType trType = (TzPaymentTransactionType) row_Payment[TzPaymentFilter.TRANSACTIONTYPE].IntValue;
-        TzAccessArea area = TzAccessArea.EMPTY;
+        TzAccessArea area = TzAccessArea.NONE;
         // The access area depends on both the transaction type and the role. On-account payments
         // are allowed only for vendors, and unknown types are rejected.
         switch (trType)
         {
             case TzPaymentTransactionType.ALLOCATION:
                 area = personRole == TzPersonRole.VENDOR
-                    ? TzAccessArea.PAYMENT_COMMON_TRANSACTION
-                    : TzAccessArea.COLLECTION_COMMON_TRANSACTION;
+                    ? TzAccessArea.PURCHASE_MANUAL_PAYMENTS
+                    : TzAccessArea.SALES_MANUAL_PAYMENTS;
                 break;
             case TzPaymentTransactionType.COMMONTRANSACTION:
                 area = personRole == TzPersonRole.VENDOR
-                    ? TzAccessArea.PAYMENT_PRE_PAYMENT
-                    : TzAccessArea.COLLECTION_PRE_PAYMENT;
+                    ? TzAccessArea.PURCHASE_MANUAL_PAYMENTS
+                    : TzAccessArea.SALES_MANUAL_PAYMENTS;
                 break;
             case TzPaymentTransactionType.ONACCOUNT:
-                area = TzAccessArea.TRANSACTION_MATCH;
+                area = TzAccessArea.MONEY_TRANSACTION;
                 if (personRole == TzPersonRole.CUSTOMER)
                 {
                     return TzCommandError.NOALLOCATION;

@@ -640,8 +640,8 @@ namespace JalraRex
                             // is made.
                             if (rate != 100)
                             {
-                                TzFormat.CalcVATAmount(amount, rate, quote, true, TZ_CI.isVATSwissRounded, ref amount, ref vatAmount);
-                                TzFormat.CalcVATAmount(amountFc, rate, quote, true, TZ_CI.isVATSwissRounded, ref amountFc, ref vatAmountFC);
+                                TzFormat.CalcVATAmount(amount, rate, quote, true, TZ_CI.isVATSwissRounded, out amount, out vatAmount);
+                                TzFormat.CalcVATAmount(amountFc, rate, quote, true, TZ_CI.isVATSwissRounded, out amountFc, out vatAmountFC);
                             }
                             else
                             {
@@ -778,7 +778,7 @@ namespace JalraRex
 
                     decimal sumAmount = (decimal)dtPostingRow["amount"] * signDebitCredit;
                     decimal vatAmountCalculated = 0;
-                    vatAmountCalculated = TzFormat.CalcVATAmount(sumAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], false, ref sumAmount, ref vatAmountCalculated);
+                    vatAmountCalculated = TzFormat.CalcVATAmount(sumAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], true, false, out sumAmount, out vatAmountCalculated);
                     // The recalculated VAT is rounded per posting before it is summed. The
                     // difference column therefore compares two sums of per-posting rounded values.
                     reportRow["vatCalculatedAmount"] = (decimal)reportRow["vatCalculatedAmount"] + decimal.Round(vatAmountCalculated, 2);
@@ -786,7 +786,7 @@ namespace JalraRex
 
                     decimal sumFcAmount = (decimal)dtPostingRow["fcAmount"] * signDebitCredit;
                     decimal vatFcAmountCalculated = 0;
-                    vatFcAmountCalculated = TzFormat.CalcVATAmount(sumFcAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], false, ref sumFcAmount, ref vatFcAmountCalculated);
+                    vatFcAmountCalculated = TzFormat.CalcVATAmount(sumFcAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], true, false, out sumFcAmount, out vatFcAmountCalculated);
                     reportRow["vatCalculatedFcAmount"] = (decimal)reportRow["vatCalculatedFcAmount"] + decimal.Round(vatFcAmountCalculated, 2);
                     decimal accAmount = decimal.One;
                     // The displayed rate is derived from the accumulated home and foreign totals,
@@ -801,9 +801,9 @@ namespace JalraRex
                         decimal dtVatAmountCalculated = 0;
                         decimal dtFcAmount = (decimal)dtPostingRow["FcAmount"];
                         decimal dtVatFcAmountCalculated = 0;
-                        dtVatAmountCalculated = TzFormat.CalcVATAmount(dtAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], false, ref dtAmount, ref dtVatAmountCalculated);
+                        dtVatAmountCalculated = TzFormat.CalcVATAmount(dtAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], true, false, out dtAmount, out dtVatAmountCalculated);
                         dtPosting.Rows[dtPosting.Rows.Count - 1]["vatAmountCalculated"] = decimal.Round(dtVatAmountCalculated, 2);
-                        dtVatFcAmountCalculated = TzFormat.CalcVATAmount(dtFcAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], false, ref dtFcAmount, ref dtVatFcAmountCalculated);
+                        dtVatFcAmountCalculated = TzFormat.CalcVATAmount(dtFcAmount, (decimal)dtPostingRow["vatPercent"], (decimal)dtPostingRow["vatQuote"], true, false, out dtFcAmount, out dtVatFcAmountCalculated);
                         dtPosting.Rows[dtPosting.Rows.Count - 1]["postVatFcCalculated"] = decimal.Round(dtVatFcAmountCalculated, 2);
                     }
                 }

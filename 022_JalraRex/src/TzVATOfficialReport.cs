@@ -897,7 +897,7 @@ namespace JalraRex
                         }
                         else
                         {
-                            TzFormat.CalcVATAmount(dr[TzPostingFrnFilter.InvoiceAmount].DecimalValue, rate, add, true,TZ_CI.isVATSwissRounded, ref amount, ref vat);
+                            TzFormat.CalcVATAmount(dr[TzPostingFrnFilter.InvoiceAmount].DecimalValue, rate, add, true,TZ_CI.isVATSwissRounded, out amount, out vat);
                         }
                         ndr["amount"] = amount;
                         ndr["vatAmount"] = vat;

@@ -20,7 +20,7 @@ namespace JalraRex
         internal override TzCommandError OnCheckRow(TzDataRow row)
         {
             // VATPeriodID
-            int vatPeriodID = row[(int)TzVATPeriodGroupFilter.VATPeriodID].IntValue;
+            int vatPeriodID = row[TzVATPeriodGroupFilter.VATPeriodID].IntValue;
             // -1 means the row names no VAT period; only new clients get the current one filled
             // in, others keep -1.
             int id = -1;
@@ -32,24 +32,24 @@ namespace JalraRex
                 }
                 // Replace the incoming ID with the ID FindID mapped it to, so the row points at
                 // the target database's period.
-                row[(int)TzVATPeriodGroupFilter.VATPeriodID].Value = id;
+                row[TzVATPeriodGroupFilter.VATPeriodID].Value = id;
             }
             else
             {
                 if (parent.IsNewClient)
                 {
-                    row[(int)TzVATPeriodGroupFilter.VATPeriodID].Value = parent.vatPeriodID;
+                    row[TzVATPeriodGroupFilter.VATPeriodID].Value = parent.vatPeriodID;
                 }
             }
 
             // VATGroupGuid
-            Guid guid = row[(int)TzVATPeriodGroupFilter.VATGroupGuid].GuidValue;
+            Guid guid = row[TzVATPeriodGroupFilter.VATGroupGuid].GuidValue;
             Guid gx = Guid.Empty;
             // A group not mapped during this import may already exist in the database; the count
             // query below checks that before rejecting the row.
             if (parent.FindID(TzTable.VATGroup, guid, ref gx))
             {
-                row[(int)TzVATPeriodGroupFilter.VATGroupGuid].Value = gx;
+                row[TzVATPeriodGroupFilter.VATGroupGuid].Value = gx;
             }
 
             else

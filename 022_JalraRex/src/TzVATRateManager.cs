@@ -115,7 +115,7 @@ namespace JalraRex
         internal override TzCommandError OnCheckRow(TzDataRow row)
         {
             // VATID
-            int vatID = row[(int)TzVATRateFilter.VATID].IntValue;
+            int vatID = row[TzVATRateFilter.VATID].IntValue;
             int id = -1;
             if (!parent.FindID(TzTable.VAT, vatID, ref id))
             {
@@ -131,16 +131,16 @@ namespace JalraRex
                 return TzCommandError.Invalid_VATRate_VATID;
             }
 
-            row[(int)TzVATRateFilter.VATID].Value = vatID;
-            row[(int)TzVATRateFrnFilter.VATType].Value = vatRow[(int)TzVATFilter.Type].Value;
+            row[TzVATRateFilter.VATID].Value = vatID;
+            row[TzVATRateFrnFilter.VATType].Value = vatRow[TzVATFilter.Type].Value;
 
             // VATPeriodID
-            int vatPeriodID = row[(int)TzVATRateFilter.VATPeriodID].IntValue;
+            int vatPeriodID = row[TzVATRateFilter.VATPeriodID].IntValue;
             // With no period given, the rate is put in the parent's current VAT period.
             if (vatPeriodID == -1)
             {
                 vatPeriodID = parent.vatPeriodID;
-                row[(int)TzVATRateFilter.VATPeriodID].Value = vatPeriodID;
+                row[TzVATRateFilter.VATPeriodID].Value = vatPeriodID;
             }
             else
             {
@@ -148,7 +148,7 @@ namespace JalraRex
                 if (parent.FindID(TzTable.VATPeriod, vatPeriodID, ref id))
                 {
                     vatPeriodID = id;
-                    row[(int)TzVATRateFilter.VATPeriodID].Value = vatPeriodID;
+                    row[TzVATRateFilter.VATPeriodID].Value = vatPeriodID;
                 }
                 else
                 {
@@ -163,9 +163,9 @@ namespace JalraRex
             }
             // The period's begin date is copied into VATPeriodType so the row carries it without
             // another lookup.
-            row[(int)TzVATRateFrnFilter.VATPeriodType].Value = vatPeriodRow[(int)TzVATPeriodFilter.PeriodBeginDate].Value;
+            row[TzVATRateFrnFilter.VATPeriodType].Value = vatPeriodRow[TzVATPeriodFilter.PeriodBeginDate].Value;
 
-            int accountID = row[(int)TzVATRateFilter.Account].IntValue;
+            int accountID = row[TzVATRateFilter.Account].IntValue;
             // With no account on the row, fall back to the VAT's own account and its input-tax
             // flag, if the VAT manager mapped one.
             if (accountID == -1)
@@ -176,7 +176,7 @@ namespace JalraRex
                     if (vatManager.vatAccounts.ContainsKey(vatID))
                     {
                         accountID = vatManager.vatAccounts[vatID];
-                        row[(int)TzVATRateFilter.IsInputTax].Value = vatManager.vatIsInputTax[vatID];
+                        row[TzVATRateFilter.IsInputTax].Value = vatManager.vatIsInputTax[vatID];
                     }
                 }
             }
@@ -222,7 +222,7 @@ namespace JalraRex
                     {
                         return TzCommandError.Invalid_VATRate_Account;
                     }
-                    row[(int)TzVATRateFilter.Account].Value = id;
+                    row[TzVATRateFilter.Account].Value = id;
                 }
             }
             else
@@ -232,7 +232,7 @@ namespace JalraRex
                 if (parent.ImportFilter.Contains(TzTable.Account))
                 {
                     // Remote import does not need CP Account any more.
-                    row[(int)TzVATRateFilter.Account].Value = -1;
+                    row[TzVATRateFilter.Account].Value = -1;
                 }
                 else
                 {
@@ -244,14 +244,14 @@ namespace JalraRex
                         {
                             return TzCommandError.Invalid_VATRate_Account;
                         }
-                        row[(int)TzVATRateFilter.Account].Value = id;
+                        row[TzVATRateFilter.Account].Value = id;
                     }
                 }
             }
 
             // The acquisition account follows the same local and remote rules as the main account
             // and reports the same error code.
-            int acquisitionAccountID = row[(int)TzVATRateFilter.AcquisitionAccount].IntValue;
+            int acquisitionAccountID = row[TzVATRateFilter.AcquisitionAccount].IntValue;
             if (parent.IsLocal)
             {
                 if (acquisitionAccountID != -1)
@@ -261,7 +261,7 @@ namespace JalraRex
                     {
                         return TzCommandError.Invalid_VATRate_Account;
                     }
-                    row[(int)TzVATRateFilter.AcquisitionAccount].Value = id;
+                    row[TzVATRateFilter.AcquisitionAccount].Value = id;
                 }
             }
             else
@@ -269,7 +269,7 @@ namespace JalraRex
                 if (parent.ImportFilter.Contains(TzTable.Account))
                 {
                     // Remote import does not need CP Account any more.
-                    row[(int)TzVATRateFilter.AcquisitionAccount].Value = -1;
+                    row[TzVATRateFilter.AcquisitionAccount].Value = -1;
                 }
                 else
                 {
@@ -281,7 +281,7 @@ namespace JalraRex
                         {
                             return TzCommandError.Invalid_VATRate_Account;
                         }
-                        row[(int)TzVATRateFilter.AcquisitionAccount].Value = id;
+                        row[TzVATRateFilter.AcquisitionAccount].Value = id;
                     }
                 }
             }
@@ -290,7 +290,7 @@ namespace JalraRex
             // value taken from the VAT above.
             if (acquisitionAccountID != -1)
             {
-                row[(int)TzVATRateFilter.IsInputTax].Value = false;
+                row[TzVATRateFilter.IsInputTax].Value = false;
             }
 
             // Values are the incoming account IDs before mapping; OnFixRow pairs them with the new

@@ -474,6 +474,13 @@ namespace PelriDor
 	/// </summary>
 	public class TzColumnCollectionReadOnly : CollectionBase, IDisposable
 	{
+		/// <summary>The columns in the order they were added, typed.</summary>
+		public new System.Collections.Generic.IEnumerator<TzColumnReadOnly> GetEnumerator()
+		{
+			foreach (TzColumnReadOnly column in List)
+				yield return column;
+		}
+
 		public TzColumnReadOnly this[int index]
 		{
 			get

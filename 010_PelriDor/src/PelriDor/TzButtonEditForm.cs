@@ -30,7 +30,7 @@ namespace PelriDor
 		/// The lock keeps text written by this form from being fed back into the search: while it
 		/// is held, tb_Find_TextChanged does not call ProcessFoundText.
 		/// </summary>
-		private TzEventLocker m_LockEdit = new TzEventLocker(lockStatus: true, null);
+		private TzEventLocker m_LockEdit = new TzEventLocker(isLocked: true, null);
 
 		protected bool isUsualForm = true;
 
@@ -64,12 +64,12 @@ namespace PelriDor
 		}
 
 		public TzButtonEditForm()
-			: base(isLocalization: false, isAutoSaveAndRestorePosition: true)
+			: base(false, true)
 		{
 		}
 
 		public TzButtonEditForm(TzButtonEdit parent)
-			: base(isLocalization: false, isAutoSaveAndRestorePosition: true)
+			: base(false, true)
 		{
 			Init(parent);
 		}

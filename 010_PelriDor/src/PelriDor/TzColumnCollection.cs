@@ -31,6 +31,13 @@ namespace PelriDor
 
         #region Properties
 
+        /// <summary>The columns in the order they were added, typed.</summary>
+        public new System.Collections.Generic.IEnumerator<TzColumn> GetEnumerator()
+        {
+            foreach (TzColumn column in List)
+                yield return column;
+        }
+
         public TzColumn this[int index]
         {
 			get

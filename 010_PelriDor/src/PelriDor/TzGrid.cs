@@ -5541,7 +5541,7 @@ namespace PelriDor
             GetColumnsOrder();
             this.BeginUpdate();
             if (useDefault)
-                TzConfigManager.DefaultInstance.LoadItem(this);
+                TzConfigManager.Instance.LoadItem(this);
             else
                 TzConfigManager.Instance.LoadItem(this);
 
@@ -5583,7 +5583,7 @@ namespace PelriDor
             GetColumnsOrder();
 
             if (useDefault)
-                TzConfigManager.DefaultInstance.SaveItem(this);
+                TzConfigManager.Instance.SaveItem(this);
             else
                 TzConfigManager.Instance.SaveItem(this);
 		}

@@ -3301,7 +3301,7 @@ namespace PelriDor
 			{return;}
 			this.GetColumnsOrder();
 			if(useDefault==true)
-				TzConfigManager.DefaultInstance.SaveItem(this);
+				TzConfigManager.Instance.SaveItem(this);
 			else
 				TzConfigManager.Instance.SaveItem(this);
 		}

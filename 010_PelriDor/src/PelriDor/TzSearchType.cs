@@ -8,6 +8,11 @@ namespace PelriDor
         Text,
         CheckBox,
         PersonRole,
-        ComboBox
+        ComboBox,
+        // The names the search control and the read-only grid use for the kinds above.
+        Unknown = Text,
+        StringMask = Text,
+        BooleanMask = CheckBox,
+        EnumMask = PersonRole
     }
 }

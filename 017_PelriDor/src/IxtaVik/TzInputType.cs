@@ -16,6 +16,16 @@ namespace IxtaVik
         NoZeroAmount,
         Percent,
         Rate,
-        VatRate
+        VatRate,
+        /// <summary>A decimal number of the grid's number columns; it is typed as Decimal is.</summary>
+        Double,
+        /// <summary>A salary amount; typed and shown as Amount is, zero shown blank in the grid.</summary>
+        Salary,
+        /// <summary>A yes/no value held as a number (0 or 1).</summary>
+        Bool,
+        // The names the grid's number columns use for the kinds above.
+        Int = Integer,
+        Currency = Amount,
+        Numeric = Number
     }
 }

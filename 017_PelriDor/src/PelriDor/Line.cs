@@ -9,7 +9,8 @@ namespace PelriDor
 	public enum LineOrientation
 	{
 		Vertical,
-		Gorizontal
+		Gorizontal,
+		Horizontal = Gorizontal
     }
 
 	/// <summary>

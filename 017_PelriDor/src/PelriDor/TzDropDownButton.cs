@@ -16,7 +16,8 @@ namespace PelriDor
 			Left,
 			Right,
 			Top,
-			Bottom
+			Bottom,
+			Down = Bottom
 		};
 		private enum ButtonState
 		{

@@ -92,7 +92,7 @@ public class TzForm : Form
     /// With autoInit false the subclass must call InitForm itself. Until then m_Text, tooltip and
     /// m_LockEvent stay null.
     /// </summary>
-    public TzForm(bool autoInit, bool autoDone)
+    public TzForm(bool autoInit, bool autoDone = true)
     {
         m_AutoInit = autoInit;
         m_AutoDone = autoDone;

@@ -122,7 +122,9 @@ namespace PelriDor
                         break;
                     case TzInputType.Integer:
                     case TzInputType.Decimal:
+                    case TzInputType.Double:
                     case TzInputType.Amount:
+                    case TzInputType.Salary:
                     case TzInputType.Percent:
 	                    Text = "0";
                         break;
@@ -145,6 +147,8 @@ namespace PelriDor
             {
         	    return (InputType == TzInputType.Integer ||
                         InputType == TzInputType.Decimal || 
+                        InputType == TzInputType.Double || 
+                        InputType == TzInputType.Salary || 
                         InputType == TzInputType.Amount || 
                         InputType == TzInputType.NoZeroAmount || 
                         InputType == TzInputType.Rate ||
@@ -164,7 +168,9 @@ namespace PelriDor
 					case TzInputType.Integer:
 						return "0123456789" + "-" + allowKeys;
 					case TzInputType.Decimal:
+					case TzInputType.Double:
 					case TzInputType.Amount:
+					case TzInputType.Salary:
 					case TzInputType.Rate:
 					case TzInputType.VatRate:
 					case TzInputType.NoZeroAmount:	
@@ -293,9 +299,11 @@ namespace PelriDor
                     base.Text = IntValue.ToString();
                     break;
                 case TzInputType.Decimal:
+                case TzInputType.Double:
                     base.Text = DecimalValue.ToString();
                     break;
                 case TzInputType.Amount:
+                case TzInputType.Salary:
                     base.Text = TzFormat.ConvertCurrencyToString(DecimalValue);
                     break;
 		        case TzInputType.NoZeroAmount:
@@ -357,7 +365,9 @@ namespace PelriDor
 		            ret = string.IsNullOrEmpty(text) || decimal.TryParse(text, out var value);
 		            break;
                 case TzInputType.Decimal:
+                case TzInputType.Double:
                 case TzInputType.Amount:
+                case TzInputType.Salary:
                 case TzInputType.Rate:
                 case TzInputType.VatRate:
 		            ret = decimal.TryParse(text, out var _decimal);
@@ -545,7 +555,9 @@ namespace PelriDor
 				            ea.Handled = true;
 			            break;
                     case TzInputType.Decimal:
+                    case TzInputType.Double:
                     case TzInputType.Amount:
+                    case TzInputType.Salary:
                     case TzInputType.Rate:
                     case TzInputType.VatRate:
 			            decimal _decimal;

@@ -226,6 +226,10 @@ namespace IxtaVik
         eExp = Expense,
         SideActive = 5,
         SidePassive = 6,
+        // Prepaid expense and accrued liability; VOID is an account of no type.
+        Deferral = SideActive,
+        Accrual = SidePassive,
+        VOID = Undetermined,
         OutOfBalanceExpense = 7,
         OutOfBalanceIncome = 8,
         ProfitEconomicActive = 9,

@@ -79,6 +79,23 @@ namespace IxtaVik
         FullAccess = ALLOWED,
         waAll = ALLOWED,
         waNone = NONE,
+        Local = READ,
+        VH = READ,
+        ExecNew = INSERT,
+        MO = INSERT,
+        NEW_VALUE = INSERT,
+        Accept = UPDATE,
+        ChangeAll = UPDATE,
+        Execute = UPDATE,
+        ME = UPDATE,
+        Modi = UPDATE,
+        TzDeleteActionOnly = DELETE,
+        AM_DELETE_ALL = DELETE,
+        waCU = UPSERT,
+        AdministratorClient = ALLOWED,
+        Manage = ALLOWED,
+        tzamManage = ALLOWED,
+        waFU = ALLOWED,
     }
 
     /// <summary>

@@ -57,6 +57,8 @@ namespace IxtaVik
 
         public static TzJoinAttribute GetJoinAttribute(Enum value) => GetAttribute<TzJoinAttribute>(value);
 
+        public static TzCommandErrorAttribute GetCommandErrorAttribute(Enum value) => GetAttribute<TzCommandErrorAttribute>(value);
+
         public static TzSecurityFieldAttribute GetSecurityFieldAttribute(Enum value) => GetAttribute<TzSecurityFieldAttribute>(value);
 
         public static TzAccessAreaAttribute GetAccessAreaAttribute(Enum value) => GetAttribute<TzAccessAreaAttribute>(value);

@@ -525,13 +525,38 @@ namespace IxtaVik
 
         public TzLicenseItemType LicenseItem { get; }
         public bool CheckOnInsertUpdate { get; }
+
+        /// <summary>The settings of a table that names no licence item: it is never counted.</summary>
+        public static TzTableLicenseAttribute None { get; } = new TzTableLicenseAttribute(TzLicenseItemType.NONE, false) { UseInLicenseCheck = false };
+
+        /// <summary>Whether the server counts the table's rows against the licence.</summary>
+        public bool UseInLicenseCheck { get; private set; } = true;
+
+        /// <summary>Whether a company (group) licence counts the table too.</summary>
+        public virtual bool UseInGroupLicenseCheck => GlobalLicense;
+
+        /// <summary>Whether the rows are counted over the whole database rather than per client.</summary>
+        public virtual bool GlobalLicense => false;
+
+        /// <summary>Whether the rows are counted per client (through the table's link to the client).</summary>
+        public bool CheckByClientFID => !GlobalLicense;
+
+        /// <summary>The licence item that a write to the table is checked against.</summary>
+        public virtual Enum GetLicenseType(IDBManager dbm) => LicenseItem;
+
+        /// <summary>Whether the licence restricts the table's item, so its rows must be counted.</summary>
+        public bool IsCheckRequiered(TzLicenseInstance license, TzCriteria criteria) =>
+            license.AllLicenseItems.TryGetValue(LicenseItem, out ITzLicenseItem item) && item is ITzServerLicenseItem server && server.IsRestrictionLicense;
+
+        /// <summary>Whether that many rows stay within the restriction.</summary>
+        public bool IsLicensed(int restrictionCount, int count) => count <= restrictionCount;
     }
 
-    public class TzClientTableLicenseAttribute : TzTableLicenseAttribute { public TzClientTableLicenseAttribute() : base(TzLicenseItemType.Client) { } }
+    public class TzClientTableLicenseAttribute : TzTableLicenseAttribute { public TzClientTableLicenseAttribute() : base(TzLicenseItemType.Client) { } public override bool GlobalLicense => true; }
     public class TzInvoiceTableLicenseAttribute : TzTableLicenseAttribute { public TzInvoiceTableLicenseAttribute() : base(TzLicenseItemType.NONE) { } }
     public class TzPaymentTableLicenseAttribute : TzTableLicenseAttribute { public TzPaymentTableLicenseAttribute() : base(TzLicenseItemType.NONE) { } }
-    public class TzUserAccountTableLicenseAttribute : TzTableLicenseAttribute { public TzUserAccountTableLicenseAttribute() : base(TzLicenseItemType.UserAccount) { } }
-    public class TzUserClientTableLicenseAttribute : TzTableLicenseAttribute { public TzUserClientTableLicenseAttribute() : base(TzLicenseItemType.UserClient) { } }
+    public class TzUserAccountTableLicenseAttribute : TzTableLicenseAttribute { public TzUserAccountTableLicenseAttribute() : base(TzLicenseItemType.UserAccount) { } public override bool GlobalLicense => true; }
+    public class TzUserClientTableLicenseAttribute : TzTableLicenseAttribute { public TzUserClientTableLicenseAttribute() : base(TzLicenseItemType.UserClient) { } public override bool GlobalLicense => true; }
 
     /// <summary>On a licence group: whether it is always on, or the licence code that switches it on.</summary>
     [AttributeUsage(AttributeTargets.Field)]
@@ -644,6 +669,7 @@ namespace IxtaVik
 
         public TzLicenseItemType LicenseItem { get; }
         public TzAccessArea AccessArea { get; }
+        public TzAccessArea area => AccessArea;
     }
 
     #endregion

@@ -20,12 +20,32 @@ namespace IxtaVik
     /// </summary>
     public partial class TzConfigManager
     {
-        /// <summary>The XML of the last saved item, or the XML to load from.</summary>
+        /// <summary>The XML of the last saved item.</summary>
         public string XmlString { get; set; }
 
-        public void SaveItem(object item) => XmlString = Serialize(item);
+        /// <summary>Each item's XML, under its type and name, so one window never loads another's settings.</summary>
+        private readonly Dictionary<string, string> savedItems = new Dictionary<string, string>();
 
-        public void LoadItem(object item) => Deserialize(item, XmlString);
+        public void SaveItem(object item)
+        {
+            XmlString = Serialize(item);
+            lock (savedItems)
+                savedItems[ItemKey(item)] = XmlString;
+        }
+
+        /// <summary>Loads what was saved for this item; an item never saved keeps its values.</summary>
+        public void LoadItem(object item)
+        {
+            string xml;
+            lock (savedItems)
+                savedItems.TryGetValue(ItemKey(item), out xml);
+            Deserialize(item, xml);
+        }
+
+        private static string ItemKey(object item)
+        {
+            return item.GetType().FullName + "/" + item.GetType().GetProperty("Name", typeof(string))?.GetValue(item);
+        }
 
         public static string Serialize(object item)
         {

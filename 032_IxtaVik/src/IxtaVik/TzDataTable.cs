@@ -15,7 +15,7 @@ namespace IxtaVik
         {
             Field = field;
             var attr = field == null ? null : TzAttributProvider.GetAttribute<TzFieldAttribute>(field);
-            Name = attr?.Name ?? (field == null ? null : TzAttributProvider.GetAttribute<TzReferenceAttribute>(field)?.Name) ?? field?.ToString();
+            Name = field == null ? null : TzAttributProvider.GetName(field);
             if (attr != null)
             {
                 FieldType = attr.Type;
@@ -34,6 +34,14 @@ namespace IxtaVik
         public TzFieldType? FieldType { get; }
         public Type Type { get; }
         public object DefValue { get; }
+
+        /// <summary>Whether the server can read the field by SQL: a stored or computed field, a reference or a query.</summary>
+        public bool SQLVisible => Field != null && (TzAttributProvider.GetAttribute<TzFieldAttribute>(Field) != null
+            || TzAttributProvider.GetAttribute<TzReferenceAttribute>(Field) != null || TzAttributProvider.GetAttribute<TzSQLQueryAttribute>(Field) != null);
+
+        /// <summary>The length range of a text field (0 when it has none).</summary>
+        public int MinLength => Field == null ? 0 : TzAttributProvider.GetAttribute<TzFieldAttribute>(Field)?.MinLength ?? 0;
+        public int MaxLength => Field == null ? 0 : TzAttributProvider.GetAttribute<TzFieldAttribute>(Field)?.MaxLength ?? 0;
 
         public static Type GetType(TzFieldType type)
         {
@@ -245,6 +253,74 @@ namespace IxtaVik
 
         public new TzDataRow NewRow() => (TzDataRow)base.NewRow();
 
+        /// <summary>A new row of the table, already added to it.</summary>
+        public TzDataRow AddNewRow()
+        {
+            TzDataRow row = NewRow();
+            base.Rows.Add(row);
+            return row;
+        }
+
+        public IEnumerator<TzDataRow> GetEnumerator() => Rows.GetEnumerator();
+
+        /// <summary>A table of the rows (copies), with the columns of all of them; tableName names it (else the first row's table).</summary>
+        public static TzDataTable FromList(IEnumerable<TzDataRow> rows, string tableName = null)
+        {
+            var list = rows.ToList();
+            var result = new TzDataTable { Table = list.FirstOrDefault()?.TableEnum };
+            result.TableName = tableName ?? list.FirstOrDefault()?.Table.TableName ?? string.Empty;
+            foreach (TzDataRow row in list)
+            {
+                foreach (DataColumn column in row.Table.Columns)
+                    if (!result.Columns.Contains(column.ColumnName))
+                        result.Columns.Add(column.ColumnName, column.DataType);
+                TzDataRow copy = result.NewRow();
+                copy.Import(row, false);
+                result.Rows.Add(copy);
+            }
+            return result;
+        }
+
+        /// <summary>A plain table with the table's name, columns and rows, for sending.</summary>
+        public DataTable Export()
+        {
+            var result = new DataTable(TableName);
+            foreach (DataColumn column in Columns)
+                result.Columns.Add(column.ColumnName, column.DataType);
+            foreach (DataRow row in base.Rows)
+                result.Rows.Add(row.ItemArray);
+            return result;
+        }
+
+        /// <summary>The stored fields of the table (and the fields of postFilter), for sending.</summary>
+        public DataTable ExportPrimary(TzFilter postFilter = null) => Export(postFilter == null ? TableInfo.FilterPrimary : TableInfo.FilterPrimary | postFilter);
+
+        /// <summary>Puts the table into the set under its name, in place of a table of that name.</summary>
+        public void ExportToDataSet(DataSet ds)
+        {
+            if (ds.Tables.Contains(TableName))
+                ds.Tables.Remove(TableName);
+            ds.Tables.Add(Export());
+        }
+
+        /// <summary>Adds the rows to the set's table of this name (its columns widened as needed), or the table when the set has none.</summary>
+        public void AppendToDataSet(DataSet ds)
+        {
+            if (ds.Tables.Contains(TableName))
+                ds.Tables[TableName].Merge(Export(), false, MissingSchemaAction.Add);
+            else
+                ds.Tables.Add(Export());
+        }
+
+        /// <summary>The values of a field in all rows, in row order.</summary>
+        public IList GetValuesList(Enum field)
+        {
+            var values = new ArrayList();
+            foreach (TzDataRow row in Rows)
+                values.Add(row[field].Value);
+            return values;
+        }
+
         /// <summary>A table with the given fields only, for sending.</summary>
         public DataTable Export(TzFilter fields)
         {
@@ -317,6 +393,30 @@ namespace IxtaVik
                 base[column.ColumnName] = row.RowState == DataRowState.Deleted ? row[column, DataRowVersion.Original] : row[column];
         }
 
+        /// <summary>
+        /// A detached row of the source row's table with that table's fields as columns, taking the
+        /// source's values; addColumns false drops the source's columns that are no field of it.
+        /// </summary>
+        public TzDataRow(DataRow row, bool addColumns)
+            : base((row.Table as TzDataTable)?.Table is Enum table || (table = TzDataTable.FindTable(row.Table.TableName)) != null
+                ? FullTable(table).CaptureBuilder() : CopyTable(row.Table).CaptureBuilder())
+        {
+            Import(row, addColumns);
+        }
+
+        private static TzDataTable FullTable(Enum table)
+        {
+            var result = new TzDataTable(table);
+            if (TzAttributProvider.GetTableSettingsAttribute(table)?.TypePartial is Type partial)
+                foreach (Enum field in TzAttributProvider.GetEnums(partial))
+                {
+                    var info = new TzFieldInfo(field);
+                    if (info.Name != null && !result.Columns.Contains(info.Name))
+                        result.Columns.Add(info.Name, info.Type).DefaultValue = info.DefValue;
+                }
+            return result;
+        }
+
         private static TzDataTable CopyTable(DataTable table)
         {
             var copy = new TzDataTable { TableName = table.TableName, Table = (table as TzDataTable)?.Table ?? TzDataTable.FindTable(table.TableName) };
@@ -331,15 +431,60 @@ namespace IxtaVik
         public Enum TableEnum => Table.Table;
 
         /// <summary>The key field of the row's table.</summary>
-        public TzFieldInfo PKey => new TzFieldInfo(TzAttributProvider.GetTableSettingsAttribute(TableEnum)?.KeyEnum);
+        public TzDataCell PKey => this[PKeyEnum];
+
+        /// <summary>The key field (a member of the table's field enum).</summary>
+        public Enum PKeyEnum => TzAttributProvider.GetTableSettingsAttribute(TableEnum)?.KeyEnum;
 
         /// <summary>The key value of the row as an int.</summary>
-        public int ID => this[PKey.Name].IntValue;
+        public int ID
+        {
+            get => this[PKey.Name].IntValue;
+            set => this[PKey.Name].Value = value;
+        }
+
+        /// <summary>The catalogue entry of the row's table.</summary>
+        public TzTableInfo TableInfo => Table.TableInfo;
+
+        public string TableName => base.Table.TableName;
+
+        /// <summary>The field enum of the row's table, and the enum of its foreign (read-only) fields.</summary>
+        public Type FilterType => TzAttributProvider.GetTableSettingsAttribute(TableEnum)?.Type;
+        public Type ForeignFilterType => TzAttributProvider.GetTableSettingsAttribute(TableEnum)?.TypePartial;
+
+        /// <summary>Whether the row is not stored yet: its key is unset (an int key of 0 or less, an empty Guid).</summary>
+        public bool IsNew => IsInt ? ID <= 0 : Guid == Guid.Empty;
+
+        public bool Contains(string name) => base.Table.Columns.Contains(name);
+
+        /// <summary>The cells of all columns of the row.</summary>
+        public IEnumerable<TzDataCell> Cells => base.Table.Columns.Cast<DataColumn>().Select(c => this[c.ColumnName]).ToList();
+
+        /// <summary>A detached copy of the row.</summary>
+        public TzDataRow Clone() => new TzDataRow(this);
+
+        /// <summary>A table with all fields of the row's table (stored and foreign) and the row's other columns, holding the row.</summary>
+        public DataTable ExportToFullDataTable()
+        {
+            DataTable table = TableEnum == null ? CreateTableSchema() : FullTable(TableEnum).Clone();
+            table.TableName = base.Table.TableName;
+            foreach (DataColumn column in base.Table.Columns)
+                if (!table.Columns.Contains(column.ColumnName))
+                    table.Columns.Add(column.ColumnName, column.DataType);
+            ExportToDataRow(table);
+            return table;
+        }
+
+        /// <summary>Adds a row holding this row's values to the table.</summary>
+        public void ExportToFullDataRow(DataTable table) => ExportToDataRow(table);
+
+        /// <summary>A table with the stored fields of the row's table only, holding the row's values of them.</summary>
+        public DataTable ExportPrimaryToDataTable() => ExportToDataTable(TableInfo.FilterPrimary);
 
         /// <summary>Whether the table's key is an int (an identity), not a Guid.</summary>
         public bool IsInt => PKey.Type == typeof(int);
 
-        public TzDataCell this[Enum field] => new TzDataCell(this, new TzFieldInfo(field).Name);
+        public TzDataCell this[Enum field] => new TzDataCell(this, new TzFieldInfo(field));
 
         public new TzDataCell this[string name] => new TzDataCell(this, name);
 
@@ -448,7 +593,40 @@ namespace IxtaVik
             Name = name;
         }
 
+        internal TzDataCell(TzDataRow row, TzFieldInfo info) : this(row, info.Name)
+        {
+            this.info = info;
+        }
+
+        private TzFieldInfo info;
+
         public string Name { get; }
+
+        /// <summary>The field of the cell: the member of the row's table's field enums (stored, then foreign) of its name; null for a column that is no field.</summary>
+        public Enum Enum => Info?.Field;
+
+        private TzFieldInfo Info => info ??= new[] { TzAttributProvider.GetTableSettingsAttribute(row.TableEnum)?.Type, TzAttributProvider.GetTableSettingsAttribute(row.TableEnum)?.TypePartial }
+            .Where(t => t != null).SelectMany(TzAttributProvider.GetEnums).Select(f => new TzFieldInfo(f))
+            .FirstOrDefault(f => string.Equals(f.Name, Name, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The .NET type of the field (of the column, for a column that is no stored field).</summary>
+        public Type Type => Info != null && Info.FieldType != null ? Info.Type
+            : row.Table.Columns.Contains(Name) ? row.Table.Columns[Name].DataType : typeof(object);
+
+        /// <summary>The default value of the field (DBNull for a column that is no stored field).</summary>
+        public object DefValue => Info?.DefValue ?? DBNull.Value;
+
+        /// <summary>Whether the cell holds a value.</summary>
+        public bool Assigned => !IsNull;
+
+        /// <summary>Whether the cell holds nothing or the field's default value.</summary>
+        public bool IsDefValue => IsNull || Equals(Value, DefValue);
+
+        public object Data => Value;
+
+        /// <summary>The length range of a text field (0 when it has none).</summary>
+        public int minSymbols => Info?.MinLength ?? 0;
+        public int maxSymbols => Info?.MaxLength ?? 0;
 
         /// <summary>The type of the cell's field, found by its stored name among the fields of the row's table; null for a column that is no field.</summary>
         public TzFieldType? FieldType => TzAttributProvider.GetTableSettingsAttribute(row.TableEnum)?.Type is Type type

@@ -47,7 +47,7 @@ namespace IxtaVik
     /// The errors found on the records of one table. It travels in a query as the table
     /// "ErrorProtocol" with the columns error and itemInfo.
     /// </summary>
-    public class TzErrorProtocol : IEnumerable<TzErrorItem>
+    public partial class TzErrorProtocol : IEnumerable<TzErrorItem>
     {
         public const string TableName = "ErrorProtocol";
         private readonly List<TzErrorItem> items = new List<TzErrorItem>();

@@ -23,9 +23,19 @@ namespace IxtaVik
 
 		public string Name { get; }
 
-		public bool Locked => count > 0;
+		/// <summary>Setting true locks once more, false unlocks once.</summary>
+		public bool Locked
+		{
+			get => count > 0;
+			set { if (value) Lock(); else Unlock(); }
+		}
 
-		public bool Unlocked => count == 0;
+		/// <summary>Setting true unlocks once, false locks once more.</summary>
+		public bool Unlocked
+		{
+			get => count == 0;
+			set { if (value) Unlock(); else Lock(); }
+		}
 
 		public void Lock()
 		{

@@ -97,6 +97,8 @@ namespace IxtaVik
 
         public void Remove(Enum item) => items.Remove(item);
 
+        public void RemoveValueAt(int index) => items.RemoveAt(index);
+
         public void Clear() => items.Clear();
 
         public static TzFilter operator |(TzFilter filter, Enum item)

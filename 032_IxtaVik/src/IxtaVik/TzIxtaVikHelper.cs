@@ -18,7 +18,7 @@ namespace IxtaVik
     /// Helpers of the settings classes: protecting secrets through the runtime platform, copying
     /// and comparing settings objects, and small string, reflection and wait-handle extensions.
     /// </summary>
-    public static class TzIxtaVikHelper
+    public static partial class TzIxtaVikHelper
     {
         /// <summary>Protects the text (UTF-8) with the platform's data protection, the salt as entropy.</summary>
         public static byte[] ProtectSB(string value, byte[] Salt, Scope scope = Scope.CurrentUser)

@@ -58,7 +58,7 @@ namespace IxtaVik
     /// The licence of one installation: its status and one item for every TzLicenseItemType
     /// member. It starts stopped, with no item licensed; the licence server fills it.
     /// </summary>
-    public class TzLicenseInstance
+    public partial class TzLicenseInstance
     {
         public TzLicenseInstance()
         {
@@ -75,11 +75,13 @@ namespace IxtaVik
             foreach (var item in AllLicenseItems.Values.OfType<TzLicenseItemBase>())
                 item.Reset();
             Status = TzLicenseStatus.Stopped;
+            ProtectResult = TzLicenseProtectResult.OK;
+            ErrorManager.Clear();
         }
     }
 
     /// <summary>The licence that the process runs under.</summary>
-    public static class TzLicenseManager
+    public static partial class TzLicenseManager
     {
         public static TzLicenseInstance LicenseInstance { get; set; } = new TzLicenseInstance();
 

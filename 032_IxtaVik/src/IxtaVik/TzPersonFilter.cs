@@ -76,6 +76,17 @@ namespace IxtaVik
         salutation = 12,
         // The other spellings the server code uses for these members.
         Salutation = salutation,
+        City = 13,
+        CoName = 14,
+        Company = 15,
+        CountryCode = 16,
+        DbPostBox = 17,
+        DbPostBoxPlz = 18,
+        Guid = 19,
+        LanguageFID = 20,
+        Role = 21,
+        Street = 22,
+        Zip = 23,
     };
 
     ///<summary>
@@ -124,5 +135,7 @@ namespace IxtaVik
         isMale = 10,
         // The other spellings the server code uses for these members.
         ClientFID = clientFID,
+        BankAccountFID = 11,
+        YOURAccountFID = 12,
     };
 }

@@ -115,5 +115,6 @@ namespace IxtaVik
       reminderFee,
       // The other spellings the server code uses for these members.
       ClientFID = clientFID,
+       ReminderMessageMandatorFID = 16,
    }
 }

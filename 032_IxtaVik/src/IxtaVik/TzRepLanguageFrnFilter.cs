@@ -14,5 +14,6 @@ namespace IxtaVik
       /// </summary>
       [TzField("dbID", TzFieldType.String, false)]
       dbID,
+       Database = 1,
    }
 }

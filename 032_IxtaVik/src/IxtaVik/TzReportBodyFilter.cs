@@ -66,5 +66,12 @@ namespace IxtaVik
       RepLanguageFID = repLanguageFID,
       ReportBodyID = reportBodyID,
       ReportFID = reportFID,
+       All = 8,
+       Body = 9,
+       FRN_ReportLanguage = 10,
+       HashValue = 11,
+       NotSynchronize = 12,
+       Report = 13,
+       reportBodyHashCheckSum = 14,
    }
 }

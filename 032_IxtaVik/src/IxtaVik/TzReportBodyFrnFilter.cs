@@ -40,6 +40,10 @@ namespace IxtaVik
       /// FiscalYearDateFrom in Report table
       /// </summary>
       [TzReference("fiscalYearDateFrom", TzReportBodyFilter.reportFID, TzReportFrnFilter.fiscalYearDateFrom)]
-      fiscalYearDateFrom
+      fiscalYearDateFrom,
+       DateModif = 6,
+       FRN_Client = 7,
+       FRN_ReportType = 8,
+       FiscalYear = 9,
    }
 }

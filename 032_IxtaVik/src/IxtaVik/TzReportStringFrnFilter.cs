@@ -11,5 +11,6 @@ namespace IxtaVik
       /// </summary>
       [TzReference("reportClientFID", TzReportStringFilter.reportFID, TzReportFilter.clientFID)]
       reportClientFID,
+       ClientFID = 1,
    }
 }

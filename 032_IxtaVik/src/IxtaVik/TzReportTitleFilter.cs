@@ -48,7 +48,8 @@ public enum TzReportTitleFilter
   , [TzField("totalRow2", TzFieldType.String, 0, 64)]
   totalRow2=16
   , [TzField("paymentConditionRow", TzFieldType.String, 0, 64)]
-  paymentConditionRow=17
+  paymentConditionRow=17,
+    ReportFID = 18,
 }
 
 

@@ -60,4 +60,6 @@ public enum TzReportTransactionFrnFilter
   // The other spellings the server code uses for these members.
   ClientFID = clientFID,
   DocDate = docDate,
+      FYearFID = 4,
+      ClientID = ClientFID,
   }

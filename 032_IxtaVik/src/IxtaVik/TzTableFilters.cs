@@ -461,11 +461,14 @@ namespace IxtaVik
     public enum TzBankConnectionSettingsFilter
     {
         bankConnectionSettingsID = 0,
+        tzBCSFClientGUID = 1,
+        tzBCSFGUID = 2,
     }
 
     [TzSetupTable(TzTable.BankConnectionSettings, true)]
     public enum TzBankConnectionSettingsFrnFilter
     {
+        tzBCSFrnGUID = 0,
     }
 
     [TzSetupTable(TzTable.Bank)]
@@ -493,6 +496,8 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Bank, true)]
     public enum TzBankFrnFilter
     {
+        F_VBA_CNTR_CODE = 0,
+        Flt_bank_Potal = 1,
     }
 
     [TzSetupTable(TzTable.BankLink)]
@@ -1719,6 +1724,8 @@ namespace IxtaVik
         UsePartyFreeNumber = usePartyFreeNumber,
         UseReferenceNumber = useReferenceNumber,
         WriteOffToleranceAmount = writeOffToleranceAmount,
+        ClientFID = 13,
+        ID = esrDetailID,
     }
 
     [TzSetupTable(TzTable.ESRDetail, true)]
@@ -1731,17 +1738,24 @@ namespace IxtaVik
     {
         frFormulaItemID = 0,
         formulaString = 1,
+        TreeItemID = 2,
+        cID = frFormulaItemID,
     }
 
     [TzSetupTable(TzTable.FRFormulaItem, true)]
     public enum TzFRFormulaItemFrnFilter
     {
+        IsFormula = 0,
+        TreeItemID = 1,
     }
 
     [TzSetupTable(TzTable.FRGroupItem)]
     public enum TzFRGroupItemFilter
     {
         frGroupItemID = 0,
+        SubTotal = 1,
+        TreeItemID = 2,
+        cID = frGroupItemID,
     }
 
     [TzSetupTable(TzTable.FRGroupItem, true)]
@@ -1757,6 +1771,12 @@ namespace IxtaVik
         name = 1,
         // The other spellings the server code uses for these members.
         Name = name,
+        ClientFID = 2,
+        OrderNumber = 3,
+        TreeType = 4,
+        ClientID = ClientFID,
+        OrderBy = OrderNumber,
+        cID = frTreeID,
     }
 
     [TzSetupTable(TzTable.FRTree, true)]
@@ -1769,11 +1789,26 @@ namespace IxtaVik
     {
         frTreeViewID = 0,
         name = 1,
+        FID = 2,
+        IsFormula = 3,
+        NodeType = 4,
+        ParentItemID = 5,
+        FRTreeFID = FID,
+        Title = name,
+        cID = frTreeViewID,
     }
 
     [TzSetupTable(TzTable.FRTreeView, true)]
     public enum TzFRTreeViewFrnFilter
     {
+        Amount = 0,
+        CSType = 1,
+        ClientFID = 2,
+        Direction = 3,
+        FRTreeName = 4,
+        Formula = 5,
+        SubTotal = 6,
+        Type = 7,
     }
 
     [TzSetupTable(TzTable.Files)]
@@ -1918,7 +1953,7 @@ namespace IxtaVik
         ClientGUID = clientGUID,
         ClientGuid = clientGUID,
         clientID = 4,
-        currClientGUID = 5,
+        currClientGUID = clientGUID,
         DEFAULTNUMRANGE = 6,
         fy_cl_ID = 7,
         RefClientGUID = 8,
@@ -1967,6 +2002,20 @@ namespace IxtaVik
         ISSYSLOGIN = IsSysLogin,
         PASSKEY = PassKey,
         PASSWORD = Password,
+        BLLAPPLICATION = 23,
+        BLLAPPLICATIONVERSION = 24,
+        BLLVERSION = 25,
+        BaseName = 26,
+        COMPUTERNAME = 27,
+        INSTALLCODE = 28,
+        ISAUTOCLIENT = 29,
+        ISDEBUG = 30,
+        ISDROPUSER = 31,
+        IsPasswordMD5 = 32,
+        LOGIN_VERSION = 33,
+        REDIRECT = 34,
+        SQLLOGGING = 35,
+        LOGIN = login,
     }
 
     [TzSetupTable(TzTable.Interest)]
@@ -1992,11 +2041,19 @@ namespace IxtaVik
     public enum TzInterestRateFilter
     {
         interestRateID = 0,
+        Empty = 1,
+        InterestRateType = 2,
+        InterestValue = 3,
+        ValidFrom = 4,
     }
 
     [TzSetupTable(TzTable.InterestRate, true)]
     public enum TzInterestRateFrnFilter
     {
+        ClientFID = 0,
+        Empty = 1,
+        ModifyUserID = 2,
+        ClientID = ClientFID,
     }
 
     [TzSetupTable(TzTable.InvoiceBalance)]
@@ -2035,6 +2092,10 @@ namespace IxtaVik
     [TzSetupTable(TzTable.InvoiceBalance, true)]
     public enum TzInvoiceBalanceFrnFilter
     {
+        All = 0,
+        ClientFID = 1,
+        ivbl_fy_number = 2,
+        ClientID = ClientFID,
     }
 
     [TzSetupTable(TzTable.Invoice)]
@@ -2819,6 +2880,8 @@ namespace IxtaVik
     public enum TzPayTypeFilter
     {
         payTypeID = 0,
+        NAME = 1,
+        ID = payTypeID,
     }
 
     [TzSetupTable(TzTable.PayType, true)]
@@ -2831,6 +2894,14 @@ namespace IxtaVik
     public enum TzPaymentDetailFilter
     {
         paymentDetilID = 0,
+        CreditorID = 1,
+        Discount = 2,
+        DiscountAmount = 3,
+        InvoiceID = 4,
+        PartyName = 5,
+        Payslip = 6,
+        ToPay = 7,
+        WriteOff = 8,
     }
 
     [TzSetupTable(TzTable.Payment)]
@@ -3290,6 +3361,11 @@ namespace IxtaVik
     [TzSetupTable(TzTable.RecurrentTransactionLink, true)]
     public enum TzRecurrentTransactionLinkFrnFilter
     {
+        ClientFID = 0,
+        pstlli_fy_number = 1,
+        tzBookingDate = 2,
+        tzClientID = 3,
+        tzFiscalYearID = 4,
     }
 
     [TzSetupTable(TzTable.ReminderDetail)]
@@ -3310,6 +3386,8 @@ namespace IxtaVik
         invoiceNum = 0,
         freeInvoiceNum = 1,
         reminderDate = 2,
+        ClientFID = 3,
+        rmde_fy_number = 4,
     }
 
     [TzSetupTable(TzTable.ReminderFee)]
@@ -3364,6 +3442,12 @@ namespace IxtaVik
         reportTypeID = 0,
         // The other spellings the server code uses for these members.
         ReportTypeID = reportTypeID,
+        ClientFID = 1,
+        FooterText = 2,
+        RepLanguageFID = 3,
+        ReportTypeNr = 4,
+        ClientID = ClientFID,
+        RepLanguageID = RepLanguageFID,
     }
 
     [TzSetupTable(TzTable.ReportType, true)]
@@ -3409,6 +3493,8 @@ namespace IxtaVik
     public enum TzStandingOrderInvoiceFilter
     {
         standingOrderInvoiceID = 0,
+        InvoiceFID = 1,
+        StandingOrderFID = 2,
     }
 
     [TzSetupTable(TzTable.StandingOrderInvoice, true)]
@@ -3416,6 +3502,9 @@ namespace IxtaVik
     {
         name = 0,
         startDate = 1,
+        ClientFID = 2,
+        FYearFID = 3,
+        soiv_fy_number = 4,
     }
 
     [TzSetupTable(TzTable.Template, true)]

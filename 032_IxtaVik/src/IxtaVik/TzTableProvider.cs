@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace IxtaVik
 {
@@ -15,5 +17,24 @@ namespace IxtaVik
 
         /// <summary>The catalogue entry of the table of that stored name, or null when the catalogue has none.</summary>
         public TzTableInfo this[string tableName] => TzDataTable.FindTable(tableName) is Enum table ? new TzTableInfo(table) : null;
+
+        /// <summary>The TzTable member of a stored table name, or null.</summary>
+        public Enum GetTableEnum(string tableName) => TzDataTable.FindTable(tableName);
+
+        /// <summary>The catalogue entries of all tables that have settings.</summary>
+        public IEnumerable<TzTableInfo> tableInfoList => TzAttributProvider.GetEnums(typeof(TzTable))
+            .Where(t => TzAttributProvider.GetTableSettingsAttribute(t) != null).Select(t => new TzTableInfo(t)).ToList();
+
+        /// <summary>All tables that have settings, as a filter of TzTable members.</summary>
+        public TzFilter AllTableFilter
+        {
+            get
+            {
+                var filter = new TzFilter(typeof(TzTable));
+                foreach (TzTableInfo info in tableInfoList)
+                    filter.Add(info.Table);
+                return filter;
+            }
+        }
     }
 }

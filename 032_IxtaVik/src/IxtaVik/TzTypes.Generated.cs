@@ -32,6 +32,15 @@ namespace IxtaVik {
         /// </summary>
         [TzField("dbID", TzFieldType.String)] 
         db,
+        GUID = 9,
+        clientId = 10,
+        createFromTemplate = 11,
+        description = 12,
+        firstDate = 13,
+        jsonConfig = 14,
+        jsonTemplate = 15,
+        lastDate = 16,
+        serverGUID = 17,
     }
     /// <summary>
     /// Members marked TzCoincedenceField here are transaction type, client and code together, which
@@ -153,6 +162,8 @@ namespace IxtaVik {
         Data = body,
         BlobData = body,
         transactionXml = body,
+        usergroupID = 6,
+        userID = userFID,
     }
     [TzSetupTable(TzTable.TestTable1)]
     public enum TzTestTable1Filter {
@@ -646,6 +657,16 @@ namespace IxtaVik {
         linkedDocDate,
         // The other spellings the server code uses for these members.
         ClientFID = clientFID,
+        ClientFID1 = 6,
+        DocDate = 7,
+        FiscalyearID = 8,
+        OtherClientID = 9,
+        OtherDocDate = 10,
+        OtherFiscalyearID = 11,
+        linkedClientFID = 12,
+        tslt_fy_numnberSource = 13,
+        tslt_fy_numnberTarget = 14,
+        ClientID = ClientFID,
     }
     /// <summary>
     /// String aliases name placeholders usable in text: each ties an alias member to a transaction

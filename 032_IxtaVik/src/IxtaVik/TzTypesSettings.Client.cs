@@ -15,6 +15,9 @@ namespace IxtaVik
         /// <summary>The help topic of a window that names none of its own.</summary>
         public static TzHelpTopic HelpTopic { get; set; }
 
+        /// <summary>Splits the two bounds of a range in a grid's filter text ("1-9", "01.01.2025-31.03.2025").</summary>
+        public const char SeparatorFilterFromTo = '-';
+
         /// <summary>Set while a text box has the focus.</summary>
         public static bool isTextBoxFocused { get; set; }
 
@@ -128,6 +131,9 @@ namespace IxtaVik
 
         /// <summary>An exchange rate: at least four decimals, at most eight.</summary>
         public static string ConvertRateToString(decimal value) => value.ToString("0.0000####", CultureInfo.CurrentCulture);
+
+        /// <summary>A decimal number as typed: as many decimals as it holds, no group separators.</summary>
+        public static string ConvertDecimalToString(decimal value) => value.ToString(CultureInfo.CurrentCulture);
 
         /// <summary>A VAT rate in percent with two decimals.</summary>
         public static string ConvertVatRateToString(decimal value) => value.ToString("0.00", CultureInfo.CurrentCulture);

@@ -245,7 +245,10 @@ namespace IxtaVik
 
         public static void LogMessage(string source, string message)
         {
-            logger.Info(string.IsNullOrEmpty(source) ? message : source + ": " + message);
+            if (OnLogMessage != null)
+                OnLogMessage(source, message, 1, 0);
+            else
+                logger.Info(string.IsNullOrEmpty(source) ? message : source + ": " + message);
         }
 
         public static void LogException(string source, Exception ex)

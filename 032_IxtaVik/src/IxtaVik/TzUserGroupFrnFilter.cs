@@ -35,7 +35,12 @@ namespace IxtaVik
     isNew,
     /// <remarks/>
     [TzField("templateGroupName", TzFieldType.String, false)]
-    templateGroupName
+    templateGroupName,
+      RevisionRequest = 6,
+      StatusID = 7,
+      assignTemplateForAutoClients = 8,
+      dbName = 9,
+      description = 10,
   }
   #endregion
 }

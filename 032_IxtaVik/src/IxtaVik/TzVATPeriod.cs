@@ -85,7 +85,7 @@ namespace IxtaVik
       ClientGuid = clientGUID,
       ClientGUID = clientGUID,
       ClientID = 3,
-      currClientGUID = 4,
+      currClientGUID = clientGUID,
       DateFrom = 5,
       DateTo = 6,
       endDate = 7,

@@ -606,7 +606,8 @@ namespace IxtaVik
 		locLanguageID,
 
 		[TzField("name", TzFieldType.String, 1, 35)]
-		name
+		name,
+	    Language = 2,
 	}
 	#endregion
 

@@ -70,13 +70,13 @@ namespace JalraRex.Action.Transaction
                 {
                     TzFormat.CalcVATAmount(amtlocal,
                                                 vat_rate, vat_quote, true, vatSwissRounded,
-                                                ref amtlocal, ref amt);
+                                                out amtlocal, out amt);
                     posting[TzPostingFilter.tPOST_Vat_Amount].Value = amt;
                     posting[TzPostingFilter.tPOST_Vat_BaseAmount].Value = amtlocal;
 
                     TzFormat.CalcVATAmount(vatamt2local,
                                             vat_rate, vat_quote, true, vatSwissRounded,
-                                            ref vatamt2local, ref vatamt2);
+                                            out vatamt2local, out vatamt2);
                     posting[TzPostingFilter.tPOST_BaseVat_Amount].Value = vatamt2;
                     posting[TzPostingFilter.tPOST_BaseVat_BaseAmount].Value = vatamt2local;
                 }

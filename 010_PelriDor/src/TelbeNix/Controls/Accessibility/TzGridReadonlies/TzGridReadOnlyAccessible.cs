@@ -12,6 +12,11 @@ namespace TelbeNix.Controls.Accessibility.TzGridReadonlies
 
         private const string DEFAULT_GRID_NAME = "TzGridReadOnly";
 
+        public TzGridReadOnlyAccessible(TzGridReadOnly grid) : base(grid)
+        {
+            this.grid = grid;
+        }
+
         public override AccessibleRole Role => AccessibleRole.Table;
 
         public override AccessibleObject GetChild(int index)

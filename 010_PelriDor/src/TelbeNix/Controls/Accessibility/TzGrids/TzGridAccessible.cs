@@ -12,6 +12,11 @@ namespace TelbeNix.Controls.Accessibility.TzGrids
 
         private const string DEFAULT_GRID_NAME = "TzGrid";
 
+        public TzGridAccessible(TzGrid grid) : base(grid)
+        {
+            this.grid = grid;
+        }
+
         public override AccessibleRole Role => AccessibleRole.Table;
 
         public override AccessibleObject GetChild(int index)

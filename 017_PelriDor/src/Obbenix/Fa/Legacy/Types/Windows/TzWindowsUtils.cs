@@ -44,6 +44,15 @@ namespace Obbenix.Fa.Legacy.Types.Windows
             return window != null && SetForegroundWindow(window.Handle);
         }
 
+        /// <summary>Puts the text on the clipboard; an empty text clears it.</summary>
+        public static void SetClipboardText(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                Clipboard.Clear();
+            else
+                Clipboard.SetText(text);
+        }
+
         /// <summary>The account of everyone (the world SID) under its local name.</summary>
         public static IdentityReference GetEveryoneAccount()
         {

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Obbenix.Fa.Legacy.Types.Shared.Services;
+
+namespace IxtaVik
+{
+    /// <summary>
+    /// What the server reads of a licence: the licence file it comes from, the company (group) it
+    /// belongs to, its codes and dates, and the outcome of the last restriction check. The licence
+    /// server (ServiceLocator.LicenseServer) fills it; until it does, nothing is licensed.
+    /// </summary>
+    public partial class TzLicenseInstance
+    {
+        /// <summary>The licence of the file, as the licence server reads it.</summary>
+        public TzLicenseInstance(string fileName) : this()
+        {
+            FileName = fileName;
+            GroupName = TzLicenseManager.GetGroupByFileName(fileName);
+            ServiceLocator.LicenseServer.InitLicense(this, fileName);
+        }
+
+        public string FileName { get; }
+
+        /// <summary>The company the licence belongs to; empty for the installation's own licence.</summary>
+        public string GroupName { get; set; } = string.Empty;
+
+        public string LicenseCode { get; set; }
+        public string Company { get; set; }
+        public TzLicenseRole LicenseRole { get; set; }
+        public DateTime LicenseDate { get; set; }
+        public DateTime ExpirationDate { get; set; }
+        public string InstallCode { get; set; }
+        public string NativeInstallCode { get; set; }
+
+        /// <summary>Days until a mobility licence expires.</summary>
+        public int MobilityExpieredDays { get; set; }
+
+        /// <summary>The licence text that the client gets at login.</summary>
+        public string LicenseString { get; set; } = string.Empty;
+
+        /// <summary>The outcome of the last restriction check and its details.</summary>
+        public TzLicenseProtectResult ProtectResult { get; set; }
+        public TzErrorManager ErrorManager { get; } = new TzErrorManager();
+
+        /// <summary>Whether the licence runs and licenses the item of that type.</summary>
+        public bool IsLicensed(Enum type) =>
+            (Status == TzLicenseStatus.OK || Status == TzLicenseStatus.Demo) && AllLicenseItems.TryGetValue(type, out ITzLicenseItem item) && item.Licensed;
+
+        public List<ITzServerLicenseItem> GetAllLicenseItemsValues() => AllLicenseItems.Values.OfType<ITzServerLicenseItem>().ToList();
+    }
+
+    /// <summary>The licences of the companies (groups) and which one each logged-in user runs under.</summary>
+    public static partial class TzLicenseManager
+    {
+        private static readonly Dictionary<string, TzLicenseInstance> userLicenses = new Dictionary<string, TzLicenseInstance>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, TzLicenseInstance> fileLicenses = new Dictionary<string, TzLicenseInstance>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The licence the user runs under: the one registered for the login, else the installation's.</summary>
+        public static TzLicenseInstance GetInstance(string login)
+        {
+            lock (userLicenses)
+                return login != null && userLicenses.TryGetValue(login, out TzLicenseInstance license) ? license : LicenseInstance;
+        }
+
+        /// <summary>Lets the user run under the licence of the file (the installation's when none is named).</summary>
+        public static void RegisterUserLicense(string login, string fileName = null)
+        {
+            if (login == null)
+                return;
+            lock (userLicenses)
+            {
+                if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                {
+                    userLicenses.Remove(login);
+                    return;
+                }
+                if (!fileLicenses.TryGetValue(fileName, out TzLicenseInstance license))
+                    fileLicenses[fileName] = license = new TzLicenseInstance(fileName);
+                userLicenses[login] = license;
+            }
+        }
+
+        /// <summary>The licence file of a company: "&lt;group&gt;.lic" in the common folder; the installation's for none.</summary>
+        public static string GetFileNameByGroup(string group)
+        {
+            return string.IsNullOrWhiteSpace(group)
+                ? TzTypesSettings.LicFilePath
+                : Path.Combine(TzTypesSettings.GetCommonAppDirectory(), group.Trim().ToLowerInvariant() + ".lic");
+        }
+
+        internal static string GetGroupByFileName(string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName) || string.Equals(Path.GetFullPath(fileName), Path.GetFullPath(TzTypesSettings.LicFilePath), StringComparison.OrdinalIgnoreCase))
+                return string.Empty;
+            return Path.GetFileNameWithoutExtension(fileName);
+        }
+
+        /// <summary>The licences that the licence server holds for the company.</summary>
+        public static IEnumerable<TzLicenseInstance> GetCompanyLicenses(string group)
+        {
+            return ServiceLocator.LicenseServer.AllInstances.Where(l => TzIxtaVikHelper.EqualNoCase(l.GroupName, group, true)).ToList();
+        }
+
+        /// <summary>Gives a company's licence file the new company name.</summary>
+        public static TzCommandError RenameCompanyLicense(string group, string newGroup)
+        {
+            string source = GetFileNameByGroup(group);
+            if (!File.Exists(source))
+                return TzCommandError.LICENSE_NO_LICENSE;
+            File.Move(source, GetFileNameByGroup(newGroup));
+            Forget(source);
+            return TzCommandError.OK;
+        }
+
+        /// <summary>Deletes a company's licence file.</summary>
+        public static void RemoveCompanyLicense(string group)
+        {
+            string file = GetFileNameByGroup(group);
+            if (File.Exists(file))
+                File.Delete(file);
+            Forget(file);
+        }
+
+        private static void Forget(string fileName)
+        {
+            lock (userLicenses)
+            {
+                if (!fileLicenses.TryGetValue(fileName, out TzLicenseInstance license))
+                    return;
+                fileLicenses.Remove(fileName);
+                foreach (string login in userLicenses.Where(p => p.Value == license).Select(p => p.Key).ToList())
+                    userLicenses.Remove(login);
+            }
+        }
+
+        public static bool IsLicensed(Enum type, string login) => GetInstance(login).IsLicensed(type);
+
+        /// <summary>NoError when the user's licence licenses the item, else LICENSE_NO_LICENSE.</summary>
+        public static TzCommandError CheckLicense(Enum type, string login) => IsLicensed(type, login) ? TzCommandError.OK : TzCommandError.LICENSE_NO_LICENSE;
+
+        public static string GetLicenseString(string login) => GetInstance(login).LicenseString;
+
+        /// <summary>Adds the outcome of the user's last licence check ("LicenseError") to the data set.</summary>
+        public static void AddErrorTable(DataSet ds, string login)
+        {
+            TzLicenseInstance license = GetInstance(login);
+            license.ErrorManager.Error = TzAttributProvider.GetAttribute<TzCommandErrorAttribute>(license.ProtectResult)?.Error ?? TzCommandError.OK;
+            ds.Tables.Add(license.ErrorManager.GetDataTable("LicenseError"));
+        }
+    }
+}

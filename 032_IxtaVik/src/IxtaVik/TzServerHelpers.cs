@@ -1,0 +1,235 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace IxtaVik
+{
+    /// <summary>How ZipAll names the entries: by file name.</summary>
+    public enum TzZipFilesAs
+    {
+        tzzfaAutomatic,
+    }
+
+    /// <summary>The amount and rate arithmetic of the server (local = foreign * rate / unit).</summary>
+    public static partial class TzFormat
+    {
+        /// <summary>The local amount of a foreign one at a rate per unit, rounded as CalcConvertion rounds.</summary>
+        public static decimal CalcAmount(decimal amount, decimal rate, decimal unit, bool isRounding)
+        {
+            return CalcConvertion(unit == 0m ? 0m : amount * rate / unit, isRounding);
+        }
+
+        /// <summary>Rounds an amount: to 0.05 (Swiss rounding) when isRounding, else to the cent (or not at all when toCent is false).</summary>
+        public static decimal CalcConvertion(decimal amount, bool isRounding, bool toCent = true)
+        {
+            if (isRounding)
+                return decimal.Round(amount * 20m, MidpointRounding.AwayFromZero) / 20m;
+            return toCent ? decimal.Round(amount, 2, MidpointRounding.AwayFromZero) : amount;
+        }
+
+        /// <summary>The rate per unit between a local and a foreign amount (0 for no foreign amount); rate gets it too.</summary>
+        public static decimal CalcRate(decimal amount, decimal fcAmount, decimal unit, ref decimal rate)
+        {
+            rate = fcAmount == 0m ? 0m : Math.Abs(amount * unit / fcAmount);
+            return rate;
+        }
+
+        /// <summary>The rate that a document amount and its local amount give; the rate given when the document amount is 0.</summary>
+        public static decimal CalcRealRate(decimal exchangeRate, decimal amount, decimal localAmount, decimal unit)
+        {
+            return amount == 0m ? exchangeRate : Math.Abs(localAmount * unit / amount);
+        }
+
+        public static string Convert0CurrencyToString(decimal value) => ConvertCurrencyToString(value);
+    }
+
+    public static partial class TzIxtaVikHelper
+    {
+        private static readonly DateTime SqlMinDate = new DateTime(1753, 1, 1);
+        private static readonly DateTime SqlMaxDate = new DateTime(9999, 12, 31, 23, 59, 59, 997);
+
+        /// <summary>The date within the range that SQL Server's datetime holds.</summary>
+        public static DateTime SqlDateTime(DateTime value) => value < SqlMinDate ? SqlMinDate : value > SqlMaxDate ? SqlMaxDate : value;
+
+        public static bool HasTrue(this bool? value) => value == true;
+        public static bool HasFalse(this bool? value) => value == false;
+
+        /// <summary>The values of the first column of the table as ints.</summary>
+        public static List<int> ToIntList(DataTable table)
+        {
+            return table == null || table.Columns.Count == 0
+                ? new List<int>()
+                : table.Rows.Cast<DataRow>().Where(r => !(r[0] is DBNull)).Select(r => Convert.ToInt32(r[0])).ToList();
+        }
+    }
+
+    public partial class TzErrorProtocol
+    {
+        /// <summary>The number of rows checked so far.</summary>
+        public int counter { get; set; }
+    }
+
+    public static partial class TzUtils
+    {
+        /// <summary>Packs the files into a new zip archive (level 0 stores them without compression).</summary>
+        public static void ZipAll(int level, string[] files, string zipPath, string password = null, string comment = null, bool flat = true)
+        {
+            var compression = level == 0 ? CompressionLevel.NoCompression : level < 6 ? CompressionLevel.Fastest : CompressionLevel.Optimal;
+            if (File.Exists(zipPath))
+                File.Delete(zipPath);
+            using (var zip = new ZipArchive(File.Create(zipPath), ZipArchiveMode.Create))
+                foreach (string file in files)
+                    using (var entry = zip.CreateEntry(flat ? Path.GetFileName(file) : file.TrimStart('/', '\\'), compression).Open())
+                    using (var source = File.OpenRead(file))
+                        source.CopyTo(entry);
+        }
+
+        public static void ZipAll(TzZipFilesAs filesAs, string[] files, string zipPath) => ZipAll((int)TzTypesSettings.CompressionLevel, files, zipPath);
+
+        /// <summary>Unpacks all entries of the archive into the folder.</summary>
+        public static void UnZipAll(string zipPath, string targetDir)
+        {
+            Directory.CreateDirectory(targetDir);
+            using (var zip = new ZipArchive(File.OpenRead(zipPath), ZipArchiveMode.Read))
+                foreach (ZipArchiveEntry entry in zip.Entries)
+                {
+                    string target = Path.GetFullPath(Path.Combine(targetDir, entry.FullName));
+                    if (!target.StartsWith(Path.GetFullPath(targetDir), StringComparison.OrdinalIgnoreCase))
+                        continue;
+                    if (string.IsNullOrEmpty(entry.Name))
+                    {
+                        Directory.CreateDirectory(target);
+                        continue;
+                    }
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    using (var source = entry.Open())
+                    using (var file = File.Create(target))
+                        source.CopyTo(file);
+                }
+        }
+
+        /// <summary>The text of packed bytes (GZip); asText false gives it as Base64 of the unpacked bytes. Null or empty gives an empty text.</summary>
+        public static string UnZip(byte[] data, bool asText)
+        {
+            if (data == null || data.Length == 0)
+                return string.Empty;
+            using (var input = new GZipStream(new MemoryStream(data), CompressionMode.Decompress))
+            using (var output = new MemoryStream())
+            {
+                input.CopyTo(output);
+                return asText ? Encoding.UTF8.GetString(output.ToArray()) : Convert.ToBase64String(output.ToArray());
+            }
+        }
+
+        /// <summary>The text packed (GZip of its UTF-8 bytes), as UnZip reads it back.</summary>
+        public static byte[] Zip(string text)
+        {
+            using (var output = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(output, CompressionMode.Compress))
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
+                    gzip.Write(bytes, 0, bytes.Length);
+                }
+                return output.ToArray();
+            }
+        }
+
+        /// <summary>Packs one file into a new zip archive at zipPath.</summary>
+        public static void ZipFile(int level, string path, string zipPath) => ZipAll(level, new[] { path }, zipPath);
+
+        /// <summary>Writes the data set (with its schema) as a zip archive holding one XML file.</summary>
+        public static void ZipDataSet(DataSet ds, string zipPath)
+        {
+            if (File.Exists(zipPath))
+                File.Delete(zipPath);
+            using (var zip = new ZipArchive(File.Create(zipPath), ZipArchiveMode.Create))
+            using (var entry = zip.CreateEntry("DataSet.xml").Open())
+                ds.WriteXml(entry, XmlWriteMode.WriteSchema);
+        }
+
+        /// <summary>Reads the data set back from an archive that ZipDataSet wrote.</summary>
+        public static void UnZipDataSet(DataSet ds, string zipPath)
+        {
+            using (var zip = new ZipArchive(File.OpenRead(zipPath), ZipArchiveMode.Read))
+            using (var entry = zip.Entries.First().Open())
+                ds.ReadXml(entry, XmlReadMode.ReadSchema);
+        }
+
+        /// <summary>Deletes the files that exist.</summary>
+        public static void DeleteFiles(IEnumerable<string> files)
+        {
+            foreach (string file in files)
+                DeleteFile(file, false);
+        }
+
+        /// <summary>The pass key of a client password as the server keeps and compares it (SHA-256, Base64).</summary>
+        public static string EncodePassKey(string password)
+        {
+            using (var sha = SHA256.Create())
+                return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? string.Empty)));
+        }
+
+        /// <summary>A free TCP port of the loopback interface.</summary>
+        public static int GetAvailablePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try { return ((IPEndPoint)listener.LocalEndpoint).Port; }
+            finally { listener.Stop(); }
+        }
+
+        /// <summary>The addresses of the machine's running network adapters (IPv6 or IPv4); the loopback address when there is none.</summary>
+        public static List<string> GetAdaptersIP(bool ipv6)
+        {
+            var family = ipv6 ? AddressFamily.InterNetworkV6 : AddressFamily.InterNetwork;
+            var list = NetworkInterface.GetAllNetworkInterfaces()
+                .Where(n => n.OperationalStatus == OperationalStatus.Up)
+                .SelectMany(n => n.GetIPProperties().UnicastAddresses)
+                .Where(a => a.Address.AddressFamily == family)
+                .Select(a => a.Address.ToString()).Distinct().ToList();
+            if (list.Count == 0)
+                list.Add(ipv6 ? IPAddress.IPv6Loopback.ToString() : IPAddress.Loopback.ToString());
+            return list;
+        }
+
+        /// <summary>
+        /// A period with unset bounds (MinValue) completed from the fiscal years ({begin, end} each):
+        /// an unset start becomes the start of the year holding the end (else of the first year), an
+        /// unset end the end of the year holding the start (else of the last year).
+        /// </summary>
+        public static void GetCorrectedDates(List<DateTime[]> fiscalDates, DateTime from, DateTime until, ref DateTime correctedFrom, ref DateTime correctedUntil)
+        {
+            correctedFrom = from;
+            correctedUntil = until;
+            if (fiscalDates == null || fiscalDates.Count == 0)
+                return;
+            var years = fiscalDates.OrderBy(y => y[0]).ToList();
+            if (from == DateTime.MinValue)
+                correctedFrom = (years.FirstOrDefault(y => until >= y[0] && until <= y[1]) ?? years[0])[0];
+            DateTime start = correctedFrom;
+            if (until == DateTime.MinValue)
+                correctedUntil = (years.FirstOrDefault(y => start >= y[0] && start <= y[1]) ?? years[years.Count - 1])[1];
+        }
+
+        public static string GetAssemblyVersion() => Assembly.GetEntryAssembly()?.GetName().Version?.ToString() ?? typeof(TzUtils).Assembly.GetName().Version.ToString();
+
+        /// <summary>The file name of a client's XML export: its code and name, without characters a file name can't hold.</summary>
+        public static string CreateClientXMLName(string code, string name)
+        {
+            string text = (code ?? string.Empty).Trim() + "-" + (name ?? string.Empty).Trim();
+            return new string(text.Select(c => Path.GetInvalidFileNameChars().Contains(c) || c == ' ' ? '_' : c).ToArray());
+        }
+    }
+}
