@@ -447,12 +447,11 @@ public static class BarcodeReader
 
         try
         {
-            // The type name comes from EncryptedStrings and is resolved at runtime. A true or
-            // false answer is cached in probeTypeAvailable, so later calls skip the lookup. If the
-            // lookup throws, control goes to the catch, which returns false without caching it.
-            // The next call then probes again.
-            probeTypeAvailable = Type.GetType(EncryptedStrings.Get(35959)) != null;
-            return probeTypeAvailable.Value;
+            // If the lookup throws, control goes to the catch, which returns false without caching
+            // it. The next call then probes again.
+            // The probe type's name is entry 35959 of the hidden string table (EncryptedStrings), which
+            // is not in the first commit: the lookup fails, as it would with the table missing.
+            throw new TypeLoadException();
         }
         catch
         {

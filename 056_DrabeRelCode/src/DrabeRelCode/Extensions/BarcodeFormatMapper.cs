@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ZXing;
-using DrabeRelCode.Logging;
+using Logger = IronSoftware.Logger;
 using System;
 
 namespace DrabeRelCode.Extensions;
@@ -70,7 +70,7 @@ internal static class BarcodeFormatMapper
 			case BarcodeFormat.EAN_13:
 				return BarcodeEncoding.EAN13;
 			case BarcodeFormat.ITF:
-				return BarcodeEncoding.ITFInterleaved2of5;
+				return BarcodeEncoding.ITF;
 			case BarcodeFormat.MAXICODE:
 				return BarcodeEncoding.MaxiCode;
 			case BarcodeFormat.PDF_417:
@@ -84,15 +84,15 @@ internal static class BarcodeFormatMapper
 			switch (nativeEncoding)
 			{
 			case BarcodeFormat.RSS_14:
-				return BarcodeEncoding.DataBar;
+				return BarcodeEncoding.Databar;
 			case BarcodeFormat.RSS_EXPANDED:
-				return BarcodeEncoding.DataBarExpanded;
+				return BarcodeEncoding.DatabarExpanded;
 			case BarcodeFormat.UPC_A:
 				return BarcodeEncoding.UPCA;
 			case BarcodeFormat.UPC_E:
 				return BarcodeEncoding.UPCE;
 			case BarcodeFormat.All_1D:
-				return BarcodeEncoding.OneDBarcode;
+				return BarcodeEncoding.AllOneDimensional;
 			case BarcodeFormat.UPC_EAN_EXTENSION:
 				return BarcodeEncoding.UPCE;
 			case BarcodeFormat.MSI:
@@ -101,8 +101,6 @@ internal static class BarcodeFormatMapper
 				return BarcodeEncoding.Plessey;
 			case BarcodeFormat.IMB:
 				return BarcodeEncoding.IntelligentMail;
-			case BarcodeFormat.PHARMA_CODE:
-				return BarcodeEncoding.Pharmacode;
 			}
 		}
 		return BarcodeEncoding.All;
@@ -122,19 +120,19 @@ internal static class BarcodeFormatMapper
 		{
 			return allFormats;
 		}
-		if (IronEncoding == BarcodeEncoding.OneDBarcode)
+		if (IronEncoding == BarcodeEncoding.AllOneDimensional)
 		{
 			return oneDimensionalFormats.ToList();
 		}
-		if (IronEncoding == BarcodeEncoding.TwoDBarcode)
+		if (IronEncoding == BarcodeEncoding.AllTwoDimensional)
 		{
 			return twoDimensionalFormats.ToList();
 		}
-		if ((IronEncoding & BarcodeEncoding.OneDBarcode) == BarcodeEncoding.OneDBarcode)
+		if ((IronEncoding & BarcodeEncoding.AllOneDimensional) == BarcodeEncoding.AllOneDimensional)
 		{
 			hashSet.UnionWith(oneDimensionalFormats);
 		}
-		if ((IronEncoding & BarcodeEncoding.TwoDBarcode) == BarcodeEncoding.TwoDBarcode)
+		if ((IronEncoding & BarcodeEncoding.AllTwoDimensional) == BarcodeEncoding.AllTwoDimensional)
 		{
 			hashSet.UnionWith(twoDimensionalFormats);
 		}
@@ -164,7 +162,7 @@ internal static class BarcodeFormatMapper
 			hashSet.Add(BarcodeFormat.EAN_8);
 			hashSet.Add(BarcodeFormat.UPC_EAN_EXTENSION);
 		}
-		if ((IronEncoding & BarcodeEncoding.ITFInterleaved2of5) == BarcodeEncoding.ITFInterleaved2of5)
+		if ((IronEncoding & BarcodeEncoding.ITF) == BarcodeEncoding.ITF)
 		{
 			hashSet.Add(BarcodeFormat.ITF);
 		}
@@ -186,11 +184,11 @@ internal static class BarcodeFormatMapper
 		{
 			hashSet.Add(BarcodeFormat.PLESSEY);
 		}
-		if ((IronEncoding & BarcodeEncoding.DataBar) == BarcodeEncoding.DataBar)
+		if ((IronEncoding & BarcodeEncoding.Databar) == BarcodeEncoding.Databar)
 		{
 			hashSet.Add(BarcodeFormat.RSS_14);
 		}
-		if ((IronEncoding & BarcodeEncoding.DataBarExpanded) == BarcodeEncoding.DataBarExpanded)
+		if ((IronEncoding & BarcodeEncoding.DatabarExpanded) == BarcodeEncoding.DatabarExpanded)
 		{
 			hashSet.Add(BarcodeFormat.RSS_EXPANDED);
 		}

@@ -590,7 +590,7 @@ namespace Iron.BarCode.Extensions
                     }
 
                     // A BMP snapshot of the filtered image is appended to
-                    // ProcessedImagesInBitmaps, one entry per call. The list is copied and
+                    // ImageFilters.OutputImages, one entry per call. The list is copied and
                     // reassigned, not extended in place.
                     stream = new MemoryStream();
                     try
@@ -598,14 +598,14 @@ namespace Iron.BarCode.Extensions
                         clonedImage.Save(stream, new BmpEncoder());
 
                         var bitmaps = new List<AnyBitmap>();
-                        if (options.ImageFilters.ProcessedImagesInBitmaps != null)
+                        if (options.ImageFilters.OutputImages != null)
                         {
-                            bitmaps = options.ImageFilters.ProcessedImagesInBitmaps.ToList();
+                            bitmaps = options.ImageFilters.OutputImages.ToList();
                         }
                         // ToArray gives AnyBitmap its own byte array, so disposing the stream
                         // afterwards does not affect it.
                         bitmaps.Add(new AnyBitmap(stream.ToArray()));
-                        options.ImageFilters.ProcessedImagesInBitmaps = bitmaps;
+                        options.ImageFilters.OutputImages = bitmaps;
                     }
                     finally
                     {

@@ -1,4 +1,5 @@
 using DrabeRelCode;
+using BarcodeFormatMapper = DrabeRelCode.Extensions.BarcodeFormatMapper;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.PixelFormats;
 using ZXing;
@@ -25,7 +26,7 @@ internal class ZXingDecoder
             {
                 TryHarder = false,
                 PureBarcode = true,
-                PossibleFormats = BarcodeFormatMapper.ToZXingFormats(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
+                PossibleFormats = BarcodeFormatMapper.ToZXing(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
                 AssumeMSICheckDigit = true,
                 AssumeGS1 = true,
                 UseCode39ExtendedMode = options != null && options.UseCode39ExtendedMode
@@ -48,7 +49,7 @@ internal class ZXingDecoder
                 TryHarder = tryHarder,
                 TryInverted = tryHarder,
                 PureBarcode = false,
-                PossibleFormats = BarcodeFormatMapper.ToZXingFormats(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
+                PossibleFormats = BarcodeFormatMapper.ToZXing(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
                 AssumeMSICheckDigit = true,
                 AssumeGS1 = true,
                 UseCode39ExtendedMode = options != null && options.UseCode39ExtendedMode
@@ -76,7 +77,7 @@ internal class ZXingDecoder
                 TryHarder = tryHarder,
                 TryInverted = tryHarder,
                 PureBarcode = false,
-                PossibleFormats = BarcodeFormatMapper.ToZXingFormats(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
+                PossibleFormats = BarcodeFormatMapper.ToZXing(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
                 AssumeMSICheckDigit = true,
                 AssumeGS1 = true,
                 UseCode39ExtendedMode = options != null && options.UseCode39ExtendedMode
@@ -98,7 +99,7 @@ internal class ZXingDecoder
                 TryHarder = tryHarder,
                 TryInverted = tryHarder,
                 PureBarcode = false,
-                PossibleFormats = BarcodeFormatMapper.ToZXingFormats(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
+                PossibleFormats = BarcodeFormatMapper.ToZXing(options?.ExpectBarcodeTypes ?? BarcodeEncoding.All),
                 AssumeMSICheckDigit = true,
                 AssumeGS1 = true,
                 UseCode39ExtendedMode = options != null && options.UseCode39ExtendedMode
