@@ -57,8 +57,13 @@ public class AdminActionsTests
         return circuit.Render<MainLayout>(layout => layout.Add(l => l.Body, body));
     }
 
-    private static Task Click(IRenderedComponent<MainLayout> page, string scope, string text) =>
-        page.FindAll($"{scope} button").Single(b => b.TextContent.Trim().StartsWith(text)).ClickAsync(new MouseEventArgs());
+    // Waits for the button, then finds and clicks it in one step on the renderer, so that no render
+    // between the two takes its handler away.
+    private static Task Click(IRenderedComponent<MainLayout> page, string scope, string text)
+    {
+        page.WaitForAssertion(() => Assert.Single(page.FindAll($"{scope} button"), b => b.TextContent.Trim().StartsWith(text)));
+        return page.InvokeAsync(() => page.FindAll($"{scope} button").Single(b => b.TextContent.Trim().StartsWith(text)).ClickAsync(new MouseEventArgs()));
+    }
 
     private static IEnumerable<ApiRequest> Posts(LoopbackApi api) => api.Requests.Where(r => r.Method == "POST" && r.PathAndQuery.StartsWith("/api/"));
 
