@@ -107,16 +107,16 @@ namespace JalraRex
 
                 // A new invoice is exported with its primary fields plus cost center and
                 // authorizer name only.
-                dt_Invoice = dr_Invoice.ExportToDataTable(TzFilter.EmptyFilter | dr_Invoice.TableInfo.FilterPrimary | (TzFilter)TzInvoiceFrnFilter.costCenterCode | (TzFilter)TzInvoiceFrnFilter.authorizerName);
+                dt_Invoice = dr_Invoice.ExportToDataTable(TzFilter.EmptyFilter | dr_Invoice.TableInfo.FilterPrimary | (TzFilter.EmptyFilter | TzInvoiceFrnFilter.costCenterCode) | (TzFilter.EmptyFilter | TzInvoiceFrnFilter.authorizerName));
             }
             else
             {
-                dbM.Table = (int)TzTable.CabInvoice;
+                dbM.Table = TzTable.CabInvoice;
                 dbM.SelFlt = TzFilter.All;
                 dbM.FrnFlt = TzFilter.EmptyFilter | invoiceFrnFilter;
                 dbM.Criteria.Add((int)TzInvoiceFilter.invoiceID, TzSQLOperator.Equal, docGuid);
                 dbM.Criteria.Add((int)TzInvoiceFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-                dbM.SetParam((int)TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
+                dbM.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
                 retVal = dbM.dbSelect(out dt_Invoice);
                 if (retVal != TzCommandError.OK)
                 {
@@ -134,7 +134,7 @@ namespace JalraRex
                     // partyFID and totals are the reference values for the QR/payslip branch later
                     // on.
                     dt_Invoice_temp = dt_Invoice.Copy();
-                    dbM.Table = (int)TzTable.CabRecuPosting;
+                    dbM.Table = TzTable.CabRecuPosting;
                     dbM.SelFlt = TzFilter.EmptyFilter | TzRecurrentPostingFilter.transactionFID;
                     dbM.Criteria.Add((int)TzRecurrentPostingFilter.invoiceFID, TzSQLOperator.Equal, docGuid);
                     retVal = dbM.dbSelect(out TzDataTable? dtRecuPosting);
@@ -145,7 +145,7 @@ namespace JalraRex
                     if (dtRecuPosting.Rows.Count > 0)
                     {
                         Guid recuPostGuid = dtRecuPosting.Rows[0][TzRecurrentPostingFilter.transactionFID].GuidValue;
-                        dbM.Table = (int)TzTable.CabRecuTransaction;
+                        dbM.Table = TzTable.CabRecuTransaction;
                         dbM.SelFlt = TzFilter.EmptyFilter;
                         dbM.FrnFlt = TzFilter.EmptyFilter | TzRecurrentTransactionFrnFilter.isGenerated;
                         dbM.Criteria.Add((int)TzRecurrentTransactionFilter.recurrentTransGUID, TzSQLOperator.Equal, recuPostGuid);
@@ -187,7 +187,7 @@ namespace JalraRex
 
             if (invSource == InvoiceSource.eInvoice)
             {
-                dbM.Table = (int)TzTable.GenParty;
+                dbM.Table = TzTable.GenParty;
                 dbM.SelFlt = TzFilter.EmptyFilter | TzCreditorFilter.partyNum | TzCreditorFilter.accountFID | TzCreditorFilter.defAccountFID;
                 dbM.FrnFlt = TzFilter.EmptyFilter | TzCreditorFrnFilter.eInvoiceUID;
                 dbM.Criteria.Add((int)TzCreditorFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -215,7 +215,7 @@ namespace JalraRex
 
                     if (dr_Invoice[TzInvoiceFrnFilter.paymentTypeFID].IntValue != 0) // if set, try to find the payment method
                     {
-                        dbM.Table = (int)TzTable.CabPaymethod;
+                        dbM.Table = TzTable.CabPaymethod;
                         dbM.SelFlt = TzFilter.EmptyFilter | TzPayMethodFilter.payMethodID | TzPayMethodFilter.isrPartyNum | TzPayMethodFilter.ibanNo;
                         dbM.Criteria.Add((int)TzPayMethodFilter.partyFID, TzSQLOperator.Equal, partyFID);
                         dbM.Criteria.Add((int)TzPayMethodFilter.payTypeFID, TzSQLOperator.Equal, dr_Invoice[TzInvoiceFrnFilter.paymentTypeFID].IntValue);
@@ -271,7 +271,7 @@ namespace JalraRex
                     dr_Invoice[TzInvoiceFilter.payMethodFID].Value = creditorDefAccountFID;
 
                     // get the payment methods PartyProductFIDs
-                    dbM.Table = (int)TzTable.CabPaymethod;
+                    dbM.Table = TzTable.CabPaymethod;
                     dbM.SelFlt = TzFilter.EmptyFilter | TzPayMethodFilter.partyProductFID;
                     dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode;
                     dbM.Criteria.Add((int)TzPayMethodFilter.payMethodID, TzSQLOperator.Equal, creditorDefAccountFID);
@@ -289,7 +289,7 @@ namespace JalraRex
                     }
 
                     // get information from party layer
-                    dbM.Table = (int)TzTable.GenPartyTotal;
+                    dbM.Table = TzTable.GenPartyTotal;
                     dbM.SelFlt = TzFilter.EmptyFilter | TzPartyFilter.partyNum | TzPartyFilter.name | TzPartyFilter.shortName | TzPartyFilter.defCurrencyFID;
                     dbM.Criteria.Add((int)TzPartyFilter.partyID, TzSQLOperator.Equal, partyFID); // it is the party number of the creditor
                     retVal = dbM.dbSelect(out TzDataTable? dtParty);
@@ -299,7 +299,7 @@ namespace JalraRex
                     }
 
                     // get the invoice number
-                    dbM.Table = (int)TzTable.SubClient;
+                    dbM.Table = TzTable.SubClient;
                     dbM.SelFlt = TzFilter.EmptyFilter | TzIsDefaultFilter.invoiceCounter | TzIsDefaultFilter.freeInvoiceNum | TzIsDefaultFilter.purchInvData | TzIsDefaultFilter.purchaseInvoiceInfo | TzIsDefaultFilter.salesInvData;
                     dbM.FrnFlt = TzFilter.EmptyFilter | TzIsDefaultFrnFilter.creditorInvoiceInfo | TzIsDefaultFrnFilter.debtorInvoiceInfo | TzIsDefaultFrnFilter.purchaseInvoiceInfo | TzIsDefaultFrnFilter.salesInvoiceInfo;
                     dbM.Criteria.Add((int)TzIsDefaultFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -343,7 +343,7 @@ namespace JalraRex
                             drVatVal[TzPostingFrnFilter.accountCode].Value = strCurrencyCode;
                             drVatVal[TzPostingFilter.index].Value = counter++;
 
-                            dbM.Table = (int)TzTable.GenAccount;
+                            dbM.Table = TzTable.GenAccount;
                             dbM.SelFlt = TzFilter.EmptyFilter | TzAccountFilter.index | TzAccountFilter.accountID;
                             dbM.FrnFlt = TzFilter.EmptyFilter | TzAccountFrnFilter.accountNum;
                             dbM.Criteria.Add((int)TzAccountFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -352,7 +352,7 @@ namespace JalraRex
                             {
                                 return retVal;
                             }
-                            dbM.Table = (int)TzTable.GenVat;
+                            dbM.Table = TzTable.GenVat;
                             dbM.SelFlt = TzFilter.All;
                             dbM.FrnFlt |= TzVATFrnFilter.rate | TzVATFrnFilter.quote | TzVATFrnFilter.accountFID | TzVATFrnFilter.acquisitionAccountFID;
                             dbM.Criteria.Add((int)TzVATFrnFilter.vatPeriodFID, TzSQLOperator.Equal, intVatPeriodFID);
@@ -362,7 +362,7 @@ namespace JalraRex
                             {
                                 return retVal;
                             }
-                            dbM.Table = (int)TzTable.GenPartyProduct;
+                            dbM.Table = TzTable.GenPartyProduct;
                             dbM.Criteria.Add((int)TzPartyProductFilter.partyFID, TzSQLOperator.Equal, dtCreditor.Rows[0][TzCreditorFilter.partyNum].Value);
                             retVal = dbM.dbCount(out int cnt);
                             if (retVal != TzCommandError.OK)
@@ -399,7 +399,7 @@ namespace JalraRex
                                 drVatVal[TzPostingFilter.index].Value = counter++;
                                 postingSum += drVatVal["amount"].DecimalValue;
                                 // Get the manual config for the creditor
-                                dbM.Table = (int)TzTable.GenPartyProduct;
+                                dbM.Table = TzTable.GenPartyProduct;
                                 dbM.SelFlt = TzFilter.EmptyFilter | TzPartyProductFilter.accountFID;
                                 dbM.FrnFlt = TzFilter.EmptyFilter | TzPartyProductFrnFilter.accountCode;
                                 dbM.Criteria.Add((int)TzPartyProductFilter.partyFID, TzSQLOperator.Equal, dtCreditor.Rows[0][TzCreditorFilter.partyNum].Value);
@@ -634,7 +634,7 @@ namespace JalraRex
             // Pay methods are only loaded when a party or pay method is already known.
             if (partyFID > 0 || payMethodFID > 0) // if partyFID or payMethodFID found then get the paymethods
             {
-                dbM.Table = (int)TzTable.CabPaymethod;
+                dbM.Table = TzTable.CabPaymethod;
                 dbM.SelFlt = TzFilter.All;
                 dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                 dbM.Criteria.Add((int)TzPayMethodFilter.partyType, TzSQLOperator.Equal, (int)personRoleType);
@@ -653,7 +653,7 @@ namespace JalraRex
                 // The order by isDefault decides which row comes first when one row is taken
                 // later.
                 dbM.Order.Add((int)TzPayMethodFilter.isDefault);
-                dbM.SetParam((int)TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
+                dbM.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
                 retVal = dbM.dbSelect(out dt_PayMethod);
                 if (retVal != TzCommandError.OK)
                 {
@@ -737,7 +737,7 @@ namespace JalraRex
                                 // from received codeline get the party beeing responsible for the payment and so we get all generic groups -> paymethods
                                 if (esr.UniquePartyNum != string.Empty)
                                 {
-                                    dbM.Table = (int)TzTable.CabPaymethod;
+                                    dbM.Table = TzTable.CabPaymethod;
                                     dbM.SelFlt = TzFilter.All;
                                     dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                                     if (!string.IsNullOrEmpty(currencyCode))
@@ -757,7 +757,7 @@ namespace JalraRex
                                     dbM.Criteria.Add((int)TzPayMethodFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                                     dbM.Order.Add((int)TzPayMethodFilter.partyFID);
                                     dbM.Order.Add((int)TzPayMethodFrnFilter.partyNum, SortOrder.Ascending);
-                                    dbM.SetParam((int)TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
+                                    dbM.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
                                     retVal = dbM.dbSelect(out DataTable dt_PayMethodUniqueParty);
 
                                     if (retVal != TzCommandError.OK)
@@ -774,7 +774,7 @@ namespace JalraRex
                                 // if nothing is found and if their is a party number specified -> get all generic groups -> paymethods of that party
                                 if (esr.PartyNum != string.Empty && found == false)
                                 {
-                                    dbM.Table = (int)TzTable.CabPaymethod;
+                                    dbM.Table = TzTable.CabPaymethod;
                                     dbM.SelFlt = TzFilter.All;
                                     dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                                     dbM.Criteria.Add((int)TzPayMethodFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -792,7 +792,7 @@ namespace JalraRex
 
                                     dbM.Order.Add((int)TzPayMethodFilter.partyFID);
                                     dbM.Order.Add((int)TzPayMethodFrnFilter.partyNum, SortOrder.Ascending);
-                                    dbM.SetParam((int)TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
+                                    dbM.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
                                     retVal = dbM.dbSelect(out DataTable? dt_PayMethodAllParties);
                                     if (retVal != TzCommandError.OK)
                                     {
@@ -1003,7 +1003,7 @@ namespace JalraRex
                     {
                         // check if foreign currency, if so overwrite rate and amount in local currency
                         DataTable? dt_Param = null;
-                        dbM.Table = (int)TzTable.SubClient;
+                        dbM.Table = TzTable.SubClient;
                         dbM.SelFlt = TzFilter.EmptyFilter | TzIsDefaultFilter.defCurrencyFID;
                         dbM.Criteria.Add((int)TzIsDefaultFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                         retVal = dbM.dbSelect(out dt_Param);
@@ -1062,7 +1062,7 @@ namespace JalraRex
                             int bookingAccFid = -1;
                             if (!String.IsNullOrWhiteSpace(invoiceBookingAccountNum))
                             {
-                                dbM.Table = (int)TzTable.GenAccount;
+                                dbM.Table = TzTable.GenAccount;
                                 dbM.SelFlt = TzFilter.EmptyFilter | TzAccountFilter.accountID;
                                 dbM.Criteria.Add((int)TzAccountFrnFilter.accountNum, TzSQLOperator.Equal, invoiceBookingAccountNum);
                                 retVal = dbM.dbSelect(out TzDataTable? dtAccount);
@@ -1081,7 +1081,7 @@ namespace JalraRex
                             {
                                 if (personRoleType == TzPersonRole.Creditor)
                                 {
-                                    dbM.Table = (int)TzTable.GenParty;
+                                    dbM.Table = TzTable.GenParty;
                                     dbM.SelFlt = TzFilter.EmptyFilter | TzCreditorFilter.defAccountFID;
                                     dbM.Criteria.Add((int)TzCreditorFilter.partyNum, TzSQLOperator.Equal, (int)dtPayMethodSingleRow["partyFID"]);
                                     retVal = dbM.dbSelect(out TzDataTable? dtCreditor);
@@ -1094,7 +1094,7 @@ namespace JalraRex
                                 }
                                 else
                                 {
-                                    dbM.Table = (int)TzTable.GenDebtor;
+                                    dbM.Table = TzTable.GenDebtor;
                                     dbM.SelFlt = TzFilter.EmptyFilter | TzDebtorFilter.defAccountFID;
                                     dbM.Criteria.Add((int)TzDebtorFilter.partyNum, TzSQLOperator.Equal, (int)dtPayMethodSingleRow["partyFID"]);
                                     retVal = dbM.dbSelect(out TzDataTable? dtDebtor);
@@ -1107,7 +1107,7 @@ namespace JalraRex
                                 }
                             }
 
-                            dbM.Table = (int)TzTable.GenPartyTotal;
+                            dbM.Table = TzTable.GenPartyTotal;
                             dbM.SelFlt = TzFilter.EmptyFilter | TzPartyFilter.partyNum | TzPartyFilter.shortName | TzPartyFilter.name;
                             dbM.Criteria.Add((int)TzPartyFilter.partyID, TzSQLOperator.Equal, (int)dtPayMethodSingleRow["partyFID"]);
                             retVal = dbM.dbSelect(out DataTable? dtParty);
@@ -1117,7 +1117,7 @@ namespace JalraRex
                             }
 
                             TzDataTable? dt_Invoice_stub = null;
-                            dbM.Table = (int)TzTable.SubClient;
+                            dbM.Table = TzTable.SubClient;
                             dbM.SelFlt = TzFilter.EmptyFilter | TzIsDefaultFilter.freeInvoiceNum | TzIsDefaultFilter.purchaseInvoiceInfo;
                             dbM.Criteria.Add((int)TzIsDefaultFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                             retVal = dbM.dbSelect(out dt_Invoice_stub);
@@ -1238,7 +1238,7 @@ namespace JalraRex
                 DataRow[] pmRows = [.. dt_PayMethod.AsEnumerable()];
                 int[] iDs = [.. pmRows.Select(i => i.GetSafeValue<int>(TzPayMethodFilter.partyFID)).Distinct()];
                 HashSet<int> genIds = [.. pmRows.Select(i => i.GetSafeValue<int>(TzPayMethodFilter.payMethodID))];
-                dbM.Table = (int)TzTable.CabPaymethod;
+                dbM.Table = TzTable.CabPaymethod;
                 dbM.SelFlt = TzFilter.All;
                 dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                 dbM.Criteria.Add((int)TzPayMethodFilter.partyType, TzSQLOperator.Equal, (int)personRoleType);
@@ -1247,7 +1247,7 @@ namespace JalraRex
                 dbM.Order.Add((int)TzPayMethodFilter.partyFID);
                 dbM.Order.Add((int)TzPayMethodFrnFilter.partyNum, SortOrder.Ascending);
                 dbM.Order.Add((int)TzPayMethodFilter.isDefault);
-                dbM.SetParam((int)TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
+                dbM.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
                 retVal = dbM.dbSelect(out dt_PayMethod);
                 if (retVal != TzCommandError.OK)
                 {
@@ -1275,7 +1275,7 @@ namespace JalraRex
             if (withPayTerms)
             {
                 // get the pay terms
-                dbM.Table = (int)TzTable.CabPayterm;
+                dbM.Table = TzTable.CabPayterm;
                 dbM.SelFlt = TzFilter.All;
                 dbM.Criteria.Add((int)TzPayTermFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                 dbM.Order.Add((int)TzPayTermFilter.name);
@@ -1292,7 +1292,7 @@ namespace JalraRex
             {
                 /* get all user groups of the client */
                 DataTable? dt_Usergroups = null;
-                dbM.Table = (int)TzTable.SubUserClient;
+                dbM.Table = TzTable.SubUserClient;
                 dbM.SelFlt = TzFilter.EmptyFilter | TzUserClientFilter.userFID;
                 dbM.Criteria.Add((int)TzUserClientFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                 retVal = dbM.dbSelectDistinct(out dt_Usergroups);
@@ -1302,7 +1302,7 @@ namespace JalraRex
                 }
 
                 /* get all profiles with export rights */
-                dbM.Table = (int)TzTable.SubUserAccount;
+                dbM.Table = TzTable.SubUserAccount;
                 dbM.SelFlt = TzFilter.EmptyFilter | TzUserAccountFilter.userFID | TzUserAccountFilter.accessLevel | TzUserAccountFilter.accountFID;
                 dbM.Criteria.Add((int)TzUserAccountFilter.profileID, TzSQLOperator.Equal, false);
                 // Only export-right rows of users belonging to this client are read. A customer
@@ -1377,7 +1377,7 @@ namespace JalraRex
 
                 if (personRoleType == TzPersonRole.Creditor)
                 {
-                    dbM.Table = (int)TzTable.GenParty;
+                    dbM.Table = TzTable.GenParty;
                     dbM.SelFlt = TzFilter.EmptyFilter | TzCreditorFilter.payTermFID;
                     dbM.Criteria.Add((int)TzCreditorFilter.partyNum, TzSQLOperator.Equal, partyFid);
                     retVal = dbM.dbSelect(out dt_Party);
@@ -1388,7 +1388,7 @@ namespace JalraRex
                 }
                 else
                 {
-                    dbM.Table = (int)TzTable.GenDebtor;
+                    dbM.Table = TzTable.GenDebtor;
                     dbM.SelFlt = TzFilter.EmptyFilter | TzDebtorFilter.payTermFID;
                     dbM.Criteria.Add((int)TzDebtorFilter.partyNum, TzSQLOperator.Equal, partyFid);
                     retVal = dbM.dbSelect(out dt_Party);
@@ -1410,7 +1410,7 @@ namespace JalraRex
                 // calc the due date
                 if ((int)dt_Invoice.Rows[0]["payTermFID"] != -1)
                 {
-                    dbM.Table = (int)TzTable.CabPayterm;
+                    dbM.Table = TzTable.CabPayterm;
                     dbM.SelFlt = TzFilter.EmptyFilter | TzPayTermFilter.payDays;
                     dbM.Criteria.Add((int)TzPayTermFilter.payTermID, TzSQLOperator.Equal, (int)dt_Invoice.Rows[0]["payTermFID"]);
                     retVal = dbM.dbSelect(out TzDataTable? dt_PayTerm);

@@ -41,7 +41,7 @@ namespace JalraRex
             // payment orders
             TzDataTable dt_TzPaymentOrders = null;
             dbManager.Table = TzTable.tPaymentOrders;
-            dbManager.SelFlt = TzPaymentOrderFilter.flt_All;
+            dbManager.SelFlt = new TzFilter(typeof(TzPaymentOrderFilter)).All;
             dbManager.Criteria.Add(TzPaymentOrderFilter.flt_PaymentOrderFID, TzSQLOperator.Equal, paymentOrderID);
             cmdError = dbManager.dbSelect(out dt_TzPaymentOrders);
             if (cmdError != TzCommandError.cmdNoError)
@@ -50,7 +50,7 @@ namespace JalraRex
             // payment order details
             TzDataTable dt_TzPaymentOrderDetails = null;
             dbManager.Table = TzTable.tPaymentOrderDetails;
-            dbManager.SelFlt = TzPaymentOrderDetailFilter.flt_All;
+            dbManager.SelFlt = new TzFilter(typeof(TzPaymentOrderDetailFilter)).All;
             dbManager.Criteria.Add(TzPaymentOrderDetailFilter.flt_PaymentOrderFID, TzSQLOperator.Equal, paymentOrderID);
             dbManager.Order.Add(TzPaymentOrderDetailFilter.flt_ID);
             cmdError = dbManager.dbSelect(out dt_TzPaymentOrderDetails);
@@ -60,7 +60,7 @@ namespace JalraRex
             // payment order transaction
             TzDataTable dt_TzPaymentOrderTransactions = null;
             dbManager.Table = TzTable.tPaymentOrderTransactions;
-            dbManager.SelFlt = TzPaymentOrderTransactionFilter.flt_All;
+            dbManager.SelFlt = new TzFilter(typeof(TzPaymentOrderTransactionFilter)).All;
             dbManager.Criteria.Add(TzPaymentOrderTransactionFrnFilter.frn_PaymentOrderFID, TzSQLOperator.Equal, paymentOrderID);
             dbManager.Order.Add(TzPaymentOrderTransactionFilter.flt_PaymentOrderTransactionID);
             cmdError = dbManager.dbSelect(out dt_TzPaymentOrderTransactions);
@@ -70,7 +70,7 @@ namespace JalraRex
             // payment order invoices
             TzDataTable dt_TzPaymentOrderInvoices = null;
             dbManager.Table = TzTable.tPaymentOrderInvoices;
-            dbManager.SelFlt = TzPaymentOrderInvoiceFilter.flt_All;
+            dbManager.SelFlt = new TzFilter(typeof(TzPaymentOrderInvoiceFilter)).All;
             dbManager.Criteria.Add(TzPaymentOrderInvoiceFrnFilter.frn_PaymentOrderFID, TzSQLOperator.Equal, paymentOrderID);
             cmdError = dbManager.dbSelect(out dt_TzPaymentOrderInvoices);
             if (cmdError != TzCommandError.cmdNoError)
@@ -93,7 +93,7 @@ namespace JalraRex
             // and its first row supplies the pain.008 SenderId.
             TzDataTable clients = new TzDataTable(TzTable.tBankAccounts);
             dbManager.Table = TzTable.tCurrencies;
-            dbManager.SelFlt = TzCurrencyFilter.flt_All;
+            dbManager.SelFlt = new TzFilter(typeof(TzCurrencyFilter)).All;
             dbManager.Criteria.Add(TzCurrencyFilter.flt_ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
             // Only the CHF currency row of the client is loaded. It is handed to every order
             // record.
@@ -175,8 +175,8 @@ namespace JalraRex
             // client
             TzDataTable dt_TzClients = null;
             dbManager.Table = TzTable.tClients;
-            dbManager.SelFlt = TzClientFilter.flt_All;
-            dbManager.FrnFlt = TzClientFrnFilter.frn_Empty
+            dbManager.SelFlt = new TzFilter(typeof(TzClientFilter)).All;
+            dbManager.FrnFlt = TzFilter.EmptyFilter
                 | TzClientFrnFilter.frn_ISOCountryCode;
 
             dbManager.Criteria.Add(TzClientFilter.flt_ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -187,11 +187,11 @@ namespace JalraRex
             // default bank
             DataTable dt_TzIsDefault = null;
             dbManager.Table = TzTable.tIsDefault;
-            dbManager.SelFlt = TzIsDefaultFilter.flt_Empty 
+            dbManager.SelFlt = TzFilter.EmptyFilter 
                 | TzIsDefaultFilter.flt_BankFID 
                 | TzIsDefaultFilter.flt_BankAccountFID
                 | TzIsDefaultFilter.flt_DefaultTableIndex;
-            dbManager.FrnFlt = TzIsDefaultFrnFilter.frn_Empty
+            dbManager.FrnFlt = TzFilter.EmptyFilter
                 | TzIsDefaultFrnFilter.frn_DefaultFID;
             dbManager.Criteria.Add(TzIsDefaultFilter.flt_ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
             cmdError = dbManager.dbSelect(out dt_TzIsDefault);
@@ -230,8 +230,8 @@ namespace JalraRex
                 // payment
                 DataTable dt_TzPayments = null;
                 dbManager.Table = TzTable.tPayments;
-                dbManager.SelFlt = TzPaymentFilter.flt_All;
-                dbManager.FrnFlt = TzPaymentFrnFilter.frn_Empty
+                dbManager.SelFlt = new TzFilter(typeof(TzPaymentFilter)).All;
+                dbManager.FrnFlt = TzFilter.EmptyFilter
                     | TzPaymentFrnFilter.frn_ClientBankDetailsIban
                     | TzPaymentFrnFilter.frn_ClientBankDetailsId
                     | TzPaymentFrnFilter.frn_ClientFromWhom
@@ -247,8 +247,8 @@ namespace JalraRex
 
                 DataTable dt_TzPaymentRuns = null;
                 dbManager.Table = TzTable.tPaymentRuns;
-                dbManager.SelFlt = TzPaymentRunFilter.flt_All;
-                dbManager.FrnFlt = TzPaymentRunFrnFilter.frn_All;
+                dbManager.SelFlt = new TzFilter(typeof(TzPaymentRunFilter)).All;
+                dbManager.FrnFlt = new TzFilter(typeof(TzPaymentRunFrnFilter)).All;
                 dbManager.Criteria.Add(TzPaymentRunFilter.flt_PaymentOrderDetailFID, TzSQLOperator.Equal, dr_PaymentOrderDetail[TzPaymentOrderDetailFilter.flt_PaymentOrderDetailFID].GuidValue);
                 cmdError = dbManager.dbSelect(out dt_TzPaymentRuns);
                 if (cmdError != TzCommandError.cmdNoError)
@@ -256,8 +256,8 @@ namespace JalraRex
 
                 // bank account
                 dbManager.Table = TzTable.tBankAccounts;
-                dbManager.SelFlt = TzBankAccountFilter.flt_All;
-                dbManager.FrnFlt = TzBankAccountFrnFilter.frn_Empty
+                dbManager.SelFlt = new TzFilter(typeof(TzBankAccountFilter)).All;
+                dbManager.FrnFlt = TzFilter.EmptyFilter
                     | TzBankAccountFrnFilter.frn_Settings;
                 // Only the first payment run of the detail is used for its bank account, value
                 // date, doc date and instant flag.
@@ -314,7 +314,7 @@ namespace JalraRex
                 if (orderType != TzPaymentOrderType.otEZAG)
                 {
                     dbManager.Table = TzTable.tBanks;
-                    dbManager.SelFlt = TzBankFilter.flt_Empty
+                    dbManager.SelFlt = TzFilter.EmptyFilter
                         | TzBankFilter.flt_BC
                         | TzBankFilter.flt_Swift;
                     dbManager.Criteria.Add(TzBankFilter.flt_BankID, TzSQLOperator.Equal, dt_TzBankAccounts.Rows[0][TzBankAccountFilter.flt_BankFID].IntValue);
@@ -351,7 +351,7 @@ namespace JalraRex
                         // open posting
                         DataTable dt_TzOpenPostings = null;
                         dbManager.Table = TzTable.tPostings;
-                        dbManager.SelFlt = TzPostingFilter.flt_Empty
+                        dbManager.SelFlt = TzFilter.EmptyFilter
                             | TzPostingFilter.flt_PostingID
                             | TzPostingFilter.flt_InvoiceFID
                             | TzPostingFilter.flt_PostingAccountFID
@@ -362,7 +362,7 @@ namespace JalraRex
                             | TzPostingFilter.flt_PmtCondDiscountBaseAmount
                             | TzPostingFilter.flt_PaymentFID
                             ;
-                        dbManager.FrnFlt = TzPostingFrnFilter.frn_Empty
+                        dbManager.FrnFlt = TzFilter.EmptyFilter
                             | TzPostingFrnFilter.frn_InvoicePeriodFromDate
                             | TzPostingFrnFilter.frn_InvoicePeriodToDate
                             | TzPostingFrnFilter.frn_CurrencyExchangeRateOfInvoice
@@ -417,7 +417,7 @@ namespace JalraRex
 
                         // invoice
                         dbManager.Table = TzTable.tInvoices;
-                        dbManager.SelFlt = TzInvoiceFilter.flt_Empty
+                        dbManager.SelFlt = TzFilter.EmptyFilter
                             | TzInvoiceFilter.flt_InvoiceFID
                             | TzInvoiceFilter.flt_InvoiceDate
                             | TzInvoiceFilter.flt_fcAmount
@@ -431,7 +431,7 @@ namespace JalraRex
                             | TzInvoiceFilter.flt_VATCode
                             | TzInvoiceFilter.flt_PaymentParameter
                             ;
-                        dbManager.FrnFlt = TzInvoiceFrnFilter.frn_Empty
+                        dbManager.FrnFlt = TzFilter.EmptyFilter
                             | TzInvoiceFrnFilter.frn_BvrEsrBezugsrefernz
                             | TzInvoiceFrnFilter.frn_ClientID
                             | TzInvoiceFrnFilter.frn_PersonAddress

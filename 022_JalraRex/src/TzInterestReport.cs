@@ -16,9 +16,9 @@ internal class TzInterestReport : TzMDReport
 		TzDBManager dbManager = new(TZ_CI, TzTable.tblInterest);
 
 		// Define the fields and add criterion
-        dbManager.SelFlt = TzInterestRateFilter.Empty | TzInterestRateFilter.InterestRateType |
+        dbManager.SelFlt = TzFilter.EmptyFilter | TzInterestRateFilter.InterestRateType |
             TzInterestRateFilter.InterestValue | TzInterestRateFilter.ValidFrom;
-        dbManager.FrnFlt = TzInterestRateFrnFilter.Empty | TzInterestRateFrnFilter.ModifyUserID;
+        dbManager.FrnFlt = TzFilter.EmptyFilter | TzInterestRateFrnFilter.ModifyUserID;
         // The client criterion uses the foreign-filter enum, while the other reports use their
         // select filter.
         dbManager.Criteria.Add(TzInterestRateFrnFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);

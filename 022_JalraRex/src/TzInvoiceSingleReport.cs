@@ -52,9 +52,9 @@ internal abstract class TzInvoiceSingleReport : TzReportBase
 
         TzDBManager dbManager = new TzDBManager(TZ_CI, TzTable.tblInvoice);
         dbManager.Table = TzTable.tblInvoice;
-        dbManager.SelFlt = TzInvoiceFilter.All;
+        dbManager.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
         dbManager.FrnFlt =
-            TzInvoiceFrnFilter.Empty | TzInvoiceFrnFilter.ModifyUserID | TzInvoiceFrnFilter.FY_ |
+            TzFilter.EmptyFilter | TzInvoiceFrnFilter.ModifyUserID | TzInvoiceFrnFilter.FY_ |
             TzInvoiceFrnFilter.PartyFID | TzInvoiceFrnFilter.DebtorFID | TzInvoiceFrnFilter.CreditorFID |
             TzInvoiceFrnFilter.DebtDunningFID | TzInvoiceFrnFilter.PayTermFID | TzInvoiceFrnFilter.payDocumentFID |
             TzInvoiceFrnFilter.DepartmentFID | TzInvoiceFrnFilter.CostCentreFID | TzInvoiceFrnFilter.ProjectFID |
@@ -94,8 +94,8 @@ internal abstract class TzInvoiceSingleReport : TzReportBase
 
         // Sender client data
         dbManager.Table = TzTable.tblClient;
-        dbManager.SelFlt = TzClientFilter.Empty | TzClientFilter.VatSimplefied;
-        dbManager.FrnFlt = TzClientFrnFilter.Empty | TzClientFrnFilter.CountryID;
+        dbManager.SelFlt = TzFilter.EmptyFilter | TzClientFilter.VatSimplefied;
+        dbManager.FrnFlt = TzFilter.EmptyFilter | TzClientFrnFilter.CountryID;
         dbManager.Criteria.Add(TzClientFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
         tzCmdError = dbManager.dbSelect(out DataTable clientDataMember);
         if (tzCmdError != TzCommandError.OK)
@@ -105,9 +105,9 @@ internal abstract class TzInvoiceSingleReport : TzReportBase
 
         // Postings
         dbManager.Table = TzTable.tblPosting;
-        dbManager.SelFlt = TzPostingFilter.All;
+        dbManager.SelFlt = new TzFilter(typeof(TzPostingFilter)).All;
         dbManager.FrnFlt =
-            TzPostingFrnFilter.Empty | TzPostingFrnFilter.FiscalYearFID | TzPostingFrnFilter.AccountingYearFID |
+            TzFilter.EmptyFilter | TzPostingFrnFilter.FiscalYearFID | TzPostingFrnFilter.AccountingYearFID |
             TzPostingFrnFilter.CostCentreFID | TzPostingFrnFilter.ProjectFID | TzPostingFrnFilter.PartyFID |
             TzPostingFrnFilter.TransactionFID | TzPostingFrnFilter.InvoiceFID | TzPostingFrnFilter.AssetAccount;
         dbManager.Criteria.Add(TzPostingFilter.TransactionFID, TzSQLOperator.Equal, invID);
@@ -126,8 +126,8 @@ internal abstract class TzInvoiceSingleReport : TzReportBase
         }
 
         dbManager.Table = TzTable.tblBankAccount;
-        dbManager.SelFlt = TzBankAccountFilter.All ^ TzBankAccountFilter.BankAccountID;
-        dbManager.FrnFlt = TzBankAccountFrnFilter.Empty | TzBankAccountFrnFilter.BankAccountTypeFID | TzBankAccountFrnFilter.Country |
+        dbManager.SelFlt = new TzFilter(typeof(TzBankAccountFilter)).All ^ TzBankAccountFilter.BankAccountID;
+        dbManager.FrnFlt = TzFilter.EmptyFilter | TzBankAccountFrnFilter.BankAccountTypeFID | TzBankAccountFrnFilter.Country |
             TzBankAccountFrnFilter.CurrencyFID | TzBankAccountFrnFilter.BankFID | TzBankAccountFrnFilter.BankAccountLanguageFID |
             TzBankAccountFrnFilter.BankAccountID | TzBankAccountFrnFilter.EntryDate | TzBankAccountFrnFilter.ModifyDate |
             TzBankAccountFrnFilter.EntryUserID | TzBankAccountFrnFilter.ModifyUserID;
@@ -174,8 +174,8 @@ internal abstract class TzInvoiceSingleReport : TzReportBase
         }
 
         dbManager.Table = TzTable.tblParty;
-        dbManager.SelFlt = TzPartyFilter.All;
-        dbManager.FrnFlt = TzPartyFrnFilter.Empty | TzPartyFrnFilter.TitleFID | TzPartyFrnFilter.ResponsiblePerson |
+        dbManager.SelFlt = new TzFilter(typeof(TzPartyFilter)).All;
+        dbManager.FrnFlt = TzFilter.EmptyFilter | TzPartyFrnFilter.TitleFID | TzPartyFrnFilter.ResponsiblePerson |
             TzPartyFrnFilter.LagesradiantenFID | TzPartyFrnFilter.RiskCountryID | TzPartyFrnFilter.PartyBankFID;
         dbManager.Criteria.Add(TzPartyFilter.PartyID, TzSQLOperator.Equal, partyID);
 
@@ -185,7 +185,7 @@ internal abstract class TzInvoiceSingleReport : TzReportBase
             return tzCmdError;
         }
         dbManager.Table = TzTable.tblDebtor;
-        dbManager.SelFlt = TzDebtorFilter.All;
+        dbManager.SelFlt = new TzFilter(typeof(TzDebtorFilter)).All;
         dbManager.Criteria.Add(TzDebtorFilter.PartyFID, TzSQLOperator.Equal, partyID);
 
         tzCmdError = dbManager.dbSelect(out DataTable deptorDataMember);
@@ -194,7 +194,7 @@ internal abstract class TzInvoiceSingleReport : TzReportBase
             return tzCmdError;
         }
         dbManager.Table = TzTable.tblCreditor;
-        dbManager.SelFlt = TzCreditorFilter.All;
+        dbManager.SelFlt = new TzFilter(typeof(TzCreditorFilter)).All;
         dbManager.Criteria.Add(TzCreditorFilter.PartyFID, TzSQLOperator.Equal, partyID);
 
         tzCmdError = dbManager.dbSelect(out DataTable creditorDataMember);

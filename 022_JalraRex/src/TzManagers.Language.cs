@@ -29,7 +29,7 @@ namespace JalraRex
             {
                 // Only IDs are read, to decide between update and insert for each incoming row.
                 dbm.Table = TableEnum;
-                dbm.SelFlt = TzRepLanguageFilter.ID;
+                dbm.SelFlt = TzFilter.EmptyFilter | TzRepLanguageFilter.ID;
                 TzDataTable mdt;
                 errCom = dbm.dbSelect(out mdt);
                 if (errCom != TzCommandError.Ok) { return errCom; }
@@ -54,13 +54,13 @@ namespace JalraRex
                         // the two values on round trip.
                         dbm.DataRow[TzDBInfoFilter.DefLFormat].Value = dr[TzRepLanguageFilter.DefCult].Value;
                         dbm.DataRow[TzDBInfoFilter.DefCultureID].Value = dr[TzRepLanguageFilter.LFormat].Value;
-                        dbm.UpdFlt = TzDBInfoFilter.DefLFormat | TzDBInfoFilter.DefCultureID;
+                        dbm.UpdFlt = TzFilter.EmptyFilter | TzDBInfoFilter.DefLFormat | TzDBInfoFilter.DefCultureID;
                         errCom = dbm.dbUpdate();
                         if (errCom != TzCommandError.Ok) { return errCom; }
                     } else if (pKeys.Contains(dr.ID)) {
                         // Every column except the key is overwritten, so the target row ends up
                         // matching the source.
-                        dbm.UpdFlt = TzRepLanguageFilter.All & ~TzRepLanguageFilter.ID;
+                        dbm.UpdFlt = new TzFilter(typeof(TzRepLanguageFilter)).All ^ TzRepLanguageFilter.ID;
                         dbm.Criteria.Add(TzRepLanguageFilter.ID,
                             TzSQLOperator.EqualTo, dr.ID, true);
                         errCom = dbm.dbUpdate();
@@ -128,7 +128,7 @@ namespace JalraRex
                 if (parent.isClientMigration)
                 {
                     dbm.Table = TzTable.RepLanguage;
-                    dbm.SelFlt = TzRepLanguageFilter.All;
+                    dbm.SelFlt = new TzFilter(typeof(TzRepLanguageFilter)).All;
                     DataTable res;
                     errCom = dbm.dbSelect(out res);
                     if (errCom != TzCommandError.Ok) { return errCom; }
@@ -136,7 +136,7 @@ namespace JalraRex
                     //for the current migration, we can determine default culture and lformat 
                     dbm.Table = TzTable.DBInfo;
                     // DBInfo is read as a single row holding the client-wide defaults.
-                    dbm.SelFlt = TzDBInfoFilter.DefCultureID | TzDBInfoFilter.DefLFormat;
+                    dbm.SelFlt = TzFilter.EmptyFilter | TzDBInfoFilter.DefCultureID | TzDBInfoFilter.DefLFormat;
                     TzDataTable mDt = null;
                     errCom = dbm.dbSelect(out mDt);
                     if (errCom != TzCommandError.Ok)
@@ -184,7 +184,7 @@ namespace JalraRex
                 }
                 dbm.Table = TzTable.Client;
                 dbm.DataRow[TzIsDefaultFilter.Art1UPRepLanguageID].Value = parent.defRepLanguageFID;
-                dbm.UpdFlt = TzIsDefaultFilter.Art1UPRepLanguageID;
+                dbm.UpdFlt = TzFilter.EmptyFilter | TzIsDefaultFilter.Art1UPRepLanguageID;
                 dbm.Criteria.Add(TzIsDefaultFilter.ID, TzSQLOperator.EqualTo, parent.clientID, true);
                 errCom = dbm.dbUpdate();
                 return errCom;

@@ -27,7 +27,7 @@ namespace JalraRex
             if (dt.Rows.Count > 0)
             {
                 dbm.Table = TableEnum;
-                dbm.SelFlt = TzReportFilter.GUID;
+                dbm.SelFlt = TzFilter.EmptyFilter | TzReportFilter.GUID;
                 TzDataTable mdt;
                 errCom = dbm.dbSelect(out mdt);
                 if (errCom != TzCommandError.Ok) { return errCom; }
@@ -60,7 +60,7 @@ namespace JalraRex
                     // The GUID is the identity across databases, so a match means the same report.
                     if (pKeys.Contains(dr.Guid))
                     {
-                        dbm.UpdFlt = TzReportFilter.All & ~TzReportFilter.GUID;
+                        dbm.UpdFlt = new TzFilter(typeof(TzReportFilter)).All ^ TzReportFilter.GUID;
                         dbm.Criteria.Add(TzReportFilter.GUID,
                             TzSQLOperator.EqualTo, dr.Guid, true);
                         errCom = dbm.dbUpdate();
@@ -141,7 +141,7 @@ namespace JalraRex
                     int[] iValues = { -1, parent.clientID };
 
                     dbm.Table = TzTable.Report;
-                    dbm.SelFlt = TzReportFilter.All;
+                    dbm.SelFlt = new TzFilter(typeof(TzReportFilter)).All;
                     dbm.Criteria.Add(TzReportFilter.Client,TzSQLOperator.InValues,iValues, true);
                     DataTable res;
                     errCom = dbm.dbSelect(out res);
@@ -268,7 +268,7 @@ namespace JalraRex
                     int[] iValues = { -1, parent.clientID };
 
                     dbm.Table = TzTable.ReportBody;
-                    dbm.SelFlt = TzReportBodyFilter.All;
+                    dbm.SelFlt = new TzFilter(typeof(TzReportBodyFilter)).All;
                     dbm.Criteria.Add(TzReportBodyFrnFilter.FRN_Client,TzSQLOperator.InValues,iValues, true);
                     DataTable res;
                     errCom = dbm.dbSelect(out res);
@@ -353,7 +353,7 @@ namespace JalraRex
             else
             {
                 dbm.Table = TzTable.Report;
-                dbm.SelFlt = TzReportFilter.All;
+                dbm.SelFlt = new TzFilter(typeof(TzReportFilter)).All;
                 dbm.Criteria.Add(TzReportFilter.GUID, TzSQLOperator.EqualTo, oldReport, true);
                 TzDataTable dt;
                 var res = dbm.dbSelect(out dt);

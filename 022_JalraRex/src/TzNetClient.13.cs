@@ -70,7 +70,7 @@ namespace JalraRex
          // Table, filter and criteria live on one shared manager. Each step below sets Table and
          // adds one criterion, and relies on dbSelect and dbDelete leaving no criteria behind;
          // otherwise conditions would pile up across tables.
-         dbMan.Table = (int)TzTable.Clients;
+         dbMan.Table = TzTable.Clients;
          dbMan.SelFlt = dbMan.SelFlt.All;
          dbMan.Criteria.Add((int)TzClientFilter.GUID, TzSQLOperator.EQUAL, clientGUID);
 
@@ -115,7 +115,7 @@ namespace JalraRex
          }
 
          // --- Reminder --------------------------------------------
-         dbMan.Table = (int)TzTable.ReminderTitles;
+         dbMan.Table = TzTable.ReminderTitles;
          // Reminder titles are removed before the reports they belong to.
          dbMan.Criteria.Add((int)TzReportTitleFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
@@ -126,7 +126,7 @@ namespace JalraRex
          dt = null;
          // Reports are selected first and then removed through TzRemover, not a plain delete, so
          // the remover sees the full rows. When the company has no reports the remover is skipped.
-         dbMan.Table = (int)TzTable.Reports;
+         dbMan.Table = TzTable.Reports;
          dbMan.SelFlt = dbMan.SelFlt.All;
          dbMan.Criteria.Add((int)TzReportFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbSelect(out dt);
@@ -142,13 +142,13 @@ namespace JalraRex
          }
 
          // Budget periods go before budgets.
-         dbMan.Table = (int)TzTable.BudgetPeriods;
+         dbMan.Table = TzTable.BudgetPeriods;
          dbMan.Criteria.Add((int)TzBudgetPeriodFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Budgets;
+         dbMan.Table = TzTable.Budgets;
          dbMan.Criteria.Add((int)TzBudgetFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
@@ -156,51 +156,51 @@ namespace JalraRex
 
          // Reminder details go before reminders, and reminders before their messages and message
          // titles.
-         dbMan.Table = (int)TzTable.ReminderDetails;
+         dbMan.Table = TzTable.ReminderDetails;
          dbMan.Criteria.Add((int)TzReminderDetailFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Reminders;
+         dbMan.Table = TzTable.Reminders;
          dbMan.Criteria.Add((int)TzReminderFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.ReminderMessages;
+         dbMan.Table = TzTable.ReminderMessages;
          dbMan.Criteria.Add((int)TzReminderMessageFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.ReminderMessageTitles;
+         dbMan.Table = TzTable.ReminderMessageTitles;
          dbMan.Criteria.Add((int)TzReminderMessageTitleFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // --- Ordered PaymentOrder -------------------------------------
-         dbMan.Table = (int)TzTable.Payments;
+         dbMan.Table = TzTable.Payments;
          // Payments go before payment runs, and standing order invoices before standing orders.
          dbMan.Criteria.Add((int)TzPaymentFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.PaymentRuns;
+         dbMan.Table = TzTable.PaymentRuns;
          dbMan.Criteria.Add((int)TzPaymentRunFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.StandingOrderInvoices;
+         dbMan.Table = TzTable.StandingOrderInvoices;
          dbMan.Criteria.Add((int)TzStandingOrderInvoiceFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.StandingOrders;
+         dbMan.Table = TzTable.StandingOrders;
          dbMan.Criteria.Add((int)TzStandingOrderFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
@@ -208,89 +208,89 @@ namespace JalraRex
 
          // Invoice balances go before invoices; invoices and postings go before the transactions
          // and links that follow.
-         dbMan.Table = (int)TzTable.InvoiceBalances;
+         dbMan.Table = TzTable.InvoiceBalances;
          dbMan.Criteria.Add((int)TzInvoiceBalanceFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Invoices;
+         dbMan.Table = TzTable.Invoices;
          dbMan.Criteria.Add((int)TzInvoiceFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Postings;
+         dbMan.Table = TzTable.Postings;
          dbMan.Criteria.Add((int)TzPostingFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.TransactionLinks;
+         dbMan.Table = TzTable.TransactionLinks;
          dbMan.Criteria.Add((int)TzTransactionLinkFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // Both link tables are emptied before Transactions.
-         dbMan.Table = (int)TzTable.RecurrentTransactionLinks;
+         dbMan.Table = TzTable.RecurrentTransactionLinks;
          dbMan.Criteria.Add((int)TzRecurrentTransactionLinkFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Transactions;
+         dbMan.Table = TzTable.Transactions;
          dbMan.Criteria.Add((int)TzTransactionFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // Payment order children (invoices, transactions, details) go before PaymentOrders.
-         dbMan.Table = (int)TzTable.PaymentOrderInvoices;
+         dbMan.Table = TzTable.PaymentOrderInvoices;
          dbMan.Criteria.Add((int)TzPaymentOrderInvoiceFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.PaymentOrderTransactions;
+         dbMan.Table = TzTable.PaymentOrderTransactions;
          dbMan.Criteria.Add((int)TzPaymentOrderTransactionFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.PaymentOrderDetails;
+         dbMan.Table = TzTable.PaymentOrderDetails;
          dbMan.Criteria.Add((int)TzPaymentOrderDetailFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.PaymentOrders;
+         dbMan.Table = TzTable.PaymentOrders;
          dbMan.Criteria.Add((int)TzPaymentOrderFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.BankLinks;
+         dbMan.Table = TzTable.BankLinks;
          dbMan.Criteria.Add((int)TzBankLinkFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // Debtors and creditors go before the persons and parties below.
-         dbMan.Table = (int)TzTable.Debtors;
+         dbMan.Table = TzTable.Debtors;
          dbMan.Criteria.Add((int)TzDebtorFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Creditors;
+         dbMan.Table = TzTable.Creditors;
          dbMan.Criteria.Add((int)TzCreditorFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // Persons vor Parties löschen..
-         dbMan.Table = (int)TzTable.Persons;
+         dbMan.Table = TzTable.Persons;
          // Persons and pay methods go before Parties. The Parties criterion uses ClientFK, not
          // ClientFID like the other tables.
          dbMan.Criteria.Add((int)TzPersonFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
@@ -298,13 +298,13 @@ namespace JalraRex
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.PayMethods;
+         dbMan.Table = TzTable.PayMethods;
          dbMan.Criteria.Add((int)TzPayMethodFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Parties;
+         dbMan.Table = TzTable.Parties;
          dbMan.Criteria.Add((int)TzPartyFilter.ClientFK, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
@@ -312,210 +312,210 @@ namespace JalraRex
 
          // Cost center methods go before cost centers, and cost centers and assignments before
          // Accounts.
-         dbMan.Table = (int)TzTable.CostCenterMethods;
+         dbMan.Table = TzTable.CostCenterMethods;
          dbMan.Criteria.Add((int)TzCostCenterMethodFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          //  CostCenter
-         dbMan.Table = (int)TzTable.CostCenters;
+         dbMan.Table = TzTable.CostCenters;
          dbMan.Criteria.Add((int)TzCostCenterFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          //  Assignment
-         dbMan.Table = (int)TzTable.Assignments;
+         dbMan.Table = TzTable.Assignments;
          dbMan.Criteria.Add((int)TzAssignmentFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // Account
-         dbMan.Table = (int)TzTable.Accounts;
+         dbMan.Table = TzTable.Accounts;
          dbMan.Criteria.Add((int)TzAccountFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          //  Balance
-         dbMan.Table = (int)TzTable.Balances;
+         dbMan.Table = TzTable.Balances;
          dbMan.Criteria.Add((int)TzBalanceFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.CounterDetails;
+         dbMan.Table = TzTable.CounterDetails;
          dbMan.Criteria.Add((int)TzCounterDetailFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // --- CoaTree ------------------------------------------------------
-         dbMan.Table = (int)TzTable.CoaTreeViewStates;
+         dbMan.Table = TzTable.CoaTreeViewStates;
          // Tree view states go before trees, and COA views before the chart of accounts itself.
          dbMan.Criteria.Add((int)TzCOATreeViewStateFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.CoaTrees;
+         dbMan.Table = TzTable.CoaTrees;
          dbMan.Criteria.Add((int)TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
          // --- Coa ----------------------------------------------------------
-         dbMan.Table = (int)TzTable.CoaViews;
+         dbMan.Table = TzTable.CoaViews;
          dbMan.Criteria.Add((int)TzCOAViewFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Coa;
+         dbMan.Table = TzTable.Coa;
          dbMan.Criteria.Add((int)TzCOAFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // --- Rest ---------------------------------------------------------
-         dbMan.Table = (int)TzTable.AccountAreas;
+         dbMan.Table = TzTable.AccountAreas;
          dbMan.Criteria.Add((int)TzAccountAreaFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // Banks are deleted before BankAccounts, and currency rates before currencies.
-         dbMan.Table = (int)TzTable.Banks;
+         dbMan.Table = TzTable.Banks;
          dbMan.Criteria.Add((int)TzBankFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.BankAccounts;
+         dbMan.Table = TzTable.BankAccounts;
          dbMan.Criteria.Add((int)TzBankAccountFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.CurrencyRates;
+         dbMan.Table = TzTable.CurrencyRates;
          dbMan.Criteria.Add((int)TzCurrencyRateFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Currencys;
+         dbMan.Table = TzTable.Currencys;
          dbMan.Criteria.Add((int)TzCurrencyFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Countrys;
+         dbMan.Table = TzTable.Countrys;
          dbMan.Criteria.Add((int)TzCountryFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Depreciations;
+         dbMan.Table = TzTable.Depreciations;
          dbMan.Criteria.Add((int)TzDepreciationFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.NumRanges;
+         dbMan.Table = TzTable.NumRanges;
          dbMan.Criteria.Add((int)TzNumRangeFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.InterestRates;
+         dbMan.Table = TzTable.InterestRates;
          dbMan.Criteria.Add((int)TzInterestRateFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Interests;
+         dbMan.Table = TzTable.Interests;
          dbMan.Criteria.Add((int)TzInterestFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Languages;
+         dbMan.Table = TzTable.Languages;
          dbMan.Criteria.Add((int)TzLanguageFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.Partners;
+         dbMan.Table = TzTable.Partners;
          dbMan.Criteria.Add((int)TzPartnerFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // Pay term details go before pay terms.
-         dbMan.Table = (int)TzTable.PayTermDetails;
+         dbMan.Table = TzTable.PayTermDetails;
          dbMan.Criteria.Add((int)TzPayTermDetailFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.PayTerms;
+         dbMan.Table = TzTable.PayTerms;
          dbMan.Criteria.Add((int)TzPayTermFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.ReminderFees;
+         dbMan.Table = TzTable.ReminderFees;
          dbMan.Criteria.Add((int)TzReminderFeeFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // VAT rates, group details, period groups and periods all go before the VAT table.
-         dbMan.Table = (int)TzTable.VATRates;
+         dbMan.Table = TzTable.VATRates;
          dbMan.Criteria.Add((int)TzVATRateFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.VATGroupDetails;
+         dbMan.Table = TzTable.VATGroupDetails;
          dbMan.Criteria.Add((int)TzVATGroupDetailFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.VATPeriodGroups;
+         dbMan.Table = TzTable.VATPeriodGroups;
          dbMan.Criteria.Add((int)TzVATPeriodGroupFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.VATPeriods;
+         dbMan.Table = TzTable.VATPeriods;
          dbMan.Criteria.Add((int)TzVATPeriodFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.VATs;
+         dbMan.Table = TzTable.VATs;
          dbMan.Criteria.Add((int)TzVATFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
          // User links to the company and to its fiscal years go before FiscalYears.
-         dbMan.Table = (int)TzTable.UserClients;
+         dbMan.Table = TzTable.UserClients;
          dbMan.Criteria.Add((int)TzUserClientFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.UserFiscalYears;
+         dbMan.Table = TzTable.UserFiscalYears;
          dbMan.Criteria.Add((int)TzUserFiscalYearFrnFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.FiscalYears;
+         dbMan.Table = TzTable.FiscalYears;
          dbMan.Criteria.Add((int)TzFiscalYearFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
@@ -523,7 +523,7 @@ namespace JalraRex
 
          // The company row is read again by its numeric ID so TzRemover gets a fresh table of just
          // that row, after all dependents are gone.
-         dbMan.Table = (int)TzTable.Clients;
+         dbMan.Table = TzTable.Clients;
          dbMan.SelFlt = dbMan.SelFlt.All;
          dbMan.Criteria.Add((int)TzClientFilter.ID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbSelect(out dt);
@@ -532,13 +532,13 @@ namespace JalraRex
 
          // IsDefaults and MandaLinks are cleared between that read and the removal of the company
          // row.
-         dbMan.Table = (int)TzTable.IsDefaults;
+         dbMan.Table = TzTable.IsDefaults;
          dbMan.Criteria.Add((int)TzIsDefaultFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
             return err;
 
-         dbMan.Table = (int)TzTable.MandaLinks;
+         dbMan.Table = TzTable.MandaLinks;
          dbMan.Criteria.Add((int)TzMandaLinkFilter.ClientFID, TzSQLOperator.EQUAL, client_id);
          err = dbMan.dbDelete();
          if (err != TzCommandError.OK)
@@ -647,7 +647,7 @@ namespace JalraRex
          TzCommandError result = TzCommandError.OK;
 
          TzDBManager dbMan = new TzDBManager(this);
-         dbMan.Table = (int)TzTable.TemplateSettings;
+         dbMan.Table = TzTable.TemplateSettings;
          dbMan.SelFlt = dbMan.SelFlt.All;
          if (type != TzTemplateSettingsType.NONE)
          {

@@ -43,8 +43,8 @@ internal class TzPaymentTermReport : TzMDReport
         // Define the DataTable and SelectFilter and ForeignFilter currently in the dataview new filter concept is needed
         DataTable dtDetail = null;
         dbManager.Table = TzTable.tblPayTermDetail;
-        dbManager.SelFlt = TzPayTermDetailFilter.All;
-        dbManager.FrnFlt = TzPayTermDetailFrnFilter.Empty | TzPayTermDetailFrnFilter.DueDateFID;
+        dbManager.SelFlt = new TzFilter(typeof(TzPayTermDetailFilter)).All;
+        dbManager.FrnFlt = TzFilter.EmptyFilter | TzPayTermDetailFrnFilter.DueDateFID;
         // Retrieving the dataview won't work any longer so do it here manuelly
         if (m_dataMember.Rows.Count > 0)
         {

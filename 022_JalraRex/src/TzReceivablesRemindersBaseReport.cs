@@ -197,7 +197,7 @@ namespace JalraRex
             // This column set is kept in selFlt and frnFlt below and reused for the invoice
             // select, so the schema and the select always match.
             dbm.FrnFlt =
-                TzInvoiceFrnFilter.Empty
+                TzFilter.EmptyFilter
                 | TzInvoiceFrnFilter.ConditionToPayFID
                 | TzInvoiceFrnFilter.ClientFID
                 | TzInvoiceFrnFilter.BookingPeriodFID

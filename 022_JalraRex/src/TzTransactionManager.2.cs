@@ -52,7 +52,7 @@ public partial class TzTransactionManager : TzBaseManager
         }
 
         dbm.Table = TzTable.Accounts;
-        dbm.SelFlt = TzAccountFilter.Empty | TzAccountFilter.ID | TzAccountFilter.CostCenterFID;
+        dbm.SelFlt = TzFilter.EmptyFilter | TzAccountFilter.ID | TzAccountFilter.CostCenterFID;
         dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID, true);
         dbm.Criteria.Add(TzAccountFilter.BalActive, TzSQLOperator.Equal, true, true);
 
@@ -96,7 +96,7 @@ public partial class TzTransactionManager : TzBaseManager
 
             dbm.Table = TzTable.Invoices;
 
-            dbm.SelFlt = TzInvoiceFilter.Empty | TzInvoiceFilter.ID | TzInvoiceFilter.InvoiceNum;
+            dbm.SelFlt = TzFilter.EmptyFilter | TzInvoiceFilter.ID | TzInvoiceFilter.InvoiceNum;
 
             if (base.incSalesInvFreeNumber)
             {
@@ -145,7 +145,7 @@ public partial class TzTransactionManager : TzBaseManager
 
             dbm.Table = TzTable.Invoices;
 
-            dbm.SelFlt = TzInvoiceFilter.Empty | TzInvoiceFilter.ID | TzInvoiceFilter.InvoiceNum;
+            dbm.SelFlt = TzFilter.EmptyFilter | TzInvoiceFilter.ID | TzInvoiceFilter.InvoiceNum;
 
             if (base.incPurchaseInvFreeNumber)
             {
@@ -218,7 +218,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                 dbm.Table = TzTable.Balances;
 
-                dbm.SelFlt = TzBalanceFilter.All;
+                dbm.SelFlt = new TzFilter(typeof(TzBalanceFilter)).All;
 
                 dbm.FrnFlt = TzBalanceFilter.Empty | TzBalanceFrnFilter.AccountCode | TzBalanceFrnFilter.AccountNum | TzBalanceFrnFilter.FiscalYearFID | TzBalanceFrnFilter.CostCenterOBSFID;
 
@@ -271,7 +271,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                 dbm.Table = TzTable.NumRanges;
 
-                dbm.SelFlt = TzNumRangeFilter.All;
+                dbm.SelFlt = new TzFilter(typeof(TzNumRangeFilter)).All;
 
                 dbm.Criteria.Add(TzNumRangeFilter.FiscalYearFID, TzSQLOperator.Equal, fiscalYearID, true);
 
@@ -346,7 +346,7 @@ public partial class TzTransactionManager : TzBaseManager
                 {
                     dbm.Table = TzTable.Transactions;
 
-                    dbm.SelFlt = TzTransactionFilter.Empty | TzTransactionFilter.ID | TzTransactionFilter.DocNum;
+                    dbm.SelFlt = TzFilter.EmptyFilter | TzTransactionFilter.ID | TzTransactionFilter.DocNum;
 
                     dbm.Order.Add(TzTransactionFilter.DocNum, SortOrder.ASC);
 
@@ -427,7 +427,7 @@ public partial class TzTransactionManager : TzBaseManager
                 {
                     dbm.Table = TzTable.Invoices;
 
-                    dbm.SelFlt = TzInvoiceFilter.All;
+                    dbm.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
 
                     dbm.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.Equal, numData.ID, true);
 
@@ -450,7 +450,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                     dbm.DataRow[TzInvoiceFrnFilter.InvoiceNumBeforeDuplicate].Value = numData.num;
 
-                    dbm.UpdFlt = TzInvoiceFilter.Empty | TzInvoiceFilter.InvoiceNum;
+                    dbm.UpdFlt = TzFilter.EmptyFilter | TzInvoiceFilter.InvoiceNum;
 
                     dbm.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.Equal, numData.ID, true);
 
@@ -478,7 +478,7 @@ public partial class TzTransactionManager : TzBaseManager
             {
                 dbm.Table = TzTable.Transactions;
 
-                dbm.SelFlt = TzTransactionFilter.All;
+                dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
 
                 dbm.Criteria.Add(TzTransactionFilter.ID, TzSQLOperator.Equal, numData.ID, true);
 
@@ -501,7 +501,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                 dbm.DataRow[TzTransactionFrnFilter.DocNumBeforeDuplicate].Value = numData.num;
 
-                dbm.UpdFlt = TzTransactionFilter.Empty | TzTransactionFilter.DocNum;
+                dbm.UpdFlt = TzFilter.EmptyFilter | TzTransactionFilter.DocNum;
 
                 dbm.Criteria.Add(TzTransactionFilter.ID, TzSQLOperator.Equal, numData.ID, true);
 
@@ -523,7 +523,7 @@ public partial class TzTransactionManager : TzBaseManager
         #region MANDANTENLINK PROCESSING
 
         dbm.Table = TzTable.MandaLink;
-        dbm.SelFlt = TzMandaLinkFilter.All;
+        dbm.SelFlt = new TzFilter(typeof(TzMandaLinkFilter)).All;
         dbm.Criteria.Add(TzMandaLinkFilter.ClientFID, TzSQLOperator.Equal, parent.clientID, true);
 
         result = dbm.dbSelect(out TzDataTable dt_ket);
@@ -559,8 +559,8 @@ public partial class TzTransactionManager : TzBaseManager
 
                 //Transaction where last importdata has been set to delete 
                 dbm.Table = TzTable.Transactions;
-                dbm.SelFlt = TzTransactionFilter.Empty | TzTransactionFilter.ID;
-                dbm.FrnFlt = TzTransactionFilter.Empty;
+                dbm.SelFlt = TzFilter.EmptyFilter | TzTransactionFilter.ID;
+                dbm.FrnFlt = TzFilter.EmptyFilter;
                 dbm.Criteria.Add(TzTransactionFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID, true);
                 // Transactions dated and modified after the link count as replaced, and they are
                 // removed further below after the import.
@@ -583,7 +583,7 @@ public partial class TzTransactionManager : TzBaseManager
         // Bestimmung ob nachträglich im geschlossenen Geschäftsjahr gebucht werden darf.
 
         dbm.Table = TzTable.Clients;
-        dbm.SelFlt = TzClientFilter.Empty | TzClientFilter.AllowBookClosedFY | TzClientFilter.VATSimplified;
+        dbm.SelFlt = TzFilter.EmptyFilter | TzClientFilter.AllowBookClosedFY | TzClientFilter.VATSimplified;
         dbm.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, parent.clientID, true);
         result = dbm.dbSelect(out TzDataTable dtClader);
         if (result != TzCommandError.OK) return result;
@@ -670,7 +670,7 @@ public partial class TzTransactionManager : TzBaseManager
 
         TzDataTable dtRecurr = null;
 
-        dbm.SelFlt = TzRecurrentPostingFilter.Empty | TzRecurrentPostingFilter.InvoiceFID;
+        dbm.SelFlt = TzFilter.EmptyFilter | TzRecurrentPostingFilter.InvoiceFID;
         dbm.Criteria.Add(TzRecurrentPostingFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
         result = dbm.dbSelect(out dtRecurr);
         if (result != TzCommandError.OK) return result;
@@ -687,7 +687,7 @@ public partial class TzTransactionManager : TzBaseManager
 
         TzDataTable dt_banklink = null;
 
-        dbm.SelFlt = TzBankLinkFilter.Empty | TzBankLinkFilter.TransactionFID;
+        dbm.SelFlt = TzFilter.EmptyFilter | TzBankLinkFilter.TransactionFID;
         dbm.Criteria.Add(TzBankLinkFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
         result = dbm.dbSelect(out dt_banklink);
         if (result != TzCommandError.OK) return result;
@@ -709,7 +709,7 @@ public partial class TzTransactionManager : TzBaseManager
             dbm.Table = TzTable.TransactionLinks;
             TzDataTable dt_translink = null;
 
-            dbm.SelFlt = TzTransactionLinkFilter.Empty | TzTransactionLinkFilter.OriginTransactionFID | TzTransactionLinkFilter.LinkedTransactionFID;
+            dbm.SelFlt = TzFilter.EmptyFilter | TzTransactionLinkFilter.OriginTransactionFID | TzTransactionLinkFilter.LinkedTransactionFID;
             dbm.Criteria.BeginGroup();
             dbm.Criteria.Add(TzTransactionLinkFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
             dbm.Criteria.GroupOperator(TzSQLGroupOperator.OR);
@@ -996,7 +996,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                 dbm.Table = TzTable.Transactions;
 
-                dbm.SelFlt = TzTransactionFilter.All;
+                dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
 
                 dbm.Criteria.Add(TzTransactionFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID, true);
 
@@ -1019,7 +1019,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                     dbm.DataRow[TzTransactionFrnFilter.DocNumBeforeDuplicate].Value = numData.num;
 
-                    dbm.UpdFlt = TzTransactionFilter.Empty | TzTransactionFilter.DocNum;
+                    dbm.UpdFlt = TzFilter.EmptyFilter | TzTransactionFilter.DocNum;
 
                     dbm.Criteria.Add(TzTransactionFilter.ID, TzSQLOperator.Equal, dbm.DataRow.Guid, true);
 
@@ -1044,7 +1044,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                 dbm.Table = TzTable.Invoices;
 
-                dbm.SelFlt = TzInvoiceFilter.All;
+                dbm.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
 
                 dbm.Criteria.Add(TzInvoiceFilter.ClientFID, TzSQLOperator.Equal, parent.clientID, true);
 
@@ -1065,7 +1065,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                     dbm.DataRow[TzInvoiceFrnFilter.InvoiceNumBeforeDuplicate].Value = numData.num;
 
-                    dbm.UpdFlt = TzInvoiceFilter.Empty | TzInvoiceFilter.InvoiceNum;
+                    dbm.UpdFlt = TzFilter.EmptyFilter | TzInvoiceFilter.InvoiceNum;
 
                     dbm.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.Equal, dbm.DataRow.Guid, true);
 
@@ -1149,7 +1149,7 @@ public partial class TzTransactionManager : TzBaseManager
                 if (tzdr.Guid != Guid.Empty)
                 {
                     dbm.Table = TzTable.TransactionLinks;
-                    dbm.SelFlt = TzTransactionLinkFilter.All;
+                    dbm.SelFlt = new TzFilter(typeof(TzTransactionLinkFilter)).All;
                     dbm.Criteria.Add(TzTransactionLinkFilter.OriginTransactionFID, TzSQLOperator.Equal, originTransactionID, true);
                     dbm.Criteria.GroupOperator(TzSQLGroupOperator.OR);
 
@@ -1197,7 +1197,7 @@ public partial class TzTransactionManager : TzBaseManager
         if (tranLinkIDs.Count > 0)
         {
             dbm.Table = TzTable.Postings;
-            dbm.UpdFlt = TzPostingFilter.Empty | TzPostingFilter.Visible;
+            dbm.UpdFlt = TzFilter.EmptyFilter | TzPostingFilter.Visible;
             dbm.DataRow[TzPostingFilter.Visible].Value = true;
             dbm.Criteria.Add(TzPostingFilter.Visible, TzSQLOperator.Equal, false, true);
 
@@ -1322,8 +1322,8 @@ public partial class TzTransactionManager : TzBaseManager
             #region TRANSACTION
 
             dbm.Table = TzTable.Transactions;
-            dbm.SelFlt = TzTransactionFilter.All;
-            dbm.FrnFlt = TzTransactionFilter.Empty;
+            dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
+            dbm.FrnFlt = TzFilter.EmptyFilter;
             dbm.Criteria.Add(TzTransactionFilter.ID, TzSQLOperator.InList, mandalinkTransactionIDs, true);
 
             result = dbm.dbSelectSplit(out TzDataTable dt_, mandalinkTransactionIDs, false);
@@ -1386,7 +1386,7 @@ public partial class TzTransactionManager : TzBaseManager
             #region DELETE INVOICES
 
             dbm.Table = TzTable.Postings;
-            dbm.SelFlt = TzPostingFilter.Empty | TzPostingFilter.InvoiceFID;
+            dbm.SelFlt = TzFilter.EmptyFilter | TzPostingFilter.InvoiceFID;
             dbm.Criteria.Add(TzPostingFrnFilter.PostingType, TzSQLOperator.Equal, (int)TzPostingType.Payment, true);
 
             dbm.Criteria.Add(TzPostingFilter.InvoiceFID, TzSQLOperator.InList, transInvoiceArrayList, true);
@@ -1411,7 +1411,7 @@ public partial class TzTransactionManager : TzBaseManager
             }
 
             dbm.Table = TzTable.Invoices;
-            dbm.SelFlt = TzInvoiceFilter.All;
+            dbm.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
             dbm.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.InList, invList, true);
 
             result = dbm.dbSelectSplit(out TzDataTable dtInvList, invList, false);
@@ -1424,8 +1424,8 @@ public partial class TzTransactionManager : TzBaseManager
             }
 
             dbm.Table = TzTable.Transactions;
-            dbm.SelFlt = TzTransactionFilter.All;
-            dbm.FrnFlt = TzTransactionFilter.Empty;
+            dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
+            dbm.FrnFlt = TzFilter.EmptyFilter;
             dbm.Criteria.Add(TzTransactionFilter.ID, TzSQLOperator.InList, transInvoiceArrayList, true);
 
             result = dbm.dbSelectSplit(out dt_, transInvoiceArrayList, false);
@@ -1511,7 +1511,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                 dbm.DataRow[TzNumRangeFilter.NextAvailableNum].Value = num;
 
-                dbm.UpdFlt = TzNumRangeFilter.Empty | TzNumRangeFilter.NextAvailableNum;
+                dbm.UpdFlt = TzFilter.EmptyFilter | TzNumRangeFilter.NextAvailableNum;
 
                 dbm.Criteria.Add(TzNumRangeFilter.ID, TzSQLOperator.Equal, tna.NumRangeID, true);
 
@@ -1571,7 +1571,7 @@ public partial class TzTransactionManager : TzBaseManager
                 TzDataTable dtCurrencyRate = null;
 
                 dbm.Table = TzTable.CurrencyRates;
-                dbm.SelFlt = TzCurrencyRateFilter.All;
+                dbm.SelFlt = new TzFilter(typeof(TzCurrencyRateFilter)).All;
                 dbm.Criteria.Add(TzCurrencyRateFilter.CurrencyFID, TzSQLOperator.Equal, currencyID, true);
                 dbm.Order.Add(TzCurrencyRateFilter.TransRateDate, SortOrder.ASC);
 
@@ -1579,7 +1579,7 @@ public partial class TzTransactionManager : TzBaseManager
                 if (result != TzCommandError.OK) return result;
 
                 dbm.Table = TzTable.Currencies;
-                dbm.SelFlt = TzCurrencyFilter.Empty | TzCurrencyFilter.DailyExRate;
+                dbm.SelFlt = TzFilter.EmptyFilter | TzCurrencyFilter.DailyExRate;
                 dbm.Criteria.Add(TzCurrencyFilter.ID, TzSQLOperator.Equal, currencyID, true);
 
                 result = dbm.dbSelect(out TzDataTable dt);
@@ -1590,7 +1590,7 @@ public partial class TzTransactionManager : TzBaseManager
                     DateTime dComptabBegin = parent.DateBegin;
 
                     dbm.Table = TzTable.FiscalYears;
-                    dbm.SelFlt = TzFiscalYearFilter.Empty | TzFiscalYearFilter.DateBegin;
+                    dbm.SelFlt = TzFilter.EmptyFilter | TzFiscalYearFilter.DateBegin;
                     dbm.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.Equal, TZ_CI.FiscalYearID, true);
 
                     result = dbm.dbSelect(out TzDataTable dt_);
@@ -1696,7 +1696,7 @@ public partial class TzTransactionManager : TzBaseManager
                         // einfügen
                         TzDataTable dtLoc = null;
 
-                        dbm.SelFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFilter.TransRateDate;
+                        dbm.SelFlt = TzFilter.EmptyFilter | TzCurrencyRateFilter.TransRateDate;
                         dbm.FrnFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFrnFilter.EditorFID;
 
                         result = dbm.dbInsert(out dtLoc);
@@ -1709,10 +1709,10 @@ public partial class TzTransactionManager : TzBaseManager
                         // update only if rate changed
                         TzDataTable dtLoc = null;
 
-                        dbm.SelFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFilter.TransRateDate;
+                        dbm.SelFlt = TzFilter.EmptyFilter | TzCurrencyRateFilter.TransRateDate;
                         dbm.FrnFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFrnFilter.EditorFID;
 
-                        dbm.UpdFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFilter.Rate;
+                        dbm.UpdFlt = TzFilter.EmptyFilter | TzCurrencyRateFilter.Rate;
 
                         dbm.Criteria.Add(TzCurrencyRateFilter.ID, TzSQLOperator.Equal, r.ID, true);
 

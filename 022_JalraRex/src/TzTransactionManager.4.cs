@@ -23,7 +23,7 @@ namespace JalraRex
             if (this.parent.IsLocal)
             {
                 this.dbm.Table = (Enum)TzTable.TransactionLinkExt;
-                this.dbm.SelFlt = (Enum)TzTransactionLinkFilter.All;
+                this.dbm.SelFlt = new TzFilter(typeof(TzTransactionLinkFilter)).All;
                 this.dbm.Criteria.BeginGroup();
                 this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.LinkedTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
                 this.dbm.Criteria.GroupOperator(TzSQLGroupOperator.And);
@@ -67,14 +67,14 @@ namespace JalraRex
         private TzCommandError CreateDeletedCopyTransaction(Guid transactionId, DateTime modifyDate)
         {
             this.dbm.Table = (Enum)TzTable.TransactionExt;
-            this.dbm.SelFlt = (Enum)TzTransactionFilter.All;
+            this.dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
             this.dbm.Criteria.Add((Enum)TzTransactionFilter.TransactionID, TzSQLOperator.EqualTo, (object)transactionId, true);
             TzCommandError tzCommandError;
             TzDataTable tzDataTable1;
             if ((tzCommandError = this.dbm.dbSelect(out tzDataTable1)) != TzCommandError.OK)
                 return tzCommandError;
             this.dbm.Table = (Enum)TzTable.PostingFrnExt;
-            this.dbm.SelFlt = (Enum)TzPostingFrnFilter.All;
+            this.dbm.SelFlt = new TzFilter(typeof(TzPostingFrnFilter)).All;
             this.dbm.Criteria.Add((Enum)TzPostingFilter.TransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
             TzCommandError result;
             TzDataTable tzDataTable2;
@@ -110,7 +110,7 @@ namespace JalraRex
         private TzCommandError CreateDeletedCopyInvoice(Guid invoiceId, DateTime modifyDate, bool withTransaction = false)
         {
             this.dbm.Table = (Enum)TzTable.Invoice;
-            this.dbm.SelFlt = (Enum)TzInvoiceFilter.All;
+            this.dbm.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
             this.dbm.Criteria.Add((Enum)TzInvoiceFilter.InvoiceID, TzSQLOperator.EqualTo, (object)invoiceId, true);
             TzCommandError tzCommandError;
             TzDataTable tzDataTable1;

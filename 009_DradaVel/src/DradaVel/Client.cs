@@ -12,6 +12,8 @@ namespace DradaVel
 		public int originalID = -1;
 		/// <summary>Whether this is the client the session works in.</summary>
 		public bool isCurrent;
+		/// <summary>The blanks a client list leaves after the client's text, so the lists line up (set by the list).</summary>
+		public int space;
 
 		public Client() : base(TzTable.Client) { }
 

@@ -106,6 +106,7 @@ namespace DradaVel
             chb_SysLogin.Checked = manager.IsSysLogin;
             chb_ClientSelectionOnLogin.Checked = manager.ClientSelectionOnLogin;
             locker.Unlock();
+            LoginViewMode = manager.Settings.LoginViewMode;
 
             SLPProcessing();
             FillCheckboxes();

@@ -427,7 +427,7 @@ namespace TelbeNix
 						string error = null;
 						// The alias is passed by ref, so EditInstance can overwrite the cached
 						// instance's AliasName directly.
-						manager.EditInstance(instance.Name, ref instance.AliasName, autoStart, instance.Portable, instance.SetupPath, ref error);
+						manager.EditInstance(instance.Name, ref instance.AliasName, autoStart, instance.Portable, instance.SetupPath, out error);
 						if (String.IsNullOrEmpty(error) == false)
 						{
 							TzWindowsUtils.ShowErrorMessage(this, TzLocTextEnum.MessageCaption_ConnectionError, error);
@@ -472,7 +472,7 @@ namespace TelbeNix
 						// does not leave it on screen.
 						try
 						{
-							manager.EditInstance(instance.Name, ref instance.AliasName, instance.AutoStart, portable, TzTypesSettings.CurrentSetupPath, ref error);
+							manager.EditInstance(instance.Name, ref instance.AliasName, instance.AutoStart, portable, TzTypesSettings.CurrentSetupPath, out error);
 						}
 						finally
 						{
@@ -500,7 +500,7 @@ namespace TelbeNix
 						// EditInstance reports no error.
 						string aliasName = row[columnName].StringTrimValue;
 						string error = null;
-						manager.EditInstance(instance.Name, ref aliasName, instance.AutoStart, instance.Portable, instance.SetupPath, ref error);
+						manager.EditInstance(instance.Name, ref aliasName, instance.AutoStart, instance.Portable, instance.SetupPath, out error);
 						if (String.IsNullOrEmpty(error) == false)
 						{
 							TzWindowsUtils.ShowErrorMessage(this, TzLocTextEnum.MessageCaption_ConnectionError, error);

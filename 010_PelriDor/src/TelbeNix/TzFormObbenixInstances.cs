@@ -228,7 +228,7 @@ namespace TelbeNix
             string error = null;
             // The manager reports failure only through the error string. Null or empty means
             // success.
-            manager.NewInstance(instance, ref error);
+            manager.NewInstance(instance, out error);
             if (!String.IsNullOrEmpty(error))
             {
                 TzWindowsUtils.ShowErrorMessage(this, TzLocTextEnum.DIC_Error_Name, error);

@@ -26,6 +26,8 @@ namespace IxtaVik
         // The names the grid's number columns use for the kinds above.
         Int = Integer,
         Currency = Amount,
-        Numeric = Number
+        Numeric = Number,
+        /// <summary>A name (an instance's, say): free text, checked by its owner.</summary>
+        name = Text
     }
 }

@@ -10,7 +10,8 @@ namespace PelriDor
 	{
 		Vertical,
 		Gorizontal,
-		Horizontal = Gorizontal
+		Horizontal = Gorizontal,
+		horizontal = Gorizontal
     }
 
 	/// <summary>

@@ -110,24 +110,6 @@ namespace IxtaVik
         WithReferencedDocuments = 10,
     }
 
-    public enum TzSQLGroupOperator
-    {
-        NONE = 0,
-        And = 1,
-        AND = And,
-        opAND = And,
-        sysAND = And,
-        Or = 2,
-        OR = Or,
-        soOr = Or,
-        sysOR = Or,
-        goOr = Or,
-        opOR = Or,
-        gpOR = Or,
-        or = Or,
-        OrGroup = 3,
-    }
-
     public enum TzJokerType
     {
         NONE = 0,

@@ -93,11 +93,11 @@ public class LegacyReportManager : ILegacyReportManager
 
         var dbm = new TzDBManager(netClient, false);
         dbm.Table = TzTable.tzReportCollection;
-        dbm.SelFlt = (TzReportCollectionFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportCollectionFilter.ID
                         | TzReportCollectionFilter.Name
                         | TzReportCollectionFilter.FileName);
-        dbm.FrnFlt = (TzReportCollectionFrnFilter.Empty | TzReportCollectionFrnFilter.ClientId);
+        dbm.FrnFlt = (TzFilter.EmptyFilter | TzReportCollectionFrnFilter.ClientId);
         dbm.Criteria.Add(TzReportCollectionFrnFilter.ClientId, TzSQLOperator.Equal, tenantId, true);
         dbm.dbSelect(out TzDataTable rowCollection).ThrowExceptionIfError();
 
@@ -106,7 +106,7 @@ public class LegacyReportManager : ILegacyReportManager
         // The same manager is reused, so the table and select flags are replaced before the second
         // query.
         dbm.Table = TzTable.tzReportCollectionItem;
-        dbm.SelFlt = (TzReportCollectionItemFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportCollectionItemFilter.ReportCollectionId
                         | TzReportCollectionItemFilter.ReportFilterId
                         | TzReportCollectionItemFilter.ReportsType
@@ -152,12 +152,12 @@ public class LegacyReportManager : ILegacyReportManager
 
         var dbm = new TzDBManager(netClient, false);
         dbm.Table = TzTable.tzReportFilter;
-        dbm.SelFlt = (TzReportFilterFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFilter.ID
                         | TzReportFilterFilter.Name
                         | TzReportFilterFilter.IsLayout
                         | TzReportFilterFilter.ReportFID);
-        dbm.FrnFlt = (TzReportFilterFrnFilter.Empty
+        dbm.FrnFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFrnFilter.PlatformTenantId_Old
                         | TzReportFilterFrnFilter.PlatformTenantId_New
                         | TzReportFilterFrnFilter.Type);
@@ -176,10 +176,10 @@ public class LegacyReportManager : ILegacyReportManager
         // No criteria are added for the bodies, so all body rows are read and only those matching
         // a selected option survive the join.
         dbm.Table = TzTable.tzReportFilterBody;
-        dbm.SelFlt = (TzReportFilterBodyFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportFilterBodyFilter.ReportId
                         | TzReportFilterBodyFilter.FilterBody);
-        dbm.FrnFlt = (TzReportFilterBodyFrnFilter.Empty
+        dbm.FrnFlt = (TzFilter.EmptyFilter
                         | TzReportFilterBodyFrnFilter.Timestamp);
 
         dbm.dbSelect(out TzDataTable rowBodies).ThrowExceptionIfError();
@@ -242,9 +242,9 @@ public class LegacyReportManager : ILegacyReportManager
     private ILookup<Guid, Guid> GetDocumentReportFilterTenants(TzDBManager dbm)
     {
         dbm.Table = TzTable.tzReportFilter;
-        dbm.SelFlt = (TzReportFilterFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFilter.ReportFID);
-        dbm.FrnFlt = (TzReportFilterFrnFilter.Empty
+        dbm.FrnFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFrnFilter.PlatformTenantId_Old
                         | TzReportFilterFrnFilter.PlatformTenantId_New);
         // Adds to whatever criteria the manager already holds, so the caller's earlier criteria
@@ -275,10 +275,10 @@ public class LegacyReportManager : ILegacyReportManager
 
         var dbm = new TzDBManager(netClient, false);
         dbm.Table = TzTable.tzReport;
-        dbm.SelFlt = (TzReportFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportFilter.ID
                         | TzReportFilter.Type);
-        dbm.FrnFlt = (TzReportFrnFilter.Empty
+        dbm.FrnFlt = (TzFilter.EmptyFilter
                         | TzReportFrnFilter.Name
                         | TzReportFrnFilter.TemplateBody
                         | TzReportFrnFilter.PlatformTenantId_Old
@@ -290,7 +290,7 @@ public class LegacyReportManager : ILegacyReportManager
         cancellationToken.ThrowIfCancellationRequested();
 
         dbm.Table = TzTable.tzClient;
-        dbm.SelFlt = (TzClientFilter.Empty | TzClientFilter.ID);
+        dbm.SelFlt = (TzFilter.EmptyFilter | TzClientFilter.ID);
         // Every client id; used as the tenant list for reports that have neither their own tenant
         // nor a document type.
         dbm.dbSelect(out TzDataTable rowTenants).ThrowExceptionIfError();

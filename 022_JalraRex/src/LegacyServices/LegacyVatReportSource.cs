@@ -39,9 +39,9 @@ public class LegacyVatReportSource : ILegacyVatReportSource
 
         var dbm = new TzDBManager(netClient, false);
         dbm.Table = TzTable.tzReportFilter;
-        dbm.SelFlt = (TzReportFilterFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFilter.ReportFID);
-        dbm.FrnFlt = (TzReportFilterFrnFilter.Empty
+        dbm.FrnFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFrnFilter.FilterBody);
         // Only the old platform tenant id is matched here, unlike the option query in
         // LegacyReportManager, which also checks the new id.
@@ -52,7 +52,7 @@ public class LegacyVatReportSource : ILegacyVatReportSource
         cancellationToken.ThrowIfCancellationRequested();
         
         dbm.Table = TzTable.tzClient;
-        dbm.SelFlt = (TzClientFilter.Empty
+        dbm.SelFlt = (TzFilter.EmptyFilter
                        | TzClientFilter.vatCorrectOnDoc
                        | TzClientFilter.PrevPeriodCorrection);
         dbm.Criteria.Add(TzClientFilter.ID,

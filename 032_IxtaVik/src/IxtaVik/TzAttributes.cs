@@ -115,7 +115,7 @@ namespace IxtaVik
 
     /// <summary>A foreign key: the key field(s) of the joined table, an optional table alias and how a delete treats it.</summary>
     [AttributeUsage(AttributeTargets.Field)]
-    public class TzJoinAttribute : Attribute
+    public partial class TzJoinAttribute : Attribute
     {
         public TzJoinAttribute(object joinField) : this(joinField, null, TzRemoveConstraint.Auto) { }
 

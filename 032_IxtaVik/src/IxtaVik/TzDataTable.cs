@@ -115,9 +115,44 @@ namespace IxtaVik
 
         public int Count => list?.Count ?? table.Rows.Count;
 
+        public void AddRow(T row) => Add(row);
+
+        /// <summary>Adds the rows (into a table: copies of rows that belong to another table).</summary>
+        public void AddRows(IEnumerable<T> rows)
+        {
+            foreach (T row in rows)
+                Add(row);
+        }
+
+        public int IndexOf(T row) => list?.IndexOf(row) ?? table.Rows.IndexOf(row);
+
+        /// <summary>Puts the row at the position (into a table: a copy of a row that belongs to another table).</summary>
+        public void Insert(int index, T row)
+        {
+            if (list != null)
+                list.Insert(index, row);
+            else
+            {
+                DataRow inserted = row.Table == table ? row : CopyInto(row);
+                table.Rows.InsertAt(inserted, index);
+            }
+        }
+
+        private DataRow CopyInto(DataRow row)
+        {
+            DataRow copy = table.NewRow();
+            foreach (DataColumn column in row.Table.Columns)
+                if (table.Columns.Contains(column.ColumnName))
+                    copy[column.ColumnName] = row[column];
+            return copy;
+        }
+
+        /// <summary>Adds the row (into a table: a copy of a row that belongs to another table).</summary>
         public void Add(T row)
         {
-            if (list != null) list.Add(row); else table.Rows.Add(row);
+            if (list != null) list.Add(row);
+            else if (row.Table == table) table.Rows.Add(row);
+            else table.Rows.Add(CopyInto(row));
         }
 
         public void InsertAt(T row, int pos)
@@ -571,6 +606,14 @@ namespace IxtaVik
             foreach (string name in names)
                 if (base.Table.Columns.Contains(name) && target.Table.Columns.Contains(name))
                     target[name] = base[name];
+        }
+
+        /// <summary>Sets the field at that position among the table's fields (TzTableInfo.FieldNames); a position outside them is ignored.</summary>
+        public void SetValue(int index, object value)
+        {
+            List<string> names = TableInfo.FieldNames;
+            if (index >= 0 && index < names.Count)
+                SetValue(names[index], value);
         }
 
         /// <summary>Sets a column, adding it to the table when it has none of that name.</summary>

@@ -21,12 +21,16 @@ namespace IxtaVik
             EndFYDate = endDate;
         }
 
-        /// <summary>The date of the joker, or of a plain date text; false (and today) when it is neither.</summary>
+        /// <summary>
+        /// The date of the joker, or of a plain date text (day first, as jokers are: "01.06.2025" is
+        /// 1 June in every culture; other shapes are read in the current culture); false (and today)
+        /// when it is neither.
+        /// </summary>
         public bool GetDate(string joker, out DateTime date)
         {
-            if (DateTime.TryParse(joker, out date))
-                return true;
             ParseResult result = DateJokerHelper.Parse(joker ?? string.Empty, BeginFYDate, EndFYDate);
+            if (!result.Success && DateTime.TryParse(joker, out date))
+                return true;
             date = result.Date;
             return result.Success;
         }

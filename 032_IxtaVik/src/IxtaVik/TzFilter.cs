@@ -10,7 +10,7 @@ namespace IxtaVik
     /// were added. "|" adds a member, "^" toggles it, "&amp;" keeps the common ones; All is the
     /// set of every member of the filter's enum type.
     /// </summary>
-    public class TzFilter : IEnumerable<Enum>
+    public partial class TzFilter : IEnumerable<Enum>
     {
         private readonly List<Enum> items = new List<Enum>();
 
@@ -181,6 +181,20 @@ namespace IxtaVik
     {
         And,
         Or,
+        // No operator chosen, and an OR that opens a group of its own; criteria join both like Or.
+        NONE,
+        OrGroup,
+        // The other spellings the server code uses for these operators.
+        AND = And,
+        opAND = And,
+        sysAND = And,
+        OR = Or,
+        or = Or,
+        soOr = Or,
+        sysOR = Or,
+        goOr = Or,
+        gpOR = Or,
+        opOR = Or,
     }
 
     /// <summary>The conditions of a select, in the order they were added.</summary>

@@ -27,5 +27,19 @@ namespace IxtaVik
         {
             return rate == 0m ? 0m : amount * unit / rate;
         }
+
+        /// <summary>The foreign-currency amount as CalcFCAmount gives it; value gets it too (as CalcRate hands on the rate).</summary>
+        public static decimal CalcFCAmount(decimal amount, decimal rate, decimal unit, ref decimal value)
+        {
+            value = CalcFCAmount(amount, rate, unit);
+            return value;
+        }
+
+        /// <summary>The local amount of a foreign one as CalcAmount gives it; value gets it too.</summary>
+        public static decimal CalcAmount(decimal amount, decimal rate, decimal unit, bool isRounding, ref decimal value)
+        {
+            value = CalcAmount(amount, rate, unit, isRounding);
+            return value;
+        }
     }
 }

@@ -6,5 +6,6 @@ namespace IxtaVik
 	/// </summary>
 	public enum TzHelpTopic
 	{
+		CE_ObbenixInstancesWizard,
 	}
 }

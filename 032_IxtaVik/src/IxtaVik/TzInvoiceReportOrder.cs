@@ -9,6 +9,8 @@ namespace IxtaVik
         PartyNum,
         PartyName,
         PartyFreeNum,
-        InvoiceDate
+        InvoiceDate,
+        FreeNumber = 5,
+        PartyNumber = 6,
     }
 }

@@ -8,7 +8,9 @@ namespace IxtaVik {
         [TzLocalization(537401, "Processed")]
         Processed = 1,
         [TzLocalization(537402, "Paid")]
-        Paid = 2
+        Paid = 2,
+        COMPLETE = 3,
+        INCOMPLETE = 4,
     }
 
 }

@@ -18,5 +18,12 @@ namespace IxtaVik
         INVALID_FREE_PARTY_NUM = 0x04,
         INVALID_FREE_INVOICE_NUM = 0x08,
         INVALID_REFERENCE_NUM = 0x10,
+        BusinessPartnerFreeNrMismatch = INVALID_FREE_PARTY_NUM,
+        BusinessPartnerNrMismatch = INVALID_PARTY_NUM,
+        InvalidBusinessPartnerNr = INVALID_PARTY_NUM,
+        InvalidInvoiceFreeNum = INVALID_FREE_INVOICE_NUM,
+        InvalidInvoiceNum = INVALID_INVOICE_NUM,
+        InvalidPayslipCode = INVALID_REFERENCE_NUM,
+        Unknown = OK,
     }
 }

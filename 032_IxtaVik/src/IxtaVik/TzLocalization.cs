@@ -49,7 +49,7 @@ namespace IxtaVik
 	/// Keeps one chain of ITzLocalization objects per positive string ID, linked through LinkPrev
 	/// and LinkNext. The dictionary holds only the head of each chain.
 	/// </summary>
-	public static class TzLocalization
+	public static partial class TzLocalization
     {
         public static event EventHandler BeginLocalization;
 		public static event EventHandler EndLocalization;

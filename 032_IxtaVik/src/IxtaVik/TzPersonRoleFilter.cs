@@ -36,5 +36,8 @@ namespace IxtaVik
         /// All is the OR of the three role bits, 1|2|4 = 7; add a role and All must grow too.
         /// </summary>
         All=7,
+        // The other spellings the server code uses for these flags.
+        Debtor = DebtorPerson,
+        Creditor = CreditorPerson,
     }
 }

@@ -49,7 +49,9 @@ namespace IxtaVik
         // The names the client manager reads the other states by.
         Closed = NODATA,
         Timeout = TIMEOUT,
-        Aborted = BREAK
+        Aborted = BREAK,
+        TQS_InvalidCrc = 9,
+        TQS_InvalidData = 10,
     }
     /// <summary>
     /// Represents the type of a dataview query.

@@ -74,6 +74,77 @@ namespace IxtaVik
         }
     }
 
+    /// <summary>A finding on a record that does not stop an import: it is reported, and the record is taken.</summary>
+    public class TzWarningItem : TzErrorItem
+    {
+        public TzWarningItem(TzCommandError error, DataRow row) : base(error, row) { }
+
+        public TzWarningItem(TzCommandError error, string itemInfo) : base(error, itemInfo) { }
+
+        /// <summary>A warning on a record, with a text of its own for the protocol (the record's description when none).</summary>
+        public TzWarningItem(TzCommandError error, DataRow row, string itemInfo) : base(error, itemInfo ?? new TzErrorItem(error, row).ItemInfo) { }
+    }
+
+    /// <summary>
+    /// A field of a table as the catalogue names it: its member, stored name and type, and its
+    /// position among the table's fields (its own, then its foreign ones; -1 for none); or a
+    /// column of a result read by name, type and that position.
+    /// </summary>
+    public class TzDataColumn
+    {
+        /// <summary>The smallest date SQL Server's datetime holds; a date field set to it counts as unset.</summary>
+        public static readonly DateTime SqlMinDateTime = new DateTime(1753, 1, 1);
+
+        public TzDataColumn(Enum field)
+        {
+            var info = new TzFieldInfo(field);
+            Enum = field;
+            Name = info.Name;
+            FieldType = info.FieldType;
+            Type = info.Type;
+            TzTable? table = TzAttributProvider.GetSetupTable(field.GetType());
+            Index = table == null ? -1 : TzTableProvider.Instance[table.Value].FieldNames.IndexOf(Name);
+        }
+
+        public TzDataColumn(string name, Type type, int index)
+        {
+            Name = name;
+            Type = type;
+            Index = index;
+        }
+
+        public Enum Enum { get; }
+        public string Name { get; }
+        public TzFieldType? FieldType { get; }
+        public Type Type { get; }
+        public int Index { get; }
+    }
+
+    public partial class TzTableInfo
+    {
+        /// <summary>The field of the table (own or foreign); null for a member of another table.</summary>
+        public TzDataColumn this[Enum field] => FieldAttributes[field] != null ? new TzDataColumn(field) : null;
+
+        /// <summary>The stored names of the table's fields: its own, then its foreign ones (each name once).</summary>
+        public List<string> FieldNames
+        {
+            get
+            {
+                var names = new List<string>();
+                foreach (Enum member in Filter.Concat(FilterSecondary))
+                {
+                    string name = TzAttributProvider.GetName(member);
+                    if (!names.Contains(name, StringComparer.OrdinalIgnoreCase))
+                        names.Add(name);
+                }
+                return names;
+            }
+        }
+
+        /// <summary>The field of that stored name (own or foreign, ignoring case); null when the table has none.</summary>
+        public TzDataColumn this[string name] => name != null && AllStringEnum.TryGetValue(name, out Enum field) ? new TzDataColumn(field) : null;
+    }
+
     public partial class TzErrorProtocol
     {
         /// <summary>The number of rows checked so far.</summary>
@@ -231,5 +302,70 @@ namespace IxtaVik
             string text = (code ?? string.Empty).Trim() + "-" + (name ?? string.Empty).Trim();
             return new string(text.Select(c => Path.GetInvalidFileNameChars().Contains(c) || c == ' ' ? '_' : c).ToArray());
         }
+    }
+}
+
+namespace IxtaVik
+{
+    public partial class TzJoinAttribute
+    {
+        /// <summary>What a delete does with rows that join to a deleted row.</summary>
+        public TzRemoveConstraint Constraint => RemoveConstraint;
+
+        /// <summary>The join to that key field, when the field joins to it (null otherwise).</summary>
+        public TzJoinInfo GetInfo(Enum key) => key != null && JoinFields.Any(j => key.Equals(j)) ? new TzJoinInfo(key, TableAlias) : null;
+    }
+
+    /// <summary>One key field that a field joins to, and the alias the joined table is read under.</summary>
+    public class TzJoinInfo
+    {
+        public TzJoinInfo(Enum keyEnum, string tableAlias)
+        {
+            this.keyEnum = keyEnum;
+            TableAlias = tableAlias;
+        }
+
+        public Enum keyEnum { get; }
+        public string TableAlias { get; }
+    }
+
+    public abstract partial class TzSettings
+    {
+        /// <summary>The table of a settings command and its columns.</summary>
+        public const string TableName = "Settings";
+        public const string sqlQuery = "sqlQuery";
+        public const string isDemo = "isDemo";
+        public const string archivePath = "archivePath";
+    }
+
+    public static partial class TzLocalization
+    {
+        /// <summary>The text of a message (its id is the member's number), in the current language; the given text when it has none.</summary>
+        public static string cLocalizedText(Enum messageID, string defaultText, params object[] values) => CreateText(Convert.ToInt32(messageID), defaultText, values);
+    }
+
+    public static partial class TzAttributProvider
+    {
+        /// <summary>The field attribute of a field; for a reference, that of the field it reads (followed to the end).</summary>
+        public static TzFieldAttribute GetRecursiveFieldAttribute(Enum value)
+        {
+            for (int depth = 0; value != null && depth < 16; depth++)
+            {
+                TzFieldAttribute field = GetAttribute<TzFieldAttribute>(value);
+                if (field != null)
+                    return field;
+                value = GetAttribute<TzReferenceAttribute>(value)?.ReferenceField;
+            }
+            return null;
+        }
+
+        /// <summary>The default value a member declares ([DefaultValue]), or null.</summary>
+        public static System.ComponentModel.DefaultValueAttribute GetDefaultValueAttribute(Enum value) => GetAttribute<System.ComponentModel.DefaultValueAttribute>(value);
+    }
+
+    public static class TzEnumExtensions
+    {
+        /// <summary>The column name a field is read back under: "[name]".</summary>
+        public static string GetShortName(this Enum value) => TzAttributProvider.GetShortName(value);
     }
 }

@@ -17,7 +17,7 @@ namespace IxtaVik
   [XmlInclude(typeof(TzDBSettings))]
   [XmlInclude(typeof(TzBackupDestination))]
   [XmlInclude(typeof(TzArchiveDestination))]
-  public abstract class TzSettings: IXmlAttributeOverrides
+  public abstract partial class TzSettings: IXmlAttributeOverrides
   {    
    
    #region Protected/Private Members

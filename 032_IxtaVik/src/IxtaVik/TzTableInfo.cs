@@ -9,7 +9,7 @@ namespace IxtaVik
     /// fields (FilterPrimary: the members of its field enum that are columns of the table, neither
     /// computed nor only read).
     /// </summary>
-    public class TzTableInfo
+    public partial class TzTableInfo
     {
         public TzTableInfo(Enum table)
         {

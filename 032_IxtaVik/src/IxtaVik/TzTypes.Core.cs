@@ -1832,6 +1832,7 @@ namespace IxtaVik
         // The other spellings the server code uses for these members.
         greaterThan = GreaterThan,
         lessThan = LessThan,
+        lessThanOrEqual = LESS_EQUAL,
     }
 
     /// <summary>What a settings object writes when it is serialized.</summary>
@@ -1876,6 +1877,8 @@ namespace IxtaVik
     public enum Msg
     {
         TM_EXIT,
+        RestStatus = 1,
+        RestStop = 2,
     }
 
     /// <summary>The server's data views (lists that a client pages through); each names the members the code uses.</summary>
@@ -1962,5 +1965,7 @@ namespace IxtaVik
         VATWithDynamicActivityCode = 77,
         VendorFilter = 78,
         ZipCode = 79,
+        PayablesPaymentJournalLabelDataView = 80,
+        PayablesPaymentRunDataView = 81,
     }
 }

@@ -82,6 +82,8 @@ namespace IxtaVik
     { 
         Sub, 
         Add, 
-        None 
+        None, 
+        AddFull = 3,
+        SubtractFull = 4,
     }
 }

@@ -100,18 +100,8 @@ namespace IxtaVik
         /// <summary>The characters that a LIKE pattern escapes (with '/').</summary>
         public static char[] EscapeChars { get; set; } = { '/', '%', '_', '[' };
 
-        /// <summary>The tables of a full export: every table that has settings and is no system table.</summary>
-        public static TzFilter DefaultTableFilter
-        {
-            get
-            {
-                var filter = new TzFilter(typeof(TzTable));
-                foreach (TzTableInfo info in TzTableProvider.Instance.tableInfoList)
-                    if (!info.Settings.IsSystemTable)
-                        filter.Add(info.Table);
-                return filter;
-            }
-        }
+        /// <summary>The tables of a full export: every table of client data, in the order they are stored in.</summary>
+        public static TzFilter DefaultTableFilter => TzFilter.AvaliableTableFilter;
 
         /// <summary>The database name of a new client: its names, letters and digits only, at most 100 characters.</summary>
         public static string CreateDbName(string name2, string name1)

@@ -37,7 +37,8 @@ namespace IxtaVik
 	public enum TzLSVPPaymentType
 	{
 		ESR = 0,
-		IPI = 1
+		IPI = 1,
+	    LSVPlus = 2,
 	}
 	#endregion
 
@@ -565,7 +566,11 @@ namespace IxtaVik
 		[TzLocalizationAttribute(532902, "Stock")]
 		Stock = 3,
 		[TzLocalizationAttribute(532903, "Credit Capital")]
-		CreditCapital = 4
+		CreditCapital = 4,
+	    CashInHand = 5,
+	    DeferredLiabilities = 6,
+	    ImmediatePayable = 7,
+	    InterestedIn = 8,
 	};
 	#endregion
 
@@ -765,7 +770,91 @@ namespace IxtaVik
 		EditObbenixInstance = 260090,
 
 		[TzLocalization(501011, "SQL Connection problem")]
-		SQLConnectionProblem = 501011
+		SQLConnectionProblem = 501011,
+
+		// The names the admin screens (database, backup and instance screens) give the texts above.
+		LT_BACKUP_DATABASE = BackupDB,
+		LT_COPY_BACKUP_OK = BackupDBSuccess,
+		ID_CREATE_DATABASE_TITLE = CreateDB,
+		ID_CREATE_DATABASE_SUCCESS = CreateDBSuccess,
+		ID_DELETE_DATABASE_TITLE = DeleteDB,
+		ID_DELETE_DATABASE_SUCCESS = DeleteDBSuccess,
+		ID_CHECK_DATABASE_TITLE = CheckDB,
+		ID_DBMAN_CREATE_DATABASE = CreateDB,
+		ID_DBMAN_DELETE_DATABASE = DeleteDB,
+		ID_DBMAN_BACKUP_DATABASE = BackupDB,
+		ID_DBMAN_RESTORE_DATABASE = RestoreDB,
+		ID_DBMAN_CHECK_DATABASE = CheckDB,
+		ID_DBMAN_REFRESH_INSTANCE = RefreshSQLServers,
+		ID_DBMAN_REFRESH_DATABASES = RefreshSQLDatabases,
+		ID_DBMANCONTROL_SEARCHINGINSTANCES = GetInstances,
+		ID_DBMANCONTROL_SEARCHINGDATABASES = GetDatabases,
+		Toolbar_NewObbenixInstance = CreateObbenixInstance,
+		InstanceSettings_Remove = RemoveObbenixInstance,
+
+		// Texts of those screens that have no string ID of their own: each is its attribute's text.
+		[TzLocalization("")]
+		None = -1,
+
+		[TzLocalization("Database")]
+		ID_DATABASE = 501012,
+
+		[TzLocalization("SQL Server instance")]
+		ID_DBMAN_INSTANCE,
+
+		[TzLocalization("SQL connection settings")]
+		ID_DBMAN_SQL_CONNECTION_SETTINGS,
+
+		[TzLocalization("SQL login")]
+		ID_DBMAN_SQL_LOGIN,
+
+		[TzLocalization("SQL password")]
+		ID_DBMAN_SQL_PASSWORD,
+
+		[TzLocalization("Use Windows authentication")]
+		ID_DBMAN_USE_WIN_AUTHENTICATION,
+
+		[TzLocalization("The database was restored. Please start the application again.")]
+		USReloadApplication,
+
+		[TzLocalization("Error")]
+		DIC_Error_Name,
+
+		[TzLocalization("The database could not be removed")]
+		EditConnection_Message_RemoveDatabaseError,
+
+		[TzLocalization("Client error")]
+		MessageCaption_ClientError,
+
+		[TzLocalization("Connection error")]
+		MessageCaption_ConnectionError,
+
+		[TzLocalization("Refresh instance list")]
+		Toolbar_RefreshInstanceList,
+
+		[TzLocalization("State")]
+		InstanceSettings_State,
+
+		[TzLocalization("Name")]
+		InstanceSettings_Name,
+
+		[TzLocalization("Address")]
+		InstanceSettings_Address,
+
+		[TzLocalization("Port")]
+		InstanceSettings_Port,
+
+		[TzLocalization("Start/Stop")]
+		InstanceSettings_StartStop,
+
+		[TzLocalization("Autostart")]
+		InstanceSettings_AutoStart,
+
+		[TzLocalization("Switch to")]
+		InstanceSettings_SwitchTo,
+
+		[TzLocalization("To connect to Instance '{0}' you need to enter address '{1}' or '{2}'")]
+		InstanceSettings_Info,
 	};
 	#endregion
 

@@ -3,7 +3,7 @@ namespace IxtaVik
     /// <summary>
     /// Records where a validated item came from.
     /// </summary>
-    public enum TzValidatedFrom { Unknown, DBSource, XMLSource, Created }
+    public enum TzValidatedFrom { Unknown, DBSource, XMLSource, Created, JOURNAL, OriginalSource }
 
     /// <summary>
     /// Order is the progression of a validation pass.

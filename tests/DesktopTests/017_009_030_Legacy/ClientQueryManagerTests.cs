@@ -53,7 +53,7 @@ public class ClientQueryManagerTests
     }
 
     /// <summary>The server: the login as above, SetGlobalFiscalYear echoes the year, GetVat sends two codes; it refuses the rest.</summary>
-    private static TzQuery Serve(TzQuery query)
+    internal static TzQuery Serve(TzQuery query)
     {
         switch (query.Cmd)
         {

@@ -64,7 +64,8 @@ public class GridScreenTests
                 Application.DoEvents();
                 var grid = (TzGrid)form.Controls.Find("gridClientSelect", true).Single();
                 var ok = (Button)form.Controls.Find("btn_OK", true).Single();
-                Assert.Equal(new[] { "A", "B" }, grid.Rows.Cast<TzRow>().Select(r => ((DradaVel.Client)r.Tag).Code));
+                Assert.Equal(new[] { "A", "B" }, grid.Rows.Cast<TzRow>().Select(r => r["code"].StringValue));
+                Assert.Equal(new[] { "Alpha AG", "Beta GmbH" }, grid.Rows.Cast<TzRow>().Select(r => r["name"].StringValue));
                 Assert.True(ok.Enabled);
                 Assert.Equal(new[] { "Alpha AG" }, form.SelectedClients.Select(c => c.Name));
 
@@ -124,6 +125,15 @@ public class GridScreenTests
         Assert.Equal(new DateTime(2025, 6, 15), dates[2]);
         Assert.True(equal);
         Assert.False(manager.GetDateRange("no date", ref texts, ref dates, ref equal));
+        // A plain date is read day first, as jokers are, whatever the culture.
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+        try
+        {
+            Assert.True(manager.GetDate("01.06.2025", out DateTime plain));
+            Assert.Equal(new DateTime(2025, 6, 1), plain);
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
 
         string joker = null;
         Assert.True(manager.TryToChangeJoker(new DateTime(2025, 4, 15), "01.<.<", ref joker));

@@ -1028,7 +1028,7 @@ namespace TelbeNix.Controls
         /// </summary>
         /// <param name="useCache">if set to <c>true</c> [use cache].</param>
         /// <param name="fastSearch">if set to <c>true</c> [fast search].</param>
-        public async Task RefreshInstances(bool useCache, bool fastSearch, System.Threading.CancellationToken cancellationToken)
+        public async Task RefreshInstances(bool useCache, bool fastSearch, System.Threading.CancellationToken cancellationToken = default)
         {
             // A running refresh holds lockControls, so a re-entrant call returns immediately
             // instead of clearing lists mid-fill.
@@ -1105,7 +1105,7 @@ namespace TelbeNix.Controls
         /// <summary>
         /// Refreshes the databases.
         /// </summary>
-        public async Task<bool> RefreshDatabases(bool showError, System.Threading.CancellationToken cancellationToken)
+        public async Task<bool> RefreshDatabases(bool showError, System.Threading.CancellationToken cancellationToken = default)
         {
             // The combo box stays disabled during the query. The finally block re-enables it
             // unless the control was disposed.

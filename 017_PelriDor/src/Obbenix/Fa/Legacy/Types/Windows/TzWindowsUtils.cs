@@ -41,6 +41,12 @@ namespace Obbenix.Fa.Legacy.Types.Windows
         /// <summary>Brings the window to the front.</summary>
         public static bool SetForegroundWindow(IWin32Window window)
         {
+            // Mono has no user32: there WinForms activates the window.
+            if (window != null && Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                (Control.FromHandle(window.Handle) as Form)?.Activate();
+                return true;
+            }
             return window != null && SetForegroundWindow(window.Handle);
         }
 
@@ -68,6 +74,40 @@ namespace Obbenix.Fa.Legacy.Types.Windows
             security.AddAccessRule(new FileSystemAccessRule(identity, FileSystemRights.FullControl,
                 InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.None, AccessControlType.Allow));
             info.SetAccessControl(security);
+        }
+
+        /// <summary>Whether the folder exists and a file can be written in it.</summary>
+        public static bool CheckDirectory(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !Directory.Exists(path))
+                return false;
+            try
+            {
+                string probe = Path.Combine(path, Guid.NewGuid().ToString("N") + ".tmp");
+                File.WriteAllBytes(probe, new byte[0]);
+                File.Delete(probe);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Shows an error message under the text of the caption.</summary>
+        public static DialogResult ShowErrorMessage(IWin32Window owner, IxtaVik.TzLocTextEnum caption, string message)
+        {
+            return IxtaVik.TzFormException.ShowMessage(owner, IxtaVik.TzLocalization.GetEnumText(caption), message, MessageBoxIcon.Error);
+        }
+
+        /// <summary>Shows the error that a server's answer (its data set) describes, under the text of the caption.</summary>
+        public static DialogResult ShowErrorMessage(IWin32Window owner, IxtaVik.TzLocTextEnum caption, System.Data.DataSet ds)
+        {
+            var answer = new IxtaVik.TzQuery { DS = ds, Result = IxtaVik.TzCommandError.Error };
+            answer.GetErrorMessage(out _, out string message, out string description);
+            return string.IsNullOrEmpty(description)
+                ? ShowErrorMessage(owner, caption, message)
+                : IxtaVik.TzFormException.ShowMessage(owner, IxtaVik.TzLocalization.GetEnumText(caption), message, description, false);
         }
     }
 }

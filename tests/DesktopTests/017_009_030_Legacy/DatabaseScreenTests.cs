@@ -1,0 +1,47 @@
+using System.IO;
+using System.Windows.Forms;
+using IxtaVik;
+using TelbeNix;
+
+/// <summary>The database screens of 010 in a real window (under Xvfb on Linux).</summary>
+public class DatabaseScreenTests
+{
+    [Fact]
+    public void BackupProposesAFileInTheBackupFolderAndFollowsTheZipChoice()
+    {
+        string data = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        string oldData = TzTypesSettings.DataDirectory, oldBackup = TzTypesSettings.BackupPath;
+        TzTypesSettings.DataDirectory = data;
+        TzTypesSettings.BackupPath = null;
+        try
+        {
+            using (var form = new TzFormDBBackup(null))
+            {
+                form.Show();
+                Application.DoEvents();
+                Control path = form.Controls.Find("tb_BackupPath", true).Single();
+                var backup = (Button)form.Controls.Find("btn_Backup", true).Single();
+                Assert.Equal(Path.Combine(data, "Backup", "Obbenix.backup"), path.Text);
+                // The folder does not exist yet: nothing can be written there.
+                Assert.False(backup.Enabled);
+
+                ((CheckBox)form.Controls.Find("chb_ZIP", true).Single()).Checked = true;
+                Assert.Equal(Path.Combine(data, "Backup", "Obbenix.zip"), path.Text);
+                Assert.Equal(path.Text, TzTypesSettings.BackupPath);
+
+                Directory.CreateDirectory(Path.Combine(data, "Backup"));
+                path.Text = Path.Combine(data, "Backup", "other.zip");
+                form.Controls.Find("btn_Cancel", true).Single().Focus();
+                Application.DoEvents();
+                Assert.True(backup.Enabled);
+            }
+        }
+        finally
+        {
+            TzTypesSettings.DataDirectory = oldData;
+            TzTypesSettings.BackupPath = oldBackup;
+            if (Directory.Exists(data))
+                Directory.Delete(data, true);
+        }
+    }
+}
