@@ -18,8 +18,13 @@ public class DatabaseScreenTests
             using (var form = new TzFormDBBackup(null))
             {
                 form.Show();
-                Application.DoEvents();
                 Control path = form.Controls.Find("tb_BackupPath", true).Single();
+                // The form fills the path once it has been shown (OnShowed is posted to the UI loop).
+                for (int i = 0; i < 1000 && path.Text.Length == 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
                 var backup = (Button)form.Controls.Find("btn_Backup", true).Single();
                 Assert.Equal(Path.Combine(data, "Backup", "Obbenix.backup"), path.Text);
                 // The folder does not exist yet: nothing can be written there.
