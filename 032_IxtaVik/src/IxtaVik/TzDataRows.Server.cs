@@ -11,4 +11,94 @@ namespace IxtaVik
     {
         public TzReportDataRow() : base(TzTable.Report) { }
     }
+
+    /// <summary>A record of the Account table.</summary>
+    public class TzAccountDataRow : TzDataRow
+    {
+        public TzAccountDataRow() : base(TzTable.Account) { }
+
+        /// <summary>A row of the table holding the values of the given row.</summary>
+        public TzAccountDataRow(System.Data.DataRow row) : this() { Import(row, false); }
+    }
+
+    /// <summary>A record of the Client table.</summary>
+    public class TzClientDataRow : TzDataRow
+    {
+        public TzClientDataRow() : base(TzTable.Client) { }
+    }
+
+    /// <summary>A record of the FiscalYear table.</summary>
+    public class TzFiscalYearDataRow : TzDataRow
+    {
+        public TzFiscalYearDataRow() : base(TzTable.FiscalYear) { }
+    }
+
+    /// <summary>A record of the FRTreeView table (an item of a financial report tree).</summary>
+    public class TzFRTreeViewDataRow : TzDataRow
+    {
+        public TzFRTreeViewDataRow() : base(TzTable.FRTreeView) { }
+    }
+
+    /// <summary>A record of the PayTerm table.</summary>
+    public class TzPayTermDataRow : TzDataRow
+    {
+        public TzPayTermDataRow() : base(TzTable.PayTerm) { }
+    }
+
+    /// <summary>A record of the ReportCollection table.</summary>
+    public class TzReportCollectionDataRow : TzDataRow
+    {
+        public TzReportCollectionDataRow() : base(TzTable.ReportCollection) { }
+    }
+
+    /// <summary>A record of the ReportFilter table.</summary>
+    public class TzReportFilterDataRow : TzDataRow
+    {
+        public TzReportFilterDataRow() : base(TzTable.ReportFilter) { }
+    }
+
+    /// <summary>A record of the ReportFilterBody table.</summary>
+    public class TzReportFilterBodyDataRow : TzDataRow
+    {
+        public TzReportFilterBodyDataRow() : base(TzTable.ReportFilterBody) { }
+    }
+
+    /// <summary>A record of the Transaction table.</summary>
+    public class TzTransactionDataRow : TzDataRow
+    {
+        public TzTransactionDataRow() : base(TzTable.Transaction) { }
+    }
+
+    /// <summary>A record of the TransactionLink table.</summary>
+    public class TzTransactionLinkDataRow : TzDataRow
+    {
+        public TzTransactionLinkDataRow() : base(TzTable.TransactionLink) { }
+    }
+
+    /// <summary>A record of the UserAccount table.</summary>
+    public class TzUserAccountDataRow : TzDataRow
+    {
+        public TzUserAccountDataRow() : base(TzTable.UserAccount) { }
+    }
+
+    /// <summary>A record of the UserGroup table.</summary>
+    public class TzUserGroupDataRow : TzDataRow
+    {
+        public TzUserGroupDataRow() : base(TzTable.UserGroup) { }
+    }
+
+    /// <summary>A record of the VATPeriod table.</summary>
+    public class TzVATPeriodDataRow : TzDataRow
+    {
+        public TzVATPeriodDataRow() : base(TzTable.VATPeriod) { }
+    }
+
+    /// <summary>A record of the GenericError table: an error known only by its text.</summary>
+    public class TzGenericErrorDataRow : TzDataRow
+    {
+        public TzGenericErrorDataRow(string errorMessage) : base(TzTable.GenericError)
+        {
+            this[TzGenericErrorFilter.errorMessage].Value = errorMessage;
+        }
+    }
 }

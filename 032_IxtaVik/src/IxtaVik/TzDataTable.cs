@@ -560,6 +560,21 @@ namespace IxtaVik
         /// <summary>An empty table with the row's table name and columns.</summary>
         public DataTable CreateTableSchema() => base.Table.Clone();
 
+        /// <summary>An empty table with the row's table name and the columns of the filter's fields (all columns for no filter).</summary>
+        public DataTable CreateTableSchema(TzFilter filter)
+        {
+            if (filter == null)
+                return CreateTableSchema();
+            var table = new DataTable(base.Table.TableName);
+            foreach (Enum field in filter)
+            {
+                var info = new TzFieldInfo(field);
+                if (info.Name != null && !table.Columns.Contains(info.Name))
+                    table.Columns.Add(info.Name, base.Table.Columns.Contains(info.Name) ? base.Table.Columns[info.Name].DataType : info.Type);
+            }
+            return table;
+        }
+
         /// <summary>A table with the row's table name and columns that holds a copy of the row.</summary>
         public DataTable ExportToDataTable()
         {

@@ -84,7 +84,7 @@ namespace IxtaVik
         DbPostBoxPlz = 18,
         Guid = 19,
         LanguageFID = 20,
-        Role = 21,
+        Role = personRoleFID,
         Street = 22,
         Zip = 23,
     };

@@ -14,6 +14,6 @@ namespace IxtaVik
       /// </summary>
       [TzField("dbID", TzFieldType.String, false)]
       dbID,
-       Database = 1,
+       Database = dbID,
    }
 }

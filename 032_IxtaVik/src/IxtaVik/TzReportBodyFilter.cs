@@ -67,11 +67,11 @@ namespace IxtaVik
       ReportBodyID = reportBodyID,
       ReportFID = reportFID,
        All = 8,
-       Body = 9,
-       FRN_ReportLanguage = 10,
-       HashValue = 11,
+       Body = reportBody,
+       FRN_ReportLanguage = repLanguageFID,
+       HashValue = bodyHash,
        NotSynchronize = 12,
-       Report = 13,
-       reportBodyHashCheckSum = 14,
+       Report = reportFID,
+       reportBodyHashCheckSum = bodyHash,
    }
 }

@@ -42,8 +42,8 @@ namespace IxtaVik
       [TzReference("fiscalYearDateFrom", TzReportBodyFilter.reportFID, TzReportFrnFilter.fiscalYearDateFrom)]
       fiscalYearDateFrom,
        DateModif = 6,
-       FRN_Client = 7,
-       FRN_ReportType = 8,
-       FiscalYear = 9,
+       FRN_Client = clientFID,
+       FRN_ReportType = reportType,
+       FiscalYear = fiscalYearFID,
    }
 }

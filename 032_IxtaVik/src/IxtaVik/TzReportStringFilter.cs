@@ -54,9 +54,9 @@ namespace IxtaVik
       // The other spellings the server code uses for these members.
       ClientFID = clientFID,
       ReportFID = reportFID,
-       LanFID = 6,
-       Name = 7,
-       RepLanguageFID = 8,
-       ReportFilter = 9,
+       LanFID = repLanguageID,
+       Name = stringName,
+       RepLanguageFID = repLanguageID,
+       ReportFilter = reportFID,
    }
 }

@@ -65,7 +65,7 @@ namespace IxtaVik
       ClientSetting = 20,
       createNewIfNotExist = 21,
       DB_ID = dbID,
-      dbName = 22,
+      dbName = dbID,
       DeviceID = 23,
       F_USECLIF_USEACC_GUID = 24,
       F_USECLIF_USEACC_LOGIN = 25,

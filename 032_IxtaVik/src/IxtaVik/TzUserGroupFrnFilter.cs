@@ -39,7 +39,7 @@ namespace IxtaVik
       RevisionRequest = 6,
       StatusID = 7,
       assignTemplateForAutoClients = 8,
-      dbName = 9,
+      dbName = dbID,
       description = 10,
   }
   #endregion

@@ -6,7 +6,7 @@ namespace TelbeNix
     /// A value of a field of a list based DMS, as a file is filed or searched by it. 032 names the
     /// type only; its members come with the DMS providers that fill it.
     /// </summary>
-    public class FieldValue { }
+    public partial class FieldValue { }
 
     /// <summary>
     /// An entry below a list of a list based DMS (a folder and its sub folders). 032 names the
