@@ -102,7 +102,7 @@ public class SideSettingsView : DevExpress.Utils.FlyoutPanel, IViewFor<SideSetti
                     var currentPage = this.navigationFrame.Pages.LastOrDefault();
                     if (currentPage is NavigationPage navigationPage && navigationPage.Tag is ViewModelBase vm)
                     {
-                        vm.GetProperty<bool>("AutoSettingsWidth", ViewSettings.AutoSettingsWidth);
+                        vm.GetProperty("AutoSettingsWidth", ViewSettings.AutoSettingsWidth);
                         this.Options.CloseOnOuterClick = false;
                         _view = navigationPage.Controls[0];
                         Width = _view.Width + 4;// thin outer border
@@ -273,7 +273,7 @@ public class SideSettingsView : DevExpress.Utils.FlyoutPanel, IViewFor<SideSetti
                 var vms = vm.ViewModel as ViewModel;
                 if (vms != null)
                 {
-                    bool avoTri = vms?.GetProperty<bool>("AutoSettingsWidth", ViewSettings.AutoSettingsWidth) ?? false;
+                    bool avoTri = vms?.GetProperty("AutoSettingsWidth", ViewSettings.AutoSettingsWidth) ?? false;
                     int width = _view.MinimumSize.Width > 0 ? _view.MinimumSize.Width : _view.Width;
                     if (avoTri && width < MIN_WIDTH)
                     {

@@ -16,7 +16,7 @@ using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components;
 using Obbenix.Fa.Rest.Client.Services.Reporting.Reports;
 using ObneZa.Images;
 using MessageBoxOptions = Obbenix.Fa.Client.Framework.Helpers.MessageBoxOptions;
-using Resources = Obbenix.Fa.Client.Views.Common.Resources.Resources;
+using Resources = Obbenix.Fa.Client.Views.Properties.Resources;
 
 namespace Obbenix.Fa.Client.Views.Reporting;
 

@@ -4,7 +4,7 @@ using Obbenix.Fa.Client.Views.Common.Controls;
 using Obbenix.Fa.Client.Views.Common.Extensions;
 using Obbenix.Fa.Client.Views.Common.Helpers;
 using Obbenix.Fa.Client.Views.Module;
-using Resources = Obbenix.Fa.Client.Views.Common.Resources.Resources;
+using Resources = Obbenix.Fa.Client.Views.Properties.Resources;
 
 namespace Obbenix.Fa.Client.Views.Reporting;
 

@@ -241,7 +241,7 @@ namespace DevExpress.Utils
     }
 
     /// <summary>A panel that pops up over its owner control (at the anchor) and hides again.</summary>
-    public class FlyoutPanel : Panel, ISupportInitialize
+    public class FlyoutPanel : UserControl, ISupportInitialize
     {
         public FlyoutPanel()
         {
@@ -312,6 +312,7 @@ namespace DevExpress.Utils
     public class ToolTipItem : BaseToolTipItem
     {
         public string Text { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public Image Image { get; set; }
         public bool IsEmpty => string.IsNullOrEmpty(Text) && Image == null;
     }
@@ -823,6 +824,8 @@ namespace DevExpress.Utils
 
         public int IndexOf(string name) => _images.FindIndex(i => i.Key == name);
 
+        public int IndexOf(SvgImage image) => _images.FindIndex(i => i.Value == image);
+
         public Image GetImage(int index) => null;
 
         public void BeginInit() { }
@@ -849,6 +852,7 @@ namespace DevExpress.LookAndFeel
 
         public string SkinName { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
+        public UserLookAndFeel ParentLookAndFeel { get; set; }
 
         public void SetSkinStyle(string skinName)
         {

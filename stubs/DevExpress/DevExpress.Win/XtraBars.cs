@@ -697,6 +697,15 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>Holds the bars and items of a form or control.</summary>
+    public class ShortcutItemClickEventArgs : CancelEventArgs
+    {
+        public ShortcutItemClickEventArgs(BarItem item) { Item = item; }
+
+        public BarItem Item { get; }
+    }
+
+    public delegate void ShortcutItemClickEventHandler(object sender, ShortcutItemClickEventArgs e);
+
     public class BarManager : Component, ISupportInitialize
     {
         private XtraBars.Utils.BarManagerHelpers _helpers;
@@ -707,6 +716,9 @@ namespace DevExpress.XtraBars
 
         /// <summary>Raised for each bar item that the manager draws; the stand-in's bars are drawn by WinForms.</summary>
         public event BarItemCustomDrawEventHandler CustomDrawItem;
+
+        /// <summary>Raised before an item runs by its shortcut; the stand-in handles no item shortcuts, so it is not raised.</summary>
+        public event ShortcutItemClickEventHandler ShortcutItemClick;
 
         /// <summary>The manager's painting helpers, created on first use.</summary>
         public XtraBars.Utils.BarManagerHelpers Helpers => _helpers ??= CreateHelpers();

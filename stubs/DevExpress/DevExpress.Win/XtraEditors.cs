@@ -634,12 +634,21 @@ namespace DevExpress.XtraEditors.Controls
 
         public LookUpColumnInfo(string fieldName, string caption, int width) : this(fieldName, caption) { Width = width; }
 
+        public LookUpColumnInfo(string fieldName, string caption, int width, Utils.FormatType formatType, string formatString, bool visible,
+            Utils.HorzAlignment alignment, Data.ColumnSortOrder sortOrder, Utils.DefaultBoolean allowSort) : this(fieldName, caption, width)
+        {
+            FormatType = formatType; FormatString = formatString; Visible = visible; Alignment = alignment; SortOrder = sortOrder; AllowSort = allowSort;
+        }
+
         public string FieldName { get; set; }
         public string Caption { get; set; }
         public int Width { get; set; }
         public bool Visible { get; set; } = true;
         public Utils.FormatType FormatType { get; set; }
         public string FormatString { get; set; }
+        public Utils.HorzAlignment Alignment { get; set; }
+        public Data.ColumnSortOrder SortOrder { get; set; }
+        public Utils.DefaultBoolean AllowSort { get; set; }
     }
 
     public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
@@ -680,6 +689,18 @@ namespace DevExpress.XtraEditors.Controls
         {
             foreach (var button in buttons) Add(button);
         }
+    }
+}
+
+namespace DevExpress.Data.Mask
+{
+    /// <summary>The mask manager kinds, named in an editor's MaskSettings ("MaskManagerType").</summary>
+    public class NumericMaskManager
+    {
+    }
+
+    public class RegExpMaskManager
+    {
     }
 }
 
@@ -1209,8 +1230,17 @@ namespace DevExpress.XtraEditors
     using DevExpress.Utils.Html;
 
     /// <summary>A panel that scrolls its content.</summary>
-    public class XtraScrollableControl : Panel
+    /// <summary>A vertical scroll bar drawn in the application's look and feel.</summary>
+    public class VScrollBar : System.Windows.Forms.VScrollBar
     {
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+    }
+
+    public class XtraScrollableControl : Panel, ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public XtraScrollableControl()
         {
             AutoScroll = true;
@@ -1597,9 +1627,16 @@ namespace DevExpress.XtraEditors
 
     public class SvgImageItemAppearances
     {
-        public AppearanceObject Normal { get; } = new AppearanceObject();
-        public AppearanceObject Hovered { get; } = new AppearanceObject();
-        public AppearanceObject Pressed { get; } = new AppearanceObject();
+        public SvgImageItemAppearance Normal { get; } = new SvgImageItemAppearance();
+        public SvgImageItemAppearance Hovered { get; } = new SvgImageItemAppearance();
+        public SvgImageItemAppearance Pressed { get; } = new SvgImageItemAppearance();
+    }
+
+    /// <summary>An SVG item's look in one state: the appearance with the shape's fill and border width.</summary>
+    public class SvgImageItemAppearance : AppearanceObject
+    {
+        public Color FillColor { get; set; }
+        public float BorderThickness { get; set; } = 1f;
     }
 
     /// <summary>Shows an SVG image; the stand-in keeps the image and draws none.</summary>
@@ -1625,6 +1662,14 @@ namespace DevExpress.XtraEditors.Popup
         public PopupBaseForm(Control owner) { OwnerEdit = owner; }
 
         public Control OwnerEdit { get; }
+    }
+
+    /// <summary>The drop-down form of a look-up editor.</summary>
+    public class PopupLookUpEditForm : PopupBaseForm
+    {
+        public PopupLookUpEditForm(LookUpEdit ownerEdit) : base(ownerEdit) { }
+
+        public new LookUpEdit OwnerEdit => (LookUpEdit)base.OwnerEdit;
     }
 }
 

@@ -40,12 +40,14 @@ namespace DevExpress.XtraGrid
         {
             var manager = _dataSource != null && BindingContext != null ? BindingContext[_dataSource] as CurrencyManager : null;
             manager?.SuspendBinding();
+            var fields = (MainView as ColumnView)?.OptionsFind.FindFilterColumns ?? "*";
             foreach (DataGridViewRow row in Rows)
             {
                 if (row.IsNewRow) continue;
                 bool match = string.IsNullOrEmpty(text);
                 foreach (DataGridViewCell cell in row.Cells)
-                    if (!match && cell.FormattedValue?.ToString().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0) match = true;
+                    if (!match && (fields == "*" || fields.Split(';').Contains(cell.OwningColumn.DataPropertyName))
+                        && cell.FormattedValue?.ToString().IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0) match = true;
                 row.Visible = match;
             }
             manager?.ResumeBinding();
@@ -366,6 +368,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool AlwaysVisible { get; set; }
         public bool AllowFindPanel { get; set; } = true;
         public int FindDelay { get; set; }
+        /// <summary>The fields the find filter searches, separated by ";"; "*" searches all.</summary>
+        public string FindFilterColumns { get; set; } = "*";
     }
 
     /// <summary>The appearances of a view's parts.</summary>
@@ -1178,6 +1182,7 @@ namespace DevExpress.XtraGrid.Views.Tile.ViewInfo
         public TileViewItem(int rowHandle) { RowHandle = rowHandle; }
 
         public int RowHandle { get; }
+        public string Name => "Item" + RowHandle;
     }
 
     /// <summary>Where a tile is and the elements of its template.</summary>
@@ -1186,7 +1191,7 @@ namespace DevExpress.XtraGrid.Views.Tile.ViewInfo
         public TileItemViewInfo(int rowHandle) { RowHandle = rowHandle; Item = new TileViewItem(rowHandle); }
 
         public int RowHandle { get; }
-        public object Item { get; }
+        public TileViewItem Item { get; }
         public Rectangle Bounds { get; internal set; }
     }
 

@@ -41,6 +41,7 @@ namespace DesktopTests.Client;
 /// The client framework's view models on .NET Framework (Mono), with the woven [Reactive]
 /// properties and the REST client against a server on loopback.
 /// </summary>
+[Collection("Client services")]
 public class ClientFrameworkTests
 {
     private static ICockpitService _cockpitService;
@@ -48,10 +49,22 @@ public class ClientFrameworkTests
     /// <summary>The loopback port the framework's REST services are registered against.</summary>
     private static readonly int ServerPort = FreePort();
 
-    static ClientFrameworkTests()
+    public ClientFrameworkTests()
     {
         // Registered as the client's start does (AddFaClientFramework), with the host's parts the
         // program hands in left empty; the cockpit service and the legacy tenant list are set per test.
+        // Registered once, and again after the client module's test (045) has stopped its own.
+        try
+        {
+            Register();
+        }
+        catch (ApplicationException)
+        {
+        }
+    }
+
+    private static void Register()
+    {
         var services = new ServiceCollection().AddFaClientFramework(
             new Uri($"http://127.0.0.1:{ServerPort}/api/finance/v1/"), "token-1", null,
             _ => null, _ => null, _ => null, _ => null, _ => null, _ => null,

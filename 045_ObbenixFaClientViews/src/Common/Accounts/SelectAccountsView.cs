@@ -205,10 +205,10 @@ public sealed partial class SelectAccountsView : XtraUserControl, IViewFor<Selec
                 case CoaTreeItemType.Account:
                     e.NodeImageIndex = 1;
                     break;
-                case CoaTreeItemType.CockpitHeading:
+                case CoaTreeItemType.Group:
                     e.NodeImageIndex = 2;
                     break;
-                case CoaTreeItemType.MirrorAccount:
+                case CoaTreeItemType.AccountMirror:
                     e.NodeImageIndex = 3;
                     break;
                 case CoaTreeItemType.Result:

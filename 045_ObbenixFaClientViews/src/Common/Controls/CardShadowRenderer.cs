@@ -53,7 +53,7 @@ namespace Obbenix.Fa.Client.Views.Common.Controls
 			{
 				lg.SmoothingMode = SmoothingMode.AntiAlias;
 				var shifted = new Rectangle(card.X, card.Y + offsetY, card.Width, card.Height);
-				using var path = RoundedRectanglePath.Create(shifted, radius);
+				using var path = GraphicsHelper.CreateRoundedRectanglePath(shifted, radius);
 				using var brush = new SolidBrush(Color.FromArgb(alpha, 0, 0, 0));
 				lg.FillPath(brush, path);
 			}

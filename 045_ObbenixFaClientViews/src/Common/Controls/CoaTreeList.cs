@@ -36,7 +36,7 @@ public class CoaTreeList : TreeList
 
 		this.tlc_Name.AllowIncrementalSearch = false;
 		this.tlc_Name.Caption = "Label";
-		this.tlc_Name.FieldName = nameof(BalanceSheetAccountLabel.Label);
+		this.tlc_Name.FieldName = nameof(AccountTreeItemModel.Label);
 		this.tlc_Name.Name = nameof(tlc_Name);
 		this.tlc_Name.Visible = true;
 		this.tlc_Name.VisibleIndex = 0;
@@ -69,7 +69,7 @@ public class CoaTreeList : TreeList
 		this.CheckBoxFieldName = "Selected";
 		this.Columns.AddRange([this.tlc_Name]);
 		this.Font = new Font("Segoe UI", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
-		this.KeyFieldName = nameof(BalanceSheetLineModel.Id);
+		this.KeyFieldName = nameof(AccountTreeItemModel.Id);
 		this.Location = new Point(24, 166);
 		this.LookAndFeel.UseDefaultLookAndFeel = false;
 		this.Margin = new Padding(0);

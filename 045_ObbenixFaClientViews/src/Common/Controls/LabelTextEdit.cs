@@ -107,7 +107,7 @@ public class LabelTextEdit : XtraUserControl, ISupportInitialize, ITextControl
 
     public void BindValidation(ValidationViewModel vm, CompositeDisposable disposables)
     {
-        _ = validationControl.Bind(vm, disposables, null);
+        validationControl.Bind(vm, disposables, null);
     }
 
     public void BindRequiredValidation(ValidationViewModel vm, CompositeDisposable disposables)

@@ -21,4 +21,13 @@ public class ObbenixSearchControl : SearchControl
     {
         Properties.NullValuePrompt = ReportingLocalization.StringId_SearchControlNullValuePrompt;
     }
+
+    /// <summary>
+    /// Searches only these fields of the client grid's rows.
+    /// </summary>
+    public void SetSearchFields(params string[] fieldNames)
+    {
+        if (Properties.Client is DevExpress.XtraGrid.GridControl { MainView: DevExpress.XtraGrid.Views.Base.ColumnView view })
+            view.OptionsFind.FindFilterColumns = string.Join(";", fieldNames);
+    }
 }

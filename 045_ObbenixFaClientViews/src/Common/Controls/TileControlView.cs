@@ -366,7 +366,7 @@ namespace Obbenix.Fa.Client.Views.Common.Controls {
             });
 
 
-            if(ViewModel.DragAndDropBehavior.HasFlag(DragAndDropBehaviorTypes.InsertAndMoveWithInTileControlOnly) || ViewModel.DragAndDropBehavior.HasFlag(DragAndDropBehaviorTypes.AllowInternalAndExternalMove)) {
+            if(ViewModel.DragAndDropBehavior.HasFlag(DragAndDropBehaviorTypes.InternalOrdering) || ViewModel.DragAndDropBehavior.HasFlag(DragAndDropBehaviorTypes.CanDrag)) {
                 gridControl.AllowDrop = false;
                 tileView.OptionsDragDrop.AllowDrag = true;
                 // Publishes the behaviour manager under its type name, so that other views sharing

@@ -152,17 +152,17 @@ public sealed partial class SelectCostCentersView : XtraUserControl, IViewFor<Se
         if (selectedItem is null)
             return;
 
-        // These image indexes follow the order of svgImageCollection: Group is 0, Counter is 1 and
-        // Account is 2. Other item types keep the default image.
+        // These image indexes follow the order of svgImageCollection: Group is 0, Method is 1 and
+        // CostCenter is 2. Other item types keep the default image.
         switch (selectedItem.Type)
         {
             case CostCenterItemType.Group:
                 e.NodeImageIndex = 0;
                 break;
-            case CostCenterItemType.Counter:
+            case CostCenterItemType.Method:
                 e.NodeImageIndex = 1;
                 break;
-            case CostCenterItemType.Account:
+            case CostCenterItemType.CostCenter:
                 e.NodeImageIndex = 2;
                 break;
 

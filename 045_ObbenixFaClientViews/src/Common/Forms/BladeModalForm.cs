@@ -346,7 +346,7 @@ public sealed class BladeModalForm : XtraForm
             {
                 // A click on the scrim neither activates it nor passes activation on; it raises
                 // the blade instead.
-                m.Result = MA_NOACTIVATE;
+                m.Result = (IntPtr)MA_NOACTIVATE;
                 if (!_bladeForm.IsDisposed) _bladeForm.BringToFront();
                 return;
             }

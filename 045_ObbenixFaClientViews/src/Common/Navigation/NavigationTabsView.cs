@@ -39,9 +39,9 @@ public class NavigationTabsView : XtraUserControl, IViewFor<NavigationTabsViewMo
             {
                 Tabs =
                 [
-                    new NavigationTabViewModel("tab1", "Tab1", null, "", from: null) { Selected = true },
-                    new NavigationTabViewModel("tab2", "Tab2", null, "", from: null),
-                    new NavigationTabViewModel("tab3", "Tab3", null, "", from: null) { Enabled = false },
+                    new NavigationTabViewModel("tab1", "Tab1", null, "", tooltip: null) { Selected = true },
+                    new NavigationTabViewModel("tab2", "Tab2", null, "", tooltip: null),
+                    new NavigationTabViewModel("tab3", "Tab3", null, "", tooltip: null) { Enabled = false },
                 ],
             };
             OnAssignModel(new CompositeDisposable());

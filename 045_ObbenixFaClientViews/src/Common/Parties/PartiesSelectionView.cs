@@ -122,7 +122,7 @@ public class PartiesSelectionView : XtraUserControl, IViewFor<PartiesSelectionVi
                 searchPartiesConrol.Focus();
             }
             // make initial UI update: data-source bind, show splash, focus,...
-            ControlHelper.SubscribeToInitialize(ViewModel, gridParties, focusedControlAfterInit: FocusGrid);
+            ControlHelper.SubscribeToInitialize(ViewModel, gridParties, callback: FocusGrid);
 
             // Items
             this.Bind(ViewModel,

@@ -55,7 +55,7 @@ public partial class ProjectSelectionView : XtraUserControl, IViewFor<ProjectSel
                 searchControl.Focus();
             };
 
-            ControlHelper.SubscribeToInitialize(ViewModel, grid, null, action: postInitializeAction);
+            ControlHelper.SubscribeToInitialize(ViewModel, grid, null, callback: postInitializeAction);
             this.Bind(ViewModel, x => x.SubTitle, x => x.lblSubTitle.Text)
                 .DisposeWith(disposables);
             

@@ -64,7 +64,7 @@ public class AttachmentPropertiesView : DevExpress.XtraEditors.XtraUserControl, 
         });
 
         // Dieses Control soll erst Daten abrufen, wenn der erste Focus liegt
-        Obbenix.Fa.Client.Views.Common.ControlHelper.SubscribeToInitialize(ViewModel, this, null, 0, -1, () =>
+        Obbenix.Fa.Client.Views.Common.Helpers.ControlHelper.SubscribeToInitialize(ViewModel, this, null, 0, -1, () =>
         {
             // Title is the only field marked required.
             editTitle.Required = true;

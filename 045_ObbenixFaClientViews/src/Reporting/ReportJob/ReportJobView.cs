@@ -122,7 +122,7 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
             .DisposeWith(disposables);
 
         // Runs after the palette and size handlers are attached and before the bindings below.
-        Obbenix.Fa.Client.Views.Common.ControlHelper.SubscribeToInitialize(ViewModel, this);
+        Obbenix.Fa.Client.Views.Common.Helpers.ControlHelper.SubscribeToInitialize(ViewModel, this);
 
         // One-way bind visibility based on CanPreview
         this.OneWayBind(ViewModel, x => x.CanPreview,

@@ -8,7 +8,7 @@ using Obbenix.Fa.Client.Views.Common.Extensions;
 using Obbenix.Fa.Client.Views.Common.Helpers;
 using Obbenix.Fa.Client.Views.Common.Style;
 using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components;
-using Resources = Obbenix.Fa.Client.Views.Common.Resources.Resources;
+using Resources = Obbenix.Fa.Client.Views.Properties.Resources;
 
 namespace Obbenix.Fa.Client.Views.Reporting.ReportJobs
 {

@@ -69,7 +69,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Reports
                 this.editDescription.NullValuePrompt = this.editDescription.Title;
             });
 
-            Obbenix.Fa.Client.Views.Common.ControlHelper.SubscribeToInitialize(this.ViewModel, this, null, 0, -1, () =>
+            Obbenix.Fa.Client.Views.Common.Helpers.ControlHelper.SubscribeToInitialize(this.ViewModel, this, null, 0, -1, () =>
             {
                 // Title is the only field marked required.
                 this.editTitle.Required = true;

@@ -5,8 +5,9 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.
 namespace Obbenix.Fa.Client.Views.Reporting.ReportOptions.Views;
 
 /// <summary>
-/// Closes the generic base over AccountStatementOptionsViewModel and adds no members.
+/// Closes the generic base over AccountStatementOptionsViewModel and adds no members; abstract, so that the view locator
+/// registers only the concrete view for the view model.
 /// </summary>
-public class AccountStatementOptionsViewBase : BaseReportOptionControl<AccountStatementOptionsViewModel>
+public abstract class AccountStatementOptionsViewBase : BaseReportOptionControl<AccountStatementOptionsViewModel>
 {
 }

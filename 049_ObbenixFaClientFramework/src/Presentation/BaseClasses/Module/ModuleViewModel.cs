@@ -29,6 +29,18 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module
         public abstract string ModuleName { get; }
 
         /// <summary>
+        /// Builds the navigation, the settings panel and the initial pages; the first initial page
+        /// is the home page.
+        /// </summary>
+        protected ModuleViewModel()
+        {
+            ContentViewModel = CreateContentViewModel();
+            SettingsViewModel = CreateSettingsViewModel();
+            _initialPages = CreateInitialViewModels();
+            _homePage = _initialPages.FirstOrDefault();
+        }
+
+        /// <summary>
         /// Opting in makes the base class route fiscal-year changes to OnFiscalYearChanging below.
         /// </summary>
         protected override bool IsSubscribeToFiscalYearChanging => true;

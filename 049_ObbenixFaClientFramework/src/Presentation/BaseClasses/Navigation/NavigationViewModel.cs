@@ -133,7 +133,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Navigation
             return this.Pages.FirstOrDefault(i => i.Id == page.Id);
         }
 
-        public void ClosePage(string pageId, ClosePageReason reason)
+        public void ClosePage(string pageId, ClosePageReason reason = ClosePageReason.None)
         {
             // Pages with CanClose false are never found, so closing them is a no-op.
             var page = this.Pages.FirstOrDefault(i => i.CanClose && i.Id == pageId);

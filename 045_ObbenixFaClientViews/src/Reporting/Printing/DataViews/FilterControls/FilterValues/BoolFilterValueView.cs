@@ -2,7 +2,7 @@ using DevExpress.XtraEditors;
 using ReactiveUI;
 using System.ComponentModel;
 using Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;
-using R = Obbenix.Fa.Client.Views.Resources.Resources;
+using R = Obbenix.Fa.Client.Views.Properties.Resources;
 
 
 namespace Obbenix.Fa.Client.Views.Reporting.Printing.DataViews.FilterControls.FilterValues;

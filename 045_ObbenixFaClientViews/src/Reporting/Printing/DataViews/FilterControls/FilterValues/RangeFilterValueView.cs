@@ -3,7 +3,7 @@ using Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;
 using ReactiveUI;
 using System.ComponentModel;
 using C = Obbenix.Fa.Client.Framework.Reporting.Common;
-using R = Obbenix.Fa.Client.Views.Resources.Resources;
+using R = Obbenix.Fa.Client.Views.Properties.Resources;
 namespace Obbenix.Fa.Client.Views.Reporting.Printing.DataViews.FilterControls.FilterValues;
 
 public partial class RangeFilterValueView : XtraUserControl, IViewFor

@@ -4,7 +4,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using ReactiveUI;
 using Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;
-using R = Obbenix.Fa.Client.Views.Resources.Resources;
+using R = Obbenix.Fa.Client.Views.Properties.Resources;
 using C = Obbenix.Fa.Client.Framework.Reporting.Common;
 using System.ComponentModel;
 

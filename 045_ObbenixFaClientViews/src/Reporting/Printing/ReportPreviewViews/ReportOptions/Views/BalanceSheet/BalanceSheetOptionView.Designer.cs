@@ -92,12 +92,12 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.dateRangeControl.PaddingBottom = 20;
             this.dateRangeControl.PaddingSpace = 12;
             this.dateRangeControl.PaddingTop = 16;
-            this.dateRangeControl.SelectionStyle = Client.Views.Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFY;
+            this.dateRangeControl.SelectionStyle = Obbenix.Fa.Client.Views.Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFY;
             this.dateRangeControl.Size = new System.Drawing.Size(537, 196);
             this.dateRangeControl.SubTitle = "Subtitle";
             this.dateRangeControl.TabIndex = 0;
             this.dateRangeControl.Title = "Period";
-            this.dateRangeControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            this.dateRangeControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // coaSelectionControl
             // 
@@ -118,7 +118,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.coaSelectionControl.SubTitle = "Subtitle";
             this.coaSelectionControl.TabIndex = 1;
             this.coaSelectionControl.Title = "Chart of accounts settings";
-            this.coaSelectionControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            this.coaSelectionControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // coaGroupHeaderControl
             // 
@@ -139,7 +139,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.coaGroupHeaderControl.SubTitle = "Subtitle";
             this.coaGroupHeaderControl.TabIndex = 4;
             this.coaGroupHeaderControl.Title = "Group Titles";
-            this.coaGroupHeaderControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            this.coaGroupHeaderControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // titleOptionsControl
             // 
@@ -160,7 +160,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.titleOptionsControl.SubTitle = "Subtitle";
             this.titleOptionsControl.TabIndex = 2;
             this.titleOptionsControl.Title = "Header and footer";
-            this.titleOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            this.titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // baseOptionsControl
             // 
@@ -189,7 +189,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.baseOptionsControl.SubTitle = "Subtitle";
             this.baseOptionsControl.TabIndex = 3;
             this.baseOptionsControl.Title = "Other report options";
-            this.baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            this.baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // withFrames
             // 
@@ -198,7 +198,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             this.withFrames.Location = new System.Drawing.Point(0, 0);
             this.withFrames.Name = "withFrames";
-            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             this.withFrames.Size = new System.Drawing.Size(268, 32);
             this.withFrames.TabIndex = 0;
             // 
@@ -209,7 +209,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
             this.printCurrentDate.Name = "printCurrentDate";
-            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
             this.printCurrentDate.TabIndex = 1;
             // 
@@ -220,7 +220,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
             this.inclInvisibleItem.Name = "inclInvisibleItem";
-            this.inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInvisibleItem;
+            this.inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
             this.inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
             this.inclInvisibleItem.TabIndex = 2;
             // 
@@ -231,7 +231,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
             this.includeInactive.Location = new System.Drawing.Point(268, 32);
             this.includeInactive.Name = "includeInactive";
-            this.includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeInactive;
+            this.includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
             this.includeInactive.Size = new System.Drawing.Size(268, 32);
             this.includeInactive.TabIndex = 3;
             // 
@@ -242,7 +242,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclZeroGroup.Location = new System.Drawing.Point(0, 64);
             this.inclZeroGroup.Name = "inclZeroGroup";
-            this.inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroGroup;
+            this.inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroGroup;
             this.inclZeroGroup.Size = new System.Drawing.Size(268, 32);
             this.inclZeroGroup.TabIndex = 4;
             // 
@@ -253,7 +253,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
             this.inclZeroCounterResult.Name = "inclZeroCounterResult";
-            this.inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroCounterResult;
+            this.inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroCounterResult;
             this.inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
             this.inclZeroCounterResult.TabIndex = 5;
             // 
@@ -264,7 +264,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclZeroAccount.Location = new System.Drawing.Point(0, 96);
             this.inclZeroAccount.Name = "inclZeroAccount";
-            this.inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroAccount;
+            this.inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroAccount;
             this.inclZeroAccount.Size = new System.Drawing.Size(268, 32);
             this.inclZeroAccount.TabIndex = 6;
             // 
@@ -275,7 +275,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclEmptyItem.Location = new System.Drawing.Point(268, 96);
             this.inclEmptyItem.Name = "inclEmptyItem";
-            this.inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclEmptyItem;
+            this.inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclEmptyItem;
             this.inclEmptyItem.Size = new System.Drawing.Size(268, 32);
             this.inclEmptyItem.TabIndex = 7;
             // 
@@ -286,7 +286,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
             this.showAccountCode.Location = new System.Drawing.Point(0, 128);
             this.showAccountCode.Name = "showAccountCode";
-            this.showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowAccountCode;
+            this.showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCode;
             this.showAccountCode.Size = new System.Drawing.Size(268, 32);
             this.showAccountCode.TabIndex = 8;
             // 

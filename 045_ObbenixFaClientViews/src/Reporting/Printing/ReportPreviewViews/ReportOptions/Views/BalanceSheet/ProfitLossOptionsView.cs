@@ -266,7 +266,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
         this.printCurrentDate.Name = "printCurrentDate";
-        this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
         this.printCurrentDate.TabIndex = 1;
         // 

@@ -262,7 +262,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         printCurrentDate.Dock = DockStyle.Top;
         printCurrentDate.Location = new Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = CommonOption.printCurrentDate;
         printCurrentDate.Size = new Size(268, 32);
         printCurrentDate.TabIndex = 1;
         //
@@ -284,7 +284,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         includeInactive.Dock = DockStyle.Top;
         includeInactive.Location = new Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = CommonOption.IncludeInactive;
+        includeInactive.Option = CommonOption.includeInactive;
         includeInactive.Size = new Size(268, 32);
         includeInactive.TabIndex = 3;
         //
@@ -295,7 +295,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         inclZeroGroup.Dock = DockStyle.Top;
         inclZeroGroup.Location = new Point(0, 64);
         inclZeroGroup.Name = "inclZeroGroup";
-        inclZeroGroup.Option = CommonOption.InclZeroGroup;
+        inclZeroGroup.Option = CommonOption.inclZeroGroup;
         inclZeroGroup.Size = new Size(268, 32);
         inclZeroGroup.TabIndex = 4;
         //
@@ -306,7 +306,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         inclZeroCounterResult.Dock = DockStyle.Top;
         inclZeroCounterResult.Location = new Point(268, 64);
         inclZeroCounterResult.Name = "inclZeroCounterResult";
-        inclZeroCounterResult.Option = CommonOption.InclZeroCounterResult;
+        inclZeroCounterResult.Option = CommonOption.inclZeroCounterResult;
         inclZeroCounterResult.Size = new Size(268, 32);
         inclZeroCounterResult.TabIndex = 5;
         //
@@ -317,7 +317,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         inclZeroAccount.Dock = DockStyle.Top;
         inclZeroAccount.Location = new Point(0, 96);
         inclZeroAccount.Name = "inclZeroAccount";
-        inclZeroAccount.Option = CommonOption.InclZeroAccount;
+        inclZeroAccount.Option = CommonOption.inclZeroAccount;
         inclZeroAccount.Size = new Size(268, 32);
         inclZeroAccount.TabIndex = 6;
         //
@@ -328,7 +328,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         inclEmptyItem.Dock = DockStyle.Top;
         inclEmptyItem.Location = new Point(268, 96);
         inclEmptyItem.Name = "inclEmptyItem";
-        inclEmptyItem.Option = CommonOption.IncludeEmpty;
+        inclEmptyItem.Option = CommonOption.includeEmpty;
         inclEmptyItem.Size = new Size(268, 32);
         inclEmptyItem.TabIndex = 7;
         //
@@ -339,7 +339,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         showAccountCode.Dock = DockStyle.Top;
         showAccountCode.Location = new Point(0, 128);
         showAccountCode.Name = "showAccountCode";
-        showAccountCode.Option = CommonOption.ShowAccountCode;
+        showAccountCode.Option = CommonOption.showAccountCode;
         showAccountCode.Size = new Size(268, 32);
         showAccountCode.TabIndex = 8;
         //

@@ -28,12 +28,12 @@ partial class CoaGenericOptionsView
     /// </summary>
     private void InitializeComponent()
     {
-        titleOptionsControl = new Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl();
-        baseOptionsControl = new Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl();
-        withFrames = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        printCurrentDate = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        inclInvisibleItem = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        includeInactive = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        titleOptionsControl = new Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl();
+        baseOptionsControl = new Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl();
+        withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        inclInvisibleItem = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        includeInactive = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
         ((System.ComponentModel.ISupportInitialize)titleOptionsControl).BeginInit();
         ((System.ComponentModel.ISupportInitialize)baseOptionsControl).BeginInit();
         ((System.ComponentModel.ISupportInitialize)withFrames).BeginInit();
@@ -55,7 +55,7 @@ partial class CoaGenericOptionsView
         titleOptionsControl.PaddingBottom = 20;
         titleOptionsControl.PaddingSpace = 12;
         titleOptionsControl.PaddingTop = 16;
-        titleOptionsControl.SelectionStyle = Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
+        titleOptionsControl.SelectionStyle = Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
         titleOptionsControl.Size = new System.Drawing.Size(537, 200);
         titleOptionsControl.SubTitle = "Subtitle";
         titleOptionsControl.TabIndex = 0;
@@ -154,10 +154,10 @@ partial class CoaGenericOptionsView
 
     #endregion
 
-    private Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl titleOptionsControl;
-    private Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl baseOptionsControl;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvisibleItem;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit includeInactive;
+    private Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl titleOptionsControl;
+    private Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl baseOptionsControl;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvisibleItem;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit includeInactive;
 }

@@ -21,14 +21,14 @@ partial class CoaOptionsView
 
     private void InitializeComponent()
     {
-        coaSelectionControl = new Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaSelectionControl();
-        titleOptionsControl = new Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl();
-        baseOptionsControl = new Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl();
-        withFrames = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        printCurrentDate = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        inclInvisibleItem = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        includeInactive = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        coaGroupHeaderControl = new Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaGroupHeaderControl();
+        coaSelectionControl = new Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaSelectionControl();
+        titleOptionsControl = new Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl();
+        baseOptionsControl = new Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl();
+        withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        inclInvisibleItem = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        includeInactive = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        coaGroupHeaderControl = new Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaGroupHeaderControl();
         ((System.ComponentModel.ISupportInitialize)coaSelectionControl).BeginInit();
         ((System.ComponentModel.ISupportInitialize)titleOptionsControl).BeginInit();
         ((System.ComponentModel.ISupportInitialize)baseOptionsControl).BeginInit();
@@ -52,7 +52,7 @@ partial class CoaOptionsView
         coaSelectionControl.PaddingBottom = 20;
         coaSelectionControl.PaddingSpace = 12;
         coaSelectionControl.PaddingTop = 16;
-        coaSelectionControl.SelectionStyle = Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaSelectionControl.CoaSelectionStyle.CoaAndArea;
+        coaSelectionControl.SelectionStyle = Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaSelectionControl.CoaSelectionStyle.CoaAndArea;
         coaSelectionControl.Size = new System.Drawing.Size(537, 204);
         coaSelectionControl.SubTitle = "Subtitle";
         coaSelectionControl.TabIndex = 0;
@@ -71,7 +71,7 @@ partial class CoaOptionsView
         titleOptionsControl.PaddingBottom = 20;
         titleOptionsControl.PaddingSpace = 12;
         titleOptionsControl.PaddingTop = 16;
-        titleOptionsControl.SelectionStyle = Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
+        titleOptionsControl.SelectionStyle = Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl.TitleOptionsStyle.WithTitleAndFooter;
         titleOptionsControl.Size = new System.Drawing.Size(537, 200);
         titleOptionsControl.SubTitle = "Subtitle";
         titleOptionsControl.TabIndex = 1;
@@ -151,7 +151,7 @@ partial class CoaOptionsView
         coaGroupHeaderControl.AutoSize = true;
         coaGroupHeaderControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
         coaGroupHeaderControl.Dock = System.Windows.Forms.DockStyle.Top;
-        coaGroupHeaderControl.IncludesStyle = Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaGroupHeaderControl.VisibilityStyle.OnlyBefore;
+        coaGroupHeaderControl.IncludesStyle = Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaGroupHeaderControl.VisibilityStyle.OnlyBefore;
         coaGroupHeaderControl.Location = new System.Drawing.Point(0, 537);
         coaGroupHeaderControl.Name = "coaGroupHeaderControl";
         coaGroupHeaderControl.PaddingBottom = 0;
@@ -193,12 +193,12 @@ partial class CoaOptionsView
 
     #endregion
 
-    private Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaSelectionControl coaSelectionControl;
-    private Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl titleOptionsControl;
-    private Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl baseOptionsControl;
-    private Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaGroupHeaderControl coaGroupHeaderControl;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvisibleItem;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit includeInactive;
+    private Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaSelectionControl coaSelectionControl;
+    private Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl titleOptionsControl;
+    private Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl baseOptionsControl;
+    private Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.CoaGroupHeaderControl coaGroupHeaderControl;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvisibleItem;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit includeInactive;
 }

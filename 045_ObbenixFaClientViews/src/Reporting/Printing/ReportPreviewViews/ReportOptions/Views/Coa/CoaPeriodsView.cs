@@ -300,7 +300,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = CommonOption.WithFrames;
+        withFrames.Option = CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 

@@ -1,4 +1,5 @@
 using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components;
+using CheckOptions = Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions;
 
 namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Views.Coa
 {
@@ -193,7 +194,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.includeZero.Dock = System.Windows.Forms.DockStyle.Top;
             this.includeZero.Location = new System.Drawing.Point(0, 64);
             this.includeZero.Name = "includeZero";
-            this.includeZero.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeZero;
+            this.includeZero.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeZero;
             this.includeZero.Size = new System.Drawing.Size(268, 32);
             this.includeZero.TabIndex = 4;
             // 
@@ -204,7 +205,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showAccountsWithoutPostings.Dock = System.Windows.Forms.DockStyle.Top;
             this.showAccountsWithoutPostings.Location = new System.Drawing.Point(268, 64);
             this.showAccountsWithoutPostings.Name = "showAccountsWithoutPostings";
-            this.showAccountsWithoutPostings.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowAccountsWithoutPostings;
+            this.showAccountsWithoutPostings.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountsWithoutPostings;
             this.showAccountsWithoutPostings.Size = new System.Drawing.Size(268, 32);
             this.showAccountsWithoutPostings.TabIndex = 5;
             // 

@@ -88,7 +88,7 @@ public class DocumentTemplateView : DocumentTemplateViewBase
         documentControl.SubTitle = "Document";
         documentControl.TabIndex = 0;
         documentControl.Title = "Document";
-        documentControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        documentControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // baseOptionsControl
         // 
@@ -110,7 +110,7 @@ public class DocumentTemplateView : DocumentTemplateViewBase
         baseOptionsControl.SubTitle = "Subtitle";
         baseOptionsControl.TabIndex = 2;
         baseOptionsControl.Title = "Other report options";
-        baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // titleOptionsControl
         // 
@@ -129,7 +129,7 @@ public class DocumentTemplateView : DocumentTemplateViewBase
         titleOptionsControl.SubTitle = "Subtitle";
         titleOptionsControl.TabIndex = 1;
         titleOptionsControl.Title = "Header and footer";
-        titleOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // withFrames
         // 
@@ -138,7 +138,7 @@ public class DocumentTemplateView : DocumentTemplateViewBase
         withFrames.Dock = DockStyle.Top;
         withFrames.Location = new Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -160,7 +160,7 @@ public class DocumentTemplateView : DocumentTemplateViewBase
         showHeader.Dock = DockStyle.Top;
         showHeader.Location = new Point(0, 32);
         showHeader.Name = "showHeader";
-        showHeader.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowHeader;
+        showHeader.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showHeader;
         showHeader.Size = new Size(268, 32);
         showHeader.TabIndex = 2;
         // 
@@ -171,7 +171,7 @@ public class DocumentTemplateView : DocumentTemplateViewBase
         isLink.Dock = DockStyle.Top;
         isLink.Location = new Point(268, 32);
         isLink.Name = "isLink";
-        isLink.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IsLink;
+        isLink.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.isLink;
         isLink.Size = new Size(268, 32);
         isLink.TabIndex = 3;
         //

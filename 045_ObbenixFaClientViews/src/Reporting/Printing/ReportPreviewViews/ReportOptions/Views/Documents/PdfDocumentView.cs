@@ -80,7 +80,7 @@ public class PdfDocumentView : PdfDocumentViewBase
         baseOptionsControl.SubTitle = "Subtitle";
         baseOptionsControl.TabIndex = 2;
         baseOptionsControl.Title = "Other report options";
-        baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // documentControl
         // 
@@ -98,7 +98,7 @@ public class PdfDocumentView : PdfDocumentViewBase
         documentControl.SubTitle = "Document";
         documentControl.TabIndex = 0;
         documentControl.Title = "Document";
-        documentControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        documentControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // titleOptionsControl
         // 
@@ -117,7 +117,7 @@ public class PdfDocumentView : PdfDocumentViewBase
         titleOptionsControl.SubTitle = "Subtitle";
         titleOptionsControl.TabIndex = 1;
         titleOptionsControl.Title = "Header and footer";
-        titleOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // withFrames
         // 
@@ -126,7 +126,7 @@ public class PdfDocumentView : PdfDocumentViewBase
         withFrames.Dock = DockStyle.Top;
         withFrames.Location = new Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -148,7 +148,7 @@ public class PdfDocumentView : PdfDocumentViewBase
         showHeader.Dock = DockStyle.Top;
         showHeader.Location = new Point(0, 32);
         showHeader.Name = "showHeader";
-        showHeader.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowHeader;
+        showHeader.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showHeader;
         showHeader.Size = new Size(268, 32);
         showHeader.TabIndex = 2;
         // 

@@ -139,7 +139,7 @@ partial class GlTransactionListFcView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -150,7 +150,7 @@ partial class GlTransactionListFcView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = ReportOptions.Base.Common.CommonOption.IsPrintCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IsPrintCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -161,7 +161,7 @@ partial class GlTransactionListFcView
         showRecap.Dock = System.Windows.Forms.DockStyle.Top;
         showRecap.Location = new System.Drawing.Point(0, 32);
         showRecap.Name = "showRecap";
-        showRecap.Option = ReportOptions.Base.Common.CommonOption.ShowRecap;
+        showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
         showRecap.Size = new System.Drawing.Size(268, 32);
         showRecap.TabIndex = 2;
         // 

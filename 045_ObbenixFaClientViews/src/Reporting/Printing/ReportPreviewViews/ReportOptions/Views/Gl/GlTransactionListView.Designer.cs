@@ -135,7 +135,7 @@ partial class GlTransactionListView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -146,7 +146,7 @@ partial class GlTransactionListView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = ReportOptions.Base.Common.CommonOption.IsPrintCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IsPrintCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 

@@ -108,7 +108,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = DockStyle.Top;
             withFrames.Location = new Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = CommonOption.WithFrames;
+            withFrames.Option = CommonOption.withFrames;
             withFrames.Size = new Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -119,7 +119,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = DockStyle.Top;
             printCurrentDate.Location = new Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = CommonOption.printCurrentDate;
             printCurrentDate.Size = new Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -130,7 +130,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showOnlyModified.Dock = DockStyle.Top;
             showOnlyModified.Location = new Point(0, 32);
             showOnlyModified.Name = "showOnlyModified";
-            showOnlyModified.Option = CommonOption.ShowOnlyModified;
+            showOnlyModified.Option = CommonOption.showOnlyModified;
             showOnlyModified.Size = new Size(268, 32);
             showOnlyModified.TabIndex = 2;
             // 

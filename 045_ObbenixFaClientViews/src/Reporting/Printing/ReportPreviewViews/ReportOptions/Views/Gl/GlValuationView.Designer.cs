@@ -107,7 +107,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = DockStyle.Top;
             withFrames.Location = new Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = CommonOption.WithFrames;
+            withFrames.Option = CommonOption.withFrames;
             withFrames.Size = new Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -118,7 +118,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = DockStyle.Top;
             printCurrentDate.Location = new Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = CommonOption.printCurrentDate;
             printCurrentDate.Size = new Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -129,7 +129,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             usedailyRates.Dock = DockStyle.Top;
             usedailyRates.Location = new Point(0, 32);
             usedailyRates.Name = "usedailyRates";
-            usedailyRates.Option = CommonOption.UseDailyRates;
+            usedailyRates.Option = CommonOption.usedailyRates;
             usedailyRates.Size = new Size(268, 32);
             usedailyRates.TabIndex = 2;
             // 

@@ -96,7 +96,7 @@ partial class GlVatControlView
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -107,7 +107,7 @@ partial class GlVatControlView
             printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             printCurrentDate.Location = new System.Drawing.Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new System.Drawing.Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -118,7 +118,7 @@ partial class GlVatControlView
             includePostings.Dock = System.Windows.Forms.DockStyle.Top;
             includePostings.Location = new System.Drawing.Point(0, 32);
             includePostings.Name = "includePostings";
-            includePostings.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludePostings;
+            includePostings.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includePostings;
             includePostings.Size = new System.Drawing.Size(268, 32);
             includePostings.TabIndex = 2;
             // 
@@ -129,7 +129,7 @@ partial class GlVatControlView
             withDifferencePostings.Dock = System.Windows.Forms.DockStyle.Top;
             withDifferencePostings.Location = new System.Drawing.Point(268, 32);
             withDifferencePostings.Name = "withDifferencePostings";
-            withDifferencePostings.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithDifferencePostings;
+            withDifferencePostings.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withDifferencePostings;
             withDifferencePostings.Size = new System.Drawing.Size(268, 32);
             withDifferencePostings.TabIndex = 3;
             // 

@@ -292,7 +292,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
         inclInvisibleItem.Name = "inclInvisibleItem";
-        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInvisibleItem;
+        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
         inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         inclInvisibleItem.TabIndex = 2;
         // 
@@ -314,7 +314,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroGroup.Location = new System.Drawing.Point(0, 64);
         inclZeroGroup.Name = "inclZeroGroup";
-        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroGroup;
+        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroGroup;
         inclZeroGroup.Size = new System.Drawing.Size(268, 32);
         inclZeroGroup.TabIndex = 4;
         // 
@@ -325,7 +325,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
         inclZeroCounterResult.Name = "inclZeroCounterResult";
-        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroCounterResult;
+        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroCounterResult;
         inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
         inclZeroCounterResult.TabIndex = 5;
         // 
@@ -336,7 +336,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroAccount.Location = new System.Drawing.Point(0, 96);
         inclZeroAccount.Name = "inclZeroAccount";
-        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroAccount;
+        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroAccount;
         inclZeroAccount.Size = new System.Drawing.Size(268, 32);
         inclZeroAccount.TabIndex = 6;
         // 
@@ -347,7 +347,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclEmptyItem.Location = new System.Drawing.Point(268, 96);
         inclEmptyItem.Name = "inclEmptyItem";
-        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclEmptyItem;
+        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclEmptyItem;
         inclEmptyItem.Size = new System.Drawing.Size(268, 32);
         inclEmptyItem.TabIndex = 7;
         // 

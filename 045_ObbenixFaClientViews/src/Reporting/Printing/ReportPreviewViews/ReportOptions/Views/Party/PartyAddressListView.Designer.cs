@@ -29,8 +29,8 @@ partial class PartyAddressListView
     private void InitializeComponent()
     {
         baseOptionsControl = new Components.BaseOptionsControl();
-        withFrames = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        printCurrentDate = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
         titleOptionsControl = new Components.TitleOptionsControl();
         ((System.ComponentModel.ISupportInitialize)baseOptionsControl).BeginInit();
         ((System.ComponentModel.ISupportInitialize)withFrames).BeginInit();
@@ -66,7 +66,7 @@ partial class PartyAddressListView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -77,7 +77,7 @@ partial class PartyAddressListView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -126,6 +126,6 @@ partial class PartyAddressListView
 
     private Components.BaseOptionsControl baseOptionsControl;
     private Components.TitleOptionsControl titleOptionsControl;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
 }

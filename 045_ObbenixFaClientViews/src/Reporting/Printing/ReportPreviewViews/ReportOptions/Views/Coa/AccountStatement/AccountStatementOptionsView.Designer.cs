@@ -133,7 +133,7 @@ partial class AccountStatementOptionsView
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = CommonOption.WithFrames;
+            withFrames.Option = CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -144,7 +144,7 @@ partial class AccountStatementOptionsView
             printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             printCurrentDate.Location = new System.Drawing.Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = CommonOption.printCurrentDate;
             printCurrentDate.Size = new System.Drawing.Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -166,7 +166,7 @@ partial class AccountStatementOptionsView
             includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
             includeInactive.Location = new System.Drawing.Point(268, 32);
             includeInactive.Name = "includeInactive";
-            includeInactive.Option = CommonOption.IncludeInactive;
+            includeInactive.Option = CommonOption.includeInactive;
             includeInactive.Size = new System.Drawing.Size(268, 32);
             includeInactive.TabIndex = 3;
             // 
@@ -188,7 +188,7 @@ partial class AccountStatementOptionsView
             showAccountsWithoutPostings.Dock = System.Windows.Forms.DockStyle.Top;
             showAccountsWithoutPostings.Location = new System.Drawing.Point(268, 64);
             showAccountsWithoutPostings.Name = "showAccountsWithoutPostings";
-            showAccountsWithoutPostings.Option = CommonOption.ShowAccountsWithoutPostings;
+            showAccountsWithoutPostings.Option = CommonOption.showAccountsWithoutPostings;
             showAccountsWithoutPostings.Size = new System.Drawing.Size(268, 32);
             showAccountsWithoutPostings.TabIndex = 5;
             // 

@@ -203,7 +203,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -214,7 +214,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             printCurrentDate.Location = new System.Drawing.Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new System.Drawing.Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -225,7 +225,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
             inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
             inclInvisibleItem.Name = "inclInvisibleItem";
-            inclInvisibleItem.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInvisibleItem;
+            inclInvisibleItem.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
             inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
             inclInvisibleItem.TabIndex = 2;
             // 
@@ -247,7 +247,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
             inclZeroGroup.Location = new System.Drawing.Point(0, 64);
             inclZeroGroup.Name = "inclZeroGroup";
-            inclZeroGroup.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroGroup;
+            inclZeroGroup.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroGroup;
             inclZeroGroup.Size = new System.Drawing.Size(268, 32);
             inclZeroGroup.TabIndex = 4;
             // 
@@ -258,7 +258,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
             inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
             inclZeroCounterResult.Name = "inclZeroCounterResult";
-            inclZeroCounterResult.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroCounterResult;
+            inclZeroCounterResult.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroCounterResult;
             inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
             inclZeroCounterResult.TabIndex = 5;
             // 
@@ -269,7 +269,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
             inclZeroAccount.Location = new System.Drawing.Point(0, 96);
             inclZeroAccount.Name = "inclZeroAccount";
-            inclZeroAccount.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroAccount;
+            inclZeroAccount.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroAccount;
             inclZeroAccount.Size = new System.Drawing.Size(268, 32);
             inclZeroAccount.TabIndex = 6;
             // 
@@ -280,7 +280,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
             inclEmptyItem.Location = new System.Drawing.Point(268, 96);
             inclEmptyItem.Name = "inclEmptyItem";
-            inclEmptyItem.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclEmptyItem;
+            inclEmptyItem.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclEmptyItem;
             inclEmptyItem.Size = new System.Drawing.Size(268, 32);
             inclEmptyItem.TabIndex = 7;
             // 

@@ -216,7 +216,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
 
@@ -226,7 +226,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
 
@@ -246,7 +246,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         includeInactive.Location = new System.Drawing.Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeInactive;
+        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
         includeInactive.Size = new System.Drawing.Size(268, 32);
         includeInactive.TabIndex = 3;
 
@@ -256,7 +256,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroGroup.Location = new System.Drawing.Point(0, 64);
         inclZeroGroup.Name = "inclZeroGroup";
-        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroGroup;
+        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroGroup;
         inclZeroGroup.Size = new System.Drawing.Size(268, 32);
         inclZeroGroup.TabIndex = 4;
 
@@ -266,7 +266,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
         inclZeroCounterResult.Name = "inclZeroCounterResult";
-        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroCounterResult;
+        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroCounterResult;
         inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
         inclZeroCounterResult.TabIndex = 5;
 
@@ -276,7 +276,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroAccount.Location = new System.Drawing.Point(0, 96);
         inclZeroAccount.Name = "inclZeroAccount";
-        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroAccount;
+        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroAccount;
         inclZeroAccount.Size = new System.Drawing.Size(268, 32);
         inclZeroAccount.TabIndex = 6;
 
@@ -296,7 +296,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
         showAccountCode.Location = new System.Drawing.Point(0, 128);
         showAccountCode.Name = "showAccountCode";
-        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowAccountCode;
+        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCode;
         showAccountCode.Size = new System.Drawing.Size(268, 32);
         showAccountCode.TabIndex = 8;
 

@@ -209,7 +209,7 @@ partial class CostCentersView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -220,7 +220,7 @@ partial class CostCentersView
         inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
         inclInvisibleItem.Name = "inclInvisibleItem";
-        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInvisibleItem;
+        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
         inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         inclInvisibleItem.TabIndex = 2;
         // 
@@ -231,7 +231,7 @@ partial class CostCentersView
         includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         includeInactive.Location = new System.Drawing.Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeInactive;
+        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
         includeInactive.Size = new System.Drawing.Size(268, 32);
         includeInactive.TabIndex = 3;
         // 
@@ -242,7 +242,7 @@ partial class CostCentersView
         inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroGroup.Location = new System.Drawing.Point(0, 64);
         inclZeroGroup.Name = "inclZeroGroup";
-        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroGroup;
+        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroGroup;
         inclZeroGroup.Size = new System.Drawing.Size(268, 32);
         inclZeroGroup.TabIndex = 4;
         // 
@@ -253,7 +253,7 @@ partial class CostCentersView
         inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
         inclZeroCounterResult.Name = "inclZeroCounterResult";
-        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroCounterResult;
+        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroCounterResult;
         inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
         inclZeroCounterResult.TabIndex = 5;
         // 
@@ -264,7 +264,7 @@ partial class CostCentersView
         inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroAccount.Location = new System.Drawing.Point(0, 96);
         inclZeroAccount.Name = "inclZeroAccount";
-        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclZeroAccount;
+        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroAccount;
         inclZeroAccount.Size = new System.Drawing.Size(268, 32);
         inclZeroAccount.TabIndex = 6;
         // 
@@ -275,7 +275,7 @@ partial class CostCentersView
         inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclEmptyItem.Location = new System.Drawing.Point(268, 96);
         inclEmptyItem.Name = "inclEmptyItem";
-        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclEmptyItem;
+        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclEmptyItem;
         inclEmptyItem.Size = new System.Drawing.Size(268, 32);
         inclEmptyItem.TabIndex = 7;
         // 
@@ -286,7 +286,7 @@ partial class CostCentersView
         showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
         showAccountCode.Location = new System.Drawing.Point(0, 128);
         showAccountCode.Name = "showAccountCode";
-        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowAccountCode;
+        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCode;
         showAccountCode.Size = new System.Drawing.Size(268, 32);
         showAccountCode.TabIndex = 8;
         // 

@@ -32,12 +32,12 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             dateRangeControl = new Components.SectionDateRangeControl();
             titleOptionsControl = new Components.TitleOptionsControl();
             baseOptionsControl = new Components.BaseOptionsControl();
-            withFrames = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            printCurrentDate = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            includeEmpty = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            newPagePerCostCenter = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            suppressInvisible = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            withDetail = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            includeEmpty = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            newPagePerCostCenter = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            suppressInvisible = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            withDetail = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
             ((System.ComponentModel.ISupportInitialize)costCenterRangeControl).BeginInit();
             ((System.ComponentModel.ISupportInitialize)dateRangeControl).BeginInit();
             ((System.ComponentModel.ISupportInitialize)titleOptionsControl).BeginInit();
@@ -138,7 +138,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = DockStyle.Top;
             withFrames.Location = new Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -149,7 +149,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = DockStyle.Top;
             printCurrentDate.Location = new Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -160,7 +160,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             includeEmpty.Dock = DockStyle.Top;
             includeEmpty.Location = new Point(0, 32);
             includeEmpty.Name = "includeEmpty";
-            includeEmpty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeEmpty;
+            includeEmpty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeEmpty;
             includeEmpty.Size = new Size(268, 32);
             includeEmpty.TabIndex = 2;
             // 
@@ -171,7 +171,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             newPagePerCostCenter.Dock = DockStyle.Top;
             newPagePerCostCenter.Location = new Point(268, 32);
             newPagePerCostCenter.Name = "newPagePerCostCenter";
-            newPagePerCostCenter.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerCostCenter;
+            newPagePerCostCenter.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerCostCenter;
             newPagePerCostCenter.Size = new Size(268, 32);
             newPagePerCostCenter.TabIndex = 3;
             // 
@@ -182,7 +182,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             suppressInvisible.Dock = DockStyle.Top;
             suppressInvisible.Location = new Point(0, 64);
             suppressInvisible.Name = "suppressInvisible";
-            suppressInvisible.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.SuppressInvisible;
+            suppressInvisible.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.suppressInvisible;
             suppressInvisible.Size = new Size(268, 32);
             suppressInvisible.TabIndex = 4;
             // 
@@ -193,7 +193,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withDetail.Dock = DockStyle.Top;
             withDetail.Location = new Point(268, 64);
             withDetail.Name = "withDetail";
-            withDetail.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithDetail;
+            withDetail.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withDetail;
             withDetail.Size = new Size(268, 32);
             withDetail.TabIndex = 5;
             // 
@@ -230,15 +230,15 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
         #endregion
 
         private DevExpress.XtraEditors.LabelControl labelFilter;
-        private Client.Views.Reporting.ReportOptions.SectionControls.CostCenterButtonEditControl costCenterRangeControl;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.SectionControls.CostCenterButtonEditControl costCenterRangeControl;
         private Components.SectionDateRangeControl dateRangeControl;
         private Components.TitleOptionsControl titleOptionsControl;
         private Components.BaseOptionsControl baseOptionsControl;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit includeEmpty;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerCostCenter;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit suppressInvisible;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withDetail;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit includeEmpty;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerCostCenter;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit suppressInvisible;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withDetail;
     }
 }

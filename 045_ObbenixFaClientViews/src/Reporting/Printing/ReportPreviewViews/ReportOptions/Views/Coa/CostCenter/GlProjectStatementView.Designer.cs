@@ -63,12 +63,12 @@ public partial class GlProjectStatementView
         dateRangeControl.PaddingBottom = 20;
         dateRangeControl.PaddingSpace = 12;
         dateRangeControl.PaddingTop = 16;
-        dateRangeControl.SelectionStyle = Client.Views.Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFY;
+        dateRangeControl.SelectionStyle = Obbenix.Fa.Client.Views.Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFY;
         dateRangeControl.Size = new System.Drawing.Size(537, 196);
         dateRangeControl.SubTitle = "Subtitle";
         dateRangeControl.TabIndex = 0;
         dateRangeControl.Title = "Period";
-        dateRangeControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        dateRangeControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // projectRangeControl
         // 
@@ -86,7 +86,7 @@ public partial class GlProjectStatementView
         projectRangeControl.SubTitle = "Subtitle";
         projectRangeControl.TabIndex = 1;
         projectRangeControl.Title = "Project";
-        projectRangeControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        projectRangeControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // titleOptionsControl
         // 
@@ -105,7 +105,7 @@ public partial class GlProjectStatementView
         titleOptionsControl.SubTitle = "Subtitle";
         titleOptionsControl.TabIndex = 2;
         titleOptionsControl.Title = "Header and footer";
-        titleOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // baseOptionsControl
         // 
@@ -129,7 +129,7 @@ public partial class GlProjectStatementView
         baseOptionsControl.SubTitle = "Subtitle";
         baseOptionsControl.TabIndex = 3;
         baseOptionsControl.Title = "Other report options";
-        baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // withFrames
         // 
@@ -193,7 +193,7 @@ public partial class GlProjectStatementView
         sumUpSimilarAssignments.Dock = System.Windows.Forms.DockStyle.Top;
         sumUpSimilarAssignments.Location = new System.Drawing.Point(268, 64);
         sumUpSimilarAssignments.Name = "sumUpSimilarAssignments";
-        sumUpSimilarAssignments.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.SumUpSimilarAssignments;
+        sumUpSimilarAssignments.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.sumUpSimilarAssignments;
         sumUpSimilarAssignments.Size = new System.Drawing.Size(268, 32);
         sumUpSimilarAssignments.TabIndex = 5;
         // 

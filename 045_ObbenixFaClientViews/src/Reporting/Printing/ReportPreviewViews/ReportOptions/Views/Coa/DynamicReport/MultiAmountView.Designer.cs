@@ -80,7 +80,7 @@ partial class MultiAmountView
         coaSelectionControl.SubTitle = "Subtitle";
         coaSelectionControl.TabIndex = 0;
         coaSelectionControl.Title = "Chart of accounts settings";
-        coaSelectionControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        coaSelectionControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // baseOptionsControl
         // 
@@ -110,7 +110,7 @@ partial class MultiAmountView
         baseOptionsControl.SubTitle = "Subtitle";
         baseOptionsControl.TabIndex = 3;
         baseOptionsControl.Title = "Other report options";
-        baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // titleOptionsControl
         // 
@@ -131,7 +131,7 @@ partial class MultiAmountView
         titleOptionsControl.SubTitle = "Subtitle";
         titleOptionsControl.TabIndex = 2;
         titleOptionsControl.Title = "Header and footer";
-        titleOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // tableMultiAmountControl
         // 
@@ -151,7 +151,7 @@ partial class MultiAmountView
         tableMultiAmountControl.SubTitle = "Subtitle";
         tableMultiAmountControl.TabIndex = 1;
         tableMultiAmountControl.Title = "Columns";
-        tableMultiAmountControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        tableMultiAmountControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // withFrames
         // 
@@ -171,7 +171,7 @@ partial class MultiAmountView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -237,7 +237,7 @@ partial class MultiAmountView
         showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
         showAccountCode.Location = new System.Drawing.Point(268, 96);
         showAccountCode.Name = "showAccountCode";
-        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowAccountCode;
+        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCode;
         showAccountCode.Size = new System.Drawing.Size(268, 32);
         showAccountCode.TabIndex = 7;
         // 
@@ -248,7 +248,7 @@ partial class MultiAmountView
         showAccPercentage.Dock = System.Windows.Forms.DockStyle.Top;
         showAccPercentage.Location = new System.Drawing.Point(0, 128);
         showAccPercentage.Name = "showAccPercentage";
-        showAccPercentage.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowAccPercentage;
+        showAccPercentage.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccPercentage;
         showAccPercentage.Size = new System.Drawing.Size(268, 32);
         showAccPercentage.TabIndex = 8;
         // 

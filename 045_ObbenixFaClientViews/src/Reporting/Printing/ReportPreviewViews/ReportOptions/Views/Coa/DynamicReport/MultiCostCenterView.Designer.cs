@@ -225,7 +225,7 @@ partial class MultiCostCenterView
         this.printCurrentDate.Name = "printCurrentDate";
         this.printCurrentDate.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.PrintCurrentDate;
+            CommonOption.printCurrentDate;
         this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
         this.printCurrentDate.TabIndex = 1;
         //

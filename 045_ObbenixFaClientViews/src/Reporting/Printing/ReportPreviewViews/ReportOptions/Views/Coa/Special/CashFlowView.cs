@@ -135,7 +135,7 @@ public partial class CashFlowView
         // 
         withFrames.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
         withFrames.Checked = false;
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";

@@ -117,7 +117,7 @@ public partial class DepreciationTableView
         // 
         withFrames.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
         withFrames.Checked = false;
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
@@ -139,7 +139,7 @@ public partial class DepreciationTableView
         // 
         isPlaned.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
         isPlaned.Checked = false;
-        isPlaned.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IsPlaned;
+        isPlaned.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.isPlaned;
         isPlaned.Dock = System.Windows.Forms.DockStyle.Top;
         isPlaned.Location = new System.Drawing.Point(0, 32);
         isPlaned.Name = "isPlaned";

@@ -117,12 +117,12 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             dateRangeControl.PaddingBottom = 20;
             dateRangeControl.PaddingSpace = 12;
             dateRangeControl.PaddingTop = 16;
-            dateRangeControl.SelectionStyle = Client.Views.Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFYAndPY;
+            dateRangeControl.SelectionStyle = Obbenix.Fa.Client.Views.Common.Controls.DateRangeControl.DateRangeSelectionStyle.WithFYAndPY;
             dateRangeControl.Size = new System.Drawing.Size(537, 312);
             dateRangeControl.SubTitle = "Subtitle";
             dateRangeControl.TabIndex = 0;
             dateRangeControl.Title = "Period";
-            dateRangeControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            dateRangeControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
 
             // 
             // titleOptionsControl
@@ -143,7 +143,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             titleOptionsControl.SubTitle = "Subtitle";
             titleOptionsControl.TabIndex = 2;
             titleOptionsControl.Title = "Header and footer";
-            titleOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
 
             // 
             // baseOptionsControl
@@ -165,7 +165,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             baseOptionsControl.SubTitle = "Subtitle";
             baseOptionsControl.TabIndex = 3;
             baseOptionsControl.Title = "Other report options";
-            baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
 
             // 
             // withFrames
@@ -175,7 +175,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
 
@@ -187,7 +187,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             printCurrentDate.Location = new System.Drawing.Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new System.Drawing.Size(268, 32);
             printCurrentDate.TabIndex = 1;
 
@@ -209,7 +209,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             financialRatiosControl.SubTitle = "Partner";
             financialRatiosControl.TabIndex = 1;
             financialRatiosControl.Title = "Financial ratios";
-            financialRatiosControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            financialRatiosControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
 
             // 
             // FinancialRatioView

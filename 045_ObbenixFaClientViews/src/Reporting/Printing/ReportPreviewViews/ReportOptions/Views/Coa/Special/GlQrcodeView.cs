@@ -102,7 +102,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             offsetControl.SubTitle = "Subtitle";
             offsetControl.TabIndex = 0;
             offsetControl.Title = "Offset";
-            offsetControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            offsetControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
 
             // 
             // GlQrcodeView

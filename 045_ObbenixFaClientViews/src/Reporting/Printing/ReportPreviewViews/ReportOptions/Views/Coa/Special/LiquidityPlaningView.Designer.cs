@@ -2,7 +2,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common;
-using Obbenix.Fa.Client.Views.Common.Controls.TitleControl;
+using static Obbenix.Fa.Client.Views.Common.Controls.TitleControl;
 using Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components;
 using Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOptions.Components.Invoices;
 using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components;
@@ -138,7 +138,7 @@ partial class LiquidityPlaningView
         this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
         this.printCurrentDate.Name = "printCurrentDate";
-        this.printCurrentDate.Option = CommonOption.PrintCurrentDate;
+        this.printCurrentDate.Option = CommonOption.printCurrentDate;
         this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
         this.printCurrentDate.TabIndex = 1;
         // 

@@ -72,7 +72,7 @@ public class PartyAddressLabelsView
         baseOptionsControl.SubTitle = "Subtitle";
         baseOptionsControl.TabIndex = 0;
         baseOptionsControl.Title = "Other report options";
-        baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+        baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
         // 
         // withFrames
         // 
@@ -92,7 +92,7 @@ public class PartyAddressLabelsView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 

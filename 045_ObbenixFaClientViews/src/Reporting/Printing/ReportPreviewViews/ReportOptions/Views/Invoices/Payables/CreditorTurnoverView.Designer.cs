@@ -88,7 +88,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             baseOptionsControl.SubTitle = "Subtitle";
             baseOptionsControl.TabIndex = 3;
             baseOptionsControl.Title = "Other report options";
-            baseOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            baseOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // withFrames
             // 
@@ -108,7 +108,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = DockStyle.Top;
             printCurrentDate.Location = new Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -119,7 +119,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showPartiesWithDetails.Dock = DockStyle.Top;
             showPartiesWithDetails.Location = new Point(0, 32);
             showPartiesWithDetails.Name = "showPartiesWithDetails";
-            showPartiesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowPartiesWithDetails;
+            showPartiesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showPartiesWithDetails;
             showPartiesWithDetails.Size = new Size(268, 32);
             showPartiesWithDetails.TabIndex = 2;
             // 
@@ -130,7 +130,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             turnoverIncludeVAT.Dock = DockStyle.Top;
             turnoverIncludeVAT.Location = new Point(268, 32);
             turnoverIncludeVAT.Name = "turnoverIncludeVAT";
-            turnoverIncludeVAT.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.TurnoverIncludeVAT;
+            turnoverIncludeVAT.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.turnoverIncludeVAT;
             turnoverIncludeVAT.Size = new Size(268, 32);
             turnoverIncludeVAT.TabIndex = 3;
             // 
@@ -141,7 +141,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             includeZeroTurnoverParties.Dock = DockStyle.Top;
             includeZeroTurnoverParties.Location = new Point(0, 64);
             includeZeroTurnoverParties.Name = "includeZeroTurnoverParties";
-            includeZeroTurnoverParties.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeZeroTurnoverParties;
+            includeZeroTurnoverParties.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeZeroTurnoverParties;
             includeZeroTurnoverParties.Size = new Size(268, 32);
             includeZeroTurnoverParties.TabIndex = 4;
             // 
@@ -152,7 +152,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showRecap.Dock = DockStyle.Top;
             showRecap.Location = new Point(268, 64);
             showRecap.Name = "showRecap";
-            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowRecap;
+            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             showRecap.Size = new Size(268, 32);
             showRecap.TabIndex = 5;
             // 
@@ -173,7 +173,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             titleOptionsControl.SubTitle = "Subtitle";
             titleOptionsControl.TabIndex = 2;
             titleOptionsControl.Title = "Header and footer";
-            titleOptionsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            titleOptionsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // threePeriodControl
             // 
@@ -191,7 +191,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             threePeriodControl.SubTitle = "Subtitle";
             threePeriodControl.TabIndex = 0;
             threePeriodControl.Title = "Period";
-            threePeriodControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            threePeriodControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // settingsControl
             // 
@@ -210,7 +210,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             settingsControl.SubTitle = "Subtitle";
             settingsControl.TabIndex = 1;
             settingsControl.Title = "Settings";
-            settingsControl.ViewStyle = Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
+            settingsControl.ViewStyle = Obbenix.Fa.Client.Views.Common.Controls.TitleControl.Style.WithoutSubTitle;
             // 
             // CreditorTurnoverView
             // 

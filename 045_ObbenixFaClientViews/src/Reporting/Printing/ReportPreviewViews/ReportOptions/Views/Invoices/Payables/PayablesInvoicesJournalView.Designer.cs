@@ -112,7 +112,7 @@ public partial class PayablesInvoicesJournalView
         this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         this.withFrames.Location = new System.Drawing.Point(0, 0);
         this.withFrames.Name = "withFrames";
-        this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         this.withFrames.Size = new System.Drawing.Size(268, 32);
         this.withFrames.TabIndex = 0;
 
@@ -121,7 +121,7 @@ public partial class PayablesInvoicesJournalView
         this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
         this.printCurrentDate.Name = "printCurrentDate";
-        this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
         this.printCurrentDate.TabIndex = 1;
 
@@ -130,7 +130,7 @@ public partial class PayablesInvoicesJournalView
         this.showInvoicesWithDetails.Dock = System.Windows.Forms.DockStyle.Top;
         this.showInvoicesWithDetails.Location = new System.Drawing.Point(0, 32);
         this.showInvoicesWithDetails.Name = "showInvoicesWithDetails";
-        this.showInvoicesWithDetails.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowInvoicesWithDetails;
+        this.showInvoicesWithDetails.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showInvoicesWithDetails;
         this.showInvoicesWithDetails.Size = new System.Drawing.Size(268, 32);
         this.showInvoicesWithDetails.TabIndex = 2;
 
@@ -139,7 +139,7 @@ public partial class PayablesInvoicesJournalView
         this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
         this.showRecap.Location = new System.Drawing.Point(268, 32);
         this.showRecap.Name = "showRecap";
-        this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowRecap;
+        this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
         this.showRecap.Size = new System.Drawing.Size(268, 32);
         this.showRecap.TabIndex = 3;
 

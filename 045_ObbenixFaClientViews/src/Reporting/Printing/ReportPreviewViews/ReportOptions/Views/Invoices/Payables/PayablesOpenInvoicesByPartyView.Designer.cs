@@ -30,13 +30,13 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
         private void InitializeComponent()
         {
             this.baseOptionsControl = new Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl();
-            this.withFrames = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            this.printCurrentDate = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            this.inclInvoiceInPaymentRun = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            this.newPagePerParty = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            this.inclNotAuthorized = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            this.onlyNotAuthorized = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-            this.showRecap = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.inclInvoiceInPaymentRun = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.newPagePerParty = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.inclNotAuthorized = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.onlyNotAuthorized = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+            this.showRecap = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
             this.titleOptionsControl = new Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl();
             this.valueDateControl =  new Printing.ReportPreviewViews.ReportOptions.Components.Invoices.ValueDateControl();
             this.partyRangeControl = new Printing.ReportPreviewViews.ReportOptions.Components.Invoices.PartyButtonEditControl();
@@ -110,7 +110,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
             this.inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
-            this.inclInvoiceInPaymentRun.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInvoiceInPaymentRun;
+            this.inclInvoiceInPaymentRun.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvoiceInPaymentRun;
             this.inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
             this.inclInvoiceInPaymentRun.TabIndex = 2;
             // 
@@ -132,7 +132,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclNotAuthorized.Location = new System.Drawing.Point(0, 64);
             this.inclNotAuthorized.Name = "inclNotAuthorized";
-            this.inclNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclNotAuthorized;
+            this.inclNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclNotAuthorized;
             this.inclNotAuthorized.Size = new System.Drawing.Size(268, 32);
             this.inclNotAuthorized.TabIndex = 4;
             // 
@@ -269,16 +269,16 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
         #endregion
 
         private Printing.ReportPreviewViews.ReportOptions.Components.BaseOptionsControl baseOptionsControl;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvoiceInPaymentRun;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerParty;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclNotAuthorized;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit onlyNotAuthorized;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvoiceInPaymentRun;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerParty;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclNotAuthorized;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit onlyNotAuthorized;
         private Printing.ReportPreviewViews.ReportOptions.Components.TitleOptionsControl titleOptionsControl;
         private Printing.ReportPreviewViews.ReportOptions.Components.Invoices.ValueDateControl valueDateControl;
         private Printing.ReportPreviewViews.ReportOptions.Components.Invoices.PartyButtonEditControl partyRangeControl;
         private Printing.ReportPreviewViews.ReportOptions.Components.Invoices.SettingsControl settingsControl;
-        private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showRecap;
+        private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showRecap;
     }
 }

@@ -109,7 +109,7 @@ partial class PayablesOpenInvoicesDueDateView
         this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         this.withFrames.Location = new System.Drawing.Point(0, 0);
         this.withFrames.Name = "withFrames";
-        this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         this.withFrames.Size = new System.Drawing.Size(268, 32);
         this.withFrames.TabIndex = 0;
         // 
@@ -120,7 +120,7 @@ partial class PayablesOpenInvoicesDueDateView
         this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
         this.printCurrentDate.Name = "printCurrentDate";
-        this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
         this.printCurrentDate.TabIndex = 1;
         // 
@@ -142,7 +142,7 @@ partial class PayablesOpenInvoicesDueDateView
         this.newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
         this.newPagePerParty.Location = new System.Drawing.Point(268, 32);
         this.newPagePerParty.Name = "newPagePerParty";
-        this.newPagePerParty.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerParty;
+        this.newPagePerParty.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerParty;
         this.newPagePerParty.Size = new System.Drawing.Size(268, 32);
         this.newPagePerParty.TabIndex = 3;
         // 
@@ -153,7 +153,7 @@ partial class PayablesOpenInvoicesDueDateView
         this.inclNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclNotAuthorized.Location = new System.Drawing.Point(0, 64);
         this.inclNotAuthorized.Name = "inclNotAuthorized";
-        this.inclNotAuthorized.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclNotAuthorized;
+        this.inclNotAuthorized.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclNotAuthorized;
         this.inclNotAuthorized.Size = new System.Drawing.Size(268, 32);
         this.inclNotAuthorized.TabIndex = 4;
         // 

@@ -100,7 +100,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
             this.printCurrentDate.Name = "printCurrentDate";
-            this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
             this.printCurrentDate.TabIndex = 1;
             // 
@@ -122,7 +122,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
             this.newPagePerParty.Location = new System.Drawing.Point(268, 32);
             this.newPagePerParty.Name = "newPagePerParty";
-            this.newPagePerParty.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerParty;
+            this.newPagePerParty.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerParty;
             this.newPagePerParty.Size = new System.Drawing.Size(268, 32);
             this.newPagePerParty.TabIndex = 3;
             // 

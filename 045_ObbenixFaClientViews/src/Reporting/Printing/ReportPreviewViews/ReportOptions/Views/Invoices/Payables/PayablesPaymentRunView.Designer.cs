@@ -129,7 +129,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             printCurrentDate.Location = new System.Drawing.Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new System.Drawing.Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -151,7 +151,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             newPagePerPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
             newPagePerPaymentRun.Location = new System.Drawing.Point(268, 32);
             newPagePerPaymentRun.Name = "newPagePerPaymentRun";
-            newPagePerPaymentRun.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerPaymentRun;
+            newPagePerPaymentRun.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerPaymentRun;
             newPagePerPaymentRun.Size = new System.Drawing.Size(268, 32);
             newPagePerPaymentRun.TabIndex = 3;
             // 

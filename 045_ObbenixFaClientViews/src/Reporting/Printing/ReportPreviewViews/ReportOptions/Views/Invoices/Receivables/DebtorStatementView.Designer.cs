@@ -109,7 +109,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -131,7 +131,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
             newPagePerParty.Location = new System.Drawing.Point(0, 32);
             newPagePerParty.Name = "newPagePerParty";
-            newPagePerParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerParty;
+            newPagePerParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerParty;
             newPagePerParty.Size = new System.Drawing.Size(268, 32);
             newPagePerParty.TabIndex = 2;
             // 
@@ -142,7 +142,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showInactiveParty.Dock = System.Windows.Forms.DockStyle.Top;
             showInactiveParty.Location = new System.Drawing.Point(268, 32);
             showInactiveParty.Name = "showInactiveParty";
-            showInactiveParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowInactiveParty;
+            showInactiveParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showInactiveParty;
             showInactiveParty.Size = new System.Drawing.Size(268, 32);
             showInactiveParty.TabIndex = 3;
             // 

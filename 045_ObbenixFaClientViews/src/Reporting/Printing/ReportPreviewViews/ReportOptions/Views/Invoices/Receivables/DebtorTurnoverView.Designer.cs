@@ -80,7 +80,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             this.withFrames.Location = new System.Drawing.Point(0, 0);
             this.withFrames.Name = "withFrames";
-            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             this.withFrames.Size = new System.Drawing.Size(268, 32);
             this.withFrames.TabIndex = 0;
             this.printCurrentDate.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -88,7 +88,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
             this.printCurrentDate.Name = "printCurrentDate";
-            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
             this.printCurrentDate.TabIndex = 1;
             this.showPartiesWithDetails.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -96,7 +96,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showPartiesWithDetails.Dock = System.Windows.Forms.DockStyle.Top;
             this.showPartiesWithDetails.Location = new System.Drawing.Point(0, 32);
             this.showPartiesWithDetails.Name = "showPartiesWithDetails";
-            this.showPartiesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowPartiesWithDetails;
+            this.showPartiesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showPartiesWithDetails;
             this.showPartiesWithDetails.Size = new System.Drawing.Size(268, 32);
             this.showPartiesWithDetails.TabIndex = 2;
             this.turnoverIncludeVAT.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -104,7 +104,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.turnoverIncludeVAT.Dock = System.Windows.Forms.DockStyle.Top;
             this.turnoverIncludeVAT.Location = new System.Drawing.Point(268, 32);
             this.turnoverIncludeVAT.Name = "turnoverIncludeVAT";
-            this.turnoverIncludeVAT.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.TurnoverIncludeVAT;
+            this.turnoverIncludeVAT.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.turnoverIncludeVAT;
             this.turnoverIncludeVAT.Size = new System.Drawing.Size(268, 32);
             this.turnoverIncludeVAT.TabIndex = 3;
             this.includeZeroTurnoverParties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -112,7 +112,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.includeZeroTurnoverParties.Dock = System.Windows.Forms.DockStyle.Top;
             this.includeZeroTurnoverParties.Location = new System.Drawing.Point(0, 64);
             this.includeZeroTurnoverParties.Name = "includeZeroTurnoverParties";
-            this.includeZeroTurnoverParties.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeZeroTurnoverParties;
+            this.includeZeroTurnoverParties.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeZeroTurnoverParties;
             this.includeZeroTurnoverParties.Size = new System.Drawing.Size(268, 32);
             this.includeZeroTurnoverParties.TabIndex = 4;
             this.showRecap.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -120,7 +120,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
             this.showRecap.Location = new System.Drawing.Point(268, 64);
             this.showRecap.Name = "showRecap";
-            this.showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowRecap;
+            this.showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             this.showRecap.Size = new System.Drawing.Size(268, 32);
             this.showRecap.TabIndex = 5;
             this.titleOptionsControl.Appearance.BackColor = System.Drawing.Color.White;

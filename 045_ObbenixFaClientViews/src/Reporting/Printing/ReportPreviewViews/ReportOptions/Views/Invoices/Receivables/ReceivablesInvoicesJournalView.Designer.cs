@@ -84,7 +84,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             this.withFrames.Location = new System.Drawing.Point(0, 0);
             this.withFrames.Name = "withFrames";
-            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             this.withFrames.Size = new System.Drawing.Size(268, 32);
             this.withFrames.TabIndex = 0;
             this.printCurrentDate.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -92,7 +92,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
             this.printCurrentDate.Name = "printCurrentDate";
-            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
             this.printCurrentDate.TabIndex = 1;
             this.showInvoicesWithDetails.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -100,7 +100,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showInvoicesWithDetails.Dock = System.Windows.Forms.DockStyle.Top;
             this.showInvoicesWithDetails.Location = new System.Drawing.Point(0, 32);
             this.showInvoicesWithDetails.Name = "showInvoicesWithDetails";
-            this.showInvoicesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowInvoicesWithDetails;
+            this.showInvoicesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showInvoicesWithDetails;
             this.showInvoicesWithDetails.Size = new System.Drawing.Size(268, 32);
             this.showInvoicesWithDetails.TabIndex = 2;
             this.showRecap.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -108,7 +108,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
             this.showRecap.Location = new System.Drawing.Point(268, 32);
             this.showRecap.Name = "showRecap";
-            this.showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowRecap;
+            this.showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             this.showRecap.Size = new System.Drawing.Size(268, 32);
             this.showRecap.TabIndex = 3;
             this.Appearance.BackColor = System.Drawing.Color.White;

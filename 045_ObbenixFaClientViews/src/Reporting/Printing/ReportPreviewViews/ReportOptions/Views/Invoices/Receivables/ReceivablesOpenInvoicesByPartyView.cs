@@ -185,7 +185,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.withFrames.Dock = System.Windows.Forms.DockStyle.Left;
             this.withFrames.Location = new System.Drawing.Point(0, 0);
             this.withFrames.Name = "withFrames";
-            this.withFrames.Option = CommonOption.WithFrames;
+            this.withFrames.Option = CommonOption.withFrames;
             this.withFrames.Size = new System.Drawing.Size(268, 32);
             this.withFrames.TabIndex = 0;
             // 
@@ -207,7 +207,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Left;
             this.inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
             this.inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
-            this.inclInvoiceInPaymentRun.Option = CommonOption.InclInvoiceInPaymentRun;
+            this.inclInvoiceInPaymentRun.Option = CommonOption.inclInvoiceInPaymentRun;
             this.inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
             this.inclInvoiceInPaymentRun.TabIndex = 2;
             // 
@@ -218,7 +218,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.newPagePerParty.Dock = System.Windows.Forms.DockStyle.Left;
             this.newPagePerParty.Location = new System.Drawing.Point(268, 32);
             this.newPagePerParty.Name = "newPagePerParty";
-            this.newPagePerParty.Option = CommonOption.NewPagePerParty;
+            this.newPagePerParty.Option = CommonOption.newPagePerParty;
             this.newPagePerParty.Size = new System.Drawing.Size(268, 32);
             this.newPagePerParty.TabIndex = 3;
             // 
@@ -229,7 +229,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showRecap.Dock = System.Windows.Forms.DockStyle.Left;
             this.showRecap.Location = new System.Drawing.Point(0, 64);
             this.showRecap.Name = "showRecap";
-            this.showRecap.Option = CommonOption.ShowRecap;
+            this.showRecap.Option = CommonOption.showRecap;
             this.showRecap.Size = new System.Drawing.Size(268, 32);
             this.showRecap.TabIndex = 4;
             // 

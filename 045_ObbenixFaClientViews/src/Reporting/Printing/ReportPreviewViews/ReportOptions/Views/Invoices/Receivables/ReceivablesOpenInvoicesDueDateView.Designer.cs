@@ -18,11 +18,11 @@ partial class ReceivablesOpenInvoicesDueDateView
     private void InitializeComponent()
     {
         baseOptionsControl = new BaseOptionsControl();
-        withFrames = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        printCurrentDate = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        inclInvoiceInPaymentRun = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        newPagePerParty = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
-        showRecap = new Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        withFrames = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        printCurrentDate = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        inclInvoiceInPaymentRun = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        newPagePerParty = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
+        showRecap = new Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit();
         titleOptionsControl = new TitleOptionsControl();
         valueDateControl = new ValueDateControl();
         settingsControl = new SettingsControl();
@@ -85,7 +85,7 @@ partial class ReceivablesOpenInvoicesDueDateView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -96,7 +96,7 @@ partial class ReceivablesOpenInvoicesDueDateView
         inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
         inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
-        inclInvoiceInPaymentRun.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInvoiceInPaymentRun;
+        inclInvoiceInPaymentRun.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvoiceInPaymentRun;
         inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
         inclInvoiceInPaymentRun.TabIndex = 2;
         // 
@@ -264,10 +264,10 @@ partial class ReceivablesOpenInvoicesDueDateView
     private ValueDateControl valueDateControl;
     private SettingsControl settingsControl;
     private MaturitiesControl maturitiesControl;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvoiceInPaymentRun;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerParty;
-    private Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showRecap;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit withFrames;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit printCurrentDate;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit inclInvoiceInPaymentRun;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit newPagePerParty;
+    private Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions.OptionCheckEdit showRecap;
     private PartyButtonEditControl partyRangeControl;
 }

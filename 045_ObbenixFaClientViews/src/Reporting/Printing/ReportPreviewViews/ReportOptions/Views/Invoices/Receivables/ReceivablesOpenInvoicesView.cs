@@ -126,7 +126,7 @@ public class ReceivablesOpenInvoicesView : ReceivablesOpenInvoicesViewBase
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = CommonOption.WithFrames;
+        withFrames.Option = CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -137,7 +137,7 @@ public class ReceivablesOpenInvoicesView : ReceivablesOpenInvoicesViewBase
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = CommonOption.PrintCurrentDate;
+        printCurrentDate.Option = CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -148,7 +148,7 @@ public class ReceivablesOpenInvoicesView : ReceivablesOpenInvoicesViewBase
         inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
         inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
-        inclInvoiceInPaymentRun.Option = CommonOption.InclInvoiceInPaymentRun;
+        inclInvoiceInPaymentRun.Option = CommonOption.inclInvoiceInPaymentRun;
         inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
         inclInvoiceInPaymentRun.TabIndex = 2;
         // 
@@ -159,7 +159,7 @@ public class ReceivablesOpenInvoicesView : ReceivablesOpenInvoicesViewBase
         newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
         newPagePerParty.Location = new System.Drawing.Point(268, 32);
         newPagePerParty.Name = "newPagePerParty";
-        newPagePerParty.Option = CommonOption.NewPagePerParty;
+        newPagePerParty.Option = CommonOption.newPagePerParty;
         newPagePerParty.Size = new System.Drawing.Size(268, 32);
         newPagePerParty.TabIndex = 3;
         // 
@@ -170,7 +170,7 @@ public class ReceivablesOpenInvoicesView : ReceivablesOpenInvoicesViewBase
         showRecap.Dock = System.Windows.Forms.DockStyle.Top;
         showRecap.Location = new System.Drawing.Point(0, 64);
         showRecap.Name = "showRecap";
-        showRecap.Option = CommonOption.ShowRecap;
+        showRecap.Option = CommonOption.showRecap;
         showRecap.Size = new System.Drawing.Size(268, 32);
         showRecap.TabIndex = 4;
         // 

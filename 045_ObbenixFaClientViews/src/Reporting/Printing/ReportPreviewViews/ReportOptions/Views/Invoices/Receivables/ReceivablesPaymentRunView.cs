@@ -182,7 +182,7 @@ public class ReceivablesPaymentRunView : ReceivablesPaymentRunViewBase, IViewFor
         this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         this.withFrames.Location = new System.Drawing.Point(0, 0);
         this.withFrames.Name = "withFrames";
-        this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+        this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         this.withFrames.Size = new System.Drawing.Size(268, 32);
         this.withFrames.TabIndex = 0;
         // 
@@ -193,7 +193,7 @@ public class ReceivablesPaymentRunView : ReceivablesPaymentRunViewBase, IViewFor
         this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
         this.printCurrentDate.Name = "printCurrentDate";
-        this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+        this.printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
         this.printCurrentDate.TabIndex = 1;
         // 
@@ -204,7 +204,7 @@ public class ReceivablesPaymentRunView : ReceivablesPaymentRunViewBase, IViewFor
         this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
         this.showRecap.Location = new System.Drawing.Point(0, 32);
         this.showRecap.Name = "showRecap";
-        this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowRecap;
+        this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
         this.showRecap.Size = new System.Drawing.Size(268, 32);
         this.showRecap.TabIndex = 2;
         // 
@@ -215,7 +215,7 @@ public class ReceivablesPaymentRunView : ReceivablesPaymentRunViewBase, IViewFor
         this.newPagePerPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
         this.newPagePerPaymentRun.Location = new System.Drawing.Point(268, 32);
         this.newPagePerPaymentRun.Name = "newPagePerPaymentRun";
-        this.newPagePerPaymentRun.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerPaymentRun;
+        this.newPagePerPaymentRun.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerPaymentRun;
         this.newPagePerPaymentRun.Size = new System.Drawing.Size(268, 32);
         this.newPagePerPaymentRun.TabIndex = 3;
         // 

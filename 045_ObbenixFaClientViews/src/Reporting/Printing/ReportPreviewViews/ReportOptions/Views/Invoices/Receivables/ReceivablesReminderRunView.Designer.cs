@@ -102,7 +102,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrames;
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -113,7 +113,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             printCurrentDate.Location = new System.Drawing.Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentDate;
+            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new System.Drawing.Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -124,7 +124,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showRecap.Dock = System.Windows.Forms.DockStyle.Top;
             showRecap.Location = new System.Drawing.Point(0, 32);
             showRecap.Name = "showRecap";
-            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowRecap;
+            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             showRecap.Size = new System.Drawing.Size(268, 32);
             showRecap.TabIndex = 2;
             // 

@@ -38,7 +38,7 @@ public partial class CostCenterBudgetAmountView : BaseAmountView, IViewFor<CostC
 
                 this.ApplyResources( ViewModel );
 
-                Obbenix.Fa.Client.Views.Common.ControlHelper.SubscribeToInitialize(
+                Obbenix.Fa.Client.Views.Common.Helpers.ControlHelper.SubscribeToInitialize(
                     ViewModel,
                     this,
                     additionalInitAction: () =>

@@ -1,0 +1,11 @@
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoices.Payables;
+
+namespace Obbenix.Fa.Client.Views.Reporting.ReportOptions.Views;
+
+/// <summary>
+/// Closes the generic base over PayablesPaymentJournalViewModel and adds no members; abstract, so that the view locator
+/// registers only the concrete view for the view model.
+/// </summary>
+public abstract class PayablesPaymentJournalViewBase : BaseReportOptionControl<PayablesPaymentJournalViewModel>
+{
+}
