@@ -25,7 +25,23 @@ namespace DradaVel
 	public class Payment : TzDataRow { public Payment() : base(TzTable.Payment) { } }
 	public class PayTerm : TzDataRow { public PayTerm() : base(TzTable.PayTerm) { } }
 	public class PayType : TzDataRow { public PayType() : base(TzTable.PayType) { } }
-	public class UserAccount : TzDataRow { public UserAccount() : base(TzTable.UserAccount) { } }
+	public class UserAccount : TzDataRow
+	{
+		public UserAccount() : base(TzTable.UserAccount) { }
+
+		// The account's own fields that the profile form edits.
+		public string Login { get => this[TzUserAccountFilter.login].StringTrimValue; set => this[TzUserAccountFilter.login].Value = value; }
+		public string Name { get => this[TzUserAccountFilter.name].StringTrimValue; set => this[TzUserAccountFilter.name].Value = value; }
+		public string Street { get => this[TzUserAccountFilter.street].StringTrimValue; set => this[TzUserAccountFilter.street].Value = value; }
+		public string City { get => this[TzUserAccountFilter.city].StringTrimValue; set => this[TzUserAccountFilter.city].Value = value; }
+		public string Country { get => this[TzUserAccountFilter.country].StringTrimValue; set => this[TzUserAccountFilter.country].Value = value; }
+		public string ZipCode { get => this[TzUserAccountFilter.zipCode].StringTrimValue; set => this[TzUserAccountFilter.zipCode].Value = value; }
+		public string BusinessEMail { get => this[TzUserAccountFilter.businessEMail].StringTrimValue; set => this[TzUserAccountFilter.businessEMail].Value = value; }
+		public string BusinessEMail2 { get => this[TzUserAccountFilter.businessEMail2].StringTrimValue; set => this[TzUserAccountFilter.businessEMail2].Value = value; }
+		public string PrivateEMail { get => this[TzUserAccountFilter.privateEMail].StringTrimValue; set => this[TzUserAccountFilter.privateEMail].Value = value; }
+		public string BusinessPhone { get => this[TzUserAccountFilter.businessPhone].StringTrimValue; set => this[TzUserAccountFilter.businessPhone].Value = value; }
+		public string MobilePhone { get => this[TzUserAccountFilter.mobilePhone].StringTrimValue; set => this[TzUserAccountFilter.mobilePhone].Value = value; }
+	}
 	public class UserGroup : TzDataRow { public UserGroup() : base(TzTable.UserGroup) { } }
 	public class VAT : TzDataRow { public VAT() : base(TzTable.VAT) { } }
 

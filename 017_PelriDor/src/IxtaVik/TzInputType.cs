@@ -27,6 +27,8 @@ namespace IxtaVik
         Int = Integer,
         Currency = Amount,
         Numeric = Number,
+        /// <summary>A count (of licences, say): a whole number, typed and shown as Integer is.</summary>
+        NonNegative = Integer,
         /// <summary>A name (an instance's, say): free text, checked by its owner.</summary>
         name = Text
     }

@@ -11,7 +11,9 @@ namespace PelriDor
 		Vertical,
 		Gorizontal,
 		Horizontal = Gorizontal,
-		horizontal = Gorizontal
+		horizontal = Gorizontal,
+		// A horizontal line drawn to the right of the caption.
+		Right = Gorizontal
     }
 
 	/// <summary>

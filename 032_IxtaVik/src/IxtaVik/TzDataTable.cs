@@ -217,9 +217,16 @@ namespace IxtaVik
                 ImportRow(row);
         }
 
-        /// <summary>The table's rows taken from dt, in the columns of its fields; values of columns that are no field of it are dropped.</summary>
+        /// <summary>The table's rows taken from dt, in the columns of its fields and of the foreign fields dt brings; values of columns that are no field of it are dropped.</summary>
         public TzDataTable(Enum table, DataTable dt) : this(table)
         {
+            if (TzAttributProvider.GetTableSettingsAttribute(table)?.TypePartial is Type partial)
+                foreach (Enum field in TzAttributProvider.GetEnums(partial))
+                {
+                    string name = new TzFieldInfo(field).Name;
+                    if (name != null && dt.Columns.Contains(name) && !Columns.Contains(name))
+                        Columns.Add(name, dt.Columns[name].DataType);
+                }
             foreach (DataRow source in dt.Rows)
             {
                 DataRow row = base.NewRow();

@@ -41,6 +41,14 @@ namespace IxtaVik
         /// <summary>The licence text that the client gets at login.</summary>
         public string LicenseString { get; set; } = string.Empty;
 
+        /// <summary>The licence file's dates, kind and owner as the licence server reads them.</summary>
+        public int ExpireDays { get; set; }
+        public bool IsExpired { get; set; }
+        public bool IsForcedDemo { get; set; }
+        public string Email { get; set; }
+        public TzLicenseType LicenseType { get; set; }
+        public TzLicenseAction LicenseAction { get; set; }
+
         /// <summary>The outcome of the last restriction check and its details.</summary>
         public TzLicenseProtectResult ProtectResult { get; set; }
         public TzErrorManager ErrorManager { get; } = new TzErrorManager();
@@ -99,9 +107,20 @@ namespace IxtaVik
         }
 
         /// <summary>The licences that the licence server holds for the company.</summary>
-        public static IEnumerable<TzLicenseInstance> GetCompanyLicenses(string group)
+        public static List<TzLicenseInstance> GetCompanyLicenses(string group)
         {
             return ServiceLocator.LicenseServer.AllInstances.Where(l => TzIxtaVikHelper.EqualNoCase(l.GroupName, group, true)).ToList();
+        }
+
+        /// <summary>Forgets the licences of the files and the users that run under them, and resets the installation's licence.</summary>
+        public static void Reset()
+        {
+            lock (userLicenses)
+            {
+                userLicenses.Clear();
+                fileLicenses.Clear();
+            }
+            LicenseInstance.Reset();
         }
 
         /// <summary>Gives a company's licence file the new company name.</summary>
@@ -150,5 +169,40 @@ namespace IxtaVik
             license.ErrorManager.Error = TzAttributProvider.GetAttribute<TzCommandErrorAttribute>(license.ProtectResult)?.Error ?? TzCommandError.OK;
             ds.Tables.Add(license.ErrorManager.GetDataTable("LicenseError"));
         }
+    }
+
+    /// <summary>The result codes of the licence library's calls: 0 is success, any other value an error.</summary>
+    public enum TzLicenseOperationResult
+    {
+        OK = 0,
+    }
+
+    /// <summary>The properties the licence library is asked for by number (QueryProperty).</summary>
+    public enum TzLicenseQueryPropertyObject
+    {
+        /// <summary>The licence file's XML.</summary>
+        LICENSE_XML = 0,
+    }
+
+    /// <summary>Where licence files lie.</summary>
+    public static class TzLicenseFileHelper
+    {
+        /// <summary>The full path of a licence file: the installation's for none, a relative name in the common folder.</summary>
+        public static string GetLicenseFilePath(string path)
+        {
+            return string.IsNullOrEmpty(path) ? TzTypesSettings.LicFilePath : Path.Combine(TzTypesSettings.GetCommonAppDirectory(), path);
+        }
+    }
+
+    /// <summary>The licence item of the user accounts: the users a licence allows are its licensed count plus the default ones.</summary>
+    public class TzUserAccountLicenseItem : TzLicenseItem
+    {
+        /// <summary>The code the licence library counts the licensed users under.</summary>
+        public const string UserLicenseCode = "USERS";
+
+        /// <summary>The users allowed beyond the licensed count: none.</summary>
+        public const int DefaultUserCount = 0;
+
+        public TzUserAccountLicenseItem() : base(TzLicenseItemType.UserAccount) { }
     }
 }

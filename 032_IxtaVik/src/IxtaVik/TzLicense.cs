@@ -63,7 +63,7 @@ namespace IxtaVik
         public TzLicenseInstance()
         {
             foreach (TzLicenseItemType type in TzAttributProvider.GetEnums(typeof(TzLicenseItemType)))
-                AllLicenseItems[type] = new TzLicenseItem(type);
+                AllLicenseItems[type] = type == TzLicenseItemType.UserAccount ? new TzUserAccountLicenseItem() : new TzLicenseItem(type);
         }
 
         public TzLicenseStatus Status { get; set; } = TzLicenseStatus.Stopped;

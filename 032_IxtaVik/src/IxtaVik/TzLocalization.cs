@@ -968,4 +968,17 @@ namespace IxtaVik
 			}
 		}
 	}
+
+	public static partial class TzLocalization
+	{
+		/// <summary>The text IDs of the system dialogs: the standard buttons and the directory user list.</summary>
+		public enum LocalMessage
+		{
+			BTN_SYSOK = TzLocStrings.BTN_OK,
+			BTN_SYSCANCEL = TzLocStrings.BTN_CANCEL,
+			TFN_ADUSERS = 284390,
+			MSG_NOUSERS = 284391,
+			TIT_ERRNOUSERS = 284392,
+		}
+	}
 }

@@ -1176,7 +1176,8 @@ namespace IxtaVik
         USER = User,
         User_Client = UserClient,
         UserAccount2 = 454,
-        USERACCOUNTFRN = 455,
+        // The user accounts with their foreign fields (group name, authorisations), as the user list reads them.
+        USERACCOUNTFRN = UserAccount,
         UserAccounts = 456,
         UserAssociations = 457,
         USERCLIENT = UserClient,

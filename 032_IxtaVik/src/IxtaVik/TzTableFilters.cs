@@ -1662,10 +1662,25 @@ namespace IxtaVik
         debClientFID = 3,
     }
 
+    /// <summary>
+    /// The default texts of a client: per joker type (TzJokerType) the numbered texts (textIndex)
+    /// that postings, payments and messages are built from.
+    /// </summary>
     [TzSetupTable(TzTable.DefaultText)]
     public enum TzDefaultTextFilter
     {
+        [TzField("defaultTextID", TzFieldType.Integer1m)]
         defaultTextID = 0,
+        [TzField("clientFID", TzFieldType.Integer1m), TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        clientFID = 1,
+        [TzField("jokerType", TzFieldType.Integer1)]
+        [TzCoincedenceField]
+        jokerType = 2,
+        [TzField("textIndex", TzFieldType.Integer1)]
+        [TzCoincedenceField]
+        textIndex = 3,
+        [TzField("text", TzFieldType.String, 0, 512)]
+        text = 4,
     }
 
     [TzSetupTable(TzTable.DefaultText, true)]

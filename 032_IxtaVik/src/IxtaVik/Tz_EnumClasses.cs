@@ -161,7 +161,11 @@ namespace IxtaVik
 	{
 		None,
 		AskUpdate,
-		AutoUpdate
+		AutoUpdate,
+		// The licence client's names: no action, buy a new licence, wait for the automatic renewal.
+		NONE = None,
+		PURCHASE = AskUpdate,
+		WAIT_AUTO_RENEW = AutoUpdate,
 	}
 	#endregion
 
@@ -517,7 +521,11 @@ namespace IxtaVik
 	public enum TzLicenseRole
 	{
 		Normal   = 0,
-		Mobility = 1
+		Mobility = 1,
+		// The licence client's names.
+		MOBILE = Mobility,
+		MobileClientLicense = Mobility,
+		NonMobileLicense = Normal,
 	}
 	#endregion
 
@@ -549,7 +557,11 @@ namespace IxtaVik
 	{
 		Normal = 100,
 		Rental = 200,
-		Demo = 300
+		Demo = 300,
+		/// <summary>A rental licence that only refers to another one; it is to be bought.</summary>
+		RENTAL_REFERENCE = 400,
+		/// <summary>The licence file names no type.</summary>
+		RESERVED_UNKNOWN = 0,
 	}
 	#endregion
 

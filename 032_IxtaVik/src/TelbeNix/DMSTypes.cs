@@ -25,7 +25,7 @@ namespace TelbeNix
         Agorum       = 64,
         Therefore    = 128,
         _NONE = None,
-        Directory = 129,
+        Directory = Obbenix,
         Docuware = DocuWare,
         Elo = ELO,
         ExpertDMS = 130,

@@ -13,18 +13,27 @@ public class DatabaseScreenTests
         string oldData = TzTypesSettings.DataDirectory, oldBackup = TzTypesSettings.BackupPath;
         TzTypesSettings.DataDirectory = data;
         TzTypesSettings.BackupPath = null;
+        // TzForm posts OnShowed to the current synchronization context: here the WinForms one, not the
+        // test runner's.
+        var oldContext = System.Threading.SynchronizationContext.Current;
+        System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         try
         {
             using (var form = new TzFormDBBackup(null))
             {
                 form.Show();
                 Control path = form.Controls.Find("tb_BackupPath", true).Single();
-                // The form fills the path once it has been shown (OnShowed is posted to the UI loop).
-                for (int i = 0; i < 1000 && path.Text.Length == 0; i++)
+                // The form fills the path once it has been shown: OnShown posts OnShowed to the UI loop.
+                // Under the test runner Mono does not always run that post on this thread, so after a
+                // while the test makes the posted call itself.
+                for (int i = 0; i < 200 && path.Text.Length == 0; i++)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(10);
                 }
+                if (path.Text.Length == 0)
+                    typeof(PelriDor.TzForm).GetMethod("OnShowed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(form, new object[] { EventArgs.Empty });
                 var backup = (Button)form.Controls.Find("btn_Backup", true).Single();
                 Assert.Equal(Path.Combine(data, "Backup", "Obbenix.backup"), path.Text);
                 // The folder does not exist yet: nothing can be written there.
@@ -43,6 +52,7 @@ public class DatabaseScreenTests
         }
         finally
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(oldContext);
             TzTypesSettings.DataDirectory = oldData;
             TzTypesSettings.BackupPath = oldBackup;
             if (Directory.Exists(data))

@@ -1,0 +1,92 @@
+using System.Data;
+using System.Windows.Forms;
+using IxtaVik;
+using PelriDor;
+using PelvaTor;
+using TelbeNix.UserManagement;
+
+/// <summary>
+/// The user management screens of 010 (under Xvfb on Linux), fed by a loopback server through the
+/// client manager.
+/// </summary>
+public class UserManagementTests
+{
+    private static readonly Guid ClientGuid = Guid.NewGuid();
+
+    /// <summary>Four users: an Obbenix and web user, an API user, an inactive one and one of a company licence.</summary>
+    private static TzQuery Serve(TzQuery query, List<TzQuery> written)
+    {
+        var answer = new TzQuery { Result = TzCommandError.NoError };
+        if (query.Cmd == TzCommand.USERACCOUNT_READ)
+        {
+            DataTable users = answer.DS.Tables.Add("UserAccount");
+            users.Columns.Add("login", typeof(string));
+            users.Columns.Add("name", typeof(string));
+            users.Columns.Add("GROUPNAME", typeof(string));
+            users.Columns.Add("COMPANYNAME", typeof(string));
+            users.Columns.Add("isInactive", typeof(bool));
+            users.Columns.Add("GUIUSER", typeof(bool));
+            users.Columns.Add("HASWEBAUTHORIZATION", typeof(bool));
+            users.Columns.Add("HasApiAuthorization", typeof(bool));
+            users.Rows.Add("anna", "Anna Muster", "Administrator", "", false, true, true, false);
+            users.Rows.Add("ben", "Ben Bot", "Guest", "", false, false, false, true);
+            users.Rows.Add("carl", "Carl Alt", "Guest", "", true, true, false, false);
+            users.Rows.Add("dora", "Dora Firma", "Power User", "Acme AG", false, true, false, false);
+            DataTable license = answer.DS.Tables.Add("LicenseInfo");
+            license.Columns.Add("obbenixUsersCount", typeof(int));
+            license.Columns.Add("webUsersCount", typeof(int));
+            license.Columns.Add("apiUsersCount", typeof(int));
+            license.Rows.Add(5, 2, 1);
+        }
+        else if (query.Cmd == TzCommand.WRITE_USERCLIENTS)
+            written.Add(query);
+        return answer;
+    }
+
+    private static void WaitFor(Task task)
+    {
+        for (int i = 0; i < 1000 && !task.IsCompleted; i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+        task.GetAwaiter().GetResult();
+    }
+
+    [Fact]
+    public void UserListShowsTheServersUsersCountsTheSeatsAndAssignsTheTickedUsersToTheClient()
+    {
+        var written = new List<TzQuery>();
+        using (var server = new ClientManagerTests.LoopbackServer(q => Serve(q, written)))
+        using (var manager = new TzBaseClientManager(true, false))
+        using (var form = new UserListForm())
+        {
+            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
+            form.Show();
+            WaitFor(form.UserListControl.FillUsers(manager, ClientGuid, new[] { "ANNA" }));
+
+            var grid = (TzGrid)form.Controls.Find("dg_Users", true).Single();
+            TzRow[] rows = grid.Rows.Cast<TzRow>().ToArray();
+            Assert.Equal(new[] { "anna", "ben", "carl", "dora" }, rows.Select(r => r["login"].StringValue));
+            Assert.Equal("Administrator", rows[0]["groupName"].StringValue);
+            Assert.Equal("Acme AG", rows[3]["companyName"].StringValue);
+            // The users already assigned are ticked, whatever the case of their login.
+            Assert.Equal(new[] { true, false, false, false }, rows.Select(r => r["colChecked"].BoolValue));
+
+            // Only active users of no company licence take seats; an API user that is no Obbenix user takes an API seat.
+            var status = (StatusStrip)form.Controls.Find("statusStrip", true).Single();
+            string info = status.Items["tslInfo"].Text;
+            Assert.Contains("(1/5 - ", info);
+            Assert.Contains("(1/2 - ", info);
+            Assert.Contains("(1/1 - ", info);
+
+            // Ticking all and saving sends every user with the client.
+            grid.SelectAllCheckBox.Checked = true;
+            Assert.Equal(TzCommandError.None, form.UserListControl.SetUsers());
+            DataTable sent = written.Single().DS.Tables[0];
+            Assert.Equal(new[] { "anna", "ben", "carl", "dora" }, sent.Rows.Cast<DataRow>().Select(r => (string)r["LOGIN_Name"]).OrderBy(l => l));
+            Assert.All(sent.Rows.Cast<DataRow>(), r => Assert.True((bool)r["Selected"]));
+            Assert.All(sent.Rows.Cast<DataRow>(), r => Assert.Equal(ClientGuid, (Guid)r["clientGUID"]));
+        }
+    }
+}
