@@ -23,7 +23,7 @@ public static class BankConnectionSettings
         dbm.Criteria.Add(TzBankConnectionSettingsFilter.tzBCSFClientGUID, TzSQLOperator.soEqual, TZ_CI.ClientID, true);
         if(tbBankConnectionSettings != null && tbBankConnectionSettings.Rows.Count > 0)
             dbm.Criteria.Add(TzBankConnectionSettingsFilter.tzBCSFGUID, TzSQLOperator.soIn, TZ_CI.TableColumnToArray(tbBankConnectionSettings, TzBankConnectionSettingsFilter.tzBCSFGUID), true);
-        retError = dbm.dbSelect(out var tbLU);
+        retError = dbm.dbSelect(out TzDataTable tbLU);
         if (retError != TzCommandError.tzNoError)
             return retError;
         TZ_CI.AddOutTable(tbLU);

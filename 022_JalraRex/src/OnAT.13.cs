@@ -390,11 +390,11 @@ namespace JalraRex
             DateTime dtFrom = default(DateTime), dtUntil = default(DateTime);
             foreach (TzDataRow dr in dtCOAGridColumn.Rows)
             {
-                if (manager.GetDate(dr[TzCOAGridColumnFilter.DateFromJoker].StringTrimValue, ref dtFrom))
+                if (manager.GetDate(dr[TzCOAGridColumnFilter.DateFromJoker].StringTrimValue, out dtFrom))
                     dr[TzCOAGridColumnFilter.DateFrom].Value = dtFrom;
                 else
                     dr[TzCOAGridColumnFilter.DateFrom].Value = DateTime.Today;
-                if (manager.GetDate(dr[TzCOAGridColumnFilter.DateUntilJoker].StringTrimValue, ref dtUntil))
+                if (manager.GetDate(dr[TzCOAGridColumnFilter.DateUntilJoker].StringTrimValue, out dtUntil))
                     dr[TzCOAGridColumnFilter.DateUntil].Value = dtUntil;
                 else
                     dr[TzCOAGridColumnFilter.DateUntil].Value = DateTime.Today;

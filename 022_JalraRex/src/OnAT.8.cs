@@ -349,7 +349,7 @@ namespace JalraRex
         /// removes link, bank, recurrence and report records, then the postings, and finally the
         /// transaction row itself.
         /// </summary>
-        internal static TzCommandError DeleteTransactionByID(TzNetClient TZ_CI, int clientID, Guid guidTransactionID, bool deletePhisically)
+        internal static TzCommandError DeleteTransactionByID(TzNetClient TZ_CI, int clientID, Guid guidTransactionID, bool deletePhisically = false)
 		{
 			#region Trovo Id della scrittura
 			TzDBManager DB = new TzDBManager(TZ_CI, false);

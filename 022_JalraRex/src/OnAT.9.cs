@@ -488,7 +488,7 @@ namespace JalraRex
 
         internal static TzCommandError GetCurrencyRate(
             TzNetClient TZ_CI, out TzDataTable dtCurrencyRates,
-            Boolean dateAscOrder = true, String[] currencyCodes = null)
+            Boolean dateAscOrder = true, params String[] currencyCodes)
         {
             dtCurrencyRates = null;
 

@@ -17,7 +17,7 @@ internal class OnAutoText : SQLTransaction
 
         dbm.Criteria.Add(TzAutoTextFilter.tzAuFClientGUID, TzSQLOperator.soEqual, TZ_CI.ClientID, true);
 
-        var retError = dbm.dbSelect(out var tbLU);
+        var retError = dbm.dbSelect(out TzDataTable tbLU);
         if (retError is not TzCommandError.tzNoError)
             return retError;
 
@@ -61,7 +61,7 @@ internal class OnAutoText : SQLTransaction
         dbm.SelFlt = dbm.SelFlt.All;
         dbm.Criteria.Add(TzAutoTextFilter.tzAuFClientGUID, TzSQLOperator.soEqual, TZ_CI.ClientID, true);
 
-        retError = dbm.dbSelect(out var tbAT);
+        retError = dbm.dbSelect(out TzDataTable tbAT);
         if (retError is not TzCommandError.tzNoError)
             return retError;
 

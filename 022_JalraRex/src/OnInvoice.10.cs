@@ -1,7 +1,6 @@
 using JalraRex.Compatibility;
 
 
-using MsCore = JalraRex.Compatibility.MsCore;
 
 
 namespace JalraRex

@@ -17,7 +17,7 @@ namespace JalraRex
 
 			// Check integrity
 
-			error = CheckInputValues (TZ_CI, TzTable.Invoice, 1,
+			error = TzDataManager.CheckInputValues (TZ_CI, TzTable.Invoice, 1,
 				TzFilter.EmptyFilter | TzInvoiceFilter.InvoiceNumPreview | TzInvoiceFilter.PersonRole);
 			if (error != TzCommandError.ceOK)
 			{
@@ -162,14 +162,14 @@ namespace JalraRex
 			TzCommandError error = TzCommandError.ceOK;
 			TzDBManager DBMgr = new TzDBManager(TZ_CI);
 
-			error = CheckInputValues (TZ_CI, TzTable.Transaction, 1,
+			error = TzDataManager.CheckInputValues (TZ_CI, TzTable.Transaction, 1,
 				TzFilter.EmptyFilter | TzTransactionFilter.TransactionGuid);
 			if (error != TzCommandError.ceOK)
 			{
 				return error;
 			}
 
-			error = CheckInputValues (TZ_CI, TzTable.Invoice, 1,
+			error = TzDataManager.CheckInputValues (TZ_CI, TzTable.Invoice, 1,
 				TzFilter.EmptyFilter);
 			if (error != TzCommandError.ceOK)
 			{

@@ -9,7 +9,7 @@ namespace JalraRex
 {
     partial class OnInvoice : SQLTransaction
     {
-        public static TzCommandError DeleteInvoices(TzNetClient TZ_CI, Guid[] invoiceIDs, bool withWarning, bool deletePhisically)
+        public static TzCommandError DeleteInvoices(TzNetClient TZ_CI, Guid[] invoiceIDs, bool withWarning = false, bool deletePhisically = false)
         {
             DataTable data = null;
             TzDBManager DBMan = new TzDBManager(TZ_CI, TzTable.Invoice);

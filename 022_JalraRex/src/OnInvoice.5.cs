@@ -112,7 +112,7 @@ namespace JalraRex
             else
             {
                 dbM.Table = TzTable.CabInvoice;
-                dbM.SelFlt = TzFilter.All;
+                dbM.SelFlt = dbM.SelFlt.All;
                 dbM.FrnFlt = TzFilter.EmptyFilter | invoiceFrnFilter;
                 dbM.Criteria.Add((int)TzInvoiceFilter.invoiceID, TzSQLOperator.Equal, docGuid);
                 dbM.Criteria.Add((int)TzInvoiceFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -353,7 +353,7 @@ namespace JalraRex
                                 return retVal;
                             }
                             dbM.Table = TzTable.GenVat;
-                            dbM.SelFlt = TzFilter.All;
+                            dbM.SelFlt = dbM.SelFlt.All;
                             dbM.FrnFlt |= TzVATFrnFilter.rate | TzVATFrnFilter.quote | TzVATFrnFilter.accountFID | TzVATFrnFilter.acquisitionAccountFID;
                             dbM.Criteria.Add((int)TzVATFrnFilter.vatPeriodFID, TzSQLOperator.Equal, intVatPeriodFID);
                             dbM.Criteria.Add((int)TzVATFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -635,7 +635,7 @@ namespace JalraRex
             if (partyFID > 0 || payMethodFID > 0) // if partyFID or payMethodFID found then get the paymethods
             {
                 dbM.Table = TzTable.CabPaymethod;
-                dbM.SelFlt = TzFilter.All;
+                dbM.SelFlt = dbM.SelFlt.All;
                 dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                 dbM.Criteria.Add((int)TzPayMethodFilter.partyType, TzSQLOperator.Equal, (int)personRoleType);
                 dbM.Criteria.Add((int)TzPayMethodFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -738,7 +738,7 @@ namespace JalraRex
                                 if (esr.UniquePartyNum != string.Empty)
                                 {
                                     dbM.Table = TzTable.CabPaymethod;
-                                    dbM.SelFlt = TzFilter.All;
+                                    dbM.SelFlt = dbM.SelFlt.All;
                                     dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                                     if (!string.IsNullOrEmpty(currencyCode))
                                     {
@@ -775,7 +775,7 @@ namespace JalraRex
                                 if (esr.PartyNum != string.Empty && found == false)
                                 {
                                     dbM.Table = TzTable.CabPaymethod;
-                                    dbM.SelFlt = TzFilter.All;
+                                    dbM.SelFlt = dbM.SelFlt.All;
                                     dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                                     dbM.Criteria.Add((int)TzPayMethodFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                                     dbM.Criteria.Add((int)TzPayMethodFilter.partyType, TzSQLOperator.Equal, (int)TzPersonRole.Creditor);
@@ -1239,7 +1239,7 @@ namespace JalraRex
                 int[] iDs = [.. pmRows.Select(i => i.GetSafeValue<int>(TzPayMethodFilter.partyFID)).Distinct()];
                 HashSet<int> genIds = [.. pmRows.Select(i => i.GetSafeValue<int>(TzPayMethodFilter.payMethodID))];
                 dbM.Table = TzTable.CabPaymethod;
-                dbM.SelFlt = TzFilter.All;
+                dbM.SelFlt = dbM.SelFlt.All;
                 dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.currencyID | TzPayMethodFrnFilter.ibanNo | TzPayMethodFrnFilter.partyGenericGroupInfo | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyShortName | TzPayMethodFrnFilter.isIso20022 | TzPayMethodFrnFilter.postalBankNr | TzPayMethodFrnFilter.bankGenericGroupInfo;
                 dbM.Criteria.Add((int)TzPayMethodFilter.partyType, TzSQLOperator.Equal, (int)personRoleType);
                 dbM.Criteria.Add((int)TzPayMethodFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
@@ -1276,7 +1276,7 @@ namespace JalraRex
             {
                 // get the pay terms
                 dbM.Table = TzTable.CabPayterm;
-                dbM.SelFlt = TzFilter.All;
+                dbM.SelFlt = dbM.SelFlt.All;
                 dbM.Criteria.Add((int)TzPayTermFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
                 dbM.Order.Add((int)TzPayTermFilter.name);
                 retVal = dbM.dbSelect(out DataTable? dt_PayTerms);
@@ -1307,7 +1307,7 @@ namespace JalraRex
                 dbM.Criteria.Add((int)TzUserAccountFilter.profileID, TzSQLOperator.Equal, false);
                 // Only export-right rows of users belonging to this client are read. A customer
                 // set on the invoice further narrows them to that user.
-                dbM.Criteria.Add((int)TzUserAccountFilter.userFID, TzSQLOperator.OneOfThese, TableColumnToArray(dt_Usergroups, (int)TzUserClientFilter.userFID));
+                dbM.Criteria.Add((int)TzUserAccountFilter.userFID, TzSQLOperator.OneOfThese, TableColumnToArray(dt_Usergroups, TzUserClientFilter.userFID));
                 /* optionally filter accountFID (the one and only debtor for the screen) */
                 if (dr_Invoice[TzInvoiceFilter.customerFID].IntValue != -1)
                 {

@@ -141,7 +141,7 @@ internal partial class OnInvoice : SQLTransaction
         // Filters the party table by the pay method id of the first matching QR pay method; with
         // several matches only the first row is used throughout.
         dbManager.Criteria.Add(TzPartyFilter.ID, TzSQLOperator.Equal, dtQrCodePaymethods.Rows[0][TzPayMethodFilter.PayMethodFID].IntValue);
-        if ((cmdErr = dbManager.dbSelect(out var dtPartyView)) != TzCommandError.NoError)
+        if ((cmdErr = dbManager.dbSelect(out TzDataTable dtPartyView)) != TzCommandError.NoError)
             return cmdErr;
 
         TzDataTable dtCurrencyRates = null;
@@ -429,14 +429,14 @@ internal partial class OnInvoice : SQLTransaction
         dbMan.Table = TzTable.tabReportTitle;
         dbMan.SelFlt = dbMan.SelFlt.All;
         dbMan.Criteria.Add(TzReportTitleFrnFilter.ClientFID, TzSQLOperator.Equal, ci.ClientID);
-        err = dbMan.dbSelect(out var dtMulti);
+        err = dbMan.dbSelect(out TzDataTable dtMulti);
         if (err != TzCommandError.NoError)
             return err;
 
         dbMan.Table = TzTable.tabLanguageView;
         dbMan.SelFlt = dbMan.SelFlt.All;
         dbMan.Criteria.Add(TzLanguageFilter.ClientFID, TzSQLOperator.Equal, ci.ClientID);
-        err = dbMan.dbSelect(out var dtLanguage);
+        err = dbMan.dbSelect(out TzDataTable dtLanguage);
         if (err != TzCommandError.NoError)
             return err;
 
@@ -450,7 +450,7 @@ internal partial class OnInvoice : SQLTransaction
                    | TzIsDefaultFilter.ReportName4
                    | TzIsDefaultFilter.ReportName5;
         dbMan.Criteria.Add(TzIsDefaultFilter.ClientFID, TzSQLOperator.Equal, ci.ClientID);
-        err = dbMan.dbSelect(out var dt);
+        err = dbMan.dbSelect(out TzDataTable dt);
         if (err != TzCommandError.NoError)
             return err;
 

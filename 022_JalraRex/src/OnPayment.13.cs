@@ -80,21 +80,21 @@ internal partial class OnPayment : SQLTransaction {
         db.Table = TzTable.ESRDetail;
         db.SelFlt = db.SelFlt.Empty | TzESRDetailFilter.ID;
         db.Criteria.Add(TzESRDetailFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-        tzReturn = db.dbSelect(out var tmpDT);
+        tzReturn = db.dbSelect(out TzDataTable tmpDT);
         if (tzReturn != 0) {
             return tzReturn;
         }
         db.Table = TzTable.ESRDetail;
         db.DataRow = dr;
         if (tmpDT.Rows.Count == 0) {
-            tzReturn = db.dbInsert(out _);
+            tzReturn = db.dbInsert(out DataTable _);
         }
         else {
             // ^ binds tighter than |, so every column except ID is written, and ClientFID stays
             // set.
             db.UpdFlt = db.UpdFlt.All ^ TzESRDetailFilter.ID | TzESRDetailFilter.ClientFID;
             db.Criteria.Add(TzESRDetailFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-            tzReturn = db.dbUpdate(out _);
+            tzReturn = db.dbUpdate(out DataTable _);
         }
 
         if (tzReturn != 0) {
@@ -114,7 +114,7 @@ internal partial class OnPayment : SQLTransaction {
         };
         db.SelFlt = db.SelFlt.All;
         db.Criteria.Add(TzESRDetailFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-        var tzReturn = db.dbSelect(out var dt);
+        var tzReturn = db.dbSelect(out DataTable dt);
         if (tzReturn != 0) {
             return tzReturn;
         }

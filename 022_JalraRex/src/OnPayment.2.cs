@@ -194,7 +194,7 @@ namespace JalraRex
                     // toleranceDays 5, invoices are judged against a date five days before the
                     // document date.
                     manager.SetParam(TzFieldParam.Date, docDate.AddDays(-ESRDetail.Rows[0][TzESRDetailFilter.ToleranceDays].IntValue));
-                    if ((CommandError = manager.dbSelect(out var allInvoices)) != TzCommandError.Ok)
+                    if ((CommandError = manager.dbSelect(out TzDataTable allInvoices)) != TzCommandError.Ok)
                         return CommandError;
 
                     var preferred = preferredInvoiceFinder.GetPreferredPaymentDetail(
@@ -239,7 +239,7 @@ namespace JalraRex
                                 else
                                     manager.Criteria.Add(TzPartyFrnFilter.Supplier, TzSQLOperator.Equal, true, true);
 
-                                if ((CommandError = manager.dbSelect(out var partyTable)) != TzCommandError.Ok)
+                                if ((CommandError = manager.dbSelect(out TzDataTable partyTable)) != TzCommandError.Ok)
                                     return CommandError;
 
                                 // When several parties share the normalized name, the first row

@@ -340,7 +340,7 @@ namespace JalraRex
         }
     
 
-		internal static TzCommandError DeletePaymentByID(TzNetClient TZ_CI, Guid guidPaymentID, Boolean deletePhisicaly) 
+		internal static TzCommandError DeletePaymentByID(TzNetClient TZ_CI, Guid guidPaymentID, Boolean deletePhisicaly = false) 
 		{
 
 		    TzCommandError result = TzCommandError.OK;

@@ -357,7 +357,7 @@ else if (guid == Guid.Empty)
 {
 return tzCommandError;
 }
-TzDBManager tzDBManager = new TzDBManager(TZ_CI, withTransaction: false, null);
+TzDBManager tzDBManager = new TzDBManager(TZ_CI, false, null);
 if (guid != Guid.Empty)
 {
 TzDataTable table = null;

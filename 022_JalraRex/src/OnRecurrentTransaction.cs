@@ -44,7 +44,7 @@ namespace JalraRex
                 tzRecurrentTransactionManager = tzDataManager.GetManager(TzTable.RecurrentTransaction) as TzRecurrentTransactionManager;
                 // The ID assigned during import is taken from the manager, so the saved rows can
                 // be re-read and returned with their database values.
-                int lastRecurrentTransactionID = tzRecurrentTransactionManager.lastRecurrentTransactionID;
+                Guid lastRecurrentTransactionID = tzRecurrentTransactionManager.lastRecurrentTransactionID;
 
                 db = new TzDBManager(TZ_CI);
                 db.Table = TzTable.RecurrentTransaction;

@@ -36,7 +36,7 @@ namespace JalraRex
                     return null;
                 }
 
-                return serverCache.Values.FirstOrDefault((x) => EqualNoCase(x.Name, db.Instance, false));
+                return serverCache.Values.FirstOrDefault((x) => TzIxtaVikHelper.EqualNoCase(x.Name, db.Instance, false));
             }
         }
 

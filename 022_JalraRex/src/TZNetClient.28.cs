@@ -801,7 +801,7 @@ namespace JalraRex
                 FillDBManagerForCOAItem();
                 // The selection is reset to the tree query before the children are loaded, because
                 // the root query added an ID criterion.
-                err = m_rootItem.GetInnerItems(m_dbm);
+                err = m_rootItem.GetInnerItems(m_dbm, null, null);
                 if (err != TzCommandError.OK)
                 {
                     return err;

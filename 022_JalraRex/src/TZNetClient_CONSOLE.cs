@@ -40,7 +40,7 @@ namespace JalraRex
             // Several groups sharing the ID would each be saved. If none match, the direct table
             // update below still runs.
             foreach (var ug in sqlHelper.UserGroupService.GetUserGroups()
-                .Where(x => x.UserGroupID == sar.UserGroupID))
+                .Where(x => x.userGroupID == sar.UserGroupID))
             {
                 ug.sar = sar.SarToString();
                 sqlHelper.UserGroupService.SaveUserGroup(ug, SavedFltUG);
@@ -61,7 +61,7 @@ namespace JalraRex
         /// If any step fails, the finally block restores the session's fiscal year and VAT period
         /// IDs.
         /// </summary>
-        internal TzCommandError SetGlobalFiscalYear(int fiscalYearID_New, DateTime fyDateFrom)
+        internal TzCommandError SetGlobalFiscalYear(int fiscalYearID_New, DateTime fyDateFrom = default)
         {
             // These are snapshots taken before anything changes, so the finally block can undo a
             // partial switch. CurrentView is not among them and stays cleared after a failure.
@@ -759,7 +759,7 @@ namespace JalraRex
 
                 dt.Rows[0]["errorCode"] = result;
                 dt.Rows[0]["errorMessage"] = licenseErrorMessage;
-                TzServer.LogMessage($"Update license error: {result}. Message: {licenseErrorMessage}", TzLogLevel.Error);
+                TzServer.LogMessage($"Update license error: {result}. Message: {licenseErrorMessage}", LogLevel.Error);
                 return TzCommandError.LicenseError;
             }
             else

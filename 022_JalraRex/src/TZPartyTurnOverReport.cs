@@ -244,7 +244,7 @@ namespace JalraRex
         pastDateUntil = currentFStart;
 
       var partyIDs = new List<int>();
-      foreach (var v in SQLTransaction.TableColumnToArray(m_dataMember, "partyID"))
+      foreach (int v in SQLTransaction.TableColumnToArray(m_dataMember, "partyID"))
         partyIDs.Add(v);
 
       var partyIDintervals = GetInteravls(partyIDs);

@@ -397,12 +397,13 @@ namespace JalraRex
         }
 
         /// <summary>Records that the incoming id stands for that database id (undone when the save point is rolled back).</summary>
-        internal void AddElement(object oldID, object newID)
+        internal TzCommandError AddElement(object oldID, object newID)
         {
             if (oldID == null || oldID is DBNull)
-                return;
+                return TzCommandError.Ok;
             IDs[oldID] = newID;
             parent.AddPointData(this, oldID);
+            return TzCommandError.Ok;
         }
 
         /// <summary>The rows the last insert or update wrote, as the database gave them back.</summary>

@@ -212,7 +212,7 @@ namespace JalraRex
         }
 
         /// <summary>Sets the select of the view's table up: its fields (only the visible ones), its filters and its order.</summary>
-        internal virtual TzCommandError FillDBManager(TzDBManager dbm, bool onlyVisible)
+        internal virtual TzCommandError FillDBManager(TzDBManager dbm, bool onlyVisible = true)
         {
             TzTable? table = Table;
             if (table == null)

@@ -241,7 +241,7 @@ namespace JalraRex
     /// Builds one manager per available table; Reset runs before the DB manager is used, since it
     /// sets dbm.
     /// </summary>
-    public TzDataManager(TzNetClient TZ_CI, bool isLocal)
+    public TzDataManager(TzNetClient TZ_CI, bool isLocal = true)
     {
       this.isLocal = isLocal;
       this.clientInfo = TZ_CI;
@@ -400,11 +400,27 @@ namespace JalraRex
       if (dt == null)
         return ErrorHelper.InvalidInputTableName(tableName, required);
 
-      // A rowsCount of 0 or less skips the row count check.
-      if (rowsCount > 0 && dt.Rows.Count != rowsCount)
+      // A rowsCount of 0 or less skips the row count check; "at least one of the fields" needs a row.
+      bool anyOf = rowsCount == ErrMsgCondition.AT_LEAST_ONE_ELEM_IS_MANDATORY;
+      if (anyOf ? dt.Rows.Count == 0 : rowsCount > 0 && dt.Rows.Count != rowsCount)
         return ErrorHelper.InvalidInputRowsCount(dt, rowsCount, required);
 
       TzDataRow row = new TzDataRow(table);
+      if (anyOf)
+      {
+        // Only the fields that the table holds are checked, and it must hold one at least.
+        TzFilter given = TzFilter.EmptyFilter;
+        string names = string.Empty;
+        foreach (Enum enumField in fieldFilter)
+        {
+          names += (names.Length == 0 ? string.Empty : ", ") + row[enumField].Name;
+          if (dt.Columns.Contains(row[enumField].Name))
+            given |= enumField;
+        }
+        if (!given.Any())
+          return ErrorHelper.InvalidInputFieldName(dt, names, required);
+        fieldFilter = given;
+      }
       foreach (Enum enumField in fieldFilter)
       {
         string fieldName = row[enumField].Name;
@@ -932,7 +948,7 @@ namespace JalraRex
           }
         }
 
-        var sendGlobalDataAction = new Action(() =>
+        var sendGlobalDataAction = new System.Action(() =>
         {
           foreach (var client in alteredClients)
           {
@@ -1427,7 +1443,7 @@ namespace JalraRex
       return res;
     }
 
-    internal TzCommandError FindData(ref TzDataTable dt, TzTable tableEnum, Enum enumClientFID, TzCriteria criteria, TzOrder order)
+    internal TzCommandError FindData(ref TzDataTable dt, TzTable tableEnum, Enum enumClientFID, TzCriteria criteria, TzOrder order = null)
     {
       DataTable value = null;
       TzCommandError err = FindData(ref value, tableEnum, enumClientFID, criteria, order);
@@ -1436,7 +1452,7 @@ namespace JalraRex
       return err;
     }
 
-    internal TzCommandError FindData(ref DataTable dt, TzTable tableEnum, Enum enumClientFID, TzCriteria criteria, TzOrder order, Dictionary<TzFieldParam, object> dbmParams = null, TzFilter frnFilter = null, bool setPrimaryKey = false)
+    internal TzCommandError FindData(ref DataTable dt, TzTable tableEnum, Enum enumClientFID, TzCriteria criteria, TzOrder order = null, Dictionary<TzFieldParam, object> dbmParams = null, TzFilter frnFilter = null, bool setPrimaryKey = false)
     {
       TzCommandError err = TzCommandError.Ok;
       dbm.Table = tableEnum;

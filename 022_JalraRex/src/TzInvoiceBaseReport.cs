@@ -1043,7 +1043,7 @@ namespace JalraRex
             
             TzReportBase.AddOutReportFilterTable(TZ_CI, dtUsers);
 
-            lzErr = this.OnAT.GetAccountTable(TZ_CI, ref dtAccount, -1);
+            lzErr = OnAT.GetAccountTable(TZ_CI, ref dtAccount, -1);
             if (lzErr != IxtaVik.TzCommandError.OK)
                 return lzErr;
 

@@ -206,11 +206,11 @@ namespace JalraRex
             for (int i = 1; i <= ColumnCount; i++)
             {
                 // A joker that cannot be parsed falls back to today's date.
-                if (jm.GetDate(m_reportFilter.Rows[0]["dateFromJoker" + i.ToString()].ToString().Trim(), ref dtFrom))
+                if (jm.GetDate(m_reportFilter.Rows[0]["dateFromJoker" + i.ToString()].ToString().Trim(), out dtFrom))
                     m_reportFilter.Rows[0]["dateFrom" + i.ToString()] = dtFrom;
                 else
                     m_reportFilter.Rows[0]["dateFrom" + i.ToString()] = DateTime.Today;
-                if (jm.GetDate(m_reportFilter.Rows[0]["dateUntilJoker" + i.ToString()].ToString().Trim(), ref dtUntil))
+                if (jm.GetDate(m_reportFilter.Rows[0]["dateUntilJoker" + i.ToString()].ToString().Trim(), out dtUntil))
                     m_reportFilter.Rows[0]["dateUntil" + i.ToString()] = dtUntil;
                 else
                     m_reportFilter.Rows[0]["dateUntil" + i.ToString()] = DateTime.Today;

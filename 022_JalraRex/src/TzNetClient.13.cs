@@ -568,7 +568,7 @@ namespace JalraRex
       /// so the caller never sees an error and the deletion stands. It needs the row returned by
       /// DeleteClient; a null row throws inside the try and is only logged.
       /// </summary>
-      private async Task PublishTenantDeletedIntegrationEventAsync(TzDataRow dr_Client, ObbenixDB db, CancellationToken token)
+      private async Task PublishTenantDeletedIntegrationEventAsync(TzDataRow dr_Client, ObbenixDB db, CancellationToken token = default)
       {
          try
          {

@@ -17,7 +17,7 @@ namespace JalraRex
     public partial class TzNetClient : INetClient
     {
         // Apply client
-        internal TzCommandError ApplyUserClient(DataSet ds, bool resetCurrFY = false, bool? isClientChanged = null)
+        internal TzCommandError ApplyUserClient(DataSet ds = null, bool resetCurrFY = false, bool? isClientChanged = null)
         {
             // An internal call that gives no value is treated as false, so the null branch below
             // that stamps login and sync time never runs for it.
@@ -70,7 +70,7 @@ namespace JalraRex
                         // Once a fiscal year is set in this session, the session's fiscal year,
                         // VAT period and report language take precedence over the values stored on
                         // the record.
-                        if (HasFalse(isClientChanged) && (this.FiscalYearID != TzConstants.NO_ID))
+                        if (isClientChanged.HasFalse() && (this.FiscalYearID != TzConstants.NO_ID))
                         {
                             _currFiscalYearFID = this.FiscalYearID;
                             _currVatPeriodFID = this.VatPeriodID;
@@ -136,7 +136,7 @@ namespace JalraRex
                             TzServer.LogMessage("ApplyUserClient", $"VatPeriod: '{currVatPeriod?[TzVATPeriodFilter.AccountStart].DateValue.ToShortDateString()}'");
                         }
                     }
-                    if (HasFalse(isClientChanged))
+                    if (isClientChanged.HasFalse())
                     {
                         // Try to find an existing user client record
                         userClient = this.sqlHelper.FindUserClient(this.Login, this.ClientGUID);

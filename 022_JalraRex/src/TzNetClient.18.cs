@@ -88,7 +88,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 			// locked.
 			sqlHelper.ignoreStrongLock = true;
 
-			err = sqlHelper.InitSQL(InitDB: db);
+			err = sqlHelper.InitSQL(db: db);
 			if (err != 0)
 			{
 				db.Message = TzLocalization.CreateText(260029, "Cannot create connection to DataBase '{0}'. {x}{1}", db.Database, sqlHelper.SqlMessage);
@@ -708,7 +708,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 			if (_IsSettingsChanged)
 			{
 				InstanceSettings.AutoShrinkDB = false;
-				SetSettingsChanged(isChanged: false);
+				SetSettingsChanged(changed: false);
 				ServerServiceLocator.SettingsProvider.SaveInstanceSettings(InstanceSettings, OnServerSettingsChanged);
 			}
 			await Server.SendSystemInfo(InstanceSettings);

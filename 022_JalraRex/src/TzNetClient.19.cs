@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TelbeNix;
 using IxtaVik;
+using LogMessageType = Obbenix.Core.Messages.LogMessageType;
 
 namespace JalraRex
 {

@@ -594,7 +594,7 @@ namespace JalraRex
             var currentInstance = Server.Settings.Current;
             var archivePath = (string)ds_in.Tables[TzSettings.TableName].Rows[0][TzSettings.archivePath];
 
-            TzCommandError res = OnTransactionFileManager.ChangeRootPath(TZ_CI, ref archivePath);
+            TzCommandError res = OnTransactionFileManager.ChangeRootPath(this, ref archivePath);
             if (res != TzCommandError.NoError)
                 return res;
             

@@ -175,9 +175,9 @@ namespace JalraRex
                                     // one fiscal year. Otherwise the subquery returns NULL and the
                                     // cast fails.
                                     TzDateTimeJockerManager dateTimeJockerManager = new TzDateTimeJockerManager((DateTime)dataRow["fyDateFrom"], (DateTime)dataRow["fyDateUntil"]);
-                                    dateTimeJockerManager.GetDate(dataRow["beginDate"].ToString(), ref fromDateTime);
-                                    dateTimeJockerManager.GetDate(dataRow["endDate"].ToString(), ref toDateTime);
-                                    dateTimeJockerManager.GetDate(dataRow["valueDate"].ToString(), ref valueDateTime);
+                                    dateTimeJockerManager.GetDate(dataRow["beginDate"].ToString(), out fromDateTime);
+                                    dateTimeJockerManager.GetDate(dataRow["endDate"].ToString(), out toDateTime);
+                                    dateTimeJockerManager.GetDate(dataRow["valueDate"].ToString(), out valueDateTime);
                                     tzDbManager.Table = (Enum)TzTable.RecurrentTransaction;
                                     // Only the three date columns are written, and only to the row
                                     // matched by recurrentTransactionID.
@@ -834,7 +834,7 @@ namespace JalraRex
                                 string dmsManagerSettings = dmsManager.GetDMSManagerSettings();
                                 foreach (TzDataRow tzDataRow in tzDataTable2.Rows)
                                 {
-                                    if ((err = OnTransactionFileManager.SetClientSettings(TZ_CI, tzDataRow[TzUserClientFilter.cientID].IntValue, dmsManagerSettings)) != TzCommandError.tzceNone)
+                                    if ((err = OnTransactionFileManager.SetClientSettings(this, tzDataRow[TzUserClientFilter.cientID].IntValue, dmsManagerSettings)) != TzCommandError.tzceNone)
                                         return err;
                                 }
                                 break;

@@ -256,7 +256,7 @@ namespace JalraRex
             return err;
         }
 
-        internal async Task<CommandErrorMessage> DBDeleteAsync(ObbenixDB db, bool unregisterDB)
+        internal async Task<CommandErrorMessage> DBDeleteAsync(ObbenixDB db, bool unregisterDB = false)
         {
             CommandErrorMessage err = new();
             if (db == null) return err;

@@ -79,7 +79,7 @@ namespace JalraRex
     {
       IServiceScope scope = _scopeFactory.CreateScope();
       INetClientProvider service = scope.ServiceProvider.GetService<INetClientProvider>();
-      service.TZ_CI = (INetClient) this;
+      service.TZ_CI = this;
       ObbenixLocalizer service1 = scope.ServiceProvider.GetService<ObbenixLocalizer>();
       service1.LocLanguageID = LocLanguageID;
       return scope;
@@ -145,7 +145,7 @@ namespace JalraRex
       if (clientGuid != Guid.Empty)
       {
         SetClient(clientGuid).ThrowExceptionIfError();
-        ApplyUserClient(isTest: new bool?(false)).ThrowExceptionIfError();
+        ApplyUserClient(isClientChanged: new bool?(false)).ThrowExceptionIfError();
       }
       ds_out.Tables.Clear();
       m_lastTimeStamp = DateTime.MinValue;
@@ -547,7 +547,7 @@ namespace JalraRex
               if (!readQuery.toChild || !this.IsLogined || this.IsChild)
               {
                 TzServer.LogMessage("", $"{this.IDString} Query: {readQuery.Cmd}");
-                gqInfo.qi = this.m_queryManager.Execute(readQuery, new Func<TzQueryItem, Task>(this.ProcessMethod), true, (Action) (() => this.SendQuery(readQuery)));
+                gqInfo.qi = this.m_queryManager.Execute(readQuery, new Func<TzQueryItem, Task>(this.ProcessMethod), true, (System.Action) (() => this.SendQuery(readQuery)));
                 sendQuery = gqInfo.qi.ReadQuery;
               }
               else
@@ -566,7 +566,7 @@ namespace JalraRex
                 readQuery.toChild = false;
                 // No local method is given here; the reply is filled in by the child through the
                 // awo callback.
-                gqInfo.qi = this.m_queryManager.Execute(readQuery, (Func<TzQueryItem, Task>) null, false, (Action) (() => this.SendQuery(readQuery)));
+                gqInfo.qi = this.m_queryManager.Execute(readQuery, (Func<TzQueryItem, Task>) null, false, (System.Action) (() => this.SendQuery(readQuery)));
                 this.ProcessChildQuery(readQuery, new Action<TzQuery>(gqInfo.awo));
                 sendQuery = gqInfo.qi.ReadQuery;
               }

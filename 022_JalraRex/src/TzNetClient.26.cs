@@ -585,7 +585,7 @@ namespace JalraRex
         /// </summary>
         /// <param name="method"></param>
         /// <param name="state"></param>
-        public void QueueMethod(Action<TzCommandError, object> method, object state)
+        public void QueueMethod(Action<TzCommandError, object> method, object state = null)
         {
             m_queueMethods.Add(new QueueMethodItem(method, state));
         }

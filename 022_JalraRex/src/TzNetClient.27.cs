@@ -205,7 +205,7 @@ namespace JalraRex {
         /// The flag is also set on the direct parent, one level up, so a change made inside a
         /// nested request is seen by the session that owns the connection.
         /// </summary>
-        private void SetSettingsChanged(bool changed) {
+        private void SetSettingsChanged(bool changed = true) {
             _IsSettingsChanged = changed;
             if (Parent != null) {
                 TzNetClient tzNetClient = Parent as TzNetClient;
@@ -272,7 +272,7 @@ namespace JalraRex {
         /// Deferred through the method queue. The clear notice is sent only when the command that
         /// queues it ends with Ok.
         /// </summary>
-        public void QueueClearClientCache(bool clearBalance, bool clearVat) {
+        public void QueueClearClientCache(bool clearBalance = true, bool clearVat = false) {
             QueueMethod((err, x) => {
                 if (err == TzCommandError.Ok) {
                     using (TzQuery sendQuery = new TzQuery(TzCommand.ClientCacheClear)) {
@@ -405,7 +405,7 @@ namespace JalraRex {
         /// <summary>
         /// Internal or dead sessions get no message, but Close always runs.
         /// </summary>
-        public void DropUser(string message, bool force = false) {
+        public void DropUser(string message = null, bool force = false) {
             TzServer.LogMessage(null, $"Drop user: {IDString} IP: {NetInfo}\tUSER: {UserName}");
 
             if (!IsInternal && m_isAlive) {

@@ -72,7 +72,7 @@ namespace JalraRex
             return TzCommandError.NoError;
         }
 
-        internal TzCommandError dbSelectAAA(ref DataTable dt, bool usage, int intAccAreaFID, int intCoaFID, int intAccountID)
+        internal TzCommandError dbSelectAAA(ref DataTable dt, bool usage, int intAccAreaFID, int intCoaFID, int intAccountID = -1)
         {
             TzDBManager c = new TzDBManager(this);
 

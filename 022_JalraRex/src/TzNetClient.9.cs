@@ -59,7 +59,7 @@ namespace JalraRex
                 dt.Columns["SaldoVjA_MndAlt2"].DefaultValue = 0;
                 dt.Columns["SaldoVjE_MndAlt2"].DefaultValue = 0;
 
-                var dbm = new TzDBManager(this, readOnly: false);
+                var dbm = new TzDBManager(this, false);
 
                 dbm.Table = TzTable.ACCOUNTS;
                 dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID;
@@ -74,7 +74,7 @@ namespace JalraRex
 
                 var startDate = DateTime.MinValue;
                 var endDate = DateTime.MinValue;
-                err = SQLTransaction.GetDates(TZ_CI, ref startDate, ref endDate, fiscalYear: this.FiscalYearID);
+                err = SQLTransaction.GetDates(TZ_CI, ref startDate, ref endDate, intFYID: this.FiscalYearID);
                 if (err != TzCommandError.OK)
                 {
                     return err;
@@ -91,7 +91,7 @@ namespace JalraRex
                 // DateTime.MinValue and are passed on as such.
                 if (this.FiscalYearID != this.PreviousFiscalYearID)
                 {
-                    err = SQLTransaction.GetDates(TZ_CI, ref prevStartDate, ref prevEndDate, fiscalYear: this.PreviousFiscalYearID);
+                    err = SQLTransaction.GetDates(TZ_CI, ref prevStartDate, ref prevEndDate, intFYID: this.PreviousFiscalYearID);
                     if (err != TzCommandError.OK)
                     {
                         return err;
@@ -396,7 +396,7 @@ namespace JalraRex
             var accArea = this.GetAccountAreaName(item.COAFID, item.AccountAreaFID, accAreaDict);
             if (accArea == null)
             {
-                TzServer.LogMessage("HRM2Export", "Item in wrong COA or Account Area " + item.Code, TzLogTypeEnum.AddError);
+                TzServer.LogMessage("HRM2Export", "Item in wrong COA or Account Area " + item.Code, LogLevel.Error);
                 return null;
             }
             dr["Bereich"] = accArea;

@@ -274,7 +274,7 @@ public partial class TzNetClient
 		sqlHelper.UserGroupService.SaveUserGroup(userGroup, TzFilter.EmptyFilter | TzUserGroupFilter.SAR);
 
 		// sends sar information to user connections
-		var userAccounts = sqlHelper.UserAccounts.Where(user => user.userGroupFID == userGroup.id).ToList();
+		var userAccounts = sqlHelper.UserAccounts.Where(user => user.userGroupFID == userGroup.userGroupID).ToList();
 		var netClients = new List<INetClient>();
 		foreach (var userAccount in userAccounts)
 			foreach (var nc in Server.FindAllClientsByUserID(userAccount.login))
@@ -385,7 +385,7 @@ public partial class TzNetClient
                             if (useBackupDocuments)
                             {
                                 // Export client folder into temp directory
-                                var folderDoc = OnTransactionFileManager.ArchiveClientFolder(TZ_CI, tbOut.Rows[0][TzClientFilter.Name].StringTrimValue);
+                                var folderDoc = OnTransactionFileManager.ArchiveClientFolder(this, tbOut.Rows[0][TzClientFilter.Name].StringTrimValue);
                                 if (!String.IsNullOrEmpty(folderDoc))
                                     paths = new[] { xmlFullPath, folderDoc };
                                 else

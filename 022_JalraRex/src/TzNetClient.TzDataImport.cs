@@ -525,7 +525,7 @@ namespace JalraRex
                     string loginFID = ucr[TzUserClientFrnFilter.LoginFID].StringTrimValue;
                     foreach (var ocln in Server.FindAllClientsByUserID(loginFID))
                     {
-                        ocln.SendGlobalClients();
+                        ocln.SendGlobalClients(this);
                     }
                 }
             }

@@ -536,5 +536,43 @@ namespace JalraRex {
             AddOutTable(accountTable, null, true);
             return err;
         }
+
+        /// <summary>
+        /// Stores the fiscal year rows of the request (as imported rows, answered as stored) and makes
+        /// the result account a row names the year's result account.
+        /// </summary>
+        internal TzCommandError bllSaveFY() {
+            TzCommandError err = TzDataManager.CheckInputValues(this, TzTable.FISCALYEAR, -1
+                , TzFilter.EmptyFilter | TzFiscalYearFilter.ID);
+            if(err != TzCommandError.NoError) {
+                return err;
+            }
+            TzDataTable dt = new TzDataTable(TzTable.FISCALYEAR, ds_in);
+            err = TzTableCommands.Save(this, TzTable.FISCALYEAR);
+            if(err != TzCommandError.NoError) {
+                return err;
+            }
+            string resultAccount = TzAttributProvider.GetName(TzFiscalYearFilter.RESULTACCOUNTFID);
+            foreach(TzDataRow row in dt.Rows) {
+                if(dt.Columns.Contains(resultAccount) && row[TzFiscalYearFilter.RESULTACCOUNTFID].IntValue > 0) {
+                    err = TzResultManager.SetResultAccount(this, row.ID, row[TzFiscalYearFilter.RESULTACCOUNTFID].IntValue);
+                    if(err != TzCommandError.NoError) {
+                        return err;
+                    }
+                }
+            }
+            return err;
+        }
+
+        /// <summary>Removes the fiscal years the request names, with everything booked in them.</summary>
+        internal TzCommandError bllDeleteFY() {
+            TzCommandError err = TzDataManager.CheckInputValues(this, TzTable.FISCALYEAR, -1
+                , TzFilter.EmptyFilter | TzFiscalYearFilter.ID);
+            if(err != TzCommandError.NoError) {
+                return err;
+            }
+            TzDataTable dt = new TzDataTable(TzTable.FISCALYEAR, ds_in);
+            return DeleteFiscalYear(dt.Rows.Select(r => r.ID).Distinct().ToList());
+        }
     }
 }

@@ -350,7 +350,7 @@ namespace JalraRex
             bool isDefined = false;
             foreach (TzTreeItemType treeItemType in new TzFilter(typeof(TzTreeItemType)).All)
             {
-                string localizedName = TzLocalization.GetEnumText(treeItemType, ref isDefined);
+                string localizedName = TzLocalization.GetEnumText(treeItemType, out isDefined);
                 if (isDefined)
                 {
                     DataRow dr = dtTrItems.NewRow();

@@ -49,6 +49,14 @@ namespace JalraRex
                 CurrNum = number + 1;
             return number;
         }
+
+        /// <summary>As Add; without takeNextFree a number in use is not taken and gives -1 (a duplicate).</summary>
+        public int Add(int number, bool takeNextFree)
+        {
+            if (!takeNextFree && numbers.Contains(number))
+                return -1;
+            return Add(number);
+        }
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using IxtaVik;
+using OBBENIX_ISO20022;
 
 namespace JalraRex
 {
@@ -41,6 +42,33 @@ namespace JalraRex
             return parts.Length >= 2
                 && int.TryParse(parts[0], NumberStyles.None, CultureInfo.InvariantCulture, out nr)
                 && DateTime.TryParseExact(parts[1], DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
+        }
+
+        /// <summary>
+        /// Completes the states of a status report where it leaves them to the level below: a payment
+        /// without its own status takes that of its transactions, the message without its own that
+        /// of its payments (one state when all agree; PART when some are rejected and others not;
+        /// else the least advanced one).
+        /// </summary>
+        internal static void FixStates(pain_002_001Manager manager)
+        {
+            foreach (IOriginalPaymentInformation payment in manager.PaymentsInformation)
+            {
+                if (payment is OriginalPaymentInformation { HasStatus: false } && payment.TxInfAndSts.Count > 0)
+                    payment.PmtInfSts = Combine(payment.TxInfAndSts.Select(t => t.TxSts));
+            }
+            if (!manager.GroupInformation.GlobalGrpSts.HasValue && manager.PaymentsInformation.Count > 0)
+                manager.GroupInformation.GrpSts = Combine(manager.PaymentsInformation.Select(p => p.PmtInfSts));
+        }
+
+        static TransactionStatusCode Combine(IEnumerable<TransactionStatusCode> states)
+        {
+            List<TransactionStatusCode> distinct = states.Distinct().ToList();
+            if (distinct.Count == 1)
+                return distinct[0];
+            if (distinct.Contains(TransactionStatusCode.RJCT) || distinct.Contains(TransactionStatusCode.PART))
+                return TransactionStatusCode.PART;
+            return distinct.Min();
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace JalraRex
             TzCommandError error = base.FillSchema();
 
             DataTable dtAccount = null;
-            error = OnAT.GetAccountTable(TZ_CI, out dtAccount, -1);
+            error = OnAT.GetAccountTable(TZ_CI, ref dtAccount, -1);
             if (error != TzCommandError.NoError)
             {
                 return error;
@@ -73,7 +73,7 @@ namespace JalraRex
             }
 
             DataTable dtCostCenter = null;
-            error = TZ_CI.GetCostCenterTable(true, null, true, out dtCostCenter);
+            error = TZ_CI.GetCostCenterTable(true, null, true, ref dtCostCenter);
             if (error != TzCommandError.NoError)
             {
                 return error;
@@ -125,7 +125,7 @@ namespace JalraRex
             // These values are always replaced by GetDates; they only satisfy definite assignment.
             DateTime dateBeginYear = DateTime.Now; // przypisanie wartości tymczasowej
             DateTime dateEndYear = DateTime.Now; // przypisanie wartości tymczasowej
-            ce = SQLTransaction.GetDates(TZ_CI, out dateBeginYear, out dateEndYear);
+            ce = SQLTransaction.GetDates(TZ_CI, ref dateBeginYear, ref dateEndYear);
             if (ce != TzCommandError.NoError)
             {
                 return ce;

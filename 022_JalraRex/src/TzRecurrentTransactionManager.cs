@@ -308,9 +308,9 @@ namespace JalraRex
 						return err;
 					TzDateTimeJockerManager dateHandler = new TzDateTimeJockerManager(dt_fiscalYear.Rows[0][TzFiscalYearFilter.FromDate].DateValue, dt_fiscalYear.Rows[0][TzFiscalYearFilter.ToDate].DateValue);
 
-					dateHandler.GetDate(row_Transaction[TzRecurrentTransactionFrnFilter.RecurrentTransactionValueDate].StringTrimValue, ref dValue);
-					dateHandler.GetDate(row_Transaction[TzRecurrentTransactionFrnFilter.RecurrentTransactionBeginDate].StringTrimValue, ref dDateFrom);
-					dateHandler.GetDate(row_Transaction[TzRecurrentTransactionFrnFilter.RecurrentTransactionEndDate].StringTrimValue, ref dDateUntil);
+					dateHandler.GetDate(row_Transaction[TzRecurrentTransactionFrnFilter.RecurrentTransactionValueDate].StringTrimValue, out dValue);
+					dateHandler.GetDate(row_Transaction[TzRecurrentTransactionFrnFilter.RecurrentTransactionBeginDate].StringTrimValue, out dDateFrom);
+					dateHandler.GetDate(row_Transaction[TzRecurrentTransactionFrnFilter.RecurrentTransactionEndDate].StringTrimValue, out dDateUntil);
 
 					//-Setze ermittelten Datumswerte in Transaktionszeile- -
 					row_Transaction[TzRecurrentTransactionFilter.RecurrentTransactionBeginDate].Value = dDateFrom;

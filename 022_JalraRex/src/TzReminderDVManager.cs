@@ -32,7 +32,7 @@ namespace JalraRex
             TzCommandError error = base.FillSchema();
 
             DataTable dtReporting = null;
-            error = TzReportsManager.SelectReportList(TZ_CI, new[] { TzReportType.Reminder }, out dtReporting);
+            error = TzReportsManager.SelectReportList(TZ_CI, new[] { TzReportType.Reminder }, ref dtReporting);
 
             if (error != TzCommandError.NoError)
             {

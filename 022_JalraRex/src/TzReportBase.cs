@@ -5,6 +5,7 @@ using System.Text;
 using TelbeNix.Core.Online;
 using IxtaVik;
 using IxtaVik.Telemetry;
+using TzLogType = Obbenix.Core.Common.TzLogType;
 
 namespace JalraRex
 {
@@ -265,6 +266,7 @@ namespace JalraRex
 		}
 
 		internal TzReportGroup Group { get { return m_report.Group; } }
+		internal TzDataViewEnum DataViewType { get { return m_report.DataViewType; } }
 
 		internal virtual bool AlwaysShowProperties
 		{
@@ -413,7 +415,7 @@ namespace JalraRex
 		/// another year gets its dates shifted by the year difference. The result always gains the
 		/// columns of a fresh empty filter, plus filterName, isDefault and the display columns.
 		/// </summary>
-		internal virtual TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
+		internal virtual TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter = null)
 		{
 			TzCommandError error = TzCommandError.success;
 

@@ -12,6 +12,8 @@ namespace JalraRex
     /// <summary>Base of the other reports (financial reports, capital statement, ...).</summary>
     internal abstract class TzOtherBaseReport : TzReportBase
     {
+        /// <summary>The family reads nothing of its own; its reports read their data after this call.</summary>
+        internal override TzCommandError GetDataMember(TzNetClient TZ_CI) => TzCommandError.None;
     }
 
     /// <summary>Base of the party reports (customer and supplier turnover).</summary>

@@ -817,7 +817,7 @@ namespace JalraRex
 
             string sOldName = null;
             string sMasterId = TZ_CI.sqlHelper.DB.ID;
-            List<ObbenixDB> databases = TZ_CI.sqlHelper.GetDatabases();
+            List<ObbenixDB> databases = TZ_CI.sqlHelper.GetDatabases().ToList();
 
             foreach (ObbenixDB db in databases)
             {
@@ -985,7 +985,7 @@ namespace JalraRex
             string sOldName = null;
             int iOldRepLanguage = (int)TZ_CI.ds_in.Tables["RepLanguage"].Rows[0]["repLanguageID"];
 
-            List<ObbenixDB> databases = TZ_CI.sqlHelper.GetDatabases();
+            List<ObbenixDB> databases = TZ_CI.sqlHelper.GetDatabases().ToList();
 
             foreach (ObbenixDB db in databases)
             {
@@ -1835,7 +1835,7 @@ namespace JalraRex
 
             reportData = new ReportData(report.Name, fileName, TZ_CI.ds_out.Copy(), CreateOptionsFromFilter(dtReportFilter),
                 repBytes.LocalizationStrings
-                    .Select(x => new LocalizationString(
+                    .Select(x => new Services.Reporting.LocalizationString(
                         x.Id,
                         new LocalizationValue(
                             x.Value.De,

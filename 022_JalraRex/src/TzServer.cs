@@ -129,6 +129,27 @@ namespace JalraRex
             }
 		}
         
+		/// <summary>Logs when the configured log level (TzTypesSettings.LogLevel) reaches the message's level.</summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void LogMessage(string source, string message, LogLevel level) => LogMessage(source, message, 2, (int)level);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void LogMessage(string message, LogLevel level) => LogMessage(null, message, 2, (int)level);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void LogMessage(string source, string message, Obbenix.Core.Messages.LogMessageType type, int skipFrames = 0) =>
+			LogMessage(source, message, 2 + skipFrames, (int)(type == Obbenix.Core.Messages.LogMessageType.Error ? LogLevel.Error : LogLevel.Information));
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void LogMessage(string source, string message, int skipFrames, Obbenix.Core.Common.TzLogType type) => LogMessage(source, message, 1 + skipFrames, (int)LogLevel.Information);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void LogMessage(string message, Obbenix.Core.Common.TzLogType type) => LogMessage(null, message, 2, (int)LogLevel.Information);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void LogMessage(string source, string message, LogEvents logEvent, int skipFrames = 0) =>
+			LogMessage(source, $"{logEvent}: {message}", 2 + skipFrames, (int)LogLevel.Debug);
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void LogMessage(string message, int skipFrames = 0)
 		{

@@ -40,8 +40,8 @@ public partial class TzTransactionManager : TzBaseManager
         {
             relTransactionInvoice = new DataRelation(
                 "TransactionInvoice",
-                dt_Transactions.Columns[TzTransactionManager.transactionID_name],
-                dt_Invoices.Columns[TzTransactionManager.invoiceID_name]
+                dt_Transactions.Columns[transactionID_name],
+                dt_Invoices.Columns[invoiceID_name]
                 , false
                 );
 
@@ -220,7 +220,7 @@ public partial class TzTransactionManager : TzBaseManager
 
                 dbm.SelFlt = new TzFilter(typeof(TzBalanceFilter)).All;
 
-                dbm.FrnFlt = TzBalanceFilter.Empty | TzBalanceFrnFilter.AccountCode | TzBalanceFrnFilter.AccountNum | TzBalanceFrnFilter.FiscalYearFID | TzBalanceFrnFilter.CostCenterOBSFID;
+                dbm.FrnFlt = dbm.FrnFlt.Empty | TzBalanceFrnFilter.AccountCode | TzBalanceFrnFilter.AccountNum | TzBalanceFrnFilter.FiscalYearFID | TzBalanceFrnFilter.CostCenterOBSFID;
 
                 dbm.Criteria.Add(TzBalanceFilter.FiscalYearFID, TzSQLOperator.Equal, fiscalYearID, true);
 
@@ -602,7 +602,7 @@ public partial class TzTransactionManager : TzBaseManager
         dbm.Table = TzTable.Transactions;
         dbm.TopValue = 1;
 
-        dbm.FrnFlt = TzTransactionFilter.Empty | TzTransactionFrnFilter.TransactionPosition;
+        dbm.FrnFlt = dbm.FrnFlt.Empty | TzTransactionFrnFilter.TransactionPosition;
         dbm.Criteria.Add(TzTransactionFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID, true);
         dbm.Order.Add(TzTransactionFrnFilter.TransactionPosition, SortOrder.DESC);
 
@@ -1557,7 +1557,7 @@ public partial class TzTransactionManager : TzBaseManager
         if (result != TzCommandError.OK) return result;
 
         // Postings have changed, so a notification is queued in the outbox.
-        result = JalraRex.Outbox.OutboxAccessor.Add<JalraRex.Action.Transaction.DomainEvents.PostingsChangedNotification>(TZ_CI, parent.clientID, new JalraRex.Action.Transaction.DomainEvents.PostingsChangedNotification(parent.clientGUID));
+        result = JalraRex.Outbox.OutboxAccessor.Add(TZ_CI, parent.clientID, new JalraRex.Action.Transaction.DomainEvents.PostingsChangedNotification(parent.clientGUID));
         if (result != TzCommandError.OK) return result;
 
         #region CURRENCY RATE
@@ -1697,7 +1697,7 @@ public partial class TzTransactionManager : TzBaseManager
                         TzDataTable dtLoc = null;
 
                         dbm.SelFlt = TzFilter.EmptyFilter | TzCurrencyRateFilter.TransRateDate;
-                        dbm.FrnFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFrnFilter.EditorFID;
+                        dbm.FrnFlt = dbm.FrnFlt.Empty | TzCurrencyRateFrnFilter.EditorFID;
 
                         result = dbm.dbInsert(out dtLoc);
                         if (result != TzCommandError.OK) return result;
@@ -1710,7 +1710,7 @@ public partial class TzTransactionManager : TzBaseManager
                         TzDataTable dtLoc = null;
 
                         dbm.SelFlt = TzFilter.EmptyFilter | TzCurrencyRateFilter.TransRateDate;
-                        dbm.FrnFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFrnFilter.EditorFID;
+                        dbm.FrnFlt = dbm.FrnFlt.Empty | TzCurrencyRateFrnFilter.EditorFID;
 
                         dbm.UpdFlt = TzFilter.EmptyFilter | TzCurrencyRateFilter.Rate;
 
@@ -1749,7 +1749,7 @@ public partial class TzTransactionManager : TzBaseManager
             dt_dest.Columns.Add("numCredit", typeof(int));
 
             List<BalanceManager.Data> list = new List<BalanceManager.Data>();
-            foreach (var d in balanceManager)
+            foreach (BalanceManager.Data d in balanceManager)
             {
                 // Only accounts whose amounts changed appear in the statistics.
                 if (d.ChangedAmountDebit != 0 || d.ChangedAmountCredit != 0)

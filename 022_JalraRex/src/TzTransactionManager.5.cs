@@ -46,7 +46,7 @@ namespace JalraRex
 			TzDataRow paymethod_row = null;
 			if (num != -1)
 			{
-				paymethod_row = parent.FindRow(TzTable.PayMethod, TzPayMethodFilter.ID, num, includeRemoved: true);
+				paymethod_row = parent.FindRow(TzTable.PayMethod, TzPayMethodFilter.ID, num);
 			}
 			if (row_Transaction != null)
 			{
@@ -168,17 +168,17 @@ namespace JalraRex
 			{
 				return TzCommandError.PARTY_NOT_FOUND;
 			}
-			TzDataRow party_row = parent.FindRow(TzTable.Party, TzPartyFilter.ID, num9, includeRemoved: true);
+			TzDataRow party_row = parent.FindRow(TzTable.Party, TzPartyFilter.ID, num9);
 			switch (party_PersonRole)
 			{
 			case TzPersonRole.Debitor:
-				if (parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, num9, includeRemoved: true) == null)
+				if (parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, num9) == null)
 				{
 					return TzCommandError.PARTY_IS_NOT_DEBITOR;
 				}
 				break;
 			case TzPersonRole.Creditor:
-				if (parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, num9, includeRemoved: true) == null)
+				if (parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, num9) == null)
 				{
 					return TzCommandError.PARTY_IS_NOT_CREDITOR;
 				}
@@ -297,7 +297,7 @@ namespace JalraRex
 			row_Invoice[TzInvoiceFilter.PayMethodFID].Value = num;
 			if (paymethod_row == null)
 			{
-				paymethod_row = parent.FindRow(TzTable.PayMethod, TzPayMethodFilter.ID, num, includeRemoved: true);
+				paymethod_row = parent.FindRow(TzTable.PayMethod, TzPayMethodFilter.ID, num);
 			}
 			if (!PaymentTypeHelper.IsPaymethodSupported((TzPaymentType)paymethod_row[TzPayMethodFilter.PaymentTypeFID].IntValue, _docDate))
 			{
@@ -330,7 +330,7 @@ namespace JalraRex
 				{
 				case TzPersonRole.Debitor:
 				{
-					TzDataRow tzDataRow3 = parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, num9, includeRemoved: true);
+					TzDataRow tzDataRow3 = parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, num9);
 					if (tzDataRow3 == null)
 					{
 						return TzCommandError.PARTY_IS_NOT_DEBITOR;
@@ -340,7 +340,7 @@ namespace JalraRex
 				}
 				case TzPersonRole.Creditor:
 				{
-					TzDataRow tzDataRow2 = parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, num9, includeRemoved: true);
+					TzDataRow tzDataRow2 = parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, num9);
 					if (tzDataRow2 == null)
 					{
 						return TzCommandError.PARTY_IS_NOT_CREDITOR;
@@ -398,7 +398,7 @@ namespace JalraRex
 			}
 			if (flag4)
 			{
-				TzDataRow tzDataRow4 = parent.FindRow(TzTable.Terms, TzPayTermFilter.ID, num10, includeRemoved: true);
+				TzDataRow tzDataRow4 = parent.FindRow(TzTable.Terms, TzPayTermFilter.ID, num10);
 				if (tzDataRow4 == null)
 				{
 					return TzCommandError.PAYTERMS_NOT_READY;
@@ -447,7 +447,7 @@ namespace JalraRex
 			// From here on, the currency is taken from the resolved payment method's bank account,
 			// not from the posting.
 			_currPostAccntFID = paymethod_row[TzPayMethodFilter.AccntBankFID].IntValue;
-			TzDataRow tzDataRow5 = parent.FindRow(TzTable.Account, TzAccountFilter.ID, _currPostAccntFID, includeRemoved: true);
+			TzDataRow tzDataRow5 = parent.FindRow(TzTable.Account, TzAccountFilter.ID, _currPostAccntFID);
 			if (tzDataRow5 == null)
 			{
 				return TzCommandError.ACCOUNT_CUR_NOT_FOUND;
@@ -477,7 +477,7 @@ namespace JalraRex
 				{
 					decimalValue = 1m;
 				}
-				decimal retailExchangeRate = parent.FindRow(TzTable.Currency, TzCurrencyFilter.ID, num17, includeRemoved: true)[TzCurrencyFilter.RetailExchangeRate].DecimalValue;
+				decimal retailExchangeRate = parent.FindRow(TzTable.Currency, TzCurrencyFilter.ID, num17)[TzCurrencyFilter.RetailExchangeRate].DecimalValue;
 				decimal rate = decimalValue;
 				TzFormat.CalcRate(value4, value5, retailExchangeRate, ref rate);
 				// A rate of 1 with two different non-zero amounts means no real rate was supplied.

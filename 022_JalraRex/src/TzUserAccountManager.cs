@@ -169,6 +169,8 @@ namespace JalraRex
             {
                 return error;
             }
+            // The id the account was stored under.
+            object dbID = IDs[row.PKey.Value];
 
             TzDataTable dt;
             dbm.DataRow = row;

@@ -28,7 +28,7 @@ namespace JalraRex
             TzCommandError error = base.FillSchema();
 
             DataTable dtAccount = null;
-            error = OnAT.GetAccountTable(TZ_CI, out dtAccount, -1);
+            error = OnAT.GetAccountTable(TZ_CI, ref dtAccount, -1);
             if (error != TzCommandError.NoError)
             {
                 return error;

@@ -44,7 +44,7 @@ namespace JalraRex
         public TzDataRow FindUserClient(string login, Guid clientGUID) => clientGUID == Guid.Empty ? null : FindUserClients(login, clientGUID).FirstOrDefault();
 
         /// <summary>The logins of the users that work in the client.</summary>
-        public IEnumerable<string> FindUserLogins(Guid clientGUID)
+        public List<string> FindUserLogins(Guid clientGUID)
         {
             return UserClients.Where(r => r[TzUserClientFrnFilter.clientGUID].GuidValue == clientGUID)
                               .Select(r => r[TzUserClientFrnFilter.userLogin].StringTrimValue)

@@ -78,25 +78,52 @@ namespace Obbenix.Fa.Client.Views
                 command.Execute(value is TParam p ? p : default).Subscribe(_ => { }, _ => { }).DisposeWith(disposables);
             }
 
+            BindClick(control, Execute, command.CanExecute, disposables);
+            return disposables;
+        }
+
+        /// <summary>
+        /// Binds a plain command (one a view model hands out as <see cref="System.Windows.Input.ICommand"/>)
+        /// to the clicks of a control, bar item or editor button; it runs with no parameter.
+        /// </summary>
+        public static IDisposable BindCommand(this Component control, System.Windows.Input.ICommand command)
+        {
+            ArgumentNullException.ThrowIfNull(control, nameof(control));
+            ArgumentNullException.ThrowIfNull(command, nameof(command));
+
+            var disposables = new CompositeDisposable();
+            var canExecute = Observable.FromEventPattern(h => command.CanExecuteChanged += h, h => command.CanExecuteChanged -= h)
+                .Select(_ => command.CanExecute(null))
+                .StartWith(command.CanExecute(null));
+            BindClick(control, _ => { if (command.CanExecute(null)) command.Execute(null); }, canExecute, disposables);
+            return disposables;
+        }
+
+        private static void BindClick(Component control, Action<object> execute, IObservable<bool> canExecute, CompositeDisposable disposables)
+        {
             switch (control)
             {
                 case Control c:
-                    EventHandler click = (s, e) => Execute(s);
+                    EventHandler click = (s, e) => execute(s);
                     c.Click += click;
                     Disposable.Create(() => c.Click -= click).DisposeWith(disposables);
-                    command.CanExecute.ObserveOn(RxApp.MainThreadScheduler).Subscribe(x => c.Enabled = x).DisposeWith(disposables);
+                    canExecute.ObserveOn(RxApp.MainThreadScheduler).Subscribe(x => c.Enabled = x).DisposeWith(disposables);
                     break;
                 case BarItem item:
-                    ItemClickEventHandler itemClick = (s, e) => Execute(e.Item);
+                    ItemClickEventHandler itemClick = (s, e) => execute(e.Item);
                     item.ItemClick += itemClick;
                     Disposable.Create(() => item.ItemClick -= itemClick).DisposeWith(disposables);
-                    command.CanExecute.ObserveOn(RxApp.MainThreadScheduler).Subscribe(x => item.Enabled = x).DisposeWith(disposables);
+                    canExecute.ObserveOn(RxApp.MainThreadScheduler).Subscribe(x => item.Enabled = x).DisposeWith(disposables);
+                    break;
+                case DevExpress.XtraEditors.Controls.EditorButton button:
+                    EventHandler buttonClick = (s, e) => execute(button);
+                    button.Click += buttonClick;
+                    Disposable.Create(() => button.Click -= buttonClick).DisposeWith(disposables);
+                    canExecute.ObserveOn(RxApp.MainThreadScheduler).Subscribe(x => button.Enabled = x).DisposeWith(disposables);
                     break;
                 default:
                     throw new NotSupportedException($"Commands cannot be bound to {control.GetType().FullName}.");
             }
-
-            return disposables;
         }
 
         static Binding AddBinding(Control control, string controlProperty, object source, string sourceProperty,

@@ -10,6 +10,7 @@ namespace Obbenix.Fa.Client.Framework.Framework.Reporting.DevEx.ReportOptions { 
 namespace Obbenix.Fa.Client.Framework.Framework.Services.Reporting { }
 namespace Obbenix.Fa.Client.Framework.Framework.Windows { }
 namespace Obbenix.Fa.Client.Framework.Helpers { }
+namespace Obbenix.Fa.Client.Framework.Helpers.MessageBoxOptions { }
 namespace Obbenix.Fa.Client.Framework.Initialization.BaseClasses { }
 namespace Obbenix.Fa.Client.Framework.Localization { }
 namespace Obbenix.Fa.Client.Framework.Messages.Command { }
@@ -28,7 +29,9 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl.Headers.Handl
 namespace Obbenix.Fa.Client.Framework.Presentation.ViewModels { }
 namespace Obbenix.Fa.Client.Framework.Presentation.Wpf.Controls { }
 namespace Obbenix.Fa.Client.Framework.Props { }
+namespace Obbenix.Fa.Client.Framework.Reporting.Common { }
 namespace Obbenix.Fa.Client.Framework.Services { }
+namespace Obbenix.Fa.Client.Framework.Utils { }
 namespace Obbenix.Fa.Client.Framework.ViewModels { }
 namespace Obbenix.Fa.Client.Infrastructure { }
 namespace Obbenix.Fa.Client.Services.FaClientRestService { }
@@ -57,9 +60,15 @@ namespace Obbenix.Fa.Shared.Dto.OptionView { }
 namespace Obbenix.Fa.Shared.Dto.ReportingBasic.Invoices { }
 namespace Obbenix.Fa.Shared.Dto.WebEnums { }
 namespace Obbenix.Fa.Shared.Extensions { }
+namespace Obbenix.Fa.UI.Abstractions.ControlExtensions { }
 namespace Obbenix.Fa.Utility { }
 namespace ReactiveUI.WinForms { }
+namespace ObneZa.Images { }
 // DevExpress namespaces imported without a member taken from them (the stand-in has no types there).
 namespace DevExpress.XtraPrinting.Native { }
 namespace DevExpress.XtraPerspectiveLayout { }
 namespace DevExpress.XtraEditors.Customization { }
+namespace DevExpress.Data.Extensions { }
+namespace DevExpress.Data.Mask.Internal { }
+namespace DevExpress.XtraGrid.Views.Layout { }
+namespace DevExpress.XtraLayout.Converter { }

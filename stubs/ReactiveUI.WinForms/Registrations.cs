@@ -11,6 +11,7 @@ public class Registrations : IWantsToRegisterStuff
     public void Register(Action<Func<object>, Type> registerFunction)
     {
         registerFunction(() => new ActivationForViewFetcher(), typeof(IActivationForViewFetcher));
+        registerFunction(() => new WinformsCreatesObservableForProperty(), typeof(ICreatesObservableForProperty));
 
         // The thread that starts ReactiveUI (the one that runs the forms) is the main thread;
         // its Windows Forms context posts to that thread's message loop.

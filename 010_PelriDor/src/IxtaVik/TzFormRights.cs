@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Obbenix.Fa.Rest.Client.Services.Reporting.Reports;
+using Obbenix.Fa.Legacy.Types.Windows;
 using PelriDor;
 
 namespace IxtaVik

@@ -39,6 +39,28 @@ namespace IxtaVik
         /// <summary>Whether the user can be asked.</summary>
         public bool WithGUI { get; set; } = true;
 
+        /// <summary>
+        /// Decides on a signing certificate whose chain failed: shows it with the chain's errors and
+        /// asks whether to accept it for this time; nothing is stored.
+        /// </summary>
+        public bool ValidateCertificate(IWin32Window owner, string certName, X509Certificate2 cert, X509Chain chain)
+        {
+            certificate = cert;
+            if (!WithGUI)
+                return false;
+
+            tb_Details.Text = string.Join(Environment.NewLine,
+                "The signature of '" + certName + "' could not be verified:",
+                string.Join(Environment.NewLine, chain.ChainStatus.Select(s => s.StatusInformation.Trim())),
+                string.Empty,
+                "Issued to: " + cert.GetNameInfo(X509NameType.SimpleName, false),
+                "Issued by: " + cert.GetNameInfo(X509NameType.SimpleName, true),
+                "Thumbprint: " + cert.Thumbprint,
+                string.Empty,
+                "Trust this certificate?");
+            return ShowDialog(owner) == DialogResult.OK;
+        }
+
         public bool ValidateServerCertificate(IWin32Window owner, string certName, X509Certificate serverCertificate, X509Chain chain, SslPolicyErrors sslPolicyErrors, bool checkRevocation)
         {
             certificate = new X509Certificate2(serverCertificate);

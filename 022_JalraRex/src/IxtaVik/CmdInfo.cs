@@ -16,15 +16,6 @@ public enum CmdState
     Closed,
 }
 
-/// <summary>What an access check of the running command looked at.</summary>
-public class CmdAccessInfo
-{
-    public TzGroupAccessArea groupArea;
-    public TzSarKind sarKind;
-    public TzAccessArea area;
-    public TzAccessMethod method;
-}
-
 /// <summary>
 /// One entry of the server's command list: who ran which command, when, and with what result.
 /// The server keeps the entries in start order (index) and sends them to the system clients as
@@ -47,7 +38,8 @@ public class CmdInfo
     public Exception exception;
     public long index;
     public bool accessed;
-    public CmdAccessInfo accessInfo = new CmdAccessInfo();
+    /// <summary>What an access check of the running command looked at (sent as ErrorRights when it failed).</summary>
+    public TzAccessInfo accessInfo = new TzAccessInfo();
 
     public static long CreateIndex() => Interlocked.Increment(ref lastIndex);
 

@@ -52,7 +52,7 @@ public interface INetClient : IQueryManager, IDBInfo, IObbenixInstanceQueryManag
     string NetInfo { get; }
     string UserName { get; }
     string ClientName { get; }
-    void DropUser(string message, bool force = false);
+    void DropUser(string message = null, bool force = false);
     /// <summary>
     /// Used for child sessions; compare IsChild.
     /// </summary>

@@ -20,7 +20,7 @@ namespace IxtaVik
     /// counter. Use each instance from one caller at a time, and call Reset or set a new table
     /// between unrelated queries.
     /// </summary>
-    public class TzDBManager : IDBManager
+    public class TzDBManager : IDBManager, IDisposable
     {
         #region Consts & Enums
 
@@ -1818,6 +1818,9 @@ namespace IxtaVik
                 cmd = null;
             }
         }
+
+        /// <summary>Releases the last command; the manager stays usable (the next command is created anew).</summary>
+        public void Dispose() => DoneCommand();
 
         #endregion
 

@@ -25,7 +25,7 @@ public class TzDbScope : IDisposable
         // InitSQL is the costly step.
         if (_initialDb?.ID != _sqlHelper.DB?.ID)
         {
-            _sqlHelper.InitSQL(dbUI: _initialDb);
+            _sqlHelper.InitSQL(db: _initialDb);
         }
 
         _sqlHelper.TZ_CI.RepLanguageID = _initialReportLanguageID;

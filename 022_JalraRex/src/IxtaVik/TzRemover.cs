@@ -85,7 +85,7 @@ public class TzRemover
 		TzCommandError result = TzCommandError.NoError;
 		// The manager is shared by every step, so criteria and filters set in one step can carry
 		// over to the next.
-		TzDBManager tzDBManager = new TzDBManager(dbInfo, newConnection: false)
+		TzDBManager tzDBManager = new TzDBManager(dbInfo, false)
 		{
 			CheckLicense = false,
 			AutoResetCheckLicense = false

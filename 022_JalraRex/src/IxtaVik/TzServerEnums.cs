@@ -139,6 +139,23 @@ namespace IxtaVik
         RCA_MessageOnForwarding = 21,
     }
 
+    /// <summary>
+    /// The state column of payment orders, details and transactions holds the ISO 20022 status
+    /// code (OBBENIX_ISO20022.TransactionStatusCode, same numbers) that a pain.002 report gives;
+    /// these are the states beyond it: settled (confirmed) and set by hand.
+    /// </summary>
+    public enum TzPaymentOrderState
+    {
+        Confirmed = OBBENIX_ISO20022.TransactionStatusCode.ACSC,
+        Manually_set = OBBENIX_ISO20022.TransactionStatusCode.ACCR + 1,
+    }
+
+    /// <summary>A transaction state beyond the status codes: the report says nothing of it.</summary>
+    public enum TzPaymentOrderTransactionState
+    {
+        Unknown = -1,
+    }
+
     public enum TzPaymentOrderType
     {
         CCT = 0,

@@ -108,20 +108,6 @@ namespace IxtaVik
         eBudget = BudgetValue,
     }
 
-    /// <summary>The status codes of an ISO 20022 payment status report (pain.002).</summary>
-    public enum TransactionStatusCode
-    {
-        ACCP,
-        ACCR,
-        ACSC,
-        ACTC,
-        ACWC,
-        CANC,
-        PART,
-        PDNG,
-        RJCT,
-    }
-
     /// <summary>The system posting kinds (a posting's SystemPosting value); 0 is a posting of the user.</summary>
     public enum TzPostingStatus
     {

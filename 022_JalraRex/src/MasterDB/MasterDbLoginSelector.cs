@@ -37,7 +37,7 @@ namespace JalraRex.MasterDB
             // Servers with the same name are probed first. The name comparison is case-sensitive.
             // Only a Granted answer is accepted, so Unknown servers are skipped.
             return servers.Where(x => !ReferenceEquals(x, current))
-                .OrderBy(x => TzIxtaVikHelper.EqualNoCase(x.Name, current.Name, ignoreCase: false) ? 0 : 1)
+                .OrderBy(x => TzIxtaVikHelper.EqualNoCase(x.Name, current.Name, false) ? 0 : 1)
                 .FirstOrDefault(x => probe(x) == MasterDbAccess.Granted);
         }
 

@@ -72,7 +72,7 @@ namespace JalraRex.MasterDB
 			// present in the filter would be switched on instead.
 			if (!string.IsNullOrEmpty(dbID))
 			{
-				filter ^= TzUserAccountFilter.TUserAccountid ^ TzUserAccountFilter.userGroupFID ^ TzUserAccountFrnFilter.dbID ^ TzUserAccountFrnFilter.currClientGUID ^ TzUserAccountFrnFilter.syncNeeded;
+				filter = filter ^ TzUserAccountFilter.TUserAccountid ^ TzUserAccountFilter.userGroupFID ^ TzUserAccountFrnFilter.dbID ^ TzUserAccountFrnFilter.currClientGUID ^ TzUserAccountFrnFilter.syncNeeded;
 			}
 
 			base.Import(row, filter);

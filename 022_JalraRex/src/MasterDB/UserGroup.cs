@@ -53,7 +53,7 @@ namespace JalraRex.MasterDB
 			// XOR toggles these bits, so it relies on them being set in the filter.
 			if (!string.IsNullOrEmpty(dbID))
 			{
-				filter ^= TzUserGroupFilter.TUserGroupid ^ TzUserGroupFrnFilter.dbID ^ TzUserGroupFrnFilter.syncNeeded;
+				filter = filter ^ TzUserGroupFilter.TUserGroupid ^ TzUserGroupFrnFilter.dbID ^ TzUserGroupFrnFilter.syncNeeded;
 			}
 
 			base.Import(row, filter);

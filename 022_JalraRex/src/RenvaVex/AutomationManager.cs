@@ -756,6 +756,20 @@ namespace RenvaVex
             });
             _context.SaveChanges();
         }
+        /// <summary>The last runs of the tasks of a client (as SaveLogEntry stored them).</summary>
+        public List<AutomationLogEntry> GetLogs(string clientName)
+        {
+            return _context.AutomationLogEntries.Where(x => x.ClientName == clientName).ToList().Select(x => new AutomationLogEntry
+            {
+                StartDate = x.StartDate,
+                FinishDate = x.FinishDate,
+                IsSuccessful = x.IsSuccessful,
+                ErrorMessage = x.ErrorMessage,
+                TaskName = x.TaskName,
+                ClientName = x.ClientName,
+                FileSettings = x.FileSettings == null ? null : Settings.Deserialize<TelbeNix.IDMSReportFileSettings>(x.FileSettings)
+            }).ToList();
+        }
         public void RemoveLogEntries(string taskName)
         {
             var tmp = _context.AutomationLogEntries.Where(x => x.TaskName == taskName).ToList();

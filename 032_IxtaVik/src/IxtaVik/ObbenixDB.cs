@@ -98,8 +98,15 @@ namespace IxtaVik
 			}
 		}
 
+		private string id;
+
+		/// <summary>"Database(Instance)", unless another ID was set; setting null goes back to that.</summary>
 		[XmlIgnore]
-		public string ID => ToString(false);
+		public string ID
+		{
+			get => id ?? ToString(false);
+			set => id = value;
+		}
 
 		[XmlIgnore]
 		public string PathID => ToString(false, true);
@@ -277,6 +284,7 @@ namespace IxtaVik
 			// The password is read before the fields are copied, then set again afterwards. That
 			// rebuilds the salt and RSAP for this object and fills the cache.
 			TzIxtaVikHelper.CopyFieldsTo(db, this);
+			id = db.id;
 			Password = password;
 			Alias = db.Alias;
 		}

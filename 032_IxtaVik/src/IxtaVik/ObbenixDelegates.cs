@@ -40,6 +40,10 @@ namespace IxtaVik
         All,
         Maintenance,
         Client,
-        Report
+        Report,
+        // The server's names: the system's scheduled (maintenance) tasks, which only the system
+        // login may manage, and the clients' scheduled tasks.
+        SysScheduledTask = Maintenance,
+        ClientScheduledTask = Client,
     }
 }

@@ -69,6 +69,17 @@ namespace IxtaVik
         /// Databases of server
         /// </summary>
         public TzDBSettings DBSettings = new TzDBSettings();
+
+        /// <summary>Whether the instance may upgrade the databases it opens (else a locked database is checked for its clients).</summary>
+        public bool IsUpgradeEnabled = true;
+
+        /// <summary>Removes the database from the instance's databases.</summary>
+        public void RemoveDatabase(string dbID)
+        {
+            ObbenixDB db = DBSettings.GetDB(dbID);
+            if (db != null)
+                DBSettings.RemoveDB(db);
+        }
         /// <summary>
         /// (Obsolete) An address of the REST API service will be
         /// created when the custom option is set in the setup.

@@ -23,6 +23,9 @@ public class ObbenixSQLServer : IXmlAttributeOverrides
 
     public int Id;
 
+    /// <summary>The server's instance name, by which its databases name their server.</summary>
+    public string ID => Name;
+
     public string Name = string.Empty;
     public string ComputerName = string.Empty;
     public string Login = TzTypesSettings.saUser;

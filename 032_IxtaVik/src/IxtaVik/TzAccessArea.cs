@@ -96,6 +96,13 @@ namespace IxtaVik
         Manage = ALLOWED,
         tzamManage = ALLOWED,
         waFU = ALLOWED,
+        // The spellings of the group rights editor (010): m for a whole mask, a for one method.
+        mNONE = NONE,
+        mAll = ALLOWED,
+        aSELECT = SELECT,
+        aINSERT = INSERT,
+        aUPDATE = UPDATE,
+        aDELETE = DELETE,
     }
 
     /// <summary>
@@ -561,5 +568,21 @@ namespace IxtaVik
         [TzLocalization("VAT Review", null, null, "ID_VAT_REVIEW")]
         [TzSimpleAccessArea(TzGroupAccessArea.VAT, TzAccessArea.VAT_REVIEW, TzAccessModule.VAT, TzSarKind.ClientRights)]
         VAT_REVIEW,
+
+        /// <summary>
+        /// The query tools of the database module; the group rights editor shows them only in
+        /// debug mode.
+        /// </summary>
+        [TzLocalization("Query Administrator")]
+        [TzSimpleAccessArea(TzGroupAccessArea.TOOLS, TzAccessArea.ToQueryAdministrator, TzAccessModule.Database, TzSarKind.UserRights)]
+        ToQueryAdministrator,
+
+        [TzLocalization("Supervisor query")]
+        [TzSimpleAccessArea(TzGroupAccessArea.TOOLS, TzAccessArea.DataManagementSupervisorQuery, TzAccessModule.Database, TzSarKind.UserRights)]
+        DataManagementSupervisorQuery,
+
+        [TzLocalization("Database query manager")]
+        [TzSimpleAccessArea(TzGroupAccessArea.TOOLS, TzAccessArea.DataManagementDBQueryManager, TzAccessModule.Database, TzSarKind.UserRights)]
+        DataManagementDBQueryManager,
     }
 }

@@ -33,6 +33,8 @@ namespace IxtaVik
         /// <summary>The key field first, then the further fields.</summary>
         public Enum[] Fields { get; }
         public Enum KeyEnum => Fields.Length > 0 ? Fields[0] : null;
+        /// <summary>The fields that identify a row to the user (the key and the further fields).</summary>
+        public object[] IdentFields => Fields;
         public string KeyEnumName => KeyEnum?.ToString();
     }
 
@@ -89,6 +91,8 @@ namespace IxtaVik
         public bool IsStored { get; } = true;
         public int MinLength { get; }
         public int MaxLength { get; }
+        /// <summary>The most characters the field holds (MaxLength); 0 for no limit.</summary>
+        public int MaxSymbols => MaxLength;
     }
 
     /// <summary>A field read through a join: its alias, the local fields to follow, and the field read at the end.</summary>
@@ -313,6 +317,8 @@ namespace IxtaVik
     {
         public TzISOPaymentTypeAttribute(string code) { Code = code; }
         public string Code { get; }
+        /// <summary>The code as the payment file's local instrument takes it.</summary>
+        public string Text => Code;
     }
 
     /// <summary>Whether a date field is moved on when the records are copied to the next period.</summary>
@@ -655,6 +661,20 @@ namespace IxtaVik
             : base(TzLicenseGroupType.Misc, type, code, restrictionCode, altCode, altRestrictionCode) { ClientField = clientField; }
 
         public TzUserClientFilter ClientField { get; }
+    }
+
+    /// <summary>The licence item and access area that an item (a report type) needs.</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public class TzAccessItemAttribute : Attribute
+    {
+        public TzAccessItemAttribute(TzLicenseItemType licenseType, TzAccessArea accessArea)
+        {
+            LicenseType = licenseType;
+            AccessArea = accessArea;
+        }
+
+        public TzLicenseItemType LicenseType { get; }
+        public TzAccessArea AccessArea { get; }
     }
 
     /// <summary>The licence item and access area that a report group needs.</summary>

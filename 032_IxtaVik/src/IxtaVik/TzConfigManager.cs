@@ -102,6 +102,26 @@ namespace IxtaVik
         }
 
         /// <summary>Reads the members from the first row of the table; members without a column are left.</summary>
+        /// <summary>The item's config members (all but the lists) as the one row of a table of that name; the reverse of Deserialize.</summary>
+        public static DataTable Serialize(object item, string tableName)
+        {
+            var table = new DataTable(tableName);
+            var members = ConfigMembers(item.GetType()).Where(m => !typeof(IList).IsAssignableFrom(MemberType(m))).ToList();
+            foreach (MemberInfo member in members)
+            {
+                Type type = Nullable.GetUnderlyingType(MemberType(member)) ?? MemberType(member);
+                table.Columns.Add(member.Name, type.IsEnum ? typeof(int) : type);
+            }
+            DataRow row = table.NewRow();
+            foreach (MemberInfo member in members)
+            {
+                object value = GetValue(member, item);
+                row[member.Name] = value == null ? DBNull.Value : value is Enum ? Convert.ToInt32(value, CultureInfo.InvariantCulture) : value;
+            }
+            table.Rows.Add(row);
+            return table;
+        }
+
         public static void Deserialize(object item, DataTable table)
         {
             if (table.Rows.Count == 0)

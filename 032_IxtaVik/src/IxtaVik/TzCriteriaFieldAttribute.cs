@@ -44,6 +44,8 @@ namespace IxtaVik
 
         public TzDataView DataView { get; }
         public Enum Item { get; }
+        /// <summary>The item's name (its member's).</summary>
+        public string Name => Item.ToString();
         /// <summary>The table field that the item shows.</summary>
         public Enum TableEnum { get; }
         public TzCriteriaFieldAttribute CriteriaField { get; }

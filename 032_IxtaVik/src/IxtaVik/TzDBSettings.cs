@@ -180,6 +180,13 @@ public class TzDBSettings : TzSettings{
 		return Servers.Max(x => x.Id) + 1;
 	}
 
+	/// <summary>Adds copies of the databases (those not there yet), so that the databases of other settings stay as they are.</summary>
+	public void AddDatabases(IEnumerable<ObbenixDB> databases)
+	{
+		foreach(ObbenixDB db in databases)
+			AddDB(new ObbenixDB(db), false);
+	}
+
 	public void RemoveDB(ObbenixDB db)
 	{
 		ObbenixDB foundDb = GetDB(db.ID);

@@ -1,9 +1,19 @@
+using System;
+
 namespace IxtaVik
 {
     /// <summary>A record of the Posting table.</summary>
     public class TzPostingDataRow : TzDataRow
     {
         public TzPostingDataRow() : base(TzTable.Posting) { }
+
+        /// <summary>Books the posting on the account (none, -1, for null); with setVAT it takes the account's VAT code too.</summary>
+        public void SetAccount(TzAccountDataRow account, bool setVAT)
+        {
+            this[TzPostingFilter.accountFID].Value = account == null ? -1 : account[TzAccountFilter.accountID].IntValue;
+            if (setVAT && account != null)
+                this[TzPostingFilter.vatFID].Value = account[TzAccountFilter.vatFID].IntValue;
+        }
     }
 
     /// <summary>A record of the Report table (a report with its saved filter).</summary>
@@ -34,9 +44,41 @@ namespace IxtaVik
     }
 
     /// <summary>A record of the FRTreeView table (an item of a financial report tree).</summary>
-    public class TzFRTreeViewDataRow : TzDataRow
+    /// <remarks>As a tree node it sums the amounts of its items into its own.</remarks>
+    public class TzFRTreeViewDataRow : TzDataRow, ITzDBTreeNode
     {
         public TzFRTreeViewDataRow() : base(TzTable.FRTreeView) { }
+
+        public int ItemID
+        {
+            get => this[TzFRTreeViewFilter.frTreeViewID].IntValue;
+            set => this[TzFRTreeViewFilter.frTreeViewID].Value = value;
+        }
+
+        public int ParentItemFID
+        {
+            get => this[TzFRTreeViewFilter.ParentItemID].IntValue;
+            set => this[TzFRTreeViewFilter.ParentItemID].Value = value;
+        }
+
+        public int ItemOrder
+        {
+            get => this[TzFRTreeViewFilter.ItemOrder].IntValue;
+            set => this[TzFRTreeViewFilter.ItemOrder].Value = value;
+        }
+
+        public TzDataRow GetDataRow() => new TzFRTreeViewDataRow();
+
+        public Enum[] GetSummaryFields() => new Enum[] { TzFRTreeViewFrnFilter.Amount };
+
+        public void AddSummary(Enum field, object value)
+        {
+            if (value == null || value is DBNull)
+                return;
+            this[field].Value = this[field].DecimalValue + Convert.ToDecimal(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public Enum[] GetParentFields() => new Enum[0];
     }
 
     /// <summary>A record of the PayTerm table.</summary>

@@ -554,6 +554,22 @@ namespace IxtaVik
                     SetValue(column.ColumnName, row[column]);
         }
 
+        /// <summary>Takes the values of the filter's fields that the row has; all its columns for no filter.</summary>
+        public void Import(DataRow row, TzFilter filter)
+        {
+            if (filter == null)
+            {
+                Import(row);
+                return;
+            }
+            foreach (Enum field in filter)
+            {
+                string name = new TzFieldInfo(field).Name;
+                if (name != null && row.Table.Columns.Contains(name))
+                    SetValue(name, row[name]);
+            }
+        }
+
         /// <summary>Sets every column back to its default value (the field's default; DBNull for added columns).</summary>
         public virtual void Reset()
         {

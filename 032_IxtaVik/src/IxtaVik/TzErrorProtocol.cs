@@ -41,6 +41,9 @@ namespace IxtaVik
         }
 
         public override string ToString() => ErrorMessage + " " + ItemInfo;
+
+        /// <summary>Adds the item as a row of a table that TzErrorProtocol.ToTable made.</summary>
+        public void AddToDataTable(DataTable table) => table.Rows.Add((int)Error, ItemInfo);
     }
 
     /// <summary>

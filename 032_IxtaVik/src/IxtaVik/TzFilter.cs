@@ -225,6 +225,9 @@ namespace IxtaVik
 
         public TzCriteria() { }
 
+        /// <summary>Criteria of one condition.</summary>
+        public TzCriteria(Enum field, TzSQLOperator sqlOperator, object value) => Add(field, sqlOperator, value);
+
         /// <summary>Criteria on a table: a field given by its number is a member of the first of these enums that has it.</summary>
         public TzCriteria(params Type[] fieldTypes)
         {
@@ -317,6 +320,9 @@ namespace IxtaVik
         public void Add(Enum field, SortOrder sortOrder = SortOrder.Ascending) => items.Add(new TzOrderItem(field, sortOrder));
 
         public TzOrder() { }
+
+        /// <summary>An order by one field.</summary>
+        public TzOrder(Enum field, SortOrder sortOrder = SortOrder.Ascending) => Add(field, sortOrder);
 
         /// <summary>The sort fields of a table: a field given by its number is a member of the first of these enums that has it.</summary>
         public TzOrder(params Type[] fieldTypes)

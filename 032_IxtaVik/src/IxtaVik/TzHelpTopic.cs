@@ -7,5 +7,8 @@ namespace IxtaVik
 	public enum TzHelpTopic
 	{
 		CE_ObbenixInstancesWizard,
+		PUserManagementControlUsers,
+		PUserManagementControlGroups,
+		PUserManagementControlLicenses,
 	}
 }

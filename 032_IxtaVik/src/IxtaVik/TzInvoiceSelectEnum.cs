@@ -18,4 +18,17 @@ namespace IxtaVik
         TIS_UNPAID = 10,
         TIS_UNPOSTED = 11,
     }
+
+    /// <summary>The open status of the payables open-invoice reports: a choice of TzInvoiceSelectEnum.</summary>
+    public enum TzOpenStatus
+    {
+        OpenInvoice = TzInvoiceSelectEnum.ConfirmedOpen,
+    }
+
+    /// <summary>The open status of the receivables open-invoice report: a choice of TzInvoiceSelectEnum.</summary>
+    public enum TzOpenInvoiceStatus
+    {
+        All = TzInvoiceSelectEnum.All,
+        OpenAndBookedInvoices = TzInvoiceSelectEnum.ConfirmedOpen,
+    }
 }

@@ -24,6 +24,9 @@ namespace IxtaVik
 
         public string FileName { get; }
 
+        /// <summary>The licence file: the named one, else the installation's.</summary>
+        public string LicenseFilePath => FileName ?? TzTypesSettings.LicFilePath;
+
         /// <summary>The company the licence belongs to; empty for the installation's own licence.</summary>
         public string GroupName { get; set; } = string.Empty;
 
@@ -192,6 +195,13 @@ namespace IxtaVik
         {
             return string.IsNullOrEmpty(path) ? TzTypesSettings.LicFilePath : Path.Combine(TzTypesSettings.GetCommonAppDirectory(), path);
         }
+
+        /// <summary>The text of the installation's licence file, which a bound device gets; empty when there is none.</summary>
+        public static string GetLicenseFile()
+        {
+            string path = GetLicenseFilePath(null);
+            return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+        }
     }
 
     /// <summary>The licence item of the user accounts: the users a licence allows are its licensed count plus the default ones.</summary>
@@ -204,5 +214,78 @@ namespace IxtaVik
         public const int DefaultUserCount = 0;
 
         public TzUserAccountLicenseItem() : base(TzLicenseItemType.UserAccount) { }
+
+        /// <summary>Whether the licence covers web users without web user packages; the licence server sets it.</summary>
+        public bool IsTopalino { get; set; }
+
+        /// <summary>The active desktop users of the company (licenseName) among the user rows.</summary>
+        public int GetCount(string group, IEnumerable<TzDataRow> users) => CountUsers(group, users, u => u[TzUserAccountFilter.isObbenixUser].BooleanValue);
+
+        /// <summary>The active web users of the company among the user rows.</summary>
+        public int GetWebUsersCount(string group, IEnumerable<TzDataRow> users) => CountUsers(group, users, u => u[TzUserAccountFilter.isWebUser].BooleanValue);
+
+        /// <summary>The active API users of the company that are not desktop users too (those hold a desktop seat).</summary>
+        public int GetApiUsersCount(string group, IEnumerable<TzDataRow> users) =>
+            CountUsers(group, users, u => u[TzUserAccountFilter.isAPIUser].BooleanValue && !u[TzUserAccountFilter.isObbenixUser].BooleanValue);
+
+        private static int CountUsers(string group, IEnumerable<TzDataRow> users, Func<TzDataRow, bool> counts) =>
+            users.Count(u => !u[TzUserAccountFilter.isInactive].BooleanValue
+                && (u[TzUserAccountFilter.licenseName].StringTrimValue ?? string.Empty).EqualNoCase(group ?? string.Empty, true)
+                && counts(u));
+    }
+
+    /// <summary>The licence item of the users' rights on clients: it counts a company's assignments of users to clients.</summary>
+    public class TzUserClientLicenseItem : TzLicenseItem
+    {
+        public TzUserClientLicenseItem(TzLicenseItemType type) : base(type) { }
+
+        /// <summary>
+        /// The user-client rows of the company (their licenseName), leaving out those of the
+        /// inactive users among the user rows (by login).
+        /// </summary>
+        public int GetCount(string group, IEnumerable<TzDataRow> userClients, IEnumerable<TzDataRow> users)
+        {
+            var inactive = new HashSet<string>(users.Where(u => u[TzUserAccountFilter.isInactive].BooleanValue)
+                .Select(u => u[TzUserAccountFilter.login].StringTrimValue), StringComparer.OrdinalIgnoreCase);
+            return userClients.Count(uc => (uc[TzUserClientFrnFilter.licenseName].StringTrimValue ?? string.Empty).EqualNoCase(group ?? string.Empty, true)
+                && !inactive.Contains(uc[TzUserClientFrnFilter.userLogin].StringTrimValue ?? string.Empty));
+        }
+    }
+
+    /// <summary>The licence item of the web user packages: the web users the licence allows.</summary>
+    public class TzWebUserPackage : TzLicenseItem
+    {
+        public TzWebUserPackage(TzLicenseItemType type) : base(type) { }
+
+        public int TotalWebUserCount => RestrictionCount;
+    }
+
+    /// <summary>The licence item of the REST/API user packages: its restriction is the API users allowed.</summary>
+    public class TzApiUser : TzLicenseItem
+    {
+        public TzApiUser(TzLicenseItemType type) : base(type) { }
+    }
+
+    /// <summary>The licence item of the consolidation (between the companies' clients).</summary>
+    public class TzConsolidationLicenseItem : TzLicenseItem
+    {
+        public TzConsolidationLicenseItem(TzLicenseItemType type) : base(type) { }
+    }
+
+    /// <summary>
+    /// A licence item switched on per client: the user-client flag that turns it on (FieldEnum);
+    /// its restriction is the clients that may have it.
+    /// </summary>
+    public class TzClientDependentLicenseItem : TzLicenseItem
+    {
+        public TzClientDependentLicenseItem(TzLicenseItemType type, TzUserClientFilter field) : base(type)
+        {
+            FieldEnum = field;
+        }
+
+        public TzUserClientFilter FieldEnum { get; }
+
+        /// <summary>The item's name as the user reads it.</summary>
+        public string LicenseName => TzLocalization.GetEnumText(Type);
     }
 }

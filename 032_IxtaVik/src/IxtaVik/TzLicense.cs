@@ -52,6 +52,24 @@ namespace IxtaVik
     public class TzLicenseItem : TzLicenseItemBase
     {
         public TzLicenseItem(TzLicenseItemType type) : base(type) { }
+
+        /// <summary>The item's TzLicenseItemType member.</summary>
+        public new TzLicenseItemType Type => (TzLicenseItemType)base.Type;
+
+        /// <summary>The item of the type: the class that its TzLicenseItemAttribute names, else a plain item.</summary>
+        public static TzLicenseItem Create(TzLicenseItemType type)
+        {
+            switch (TzAttributProvider.GetAttribute<TzLicenseItemAttribute>(type))
+            {
+                case TzUserAccountLicenseItemAttribute _: return new TzUserAccountLicenseItem();
+                case TzUserClientLicenseItemAttribute _: return new TzUserClientLicenseItem(type);
+                case TzWebUserPackageAttribute _: return new TzWebUserPackage(type);
+                case TzApiUserAttribute _: return new TzApiUser(type);
+                case TzConsolidationLicenseItemAttribute _: return new TzConsolidationLicenseItem(type);
+                case TzClientDependentLicenseItemAttribute clientDependent: return new TzClientDependentLicenseItem(type, clientDependent.ClientField);
+                default: return new TzLicenseItem(type);
+            }
+        }
     }
 
     /// <summary>
@@ -63,7 +81,7 @@ namespace IxtaVik
         public TzLicenseInstance()
         {
             foreach (TzLicenseItemType type in TzAttributProvider.GetEnums(typeof(TzLicenseItemType)))
-                AllLicenseItems[type] = type == TzLicenseItemType.UserAccount ? new TzUserAccountLicenseItem() : new TzLicenseItem(type);
+                AllLicenseItems[type] = TzLicenseItem.Create(type);
         }
 
         public TzLicenseStatus Status { get; set; } = TzLicenseStatus.Stopped;

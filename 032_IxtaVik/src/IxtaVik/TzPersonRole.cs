@@ -60,4 +60,33 @@ namespace IxtaVik
         VENDOR = Vendor,
         VendorType = CreditorPerson,
     };
+
+    /// <summary>The role of the parties that a payment order type pays or collects from.</summary>
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public class TzPersonRoleAttribute : System.Attribute
+    {
+        public TzPersonRoleAttribute(TzPersonRole personRole)
+        {
+            PersonRole = personRole;
+        }
+
+        public TzPersonRole PersonRole { get; }
+    }
+
+    /// <summary>The person role of a report filter; Any (0, no role code) filters on none.</summary>
+    public enum TzPersonRoleEnum
+    {
+        Any = 0,
+    }
+
+    /// <summary>
+    /// The person role codes that recurrent postings are read by (personRoleFID): debtor and
+    /// creditor, and the VAT unit, which is the party code, so that the three are all the codes.
+    /// </summary>
+    public enum PersonRole
+    {
+        VATUnit = TzPersonRole.PartyPerson,
+        Debtor = TzPersonRole.DebtorPerson,
+        Creditor = TzPersonRole.CreditorPerson,
+    }
 }

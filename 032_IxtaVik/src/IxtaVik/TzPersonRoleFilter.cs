@@ -39,5 +39,10 @@ namespace IxtaVik
         // The other spellings the server code uses for these flags.
         Debtor = DebtorPerson,
         Creditor = CreditorPerson,
+        /// <summary>
+        /// The roles that recurrent postings come from: debtor, creditor and the VAT unit, which
+        /// is the party role (no debtor or creditor); the three together are all the roles.
+        /// </summary>
+        VATUnit = PartyPerson,
     }
 }

@@ -27,6 +27,8 @@ namespace IxtaVik {
 		/// </summary>
 		[TzItem(TzPostingFilter.costCenterFID), TzLinkCriteria(TzFilterDependentType.Client)]
 		costCenterFID = 4,
+		/// <summary>The posting's cost center under the name the server's posting view reads it by.</summary>
+		postingCostCenterFID = costCenterFID,
 		[TzItem(TzPostingFrnFilter.currencyFID), TzSelectField(true, false,-1)]
 		currencyFID = 5,
 		[TzItem(TzPostingFilter.amount), TzCriteriaField(TzFilterDependentType.Client), TzSelectField(true, false, -1)]

@@ -13,6 +13,9 @@ namespace IxtaVik
 		public readonly string filePath;
 		public long size;
 		public bool removable;
+		/// <summary>The name and the file under the names the server's restore reads them by.</summary>
+		public string code => name;
+		public string Path => filePath;
 
 		public TzQueryAttachment(string name, string filePath, bool useTemp = false, long size = 0)
 		{

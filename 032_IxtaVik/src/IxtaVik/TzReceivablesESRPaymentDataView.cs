@@ -154,6 +154,8 @@ namespace IxtaVik
         [TzItem(TzPaymentFrnFilter.isConfirmed),
         TzCriteriaField(TzFilterDependentType.Client, true)]
         isConfirmed,
+        /// <summary>The confirmed filter under the name the server's ESR view reads it by.</summary>
+        Confirmed = isConfirmed,
 
         /// <summary>
         /// Is a deleted transaction?

@@ -9,6 +9,7 @@ namespace IxtaVik
       /// Grour not defined
       /// </summary>
       NONE = 0x0,
+      None = NONE,
 
       /// <summary>
       /// COA reports
@@ -91,14 +92,27 @@ namespace IxtaVik
       DOCUMENT = 0x400,
 
       /// <summary>
-      /// Every group is a single bit, so ALL is the bitwise OR of them all: 0x2 through 0x400 gives
-      /// 0x7FE. Including NONE (0) leaves the value unchanged. A new group needs its own free bit
+      /// Every group is a single bit, so ALL is the bitwise OR of them all: 0x2 through 0x1000 gives
+      /// 0x1FFE. Including NONE (0) leaves the value unchanged. A new group needs its own free bit
       /// and must also be added here.
       /// </summary>
       ALL =
          NONE | COA | RECEIVABLES | PAYABLES | GL | PARTY | MASTERDATA | OTHER
-         | CLIENT | BUDGET | DOCUMENT,
+         | CLIENT | BUDGET | DOCUMENT | Module | Plugin,
+
+      /// <summary>
+      /// Reports of the server modules and of plug-ins; they are licensed and accessed as other
+      /// reports.
+      /// </summary>
+      [TzLicenseEnum(TzLicenseItemType.OtherReports, TzAccessArea.REPORTING)]
+      Module = 0x800,
+
+      [TzLicenseEnum(TzLicenseItemType.OtherReports, TzAccessArea.REPORTING)]
+      Plugin = 0x1000,
+
       // The other spellings the server code uses for these members.
       Other = OTHER,
+      /// <summary>The debtors' (receivables) invoice reports.</summary>
+      DebitInvoices = RECEIVABLES,
    }
 }

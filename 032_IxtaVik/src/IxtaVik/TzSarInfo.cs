@@ -42,6 +42,11 @@ namespace IxtaVik
 
         public string GetModuleName() => TzLocalization.GetEnumText(module);
 
+        /// <summary>The access area of the right; NONE for a report type's right.</summary>
+        public TzAccessArea AccessArea => area as TzAccessArea? ?? TzAccessArea.NONE;
+
+        public string GetAreaName() => TzLocalization.GetEnumText(area);
+
         public Enum[] ItemEnums => new[] { area };
 
         public bool Accessed => Access(TzAccessMethod.ALLOWED);

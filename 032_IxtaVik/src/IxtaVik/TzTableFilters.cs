@@ -1808,6 +1808,8 @@ namespace IxtaVik
         IsFormula = 3,
         NodeType = 4,
         ParentItemID = 5,
+        /// <summary>The place of an item among the items of its parent.</summary>
+        ItemOrder = 6,
         FRTreeFID = FID,
         Title = name,
         cID = frTreeViewID,

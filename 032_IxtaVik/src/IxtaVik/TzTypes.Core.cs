@@ -1643,51 +1643,90 @@ namespace IxtaVik
         None,
         UserRights,
         ClientRights,
+        // The group rights editor's (010) names of the two roots: the user rights and the client rights.
+        Tom = UserRights,
+        Tim = ClientRights,
     }
 
-    /// <summary>The groups that the access areas are shown in.</summary>
+    /// <summary>
+    /// The groups that the access areas are shown in. The three roots come first (a parent is listed
+    /// before its groups) and keep numbers after the others: Sar holds the user rights, Module the
+    /// client rights, SarTonAsPerformed the licensed modules.
+    /// </summary>
     public enum TzGroupAccessArea
     {
         NONE,
-        SECURITY,
-        GENERAL_ACCESS_RIGHTS,
-        FILE,
-        EXTRAS,
-        AUTO_CORRECTIONS,
-        DB_BACKUP_RESTORE,
-        CLIENT_BACKUP_RESTORE,
-        TOOLS,
-        AUTOMATION,
-        SYNCHRONISATION,
-        SETTINGS,
-        DMS,
-        CLIENT,
-        MASTER_DATA,
-        COA,
-        PARTY_ADDRESS,
-        GENERAL_LEDGER,
-        RECEIVABLES,
-        PAYABLES,
-        CONSOLIDATION,
-        BUDGETING,
-        REPORTING,
-        VAT,
+        [TzLocalization("User rights")]
+        Sar = 24,
+        [TzLocalization("Client rights")]
+        Module = 25,
+        [TzLocalization("Modules")]
+        SarTonAsPerformed = 26,
+        [TzGroupAccessArea(TzGroupAccessArea.SECURITY, TzGroupAccessArea.Sar)]
+        SECURITY = 1,
+        [TzGroupAccessArea(TzGroupAccessArea.GENERAL_ACCESS_RIGHTS, TzGroupAccessArea.Sar)]
+        GENERAL_ACCESS_RIGHTS = 2,
+        [TzGroupAccessArea(TzGroupAccessArea.FILE, TzGroupAccessArea.Sar)]
+        FILE = 3,
+        [TzGroupAccessArea(TzGroupAccessArea.EXTRAS, TzGroupAccessArea.Sar)]
+        EXTRAS = 4,
+        [TzGroupAccessArea(TzGroupAccessArea.AUTO_CORRECTIONS, TzGroupAccessArea.Sar)]
+        AUTO_CORRECTIONS = 5,
+        [TzGroupAccessArea(TzGroupAccessArea.DB_BACKUP_RESTORE, TzGroupAccessArea.Sar)]
+        DB_BACKUP_RESTORE = 6,
+        [TzGroupAccessArea(TzGroupAccessArea.CLIENT_BACKUP_RESTORE, TzGroupAccessArea.Sar)]
+        CLIENT_BACKUP_RESTORE = 7,
+        [TzGroupAccessArea(TzGroupAccessArea.TOOLS, TzGroupAccessArea.Sar)]
+        TOOLS = 8,
+        [TzGroupAccessArea(TzGroupAccessArea.AUTOMATION, TzGroupAccessArea.Sar)]
+        AUTOMATION = 9,
+        [TzGroupAccessArea(TzGroupAccessArea.SYNCHRONISATION, TzGroupAccessArea.Sar)]
+        SYNCHRONISATION = 10,
+        [TzGroupAccessArea(TzGroupAccessArea.SETTINGS, TzGroupAccessArea.Sar)]
+        SETTINGS = 11,
+        [TzGroupAccessArea(TzGroupAccessArea.DMS, TzGroupAccessArea.Sar)]
+        DMS = 12,
+        [TzGroupAccessArea(TzGroupAccessArea.CLIENT, TzGroupAccessArea.Module)]
+        CLIENT = 13,
+        [TzGroupAccessArea(TzGroupAccessArea.MASTER_DATA, TzGroupAccessArea.Module)]
+        MASTER_DATA = 14,
+        [TzGroupAccessArea(TzGroupAccessArea.COA, TzGroupAccessArea.Module)]
+        COA = 15,
+        [TzGroupAccessArea(TzGroupAccessArea.PARTY_ADDRESS, TzGroupAccessArea.Module)]
+        PARTY_ADDRESS = 16,
+        [TzGroupAccessArea(TzGroupAccessArea.GENERAL_LEDGER, TzGroupAccessArea.Module)]
+        GENERAL_LEDGER = 17,
+        [TzGroupAccessArea(TzGroupAccessArea.RECEIVABLES, TzGroupAccessArea.Module)]
+        RECEIVABLES = 18,
+        [TzGroupAccessArea(TzGroupAccessArea.PAYABLES, TzGroupAccessArea.Module)]
+        PAYABLES = 19,
+        [TzGroupAccessArea(TzGroupAccessArea.CONSOLIDATION, TzGroupAccessArea.Module)]
+        CONSOLIDATION = 20,
+        [TzGroupAccessArea(TzGroupAccessArea.BUDGETING, TzGroupAccessArea.Module)]
+        BUDGETING = 21,
+        [TzGroupAccessArea(TzGroupAccessArea.REPORTING, TzGroupAccessArea.Module)]
+        REPORTING = 22,
+        [TzGroupAccessArea(TzGroupAccessArea.VAT, TzGroupAccessArea.Module)]
+        VAT = 23,
+        Reports = REPORTING,
     }
 
     /// <summary>The licensed modules that the access areas belong to.</summary>
     public enum TzAccessModule
     {
-        NONE,
-        BASIC_PACK,
-        CURRENCY,
-        COSTCENTER,
-        DEBTOR,
-        CREDITOR,
-        RECURRENT_TRANSACTION,
-        REPORTING,
-        CONSOLIDATION,
-        BUDGETING,
-        VAT,
+        [TzBaseLicenseAccessModule] NONE,
+        [TzBaseLicenseAccessModule] BASIC_PACK,
+        [TzCurrencyLicenseAccessModule] CURRENCY,
+        [TzLicenseAccessModule(TzLicenseItemType.CostCenter)] COSTCENTER,
+        [TzLicenseAccessModule(TzLicenseItemType.SalesInvoice)] DEBTOR,
+        [TzLicenseAccessModule(TzLicenseItemType.PurchaseInvoice)] CREDITOR,
+        [TzLicenseAccessModule(TzLicenseItemType.RecurrentTransaction)] RECURRENT_TRANSACTION,
+        [TzLicenseAccessModule(TzLicenseItemType.OtherReports)] REPORTING,
+        [TzLicenseAccessModule(TzLicenseItemType.Consolidation)] CONSOLIDATION,
+        [TzLicenseAccessModule(TzLicenseItemType.Budgeting)] BUDGETING,
+        [TzBaseLicenseAccessModule] VAT,
+        /// <summary>The database tools; the group rights editor lets only debug mode switch it.</summary>
+        [TzBaseLicenseAccessModule] Database,
     }
 
     /// <summary>The comparison of a criteria item; the LIKE forms take the pattern as written (CS: case-sensitive).</summary>

@@ -32,7 +32,7 @@ namespace IxtaVik
         }
 
         [System.Xml.Serialization.XmlIgnore]
-        public Version Value { get; private set; }
+        public Version Value { get; set; }
 
         public int CompareTo(TzVersion other) => other is null ? 1 : Value.CompareTo(other.Value);
 
@@ -48,6 +48,7 @@ namespace IxtaVik
         public static bool operator >(TzVersion a, TzVersion b) => a.CompareTo(b) > 0;
         public static bool operator <=(TzVersion a, TzVersion b) => a.CompareTo(b) <= 0;
         public static bool operator >=(TzVersion a, TzVersion b) => a.CompareTo(b) >= 0;
+        public static explicit operator Version(TzVersion version) => version?.Value;
     }
 
     /// <summary>What a restore does with the database it restores into.</summary>

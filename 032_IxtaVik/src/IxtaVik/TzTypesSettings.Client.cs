@@ -57,8 +57,8 @@ namespace IxtaVik
         /// <summary>The language code the client loads its texts for.</summary>
         public static string Language { get; set; } = "en";
 
-        /// <summary>The version of the login data a client sends.</summary>
-        public static int LoginVersion { get; set; } = 1;
+        /// <summary>The version of the login data a client sends ("1.0"), and the least the server takes.</summary>
+        public static TzVersion LoginVersion { get; set; } = new TzVersion("1.0");
 
         /// <summary>The product and its version as the logs name them.</summary>
         public static string FullProductVersion => ProductCode + " " + ProductVersion;

@@ -62,7 +62,7 @@ namespace IxtaVik
         public static string GetSetupPath(bool x64) => Path.Combine(AppPath, "Setup", x64 ? "ObbenixSetup_x64.exe" : "ObbenixSetup_x86.exe");
 
         /// <summary>The command line of the setup: silent, only extracting into a folder.</summary>
-        public static string SetupFilePathArgs(bool withUI, bool extractOnly, string targetDir)
+        public static string SetupFilePathArgs(bool withUI, bool extractOnly = false, string targetDir = null)
         {
             var args = new StringBuilder(withUI ? string.Empty : "/quiet");
             if (extractOnly)

@@ -165,10 +165,17 @@ namespace IxtaVik
             return Path.Combine(GetTempDirectory(inProduct, null), fileName);
         }
 
-        /// <summary>The path of a new, unused temporary file.</summary>
+        /// <summary>
+        /// The path of a new, unused temporary file. In the product's folder the file is created
+        /// empty, as the query reader opens it to write a received attachment into; elsewhere it is
+        /// only named (the callers create it).
+        /// </summary>
         public static string GetTempFileName(bool inProduct = true)
         {
-            return GetTempFileFullPath(Guid.NewGuid().ToString("N") + ".tmp", inProduct);
+            string path = GetTempFileFullPath(Guid.NewGuid().ToString("N") + ".tmp", inProduct);
+            if (inProduct)
+                File.Create(path).Dispose();
+            return path;
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace IxtaVik
     [TzField("syncTime", TzFieldType.SqlDateMin)]
     syncTime,
       BelongsToFrn = 6,
-      Description_PRM = 7,
+      Description_PRM = description,
       hasClientAssignmentTemplate = 8,
       ID = 9,
       Key = 10,

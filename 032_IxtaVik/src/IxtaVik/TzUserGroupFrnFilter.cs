@@ -41,6 +41,7 @@ namespace IxtaVik
       assignTemplateForAutoClients = 8,
       dbName = dbID,
       description = 10,
+      Description_FRN = locDescription,
   }
   #endregion
 }

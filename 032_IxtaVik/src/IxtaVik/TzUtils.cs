@@ -129,7 +129,7 @@ namespace IxtaVik
         }
 
         /// <summary>Deletes the file if it exists; a failure is thrown only when throwOnError is set, else logged. True when the file is gone.</summary>
-        public static bool DeleteFile(string path, bool throwOnError)
+        public static bool DeleteFile(string path, bool throwOnError = false)
         {
             try
             {

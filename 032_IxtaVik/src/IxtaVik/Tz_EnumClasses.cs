@@ -415,12 +415,13 @@ namespace IxtaVik
 		[TzApiUser]
 		[TzLocalizationAttribute(536108, "REST/API User Packages")]
 		APIUsers,
-	    ApiUserPackage = 59,
-	    ConsolidationIntercompany = 60,
+	    // Names the other code uses; those set to a member above are other spellings of that item.
+	    ApiUserPackage = APIUsers,
+	    ConsolidationIntercompany = Consolidation,
 	    DMS_NoSAPStorage = 61,
 	    DMS_ReadOnly = 62,
-	    DMSObbenixArchive = 63,
-	    MaxUsersClients = 64,
+	    DMSObbenixArchive = ObbenixArchive,
+	    MaxUsersClients = UserClient,
 	    ObbenixDW = 65,
 	    ObbenixIDP = 66,
 	    ObbenixWeb = 67,
@@ -431,12 +432,12 @@ namespace IxtaVik
 	    TMP30 = 72,
 	    TMP40 = 73,
 	    TMP50 = 74,
-	    tz_li_ApiUser = 75,
-	    tz_li_Users = 76,
-	    tz_li_WebUserPackage = 77,
-	    UserAccounts = 78,
-	    Users = 79,
-	    WebUserPackage = 80,
+	    tz_li_ApiUser = APIUsers,
+	    tz_li_Users = UserAccount,
+	    tz_li_WebUserPackage = WebUsersPackage,
+	    UserAccounts = UserAccount,
+	    Users = UserAccount,
+	    WebUserPackage = WebUsersPackage,
 	    ZAM_BilltoBank = 81,
 	}
 	#endregion

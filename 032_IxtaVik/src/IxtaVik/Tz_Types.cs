@@ -139,6 +139,11 @@ namespace IxtaVik
         MOVE = 4,
         [TzLocalization(309003, "Create new item", null)]
         NEW = 8,
+        // The names the chart-of-accounts migration gives the actions (of accounts and their placements).
+        changeAcc = CHANGE,
+        remAccVar = DELETE,
+        modItem = MOVE,
+        addAccVar = NEW,
     }
 
     public enum ReconciliationTypeEnum

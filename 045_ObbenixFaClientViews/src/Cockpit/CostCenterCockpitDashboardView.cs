@@ -235,7 +235,7 @@ public class CostCenterCockpitDashboardView: XtraUserControl, IViewFor<CostCente
             if (e.Column.FieldName.Contains('-'))
             {
                 var index = e.Column.FieldName.IndexOf('-');
-                e.Graphics.DrawString($"{e.Column.FieldName.AsSpan(index + 1)}",
+                e.Graphics.DrawString($"{e.Column.FieldName.Substring(index + 1)}",
                             e.Appearance.Font,
                             blackBrush,
                             e.Bounds.Left + 10,

@@ -13,6 +13,26 @@ internal static class Resources
 
     internal static SvgImage DoubleChevronRight => Svg(nameof(DoubleChevronRight));
 
+    internal static SvgImage Delete => Svg(nameof(Delete));
+
+    internal static SvgImage Unlock => Svg(nameof(Unlock));
+
+    internal static SvgImage Lock => Svg(nameof(Lock));
+
+    internal static SvgImage FileCSV => Svg(nameof(FileCSV));
+
+    internal static SvgImage FileJSON => Svg(nameof(FileJSON));
+
+    internal static SvgImage FileXML => Svg(nameof(FileXML));
+
+    internal static SvgImage OpenInNewTab => Svg(nameof(OpenInNewTab));
+
+    internal static SvgImage ChangeEntitlements => Svg(nameof(ChangeEntitlements));
+
+    internal static byte[] ChevronDown => Bytes("ChevronDown.svg");
+
+    internal static byte[] ChevronRight => Bytes("ChevronRight.svg");
+
     internal static byte[] Obbenix_32x32_32bit => Bytes("Obbenix_32x32_32bit.ico");
 
     private static SvgImage Svg(string name) => SvgImage.FromStream(new MemoryStream(Bytes(name + ".svg")));

@@ -46,7 +46,7 @@ partial class VatChecksSelectionView
         chkSelectAll.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
         chkSelectAll.Checked = false;
         chkSelectAll.Name = "chkSelectAll";
-        chkSelectAll.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.SelectAll;
+        chkSelectAll.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.none;
         chkSelectAll.CheckEdit.CheckedChanged += OnSelectAllChanged;
 
         // 

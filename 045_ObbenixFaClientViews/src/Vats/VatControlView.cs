@@ -116,26 +116,26 @@ public partial class VatControlView : XtraUserControl, IViewFor<VatControlViewMo
     /// </summary>
     private void SetSkinColors()
     {
-        vatGridControl.NormalBackColor = Style.AppColors.NeutralBackground1.Color;
-        vatGridControl.NormalForeColor = Style.AppColors.NeutralForeground1.Color;
-        vatGridControl.GroupBackColor = Style.AppColors.NeutralBackground1.Color;
-        vatGridControl.GroupForeColor = Style.AppColors.NeutralForeground2.Color;
-        vatGridControl.SubGroupBackColor = Style.AppColors.NeutralBackground2.Color;
-        vatGridControl.SubGroupForeColor = Style.AppColors.NeutralForeground2.Color;
-        vatGridControl.VatBackColor = Style.AppColors.NeutralBackground3.Color;
-        vatGridControl.VatForeColor = Style.AppColors.NeutralForeground1.Color;
-        vatGridControl.SelectedRowBackColor = Style.AppColors.NeutralBackground3Hover.Color;
-        vatGridControl.SelectedRowForeColor = Style.AppColors.NeutralForeground1.Color;
-        vatGridControl.WarningBackColor = Style.AppColors.StatusWarningBackground1Obbenix.Color;
-        vatGridControl.ErrorBackColor = Style.AppColors.StatusDangerBackground1Obbenix.Color;
-        vatGridControl.WarningBackColorHover = Style.AppColors.StatusWarningBackground1ObbenixHover.Color;
-        vatGridControl.ErrorBackColorHover = Style.AppColors.StatusDangerBackground1ObbenixHover.Color;
-        vatGridControl.GroupBorderColor = Style.AppColors.NeutralStroke1.Color;
-        vatGridControl.HoveredGroupRowBackColor = Style.AppColors.NeutralBackground3Hover.Color;
-        vatGridControl.HoveredRowBackColor = Style.AppColors.NeutralBackground1Hover.Color;
+        vatGridControl.NormalBackColor = AppColors.NeutralBackground1.Color;
+        vatGridControl.NormalForeColor = AppColors.NeutralForeground1.Color;
+        vatGridControl.GroupBackColor = AppColors.NeutralBackground1.Color;
+        vatGridControl.GroupForeColor = AppColors.NeutralForeground2.Color;
+        vatGridControl.SubGroupBackColor = AppColors.NeutralBackground2.Color;
+        vatGridControl.SubGroupForeColor = AppColors.NeutralForeground2.Color;
+        vatGridControl.VatBackColor = AppColors.NeutralBackground3.Color;
+        vatGridControl.VatForeColor = AppColors.NeutralForeground1.Color;
+        vatGridControl.SelectedRowBackColor = AppColors.NeutralBackground3Hover.Color;
+        vatGridControl.SelectedRowForeColor = AppColors.NeutralForeground1.Color;
+        vatGridControl.WarningBackColor = AppColors.StatusWarningBackground1Obbenix.Color;
+        vatGridControl.ErrorBackColor = AppColors.StatusDangerBackground1Obbenix.Color;
+        vatGridControl.WarningBackColorHover = AppColors.StatusWarningBackground1ObbenixHover.Color;
+        vatGridControl.ErrorBackColorHover = AppColors.StatusDangerBackground1ObbenixHover.Color;
+        vatGridControl.GroupBorderColor = AppColors.NeutralStroke1.Color;
+        vatGridControl.HoveredGroupRowBackColor = AppColors.NeutralBackground3Hover.Color;
+        vatGridControl.HoveredRowBackColor = AppColors.NeutralBackground1Hover.Color;
 
-        standaloneBarDockControl.Appearance.BackColor = Style.AppColors.NeutralBackground1.Color;
-        standaloneBarDockControl.Appearance.BorderColor = Style.AppColors.NeutralStroke2.Color;
+        standaloneBarDockControl.Appearance.BackColor = AppColors.NeutralBackground1.Color;
+        standaloneBarDockControl.Appearance.BorderColor = AppColors.NeutralStroke2.Color;
     }
 
     protected void OnWhenActivated(CompositeDisposable disposables)
@@ -154,7 +154,7 @@ public partial class VatControlView : XtraUserControl, IViewFor<VatControlViewMo
         this.ApplyResources(ViewModel,
             rm => Common.Helpers.ControlHelper.ApplyResources(rm, barManager));
 
-        Common.ControlHelper.SubscribeToInitialize(ViewModel, this);
+        Common.Helpers.ControlHelper.SubscribeToInitialize(ViewModel, this);
 
         btn_Settings.BindCommand(ViewModel.SettingsCommand)
             .DisposeWith(disposables);
@@ -272,8 +272,7 @@ public partial class VatControlView : XtraUserControl, IViewFor<VatControlViewMo
                         ViewModel.VatChecksSelectionViewModel.CloseCommand.Subscribe(_ => onSubscribe())
                             .DisposeWith(disposables);
                     },
-                    () => ViewModel.VatChecksSelectionViewModel.CloseCommand.Execute().Subscribe(),
-                    showDisposeButton: false);
+                    () => ViewModel.VatChecksSelectionViewModel.CloseCommand.Execute().Subscribe());
             else
             {
                 // A string tag is taken as the currency itself. Any other tag is matched against
@@ -349,8 +348,7 @@ public partial class VatControlView : XtraUserControl, IViewFor<VatControlViewMo
                     ShowCustomDateRangeFlyout(vm, pillLeft);
                 };
             },
-            () => vm.Dispose(),
-            showDisposeButton: false);
+            () => vm.Dispose());
     }
 
     private void ShowCustomDateRangeFlyout(VatPeriodSelectionViewModel periodVm, int pillLeft)
@@ -414,7 +412,6 @@ public partial class VatControlView : XtraUserControl, IViewFor<VatControlViewMo
             {
                 periodVm.Dispose();
                 customVm.Dispose();
-            },
-            showDisposeButton: false);
+            });
     }
 }

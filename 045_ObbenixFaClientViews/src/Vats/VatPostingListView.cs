@@ -297,8 +297,7 @@ public partial class VatPostingListView : DevExpress.XtraEditors.XtraUserControl
                             .Subscribe(_ => onSubscribe())
                             .DisposeWith(d);
                     },
-                    () => Observable.Start(() => { ViewModel.VatChecksSelectionViewModel.CloseCommand.Execute().Subscribe(); }, RxApp.MainThreadScheduler),
-                    followPlacementTarget: false);
+                    () => Observable.Start(() => { ViewModel.VatChecksSelectionViewModel.CloseCommand.Execute().Subscribe(); }, RxApp.MainThreadScheduler));
             }
         };
     }

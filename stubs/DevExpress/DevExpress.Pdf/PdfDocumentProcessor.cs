@@ -1,14 +1,19 @@
-// Stand-in for DevExpress.Pdf.PdfDocumentProcessor, PdfDocument, PdfPage, PdfRectangle and PdfPaperSize, on PDFsharp.
+// Stand-in for DevExpress.Pdf.PdfDocumentProcessor, PdfDocument, PdfPage, PdfRectangle and PdfPaperSize, on PDFsharp;
+// page images are rendered by PDFium (Docnet.Core).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Docnet.Core;
+using Docnet.Core.Models;
 using PdfSharp.Pdf.IO;
 
 namespace DevExpress.Pdf
 {
     public class PdfDocumentProcessor : IDisposable
     {
+        private byte[] _loaded;
+
         public PdfDocument Document { get; private set; }
 
         /// <summary>
@@ -16,7 +21,30 @@ namespace DevExpress.Pdf
         /// </summary>
         public void LoadDocument(Stream stream, bool detachStream)
         {
-            Document = new PdfDocument(PdfReader.Open(stream, PdfDocumentOpenMode.Modify));
+            using (var copy = new MemoryStream())
+            {
+                stream.CopyTo(copy);
+                _loaded = copy.ToArray();
+            }
+            Document = new PdfDocument(PdfReader.Open(new MemoryStream(_loaded), PdfDocumentOpenMode.Modify));
+        }
+
+        public void LoadDocument(string path)
+        {
+            using (var stream = File.OpenRead(path)) LoadDocument(stream, false);
+        }
+
+        /// <summary>
+        /// The image of a page of the loaded document (numbered from 1) as it was loaded, scaled so
+        /// that its longer edge has the given length in pixels.
+        /// </summary>
+        public System.Drawing.Bitmap CreateBitmap(int pageNumber, int largestEdgeLength)
+        {
+            using (var reader = DocLib.Instance.GetDocReader(_loaded, new PageDimensions(largestEdgeLength, largestEdgeLength)))
+            using (var page = reader.GetPageReader(pageNumber - 1))
+            {
+                return XtraPdfViewer.PdfViewer.ToBitmap(page);
+            }
         }
 
         /// <summary>

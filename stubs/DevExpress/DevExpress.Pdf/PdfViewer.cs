@@ -80,7 +80,7 @@ namespace DevExpress.XtraPdfViewer
             }
         }
 
-        private static Bitmap ToBitmap(IPageReader page)
+        internal static Bitmap ToBitmap(IPageReader page)
         {
             int width = page.GetPageWidth();
             int height = page.GetPageHeight();

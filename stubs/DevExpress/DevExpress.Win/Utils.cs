@@ -107,6 +107,38 @@ namespace DevExpress.Utils
         }
 
         private void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>Fills the bounds with the back colour, if one is set.</summary>
+        public void DrawBackground(Drawing.GraphicsCache cache, Rectangle bounds)
+        {
+            if (!BackColor.IsEmpty) cache.FillRectangle(cache.GetSolidBrush(BackColor), bounds);
+        }
+
+        /// <summary>The text layout of the text options: horizontal and vertical alignment.</summary>
+        public StringFormat GetStringFormat()
+        {
+            StringAlignment Align(int near, int center, int far, int value) =>
+                value == center ? StringAlignment.Center : value == far ? StringAlignment.Far : StringAlignment.Near;
+            return new StringFormat
+            {
+                Alignment = Align((int)HorzAlignment.Near, (int)HorzAlignment.Center, (int)HorzAlignment.Far, (int)TextOptions.HAlignment),
+                LineAlignment = TextOptions.VAlignment == VertAlignment.Top ? StringAlignment.Near
+                    : TextOptions.VAlignment == VertAlignment.Bottom ? StringAlignment.Far : StringAlignment.Center,
+            };
+        }
+
+        /// <summary>A brush of the fore colour (the control text colour when none is set).</summary>
+        public Brush GetForeBrush(Drawing.GraphicsCache cache) => cache.GetSolidBrush(ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor);
+
+        /// <summary>Clears the colours, the font and the options back to the defaults.</summary>
+        public void Reset()
+        {
+            _backColor = _foreColor = _borderColor = Color.Empty;
+            _font = null;
+            _fontStyleDelta = FontStyle.Regular;
+            Options.UseBackColor = Options.UseForeColor = Options.UseBorderColor = Options.UseFont = false;
+            OnChanged();
+        }
     }
 
     /// <summary>The name of one of DevExpress's built-in images; the stand-in keeps the name and draws no image.</summary>
@@ -259,9 +291,9 @@ namespace DevExpress.Utils
         public event FlyoutPanelBeforeHideEventHandler BeforeHide;
         public event EventHandler Shown;
 
-        public void ShowPopup(bool immediate) { ShowPopup(); Shown?.Invoke(this, EventArgs.Empty); }
+        public void ShowPopup(bool animated) { ShowPopup(); Shown?.Invoke(this, EventArgs.Empty); }
 
-        public void HidePopup(bool immediate)
+        public void HidePopup(bool animated)
         {
             var args = new FlyoutPanelBeforeHideEventArgs();
             BeforeHide?.Invoke(this, args);
@@ -413,8 +445,11 @@ namespace DevExpress.Utils.Behaviors
     }
 
     /// <summary>Attaches behaviours to controls and views, and lists those attached.</summary>
-    public class BehaviorManager : Component
+    public class BehaviorManager : Component, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         private readonly List<Behavior> _behaviors = new List<Behavior>();
 
         public BehaviorManager() { }
@@ -630,6 +665,9 @@ namespace DevExpress.Utils.Drawing
     {
         public Rectangle Bounds { get; set; }
         public ObjectState State { get; set; }
+
+        /// <summary>The cache a painter draws with.</summary>
+        public GraphicsCache Cache { get; set; }
     }
 }
 
@@ -721,6 +759,12 @@ namespace DevExpress.Utils.Svg
 
         public static SvgImage FromStream(Stream stream) => new SvgImage(stream);
 
+        /// <summary>An image read from the bytes of an SVG file (as an embedded resource gives them).</summary>
+        public static implicit operator SvgImage(byte[] data) => data == null ? null : new SvgImage(new MemoryStream(data));
+
+        /// <summary>Writes the image's SVG text to the stream.</summary>
+        public void Save(Stream stream) => stream.Write(Data, 0, Data.Length);
+
         public static SvgImage FromFile(string path) { using (var stream = File.OpenRead(path)) return new SvgImage(stream); }
 
         public SvgImage Clone() => new SvgImage(new MemoryStream(Data));
@@ -763,9 +807,9 @@ namespace DevExpress.Utils.Svg
 
         public static SvgBitmap Create(SvgImage image) => new SvgBitmap(image);
 
-        public Image Render(Size size, SvgPalette palette) => new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
+        public Image Render(Size size, SvgPalette paletteProvider) => new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
 
-        public Image Render(Size size, SvgPalette palette, DefaultBoolean useCache, DefaultBoolean smoothing) => Render(size, palette);
+        public Image Render(Size size, SvgPalette paletteProvider, DefaultBoolean useCache, DefaultBoolean smoothing) => Render(size, paletteProvider);
     }
 }
 
@@ -1109,4 +1153,42 @@ namespace DevExpress.Utils
     }
 
     public enum ContextAnimationType { Default, None, OpacityAnimation, OutAnimation }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    /// <summary>Draws an object from its layout; the base draws nothing.</summary>
+    public class ObjectPainter
+    {
+        public virtual void DrawObject(ObjectInfoArgs e) { }
+
+        public static void DrawObject(GraphicsCache cache, ObjectPainter painter, ObjectInfoArgs e)
+        {
+            if (painter == null || e == null) return;
+            e.Cache = cache;
+            painter.DrawObject(e);
+        }
+    }
+
+    /// <summary>An element drawn inside another (a header's sort or filter glyph): its painter and layout.</summary>
+    public class DrawElementInfo
+    {
+        public bool Visible { get; set; } = true;
+        public ObjectPainter ElementPainter { get; set; }
+        public ObjectInfoArgs ElementInfo { get; set; }
+    }
+
+    /// <summary>The layout of a header: its caption and the elements drawn inside it.</summary>
+    public class HeaderObjectInfoArgs : ObjectInfoArgs
+    {
+        public string Caption { get; set; }
+        public Collection<DrawElementInfo> InnerElements { get; } = new Collection<DrawElementInfo>();
+    }
+
+    public class HeaderObjectPainter : ObjectPainter
+    {
+        /// <summary>Draws the caption in the bounds with the font, brush and text layout given.</summary>
+        public void DrawCaption(ObjectInfoArgs info, string caption, Font font, Brush brush, Rectangle bounds, StringFormat format) =>
+            info.Cache.Graphics.DrawString(caption ?? "", font ?? SystemFonts.DefaultFont, brush, bounds, format);
+    }
 }

@@ -33,6 +33,7 @@ namespace DevExpress.XtraBars
         public Image Image { get => _image; set { _image = value; _changed(); } }
         public Image LargeImage { get => _largeImage; set { _largeImage = value; _changed(); } }
         public SvgImage SvgImage { get => _svgImage; set { _svgImage = value; _changed(); } }
+        public Size SvgImageSize { get; set; }
     }
 
     public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
@@ -40,6 +41,7 @@ namespace DevExpress.XtraBars
     public class BarItemAppearances
     {
         public AppearanceObject Normal { get; } = new AppearanceObject();
+        public AppearanceObject Hovered { get; } = new AppearanceObject();
     }
 
     /// <summary>A command shown as a control (a button unless the item kind says otherwise) wherever a ribbon
@@ -291,6 +293,9 @@ namespace DevExpress.XtraBars
 
         public XtraEditors.Repository.RepositoryItem Edit { get; set; }
         public int EditWidth { get; set; }
+        public bool AutoFillWidth { get; set; }
+        public int MinWidth { get; set; }
+        public int MaxWidth { get; set; }
 
         public object EditValue
         {
@@ -586,6 +591,34 @@ namespace DevExpress.XtraBars
 
     public class BarItemLinks : List<BarItemLink>
     {
+        private readonly LinksInfo _owner;
+
+        public BarItemLinks() { }
+
+        /// <summary>The links of a menu: inserting and removing here changes the menu too.</summary>
+        internal BarItemLinks(LinksInfo owner)
+        {
+            _owner = owner;
+            foreach (var info in owner) Add(new BarItemLink(info.Item) { BeginGroup = info.BeginGroup });
+        }
+
+        public BarItemLink Insert(int index, BarItem item)
+        {
+            var link = new BarItemLink(item);
+            Insert(index, link);
+            _owner?.Insert(index, new LinkPersistInfo(item));
+            return link;
+        }
+
+        /// <summary>Removes the link to the same item.</summary>
+        public new bool Remove(BarItemLink link)
+        {
+            int index = FindIndex(l => l.Item == link.Item);
+            if (index < 0) return false;
+            RemoveAt(index);
+            _owner?.RemoveAt(index);
+            return true;
+        }
     }
 
     public class BarOptions
@@ -642,12 +675,21 @@ namespace DevExpress.XtraBars
 
         public void AddItem(BarItem item) => LinksPersistInfo.Add(new LinkPersistInfo(item));
 
+        private Bar _merged;
+
+        /// <summary>Shows the items of another bar after this bar's own, until UnMerge.</summary>
+        public void Merge(Bar bar) { _merged = bar; Show(); }
+
+        public void UnMerge() { _merged = null; Show(); }
+
+        internal IEnumerable<LinkPersistInfo> ShownLinks() => _merged == null ? LinksPersistInfo : LinksPersistInfo.Concat(_merged.ShownLinks());
+
         public void AddItems(BarItem[] items) => LinksPersistInfo.AddRange(Array.ConvertAll(items, i => new LinkPersistInfo(i)));
 
         private void Show()
         {
             if (_dockControl == null) return;
-            _dockControl.ShowItems(LinksPersistInfo);
+            _dockControl.ShowItems(ShownLinks());
             if (BarAppearance.Normal.Options.UseBackColor) _dockControl.BackColor = BarAppearance.Normal.BackColor;
         }
     }
@@ -706,7 +748,7 @@ namespace DevExpress.XtraBars
 
     public delegate void ShortcutItemClickEventHandler(object sender, ShortcutItemClickEventArgs e);
 
-    public class BarManager : Component, ISupportInitialize
+    public class BarManager : XtraEditors.Container.ComponentEditorContainer, ISupportInitialize
     {
         private XtraBars.Utils.BarManagerHelpers _helpers;
 
@@ -783,8 +825,11 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A menu of bar items, shown at a point or under a drop-down button.</summary>
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         public PopupMenu() { }
 
         public PopupMenu(IContainer container) { container?.Add(this); }
@@ -801,12 +846,7 @@ namespace DevExpress.XtraBars
 
         public BarItemLinks ItemLinks
         {
-            get
-            {
-                var links = new BarItemLinks();
-                foreach (var info in LinksPersistInfo) links.Add(new BarItemLink(info.Item) { BeginGroup = info.BeginGroup });
-                return links;
-            }
+            get => new BarItemLinks(LinksPersistInfo);
         }
 
         public BarItemLink AddItem(BarItem item)

@@ -78,8 +78,13 @@ namespace DevExpress.XtraEditors
 
     public enum FormBorderEffect { Default, None, Shadow, Glow }
 
-    public class XtraForm : Form
+    public class XtraForm : Form, ISupportInitialize
     {
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+
         public XtraForm()
         {
             IconOptions = new FormIconOptions(this);
@@ -95,8 +100,13 @@ namespace DevExpress.XtraEditors
         public bool CloseBox { get; set; } = true;
     }
 
-    public class XtraUserControl : UserControl
+    public class XtraUserControl : UserControl, ISupportInitialize
     {
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+
         public XtraUserControl()
         {
             Appearance.Changed += (s, e) => { if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; if (Appearance.Font != null) Font = Appearance.Font; };
@@ -109,7 +119,15 @@ namespace DevExpress.XtraEditors
     /// <summary>Marks what lays out and styles editors (the layout control).</summary>
     public interface IStyleController { }
 
-    public enum ImageLocation { Default, TopCenter, MiddleLeft, MiddleCenter, MiddleRight, BottomCenter }
+    public enum ImageLocation { Default, TopCenter, MiddleLeft, MiddleCenter, MiddleRight, BottomCenter, Top, BeforeText }
+
+    public enum LineLocation { Default, Top, Center, Bottom, Left, Right }
+
+    public enum TileItemBorderVisibility { Auto, Always, Never }
+
+    public enum PopupFilterMode { Default, StartsWith, Contains }
+
+    public enum PopupWidthMode { Default, UseEditorWidth, ContentWidth }
 
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
@@ -197,6 +215,7 @@ namespace DevExpress.XtraEditors
 
     public class LabelControl : Label
     {
+        public LineLocation LineLocation { get; set; }
         public LabelControl()
         {
             Appearance.Changed += (s, e) =>
@@ -239,6 +258,12 @@ namespace DevExpress.XtraEditors
     }
 
     public enum SvgImageColorizationMode { Default, None, Full, Fill, Stroke }
+
+    /// <summary>A small button that closes what it sits on (its dialog result): a cross.</summary>
+    public class CloseButton : SimpleButton
+    {
+        public CloseButton() { Text = "\u00D7"; }
+    }
 
     public class SimpleButton : Button
     {
@@ -316,8 +341,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A text editor whose text filters its client as it is typed.</summary>
-    public class SearchControl : TextEdit
+    public class SearchControl : TextEdit, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         public SearchControl() { Properties = new RepositoryItemSearchControl(this); }
 
         public new RepositoryItemSearchControl Properties { get; }
@@ -331,8 +359,13 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class BaseEdit : TextBox
+    public class BaseEdit : TextBox, ISupportInitialize
     {
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+
         public IStyleController StyleController { get; set; }
     }
 
@@ -373,8 +406,13 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class ComboBoxEdit : ComboBox
+    public class ComboBoxEdit : ComboBox, ISupportInitialize
     {
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+
         public ComboBoxEdit()
         {
             Properties = new RepositoryItemComboBox(this);
@@ -396,8 +434,13 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class DateEdit : DateTimePicker
+    public class DateEdit : DateTimePicker, ISupportInitialize
     {
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+
         public DateEdit()
         {
             Properties = new RepositoryItemDateEdit();
@@ -422,15 +465,24 @@ namespace DevExpress.XtraEditors
     {
         public SeparatorControl() { Height = 10; SetStyle(ControlStyles.ResizeRedraw, true); }
 
+        /// <summary>The line's colour; empty draws the system's dark control colour.</summary>
+        public Color LineColor { get; set; }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawLine(SystemPens.ControlDark, 0, Height / 2, Width, Height / 2);
+            using (var pen = new Pen(LineColor.IsEmpty ? SystemColors.ControlDark : LineColor))
+                e.Graphics.DrawLine(pen, 0, Height / 2, Width, Height / 2);
         }
     }
 
-    public class CheckEdit : CheckBox
+    public class CheckEdit : CheckBox, ISupportInitialize
     {
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+
         public CheckEdit() { Properties = new Repository.RepositoryItemCheckEdit(this); }
 
         public IStyleController StyleController { get; set; }
@@ -576,8 +628,13 @@ namespace DevExpress.XtraEditors.Controls
     public enum PaintStyles { Default, Light }
 
     /// <summary>A button beside an editor's text.</summary>
-    public class EditorButton
+    public class EditorButton : Component
     {
+        /// <summary>Raised when the editor's button is clicked, after the editor's ButtonClick.</summary>
+        public event EventHandler Click;
+
+        internal void OnClick() => Click?.Invoke(this, EventArgs.Empty);
+
         public EditorButton() { }
 
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
@@ -658,7 +715,7 @@ namespace DevExpress.XtraEditors.Controls
         public LookUpColumnInfo this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName);
     }
 
-    public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
+    public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch, AutoFillAutoSuggest }
 
     public enum ItemHorzAlignment { Default, Near, Center, Far, Around }
 
@@ -697,6 +754,8 @@ namespace DevExpress.Data.Mask
     /// <summary>The mask manager kinds, named in an editor's MaskSettings ("MaskManagerType").</summary>
     public class NumericMaskManager
     {
+        /// <summary>What a numeric editor's value becomes when its text is deleted.</summary>
+        public enum ValueAfterDelete { ZeroThenNull, Null, Zero }
     }
 
     public class RegExpMaskManager
@@ -720,6 +779,32 @@ namespace DevExpress.XtraEditors.Mask
         public object Get(string name) => _values.TryGetValue(name, out var value) ? value : null;
 
         public static string NumericMaskManager => "NumericMaskManager";
+
+        /// <summary>
+        /// Sets the mask from a settings object of the given kind (its class name is the mask manager's),
+        /// each of its properties stored under its camel-case name.
+        /// </summary>
+        public void Configure<T>(Action<T> configure) where T : new()
+        {
+            var settings = new T();
+            configure(settings);
+            MaskManagerType = typeof(T).Name + "MaskManager";
+            foreach (var property in typeof(T).GetProperties())
+                Set(char.ToLowerInvariant(property.Name[0]) + property.Name.Substring(1), property.GetValue(settings));
+        }
+    }
+
+    /// <summary>The settings kinds of the masks of the given mask type.</summary>
+    public class MaskSettings<TMaskType>
+    {
+        public class Numeric
+        {
+            public string MaskExpression { get; set; }
+            public DevExpress.Data.Mask.NumericMaskManager.ValueAfterDelete ValueAfterDelete { get; set; }
+            public bool AutoHideDecimalSeparator { get; set; } = true;
+            public bool HideInsignificantZeros { get; set; }
+            public Type ValueType { get; set; }
+        }
     }
 
     public class MaskProperties
@@ -797,6 +882,8 @@ namespace DevExpress.XtraEditors.Repository
         public object ValueUnchecked { get; set; } = false;
         public bool AllowGrayed { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
+        public Controls.CheckStyles CheckStyle { get; set; }
+        public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
         public bool AllowFocused { get; set; } = true;
     }
 
@@ -811,6 +898,23 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCollection : Collection<RepositoryItem>
     {
         public void AddRange(RepositoryItem[] items) { foreach (var item in items) Add(item); }
+
+        /// <summary>Adds the settings of a new editor of the named kind (ComboBoxEdit, TextEdit, ...).</summary>
+        public RepositoryItem Add(string editorName)
+        {
+            RepositoryItem item = editorName switch
+            {
+                "ComboBoxEdit" => new RepositoryItemComboBox(),
+                "TextEdit" => new RepositoryItemTextEdit(),
+                "ButtonEdit" => new RepositoryItemButtonEdit(),
+                "CheckEdit" => new RepositoryItemCheckEdit(),
+                "LookUpEdit" => new RepositoryItemLookUpEdit(),
+                "DateEdit" => new RepositoryItemDateEdit(),
+                _ => throw new ArgumentException($"No editor named {editorName}.", nameof(editorName)),
+            };
+            Add(item);
+            return item;
+        }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -917,6 +1021,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public RepositoryItemTextEdit() { }
 
+        public bool AllowMouseWheel { get; set; } = true;
+
         internal RepositoryItemTextEdit(TextBox owner) { _owner = owner; }
 
         public MaskProperties Mask { get; } = new MaskProperties();
@@ -988,11 +1094,18 @@ namespace DevExpress.XtraEditors.Repository
         {
             ButtonPressed?.Invoke(sender, new ButtonPressedEventArgs(button));
             ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(button));
+            button.OnClick();
         }
     }
 
+    /// <summary>The list settings that look-up editors share: the list they offer.</summary>
+    public abstract class RepositoryItemLookUpEditBase : RepositoryItemButtonEdit
+    {
+        public abstract object DataSource { get; set; }
+    }
+
     /// <summary>The list settings of a look-up editor, passed to its combo box.</summary>
-    public class RepositoryItemLookUpEdit : RepositoryItemButtonEdit
+    public class RepositoryItemLookUpEdit : RepositoryItemLookUpEditBase
     {
         private readonly ComboBox _owner;
         private object _dataSource;
@@ -1008,6 +1121,7 @@ namespace DevExpress.XtraEditors.Repository
         public int DropDownRows { get; set; } = 7;
         public int PopupWidth { get; set; }
         public SearchMode SearchMode { get; set; }
+        public PopupWidthMode PopupWidthMode { get; set; }
         public bool AllowNullInput { get; set; }
         public bool ShowLines { get; set; }
         public BestFitMode BestFitMode { get; set; }
@@ -1016,7 +1130,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool PopupSizeable { get; set; } = true;
         public int PopupFormMinSize { get; set; }
 
-        public object DataSource
+        public override object DataSource
         {
             get => _dataSource;
             set { _dataSource = value; Apply(); }
@@ -1070,33 +1184,16 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public class CheckedListBoxItem
-    {
-        public CheckedListBoxItem() { }
-
-        public CheckedListBoxItem(object value) { Value = value; }
-
-        public CheckedListBoxItem(object value, string description) { Value = value; Description = description; }
-
-        public CheckedListBoxItem(object value, bool isChecked) { Value = value; CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked; }
-
-        public object Value { get; set; }
-        public string Description { get; set; }
-        public CheckState CheckState { get; set; }
-        public bool Enabled { get; set; } = true;
-
-        public override string ToString() => Description ?? Value?.ToString();
-    }
-
     public class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
     {
-        public void Add(object value) => Add(new CheckedListBoxItem(value));
+        // base.Add: C# picks this class's Add(object) over the inherited Add(CheckedListBoxItem).
+        public void Add(object value) => base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
 
-        public void Add(object value, string description) => Add(new CheckedListBoxItem(value, description));
+        public void Add(object value, string description) => base.Add(new CheckedListBoxItem(value, description));
 
-        public void Add(object value, bool isChecked) => Add(new CheckedListBoxItem(value, isChecked));
+        public void Add(object value, bool isChecked) => base.Add(new CheckedListBoxItem(value, isChecked));
 
-        public void AddRange(CheckedListBoxItem[] items) { foreach (var item in items) Add(item); }
+        public void AddRange(CheckedListBoxItem[] items) { foreach (var item in items) base.Add(item); }
 
         public CheckedListBoxItem this[object value] => this.FirstOrDefault(i => Equals(i.Value, value));
     }
@@ -1141,6 +1238,9 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemToggleSwitch : RepositoryItem
     {
+        public string AccessibleName { get; set; }
+        public bool AllowThumbAnimation { get; set; } = true;
+        public int ThumbWidth { get; set; }
         public string OnText { get; set; } = "On";
         public string OffText { get; set; } = "Off";
         public bool ShowText { get; set; } = true;
@@ -1163,6 +1263,14 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool ImmediatePopup { get; set; }
         private readonly ComboBox _owner;
+
+        /// <summary>Settings of a grid cell's combo box: the items are kept in a list box of their own.</summary>
+        public RepositoryItemComboBox() : this(new ComboBox()) { }
+
+        public bool Sorted { get => _owner.Sorted; set => _owner.Sorted = value; }
+
+        public void BeginUpdate() => _owner.BeginUpdate();
+        public void EndUpdate() => _owner.EndUpdate();
 
         internal RepositoryItemComboBox(ComboBox owner)
         {
@@ -1193,6 +1301,7 @@ namespace DevExpress.XtraEditors.Repository
         public void Add(object item) => _owner.Items.Add(item);
         public void Clear() => _owner.Items.Clear();
         public int Count => _owner.Items.Count;
+        public object this[int index] => _owner.Items[index];
     }
 
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
@@ -1201,6 +1310,7 @@ namespace DevExpress.XtraEditors.Repository
         public DateTime NullDate { get; set; }
         public VistaCalendarViewStyle VistaCalendarViewStyle { get; set; }
         public bool ShowClear { get; set; }
+        public DefaultBoolean AllowNullInput { get; set; }
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
 
         /// <summary>The latest date offered; values set in code may pass it, as in the real editor.</summary>
@@ -1354,12 +1464,15 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A drop-down list of the data source's rows: shows DisplayMember, its value is ValueMember.</summary>
-    public class LookUpEdit : ComboBox
+    public class LookUpEdit : ComboBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         public LookUpEdit()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
-            Properties = new Repository.RepositoryItemLookUpEdit(this);
+            Properties = CreateProperties();
             SelectedIndexChanged += (s, e) => { EditValueChanged?.Invoke(this, EventArgs.Empty); Properties.RaiseEditValueChanged(this); };
         }
 
@@ -1389,6 +1502,9 @@ namespace DevExpress.XtraEditors
 
         public object GetSelectedDataRow() => SelectedItem;
 
+        /// <summary>The settings the editor is made with.</summary>
+        protected virtual Repository.RepositoryItemLookUpEdit CreateProperties() => new Repository.RepositoryItemLookUpEdit(this);
+
         public void ShowPopup() { QueryPopUp?.Invoke(this, EventArgs.Empty); DroppedDown = true; }
 
         public void ClosePopup() { DroppedDown = false; Closed?.Invoke(this, EventArgs.Empty); }
@@ -1396,13 +1512,35 @@ namespace DevExpress.XtraEditors
         protected virtual Popup.PopupBaseForm CreatePopupForm() => null;
     }
 
+    /// <summary>A look-up whose list is described by a grid view; its text can be customized per value.</summary>
     public class GridLookUpEdit : LookUpEdit
     {
+        public GridLookUpEdit()
+        {
+            FormattingEnabled = true;
+            Format += (s, e) =>
+            {
+                if (CustomDisplayText == null) return;
+                var args = new Controls.CustomDisplayTextEventArgs(e.ListItem, e.Value?.ToString());
+                CustomDisplayText(this, args);
+                e.Value = args.DisplayText;
+            };
+            DropDown += (s, e) => Properties.RaisePopup(this);
+        }
+
+        public event Controls.CustomDisplayTextEventHandler CustomDisplayText;
+
+        public new Repository.RepositoryItemGridLookUpEdit Properties => (Repository.RepositoryItemGridLookUpEdit)base.Properties;
+
+        protected override Repository.RepositoryItemLookUpEdit CreateProperties() => new Repository.RepositoryItemGridLookUpEdit(this);
     }
 
     /// <summary>A drop-down of check boxes; its value is the checked items' values joined by the separator.</summary>
-    public class CheckedComboBoxEdit : ComboBox
+    public class CheckedComboBoxEdit : ComboBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         public CheckedComboBoxEdit()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
@@ -1458,8 +1596,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>One radio button per item; the value is the checked item's value.</summary>
-    public class RadioGroup : GroupBox
+    public class RadioGroup : GroupBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         private readonly FlowLayoutPanel _panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true };
         private object _value;
 
@@ -1508,6 +1649,9 @@ namespace DevExpress.XtraEditors
         public ListBoxHtmlElementMouseEventArgs(int index, DxHtmlElement element, MouseEventArgs mouse) : base(element, mouse) { Index = index; }
 
         public int Index { get; }
+
+        /// <summary>The list item under the mouse.</summary>
+        public object Item { get; internal set; }
     }
 
     public delegate void ListBoxHtmlElementMouseEventHandler(object sender, ListBoxHtmlElementMouseEventArgs e);
@@ -1532,8 +1676,11 @@ namespace DevExpress.XtraEditors
     public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
 
     /// <summary>A list box; with an item template its rows show the template's text for each item.</summary>
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         private BorderStyles _borderStyle;
 
         public ListBoxControl()
@@ -1607,7 +1754,7 @@ namespace DevExpress.XtraEditors
             if (index < 0) return;
             var template = HtmlTemplates.FirstOrDefault();
             var element = template?.ParseElements().FirstOrDefault(x => x.Id != null);
-            HtmlElementMouseClick?.Invoke(this, new ListBoxHtmlElementMouseEventArgs(index, element, e));
+            HtmlElementMouseClick?.Invoke(this, new ListBoxHtmlElementMouseEventArgs(index, element, e) { Item = Items[index] });
         }
     }
 
@@ -1640,8 +1787,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Shows an SVG image; the stand-in keeps the image and draws none.</summary>
-    public class SvgImageBox : Control
+    public class SvgImageBox : Control, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         public Utils.Svg.SvgImage SvgImage { get; set; }
         public SvgImageSizeMode SizeMode { get; set; }
         public SvgImageItemAppearances ItemAppearance { get; } = new SvgImageItemAppearances();
@@ -1705,4 +1855,87 @@ namespace DevExpress.XtraEditors.ViewInfo
     {
         internal MemoEditViewInfo(Control editor) : base(editor) { }
     }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    /// <summary>An item of a checked list: its value, its text and its check state.</summary>
+    public class CheckedListBoxItem
+    {
+        public CheckedListBoxItem() { }
+
+        public CheckedListBoxItem(object value) { Value = value; }
+
+        public CheckedListBoxItem(object value, string description) { Value = value; Description = description; }
+
+        public CheckedListBoxItem(object value, bool isChecked) { Value = value; CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked; }
+
+        public CheckedListBoxItem(object value, string description, CheckState checkState) { Value = value; Description = description; CheckState = checkState; }
+
+        public object Value { get; set; }
+        public string Description { get; set; }
+        public CheckState CheckState { get; set; }
+        public bool Enabled { get; set; } = true;
+
+        public override string ToString() => Description ?? Value?.ToString();
+    }
+}
+
+namespace DevExpress.XtraEditors.Container
+{
+    /// <summary>A component that holds the editor settings (repository items) its editors share.</summary>
+    public class ComponentEditorContainer : Component
+    {
+        public Repository.RepositoryItemCollection RepositoryItems { get; } = new Repository.RepositoryItemCollection();
+    }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    /// <summary>The settings of a grid look-up: the grid view that describes its list, and how typing filters it.</summary>
+    public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEdit
+    {
+        public RepositoryItemGridLookUpEdit() { }
+
+        internal RepositoryItemGridLookUpEdit(ComboBox owner) : base(owner) { }
+
+        public XtraGrid.Views.Grid.GridView View { get; set; } = new XtraGrid.Views.Grid.GridView();
+        public XtraGrid.Views.Grid.GridView PopupView { get => View; set => View = value; }
+        public PopupFilterMode PopupFilterMode { get; set; }
+        public bool AutoComplete { get; set; } = true;
+        public bool ImmediatePopup { get; set; }
+
+        public event EventHandler Popup;
+
+        internal void RaisePopup(object editor) => Popup?.Invoke(editor, EventArgs.Empty);
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public class CustomDisplayTextEventArgs : EventArgs
+    {
+        public CustomDisplayTextEventArgs(object value, string displayText) { Value = value; DisplayText = displayText; }
+
+        public object Value { get; }
+        public string DisplayText { get; set; }
+    }
+
+    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    /// <summary>The images a check editor shows for its states when its check style is user-defined.</summary>
+    public class CheckEditImageOptions
+    {
+        public Utils.Svg.SvgImage SvgImageChecked { get; set; }
+        public Utils.Svg.SvgImage SvgImageUnchecked { get; set; }
+        public Size SvgImageSize { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum CheckStyles { Standard, Radio, UserDefined }
 }

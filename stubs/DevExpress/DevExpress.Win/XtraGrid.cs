@@ -25,6 +25,8 @@ namespace DevExpress.XtraGrid
         /// <summary>The handle of no row.</summary>
         public const int InvalidRowHandle = int.MinValue;
 
+        public DevExpress.Utils.DefaultBoolean AllowRestoreSelectionAndFocusedRow { get; set; }
+
         public event EventHandler Load;
 
         protected override void OnCreateControl() { base.OnCreateControl(); Load?.Invoke(this, EventArgs.Empty); }
@@ -115,6 +117,8 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+
     public class FocusedRowChangedEventArgs : EventArgs
     {
         public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
@@ -150,6 +154,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+
     public enum GridMenuType { User, Column, Group, Row, Footer, Summary }
 
     public class PopupMenuShowingEventArgs : EventArgs
@@ -162,6 +168,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridMenuType MenuType { get; }
         public ViewInfo.GridHitInfo HitInfo { get; }
+        public Point Point => HitInfo?.HitPoint ?? Point.Empty;
         public bool Allow { get; set; } = true;
     }
 
@@ -193,7 +200,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ColumnHeaderCustomDrawEventArgs(Graphics graphics, Rectangle bounds, GridColumn column, AppearanceObject appearance)
         {
             Cache = new Utils.Drawing.GraphicsCache(graphics); Bounds = bounds; Column = column; Appearance = appearance;
+            Info = new Utils.Drawing.HeaderObjectInfoArgs { Bounds = bounds, Cache = Cache, Caption = column?.Caption };
         }
+
+        /// <summary>The header's layout: its caption and inner elements.</summary>
+        public Utils.Drawing.HeaderObjectInfoArgs Info { get; }
+        public Utils.Drawing.HeaderObjectPainter Painter { get; } = new Utils.Drawing.HeaderObjectPainter();
 
         public Utils.Drawing.GraphicsCache Cache { get; }
         public Graphics Graphics => Cache.Graphics;
@@ -234,7 +246,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DefaultBoolean AllowAddRows { get; set; }
         public DefaultBoolean AllowDeleteRows { get; set; }
         public bool KeepFocusedRowOnUpdate { get; set; } = true;
-        public bool AlignGroupSummaryInGroupRow { get; set; }
+        public DefaultBoolean AlignGroupSummaryInGroupRow { get; set; }
         public bool AutoPopulateColumns { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; }
     }
@@ -281,11 +293,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int FooterPanelHeight { get; set; } = -1;
         public int RowHeight { get; set; } = -1;
         public Rectangle CustomizationFormBounds { get; set; }
-        public ViewInfo.GridHitInfo CalcHitInfo(Point point) => new ViewInfo.GridHitInfo { RowHandle = CalcRowHandle(point) };
+        public ViewInfo.GridHitInfo CalcHitInfo(Point point) => new ViewInfo.GridHitInfo { RowHandle = CalcRowHandle(point), HitPoint = point };
         public ViewInfo.GridHitInfo CalcHitInfo(int x, int y) => CalcHitInfo(new Point(x, y));
 
         internal override void OnRightMouseDown(int rowIndex) =>
-            PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(rowIndex >= 0 ? GridMenuType.Row : GridMenuType.Column, new ViewInfo.GridHitInfo { RowHandle = rowIndex }));
+            PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(rowIndex >= 0 ? GridMenuType.Row : GridMenuType.Column, new ViewInfo.GridHitInfo { RowHandle = rowIndex, HitPoint = GridControl?.PointToClient(Control.MousePosition) ?? Point.Empty }));
 
         protected override void OnGridControlChanged()
         {
@@ -323,8 +335,6 @@ namespace DevExpress.XtraGrid.Views.Base
     using DevExpress.XtraGrid.Views.Grid;
 
     public enum ShowFilterPanelMode { Default, ShowAlways, Never }
-
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
 
     public enum ScrollVisibility { Never, Always, Auto }
 
@@ -792,6 +802,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InRow => RowHandle >= 0;
         public bool InRowCell => RowHandle >= 0 && Column != null;
         public Columns.GridColumn Column { get; set; }
+        public Point HitPoint { get; set; }
     }
 }
 
@@ -804,10 +815,10 @@ namespace DevExpress.XtraGrid.Columns
 
         internal OptionsColumn(Action changed) { _changed = changed; }
 
-        public bool AllowSort { get; set; } = true;
+        public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
         public bool AllowShowHide { get; set; } = true;
         public bool AllowMove { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
+        public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
         public bool AllowFocus { get; set; } = true;
         public bool AllowSize { get; set; } = true;
         public bool ShowCaption { get; set; } = true;
@@ -838,6 +849,8 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get; set; }
         public string FieldName { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
+        public FixedStyle Fixed { get; set; }
+        public Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
         public ColumnSortMode SortMode { get; set; }
         public Data.ColumnSortOrder SortOrder { get; set; }
         public int SortIndex { get; set; } = -1;
@@ -904,10 +917,15 @@ namespace DevExpress.XtraGrid.Columns
         public string DisplayText { get; } = "";
     }
 
+    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith }
+
+    public enum FixedStyle { None, Left, Right }
+
     public class OptionsColumnFilter
     {
         public bool AllowFilter { get; set; } = true;
         public bool AllowAutoFilter { get; set; } = true;
+        public AutoFilterCondition AutoFilterCondition { get; set; }
     }
 
     public class GridColumnSortInfo
@@ -1011,6 +1029,8 @@ namespace DevExpress.XtraGrid.Views.Tile
 
     public class TileViewOptionsTiles
     {
+        public int GroupTextToItemsIndent { get; set; }
+        public XtraEditors.TileItemBorderVisibility ItemBorderVisibility { get; set; }
         public Size ItemSize { get; set; } = new Size(248, 120);
         public Orientation Orientation { get; set; } = Orientation.Horizontal;
         public int RowCount { get; set; }
@@ -1024,7 +1044,6 @@ namespace DevExpress.XtraGrid.Views.Tile
         public HighlightFocusedTileStyle HighlightFocusedTileStyle { get; set; }
         public HorzAlignment HorizontalContentAlignment { get; set; }
         public VertAlignment VerticalContentAlignment { get; set; }
-        public DefaultBoolean ItemBorderVisibility { get; set; }
         public TileItemLayoutMode LayoutMode { get; set; }
         public bool ShowGroupText { get; set; } = true;
         public bool StretchItems { get; set; }
@@ -1131,7 +1150,7 @@ namespace DevExpress.XtraGrid.Views.Tile
 
         public event TileViewHtmlElementMouseEventHandler HtmlElementMouseClick;
         public event TileViewHtmlElementMouseEventHandler HtmlElementMouseDown;
-        public event TileViewHtmlElementMouseEventHandler HtmlElementMouseUp;
+        public event TileViewHtmlElementHandledMouseEventHandler HtmlElementMouseUp;
         public event TileViewContextButtonCustomizeEventHandler ContextButtonCustomize;
         public event TileViewItemClickEventHandler ItemClick;
         public event TileViewItemClickEventHandler ItemDoubleClick;
@@ -1156,7 +1175,7 @@ namespace DevExpress.XtraGrid.Views.Tile
             grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             grid.RowHeadersVisible = false;
             grid.CellMouseDown += (s, e) => { if (e.RowIndex >= 0) HtmlElementMouseDown?.Invoke(this, new TileViewHtmlElementMouseEventArgs(e.RowIndex, HitElement(), new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta))); };
-            grid.CellMouseUp += (s, e) => { if (e.RowIndex >= 0) HtmlElementMouseUp?.Invoke(this, new TileViewHtmlElementMouseEventArgs(e.RowIndex, HitElement(), new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta))); };
+            grid.CellMouseUp += (s, e) => { if (e.RowIndex >= 0) HtmlElementMouseUp?.Invoke(this, new TileViewHtmlElementHandledMouseEventArgs(e.RowIndex, HitElement(), new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta))); };
             grid.CellMouseClick += (s, e) =>
             {
                 if (e.RowIndex < 0) return;

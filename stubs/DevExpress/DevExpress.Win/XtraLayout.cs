@@ -68,6 +68,18 @@ namespace DevExpress.XtraLayout
         public SizeConstraintsType SizeConstraintsType { get; set; }
         public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
         public OptionsTableLayoutItem OptionsTableLayoutItem { get; } = new OptionsTableLayoutItem();
+        public string CustomizationFormText { get; set; }
+        public Utils.Padding Spacing { get; set; }
+        public TextAlignModeItem TextAlignMode { get; set; }
+        public DevExpress.Utils.Locations TextLocation { get; set; }
+        public int TextToControlDistance { get; set; }
+        public DevExpress.Utils.VertAlignment ContentVertAlignment { get; set; }
+        public DevExpress.Utils.HorzAlignment ContentHorzAlignment { get; set; }
+        public int Width { get => Size.Width; set => Size = new Size(value, Size.Height); }
+        public int Height { get => Size.Height; set => Size = new Size(Size.Width, value); }
+
+        /// <summary>The layout control that shows the item, once the item is placed in it.</summary>
+        internal LayoutControl Owner { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -90,6 +102,30 @@ namespace DevExpress.XtraLayout
         public Utils.LayoutMode LayoutMode { get; set; }
         public DefinitionCollection<BaseLayoutItem> Items { get; } = new DefinitionCollection<BaseLayoutItem>();
         public OptionsTableLayoutGroup OptionsTableLayoutGroup { get; } = new OptionsTableLayoutGroup();
+
+        /// <summary>Adds the item at the end of the group; its control shows in the group's layout control.</summary>
+        public void AddItem(BaseLayoutItem item)
+        {
+            Items.Add(item);
+            if (Owner != null && item is LayoutControlItem controlItem && controlItem.Control != null)
+                Owner.Place(controlItem, controlItem.Text);
+        }
+
+        /// <summary>Removes the item at the index, with its control.</summary>
+        public void RemoveAt(int index)
+        {
+            var item = Items[index];
+            Items.RemoveAt(index);
+            if (item is LayoutControlItem controlItem && controlItem.Control != null)
+                controlItem.Control.Parent?.Controls.Remove(controlItem.Control);
+        }
+    }
+
+    public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize }
+
+    public class OptionsCustomizationForm
+    {
+        public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
     }
 
     public class OptionsFocus
@@ -102,14 +138,34 @@ namespace DevExpress.XtraLayout
     {
         public LayoutControl() { SetStyle(ControlStyles.ResizeRedraw, true); }
 
-        public LayoutControlGroup Root { get; set; }
+        private LayoutControlGroup _root;
+
+        public LayoutControlGroup Root { get => _root; set { _root = value; if (value != null) value.Owner = this; } }
         public OptionsFocus OptionsFocus { get; } = new OptionsFocus();
+        public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
+
+        public void BeginUpdate() => SuspendLayout();
+        public void EndUpdate() => ResumeLayout(true);
+
+        /// <summary>Fits the layout to its items: here the items are placed as they come, so a repaint.</summary>
+        public void BestFit() => Invalidate();
 
         /// <summary>Adds the control as a new item under the ones added before, as wide as the layout; an item
         /// with a caption leaves room for it on the left.</summary>
         public LayoutControlItem AddItem(string text, Control control)
         {
             if (Root == null) Root = new LayoutControlGroup();
+            var layoutItem = new LayoutControlItem { Text = text, Control = control, TextVisible = !string.IsNullOrEmpty(text) };
+            Place(layoutItem, text);
+            Root.Items.Add(layoutItem);
+            return layoutItem;
+        }
+
+        /// <summary>Places the item's control under the controls placed before, as wide as the layout.</summary>
+        internal void Place(LayoutControlItem layoutItem, string text)
+        {
+            var control = layoutItem.Control;
+            layoutItem.Owner = this;
             int top = Padding.Top + 4;
             foreach (var item in Root.Items)
                 if (item is LayoutControlItem added && added.Control != null) top = Math.Max(top, added.Control.Bottom + 4);
@@ -118,13 +174,18 @@ namespace DevExpress.XtraLayout
             control.Width = Math.Max(20, ClientSize.Width - left - 4);
             control.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
             Controls.Add(control);
-            var layoutItem = new LayoutControlItem { Text = text, Control = control, TextVisible = !string.IsNullOrEmpty(text) };
-            Root.Items.Add(layoutItem);
-            return layoutItem;
+        }
+
+        /// <summary>Groups placed in the layout show their items' controls in it.</summary>
+        public void EndInit() { if (Root != null) Own(Root); }
+
+        private void Own(LayoutControlGroup group)
+        {
+            group.Owner = this;
+            foreach (var item in group.Items) if (item is LayoutControlGroup inner) Own(inner);
         }
 
         public void BeginInit() { }
-        public void EndInit() { }
 
         protected override void OnPaint(PaintEventArgs e)
         {

@@ -48,6 +48,8 @@ namespace DevExpress.XtraTreeList
         public bool AutoWidth { get; set; } = true;
         public bool ShowFilterPanelMode { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
+        public bool EnableAppearanceOddRow { get; set; }
+        public bool ShowSummaryFooter { get; set; }
         public bool ShowFirstLines { get; set; }
         public bool ShowPreview { get; set; }
         public int RootCheckBoxStyle { get; set; }
@@ -56,6 +58,7 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsBehavior
     {
         public bool AllowExpandOnDblClick { get; set; } = true;
+        public bool AutoNodeHeight { get; set; } = true;
         public bool AutoSelectAllInEditor { get; set; } = true;
         public bool AllowRecursiveNodeChecking { get; set; }
         public bool Editable { get; set; } = true;
@@ -479,6 +482,24 @@ namespace DevExpress.XtraTreeList
 
         public int AllNodesCount => AllNodes().Count();
 
+        public XtraEditors.LineStyle TreeLineStyle { get; set; }
+
+        public void BeginUnboundLoad() => BeginUpdate();
+
+        public void EndUnboundLoad() => EndUpdate();
+
+        /// <summary>
+        /// Adds a node that holds its own values (an array with one value per column, in column order)
+        /// under the parent node, or among the root nodes.
+        /// </summary>
+        public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
+        {
+            var node = new TreeListNode(this, AllNodes().Select(n => n.Id + 1).DefaultIfEmpty(0).Max(), nodeData);
+            (parentNode?.Nodes ?? Nodes).AddInternal(node);
+            node.RefreshFromRecord();
+            return node;
+        }
+
         /// <summary>The nodes whose parents are all expanded.</summary>
         public int VisibleNodesCount => AllNodes().Count(n => n.IsVisible);
 
@@ -820,9 +841,24 @@ namespace DevExpress.XtraTreeList.Nodes
         /// <summary>The bound item's value of a field (a column's field name or the column itself).</summary>
         public object this[object column]
         {
-            get => TreeList.GetValue(Record, column is TreeListColumn c ? c.FieldName : column?.ToString());
-            set { TreeList.SetValue(Record, column is TreeListColumn c ? c.FieldName : column?.ToString(), value); RefreshFromRecord(); }
+            get => Record is object[] values ? UnboundValue(values, column) : TreeList.GetValue(Record, column is TreeListColumn c ? c.FieldName : column?.ToString());
+            set
+            {
+                if (Record is object[] values) { int index = ColumnIndex(column); if (index >= 0 && index < values.Length) values[index] = value; }
+                else TreeList.SetValue(Record, column is TreeListColumn c ? c.FieldName : column?.ToString(), value);
+                RefreshFromRecord();
+            }
         }
+
+        /// <summary>An unbound node's value of a column: the one at the column's place.</summary>
+        private object UnboundValue(object[] values, object column)
+        {
+            int index = ColumnIndex(column);
+            return index >= 0 && index < values.Length ? values[index] : null;
+        }
+
+        private int ColumnIndex(object column) =>
+            TreeList.Columns.IndexOf(column as TreeListColumn ?? TreeList.Columns[column?.ToString() ?? ""]);
 
         public object GetValue(object column) => this[column];
 
@@ -881,6 +917,8 @@ namespace DevExpress.XtraTreeList.Nodes
             _nodes.Add(node);
             (_parent == null ? _treeList.GetTreeNodes() : _parent.TreeNode.Nodes).Add(node.TreeNode);
         }
+
+        public void Clear() => ClearInternal();
 
         internal void ClearInternal()
         {
@@ -948,6 +986,7 @@ namespace DevExpress.XtraTreeList.Columns
         internal TreeList TreeList { get; set; }
 
         public string Name { get; set; }
+        public object Tag { get; set; }
         public string FieldName { get; set; }
         public string Caption { get; set; }
         public bool AllowIncrementalSearch { get; set; } = true;
@@ -986,6 +1025,13 @@ namespace DevExpress.XtraTreeList.Columns
         public TreeListColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
 
         public void AddRange(TreeListColumn[] columns) { foreach (var column in columns) Add(column); }
+
+        public TreeListColumn Add()
+        {
+            var column = new TreeListColumn();
+            Add(column);
+            return column;
+        }
 
         public TreeListColumn AddField(string fieldName)
         {

@@ -74,7 +74,7 @@ namespace JalraRex.Utils.Helpers
             {
                 // Criteria stay on dbMgr across later table switches; each later select adds to
                 // them rather than replacing them.
-                _ = dbMgr.Criteria.Add(TzClientFilter.ClientId, TzSQLOperator.Equal, (Guid)clientId, true);
+                dbMgr.Criteria.Add(TzClientFilter.ClientId, TzSQLOperator.Equal, (Guid)clientId, true);
             }
             cmdErr = dbMgr.dbSelect(out TzDataTable dtClient);
             if (cmdErr != TzCommandError.OK)
@@ -87,10 +87,10 @@ namespace JalraRex.Utils.Helpers
             // get from party ...
             dbMgr.Table = TzTable.Party;
             dbMgr.FrnFlt = dbMgr.FrnFlt.Empty | TzPartyFrnFilter.FromClientId;
-            _ = dbMgr.Criteria.Add(TzPartyFrnFilter.IsOriginDB, TzSQLOperator.Equal, true, true);
+            dbMgr.Criteria.Add(TzPartyFrnFilter.IsOriginDB, TzSQLOperator.Equal, true, true);
             if (clientId != null)
             {
-                _ = dbMgr.Criteria.Add(TzPartyFrnFilter.FromClientId, TzSQLOperator.Equal, (Guid)clientId, true);
+                dbMgr.Criteria.Add(TzPartyFrnFilter.FromClientId, TzSQLOperator.Equal, (Guid)clientId, true);
             }
             cmdErr = dbMgr.dbSelectDistinct(out TzDataTable dtClientsInParty);
             if (cmdErr != TzCommandError.OK)
@@ -106,10 +106,10 @@ namespace JalraRex.Utils.Helpers
             // Only the master account number is needed; -1 means the account has no payment link.
             dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzBankAccountFilter.MasterAccountNo;
             dbMgr.FrnFlt = dbMgr.FrnFlt.Empty | TzBankAccountFrnFilter.ClientId;
-            _ = dbMgr.Criteria.Add(TzBankAccountFrnFilter.IsClosed, TzSQLOperator.Equal, true, true);
+            dbMgr.Criteria.Add(TzBankAccountFrnFilter.IsClosed, TzSQLOperator.Equal, true, true);
             if (clientId != null)
             {
-                _ = dbMgr.Criteria.Add(TzBankAccountFrnFilter.ClientId, TzSQLOperator.Equal, (Guid)clientId, true);
+                dbMgr.Criteria.Add(TzBankAccountFrnFilter.ClientId, TzSQLOperator.Equal, (Guid)clientId, true);
             }
             cmdErr = dbMgr.dbSelect(out TzDataTable dtBankAccounts);
             if (cmdErr != TzCommandError.OK)

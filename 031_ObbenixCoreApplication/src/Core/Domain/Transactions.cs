@@ -33,6 +33,30 @@ namespace Obbenix.Core.Domain.Transactions
         public Guid Id { get; protected set; } = Guid.NewGuid();
         public Date Date { get; private set; }
         public bool Confirmed { get; private set; }
+        public int? DocumentNumber { get; private set; }
+        public TransactionType Type { get; protected set; }
+        public string DocType { get; private set; }
+        public DateTime ModifyDate { get; private set; }
+        public DateTime CreationDate { get; private set; }
+        public bool Deleted { get; private set; }
+        public string BarCode { get; private set; }
+        public bool HasDocument { get; private set; }
+
+        public void SetDocumentNumber(int documentNumber) => DocumentNumber = documentNumber;
+
+        /// <summary>A stored transaction as the journal holds it: its postings, whatever its type, as they stand.</summary>
+        public static Transaction Load(Guid id, TransactionType type, int documentNumber, DateTime date, string docType, DateTime modifyDate,
+            DateTime creationDate, string barCode, bool hasDocument, bool confirmed, IEnumerable<Posting> postings)
+        {
+            var transaction = new CompoundTransaction
+            {
+                Id = id, Type = type, DocumentNumber = documentNumber, Date = date, DocType = docType, ModifyDate = modifyDate,
+                CreationDate = creationDate, BarCode = barCode, HasDocument = hasDocument, Confirmed = confirmed,
+            };
+            foreach (var posting in postings)
+                transaction.AddPosting(posting.AccountingSide, posting.Account, posting.PostingAmount, posting.Text);
+            return transaction;
+        }
 
         public void Confirm() => Confirmed = true;
 
@@ -47,15 +71,14 @@ namespace Obbenix.Core.Domain.Transactions
     /// <summary>One debit account against one credit account, optionally with VAT on one side.</summary>
     public class SimpleTransaction : Transaction
     {
-        public int? DocumentNumber { get; private set; }
+        public SimpleTransaction() => Type = TransactionType.Simple;
+
         public Account DebitAccount { get; private set; } = Account.Undefined;
         public Account CreditAccount { get; private set; } = Account.Undefined;
         public Vat Vat { get; private set; } = Vat.Undefined;
         public AccountingSide VatSide { get; private set; }
         public AccountingAmount Amount { get; private set; }
         public string Text { get; private set; }
-
-        public void SetDocumentNumber(int documentNumber) => DocumentNumber = documentNumber;
 
         public void SetDebitAccount(Account account) => DebitAccount = account;
 
@@ -88,6 +111,8 @@ namespace Obbenix.Core.Domain.Transactions
     public class CompoundTransaction : Transaction
     {
         private readonly List<Posting> _postings = new();
+
+        public CompoundTransaction() => Type = TransactionType.Compound;
 
         public void AddPosting(AccountingSide side, Account account, PostingAmount amount, string text)
         {

@@ -28,6 +28,15 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
         public static PersonRole OfIsDebit(bool isDebit) => isDebit ? Debtor : Creditor;
     }
 
+    /// <summary>The kind of a journal transaction; stored by number in the legacy transaction type column.</summary>
+    public enum TransactionType
+    {
+        None = 0,
+        Simple = 1,
+        Compound = 2,
+        Invoice = 3,
+    }
+
     /// <summary>A calendar day, without time.</summary>
     public sealed record Date
     {
@@ -78,7 +87,12 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
         private int? _rateUnit;
         private int _currencyUnit = (int)DomainCurrencyUnit.Single;
 
+        private bool _swissRounded;
+
         public static AccountingAmountBuilder Create() => new();
+
+        /// <summary>A builder whose key-currency amount is rounded to 0.05 when swissRounded.</summary>
+        public static AccountingAmountBuilder Create(bool swissRounded) => new() { _swissRounded = swissRounded };
 
         public AccountingAmountBuilder WithAmount(decimal amount)
         {
@@ -117,7 +131,8 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
         public AccountingAmount Build()
         {
             var rate = _rate.HasValue ? new ExchangeRate(_rate.Value, _rateUnit ?? _currencyUnit) : ExchangeRate.Undefined;
-            return new AccountingAmount(_amount, new CurrencyAmount(_foreignAmount ?? _amount, Currency.Of(_currencyCode), rate));
+            var amount = _swissRounded ? Math.Round(_amount * 20M, MidpointRounding.AwayFromZero) / 20M : _amount;
+            return new AccountingAmount(amount, new CurrencyAmount(_foreignAmount ?? _amount, Currency.Of(_currencyCode), rate));
         }
     }
 

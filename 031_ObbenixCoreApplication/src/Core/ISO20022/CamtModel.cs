@@ -13,7 +13,7 @@ namespace OBBENIX_ISO20022
     /// namespace and returns the matching manager, or null for text that is no XML document of a known
     /// kind.
     /// </summary>
-    public abstract class XmlDocumentManager
+    public abstract class XmlDocumentManager : DocumentManager
     {
         protected XmlDocumentManager(XDocument document)
         {
@@ -21,6 +21,8 @@ namespace OBBENIX_ISO20022
         }
 
         public XDocument Document { get; }
+
+        public override string Serialize() => Document.Declaration == null ? Document.ToString() : Document.Declaration + Environment.NewLine + Document;
 
         public static XmlDocumentManager? CreateXmlDocumentManager(string xml)
         {
@@ -35,10 +37,12 @@ namespace OBBENIX_ISO20022
             }
 
             var ns = document.Root?.Name.NamespaceName ?? string.Empty;
+            if (ns.Contains("pain.002", StringComparison.OrdinalIgnoreCase))
+                return new pain_002_001Manager(document);
             foreach (var kind in CamtManager.Kinds)
             {
                 if (ns.Contains(kind.Key, StringComparison.OrdinalIgnoreCase))
-                    return new CamtManager(document, kind.Key, kind.Value);
+                    return kind.Key == "camt.054" ? new camt_054_001.camt_054_001Manager(document) : new CamtManager(document, kind.Key, kind.Value);
             }
 
             return null;
@@ -87,6 +91,14 @@ namespace OBBENIX_ISO20022.camt
         public DateTime? BookingDate { get; set; }
         public DateTime? ValueDate { get; set; }
         public string AdditionalInfo { get; set; }
+        public List<TransactionDetails> TransactionDetails { get; set; } = new();
+        /// <summary>The entry's detail blocks (NtryDtls), each with its transactions.</summary>
+        public List<EntryDetails> EntryDetails { get; set; } = new();
+    }
+
+    /// <summary>One detail block (NtryDtls) of an entry.</summary>
+    public class EntryDetails
+    {
         public List<TransactionDetails> TransactionDetails { get; set; } = new();
     }
 
@@ -161,6 +173,7 @@ namespace OBBENIX_ISO20022.camt
                 ValueDate = Date(Value(ntry, "ValDt", "Dt")) ?? Date(Value(ntry, "ValDt", "DtTm")),
                 AdditionalInfo = Value(ntry, "AddtlNtryInf"),
                 TransactionDetails = Elements(ntry, "TxDtls").Select(ReadDetails).ToList(),
+                EntryDetails = Children(ntry, "NtryDtls").Select(d => new EntryDetails { TransactionDetails = Children(d, "TxDtls").Select(ReadDetails).ToList() }).ToList(),
             };
         }
 

@@ -62,19 +62,19 @@ public partial class PostingsSettingsView : XtraUserControl, IViewFor<PostingsSe
                     // discarded.
                     var result = item.NameId switch
                     {
-                        (int)PostingColumnsTypes.DocumentNumber => ce_Doc.EditValue = true,
-                        (int)PostingColumnsTypes.DocumentDate => ce_DDate.EditValue = true,
+                        (int)PostingColumnsTypes.DocNumber => ce_Doc.EditValue = true,
+                        (int)PostingColumnsTypes.DocDate => ce_DDate.EditValue = true,
                         (int)PostingColumnsTypes.Text => ce_Text.EditValue = true,
                         (int)PostingColumnsTypes.Debit => ce_Debit.EditValue = true,
-                        (int)PostingColumnsTypes.DocumentGroup => ce_DGrp.EditValue = true,
-                        (int)PostingColumnsTypes.AccountCode => ce_Acc.EditValue = true,
+                        (int)PostingColumnsTypes.DGrp => ce_DGrp.EditValue = true,
+                        (int)PostingColumnsTypes.Acc => ce_Acc.EditValue = true,
                         (int)PostingColumnsTypes.Credit => ce_Credit.EditValue = true,
-                        (int)PostingColumnsTypes.ContraAccountCode => ce_CAcc.EditValue = true,
-                        (int)PostingColumnsTypes.VatAmount => ce_VATAmount.EditValue = true,
+                        (int)PostingColumnsTypes.CAcc => ce_CAcc.EditValue = true,
+                        (int)PostingColumnsTypes.VATAmount => ce_VATAmount.EditValue = true,
                         (int)PostingColumnsTypes.Balance => ce_Balance.EditValue = true,
                         (int)PostingColumnsTypes.Link => ce_Link.EditValue = true,
                         (int)PostingColumnsTypes.BalanceFC => ce_BalanceFC.EditValue = true,
-                        (int)PostingColumnsTypes.CostCenterCode => ce_CCNo.EditValue = true,
+                        (int)PostingColumnsTypes.CCNo => ce_CCNo.EditValue = true,
                         (int)PostingColumnsTypes.CreditFC => ce_CreditFC.EditValue = true,
                         (int)PostingColumnsTypes.Curr => ce_Curr.EditValue = true,
                         (int)PostingColumnsTypes.DebitFC => ce_DebitFC.EditValue = true,
@@ -86,8 +86,8 @@ public partial class PostingsSettingsView : XtraUserControl, IViewFor<PostingsSe
                         (int)PostingColumnsTypes.PartyNo => ce_PartyNo.EditValue = true,
                         (int)PostingColumnsTypes.Timestamp => ce_Timestamp.EditValue = true,
                         (int)PostingColumnsTypes.User => ce_User.EditValue = true,
-                        (int)PostingColumnsTypes.Vat => ce_VAT.EditValue = true,
-                        (int)PostingColumnsTypes.VatCode => ce_VATCode.EditValue = true,
+                        (int)PostingColumnsTypes.VAT => ce_VAT.EditValue = true,
+                        (int)PostingColumnsTypes.VATCode => ce_VATCode.EditValue = true,
                         _ => "Not item found !"
                     };
                 }
@@ -116,19 +116,19 @@ public partial class PostingsSettingsView : XtraUserControl, IViewFor<PostingsSe
         // The saved list keeps the order of this array, not the order of the ticked boxes on
         // screen. Only boxes whose EditValue is the boolean true are kept, so null or non-bool
         // values count as unticked. With nothing ticked, an empty list is saved.
-        List<PostingsColumnsSettingsItemModel> selected = [.. (from item in new[]{ (ce_Doc, PostingColumnsTypes.DocumentNumber, "DocumentNumber"),
-                (ce_DDate, PostingColumnsTypes.DocumentDate, "DocumentDate"),
-                (ce_DGrp, PostingColumnsTypes.DocumentGroup, "DocumentGroup"),
-                (ce_Acc, PostingColumnsTypes.AccountCode, "AccountCode"),
+        List<PostingsColumnsSettingsItemModel> selected = [.. (from item in new[]{ (ce_Doc, PostingColumnsTypes.DocNumber, "DocumentNumber"),
+                (ce_DDate, PostingColumnsTypes.DocDate, "DocumentDate"),
+                (ce_DGrp, PostingColumnsTypes.DGrp, "DocumentGroup"),
+                (ce_Acc, PostingColumnsTypes.Acc, "AccountCode"),
                 (ce_Text, PostingColumnsTypes.Text, "Text"),
                 (ce_Debit, PostingColumnsTypes.Debit, "Debit"),
                 (ce_Credit, PostingColumnsTypes.Credit, "Credit"),
-                (ce_CAcc, PostingColumnsTypes.ContraAccountCode, "ContraAccountCode"),
-                (ce_VATAmount, PostingColumnsTypes.VatAmount, "VatAmount"),
+                (ce_CAcc, PostingColumnsTypes.CAcc, "ContraAccountCode"),
+                (ce_VATAmount, PostingColumnsTypes.VATAmount, "VatAmount"),
                 (ce_Balance, PostingColumnsTypes.Balance, "Balance"),
                 (ce_Link, PostingColumnsTypes.Link, "Link"),
                 (ce_BalanceFC, PostingColumnsTypes.BalanceFC, "BalanceFC"),
-                (ce_CCNo, PostingColumnsTypes.CostCenterCode, "CostCenterCode"),
+                (ce_CCNo, PostingColumnsTypes.CCNo, "CostCenterCode"),
                 (ce_CreditFC, PostingColumnsTypes.CreditFC, "CreditFC"),
                 (ce_Curr, PostingColumnsTypes.Curr, "Curr"),
                 (ce_DebitFC, PostingColumnsTypes.DebitFC, "DebitFC"),
@@ -140,8 +140,8 @@ public partial class PostingsSettingsView : XtraUserControl, IViewFor<PostingsSe
                 (ce_PartyNo, PostingColumnsTypes.PartyNo, "PartyNo"),
                 (ce_Timestamp, PostingColumnsTypes.Timestamp, "Timestamp"),
                 (ce_User, PostingColumnsTypes.User, "User"),
-                (ce_VAT, PostingColumnsTypes.Vat, "Vat"),
-                (ce_VATCode, PostingColumnsTypes.VatCode, "VatCode") }
+                (ce_VAT, PostingColumnsTypes.VAT, "Vat"),
+                (ce_VATCode, PostingColumnsTypes.VATCode, "VatCode") }
                 select new PostingsColumnsSettingsItemModel()
                     {
                         // The caption comes from the box's designer resource, so it follows the
@@ -203,15 +203,15 @@ public partial class PostingsSettingsView : XtraUserControl, IViewFor<PostingsSe
         }
         // Only the standard columns are listed, in this order, and the stored selection follows
         // that order.
-        var ar = new[] {(ce_Doc, PostingColumnsTypes.DocumentNumber, "DocumentNumber"),
-                (ce_DDate, PostingColumnsTypes.DocumentDate, "DocDate"),
+        var ar = new[] {(ce_Doc, PostingColumnsTypes.DocNumber, "DocumentNumber"),
+                (ce_DDate, PostingColumnsTypes.DocDate, "DocDate"),
                 (ce_Text, PostingColumnsTypes.Text, "Text"), 
                 (ce_Debit, PostingColumnsTypes.Debit, "Debit"),
-                (ce_DGrp, PostingColumnsTypes.DocumentGroup, "DocumentGroup"),
-                (ce_Acc, PostingColumnsTypes.AccountCode, "AccountCode"),
+                (ce_DGrp, PostingColumnsTypes.DGrp, "DocumentGroup"),
+                (ce_Acc, PostingColumnsTypes.Acc, "AccountCode"),
                 (ce_Credit, PostingColumnsTypes.Credit, "Credit"),
-                (ce_CAcc, PostingColumnsTypes.ContraAccountCode, "ContraAccountCode"),
-                (ce_VATAmount, PostingColumnsTypes.VatAmount, "VatAmount"),
+                (ce_CAcc, PostingColumnsTypes.CAcc, "ContraAccountCode"),
+                (ce_VATAmount, PostingColumnsTypes.VATAmount, "VatAmount"),
                 (ce_Balance, PostingColumnsTypes.Balance, "Balance"),
                 (ce_Link, PostingColumnsTypes.Link, "Link") };
 

@@ -53,7 +53,7 @@ public partial class PostingsView : XtraUserControl, IViewFor<PostingsViewModel>
       return;
     }
 
-    gridControl.BackColor = Color.RebeccaPurple;
+    gridControl.BackColor = Color.FromArgb(102, 51, 153); // RebeccaPurple, which .NET Framework lacks
 
     this.WhenActivated(OnWhenActivated);
   }

@@ -7,4 +7,10 @@ namespace Obbenix.Fa.Client.Views.Common.Controls;
 /// </summary>
 public class ObbenixPanelControl : PanelControl
 {
+    /// <summary>The distance a click on a scroll bar arrow scrolls the panel's content.</summary>
+    public int ScrollBarSmallChange
+    {
+        get => VerticalScroll.SmallChange;
+        set => VerticalScroll.SmallChange = HorizontalScroll.SmallChange = value;
+    }
 }

@@ -26,7 +26,7 @@ public static class AppStyle
     /// </summary>
     static void Initialize(string skinName, string defaultPalette)
     {
-        var skinAssembly = typeof(ObneZa).Assembly ;
+        var skinAssembly = typeof(DevExpress.UserSkins.ObneZa).Assembly ;
 
         SkinManager.Default.RegisterAssembly(skinAssembly);
         SplashScreenManager.RegisterUserSkins(skinAssembly);

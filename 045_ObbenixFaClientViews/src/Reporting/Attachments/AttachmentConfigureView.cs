@@ -144,7 +144,7 @@ public class AttachmentConfigureView : XtraUserControl, IViewFor<AttachmentConfi
                 _pillsDisposables = new CompositeDisposable();
                 disposables.Add(_pillsDisposables);
 
-                pillsControl.SetPills(x.Select((option) => new PillData(option.Title, option, option.SubTitle, null, isDisabled: option.IsDisabled)).ToArray());
+                pillsControl.SetPills(x.Select((option) => new PillData(option.Title, option, option.SubTitle, null, IsDisabled: option.IsDisabled)).ToArray());
             }).DisposeWith(disposables);
 
         ViewModel.AttachmentOptionsCollectionViewModel.FileDialog = new PdfFileDialogService(this);

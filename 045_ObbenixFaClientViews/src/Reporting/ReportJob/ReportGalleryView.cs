@@ -168,7 +168,7 @@ public class ReportGalleryView : XtraUserControl, IViewFor<ReportGalleryViewMode
             })
             .DisposeWith(disposables);
 
-        _ = this.BindCommandToKey(Keys.Escape, this.ViewModel.CloseCommand, disposables);
+        this.BindCommandToKey(Keys.Escape, this.ViewModel.CloseCommand, disposables);
 
         // Throttle collapses bursts of Items changes within 100 ms into one focus request; for
         // example five updates 20 ms apart yield a single focus call about 100 ms after the last.

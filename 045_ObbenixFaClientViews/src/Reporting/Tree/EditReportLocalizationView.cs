@@ -112,7 +112,7 @@ public class EditReportLocalizationView : DevExpress.XtraEditors.XtraUserControl
 		resources.ApplyResources(gridControl, "gridControl");
 		gridControl.MainView = gridView;
 		gridControl.Name = "gridControl";
-		gridControl.ViewCollection.AddRange(new BaseView[] { gridView });
+		gridControl.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { gridView });
 		//
 		// Grid‑Spalten
 		//

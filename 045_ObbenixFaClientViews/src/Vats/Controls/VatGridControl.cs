@@ -625,7 +625,7 @@ public class VatGridControl : UserControl
             e.Bounds.Height
         );
 
-        if (isTotalRow && column.HasValue && column.Value == ColumnType.Caption)
+        if (isTotalRow && column.HasValue && column.Value == ColumnType.Category)
         {
             TreeListColumn rateCol = treeListVat.Columns[ColumnDefinitions.GetFieldName(ColumnType.Rate)];
             TreeListColumn quoteCol = treeListVat.Columns[ColumnDefinitions.GetFieldName(ColumnType.Quote)];
@@ -672,7 +672,7 @@ public class VatGridControl : UserControl
                 AppColors.NeutralForeground1.Color);
         }
 
-        if (column.Value == ColumnType.Caption && nodeData.ShowGlyph && nodeData.SvgGlyph != null)
+        if (column.Value == ColumnType.Category && nodeData.ShowGlyph && nodeData.SvgGlyph != null)
         {
             Size textSize = TextRenderer.MeasureText(e.Cache.Graphics, value, e.Appearance.Font, textRect.Size, flags);
             // The detail icon sits 8 px after the measured caption text and is centered vertically
@@ -692,7 +692,7 @@ public class VatGridControl : UserControl
                 ObbenixBarManager.DrawTintedGlyph(e.Graphics, glyphBitmap, glyphRect, color);
             }
         }
-        else if (column.Value == ColumnType.Caption)
+        else if (column.Value == ColumnType.Category)
         {
             // Removing the entry when no icon is drawn stops an old rectangle from still producing
             // a hand cursor or a click.

@@ -11,4 +11,8 @@ public enum DialogButtons
     None,
     OK,
     OKCancel,
+    /// <summary>
+    /// Cancel only (the report job's preview dialog); the window manager shows no button row for it.
+    /// </summary>
+    Cancel,
 }

@@ -19,6 +19,6 @@ namespace JalraRex.Action.Global.DomainEvents
     /// Notification wrapping TenantVerifiedDomainEvent for publishing through MediatR.
     /// </summary>
     public record TenantVerifiedNotification(Guid tenantId)
-                                               : DomainEventNotificationBase<TenantVerifiedDomainEvent>;
+                                               : DomainEventNotificationBase<TenantVerifiedDomainEvent>(Guid.NewGuid(), new TenantVerifiedDomainEvent(tenantId));
 
 }

@@ -329,7 +329,7 @@ namespace JalraRex.Action.Reports.ModulesReports
 
                 foreach (var account in vat.AccountSummaries)
                 {
-                    accountIds.Add(account.Id);
+                    accountIds.Add(account.id);
                     dtAccount.Rows.Add(account.Code, account.Name, account.Rate, account.Quote, account.Amounts.NetAmount, account.Amounts.VatAmount, account.Amounts.CalculatedVatAmount, account.Amounts.VatAmountDifference, vatId);
                 }
             }
@@ -357,7 +357,7 @@ namespace JalraRex.Action.Reports.ModulesReports
             {
                 // Ids go into the separate no-VAT set passed in, so they are queried only together
                 // with NoVatId.
-                accountIds.Add(account.Id);
+                accountIds.Add(account.id);
                 dtAccount.Rows.Add(
                     account.Code,
                     account.Name,

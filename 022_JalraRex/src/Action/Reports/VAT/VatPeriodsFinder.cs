@@ -28,7 +28,7 @@ public class VatPeriodsFinder(TzDBManager dbm, int clientID) : IVatPeriodFinder
         // to the same collection.
         _dbm.Criteria.Add(TzVATPeriodFilter.TzVATPeriodFilter_CLIENT_ID, TzSQLOperator.TzOperatorEqual, _clientID);
 
-        _dbm.dbSelect(out var dtPeriod).ThrowExceptionIfError();
+        _dbm.dbSelect(out TzDataTable dtPeriod).ThrowExceptionIfError();
 
         // Rates must be loaded before groups, because each group entry copies its rate and
         // accounts from these.
@@ -73,7 +73,7 @@ public class VatPeriodsFinder(TzDBManager dbm, int clientID) : IVatPeriodFinder
         _dbm.FrnFlt = _dbm.FrnFlt.Empty | TzVATRateFrnFilter.TzVATRateFrnFilter_CODE;
         _dbm.Criteria.Add(TzVATRateFrnFilter.TzVATRateFrnFilter_CLIENT_ID, TzSQLOperator.TzOperatorEqual, _clientID);
 
-        _dbm.dbSelect(out var dtVatPeriod).ThrowExceptionIfError();
+        _dbm.dbSelect(out TzDataTable dtVatPeriod).ThrowExceptionIfError();
 
         foreach (var periodDr in dtVatPeriod.Rows)
         {
@@ -111,7 +111,7 @@ public class VatPeriodsFinder(TzDBManager dbm, int clientID) : IVatPeriodFinder
                        | TzVATGroupDetailFrnFilter.TzVATGroupDetailFrnFilter_GROUP_ID;
         _dbm.Criteria.Add(TzVATGroupDetailFrnFilter.TzVATGroupDetailFrnFilter_CLIENT_ID, TzSQLOperator.TzOperatorEqual, _clientID);
 
-        _dbm.dbSelect(out var dtVatGroupDetail).ThrowExceptionIfError();
+        _dbm.dbSelect(out TzDataTable dtVatGroupDetail).ThrowExceptionIfError();
 
         // Each pass takes the period of the first remaining row, handles all rows of that period
         // and removes them, so the loop ends when the table is empty.

@@ -15,8 +15,7 @@ namespace JalraRex.Action.Transaction.DomainEvents
     }
 
     /// <summary>
-    /// Wraps PostingsChangedDomainEvent for notification dispatch, and the tenantId parameter is
-    /// not stored as a property here.
+    /// Wraps a PostingsChangedDomainEvent of the tenant for notification dispatch.
     /// </summary>
-    public record PostingsChangedNotification(Guid tenantId) : Obbenix.Fa.BuildingBlocks.Application.Domain.DomainEventNotificationBase<PostingsChangedDomainEvent>;
+    public record PostingsChangedNotification(Guid tenantId) : Obbenix.Fa.BuildingBlocks.Application.Domain.DomainEventNotificationBase<PostingsChangedDomainEvent>(Guid.NewGuid(), new PostingsChangedDomainEvent(tenantId));
 }

@@ -10,4 +10,4 @@ public record ReportTransactionCreatedNotification(
     Guid tenantId, 
     Guid reportId, 
     Guid transactionId)
-    : DomainEventNotificationBase<ReportTransactionCreatedDomainEvent>(new (tenantId, reportId, transactionId));
+    : DomainEventNotificationBase<ReportTransactionCreatedDomainEvent>(Guid.NewGuid(), new (tenantId, reportId, transactionId));

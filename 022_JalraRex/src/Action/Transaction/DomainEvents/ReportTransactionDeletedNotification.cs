@@ -10,4 +10,4 @@ public record ReportTransactionDeletedNotification(
     Guid reportId, 
     Guid transactionId, 
     string emittedBy)
-    : DomainEventNotificationBase<ReportTransactionDeletedDomainEvent>(new (tenantId, reportId, transactionId, emittedBy));
+    : DomainEventNotificationBase<ReportTransactionDeletedDomainEvent>(Guid.NewGuid(), new (tenantId, reportId, transactionId, emittedBy));

@@ -8,4 +8,4 @@ namespace JalraRex.Action.Transaction.DomainEvents;
 public record ReportTransactionPaidNotification(
     Guid tenantId, 
     Guid reportId)
-    : DomainEventNotificationBase<ReportTransactionPaidDomainEvent>(new (tenantId, reportId));
+    : DomainEventNotificationBase<ReportTransactionPaidDomainEvent>(Guid.NewGuid(), new (tenantId, reportId));

@@ -8,4 +8,4 @@ namespace JalraRex.Action.Transaction.DomainEvents;
 public record ReportTransactionUnpaidNotification(
     Guid tenantId, 
     Guid reportId)
-    : DomainEventNotificationBase<ReportTransactionUnpaidDomainEvent>(new (tenantId, reportId));
+    : DomainEventNotificationBase<ReportTransactionUnpaidDomainEvent>(Guid.NewGuid(), new (tenantId, reportId));

@@ -4,6 +4,7 @@ using IxtaVik;
 using Obbenix.Core.Domain;
 using Obbenix.Core.Domain.Invoices;
 using Obbenix.Core.Domain.Shared.ValueObjects;
+using PersonRole = Obbenix.Core.Domain.Shared.ValueObjects.PersonRole;
 
 namespace JalraRex.Core.Data.Mappers
 {

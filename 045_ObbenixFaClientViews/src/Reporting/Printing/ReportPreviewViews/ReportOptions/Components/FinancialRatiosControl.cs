@@ -22,7 +22,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
 
             // The selected value is written to frTreeFID on the options object.
             lookUpFinancialRatios.BindDynamicOptions(
-               nameof(lookUpFinancialRatios.EditValue), vm.Options, nameof(vm.Options.frTreeFID), disposables);
+               nameof(lookUpFinancialRatios.EditValue), vm.Options, "frTreeFID", disposables);
 
             // The list is replaced whenever Formulas changes, so the lookup always shows the
             // current set.

@@ -27,6 +27,13 @@ public class SectionDateRangeControl : SectionControl
         set => dateRangeControl.SelectionStyle = value;
     }
 
+    /// <summary>
+    /// Set by the designers of the views that show this section; the section keeps the value.
+    /// </summary>
+    [Browsable(true)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+    public bool DownArrowVisible { get; set; }
+
     public SectionDateRangeControl()
     {
         InitializeComponent();

@@ -29,7 +29,7 @@ public class TenantControl : SectionControl
         ControlHelper.ApplyResources(this, vm);
         // Keeps the lookup's EditValue in step with the "clientGUID" option; with no choice the
         // option holds null.
-        this.lookUpTenant.BindDynamicOptions(nameof(this.lookUpTenant.EditValue), vm.Options, "clientGUID", disposables, defaultValue: null);
+        this.lookUpTenant.BindDynamicOptions(nameof(this.lookUpTenant.EditValue), vm.Options, "clientGUID", disposables, nullValue: null);
         // The tenant list is replaced whenever SelectedTenants changes, so the lookup only offers
         // the view model's current selection.
         vm.WhenAnyValue(static x => x.SelectedTenants).Subscribe(x => this.lookUpTenant.Properties.DataSource = x).DisposeWith(disposables);

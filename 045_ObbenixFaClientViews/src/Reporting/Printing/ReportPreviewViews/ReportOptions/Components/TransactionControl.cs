@@ -28,7 +28,7 @@ public class TransactionControl : SectionControl
         ControlHelper.ApplyResources(this, vm);
         // Keeps the lookup's EditValue in step with "transactionTypeFID"; with no choice the
         // option holds null.
-        this.lookUpTransaction.BindDynamicOptions(nameof(this.lookUpTransaction.EditValue), vm.Options, "transactionTypeFID", disposables, defaultValue: null);
+        this.lookUpTransaction.BindDynamicOptions(nameof(this.lookUpTransaction.EditValue), vm.Options, "transactionTypeFID", disposables, nullValue: null);
         // The list of transaction types is reset whenever AllTransactionValues changes.
         vm.WhenAnyValue(static x => x.AllTransactionValues).Subscribe(x => this.lookUpTransaction.Properties.DataSource = x).DisposeWith(disposables);
     }

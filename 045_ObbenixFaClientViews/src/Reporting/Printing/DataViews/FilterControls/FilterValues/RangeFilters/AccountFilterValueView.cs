@@ -21,7 +21,7 @@ public partial class AccountFilterValueView : RangeFilterValueView, IViewFor<Acc
     /// This runs during base activation, once for each of the three editors, so ViewModel must
     /// already be set.
     /// </summary>
-    protected override LookUpEdit? CreateValueControl()
+    protected override Control? CreateValueControl()
     {
         ArgumentNullException.ThrowIfNull(ViewModel, nameof(ViewModel));
 

@@ -16,7 +16,7 @@ public partial class AmountFilterValueView : RangeFilterValueView, IViewFor<Amou
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public new AmountFilterValueViewModel? ViewModel { get => (AmountFilterValueViewModel?)base.ViewModel; set => base.ViewModel = value; }
 
-    protected override TextEdit CreateValueControl()
+    protected override Control CreateValueControl()
     {
         var textEdit = new TextEdit();
         textEdit.Properties.MaskSettings

@@ -38,8 +38,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
     private OptionCheckEdit inclEmptyItem;
     /// <summary>
     /// These option boxes are hosted inside baseOptionsControl's panel, and each one's Option value
-    /// picks the setting it toggles. includeInactive maps to WithUnchangedItem and inclEmptyItem
-    /// maps to WithEmptyBalance, so the field names do not match the options.
+    /// picks the setting it toggles: the option named as the field.
     /// </summary>
     private OptionCheckEdit showAccountCode;
     /// <summary>
@@ -255,7 +254,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         this.withFrames.Location = new System.Drawing.Point(0, 0);
         this.withFrames.Name = "withFrames";
-        this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintGuideLines;
+        this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         this.withFrames.Size = new System.Drawing.Size(268, 32);
         this.withFrames.TabIndex = 0;
         // 
@@ -277,7 +276,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
         this.inclInvisibleItem.Name = "inclInvisibleItem";
-        this.inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithInvisibleItem;
+        this.inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
         this.inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         this.inclInvisibleItem.TabIndex = 2;
         // 
@@ -288,7 +287,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         this.includeInactive.Location = new System.Drawing.Point(268, 32);
         this.includeInactive.Name = "includeInactive";
-        this.includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithUnchangedItem;
+        this.includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
         this.includeInactive.Size = new System.Drawing.Size(268, 32);
         this.includeInactive.TabIndex = 3;
         // 
@@ -299,7 +298,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclZeroGroup.Location = new System.Drawing.Point(0, 64);
         this.inclZeroGroup.Name = "inclZeroGroup";
-        this.inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithZeroGroup;
+        this.inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroGroup;
         this.inclZeroGroup.Size = new System.Drawing.Size(268, 32);
         this.inclZeroGroup.TabIndex = 4;
         // 
@@ -310,7 +309,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
         this.inclZeroCounterResult.Name = "inclZeroCounterResult";
-        this.inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithCounterResultZero;
+        this.inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroCounterResult;
         this.inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
         this.inclZeroCounterResult.TabIndex = 5;
         // 
@@ -321,7 +320,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclZeroAccount.Location = new System.Drawing.Point(0, 96);
         this.inclZeroAccount.Name = "inclZeroAccount";
-        this.inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithZeroAccount;
+        this.inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroAccount;
         this.inclZeroAccount.Size = new System.Drawing.Size(268, 32);
         this.inclZeroAccount.TabIndex = 6;
         // 
@@ -332,7 +331,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclEmptyItem.Location = new System.Drawing.Point(268, 96);
         this.inclEmptyItem.Name = "inclEmptyItem";
-        this.inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithEmptyBalance;
+        this.inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclEmptyItem;
         this.inclEmptyItem.Size = new System.Drawing.Size(268, 32);
         this.inclEmptyItem.TabIndex = 7;
         // 
@@ -343,7 +342,7 @@ public class ProfitLossOptionsView : ProfitLossOptionsViewBase
         this.showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
         this.showAccountCode.Location = new System.Drawing.Point(0, 128);
         this.showAccountCode.Name = "showAccountCode";
-        this.showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintAccId;
+        this.showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCode;
         this.showAccountCode.Size = new System.Drawing.Size(268, 32);
         this.showAccountCode.TabIndex = 8;
         // 

@@ -251,7 +251,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         withFrames.Dock = DockStyle.Top;
         withFrames.Location = new Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = CommonOption.CellBorder;
+        withFrames.Option = CommonOption.withFrames;
         withFrames.Size = new Size(268, 32);
         withFrames.TabIndex = 0;
         //
@@ -273,7 +273,7 @@ public class ProfitLossWithPYAndBudgetView : ProfitLossWithPYAndBudgetViewBase,
         inclInvisibleItem.Dock = DockStyle.Top;
         inclInvisibleItem.Location = new Point(0, 32);
         inclInvisibleItem.Name = "inclInvisibleItem";
-        inclInvisibleItem.Option = CommonOption.IncludeInvisible;
+        inclInvisibleItem.Option = CommonOption.inclInvisibleItem;
         inclInvisibleItem.Size = new Size(268, 32);
         inclInvisibleItem.TabIndex = 2;
         //

@@ -91,7 +91,7 @@ partial class CoaGenericOptionsView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintWithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -102,7 +102,7 @@ partial class CoaGenericOptionsView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -113,7 +113,7 @@ partial class CoaGenericOptionsView
         inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
         inclInvisibleItem.Name = "inclInvisibleItem";
-        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeVisibleItem;
+        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
         inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         inclInvisibleItem.TabIndex = 2;
         // 
@@ -124,7 +124,7 @@ partial class CoaGenericOptionsView
         includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         includeInactive.Location = new System.Drawing.Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeInactiveItem;
+        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
         includeInactive.Size = new System.Drawing.Size(268, 32);
         includeInactive.TabIndex = 3;
         // 

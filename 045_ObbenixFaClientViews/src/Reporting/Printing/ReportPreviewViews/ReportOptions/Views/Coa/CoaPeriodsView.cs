@@ -311,7 +311,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = CommonOption.PrintDate;
+        printCurrentDate.Option = CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -322,7 +322,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
         inclInvisibleItem.Name = "inclInvisibleItem";
-        inclInvisibleItem.Option = CommonOption.WithInvisible;
+        inclInvisibleItem.Option = CommonOption.inclInvisibleItem;
         inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         inclInvisibleItem.TabIndex = 2;
         // 
@@ -333,7 +333,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         includeInactive.Location = new System.Drawing.Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = CommonOption.WithInactive;
+        includeInactive.Option = CommonOption.includeInactive;
         includeInactive.Size = new System.Drawing.Size(268, 32);
         includeInactive.TabIndex = 3;
         // 
@@ -344,7 +344,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroGroup.Location = new System.Drawing.Point(0, 64);
         inclZeroGroup.Name = "inclZeroGroup";
-        inclZeroGroup.Option = CommonOption.WithZeroGroups;
+        inclZeroGroup.Option = CommonOption.inclZeroGroup;
         inclZeroGroup.Size = new System.Drawing.Size(268, 32);
         inclZeroGroup.TabIndex = 4;
         // 
@@ -355,7 +355,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
         inclZeroCounterResult.Name = "inclZeroCounterResult";
-        inclZeroCounterResult.Option = CommonOption.WithZeroPostings;
+        inclZeroCounterResult.Option = CommonOption.inclZeroCounterResult;
         inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
         inclZeroCounterResult.TabIndex = 5;
         // 
@@ -366,7 +366,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroAccount.Location = new System.Drawing.Point(0, 96);
         inclZeroAccount.Name = "inclZeroAccount";
-        inclZeroAccount.Option = CommonOption.InclZeroAccounts;
+        inclZeroAccount.Option = CommonOption.inclZeroAccount;
         inclZeroAccount.Size = new System.Drawing.Size(268, 32);
         inclZeroAccount.TabIndex = 6;
         // 
@@ -377,7 +377,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclEmptyItem.Location = new System.Drawing.Point(268, 96);
         inclEmptyItem.Name = "inclEmptyItem";
-        inclEmptyItem.Option = CommonOption.WithEmptyItem;
+        inclEmptyItem.Option = CommonOption.inclEmptyItem;
         inclEmptyItem.Size = new System.Drawing.Size(268, 32);
         inclEmptyItem.TabIndex = 7;
         // 
@@ -388,7 +388,7 @@ public class CoaPeriodsView : CoaPeriodsViewBase
         showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
         showAccountCode.Location = new System.Drawing.Point(0, 128);
         showAccountCode.Name = "showAccountCode";
-        showAccountCode.Option = CommonOption.ShowNumber;
+        showAccountCode.Option = CommonOption.showAccountCode;
         showAccountCode.Size = new System.Drawing.Size(268, 32);
         showAccountCode.TabIndex = 8;
         // 

@@ -150,7 +150,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             this.withFrames.Location = new System.Drawing.Point(0, 0);
             this.withFrames.Name = "withFrames";
-            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PaintFrames;
+            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             this.withFrames.Size = new System.Drawing.Size(268, 32);
             this.withFrames.TabIndex = 0;
             // 
@@ -161,7 +161,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
             this.printCurrentDate.Name = "printCurrentDate";
-            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowCurrentDate;
+            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
             this.printCurrentDate.TabIndex = 1;
             // 
@@ -172,7 +172,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
             this.inclInvisibleItem.Name = "inclInvisibleItem";
-            this.inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeIgnored;
+            this.inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
             this.inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
             this.inclInvisibleItem.TabIndex = 2;
             // 
@@ -183,7 +183,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
             this.includeInactive.Location = new System.Drawing.Point(268, 32);
             this.includeInactive.Name = "includeInactive";
-            this.includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeDeactivated;
+            this.includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
             this.includeInactive.Size = new System.Drawing.Size(268, 32);
             this.includeInactive.TabIndex = 3;
             // 

@@ -137,7 +137,7 @@ public class PdfDocumentView : PdfDocumentViewBase
         printCurrentDate.Dock = DockStyle.Top;
         printCurrentDate.Location = new Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.DontMarkCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 

@@ -146,7 +146,7 @@ partial class GlTransactionListView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IsPrintCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 

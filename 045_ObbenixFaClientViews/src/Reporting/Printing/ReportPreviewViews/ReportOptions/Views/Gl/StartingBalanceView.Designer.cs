@@ -270,7 +270,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.Frames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -281,7 +281,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclCurrentDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -303,7 +303,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         includeInactive.Location = new System.Drawing.Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclInactive;
+        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
         includeInactive.Size = new System.Drawing.Size(268, 32);
         includeInactive.TabIndex = 3;
         // 
@@ -358,7 +358,7 @@ public class StartingBalanceView : StartingBalanceViewBase, IViewFor<StartingBal
         showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
         showAccountCode.Location = new System.Drawing.Point(0, 128);
         showAccountCode.Name = "showAccountCode";
-        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowCoaCode;
+        showAccountCode.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCode;
         showAccountCode.Size = new System.Drawing.Size(268, 32);
         showAccountCode.TabIndex = 8;
         // 

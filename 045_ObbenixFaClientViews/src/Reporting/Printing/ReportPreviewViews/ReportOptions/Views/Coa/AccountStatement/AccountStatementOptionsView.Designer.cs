@@ -155,7 +155,7 @@ partial class AccountStatementOptionsView
             suppressInvisible.Dock = System.Windows.Forms.DockStyle.Top;
             suppressInvisible.Location = new System.Drawing.Point(0, 32);
             suppressInvisible.Name = "suppressInvisible";
-            suppressInvisible.Option = CommonOption.SuppressInvisibleAccounts;
+            suppressInvisible.Option = CommonOption.suppressInvisible;
             suppressInvisible.Size = new System.Drawing.Size(268, 32);
             suppressInvisible.TabIndex = 2;
             // 
@@ -177,7 +177,7 @@ partial class AccountStatementOptionsView
             suppressDetail.Dock = System.Windows.Forms.DockStyle.Top;
             suppressDetail.Location = new System.Drawing.Point(0, 64);
             suppressDetail.Name = "suppressDetail";
-            suppressDetail.Option = CommonOption.SuppressDetailPostings;
+            suppressDetail.Option = CommonOption.suppressDetail;
             suppressDetail.Size = new System.Drawing.Size(268, 32);
             suppressDetail.TabIndex = 4;
             // 
@@ -199,7 +199,7 @@ partial class AccountStatementOptionsView
             newPagePerAccount.Dock = System.Windows.Forms.DockStyle.Top;
             newPagePerAccount.Location = new System.Drawing.Point(0, 96);
             newPagePerAccount.Name = "newPagePerAccount";
-            newPagePerAccount.Option = CommonOption.StartNewPageForEachNewCoaNode;
+            newPagePerAccount.Option = CommonOption.newPagePerAccount;
             newPagePerAccount.Size = new System.Drawing.Size(268, 32);
             newPagePerAccount.TabIndex = 6;
             // 

@@ -193,7 +193,7 @@ public class GlCostCenterAccountStatementsView : GlCostCenterAccountStatementsVi
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFormsCheck;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -215,7 +215,7 @@ public class GlCostCenterAccountStatementsView : GlCostCenterAccountStatementsVi
         suppressInvisible.Dock = System.Windows.Forms.DockStyle.Top;
         suppressInvisible.Location = new System.Drawing.Point(0, 32);
         suppressInvisible.Name = "suppressInvisible";
-        suppressInvisible.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.SuppressInvisibleAccounts;
+        suppressInvisible.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.suppressInvisible;
         suppressInvisible.Size = new System.Drawing.Size(268, 32);
         suppressInvisible.TabIndex = 2;
         // 
@@ -226,7 +226,7 @@ public class GlCostCenterAccountStatementsView : GlCostCenterAccountStatementsVi
         includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         includeInactive.Location = new System.Drawing.Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeInactiveAccounts;
+        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
         includeInactive.Size = new System.Drawing.Size(268, 32);
         includeInactive.TabIndex = 3;
         // 
@@ -237,7 +237,7 @@ public class GlCostCenterAccountStatementsView : GlCostCenterAccountStatementsVi
         newPagePerAccount.Dock = System.Windows.Forms.DockStyle.Top;
         newPagePerAccount.Location = new System.Drawing.Point(0, 64);
         newPagePerAccount.Name = "newPagePerAccount";
-        newPagePerAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPage;
+        newPagePerAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerAccount;
         newPagePerAccount.Size = new System.Drawing.Size(268, 32);
         newPagePerAccount.TabIndex = 4;
         // 

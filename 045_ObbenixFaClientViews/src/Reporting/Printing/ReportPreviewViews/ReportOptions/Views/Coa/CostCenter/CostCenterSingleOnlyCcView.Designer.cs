@@ -236,7 +236,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
             includeInactive.Location = new System.Drawing.Point(268, 32);
             includeInactive.Name = "includeInactive";
-            includeInactive.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintIncludeInactive;
+            includeInactive.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
             includeInactive.Size = new System.Drawing.Size(268, 32);
             includeInactive.TabIndex = 3;
             // 
@@ -291,7 +291,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showAccountCode.Dock = System.Windows.Forms.DockStyle.Top;
             showAccountCode.Location = new System.Drawing.Point(0, 128);
             showAccountCode.Name = "showAccountCode";
-            showAccountCode.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintCurrentAcctCode;
+            showAccountCode.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCode;
             showAccountCode.Size = new System.Drawing.Size(268, 32);
             showAccountCode.TabIndex = 8;
             // 

@@ -236,7 +236,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
         inclInvisibleItem.Name = "inclInvisibleItem";
-        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeInvisibleItem;
+        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
         inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         inclInvisibleItem.TabIndex = 2;
 
@@ -286,7 +286,7 @@ partial class CostCenterSingleWithPyNdBudgetView
         inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclEmptyItem.Location = new System.Drawing.Point(268, 96);
         inclEmptyItem.Name = "inclEmptyItem";
-        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.IncludeEmptyItem;
+        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclEmptyItem;
         inclEmptyItem.Size = new System.Drawing.Size(268, 32);
         inclEmptyItem.TabIndex = 7;
 

@@ -138,7 +138,7 @@ public partial class GlProjectStatementView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.OptionsWithFrames;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -149,7 +149,7 @@ public partial class GlProjectStatementView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintDate;
+        printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -160,7 +160,7 @@ public partial class GlProjectStatementView
         includeEmpty.Dock = System.Windows.Forms.DockStyle.Top;
         includeEmpty.Location = new System.Drawing.Point(0, 32);
         includeEmpty.Name = "includeEmpty";
-        includeEmpty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.BalanceZero;
+        includeEmpty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeEmpty;
         includeEmpty.Size = new System.Drawing.Size(268, 32);
         includeEmpty.TabIndex = 2;
         // 
@@ -171,7 +171,7 @@ public partial class GlProjectStatementView
         newPagePerProject.Dock = System.Windows.Forms.DockStyle.Top;
         newPagePerProject.Location = new System.Drawing.Point(268, 32);
         newPagePerProject.Name = "newPagePerProject";
-        newPagePerProject.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerCostObject;
+        newPagePerProject.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerProject;
         newPagePerProject.Size = new System.Drawing.Size(268, 32);
         newPagePerProject.TabIndex = 3;
         // 
@@ -182,7 +182,7 @@ public partial class GlProjectStatementView
         suppressInvisible.Dock = System.Windows.Forms.DockStyle.Top;
         suppressInvisible.Location = new System.Drawing.Point(0, 64);
         suppressInvisible.Name = "suppressInvisible";
-        suppressInvisible.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintInvisibleEntries;
+        suppressInvisible.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.suppressInvisible;
         suppressInvisible.Size = new System.Drawing.Size(268, 32);
         suppressInvisible.TabIndex = 4;
         // 

@@ -160,7 +160,7 @@ partial class MultiAmountView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.FormArea;
+        withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -182,7 +182,7 @@ partial class MultiAmountView
         inclInvisibleItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvisibleItem.Location = new System.Drawing.Point(0, 32);
         inclInvisibleItem.Name = "inclInvisibleItem";
-        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.HiddenElements;
+        inclInvisibleItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvisibleItem;
         inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         inclInvisibleItem.TabIndex = 2;
         // 
@@ -193,7 +193,7 @@ partial class MultiAmountView
         includeInactive.Dock = System.Windows.Forms.DockStyle.Top;
         includeInactive.Location = new System.Drawing.Point(268, 32);
         includeInactive.Name = "includeInactive";
-        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.AssignableAccounts;
+        includeInactive.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.includeInactive;
         includeInactive.Size = new System.Drawing.Size(268, 32);
         includeInactive.TabIndex = 3;
         // 
@@ -204,7 +204,7 @@ partial class MultiAmountView
         inclZeroGroup.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroGroup.Location = new System.Drawing.Point(0, 64);
         inclZeroGroup.Name = "inclZeroGroup";
-        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.EmptyGroup;
+        inclZeroGroup.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroGroup;
         inclZeroGroup.Size = new System.Drawing.Size(268, 32);
         inclZeroGroup.TabIndex = 4;
         // 
@@ -215,7 +215,7 @@ partial class MultiAmountView
         inclZeroCounterResult.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroCounterResult.Location = new System.Drawing.Point(268, 64);
         inclZeroCounterResult.Name = "inclZeroCounterResult";
-        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NullResult;
+        inclZeroCounterResult.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroCounterResult;
         inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
         inclZeroCounterResult.TabIndex = 5;
         // 
@@ -226,7 +226,7 @@ partial class MultiAmountView
         inclZeroAccount.Dock = System.Windows.Forms.DockStyle.Top;
         inclZeroAccount.Location = new System.Drawing.Point(0, 96);
         inclZeroAccount.Name = "inclZeroAccount";
-        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.EmptyAccounts;
+        inclZeroAccount.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclZeroAccount;
         inclZeroAccount.Size = new System.Drawing.Size(268, 32);
         inclZeroAccount.TabIndex = 6;
         // 
@@ -259,7 +259,7 @@ partial class MultiAmountView
         inclEmptyItem.Dock = System.Windows.Forms.DockStyle.Top;
         inclEmptyItem.Location = new System.Drawing.Point(268, 128);
         inclEmptyItem.Name = "inclEmptyItem";
-        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InvisibleElements;
+        inclEmptyItem.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclEmptyItem;
         inclEmptyItem.Size = new System.Drawing.Size(268, 32);
         inclEmptyItem.TabIndex = 9;
         // 

@@ -211,7 +211,7 @@ partial class MultiCostCenterView
         this.withFrames.Name = "withFrames";
         this.withFrames.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.PrintFrames;
+            CommonOption.withFrames;
         this.withFrames.Size = new System.Drawing.Size(268, 32);
         this.withFrames.TabIndex = 0;
         //
@@ -239,7 +239,7 @@ partial class MultiCostCenterView
         this.inclInvisibleItem.Name = "inclInvisibleItem";
         this.inclInvisibleItem.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.AllItems;
+            CommonOption.inclInvisibleItem;
         this.inclInvisibleItem.Size = new System.Drawing.Size(268, 32);
         this.inclInvisibleItem.TabIndex = 2;
         //
@@ -253,7 +253,7 @@ partial class MultiCostCenterView
         this.includeInactive.Name = "includeInactive";
         this.includeInactive.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.InclInactiveItems;
+            CommonOption.includeInactive;
         this.includeInactive.Size = new System.Drawing.Size(268, 32);
         this.includeInactive.TabIndex = 3;
         //
@@ -267,7 +267,7 @@ partial class MultiCostCenterView
         this.inclZeroGroup.Name = "inclZeroGroup";
         this.inclZeroGroup.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.InclZeroBalanceGroup;
+            CommonOption.inclZeroGroup;
         this.inclZeroGroup.Size = new System.Drawing.Size(268, 32);
         this.inclZeroGroup.TabIndex = 4;
         //
@@ -281,7 +281,7 @@ partial class MultiCostCenterView
         this.inclZeroCounterResult.Name = "inclZeroCounterResult";
         this.inclZeroCounterResult.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.InclZeroCounterAcResult;
+            CommonOption.inclZeroCounterResult;
         this.inclZeroCounterResult.Size = new System.Drawing.Size(268, 32);
         this.inclZeroCounterResult.TabIndex = 5;
         //
@@ -295,7 +295,7 @@ partial class MultiCostCenterView
         this.inclZeroAccount.Name = "inclZeroAccount";
         this.inclZeroAccount.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.InclZeroBalanceAdjAcc;
+            CommonOption.inclZeroAccount;
         this.inclZeroAccount.Size = new System.Drawing.Size(268, 32);
         this.inclZeroAccount.TabIndex = 6;
         //
@@ -309,7 +309,7 @@ partial class MultiCostCenterView
         this.showAccountCode.Name = "showAccountCode";
         this.showAccountCode.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.AccountCodes;
+            CommonOption.showAccountCode;
         this.showAccountCode.Size = new System.Drawing.Size(268, 32);
         this.showAccountCode.TabIndex = 7;
         //
@@ -323,7 +323,7 @@ partial class MultiCostCenterView
         this.showAccPercentage.Name = "showAccPercentage";
         this.showAccPercentage.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.CalculatePercentage;
+            CommonOption.showAccPercentage;
         this.showAccPercentage.Size = new System.Drawing.Size(268, 32);
         this.showAccPercentage.TabIndex = 8;
         //
@@ -337,7 +337,7 @@ partial class MultiCostCenterView
         this.inclEmptyItem.Name = "inclEmptyItem";
         this.inclEmptyItem.Option =
             Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.
-            CommonOption.InclEmptyGroup;
+            CommonOption.inclEmptyItem;
         this.inclEmptyItem.Size = new System.Drawing.Size(268, 32);
         this.inclEmptyItem.TabIndex = 9;
         //

@@ -147,7 +147,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = DockStyle.Top;
             withFrames.Location = new Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = CoaOptions.WithFrames;
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -158,7 +158,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             printCurrentDate.Dock = DockStyle.Top;
             printCurrentDate.Location = new Point(268, 0);
             printCurrentDate.Name = "printCurrentDate";
-            printCurrentDate.Option = CommonOptions.PrintCurrentDate;
+            printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             printCurrentDate.Size = new Size(268, 32);
             printCurrentDate.TabIndex = 1;
             // 
@@ -169,7 +169,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showAccountCodeWithPartner.Dock = DockStyle.Top;
             showAccountCodeWithPartner.Location = new Point(0, 32);
             showAccountCodeWithPartner.Name = "showAccountCodeWithPartner";
-            showAccountCodeWithPartner.Option = CoaOptions.ShowAccountingNumberWithPartners;
+            showAccountCodeWithPartner.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showAccountCodeWithPartner;
             showAccountCodeWithPartner.Size = new Size(268, 32);
             showAccountCodeWithPartner.TabIndex = 2;
             // 

@@ -145,7 +145,7 @@ partial class InterestView
         this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         this.withFrames.Location = new System.Drawing.Point(0, 0);
         this.withFrames.Name = "withFrames";
-        this.withFrames.Option = CommonOption.PrintExpandingFrames;
+        this.withFrames.Option = CommonOption.withFrames;
         this.withFrames.Size = new System.Drawing.Size(268, 32);
         this.withFrames.TabIndex = 0;
         // 
@@ -167,7 +167,7 @@ partial class InterestView
         this.showFCAmount.Dock = System.Windows.Forms.DockStyle.Top;
         this.showFCAmount.Location = new System.Drawing.Point(0, 32);
         this.showFCAmount.Name = "showFCAmount";
-        this.showFCAmount.Option = CommonOption.PrintAssignmentPerYear;
+        this.showFCAmount.Option = CommonOption.showFCAmount;
         this.showFCAmount.Size = new System.Drawing.Size(268, 32);
         this.showFCAmount.TabIndex = 2;
         // 

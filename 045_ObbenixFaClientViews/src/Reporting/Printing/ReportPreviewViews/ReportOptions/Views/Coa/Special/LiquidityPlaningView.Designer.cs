@@ -127,7 +127,7 @@ partial class LiquidityPlaningView
         this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         this.withFrames.Location = new System.Drawing.Point(0, 0);
         this.withFrames.Name = "withFrames";
-        this.withFrames.Option = CommonOption.PrintExpandingFrames;
+        this.withFrames.Option = CommonOption.withFrames;
         this.withFrames.Size = new System.Drawing.Size(268, 32);
         this.withFrames.TabIndex = 0;
         // 
@@ -149,7 +149,7 @@ partial class LiquidityPlaningView
         this.inclNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclNotAuthorized.Location = new System.Drawing.Point(0, 32);
         this.inclNotAuthorized.Name = "inclNotAuthorized";
-        this.inclNotAuthorized.Option = CommonOption.PrintNotAuthorizedInvoices;
+        this.inclNotAuthorized.Option = CommonOption.inclNotAuthorized;
         this.inclNotAuthorized.Size = new System.Drawing.Size(268, 32);
         this.inclNotAuthorized.TabIndex = 2;
         // 

@@ -85,7 +85,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithFrame;
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -107,7 +107,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
             newPagePerParty.Location = new System.Drawing.Point(0, 32);
             newPagePerParty.Name = "newPagePerParty";
-            newPagePerParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerPartner;
+            newPagePerParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerParty;
             newPagePerParty.Size = new System.Drawing.Size(268, 32);
             newPagePerParty.TabIndex = 2;
             // 
@@ -118,7 +118,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showInactiveParty.Dock = System.Windows.Forms.DockStyle.Top;
             showInactiveParty.Location = new System.Drawing.Point(268, 32);
             showInactiveParty.Name = "showInactiveParty";
-            showInactiveParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InactivePartners;
+            showInactiveParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showInactiveParty;
             showInactiveParty.Size = new System.Drawing.Size(268, 32);
             showInactiveParty.TabIndex = 3;
             // 
@@ -129,7 +129,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             inclNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
             inclNotAuthorized.Location = new System.Drawing.Point(0, 64);
             inclNotAuthorized.Name = "inclNotAuthorized";
-            inclNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NotAuthorized;
+            inclNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclNotAuthorized;
             inclNotAuthorized.Size = new System.Drawing.Size(268, 32);
             inclNotAuthorized.TabIndex = 4;
             // 

@@ -88,7 +88,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             this.withFrames.Location = new System.Drawing.Point(0, 0);
             this.withFrames.Name = "withFrames";
-            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.InclFrames;
+            this.withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             this.withFrames.Size = new System.Drawing.Size(268, 32);
             this.withFrames.TabIndex = 0;
             // 
@@ -99,7 +99,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
             this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
             this.printCurrentDate.Name = "printCurrentDate";
-            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.OpenDay;
+            this.printCurrentDate.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
             this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
             this.printCurrentDate.TabIndex = 1;
             // 
@@ -121,7 +121,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
             this.newPagePerParty.Location = new System.Drawing.Point(268, 32);
             this.newPagePerParty.Name = "newPagePerParty";
-            this.newPagePerParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerCreditor;
+            this.newPagePerParty.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerParty;
             this.newPagePerParty.Size = new System.Drawing.Size(268, 32);
             this.newPagePerParty.TabIndex = 3;
             // 
@@ -143,7 +143,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.onlyNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
             this.onlyNotAuthorized.Location = new System.Drawing.Point(268, 64);
             this.onlyNotAuthorized.Name = "onlyNotAuthorized";
-            this.onlyNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintNotAuthorizedInvoices;
+            this.onlyNotAuthorized.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.onlyNotAuthorized;
             this.onlyNotAuthorized.Size = new System.Drawing.Size(268, 32);
             this.onlyNotAuthorized.TabIndex = 5;
             // 
@@ -154,7 +154,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
             this.showRecap.Location = new System.Drawing.Point(0, 96);
             this.showRecap.Name = "showRecap";
-            this.showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.Recap;
+            this.showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             this.showRecap.Size = new System.Drawing.Size(268, 32);
             this.showRecap.TabIndex = 6;
             // 

@@ -131,7 +131,7 @@ partial class PayablesOpenInvoicesDueDateView
         this.inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
         this.inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
         this.inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
-        this.inclInvoiceInPaymentRun.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.DirectDebits;
+        this.inclInvoiceInPaymentRun.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvoiceInPaymentRun;
         this.inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
         this.inclInvoiceInPaymentRun.TabIndex = 2;
         // 
@@ -164,7 +164,7 @@ partial class PayablesOpenInvoicesDueDateView
         this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
         this.showRecap.Location = new System.Drawing.Point(268, 64);
         this.showRecap.Name = "showRecap";
-        this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithRecapitulation;
+        this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
         this.showRecap.Size = new System.Drawing.Size(268, 32);
         this.showRecap.TabIndex = 5;
         // 

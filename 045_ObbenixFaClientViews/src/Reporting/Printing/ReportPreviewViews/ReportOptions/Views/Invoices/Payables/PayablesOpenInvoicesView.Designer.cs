@@ -89,7 +89,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             this.withFrames.Location = new System.Drawing.Point(0, 0);
             this.withFrames.Name = "withFrames";
-            this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.TableFrame;
+            this.withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             this.withFrames.Size = new System.Drawing.Size(268, 32);
             this.withFrames.TabIndex = 0;
             // 
@@ -111,7 +111,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
             this.inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
-            this.inclInvoiceInPaymentRun.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithPaymentInvoices;
+            this.inclInvoiceInPaymentRun.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvoiceInPaymentRun;
             this.inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
             this.inclInvoiceInPaymentRun.TabIndex = 2;
             // 
@@ -133,7 +133,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.inclNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
             this.inclNotAuthorized.Location = new System.Drawing.Point(0, 64);
             this.inclNotAuthorized.Name = "inclNotAuthorized";
-            this.inclNotAuthorized.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithUnauthorized;
+            this.inclNotAuthorized.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclNotAuthorized;
             this.inclNotAuthorized.Size = new System.Drawing.Size(268, 32);
             this.inclNotAuthorized.TabIndex = 4;
             // 
@@ -144,7 +144,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.onlyNotAuthorized.Dock = System.Windows.Forms.DockStyle.Top;
             this.onlyNotAuthorized.Location = new System.Drawing.Point(268, 64);
             this.onlyNotAuthorized.Name = "onlyNotAuthorized";
-            this.onlyNotAuthorized.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.OnlyUnauthorized;
+            this.onlyNotAuthorized.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.onlyNotAuthorized;
             this.onlyNotAuthorized.Size = new System.Drawing.Size(268, 32);
             this.onlyNotAuthorized.TabIndex = 5;
             // 
@@ -155,7 +155,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.showRecap.Dock = System.Windows.Forms.DockStyle.Top;
             this.showRecap.Location = new System.Drawing.Point(0, 96);
             this.showRecap.Name = "showRecap";
-            this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.WithRecaps;
+            this.showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             this.showRecap.Size = new System.Drawing.Size(268, 32);
             this.showRecap.TabIndex = 6;
             // 

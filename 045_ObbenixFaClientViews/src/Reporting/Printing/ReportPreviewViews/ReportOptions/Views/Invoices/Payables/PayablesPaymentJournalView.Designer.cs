@@ -120,7 +120,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.TableAndCellFrames;
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -142,7 +142,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showInvoicesWithDetails.Dock = System.Windows.Forms.DockStyle.Top;
             showInvoicesWithDetails.Location = new System.Drawing.Point(0, 32);
             showInvoicesWithDetails.Name = "showInvoicesWithDetails";
-            showInvoicesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.RecapWithInvoiceDetails;
+            showInvoicesWithDetails.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showInvoicesWithDetails;
             showInvoicesWithDetails.Size = new System.Drawing.Size(268, 32);
             showInvoicesWithDetails.TabIndex = 2;
             // 
@@ -153,7 +153,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showRecap.Dock = System.Windows.Forms.DockStyle.Top;
             showRecap.Location = new System.Drawing.Point(268, 32);
             showRecap.Name = "showRecap";
-            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintRecapOnFirstPage;
+            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             showRecap.Size = new System.Drawing.Size(268, 32);
             showRecap.TabIndex = 3;
             // 

@@ -118,7 +118,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             withFrames.Dock = System.Windows.Forms.DockStyle.Top;
             withFrames.Location = new System.Drawing.Point(0, 0);
             withFrames.Name = "withFrames";
-            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.TableAndCellFrames;
+            withFrames.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
             withFrames.Size = new System.Drawing.Size(268, 32);
             withFrames.TabIndex = 0;
             // 
@@ -140,7 +140,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showRecap.Dock = System.Windows.Forms.DockStyle.Top;
             showRecap.Location = new System.Drawing.Point(0, 32);
             showRecap.Name = "showRecap";
-            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.PrintRecapOnFirstPage;
+            showRecap.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
             showRecap.Size = new System.Drawing.Size(268, 32);
             showRecap.TabIndex = 2;
             // 

@@ -90,10 +90,10 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
                     // reinitialises would have its settings assigned again into the same
                     // disposables.
                     this.settingsControl.AssignSettings(
-                        reportOptions: ViewModel,
-                        reportOrders: ViewModel.AllInvoiceReportOrderValues,
+                        vm: ViewModel,
+                        orderingValues: ViewModel.AllInvoiceReportOrderValues,
                         accounts: ViewModel.Accounts,
-                        reportAccountAll: () => ReportingLocalization.All_receivables_accounts,
+                        reportingLocalization: () => ReportingLocalization.All_receivables_accounts,
                         disposables: disposables);
                 })
                 .DisposeWith(disposables);
@@ -196,7 +196,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             this.printCurrentDate.Dock = System.Windows.Forms.DockStyle.Left;
             this.printCurrentDate.Location = new System.Drawing.Point(268, 0);
             this.printCurrentDate.Name = "printCurrentDate";
-            this.printCurrentDate.Option = CommonOption.PrintCurrentDateTime;
+            this.printCurrentDate.Option = CommonOption.printCurrentDate;
             this.printCurrentDate.Size = new System.Drawing.Size(268, 32);
             this.printCurrentDate.TabIndex = 1;
             // 

@@ -74,7 +74,7 @@ partial class ReceivablesOpenInvoicesDueDateView
         withFrames.Dock = System.Windows.Forms.DockStyle.Top;
         withFrames.Location = new System.Drawing.Point(0, 0);
         withFrames.Name = "withFrames";
-        withFrames.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.EnableFrames;
+        withFrames.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.withFrames;
         withFrames.Size = new System.Drawing.Size(268, 32);
         withFrames.TabIndex = 0;
         // 
@@ -85,7 +85,7 @@ partial class ReceivablesOpenInvoicesDueDateView
         printCurrentDate.Dock = System.Windows.Forms.DockStyle.Top;
         printCurrentDate.Location = new System.Drawing.Point(268, 0);
         printCurrentDate.Name = "printCurrentDate";
-        printCurrentDate.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
+        printCurrentDate.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.printCurrentDate;
         printCurrentDate.Size = new System.Drawing.Size(268, 32);
         printCurrentDate.TabIndex = 1;
         // 
@@ -96,7 +96,7 @@ partial class ReceivablesOpenInvoicesDueDateView
         inclInvoiceInPaymentRun.Dock = System.Windows.Forms.DockStyle.Top;
         inclInvoiceInPaymentRun.Location = new System.Drawing.Point(0, 32);
         inclInvoiceInPaymentRun.Name = "inclInvoiceInPaymentRun";
-        inclInvoiceInPaymentRun.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvoiceInPaymentRun;
+        inclInvoiceInPaymentRun.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.inclInvoiceInPaymentRun;
         inclInvoiceInPaymentRun.Size = new System.Drawing.Size(268, 32);
         inclInvoiceInPaymentRun.TabIndex = 2;
         // 
@@ -107,7 +107,7 @@ partial class ReceivablesOpenInvoicesDueDateView
         newPagePerParty.Dock = System.Windows.Forms.DockStyle.Top;
         newPagePerParty.Location = new System.Drawing.Point(268, 32);
         newPagePerParty.Name = "newPagePerParty";
-        newPagePerParty.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.NewPagePerCompany;
+        newPagePerParty.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.newPagePerParty;
         newPagePerParty.Size = new System.Drawing.Size(268, 32);
         newPagePerParty.TabIndex = 3;
         // 
@@ -118,7 +118,7 @@ partial class ReceivablesOpenInvoicesDueDateView
         showRecap.Dock = System.Windows.Forms.DockStyle.Top;
         showRecap.Location = new System.Drawing.Point(0, 64);
         showRecap.Name = "showRecap";
-        showRecap.Option = Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.AddStatistics;
+        showRecap.Option = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showRecap;
         showRecap.Size = new System.Drawing.Size(268, 32);
         showRecap.TabIndex = 4;
         // 

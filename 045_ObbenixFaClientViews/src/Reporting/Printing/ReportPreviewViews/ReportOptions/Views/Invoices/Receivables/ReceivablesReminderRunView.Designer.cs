@@ -135,7 +135,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.ReportPreviewViews.ReportOp
             showOnlyNotConfirmed.Dock = System.Windows.Forms.DockStyle.Top;
             showOnlyNotConfirmed.Location = new System.Drawing.Point(268, 32);
             showOnlyNotConfirmed.Name = "showOnlyNotConfirmed";
-            showOnlyNotConfirmed.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.ShowOnlyUnconfirmed;
+            showOnlyNotConfirmed.Option = Framework.Presentation.Reporting.ReportOptions.Base.Common.CommonOption.showOnlyNotConfirmed;
             showOnlyNotConfirmed.Size = new System.Drawing.Size(268, 32);
             showOnlyNotConfirmed.TabIndex = 3;
             // 

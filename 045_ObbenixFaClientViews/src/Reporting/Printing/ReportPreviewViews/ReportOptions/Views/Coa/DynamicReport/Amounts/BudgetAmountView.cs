@@ -40,8 +40,8 @@ public partial class BudgetAmountView : BaseAmountView, IViewFor<BudgetAmountVie
             // Activation runs only after a view model is set; without one every binding below
             // would dereference null.
             ArgumentNullException.ThrowIfNull(this.ViewModel);
-            _ = this.ApplyResources(this.ViewModel);
-            Common.ControlHelper.SubscribeToInitialize(this.ViewModel, this);
+            this.ApplyResources(this.ViewModel);
+            Common.Helpers.ControlHelper.SubscribeToInitialize(this.ViewModel, this);
             this.BindCommands(this.ViewModel, disposables);
             this.titlesControl.AssignTitles(this.ViewModel, disposables);
 

@@ -38,11 +38,11 @@ public partial class CostCenterAmountView : BaseAmountView, IViewFor<CostCenterA
         {
             // Activation requires a view model; the bindings below dereference it.
             ArgumentNullException.ThrowIfNull(this.ViewModel);
-            _ = this.ApplyResources(this.ViewModel);
+            this.ApplyResources(this.ViewModel);
 
             // The cost-center range is bound only inside this initialize callback, after the view
             // model finishes initializing, rather than at activation like the other bindings.
-            Common.ControlHelper.SubscribeToInitialize(this.ViewModel, this, null, 0, -1, () =>
+            Common.Helpers.ControlHelper.SubscribeToInitialize(this.ViewModel, this, null, 0, -1, () =>
             {
                 this.costCenterRangeControl.BindCostCenterRange(this.ViewModel.CostCenterRangeViewModel, disposables);
                 // Focus goes to the period control once the range is bound, so the user starts at

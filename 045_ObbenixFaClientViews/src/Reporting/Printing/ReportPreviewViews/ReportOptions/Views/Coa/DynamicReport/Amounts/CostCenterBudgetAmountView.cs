@@ -41,7 +41,7 @@ public partial class CostCenterBudgetAmountView : BaseAmountView, IViewFor<CostC
                 Obbenix.Fa.Client.Views.Common.Helpers.ControlHelper.SubscribeToInitialize(
                     ViewModel,
                     this,
-                    additionalInitAction: () =>
+                    callback: () =>
                     {
                         // The range control is bound only inside the initialize callback, after
                         // the view model has been initialized, and focus moves to the period once
