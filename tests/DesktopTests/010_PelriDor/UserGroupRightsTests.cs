@@ -49,8 +49,9 @@ public class UserGroupRightsTests
             Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
             form.Show();
             var tabs = (TabControl)form.Controls.Find("tabControl", true).Single();
-            form.SetManager(manager);
+            // The groups tab is picked before the manager is set, so only the groups are loaded.
             tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Name == "pageGroups");
+            form.SetManager(manager);
 
             var grid = (TzGrid)form.Controls.Find("gridGroups", true).Single();
             TzRow[] rows = grid.Rows.Cast<TzRow>().ToArray();

@@ -43,16 +43,6 @@ public class UserManagementTests
         return answer;
     }
 
-    private static void WaitFor(Task task)
-    {
-        for (int i = 0; i < 1000 && !task.IsCompleted; i++)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
-        task.GetAwaiter().GetResult();
-    }
-
     [Fact]
     public void UserListShowsTheServersUsersCountsTheSeatsAndAssignsTheTickedUsersToTheClient()
     {
@@ -60,10 +50,11 @@ public class UserManagementTests
         using (var server = new ClientManagerTests.LoopbackServer(q => Serve(q, written)))
         using (var manager = new TzBaseClientManager(true, false))
         using (var form = new UserListForm())
+        using (var ui = new UiThread())
         {
             Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
             form.Show();
-            WaitFor(form.UserListControl.FillUsers(manager, ClientGuid, new[] { "ANNA" }));
+            ui.WaitFor(form.UserListControl.FillUsers(manager, ClientGuid, new[] { "ANNA" }));
 
             var grid = (TzGrid)form.Controls.Find("dg_Users", true).Single();
             TzRow[] rows = grid.Rows.Cast<TzRow>().ToArray();
