@@ -403,7 +403,7 @@ namespace JalraRex
                 dr[TzCOATreeViewFrnFilter.tkRightIndex].Value = counter++;
             }
 
-            dt.Rows.Sort(new COATreeViewComparer());
+            dt.Rows.Sort(new CoaComparer());
             isExistErrors = false;
 
             TzDataTable newDt = new TzDataTable(TzTable.tMpCOATreeView);

@@ -31,7 +31,7 @@ public class NetClientProvider : INetClientProvider
         var clone = new TzNetClient(TZ_CI.Server);
 
         IxtaVik.TzIxtaVikHelper.CopyFieldsTo(TZ_CI, clone, true);
-        IxtaVik.TzIxtaVikHelper.CopyPropertiesTo(TZ_CI, clone, true);
+        IxtaVik.TzIxtaVikHelper.CopyPropertiesTo(TZ_CI, clone);
         clone.readQuery= new IxtaVik.TzQuery();
         clone.sendQuery= new IxtaVik.TzQuery();
         return clone;

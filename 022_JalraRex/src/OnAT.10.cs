@@ -455,7 +455,7 @@ namespace JalraRex
 
             // The select is split by invoice IDs and returned unordered, so the postings are
             // grouped per invoice in a dictionary rather than relying on row order.
-            var error = dbm.dbSelectSplit(out TzDataTable dtPostings, ids, resultOrdered: false);
+            var error = dbm.dbSelectSplit(out TzDataTable dtPostings, ids);
             if (error != 0) {
                 return error;
             }

@@ -29,15 +29,15 @@ namespace JalraRex
 			var inRow = new TzDataRow(invoiceTbl.Rows[0]);
 
 			bool withPostings = CheckOnOptionalInputValues(TZ_CI.ds_in, TzTable.Invoice.ToString(), 1,
-				new object[] { TSFParamName[TzInvoiceFlt.WithPaymentPostings], typeof(bool).ToString() }) == TzCommandError.ceOK;
+				new object[] { "withPaymentPostings", typeof(bool).ToString() }) == TzCommandError.ceOK;
 
 			TzPersonRole roleJobDone = (TzPersonRole)inRow[TzInvoiceFilter.PersonRole].IntValue;
 
 			// -1 means no party filter; when the column is present, its value must be an int, or
 			// the cast throws.
 			int partyFid = 
-				TZ_CI.ds_in.Tables[TzTable.Invoice.ToString()].Columns.Contains(TSFExtended[TzInvoiceFilter.PartyFID]) ? 
-				(int)TZ_CI.ds_in.Tables[TzTable.Invoice.ToString()].Rows[0][TSFExtended[TzInvoiceFilter.PartyFID]]
+				TZ_CI.ds_in.Tables[TzTable.Invoice.ToString()].Columns.Contains(TzAttributProvider.GetName(TzInvoiceFilter.PartyFID)) ? 
+				(int)TZ_CI.ds_in.Tables[TzTable.Invoice.ToString()].Rows[0][TzAttributProvider.GetName(TzInvoiceFilter.PartyFID)]
 				: -1;
 
 			bool canReadFromCustomer = TZ_CI.Access(TzAccessArea.DEBTOR, TzAccessMethod.amRead);
@@ -115,7 +115,7 @@ namespace JalraRex
 			foreach(DataRow row in invoiceTbl!.Rows)
 			{
 				var transactionRow = new TzDataRow(TzTable.Transaction);
-				var invoiceGuid = (Guid)row[TSFStr[TzInvoiceFilter.InvoiceGuid]];
+				var invoiceGuid = (Guid)row[TzAttributProvider.GetName(TzInvoiceFilter.InvoiceGuid)];
 
 				invoiceGuids.Add(invoiceGuid);
 
@@ -184,7 +184,7 @@ namespace JalraRex
 			var showHistory = transactionRow[TzTransactionFrnFilter.ShowHistory].BooleanValue;
 
 			var withPostings = CheckOnOptionalInputValues(TZ_CI.ds_in, TzTable.Invoice.ToString(), 1, 
-				new object[] {TSFParamName[TzInvoiceFlt.WithPaymentPostings], typeof(bool).ToString() }) == TzCommandError.ceOK;
+				new object[] {"withPaymentPostings", typeof(bool).ToString() }) == TzCommandError.ceOK;
 
 			var invoiceDt = TZ_CI.GetDataTableIn(TzTable.Invoice);
 			var invoiceRow = new TzDataRow(invoiceDt.Rows[0]);

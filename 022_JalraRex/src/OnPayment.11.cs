@@ -273,7 +273,7 @@ namespace JalraRex
 
                     string bankAccount = (string)dtPaymethod.Rows[0]["accountNum"];
 
-                    if (IBANNumber.CheckIBAN(bankAccount) == ErrorCode.NoError)
+                    if (IBANNumber.CheckIBAN(bankAccount) == TzCommandError.OK)
                     {
                         bankAccount = bankAccount.Replace(" ", string.Empty);
                     }
@@ -438,7 +438,7 @@ namespace JalraRex
 
                                 string debtorAccNum = (string)dtPaymethod.Rows[0]["accountNum"];
                                 IBANNumber ibanDebtor = new IBANNumber(debtorAccNum);
-                                if (IBANNumber.CheckIBAN(debtorAccNum) == ErrorCode.NoError)
+                                if (IBANNumber.CheckIBAN(debtorAccNum) == TzCommandError.OK)
                                 {
                                     debtorAccNum = debtorAccNum.Replace(" ", string.Empty);
                                 }

@@ -117,7 +117,7 @@ tzDBManager.FrnFlt |= TzPostingFrnFilter.ppfIsActivated;
 tzDBManager.Criteria.Add(TzPostingFilter.psPaymentFID, TzSQLOperator.soIN, arrayList);
 TzDataTable table2 = null;
 // The query is split across the GUID list, and no total record count is requested.
-tzCommandError = tzDBManager.dbSelectSplit(out table2, arrayList, totalRecords: false);
+tzCommandError = tzDBManager.dbSelectSplit(out table2, arrayList);
 if ((ushort)tzCommandError != 0)
 {
 return tzCommandError;

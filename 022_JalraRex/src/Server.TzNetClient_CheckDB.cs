@@ -29,7 +29,7 @@ namespace JalraRex
         {
             CommandErrorMessage err = new CommandErrorMessage();
 
-            TzServer.LogMessage(null, string.Format("{0} DB: {1} - ...", IDString, db.ToString()), TzLogErrorLevel.Information);
+            TzServer.LogMessage(null, string.Format("{0} DB: {1} - ...", IDString, db.ToString()), LogLevel.Information);
 
             if (this.sqlHelper == null) throw new ArgumentNullException("sqlHelper");
             // With initCache the helper is told to ignore the strong lock, so the cache can be

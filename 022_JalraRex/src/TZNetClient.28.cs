@@ -165,7 +165,7 @@ namespace JalraRex
             }
 
             sqlCmd = null;
-            TzServer.LogMessage("DBManager", ex.Message, (int)TzTypesEnums.ServerLoggingBasic.error, (int)TzTypesEnums.ServerLoggingExtended.none);
+            TzServer.LogMessage("DBManager", ex.Message, LogLevel.Error);
             TzServer.LogSQLMessage("DBManager", string.Format("SQL Exception: {0}{1}{2}", ex.Message, Environment.NewLine, TzDBMLogger.CreateCMDLog(cmd)));
 
             // The failure is still logged before the abort check, so aborted commands leave an SQL
@@ -246,7 +246,7 @@ namespace JalraRex
                     if (err == TzCommandError.OK)
                     {
                         documentManagerFound = true;
-                        hasPending = provider.GetInvoiceDocuments(TZ_CI, client[TzClientFilter.RegistrationNumber].StringTrimValue, TzPersonRole.Supplier, true).Keys.Count > 0;
+                        hasPending = provider.GetInvoiceDocuments(this, client[TzClientFilter.RegistrationNumber].StringTrimValue, TzPersonRole.Supplier, true).Keys.Count > 0;
                         pendingDocumentService.SetPendingState(clientGuid, DmsStorageType.Invoice, hasPending);
                     }
                 }
@@ -275,7 +275,7 @@ namespace JalraRex
                             .FirstOrDefault();
                         if (fiscalYear != null)
                         {
-                            hasPending = provider.GetTransactionDocuments(TZ_CI, client[TzClientFilter.RegistrationNumber].StringTrimValue, fiscalYear[TzFiscalYearFilter.FiscalYearCode].StringTrimValue, true).Keys.Count > 0;
+                            hasPending = provider.GetTransactionDocuments(this, client[TzClientFilter.RegistrationNumber].StringTrimValue, fiscalYear[TzFiscalYearFilter.FiscalYearCode].StringTrimValue, true).Keys.Count > 0;
                             pendingDocumentService.SetPendingState(clientGuid, DmsStorageType.Journal, hasPending);
                         }
                     }

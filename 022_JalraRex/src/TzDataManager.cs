@@ -143,8 +143,8 @@ namespace JalraRex
     internal int defBankAccountFID = -1;
     internal int defDebtorPaymentTermFID = -1;
     internal int defCreditorPaymentTermFID = -1;
-    internal int defCreditPaymentTypeFID = (int)TzPayMethod.Transfer;
-    internal int defDebitPaymentTypeFID = (int)TzPayMethod.Remittence;
+    internal int defCreditPaymentTypeFID = (int)PartyHelper.DefCreditPaytype;
+    internal int defDebitPaymentTypeFID = (int)PartyHelper.DefDebitPaytype;
     internal int defBudgetPeriodFID = (int)TzBudgetPeriod.Cont;
     internal int defDebtorDiscountAccountFID = -1;
     internal int defCreditorDiscountAccountFID = -1;

@@ -193,19 +193,11 @@ namespace JalraRex
             }
             TzDataRow dbRow = dbTable.Rows[0];
 
-            // Changing ignoreDmsSettings is allowed only for administrators. Rows[0] expects the
-            // current user to have an account row.
+            // Changing ignoreDmsSettings is allowed only for administrators (the user's group is
+            // the Administrator group, as everywhere in the server).
             if (dbRow[TzClientFilter.IgnoreDmsSettings].BooleanValue != clientRow[TzClientFilter.IgnoreDmsSettings].BooleanValue)
             {
-                dbm.Table = TzTable.UserAccount;
-                dbm.SelFlt = dbm.SelFlt.Empty | TzUserAccountFilter.UserGroup;
-                dbm.Criteria.Add(TzUserAccountFilter.ID, TzSQLOperator.Equal, TZ_CI.UserID);
-                if ((err = dbm.dbSelect(out TzDataTable userTable)) != TzCommandError.None)
-                {
-                    return err;
-                }
-                UserGroupID ug = (UserGroupID)userTable.Rows[0][TzUserAccountFilter.UserGroup].IntValue;
-                if (ug != UserGroupID.Administrator)
+                if (!IsAdminUser())
                 {
                     return TzCommandError.OnlyAdministratorsCanChangeIgnoreDmsSettings;
                 }

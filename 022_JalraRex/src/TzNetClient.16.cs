@@ -53,7 +53,7 @@ namespace JalraRex
                     user_flt |= TzUserAccountFilter.LoginTime |
                                 TzUserAccountFilter.SyncTime;
                     user.loginTime = LoginTime;
-                    user.syncTime = SqlDateTime(DateTime.Now);
+                    user.syncTime = DateTime.Now.SqlDateTime();
                 }
                 if (this.ClientID != TzConstants.NO_ID)
                 {
@@ -154,7 +154,7 @@ namespace JalraRex
                                      TzUserClientFilter.LastUsedDateTime |
                                      TzUserClientFilter.CurrFiscalYearFID |
                                      TzUserClientFilter.CurrVatPeriodFID;
-                        DBM.DataRow[TzUserClientFilter.LastUsedDateTime].Value = SqlDateTime(DateTime.Now);
+                        DBM.DataRow[TzUserClientFilter.LastUsedDateTime].Value = DateTime.Now.SqlDateTime();
                         DBM.DataRow[TzUserClientFilter.CurrFiscalYearFID].Value = this.FiscalYearID;
                         DBM.DataRow[TzUserClientFilter.CurrVatPeriodFID].Value = this.VatPeriodID;
                         // Without a cached record the row is matched by user and client, newest
@@ -215,7 +215,7 @@ namespace JalraRex
                         RepLanguageID = userClient[TzUserClientFilter.CurrRepLanguageFID].IntValue;
 
                         user.currClientGUID = this.ClientGUID;
-                        user.useClientTime = SqlDateTime(DateTime.Now);
+                        user.useClientTime = DateTime.Now.SqlDateTime();
                         // These fields join the login and sync fields, so all account changes are
                         // saved in one call below.
                         user_flt |= TzUserAccountFrnFilter.CurrClientGUID | TzUserAccountFrnFilter.UseClientTime;

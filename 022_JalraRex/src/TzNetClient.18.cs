@@ -136,7 +136,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 			}
 
 			// Reindex, partial reindex and shrink always run together for this request.
-			err = SQLServerQueries.ReindexShrinkDB(this, db, isReindex: true, isPartial: true, isShrink: true);
+			err = SQLServerQueries.ReindexShrinkDB(this, db, reindex: true);
 		}
 		finally
 		{
@@ -430,7 +430,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 
 			TzServer.LogMessage("", "bllCheckSqlInstanceAsync '" + server + "' ...", LogLevel.Trace);
 
-			result = await CheckSqlInstanceAsync(sqlHelper, sqlServer: sqlServer);
+			result = await CheckSqlInstanceAsync(sqlHelper, sqlServer);
 
 			TzServer.LogMessage("", "bllCheckSqlInstanceAsync '" + server + "' ... END", LogLevel.Trace);
 		}
@@ -727,7 +727,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 			if (sqlHelper != null)
 			{
 				sqlHelper.DoneSQL(err);
-				sqlHelper.InitCacheEnd(isErrorState: isError);
+				sqlHelper.InitCacheEnd(isError);
 				if (!isError)
 				{
 					healthManager.SetMasterDbHealthy("Legacy-Master-Db");

@@ -88,7 +88,7 @@ namespace JalraRex
             var adminsClients = Server.GetSysClients(true);
             for (int i = 0; i < adminsClients.Count; i++)
             {
-                var netCl = adminsClients[i];
+                var netCl = (TzNetClient)adminsClients[i];
                 var netClRow = new TzDataRow(TzTable.UserAccount);
                 netClRow[TzUserAccountFilter.name].Value = netCl.UserName;
                 netClRow[TzUserAccountFilter.login].Value = netCl.UserName;

@@ -329,7 +329,7 @@ namespace JalraRex
 
             try
             {
-                err = await CheckDatabaseAsync(db, checkDBStatus: true, inform: inform, assignUsers: assignUsers, ds: ds);
+                err = await CheckDatabaseAsync(db, dsTempOutTables, inform: inform, assignUsers: assignUsers, ds_in: ds);
 
                 if (err.Error != TzCommandError._NoError)
                 {

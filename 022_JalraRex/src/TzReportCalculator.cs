@@ -551,7 +551,7 @@ namespace JalraRex
 					bool useCondominiCriteria = true;
 					if (useDataView) {
 						TzDBDataViewManager dvManager = null;
-						cmdError = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.PostingDefault, false, Guid.Empty, ref dvManager);
+						cmdError = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.PostingDefault, false, ref dvManager);
 						if (((ushort)cmdError) != 0)
 							return cmdError;
 

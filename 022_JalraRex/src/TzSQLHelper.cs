@@ -858,7 +858,7 @@ namespace JalraRex
         {
             // The helper's own database is moved to the front, so callers can take element 0 as
             // the current one.
-            List<IxtaVik.ObbenixDB> dbs = new List<IxtaVik.ObbenixDB>(settings.GetDatabases(true, true, withFillFromLegacyLicense: false));
+            List<IxtaVik.ObbenixDB> dbs = new List<IxtaVik.ObbenixDB>(settings.GetDatabases(true, true));
             if (dbs.Count == 0)
                 return new IxtaVik.ObbenixDB[0];
             IxtaVik.ObbenixDB db = GetDB();
@@ -874,7 +874,7 @@ namespace JalraRex
 
         public IxtaVik.ObbenixDB GetDB(string dbID, bool onlyWorkable = true, bool asCopy = false, bool withCache = false)
         {
-            var retVal = new List<IxtaVik.ObbenixDB>(settings.GetDatabases(onlyWorkable, asCopy, withFillFromLegacyLicense: false)).
+            var retVal = new List<IxtaVik.ObbenixDB>(settings.GetDatabases(onlyWorkable, asCopy)).
                 Find(x => TzIxtaVikHelper.EqualNoCase(x.ID, dbID, false));
             if (retVal == null && withCache)
                 retVal = dbCache[dbID];

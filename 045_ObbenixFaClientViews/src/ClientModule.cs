@@ -241,8 +241,7 @@ public static class ClientModule
 
     public static Control CreateViewByModel(IActivatableViewModel viewModel, Action<Control> configureControl = null)
     {
-        // Throws when the view model type has no registered view; the exact runtime type must
-        // match, base types are not tried.
+        // Throws when neither the view model type nor one of its base types has a registered view.
         var view = CreateViewControl(viewModel.GetType()) ?? throw new Exception("Unregistered view");
         // Runs before ViewModel is set, so configuration happens before activation bindings see
         // the view model.
@@ -253,8 +252,12 @@ public static class ClientModule
 
     public static Control CreateViewControl(Type viewModelType)
     {
-        // Returns null instead of throwing for unknown view model types.
-        if (!_viewTypeByViewModelType.TryGetValue(viewModelType, out var viewType)) return null;
+        // Returns null instead of throwing for unknown view model types. A view model without a view
+        // of its own takes its nearest base type's (NavigationFrameView is the abstract
+        // NavigationFrameViewModel's).
+        Type viewType = null;
+        for (var type = viewModelType; type != null && !_viewTypeByViewModelType.TryGetValue(type, out viewType); type = type.BaseType) { }
+        if (viewType == null) return null;
         return (Control)ServiceProviderExtentions.CreateInstance(viewType);
     }
 

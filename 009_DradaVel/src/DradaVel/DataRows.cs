@@ -5,7 +5,13 @@ namespace DradaVel
 	// The rows of the tables the client manager keeps lists of (TzClientManager): each is a row of
 	// its TzTable, reached through the field enums like every TzDataRow.
 
-	public class Account : TzDataRow { public Account() : base(TzTable.Account) { } }
+	public class Account : TzDataRow
+	{
+		public Account() : base(TzTable.Account) { }
+
+		public string Code => this[TzAccountFilter.Code].StringTrimValue;
+		public bool IsMoneyAcc => this[TzAccountFilter.IsMoneyAcc].BooleanValue;
+	}
 	public class AccountArea : TzDataRow { public AccountArea() : base(TzTable.AccountArea) { } }
 	public class Bank : TzDataRow { public Bank() : base(TzTable.Bank) { } }
 	public class BankAccount : TzDataRow { public BankAccount() : base(TzTable.BankAccount) { } }

@@ -2881,7 +2881,7 @@ namespace PelvaTor
             return isSent;
         }
 
-        public void QueryWithCallback(ISynchronizeInvoke context, TzQuery sendQuery, Action<TzQuery> callback, TzQueryExecuteOptions options = null)
+        public void QueryWithCallback(ISynchronizeInvoke context, TzQuery sendQuery, Action<TzQuery> callback = null, TzQueryExecuteOptions options = null)
         {
             if (options == null)
             {

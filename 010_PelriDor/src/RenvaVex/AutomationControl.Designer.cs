@@ -214,7 +214,7 @@ namespace RenvaVex
             // 
             // pageTasks
             // 
-            this.pageTasks.AccessArea = IxtaVik.TzAccessArea.None;
+            this.pageTasks.AccessArea = IxtaVik.TzAccessArea.NONE;
             this.pageTasks.BackColor = System.Drawing.Color.Transparent;
             this.pageTasks.Controls.Add(this.panel);
             this.pageTasks.Location = new System.Drawing.Point(4, 24);
@@ -228,7 +228,7 @@ namespace RenvaVex
             // 
             // pageLog
             // 
-            this.pageLog.AccessArea = IxtaVik.TzAccessArea.None;
+            this.pageLog.AccessArea = IxtaVik.TzAccessArea.NONE;
             this.pageLog.BackColor = System.Drawing.Color.Transparent;
             this.pageLog.Location = new System.Drawing.Point(4, 24);
             this.pageLog.Name = "pageLog";

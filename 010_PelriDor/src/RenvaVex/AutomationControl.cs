@@ -8,6 +8,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TelbeNix.Properties;
+using Obbenix.Fa.Legacy.Types.Windows;
 using System.Linq;
 
 namespace RenvaVex
@@ -38,7 +39,7 @@ namespace RenvaVex
         /// A report panel is checked against the automation server access area; every other type is
         /// checked against dms_Automation.
         /// </summary>
-        public Enum[] ItemEnums { get { return new Enum[] { _taskType == AutomationTaskType.Report ? TzAccessArea.dms_AutomationServer : TzAccessArea.dms_Automation }; } }
+        public Enum[] ItemEnums { get { return new Enum[] { _taskType == AutomationTaskType.Report ? TzAccessArea.REPORT_AUTOMATION_TASKS : TzAccessArea.AUTOMATION_TASKS }; } }
         public bool Accessed { get { return TzAccessManager.Accessed(this); } }
 
         private AutomationTaskType _taskType = AutomationTaskType.All;

@@ -61,7 +61,7 @@ public class LegacyReportManager : ILegacyReportManager
         var netClient = _server.CreateNetClient() as TzNetClient;
         netClient.CreateSqlHelper();
 
-        netClient.sqlHelper.InitSQL(dbId: dbId, useOldTzTables: false, isEmbedded: false, applyMigrations: false).ThrowExceptionIfError();
+        netClient.sqlHelper.InitSQL(dbID: dbId).ThrowExceptionIfError();
 
         return netClient;
     }
@@ -77,7 +77,7 @@ public class LegacyReportManager : ILegacyReportManager
 
         var obbenixDb = netClient.sqlHelper.FindDB(tenantId);
 
-        netClient.sqlHelper.InitSQL(obbenixDb, applyMigrations: false).ThrowExceptionIfError();
+        netClient.sqlHelper.InitSQL(obbenixDb).ThrowExceptionIfError();
 
         return netClient;
     }

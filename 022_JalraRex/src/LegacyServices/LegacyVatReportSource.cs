@@ -31,7 +31,7 @@ public class LegacyVatReportSource : ILegacyVatReportSource
 
         var obbenixDb = netClient.sqlHelper.FindDB(tenantId, out int dbId);
 
-        netClient.sqlHelper.InitSQL(obbenixDb, applyMigrations: false).ThrowExceptionIfError();
+        netClient.sqlHelper.InitSQL(obbenixDb).ThrowExceptionIfError();
 
         cancellationToken.ThrowIfCancellationRequested();
 

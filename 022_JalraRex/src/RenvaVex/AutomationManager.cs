@@ -469,7 +469,7 @@ namespace RenvaVex
                         // Manual runs need callerNetClient; the scheduler always passes null, but
                         // it also sets IsSysExecute, so this branch is only taken for manual
                         // calls.
-                        if (!task.GetClientNames().Where(c => hashClients.ContainsKey(c)).Any(c => EqualNoCase(c, callerNetClient.ClientName)))
+                        if (!task.GetClientNames().Where(c => hashClients.ContainsKey(c)).Any(c => c.EqualNoCase(callerNetClient.ClientName)))
                             throw new Exception("Automation task client not found");
                         runClients.Add(callerNetClient.ClientName);
                     }

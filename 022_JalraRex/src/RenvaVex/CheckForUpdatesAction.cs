@@ -24,13 +24,13 @@ public class CheckForUpdatesAction : IAutomationAction
             if (version == null)
             {
                 if (currSettings.ShowMessages)
-                    TZ_CI.Server.SendToSysClients($"Check for updates: " + m);
+                    TZ_CI.Server.SendToSysClients($"Check for updates: " + m, TzCommandError.None);
             }
             else
             {
                 if (currSettings.ShowMessages)
                 {
-                    TZ_CI.Server.SendToSysClients($"There is a new version available on the server: {version}");
+                    TZ_CI.Server.SendToSysClients($"There is a new version available on the server: {version}", TzCommandError.None);
                 }
 
                 if (currSettings.AutoUpdate)

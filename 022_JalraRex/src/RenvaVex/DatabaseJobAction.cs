@@ -89,7 +89,7 @@ public class DBBackupAction : DatabaseJobAction
         var dbSettings = TZ_CI.InstanceSettings.DBSettings;
 
         // The backup task is awaited synchronously because OnExecute is not async.
-        using var result = TZ_CI.DBBackupAsync(db, dbSettings.GetBackupPath(db), true, dbSettings.UseDateSubdir ? dbSettings.SubDir : null, dbSettings.AllowOverwrite, dbSettings.UseZip, true).GetAwaiter().GetResult();
+        var result = TZ_CI.DBBackupAsync(db, dbSettings.GetBackupPath(db), true, dbSettings.UseDateSubdir ? dbSettings.SubDir : null, dbSettings.AllowOverwrite, dbSettings.UseZip, true).GetAwaiter().GetResult();
         return result.Error;
     }
 
@@ -120,7 +120,7 @@ public class DMSPendingDocumentsAction : DatabaseJobAction
         {
             var row = TZ_CI.sqlHelper.ClientCache[id];
             TzServer.LogMessage(null, $"{ActionName} - DB: '{db.ID}' - Client: '{row[TzClientFilter.ID].StringTrimValue} - {row[TzClientFilter.DESCRIPTION].StringTrimValue}'");
-            var res = TZ_CI.CheckClientDocumentsPendings(id);
+            var res = TZ_CI.CheckClientDocumentsPendings(id, null);
             TzServer.LogMessage(null, $"{ActionName} - DB: '{db.ID}' - Client: '{row[TzClientFilter.ID].StringTrimValue} - {row[TzClientFilter.DESCRIPTION].StringTrimValue}' Result: {res}");
         }
 

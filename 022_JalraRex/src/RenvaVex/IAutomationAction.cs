@@ -19,6 +19,12 @@ namespace RenvaVex
         void Reset();
     }
 
+    /// <summary>An action that leaves a result in Tag (the file settings of what it stored); the manager logs it with the run.</summary>
+    public interface ITagAutomationAction : IAutomationAction
+    {
+        object Tag { get; set; }
+    }
+
     /// <summary>An action that the server runs on the session when the automation client sends it (AutomationTaskExecute).</summary>
     public interface IRemoteAutomationAction : IAutomationAction
     {

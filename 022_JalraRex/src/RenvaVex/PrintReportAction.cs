@@ -46,7 +46,7 @@ public class PrintReportAction : ITagAutomationAction
 
             // The report is generated as an attachment named "report". On success it is moved, not
             // copied, to the temp path.
-            using (var queryRes = netClient.ProcessQuery(query))
+            using (var queryRes = netClient.QueryManager.ProcessQuery(query))
             {
                 if (queryRes.Result == TzCommandError.NONE)
                 {
@@ -90,7 +90,7 @@ public class PrintReportAction : ITagAutomationAction
                 row["reportCollectionID"] = currSettings.ReportCollectionID;
                 documentTable.Rows.Add(row);
 
-                using (var queryRes = await netClient.TaskQuery(sendQuery))
+                using (var queryRes = await netClient.QueryManager.TaskQuery(sendQuery))
                 {
                     if (queryRes.Result == TzCommandError.NONE)
                     {

@@ -22,7 +22,7 @@ namespace RenvaVex
                 dataTable.Columns.Add("settings", typeof(string));
                 // Settings go as one serialized string in a one-row "Settings" table.
                 dataTable.Rows.Add(Settings.Serialize<ISettings>(settings));
-                using (var execQuery = await TZ_CI.TaskQuery(sendQuery))
+                using (var execQuery = await TZ_CI.QueryManager.TaskQuery(sendQuery))
                 {
                     if (execQuery.Result != TzCommandError.None)
                     {

@@ -25,7 +25,7 @@ public class SleepAction : IAutomationAction
             documentTable.Rows.Add(currSettings.SleepTime);
             sendQuery.DS.Tables.Add(documentTable);
 
-            using (var queryRes = await netClient.TaskQuery(sendQuery))
+            using (var queryRes = await netClient.QueryManager.TaskQuery(sendQuery))
             {
                 if (queryRes.Result != TzCommandError.NONE)
                     throw new Exception(queryRes.GetErrorMessage());

@@ -34,7 +34,7 @@ public class SyncBankAction : IResetableAutomationAction
             // table must stay unattached.
             sendQuery.DS.Tables.Add(_tableBanks.Copy());
 
-            using (var queryRes = await TZ_CI.TaskQuery(sendQuery))
+            using (var queryRes = await TZ_CI.QueryManager.TaskQuery(sendQuery))
             {
                 if (queryRes.Result != TzCommandError.NONE)
                 {

@@ -43,7 +43,7 @@ public class SyncCurrencyAction : IResetableAutomationAction
             sendQuery.DS.Tables.Add(_tableRates[keyCurrencyCode].Copy());
 
             // Wywołujemy rozkaz wysłania do serwera
-            using (var queryRes = await TZ_CI.TaskQuery(sendQuery))
+            using (var queryRes = await TZ_CI.QueryManager.TaskQuery(sendQuery))
             {
                 if (queryRes.Result != TzCommandError.NONE)
                 {

@@ -45,5 +45,10 @@ namespace IxtaVik
         // login may manage, and the clients' scheduled tasks.
         SysScheduledTask = Maintenance,
         ClientScheduledTask = Client,
+        // The admin screens' names: every planned task, the server's (maintenance) tasks and the
+        // tasks of the user center (the clients' tasks).
+        Planned = All,
+        Server = Maintenance,
+        UserCenter = Client,
     }
 }

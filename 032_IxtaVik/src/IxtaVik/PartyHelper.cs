@@ -9,6 +9,14 @@ namespace IxtaVik
         /// </summary>
         private static readonly byte[] UID_multipliers = new byte[] { 5, 4, 3, 2, 7, 6, 5, 4 };
 
+        /// <summary>
+        /// The payment types that replace a default which is no longer supported (the payment slips
+        /// before the QR bill): the QR bill for receivables, a transfer to the IBAN for payables.
+        /// </summary>
+        public static TzPaymentType DefDebitPaytype => TzPaymentType.QR;
+
+        public static TzPaymentType DefCreditPaytype => TzPaymentType.IBAN;
+
         public static bool IsValidUID(string uid)
         {
             // An empty or null ID counts as valid, so an optional field can pass.

@@ -762,6 +762,7 @@ namespace RenvaVex
 
         public TaskFrequency Frequency { get; }
         public string DateFormat { get; }
+        public string Name => ToString();
         public override string ToString() => IxtaVik.TzLocalization.GetEnumText(Frequency);
     }
 
@@ -772,4 +773,7 @@ namespace RenvaVex
     public class WeeklyFrequencyResolver : FrequencyResolver { public WeeklyFrequencyResolver() : base(TaskFrequency.Weekly, "dddd HH:mm") { } }
     public class MonthlyFrequencyResolver : FrequencyResolver { public MonthlyFrequencyResolver() : base(TaskFrequency.Monthly, "dd HH:mm") { } }
     public class YearlyFrequencyResolver : FrequencyResolver { public YearlyFrequencyResolver() : base(TaskFrequency.Yearly, "dd.MM HH:mm") { } }
+    public class OnceInADayFrequencyResolver : FrequencyResolver { public OnceInADayFrequencyResolver() : base(TaskFrequency.OnceInADay, "") { } }
+    public class Every15MinutesFrequencyResolver : FrequencyResolver { public Every15MinutesFrequencyResolver() : base(TaskFrequency.Every15Minutes, "") { } }
+    public class Every30MinutesFrequencyResolver : FrequencyResolver { public Every30MinutesFrequencyResolver() : base(TaskFrequency.Every30Minutes, "") { } }
 }

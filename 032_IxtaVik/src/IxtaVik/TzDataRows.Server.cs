@@ -41,6 +41,9 @@ namespace IxtaVik
     public class TzFiscalYearDataRow : TzDataRow
     {
         public TzFiscalYearDataRow() : base(TzTable.FiscalYear) { }
+
+        /// <summary>A copy of a fiscal year row that a query brought.</summary>
+        public TzFiscalYearDataRow(System.Data.DataRow row) : base(row) { }
     }
 
     /// <summary>A record of the FRTreeView table (an item of a financial report tree).</summary>

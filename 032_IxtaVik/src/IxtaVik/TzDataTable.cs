@@ -175,6 +175,33 @@ namespace IxtaVik
             if (list != null) list.Clear(); else table.Rows.Clear();
         }
 
+        /// <summary>Sorts the rows in place (a table's rows are put back in the new order).</summary>
+        public void Sort(IComparer<T> comparer)
+        {
+            if (list != null)
+            {
+                list.Sort(comparer);
+                return;
+            }
+            List<T> rows = table.Rows.Cast<T>().ToList();
+            rows.Sort(comparer);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                // Moving a row means removing and inserting it again; ItemArray keeps its values.
+                DataRow row = rows[i];
+                if (table.Rows.IndexOf(row) == i)
+                    continue;
+                object[] values = row.ItemArray;
+                DataRowState state = row.RowState;
+                table.Rows.Remove(row);
+                DataRow moved = table.NewRow();
+                moved.ItemArray = values;
+                table.Rows.InsertAt(moved, i);
+                if (state == DataRowState.Unchanged)
+                    moved.AcceptChanges();
+            }
+        }
+
         public IEnumerator<T> GetEnumerator() => list?.GetEnumerator() ?? table.Rows.Cast<T>().GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -427,6 +454,10 @@ namespace IxtaVik
 
         /// <summary>A new detached row of the table (a TzTable member).</summary>
         public TzDataRow(Enum table) : base(new TzDataTable(table).CaptureBuilder()) { }
+
+        /// <summary>A new detached row of the table of that name (its fields as columns when it is a known table).</summary>
+        public TzDataRow(string tableName)
+            : base((TzDataTable.FindTable(tableName) is Enum table ? new TzDataTable(table) : new TzDataTable { TableName = tableName }).CaptureBuilder()) { }
 
         /// <summary>A detached copy of the row, in a table of the same columns.</summary>
         public TzDataRow(DataRow row) : base(CopyTable(row.Table).CaptureBuilder())

@@ -10,5 +10,8 @@ namespace IxtaVik
 		PUserManagementControlUsers,
 		PUserManagementControlGroups,
 		PUserManagementControlLicenses,
+		hlp_DMS_Automation,
+		Tasks_Setup_BankListSync,
+		Tasks_Setup_DMSTransactionSynchronization,
 	}
 }

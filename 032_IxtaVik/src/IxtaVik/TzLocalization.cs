@@ -37,7 +37,7 @@ namespace IxtaVik
 		/// matches, text and tooltip both fall back to defaultText, or to the id itself when
 		/// defaultText is null.
 		/// </summary>
-		public LocalizationString LocalizeBy(int locLanguageID, string id, string defaultText)
+		public LocalizationString LocalizeBy(int locLanguageID, string id, string defaultText = null)
         {
 			defaultText = defaultText ?? id;
 			var lang = locLanguageID == -1 ? IxtaVik.LocLanguage.FindById(LocLanguageID) : IxtaVik.LocLanguage.FindById(locLanguageID);
@@ -316,6 +316,10 @@ namespace IxtaVik
 			TzLocalizationInfo loc = GetLocalization(stringID, true);
 			return TzFormat.CreateText(loc != null ? loc.Text : defaultText, values);
 		}
+
+		/// <summary>CreateText for a message id given as an enum member (its value is the string id).</summary>
+		public static string CreateText(Enum stringID, string defaultText, params object[] values)
+			=> CreateText(Convert.ToInt32(stringID), defaultText, values);
 
 		public static string CreateToolTipText(int stringID, string defaultText, params object[] values)
 		{

@@ -60,7 +60,7 @@ namespace IxtaVik
         private static readonly DateTime SqlMaxDate = new DateTime(9999, 12, 31, 23, 59, 59, 997);
 
         /// <summary>The date within the range that SQL Server's datetime holds.</summary>
-        public static DateTime SqlDateTime(DateTime value) => value < SqlMinDate ? SqlMinDate : value > SqlMaxDate ? SqlMaxDate : value;
+        public static DateTime SqlDateTime(this DateTime value) => value < SqlMinDate ? SqlMinDate : value > SqlMaxDate ? SqlMaxDate : value;
 
         public static bool HasTrue(this bool? value) => value == true;
         public static bool HasFalse(this bool? value) => value == false;

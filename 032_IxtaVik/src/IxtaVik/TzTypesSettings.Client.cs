@@ -122,6 +122,12 @@ namespace IxtaVik
             if (TraceEnabled)
                 LogMessage(source, value == null ? message : message + ": " + value);
         }
+
+        /// <summary>Writes a trace line (a step or a statement) when tracing is on.</summary>
+        public static void Trace(string message) => Trace(nameof(Trace), message);
+
+        /// <summary>Writes a trace line of a step on a table (or another enum-named object) when tracing is on.</summary>
+        public static void Trace(string message, Enum table) => Trace(table?.ToString() ?? nameof(Trace), message);
     }
 
     public static partial class TzFormat

@@ -160,7 +160,7 @@ namespace IxtaVik
         }
 
         /// <summary>The full path of a file of that name in the temporary folder.</summary>
-        public static string GetTempFileFullPath(string fileName, bool inProduct)
+        public static string GetTempFileFullPath(string fileName, bool inProduct = true)
         {
             return Path.Combine(GetTempDirectory(inProduct, null), fileName);
         }

@@ -65,7 +65,12 @@ namespace RenvaVex
         [TzLocalization(null, null, null, "ID_ActionType_BackupCustomReports")]
         BackupCustomReports = 13,
         [TzLocalization(null, null, null, "ID_ActionType_BackupReportJobs")]
-        BackupReportJobs = 14
+        BackupReportJobs = 14,
+        [TzLocalization(null, null, null, "ID_ActionType_EDocumentInvoiceAutomation")]
+        EDocumentInvoiceAutomation = 15,
+        [TzLocalization(null, null, null, "ID_ActionType_EBillCustomerAccessImport")]
+        EBillCustomerAccessImport = 16,
+        DMSTransactionSynchronization = DmsTransactionSynchronization
     }
 
     /// <summary>
@@ -92,7 +97,18 @@ namespace RenvaVex
         Yearly,
 
         [HourlyFrequencyResolver] 
-        Hourly
+        Hourly,
+
+        // The server's own tasks: a run a day, or every quarter or half hour, counted from the
+        // last run.
+        [OnceInADayFrequencyResolver]
+        OnceInADay,
+
+        [Every15MinutesFrequencyResolver]
+        Every15Minutes,
+
+        [Every30MinutesFrequencyResolver]
+        Every30Minutes
     }
 
     /// <summary>

@@ -445,7 +445,7 @@ namespace DevExpress.XtraEditors
         {
             Properties = new RepositoryItemDateEdit();
             Format = DateTimePickerFormat.Short;
-            ValueChanged += (s, e) => { DateTimeChanged?.Invoke(this, EventArgs.Empty); EditValueChanged?.Invoke(this, EventArgs.Empty); };
+            ValueChanged += (s, e) => { _empty = false; DateTimeChanged?.Invoke(this, EventArgs.Empty); EditValueChanged?.Invoke(this, EventArgs.Empty); };
         }
 
         public event EventHandler DateTimeChanged;
@@ -457,7 +457,14 @@ namespace DevExpress.XtraEditors
 
         public DateTime DateTime { get => Value; set => Value = value; }
 
-        public object EditValue { get => Value; set => Value = Convert.ToDateTime(value); }
+        /// <summary>The date, or null while the editor is empty (a null or DBNull value leaves it empty).</summary>
+        public object EditValue
+        {
+            get => _empty ? null : (object)Value;
+            set { _empty = value == null || value is DBNull; if (!_empty) Value = Convert.ToDateTime(value); }
+        }
+
+        private bool _empty;
     }
 
     /// <summary>A horizontal line between editors.</summary>
@@ -1180,7 +1187,15 @@ namespace DevExpress.XtraEditors.Repository
             _owner.DataSource = null;
             _owner.DisplayMember = _displayMember ?? "";
             _owner.ValueMember = _valueMember ?? "";
-            if (_dataSource != null) _owner.DataSource = ListBindingHelper.GetList(_dataSource);
+            if (_dataSource != null) _owner.DataSource = AsList(ListBindingHelper.GetList(_dataSource));
+        }
+
+        /// <summary>Any sequence as a list source: a sequence that is no list is copied into a typed list.</summary>
+        private static object AsList(object source)
+        {
+            if (source is System.Collections.IList || source is IListSource || !(source is System.Collections.IEnumerable)) return source;
+            var itemType = source.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0] ?? typeof(object);
+            return Activator.CreateInstance(typeof(List<>).MakeGenericType(itemType), source);
         }
     }
 
@@ -1705,6 +1720,16 @@ namespace DevExpress.XtraEditors
 
         public event ListBoxHtmlElementMouseEventHandler HtmlElementMouseClick;
         public event ListBoxDrawItemEventHandler CustomDrawItem;
+
+        /// <summary>A list without selection takes a new data source with no row selected (Mono's list box would select the first).</summary>
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            if (SelectionMode != SelectionMode.None) { base.OnDataSourceChanged(e); return; }
+            SelectionMode = SelectionMode.One;
+            base.OnDataSourceChanged(e);
+            SelectedIndex = -1;
+            SelectionMode = SelectionMode.None;
+        }
 
         public object GetItem(int index) => index >= 0 && index < Items.Count ? Items[index] : null;
 

@@ -23,6 +23,11 @@ namespace TelbeNix.Properties
         internal static System.Drawing.Bitmap print => (System.Drawing.Bitmap)ResourceManager.GetObject("print", Culture);
         internal static System.Drawing.Bitmap Question => (System.Drawing.Bitmap)ResourceManager.GetObject("Question", Culture);
         internal static System.Drawing.Icon Report => (System.Drawing.Icon)ResourceManager.GetObject("Report", Culture);
+        internal static System.Drawing.Bitmap automationDone => (System.Drawing.Bitmap)ResourceManager.GetObject("automationDone", Culture);
+        internal static System.Drawing.Bitmap automationError => (System.Drawing.Bitmap)ResourceManager.GetObject("automationError", Culture);
+        internal static System.Drawing.Bitmap automationExecuting => (System.Drawing.Bitmap)ResourceManager.GetObject("automationExecuting", Culture);
+        internal static System.Drawing.Bitmap automationRun => (System.Drawing.Bitmap)ResourceManager.GetObject("automationRun", Culture);
+        internal static System.Drawing.Bitmap automationStop => (System.Drawing.Bitmap)ResourceManager.GetObject("automationStop", Culture);
         internal static System.Drawing.Bitmap Running => (System.Drawing.Bitmap)ResourceManager.GetObject("Running", Culture);
         internal static System.Drawing.Bitmap save => (System.Drawing.Bitmap)ResourceManager.GetObject("save", Culture);
         internal static System.Drawing.Icon SortDown => (System.Drawing.Icon)ResourceManager.GetObject("SortDown", Culture);
