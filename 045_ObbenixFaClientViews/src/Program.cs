@@ -4,6 +4,8 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Services.
 using Obbenix.Fa.Client.Views.Common.Navigation;
 using Obbenix.Fa.Client.Views.Common.Style;
 using Obbenix.Fa.Legacy.Client.Services;
+using Obbenix.Fa.Legacy.Types.Shared.Services;
+using Obbenix.Fa.Legacy.Types.Windows.Services;
 using Obbenix.Fa.Shared.LogHelpers;
 using PelvaTor;
 
@@ -25,6 +27,10 @@ internal static class Program
         NLogHelper.GetLogger("Client", setLogDir: true).LogInformation("Run Obbenix Fa client");
         // The skin and its palette, which the views read their colours from.
         AppStyle.ApplyDefault();
+
+        // The legacy types' services before the legacy manager reads them: the client holds no
+        // licence server of its own (the server checks the licence).
+        ServiceLocator.Initialize(new WindowsPlatform(), new NullLicenseServer(), new NullLocalizationService());
 
         using (var manager = new TzClientManager(true, true))
         {
