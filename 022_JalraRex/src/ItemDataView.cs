@@ -682,7 +682,7 @@ namespace JalraRex
 					var filteredRows = dtPostings.Select ($"accountFID in ({accountFIDFilter}) OR vatAccountFID in ({accountFIDFilter}) OR vatAcquisitionAccountFID in ({accountFIDFilter})");
 					if (filteredRows.Length > 0) // at least one posting to a private account found
 					{
-						string hiddenStringValue = TZ_CI.LocalizeString (hiddenStringID, null);
+						string hiddenStringValue = TZ_CI.LocalizeString (SQLTransaction.hiddenStringID, null);
 						foreach (var privateAccountPosting in filteredRows)
 						{
 							// The HashSet already ignores duplicates; the Contains check only

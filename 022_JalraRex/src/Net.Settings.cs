@@ -791,12 +791,13 @@ namespace JalraRex {
             db.Login = login;
             db.Password = password;
             db.SSPI = sspi;
-            if (!await DBDeleteAsync(db)) {
+            if ((await DBDeleteAsync(db)).Error != TzCommandError._NoError) {
                 return TzCommandError.tzcmInvalidPath;
             }
-            Server.Settings.GetInstanceByName(instance).RemoveDatabase(db.ID);
-            var m = SettingsProviderExtension.SaveInstanceSettings(ServerServiceLocator.SettingsProvider, Server.Settings, OnServerSettingsChanged);
-            return m.Error;
+            ObbenixInstance obbenixInstance = Server.Settings.GetInstanceByName(instance);
+            obbenixInstance.RemoveDatabase(db.ID);
+            SettingsProviderExtension.SaveInstanceSettings(ServerServiceLocator.SettingsProvider, obbenixInstance, OnServerSettingsChanged);
+            return TzCommandError.tzcmOK;
         }
 
         #endregion

@@ -564,7 +564,7 @@ namespace JalraRex
 
             string strtNm = null;
             string bldgNb = null;
-            if (AddressHelper.GetStreetNameAndNumber(street, ref strtNm, ref bldgNb))
+            if (AddressHelper.GetStreetNameAndNumber(street, out strtNm, out bldgNb))
             {
                 postalAssdess.StrtNm = strtNm;
                 postalAssdess.BldgNb = bldgNb;

@@ -228,7 +228,7 @@ namespace JalraRex
                 {
                     // An account placement is kept in the tree and its account is flagged
                     // Internal. Any other element is deleted from the tree.
-                    if (cElem.Type == (int)AccountType.Account)
+                    if (cElem.Type == (int)TzTreeItemType.Account)
                     {
                         dbMng.Table = TzTable.Account;
                         dbMng.DataRow[TzAccountFilter.Internal].Value = true;

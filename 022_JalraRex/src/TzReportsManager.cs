@@ -1251,7 +1251,7 @@ namespace JalraRex
                 TRet = TZ_CI.SetClient(clientGUID, null, false, null);
                 if (TRet != TzCommandError.zceNoError)
                     return TRet;
-                TzClientData cd = TZ_CI.sqlHelper.ClientCache.FindClient(clientGUID);
+                TzDataRow cd = TZ_CI.sqlHelper.ClientCache.FindClient(clientGUID);
                 clientID = cd.ID;
             }
 

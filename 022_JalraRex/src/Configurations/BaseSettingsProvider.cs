@@ -170,8 +170,8 @@ namespace JalraRex.Configurations
                 server.MasterPassword = Guid.NewGuid().ToString();
             }
 
-            // Saved with encrypt: false.
-            _serverSettings.Save(encrypt: false);
+            // TzSettings.Save writes the file as it is; the master password is kept protected in MasterRSAP.
+            _serverSettings.Save();
         }
     }
 }

@@ -254,6 +254,19 @@ namespace IxtaVik
         Stock = 26,
     }
 
+    /// <summary>Text ids of server messages; mltClientInEditWithUser is the id that the client delete
+    /// check (TzNetClient_CommandMethods) gives the same text.</summary>
+    public enum TzMultiLangTextID
+    {
+        mltClientInEditWithUser = 510024,
+    }
+
+    /// <summary>Column names that command input tables share.</summary>
+    public static class TzCommonColumn
+    {
+        public const string ClientGuid = "clientGUID";
+    }
+
     /// <summary>Marks a command that only an installation's administrator may run.</summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class NugetInternalImplementationAttribute : Attribute
