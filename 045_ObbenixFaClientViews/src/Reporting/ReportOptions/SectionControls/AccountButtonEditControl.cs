@@ -1,57 +1,10 @@
-using System.Reactive.Disposables;
-using ReactiveUI;
-using Obbenix.Fa.Client.Framework.Common.ItemsSelection;
-using Obbenix.Fa.Client.Views.Common.Helpers;
-using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components;
-
 namespace Obbenix.Fa.Client.Views.Reporting.ReportOptions.SectionControls
 {
-    /// <summary>
-    /// The section of a report's options that shows the chosen items of a AccountSelectionViewModel as text in a
-    /// read-only button edit; its button opens the selection dialog. Laid out as
-    /// ProjectButtonEditControl is.
-    /// </summary>
-    public class AccountButtonEditControl : SectionControl
+    /// <summary>The accounts section of a report's options (an AccountSelectionViewModel).</summary>
+    public class AccountButtonEditControl : ItemsSelectionButtonEditControl
     {
-        private DevExpress.XtraEditors.ButtonEdit buttonEdit;
-
-        public AccountButtonEditControl()
+        public AccountButtonEditControl() : base("AccountButtonEditControl", "Accounts", "Account selection")
         {
-            InitializeComponent();
-        }
-
-        /// <summary>
-        /// Binds the view model's values text into the button edit and its button to the dialog
-        /// command; both bindings end with the passed disposables.
-        /// </summary>
-        public void Assign(AccountSelectionViewModel viewModel, CompositeDisposable disposables)
-        {
-            ControlHelper.ApplyResources(this, viewModel, null);
-            ViewModel = viewModel;
-
-            this.Bind(viewModel, x => x.ValuesText, y => y.buttonEdit.Text).DisposeWith(disposables);
-
-            this.BindCommand(viewModel, x => x.ShowDialogCommand, y => y.buttonEdit).DisposeWith(disposables);
-        }
-
-        private void InitializeComponent()
-        {
-            buttonEdit = new DevExpress.XtraEditors.ButtonEdit();
-            ((System.ComponentModel.ISupportInitialize)this).BeginInit();
-            SuspendLayout();
-            buttonEdit.Name = "buttonEdit";
-            buttonEdit.Dock = System.Windows.Forms.DockStyle.Top;
-            buttonEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton() });
-            buttonEdit.Properties.ReadOnly = true;
-            Appearance.BackColor = System.Drawing.Color.White;
-            Appearance.Options.UseBackColor = true;
-            Controls.Add(buttonEdit);
-            Name = "AccountButtonEditControl";
-            SubTitle = "Account selection";
-            Title = "Accounts";
-            Controls.SetChildIndex(buttonEdit, 0);
-            ((System.ComponentModel.ISupportInitialize)this).EndInit();
-            ResumeLayout(false);
         }
     }
 }
