@@ -591,7 +591,7 @@ namespace JalraRex
         /// Keeps one row per account: a new amount is netted with the existing signed amount, with
         /// debit as positive.
         /// </summary>
-        private static TzCommandError AddOrUpdatePosting(DataTable dtPostings, int accountFID, string accountCode, int currencyFID, decimal amount)
+        internal static TzCommandError AddOrUpdatePosting(DataTable dtPostings, int accountFID, string accountCode, int currencyFID, decimal amount)
         {
 			if (accountFID == -1)
 				return TzCommandError.tzNoErr;

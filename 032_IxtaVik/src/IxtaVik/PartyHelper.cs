@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace IxtaVik
@@ -16,6 +17,36 @@ namespace IxtaVik
         public static TzPaymentType DefDebitPaytype => TzPaymentType.QR;
 
         public static TzPaymentType DefCreditPaytype => TzPaymentType.IBAN;
+
+        /// <summary>
+        /// The pay method assignments of one party for one payment direction keep exactly one
+        /// default: with none the first becomes the default, with several only the first stays
+        /// one. Each changed assignment is written (its isDefault only); fixedCount tells how many.
+        /// </summary>
+        public static TzCommandError CheckAndFixPaymethodDefaults(IDBManager dbm, IList<TzDataRow> assignments, out int fixedCount)
+        {
+            fixedCount = 0;
+            if (assignments.Count == 0)
+                return TzCommandError.NoError;
+            TzDataRow keep = assignments.FirstOrDefault(a => a[TzPayMethodFilter.isDefault].BooleanValue) ?? assignments[0];
+            foreach (TzDataRow assignment in assignments)
+            {
+                bool isDefault = assignment == keep;
+                if (assignment[TzPayMethodFilter.isDefault].BooleanValue == isDefault)
+                    continue;
+                assignment[TzPayMethodFilter.isDefault].Value = isDefault;
+                dbm.DataRow = assignment;
+                dbm.SetUpdFilter(TzPayMethodFilter.isDefault)
+                    .AddCriteria(TzPayMethodFilter.partyFID, TzSQLOperator.Equal, assignment[TzPayMethodFilter.partyFID].IntValue)
+                    .AddCriteria(TzPayMethodFilter.paymentDirection, TzSQLOperator.Equal, assignment[TzPayMethodFilter.paymentDirection].IntValue)
+                    .AddCriteria(TzPayMethodFilter.PayMethodFID, TzSQLOperator.Equal, assignment[TzPayMethodFilter.PayMethodFID].IntValue);
+                TzCommandError err = dbm.dbUpdate();
+                if (err != TzCommandError.NoError)
+                    return err;
+                fixedCount++;
+            }
+            return TzCommandError.NoError;
+        }
 
         public static bool IsValidUID(string uid)
         {

@@ -1249,7 +1249,10 @@ namespace IxtaVik
     public enum TzConsolidationClientFilter
     {
         consolidationClientID = 0,
+        /// <summary>The consolidation client (the one whose books take the others in).</summary>
         client_fk = 1,
+        /// <summary>A client that the consolidation client takes in.</summary>
+        consolidatedClient_fk = 2,
     }
 
     [TzSetupTable(TzTable.ConsolidationClient, true)]

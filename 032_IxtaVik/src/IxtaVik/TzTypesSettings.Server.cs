@@ -49,6 +49,9 @@ namespace IxtaVik
         /// <summary>The folder of the server's log files.</summary>
         public static string LogDirectory => logDir ?? Path.Combine(DataDirectory, "Logs");
 
+        /// <summary>The automation tasks of the server instance (the file the automation manager loads and saves).</summary>
+        public static string TasksPath => Path.Combine(AppDataDirectory, "Tasks.xml");
+
         public static string ServerLogPath => Path.Combine(LogDirectory, "Server.log");
         public static string ServerErrorsLogPath => Path.Combine(LogDirectory, "ServerError.log");
 
@@ -96,6 +99,12 @@ namespace IxtaVik
         /// <summary>Seconds a client has to answer the server's password check and import confirmation.</summary>
         public static int VerifyTimeout { get; set; } = 60;
         public static int ImportConfirmationTimeout { get; set; } = 60;
+
+        /// <summary>The bank master service that the bank synchronization reads (a table of the banks as DataSet XML).</summary>
+        public static string BankMasterUrl { get; set; } = "http://127.0.0.1/bankmaster";
+
+        /// <summary>The exchange rate service that the currency synchronization reads (the rates of a currency as DataSet XML).</summary>
+        public static string CurrencyRatesUrl { get; set; } = "http://127.0.0.1/currencyrates";
 
         /// <summary>The characters that a LIKE pattern escapes (with '/').</summary>
         public static char[] EscapeChars { get; set; } = { '/', '%', '_', '[' };

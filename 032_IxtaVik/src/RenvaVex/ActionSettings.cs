@@ -50,6 +50,15 @@ namespace RenvaVex
         public bool IsDailyRate { get; set; } = true;
     }
 
+    /// <summary>
+    /// The reconciliation action, no longer offered: the automation manager removes a stored task
+    /// of it when it starts.
+    /// </summary>
+    public class ReconciliationSettings : ActionSettings
+    {
+        public override ActionType ActionType => ActionType.Reconciliation;
+    }
+
     /// <summary>A job on the instance's databases: all of them, or those listed (database ids).</summary>
     public abstract class DatabaseJobSettings : ActionSettings
     {
