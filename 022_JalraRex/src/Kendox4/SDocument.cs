@@ -3,12 +3,8 @@ namespace JalraRex.Kendox4
     using System.Xml.Serialization;
     using System.Diagnostics;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.3752.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://www.kendox.com/")]
-    public class SDocument : object, System.ComponentModel.INotifyPropertyChanged
+    public partial class SDocument : System.ComponentModel.INotifyPropertyChanged
     {
 
         private string nameField;

@@ -50,7 +50,7 @@ namespace RenvaVex
 					{
 						var fv = new FieldValue
 						{
-							FieldID = field.Key,
+							FieldID = $"{field.Key}",
 							FieldName = field.Label,
 							DataType = field.Type.ToString(),
 							FieldType = "string",

@@ -42,6 +42,9 @@ namespace IxtaVik
 
         public static bool IsEmpty(this string value) => string.IsNullOrEmpty(value);
 
+        /// <summary>The text with the ending appended unless it already ends with it (e.g. a base address and "/").</summary>
+        public static string BeSureEndsWith(string value, string ending) => value != null && value.EndsWith(ending, StringComparison.Ordinal) ? value : value + ending;
+
         /// <summary>Whether the server answered the query without error.</summary>
         public static bool OK(this TzQuery query) => query.Result == TzCommandError.NoError;
 

@@ -9,10 +9,15 @@ namespace TelbeNix
     public partial class FieldValue { }
 
     /// <summary>
-    /// An entry below a list of a list based DMS (a folder and its sub folders). 032 names the
-    /// type only; its members come with the DMS providers that fill it.
+    /// An entry below a list of a list based DMS (a folder level): its name, the value chosen and
+    /// the values to choose from (the sub folders).
     /// </summary>
-    public class SubListItem { }
+    public class SubListItem
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
+        public string[] Values { get; set; }
+    }
 
     /// <summary>An import or export template, stored as the XML of its [TzConfigItem] members.</summary>
     [IxtaVik.TzConfigClass]

@@ -9,6 +9,11 @@ namespace TelbeNix
         public string FieldName { get; set; }
         public string Value { get; set; }
 
+        /// <summary>The id of the field in the DMS, its data type there and the type its value is edited as.</summary>
+        public string FieldID { get; set; }
+        public string DataType { get; set; }
+        public string FieldType { get; set; }
+
         /// <summary>Whether the field may stay empty (a document not filed yet has no number).</summary>
         public bool Nullable { get; set; }
 
