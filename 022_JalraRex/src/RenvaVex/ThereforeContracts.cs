@@ -10,10 +10,7 @@ using TelbeNix;
 
 namespace Therefore
 {
-    public class ConnectionToken
-    {
-        public string Token { get; set; }
-    }
+    public class ConnectionToken { public string Token { get; set; } }
 
     /// <summary>An error reply of the service: its message, or the reply text when it carries none.</summary>
     public class ThereforeException : Exception
@@ -45,16 +42,9 @@ namespace Therefore
         CategoryObject = 1,
     }
 
-    public class GetObjectsParams
-    {
-        public CategoryType Type { get; set; }
-        public int Flags { get; set; }
-    }
+    public class GetObjectsParams { public CategoryType Type { get; set; } public int Flags { get; set; } }
 
-    public class GetObjectsResponse
-    {
-        public List<Item> ItemList { get; set; }
-    }
+    public class GetObjectsResponse { public List<Item> ItemList { get; set; } }
 
     /// <summary>An object of the server (here a category): its number, name, folder and Guid.</summary>
     public class Item
@@ -66,10 +56,7 @@ namespace Therefore
     }
 
     /// <summary>A category with the fields a document of it is filed by.</summary>
-    public class Category : Item
-    {
-        public List<CategoryField> CategoryFields { get; set; }
-    }
+    public class Category : Item { public List<CategoryField> CategoryFields { get; set; } }
 
     /// <summary>A field of a category: its id (the name queries and index data use), caption and type.</summary>
     public class CategoryField
@@ -79,15 +66,9 @@ namespace Therefore
         public int FieldType { get; set; }
     }
 
-    public class GetCategoryInfoParams
-    {
-        public int CategoryNo { get; set; }
-    }
+    public class GetCategoryInfoParams { public int CategoryNo { get; set; } }
 
-    public class GetCategoryInfoResponse
-    {
-        public List<CategoryField> CategoryFields { get; set; }
-    }
+    public class GetCategoryInfoResponse { public List<CategoryField> CategoryFields { get; set; } }
 
     /// <summary>The .NET type of a category field's type number.</summary>
     public static class FieldTypeResolver
@@ -106,11 +87,7 @@ namespace Therefore
         }
     }
 
-    public class Condition
-    {
-        public string FieldNoOrName { get; set; }
-        public string ConditionString { get; set; }
-    }
+    public class Condition { public string FieldNoOrName { get; set; } public string ConditionString { get; set; } }
 
     /// <summary>A query of the documents of one category that meet all conditions.</summary>
     public class ExecuteSingleQuery
@@ -125,29 +102,14 @@ namespace Therefore
         public Condition[] Conditions { get; set; }
     }
 
-    public class ExecuteSingleQueryResponse
-    {
-        public QueryResult QueryResult { get; set; }
-    }
+    public class ExecuteSingleQueryResponse { public QueryResult QueryResult { get; set; } }
 
     /// <summary>The found documents: one row per document, its index values in the order of the columns.</summary>
-    public class QueryResult
-    {
-        public List<ResultColumn> Columns { get; set; }
-        public List<ResultRow> ResultRows { get; set; }
-    }
+    public class QueryResult { public List<ResultColumn> Columns { get; set; } public List<ResultRow> ResultRows { get; set; } }
 
-    public class ResultColumn
-    {
-        public string FieldID { get; set; }
-        public string Caption { get; set; }
-    }
+    public class ResultColumn { public string FieldID { get; set; } public string Caption { get; set; } }
 
-    public class ResultRow
-    {
-        public int DocNo { get; set; }
-        public string[] IndexValues { get; set; }
-    }
+    public class ResultRow { public int DocNo { get; set; } public string[] IndexValues { get; set; } }
 
     /// <summary>A found document: its number and one field value (named by caption) per column of the query.</summary>
     public class Document
@@ -167,10 +129,7 @@ namespace Therefore
         public List<FieldValue> Fields { get; }
     }
 
-    public class GetDocumentParams
-    {
-        public int DocNo { get; set; }
-    }
+    public class GetDocumentParams { public int DocNo { get; set; } }
 
     public class GetDocumentResponse
     {
@@ -179,17 +138,10 @@ namespace Therefore
         public List<StreamsInfo> StreamsInfo { get; set; }
     }
 
-    public class StreamsInfo
-    {
-        public string FileName { get; set; }
-    }
+    public class StreamsInfo { public string FileName { get; set; } }
 
     /// <summary>The index values of a document; LastChangeTime tells the server which version an update starts from.</summary>
-    public class IndexData
-    {
-        public List<IndexDataItem> IndexDataItems { get; set; }
-        public DateTime LastChangeTime { get; set; }
-    }
+    public class IndexData { public List<IndexDataItem> IndexDataItems { get; set; } public DateTime LastChangeTime { get; set; } }
 
     public class IndexDataItem
     {
@@ -205,28 +157,13 @@ namespace Therefore
         }
     }
 
-    public class StringIndexData
-    {
-        public string FieldName { get; set; }
-        public string DataValue { get; set; }
-    }
+    public class StringIndexData { public string FieldName { get; set; } public string DataValue { get; set; } }
 
-    public class GetDocumentStreamParams
-    {
-        public int DocNo { get; set; }
-    }
+    public class GetDocumentStreamParams { public int DocNo { get; set; } }
 
-    public class GetDocumentStreamResponse
-    {
-        public string FileName { get; set; }
-        public byte[] FileData { get; set; }
-    }
+    public class GetDocumentStreamResponse { public string FileName { get; set; } public byte[] FileData { get; set; } }
 
-    public class StreamData
-    {
-        public string FileName { get; set; }
-        public byte[] FileData { get; set; }
-    }
+    public class StreamData { public string FileName { get; set; } public byte[] FileData { get; set; } }
 
     /// <summary>A new document of a category: the local file as its one stream, filed with the given field values.</summary>
     public class CreateDocumentParams
@@ -256,8 +193,5 @@ namespace Therefore
         public IndexData IndexData { get; set; }
     }
 
-    public class DeleteDocumentParams
-    {
-        public int DocNo { get; set; }
-    }
+    public class DeleteDocumentParams { public int DocNo { get; set; } }
 }
