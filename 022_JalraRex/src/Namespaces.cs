@@ -10,7 +10,6 @@ namespace IxtaVik.DataModel { }
 namespace IxtaVik.Helpers { }
 namespace IxtaVik.Legacy { }
 namespace IxtaVik.PaymentOrder { }
-namespace IxtaVik.Telemetry { }
 namespace IxtaVik.Types.DocuWare { }
 namespace IxtaVik.TzFilters { }
 namespace JalraRex.Action.Chart { }

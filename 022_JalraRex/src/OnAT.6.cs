@@ -624,7 +624,7 @@ namespace JalraRex
 
                     // System VAT postings are shown with a balance but are not subtracted from the
                     // running total. The account's stored balance is taken to leave them out.
-                    if ((int)PostingRow["postingTypeFID"] != (int)TzPostingTypeEnum.SystemVAT)
+                    if ((int)PostingRow["postingTypeFID"] != (int)TzPostingType.SystemVAT)
                     {
                         // Liability and income accounts grow with credits, so the
                         // credit-minus-debit effect is subtracted. All other types, asset

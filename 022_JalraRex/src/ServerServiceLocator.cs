@@ -10,6 +10,7 @@ using JalraRex.Services;
 using JalraRex.Services.Reporting;
 using JalraRex.Services.Sepa;
 using IxtaVik;
+using IxtaVik.Telemetry;
 using Obbenix.Fa.Legacy.Types.Shared.Services;
 using Obbenix.Fa.BuildingBlocks.Application.EventBus;
 using Obbenix.Fa.BuildingBlocks.Application.ServiceDiscovery;
@@ -26,6 +27,9 @@ public static class ServerServiceLocator
     public static IReportService ReportService => _reportService ?? throw new ServicesNotInitilizedException();
 
     public static ISettingsProvider SettingsProvider { get; private set; }
+
+    /// <summary>Notes the reports built into the current logger.</summary>
+    public static ITelemetryClient TelemetryClient { get; } = new LoggerTelemetryClient(() => Logger);
 
     /// <summary>
     /// Invokes the factory on every access and throws when no factory has been registered.

@@ -1156,7 +1156,7 @@ namespace JalraRex
 			try
 			{
 				// Telemetry failures are only logged; they never stop the report.
-				if (!ServiceLocator.TelemetryClient.TrackReportUsage(ID, Name, Type))
+				if (!ServerServiceLocator.TelemetryClient.TrackReportUsage(ID, Name, Type))
 				{
 					TzServer.LogMessage("TelemetryClient error: TrackReportUsage", TzLogType.audit);
 				}

@@ -57,7 +57,7 @@ namespace JalraRex
 			{
 				// IVA postings are skipped because their VAT is already counted through the
 				// vatAccountFID and vatAcquisitionAccountFID of the posting that carries it.
-				if ((int)drPosting["postingTypeFID"] == (int)TzPostingTypeEnum.IVA) {
+				if ((int)drPosting["postingTypeFID"] == (int)TzPostingType.IVA) {
 					continue;
 				}
 				DataRow drAccount = GetAccountRow(relID, htAccount, accountRecap, (int)drPosting["accountFID"], false);

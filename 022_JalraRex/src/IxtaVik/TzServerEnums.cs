@@ -11,6 +11,30 @@ namespace IxtaVik
         Liability = 3,
     }
 
+    /// <summary>
+    /// The kind of an item of a financial report tree (its itemType/nodeType): a group that
+    /// totals the items below it; the formula items are 1 (TzFRBaseReport).
+    /// </summary>
+    public enum TzFRTreeItemType
+    {
+        Root = 0,
+    }
+
+    /// <summary>The phase of a posting (its PHASE field); the party turnover reads the member lines.</summary>
+    public enum TzPhaseType
+    {
+        CrMember = 1,
+    }
+
+    /// <summary>The document states of a posting (its DocStateFID).</summary>
+    public static class TzDocStateFilter
+    {
+        public enum DocStates
+        {
+            Documentated = 1,
+        }
+    }
+
     public enum TzImportKind
     {
         All = 0,
@@ -259,6 +283,21 @@ namespace IxtaVik
     public enum TzMultiLangTextID
     {
         mltClientInEditWithUser = 510024,
+    }
+
+    /// <summary>Text ids of the chart-of-accounts grid: the titles of its budget columns without a
+    /// budget of their own (beside 36203 current year, 36204 previous year, 36206 comment).</summary>
+    public enum GlobalNumbers
+    {
+        eCOAEmptyBudgetTitleCur = 36205,
+        eCOAEmptyBudgetTitlePrev = 36207,
+    }
+
+    /// <summary>Text ids of the report language list: the entry that stands for the current language.</summary>
+    public enum TzReportsLocalStrings
+    {
+        tzrsCurrentLanguage = 36301,
+        tzrsTemplateLanguageCode = 36302,
     }
 
     /// <summary>Column names that command input tables share.</summary>

@@ -96,7 +96,7 @@ public class LegacyReportManager : ILegacyReportManager
         dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportCollectionFilter.ID
                         | TzReportCollectionFilter.Name
-                        | TzReportCollectionFilter.FileName);
+                        | TzReportCollectionFilter.description);
         dbm.FrnFlt = (TzFilter.EmptyFilter | TzReportCollectionFrnFilter.ClientId);
         dbm.Criteria.Add(TzReportCollectionFrnFilter.ClientId, TzSQLOperator.Equal, tenantId, true);
         dbm.dbSelect(out TzDataTable rowCollection).ThrowExceptionIfError();
@@ -107,10 +107,10 @@ public class LegacyReportManager : ILegacyReportManager
         // query.
         dbm.Table = TzTable.tzReportCollectionItem;
         dbm.SelFlt = (TzFilter.EmptyFilter
-                        | TzReportCollectionItemFilter.ReportCollectionId
-                        | TzReportCollectionItemFilter.ReportFilterId
-                        | TzReportCollectionItemFilter.ReportsType
-                        | TzReportCollectionItemFilter.ReportPrinterLocation);
+                        | TzReportCollectionItemFilter.ReportCollectionFID
+                        | TzReportCollectionItemFilter.ReportFID
+                        | TzReportCollectionItemFilter.reportFilterFID
+                        | TzReportCollectionItemFilter.reportOrder);
         dbm.Criteria.Add(TzReportCollectionItemFrnFilter.ReportType, TzSQLOperator.NOT_IN, _notIncludedReportTypes, true);
         dbm.Criteria.Add(TzReportCollectionItemFrnFilter.ClientId, TzSQLOperator.Equal, tenantId, true);
         //new types of reports can be excluded with TzReportsTypes 
@@ -119,19 +119,19 @@ public class LegacyReportManager : ILegacyReportManager
 
         cancellationToken.ThrowIfCancellationRequested();
 
-        // Items are matched to collections by ReportCollectionId against the collection row ID; an
+        // Items are matched to collections by ReportCollectionFID against the collection row ID; an
         // item with no matching collection is dropped.
         var result = rowCollection.Rows
                                   .GroupJoin(rowItems.Rows,
                                              dr => dr.ID,
-                                             dr => dr[TzReportCollectionItemFilter.ReportCollectionId].IntValue,
+                                             dr => dr[TzReportCollectionItemFilter.ReportCollectionFID].IntValue,
                                              (drCollection, drItems) => new ReportJob(
                                                                  Name: drCollection[TzReportCollectionFilter.Name].StringTrimValue,
-                                                                 FileName: drCollection[TzReportCollectionFilter.FileName].StringTrimValue,
+                                                                 Description: drCollection[TzReportCollectionFilter.description].StringTrimValue,
                                                                  Items: drItems.Select(dr => new ReportJobItem(
-                                                                                 reportId: dr[TzReportCollectionItemFilter.ReportFilterId].GuidValue,
-                                                                                 type: dr[TzReportCollectionItemFilter.ReportsType].IntValue,
-                                                                                 properties: dr[TzReportCollectionItemFilter.ReportPrinterLocation].IntValue))
+                                                                                 ReportId: dr[TzReportCollectionItemFilter.ReportFID].GuidValue,
+                                                                                 ReportOptionsId: dr[TzReportCollectionItemFilter.reportFilterFID].IntValue,
+                                                                                 Order: dr[TzReportCollectionItemFilter.reportOrder].IntValue))
                                                                               .ToList()))
                                   .ToList();
 
@@ -155,7 +155,7 @@ public class LegacyReportManager : ILegacyReportManager
         dbm.SelFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFilter.ID
                         | TzReportFilterFilter.Name
-                        | TzReportFilterFilter.IsLayout
+                        | TzReportFilterFilter.IsDefault
                         | TzReportFilterFilter.ReportFID);
         dbm.FrnFlt = (TzFilter.EmptyFilter
                         | TzReportFilterFrnFilter.PlatformTenantId_Old
@@ -177,10 +177,10 @@ public class LegacyReportManager : ILegacyReportManager
         // a selected option survive the join.
         dbm.Table = TzTable.tzReportFilterBody;
         dbm.SelFlt = (TzFilter.EmptyFilter
-                        | TzReportFilterBodyFilter.ReportId
+                        | TzReportFilterBodyFilter.ReportFilterFID
                         | TzReportFilterBodyFilter.FilterBody);
         dbm.FrnFlt = (TzFilter.EmptyFilter
-                        | TzReportFilterBodyFrnFilter.Timestamp);
+                        | TzReportFilterBodyFrnFilter.fiscalYearDateFrom);
 
         dbm.dbSelect(out TzDataTable rowBodies).ThrowExceptionIfError();
 
@@ -192,21 +192,23 @@ public class LegacyReportManager : ILegacyReportManager
         var result = rowFilters.Rows
                                 .GroupJoin(rowBodies.Rows,
                                            dr => dr.ID,
-                                           dr => dr[TzReportFilterBodyFilter.ReportId].IntValue,
+                                           dr => dr[TzReportFilterBodyFilter.ReportFilterFID].IntValue,
                                            (drFilter, drBodies) =>
                                            {
                                                if (drFilter.ID > maxId)
                                                {
                                                    maxId = drFilter.ID;
                                                }
+                                               // A body holds the option's values for one fiscal year, so
+                                               // they apply from that year's start.
                                                return new ReportOption(
-                                                              id: drFilter.ID,
-                                                              layoutId: drFilter[TzReportFilterFilter.ReportFID].GuidValue,
-                                                              name: drFilter[TzReportFilterFilter.Name].StringTrimValue,
-                                                              isLayout: drFilter[TzReportFilterFilter.IsLayout].BooleanValue,
-                                                              values: drBodies.Select(dr => new ReportOptionValue(
-                                                                                      timestamp: dr[TzReportFilterBodyFrnFilter.Timestamp].DateTimeValue,
-                                                                                      value: DatatableToDictionary(dr[TzReportFilterBodyFilter.FilterBody].BytesValue)))
+                                                              Id: drFilter.ID,
+                                                              ReportId: drFilter[TzReportFilterFilter.ReportFID].GuidValue,
+                                                              Name: drFilter[TzReportFilterFilter.Name].StringTrimValue,
+                                                              IsDefault: drFilter[TzReportFilterFilter.IsDefault].BooleanValue,
+                                                              Values: drBodies.Select(dr => new ReportOptionValue(
+                                                                                      ValidFromDate: dr[TzReportFilterBodyFrnFilter.fiscalYearDateFrom].DateTimeValue,
+                                                                                      Values: DatatableToDictionary(dr[TzReportFilterBodyFilter.FilterBody].BytesValue)))
                                                                               .ToList());
                                            })
                                 .ToList();

@@ -20,7 +20,7 @@ public class LegacyVatReportSource : ILegacyVatReportSource
 
     /// <summary>
     /// Builds one VatReport per stored type 59 filter of the tenant, using the client's VAT
-    /// correction settings.
+    /// method (simplified, payment based).
     /// </summary>
     public Task<IReadOnlyList<VatReport>> GetLegacyVatReports(
         Guid tenantId,
@@ -53,8 +53,8 @@ public class LegacyVatReportSource : ILegacyVatReportSource
         
         dbm.Table = TzTable.tzClient;
         dbm.SelFlt = (TzFilter.EmptyFilter
-                       | TzClientFilter.vatCorrectOnDoc
-                       | TzClientFilter.PrevPeriodCorrection);
+                       | TzClientFilter.VatSimplefied
+                       | TzClientFilter.VATPaymentBased);
         dbm.Criteria.Add(TzClientFilter.ID,
                         TzSQLOperator.Equal,
                         tenantId,
@@ -124,14 +124,14 @@ public class LegacyVatReportSource : ILegacyVatReportSource
             }
 
             vatReports.Add(new VatReport(
-                id: (Guid)drFilter["reportFID"],
-                dateFrom: DateOnly.FromDateTime((DateTime)drBody["dateFrom"]),
-                dateTo: DateOnly.FromDateTime((DateTime)drBody["dateUntil"]),
-                generatedAt: LegacyVatReportGenerationDate.Resolve(drBody),
-                vatOnDocument: rowCustomers.Rows[0][TzClientFilter.vatCorrectOnDoc].BooleanValue,
-                vatCorrectionOnPreviousPeriods: rowCustomers.Rows[0][TzClientFilter.PrevPeriodCorrection].BooleanValue,
-                isReport: isReport,
-                vatGroups: vatGroups));
+                LegacyReportId: (Guid)drFilter["reportFID"],
+                DateFrom: DateOnly.FromDateTime((DateTime)drBody["dateFrom"]),
+                DateUntil: DateOnly.FromDateTime((DateTime)drBody["dateUntil"]),
+                GenerationDate: LegacyVatReportGenerationDate.Resolve(drBody),
+                VatSimplified: rowCustomers.Rows[0][TzClientFilter.VatSimplefied].BooleanValue,
+                VatPaymentBased: rowCustomers.Rows[0][TzClientFilter.VATPaymentBased].BooleanValue,
+                Reconciliation: isReport,
+                VatGroups: vatGroups));
         }
 
         return Task.FromResult<IReadOnlyList<VatReport>>(vatReports);

@@ -32,5 +32,10 @@ namespace IxtaVik
         StandingOrder = 31,
         TransferInvNetPosition = 32,
         VATor = 33,
+        // The VAT posting that the system books beside a posting with VAT (its amount also stands
+        // in the vatAccountFID/vatAcquisitionAccountFID of the carrying posting); the report code
+        // spells it both ways.
+        SystemVAT = 34,
+        IVA = SystemVAT,
     }
 }

@@ -412,7 +412,8 @@ namespace JalraRex.Action.Reports.ModulesReports
             m_reportFilter.Rows[0]["dateFrom"] = TZ_CI.FiscalYearRow[TzFiscalYearFilter.DateFrom].DateTimeValue;
             m_reportFilter.Rows[0]["dateUntil"] = TZ_CI.FiscalYearRow[TzFiscalYearFilter.DateUntil].DateTimeValue;
             m_reportFilter.Rows[0]["currencyCode"] = string.Empty;
-            m_reportFilter.Rows[0]["selectedPeriodType"] = (int)VatPeriodType.Total;
+            // The default period is the whole fiscal year, the reconciliation period.
+            m_reportFilter.Rows[0]["selectedPeriodType"] = (int)VatPeriodType.Reconciliation;
             m_reportFilter.Rows[0]["withDetails"] = false;
             m_reportFilter.Rows[0]["withDifferencePostings"] = false;
 
