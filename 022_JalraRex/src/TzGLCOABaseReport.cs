@@ -12,8 +12,9 @@ namespace JalraRex
 {
     internal abstract class TzGLCOABaseReport : TzReportBase
     {
-        /// <summary>The amount fields the base fills on every account row besides the report's own.</summary>
+        /// <summary>The budget of every account row (budget1..N are its months).</summary>
         private const string BudgetField = "budget";
+        /// <summary>The part of the balance outside the selected cost centers.</summary>
         private const string CostCenterRestField = "costCenterRest";
 
         private DataTable m_budgetPeriods;
@@ -196,6 +197,12 @@ namespace JalraRex
             if (err != TzCommandError.None)
                 return err;
 
+            // Rows the roll-up does not reach (comment lines, items outside the chart's tree) carry
+            // no amounts.
+            foreach (DataRow row in dtTree.Rows)
+                foreach (string field in fields)
+                    if (row.IsNull(field))
+                        row[field] = 0m;
             SetCompareAmounts(dtTree, fields);
             SetMirrorAmounts(dtTree);
             if (RespectToBalance && CostCenterFieldCount > 0)
