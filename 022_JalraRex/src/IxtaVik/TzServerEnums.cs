@@ -156,27 +156,6 @@ namespace IxtaVik
         Unknown = -1,
     }
 
-    public enum TzPaymentOrderType
-    {
-        CCT = 0,
-        DebitTransfer = 1,
-        DES = 2,
-        DTA = 3,
-        DTAPostal = 4,
-        EUTransfer = 5,
-        ExpressCreditTransfer = 6,
-        otDirectDebit = 7,
-        DirectDebit = otDirectDebit,
-        otEZAG = 8,
-        otLSVPlus = 9,
-        otPain001 = 10,
-        Pain001 = otPain001,
-        otPain008 = 11,
-        Pain008 = otPain008,
-        Sepa = 12,
-        SepaCreditTransfer = 13,
-    }
-
     public enum TzPaymentPostingTextTypes
     {
         Discount = 0,

@@ -159,9 +159,48 @@ namespace Obbenix.Core.Common.DTO.StandingOrders
 
 namespace Obbenix.Core.Common.DTO.Invoices
 {
-    /// <summary>An open invoice found for a payment.</summary>
+    /// <summary>
+    /// An open invoice found for a payment: its document, party, amounts (total, still open, net),
+    /// reference number, whether it was dunned, and the discount its payment term still grants
+    /// (and until when) and the write-off tolerated on it.
+    /// </summary>
     public class Invoice
     {
+        public Invoice(Guid id, int documentType, int partyId, DateTime documentDate, int documentNumber, decimal amount, decimal outstandingAmount,
+            string partyName, string referenceNumber, bool hasDunnings, decimal discountToleranceAmount, decimal writeOffToleranceAmount,
+            DateTime discountToleranceDate, decimal netAmount, string partyFreeNumber)
+        {
+            Id = id;
+            DocumentType = documentType;
+            PartyId = partyId;
+            DocumentDate = documentDate;
+            DocumentNumber = documentNumber;
+            Amount = amount;
+            OutstandingAmount = outstandingAmount;
+            PartyName = partyName;
+            ReferenceNumber = referenceNumber;
+            HasDunnings = hasDunnings;
+            DiscountToleranceAmount = discountToleranceAmount;
+            WriteOffToleranceAmount = writeOffToleranceAmount;
+            DiscountToleranceDate = discountToleranceDate;
+            NetAmount = netAmount;
+            PartyFreeNumber = partyFreeNumber;
+        }
+
         public Guid Id { get; set; }
+        public int DocumentType { get; set; }
+        public int PartyId { get; set; }
+        public DateTime DocumentDate { get; set; }
+        public int DocumentNumber { get; set; }
+        public decimal Amount { get; set; }
+        public decimal OutstandingAmount { get; set; }
+        public string PartyName { get; set; }
+        public string ReferenceNumber { get; set; }
+        public bool HasDunnings { get; set; }
+        public decimal DiscountToleranceAmount { get; set; }
+        public decimal WriteOffToleranceAmount { get; set; }
+        public DateTime DiscountToleranceDate { get; set; }
+        public decimal NetAmount { get; set; }
+        public string PartyFreeNumber { get; set; }
     }
 }
