@@ -9,7 +9,6 @@ namespace IxtaVik.Data.DataRows { }
 namespace IxtaVik.DataModel { }
 namespace IxtaVik.Helpers { }
 namespace IxtaVik.Legacy { }
-namespace IxtaVik.PaymentOrder { }
 namespace IxtaVik.Telemetry { }
 namespace IxtaVik.Types.DocuWare { }
 namespace IxtaVik.TzFilters { }
@@ -121,12 +120,10 @@ namespace Obbenix.Fa.Vats.Migrations.MigrationsEngine { }
 namespace Obbenix.Fa.Vats.Migrations.Types.Exceptions { }
 namespace Obbenix.Shared.Scan { }
 namespace ObbenixAccessSerket { }
-namespace ObbenixBCL.ISO11649 { }
 namespace ObbenixBankInterfaces { }
 namespace ObbenixCommon { }
 namespace ObbenixCommon.Client { }
 namespace ObbenixCommon.Defines { }
-namespace ObbenixCommon.PaymentOrder { }
 namespace ObbenixCommon.Types { }
 namespace ObbenixCommon.Types.DTO { }
 namespace ObbenixCommonDefs { }

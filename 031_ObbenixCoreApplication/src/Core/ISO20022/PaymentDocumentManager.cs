@@ -24,7 +24,7 @@ namespace OBBENIX_ISO20022
             IsVersion2019 = isVersion2019;
         }
 
-        public IParty InitiatingParty { get; }
+        protected IParty InitiatingParty { get; }
 
         public string SoftwareName { get; set; }
 
@@ -32,8 +32,8 @@ namespace OBBENIX_ISO20022
 
         public string MessageID { get; set; }
 
-        /// <summary>The creation time written (CreDtTm); the time the manager was made.</summary>
-        public DateTime CreationDateTime { get; set; } = DateTime.Now;
+        /// <summary>The creation time written (CreDtTm): the time the manager was made.</summary>
+        protected DateTime CreationDateTime { get; } = DateTime.Now;
 
         protected XNamespace Ns { get; }
 
