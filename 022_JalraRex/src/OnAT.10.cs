@@ -648,7 +648,7 @@ namespace JalraRex
             dbm.SelFlt = dbm.SelFlt.Empty | TzPostingFilter.RefFID;
 
             //1) Postings need be only of type invoice
-            dbm.Criteria.Add(TzPostingFilter.RefType, TzSQLOperator.Equal, (int)TzRefTypeEnum.Invoice, true);
+            dbm.Criteria.Add(TzPostingFilter.RefType, TzSQLOperator.Equal, (int)TzPostingType.Invoice, true);
             // This selects invoice postings on foreign-currency accounts whose amount equals their
             // foreign amount and is not zero. Those are the postings that count as faulty
             // valuations here.

@@ -328,8 +328,8 @@ namespace JalraRex
 
 			TZ_CI.AddOutTable(dt_transaction);
 			TZ_CI.AddOutTable(dt_Posting);
-			TZ_CI.AddOutTable(dt_UsrSettings, addRowNumColIfNotNull: true);
-			TZ_CI.AddOutTable(dt_NumRange, addRowNumColIfNotNull: true);
+			TZ_CI.AddOutTable(dt_UsrSettings);
+			TZ_CI.AddOutTable(dt_NumRange);
 			return error;
 		}
 

@@ -420,6 +420,9 @@ namespace IxtaVik
 
         public Enum Field { get; }
         public bool Value { get; }
+
+        /// <summary>Narrows the validation select of the manager: Field = Value.</summary>
+        public void AddCriteria(IDBManager dbm) => dbm.Criteria.Add(Field, TzSQLOperator.EQUAL, Value, true);
     }
 
     #endregion

@@ -84,13 +84,7 @@ namespace IxtaVik
         protected override string SettingsPath => System.IO.Path.Combine(TzTypesSettings.DataDirectory, "ArchiveDestination.xml");
     }
 
-    /// <summary>
-    /// On a field enum member: the field joins a table whose record must be checked when a record
-    /// is validated; the derived attributes mark joins with a validation of their own.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TzValidationInfoAttribute : Attribute { }
-
+    // The join fields with validation info of their own (TzValidationInfoAttribute: TzValidationJOIN.cs).
     public class TzPostingInvoiceValidationInfoAttribute : TzValidationInfoAttribute { }
     public class TzPostingCostCenterValidationInfoAttribute : TzValidationInfoAttribute { }
     public class TzPostingVATValidationInfoAttribute : TzValidationInfoAttribute { }

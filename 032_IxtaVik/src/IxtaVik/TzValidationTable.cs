@@ -220,9 +220,9 @@ namespace IxtaVik
         {
             TzCommandError retVal = TzCommandError.OK;
 
-            // Any state other than NotNow returns OK at once, so a row already in progress or
+            // Any state other than NotValidated returns OK at once, so a row already in progress or
             // validated is not checked twice.
-            if (TzPreValidator.GetValidationState(validationRow) != TzValidationState.NotNow) // otherwise foreign data not loaded
+            if (TzPreValidator.GetValidationState(validationRow) != TzValidationState.NotValidated) // otherwise foreign data not loaded
                 // already validated / does not need to be validated
                 return TzCommandError.OK;
 
