@@ -54,6 +54,31 @@ namespace JalraRex
             Dictionary<int, decimal> ratesCache = new Dictionary<int, decimal>();
             TzDataRow clientData = TZ_CI.sqlHelper.ClientCache[TZ_CI.ClientGUID];
 
+            // The rate of a currency at the end of the period: its last rate dated on or before
+            // CurrentEnd (else its own rate), read once; null for the base currency, which has no
+            // rate (GetCurrencyRate leaves the system currencies out).
+            TzDataTable periodRates = null;
+            TzCommandError GetPeriodEndRate(int currencyFID, out decimal? rate)
+            {
+                rate = null;
+                if (ratesCache.TryGetValue(currencyFID, out decimal cached))
+                {
+                    rate = cached;
+                    return TzCommandError.None;
+                }
+                if (periodRates == null)
+                {
+                    TzCommandError err = GetCurrencyRate(TZ_CI, out periodRates, false);
+                    if (err != TzCommandError.None)
+                        return err;
+                }
+                TzDataRow last = periodRates.Rows.FirstOrDefault(r => r[TzCurrencyRateFilter.CurrencyFID].IntValue == currencyFID
+                    && r[TzCurrencyRateFilter.DateFrom].DateValue <= CurrentEnd);
+                if (last != null)
+                    rate = ratesCache[currencyFID] = last[TzCurrencyRateFilter.Rate].DecimalValue;
+                return TzCommandError.None;
+            }
+
             if (type == TzTransactionType.CreditNote)
             {
                 TzDataTable SelInv = null;
@@ -224,6 +249,43 @@ namespace JalraRex
             }
             return errID;
         }
+        /// <summary>
+        /// Sets a posting's account values from its account: code, name, currency, and
+        /// IsTransaction for the account of the party (a debtor account, an asset; for a creditor
+        /// client a creditor account, a liability), the side that takes the difference of a
+        /// revalued posting. A posting whose account can't be read keeps its values.
+        /// </summary>
+        static void GetAccountingValues(TzDataRow post, bool isCrediteur, TzNetClient TZ_CI)
+        {
+            TzDBManager dbm = new TzDBManager(TZ_CI);
+            dbm.Table = TzTable.Account;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.AccTypeFID | TzAccountFilter.currencyFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.code | TzAccountFrnFilter.name;
+            dbm.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.Equal, post[TzPostingFilter.AccountFID].IntValue, true);
+            if (dbm.dbSelect(out TzDataTable accounts) != TzCommandError.None || accounts.Rows.Count == 0)
+                return;
+            TzDataRow account = accounts.Rows[0];
+            TzAccountTypeEnum partyType = isCrediteur ? TzAccountTypeEnum.Liability : TzAccountTypeEnum.Asset;
+            post[TzPostingFrnFilter.AccNumber].Value = account[TzAccountFrnFilter.code].StringTrimValue;
+            post[TzPostingFilter.AccName].Value = account[TzAccountFrnFilter.name].StringTrimValue;
+            post[TzPostingFrnFilter.CurrencyFID].Value = account[TzAccountFilter.currencyFID].IntValue;
+            post[TzPostingFrnFilter.IsTransaction].Value = (TzAccountTypeEnum)account[TzAccountFilter.AccTypeFID].IntValue == partyType;
+        }
+
+        /// <summary>
+        /// Books the local difference of a revalued posting on the first party posting of the
+        /// other side: its local amount grows by the difference, so the transaction stays
+        /// balanced. False when there is no such posting.
+        /// </summary>
+        static bool SetAccDifPosting(decimal atDiff, TzDataRow[] oppPosts, bool isCrediteur, TzNetClient TZ_CI)
+        {
+            TzDataRow target = oppPosts.FirstOrDefault();
+            if (target == null)
+                return false;
+            target[TzPostingFilter.LocalDebit].Value = target[TzPostingFilter.LocalDebit].DecimalValue + atDiff;
+            return true;
+        }
+
         #region Account
 
         internal static TzCommandError bllGetMoneyInfo(TzNetClient TZ_CI)

@@ -472,6 +472,38 @@ namespace JalraRex
 
             return GetAccountTable(TZ_CI, DB, type, accTypes, onlyMoney, withInactive, dt_LinkedTable, ref dtAccount, clientFID);
         }
+
+        /// <summary>
+        /// The accounts of the client (clientFID, else the connected one) with their balances,
+        /// ordered by code: only those of the given types, only money accounts when onlyMoney, and
+        /// with a linked table only the accounts its rows refer to (its columns ending in
+        /// "accountFID": accountFID, contraAccountFID, vatAccountFID, ...). The account catalogue
+        /// holds no inactive marker and no link to a transaction type, so withInactive and type
+        /// narrow nothing.
+        /// </summary>
+        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, TzDBManager DB, TzTransactionType type,
+            TzAccountTypeEnum[] accTypes, bool onlyMoney, bool withInactive,
+            DataTable dt_LinkedTable, ref DataTable dtAccount, int clientFID)
+        {
+            DB.SelFlt = DB.SelFlt.All;
+            DB.FrnFlt = DB.FrnFlt.Empty | TzAccountFrnFilter.code | TzAccountFrnFilter.name | TzAccountFrnFilter.Balance | TzAccountFrnFilter.BalanceFC;
+            DB.Criteria.Add(TzAccountFrnFilter.ClientID, TzSQLOperator.Equal, clientFID == -1 ? TZ_CI.ClientID : clientFID, true);
+            if (accTypes != null && accTypes.Length > 0)
+                DB.Criteria.Add(TzAccountFilter.AccTypeFID, TzSQLOperator.In, accTypes.Select(t => (int)t).ToArray(), true);
+            if (onlyMoney)
+                DB.Criteria.Add(TzAccountFilter.isMoneyAcc, TzSQLOperator.Equal, true, true);
+            if (dt_LinkedTable != null)
+            {
+                int[] linked = dt_LinkedTable.Columns.Cast<DataColumn>()
+                    .Where(c => c.ColumnName.EndsWith("accountFID", StringComparison.OrdinalIgnoreCase))
+                    .SelectMany(c => dt_LinkedTable.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && !Convert.IsDBNull(r[c])).Select(r => Convert.ToInt32(r[c])))
+                    .Where(id => id > 0).Distinct().ToArray();
+                // No account linked: -1 names no account, so none is selected.
+                DB.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.In, linked.Length > 0 ? linked : new[] { -1 }, true);
+            }
+            DB.Order.Add(TzAccountFrnFilter.code);
+            return DB.dbSelect(out dtAccount);
+        }
         #endregion
 
         internal static TzCommandError GetCurrency(TzNetClient TZ_CI, out DataTable dtCurrency)

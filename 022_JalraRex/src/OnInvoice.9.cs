@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -481,5 +482,270 @@ internal partial class OnInvoice : SQLTransaction
         drNewPosting[TzPostingFilter.PostingTypeFID].Value = 8;
         drNewPosting[TzPostingFrnFilter.CostCenterCode].Value = a.costCenterCode;
         return drNewPosting;
+    }
+}
+
+/// <summary>
+/// Rebuilds the invoice balances (InvoiceBalance: per invoice and fiscal year the debit and credit
+/// of what settles it, in foreign currency too, confirmed and not confirmed transactions apart)
+/// from the postings, by the rule an invoice's balance is read with
+/// (TzCriteriaFilter.invoice_CustomBalance): the postings linked to the invoice (invoiceFID) that
+/// are not its own (transactionFID = invoiceFID), of transactions not deleted, leaving out the
+/// write-off, discount, difference and sub postings (they repeat a part of the settled amount on
+/// another account). The open balance of an invoice is its amount less what settled it.
+/// </summary>
+public static class TzInvoiceCalculator
+{
+    static readonly int[] SubPostingTypes = { (int)TzPostingType.WriteOff, (int)TzPostingType.Discount, (int)TzPostingType.Difference, (int)TzPostingType.SubPosting };
+
+    /// <summary>What settles an invoice in one fiscal year.</summary>
+    public struct Settlement
+    {
+        public decimal Debit, Credit, DebitFC, CreditFC, NotConfirmedDebit, NotConfirmedCredit, NotConfirmedDebitFC, NotConfirmedCreditFC;
+
+        internal bool SameAs(Settlement o) => Debit == o.Debit && Credit == o.Credit && DebitFC == o.DebitFC && CreditFC == o.CreditFC
+            && NotConfirmedDebit == o.NotConfirmedDebit && NotConfirmedCredit == o.NotConfirmedCredit
+            && NotConfirmedDebitFC == o.NotConfirmedDebitFC && NotConfirmedCreditFC == o.NotConfirmedCreditFC;
+
+        internal Settlement Add(Settlement o) => new Settlement
+        {
+            Debit = Debit + o.Debit, Credit = Credit + o.Credit, DebitFC = DebitFC + o.DebitFC, CreditFC = CreditFC + o.CreditFC,
+            NotConfirmedDebit = NotConfirmedDebit + o.NotConfirmedDebit, NotConfirmedCredit = NotConfirmedCredit + o.NotConfirmedCredit,
+            NotConfirmedDebitFC = NotConfirmedDebitFC + o.NotConfirmedDebitFC, NotConfirmedCreditFC = NotConfirmedCreditFC + o.NotConfirmedCreditFC,
+        };
+    }
+
+    /// <summary>
+    /// The open balance of an invoice: its amount, the settled debit less credit added for a
+    /// debtor's invoice (a payment is a credit on the debtor) and subtracted for a creditor's.
+    /// 0 is paid, more is open, less is overpaid.
+    /// </summary>
+    public static decimal OpenBalance(TzPersonRole role, decimal totalAmount, decimal debit, decimal credit)
+    {
+        return totalAmount + (role == TzPersonRole.Creditor ? -1 : 1) * (debit - credit);
+    }
+
+    /// <summary>Sums the postings that settle invoices per invoice and fiscal year of their transaction.</summary>
+    public static Dictionary<(Guid Invoice, int FiscalYear), Settlement> Settle(TzDataTable postings, TzDataTable transactions)
+    {
+        Dictionary<Guid, TzDataRow> byID = transactions.Rows.ToDictionary(t => t[TzTransactionFilter.transactionID].GuidValue);
+        var sums = new Dictionary<(Guid, int), Settlement>();
+        foreach (TzDataRow p in postings.Rows)
+        {
+            Guid invoice = p[TzPostingFilter.invoiceFID].GuidValue;
+            Guid transaction = p[TzPostingFilter.transactionFID].GuidValue;
+            if (invoice == Guid.Empty || invoice == transaction || SubPostingTypes.Contains(p[TzPostingFilter.postingTypeFID].IntValue)
+                || !byID.TryGetValue(transaction, out TzDataRow t) || t[TzTransactionFilter.isDeleted].BooleanValue)
+                continue;
+            var key = (invoice, t[TzTransactionFilter.fiscalYearFID].IntValue);
+            sums.TryGetValue(key, out Settlement s);
+            decimal amount = p[TzPostingFilter.amount].DecimalValue;
+            decimal amountFC = p[TzPostingFilter.fcAmount].DecimalValue;
+            bool isDebit = p[TzPostingFilter.isDebit].BooleanValue;
+            if (t[TzTransactionFilter.isConfirmed].BooleanValue)
+            {
+                if (isDebit) { s.Debit += amount; s.DebitFC += amountFC; }
+                else { s.Credit += amount; s.CreditFC += amountFC; }
+            }
+            else
+            {
+                if (isDebit) { s.NotConfirmedDebit += amount; s.NotConfirmedDebitFC += amountFC; }
+                else { s.NotConfirmedCredit += amount; s.NotConfirmedCreditFC += amountFC; }
+            }
+            sums[key] = s;
+        }
+        return sums;
+    }
+
+    /// <summary>
+    /// The invoices (of the role; Admin: all) whose stored balances differ from the rebuilt ones,
+    /// with their open balance as stored and as rebuilt.
+    /// </summary>
+    internal static TzCommandError SelectRecalculatedAmounts(TzNetClient ci, TzPersonRole role, ref DataTable dt)
+    {
+        TzCommandError err = Load(ci, role, null, out TzDataTable invoices, out TzDataTable stored, out var computed);
+        if (err != TzCommandError.NoError)
+            return err;
+        dt = new DataTable("Invoice");
+        dt.Columns.Add("invoiceID", typeof(Guid));
+        dt.Columns.Add("invoiceNum", typeof(int));
+        dt.Columns.Add("personRoleFID", typeof(int));
+        dt.Columns.Add("totalAmount", typeof(decimal));
+        dt.Columns.Add("balance", typeof(decimal));
+        dt.Columns.Add("recalculatedBalance", typeof(decimal));
+        dt.Columns.Add("balanceFC", typeof(decimal));
+        dt.Columns.Add("recalculatedBalanceFC", typeof(decimal));
+        var storedSums = StoredSums(stored);
+        foreach (TzDataRow invoice in invoices.Rows)
+        {
+            Guid id = invoice[TzInvoiceFilter.invoiceID].GuidValue;
+            if (Differs(id, storedSums, computed))
+            {
+                TzPersonRole invoiceRole = (TzPersonRole)invoice[TzInvoiceFilter.personRoleFID].IntValue;
+                Settlement s = Total(id, storedSums), c = Total(id, computed);
+                decimal amount = invoice[TzInvoiceFilter.totalAmount].DecimalValue, amountFC = invoice[TzInvoiceFilter.totalAmountFC].DecimalValue;
+                dt.Rows.Add(id, invoice[TzInvoiceFilter.invoiceNum].IntValue, (int)invoiceRole, amount,
+                    OpenBalance(invoiceRole, amount, s.Debit, s.Credit), OpenBalance(invoiceRole, amount, c.Debit, c.Credit),
+                    OpenBalance(invoiceRole, amountFC, s.DebitFC, s.CreditFC), OpenBalance(invoiceRole, amountFC, c.DebitFC, c.CreditFC));
+            }
+        }
+        return TzCommandError.NoError;
+    }
+
+    /// <summary>Stores the rebuilt balances of the given invoices (rows of invoiceID).</summary>
+    internal static TzCommandError UpdateRecalculatedAmounts(TzNetClient ci, TzPersonRole role, DataTable input)
+    {
+        var ids = new ArrayList(input.Rows.Cast<DataRow>().Select(r => (Guid)r["invoiceID"]).Distinct().ToList());
+        TzCommandError err = Load(ci, role, ids, out TzDataTable invoices, out _, out var computed);
+        if (err != TzCommandError.NoError)
+            return err;
+        return Store(ci, invoices.Rows.Select(i => i[TzInvoiceFilter.invoiceID].GuidValue), computed);
+    }
+
+    /// <summary>The invoices whose balance of a fiscal year is stored in more than one row (updated twice), with the number of rows.</summary>
+    internal static TzCommandError SelectInvoicesWithDuplicatePostings(TzNetClient ci, ref DataTable dt)
+    {
+        TzCommandError err = Load(ci, TzPersonRole.Admin, null, out _, out TzDataTable stored, out _);
+        if (err != TzCommandError.NoError)
+            return err;
+        dt = new DataTable("Invoice");
+        dt.Columns.Add("invoiceID", typeof(Guid));
+        dt.Columns.Add("fiscalYearFID", typeof(int));
+        dt.Columns.Add("count", typeof(int));
+        foreach (var group in Duplicates(stored))
+            dt.Rows.Add(group.Key.Item1, group.Key.Item2, group.Count());
+        return TzCommandError.NoError;
+    }
+
+    /// <summary>Rebuilds the balances of the invoices stored in more than one row per fiscal year.</summary>
+    internal static TzCommandError UpdateInvoicesWithDuplicatePostings(TzNetClient ci)
+    {
+        TzCommandError err = Load(ci, TzPersonRole.Admin, null, out _, out TzDataTable stored, out _);
+        if (err != TzCommandError.NoError)
+            return err;
+        var ids = new ArrayList(Duplicates(stored).Select(g => g.Key.Item1).Distinct().ToList());
+        if (ids.Count == 0)
+            return TzCommandError.NoError;
+        err = Load(ci, TzPersonRole.Admin, ids, out TzDataTable invoices, out _, out var computed);
+        if (err != TzCommandError.NoError)
+            return err;
+        return Store(ci, invoices.Rows.Select(i => i[TzInvoiceFilter.invoiceID].GuidValue), computed);
+    }
+
+    static IEnumerable<IGrouping<(Guid, int), TzDataRow>> Duplicates(TzDataTable stored) =>
+        stored.Rows.GroupBy(r => (r[TzInvoiceBalanceFilter.InvoiceGuid].GuidValue, r[TzInvoiceBalanceFilter.FiscalYearFID].IntValue)).Where(g => g.Count() > 1);
+
+    static Settlement Total(Guid invoice, Dictionary<(Guid Invoice, int FiscalYear), Settlement> sums) =>
+        sums.Where(p => p.Key.Invoice == invoice).Aggregate(new Settlement(), (t, p) => t.Add(p.Value));
+
+    static bool Differs(Guid invoice, Dictionary<(Guid Invoice, int FiscalYear), Settlement> stored, Dictionary<(Guid Invoice, int FiscalYear), Settlement> computed) =>
+        stored.Keys.Concat(computed.Keys).Where(k => k.Invoice == invoice).Distinct()
+            .Any(k => !stored.GetValueOrDefault(k).SameAs(computed.GetValueOrDefault(k)));
+
+    static Dictionary<(Guid Invoice, int FiscalYear), Settlement> StoredSums(TzDataTable stored)
+    {
+        var sums = new Dictionary<(Guid, int), Settlement>();
+        foreach (TzDataRow r in stored.Rows)
+        {
+            var key = (r[TzInvoiceBalanceFilter.InvoiceGuid].GuidValue, r[TzInvoiceBalanceFilter.FiscalYearFID].IntValue);
+            sums[key] = sums.GetValueOrDefault(key).Add(new Settlement
+            {
+                Debit = r[TzInvoiceBalanceFilter.BalanceDedit].DecimalValue, Credit = r[TzInvoiceBalanceFilter.BalanceCredit].DecimalValue,
+                DebitFC = r[TzInvoiceBalanceFilter.BalanceDebitFC].DecimalValue, CreditFC = r[TzInvoiceBalanceFilter.BalanceCreditFC].DecimalValue,
+                NotConfirmedDebit = r[TzInvoiceBalanceFilter.BalanceDeditBase].DecimalValue, NotConfirmedCredit = r[TzInvoiceBalanceFilter.BalanceCreditBase].DecimalValue,
+                NotConfirmedDebitFC = r[TzInvoiceBalanceFilter.BalanceDebitBaseFC].DecimalValue, NotConfirmedCreditFC = r[TzInvoiceBalanceFilter.BalanceCreditBaseFC].DecimalValue,
+            });
+        }
+        return sums;
+    }
+
+    /// <summary>The client's invoices (of the role; all for Admin; only those of ids when given), their stored balance rows and the balances rebuilt from their postings.</summary>
+    static TzCommandError Load(TzNetClient ci, TzPersonRole role, ArrayList ids, out TzDataTable invoices, out TzDataTable stored,
+        out Dictionary<(Guid Invoice, int FiscalYear), Settlement> computed)
+    {
+        stored = null;
+        computed = new Dictionary<(Guid, int), Settlement>();
+        TzDBManager dbm = new TzDBManager(ci);
+        dbm.Table = TzTable.Invoice;
+        dbm.SelFlt = dbm.SelFlt.Empty | TzInvoiceFilter.invoiceID | TzInvoiceFilter.invoiceNum | TzInvoiceFilter.personRoleFID
+            | TzInvoiceFilter.totalAmount | TzInvoiceFilter.totalAmountFC;
+        dbm.Criteria.Add(TzInvoiceFilter.clientFID, TzSQLOperator.Equal, ci.ClientID, true);
+        dbm.Criteria.Add(TzInvoiceFilter.isDeleted, TzSQLOperator.Equal, false, true);
+        if (role == TzPersonRole.Debtor || role == TzPersonRole.Creditor)
+            dbm.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.Equal, (int)role, true);
+        if (ids != null)
+            dbm.Criteria.Add(TzInvoiceFilter.invoiceID, TzSQLOperator.In, ids, true);
+        TzCommandError err = ids == null ? dbm.dbSelect(out invoices) : dbm.dbSelectSplit(out invoices, ids);
+        if (err != TzCommandError.NoError)
+            return err;
+        var invoiceIDs = new ArrayList(invoices.Rows.Select(i => i[TzInvoiceFilter.invoiceID].GuidValue).ToList());
+        if (invoiceIDs.Count == 0)
+        {
+            stored = new TzDataTable(TzTable.InvoiceBalance);
+            return TzCommandError.NoError;
+        }
+
+        dbm.Reset();
+        dbm.Table = TzTable.InvoiceBalance;
+        dbm.SelFlt = dbm.SelFlt.All;
+        dbm.Criteria.Add(TzInvoiceBalanceFilter.InvoiceGuid, TzSQLOperator.In, invoiceIDs, true);
+        if ((err = dbm.dbSelectSplit(out stored, invoiceIDs)) != TzCommandError.NoError)
+            return err;
+
+        dbm.Reset();
+        dbm.Table = TzTable.Posting;
+        dbm.SelFlt = dbm.SelFlt.Empty | TzPostingFilter.invoiceFID | TzPostingFilter.transactionFID | TzPostingFilter.postingTypeFID
+            | TzPostingFilter.amount | TzPostingFilter.fcAmount | TzPostingFilter.isDebit;
+        dbm.Criteria.Add(TzPostingFilter.invoiceFID, TzSQLOperator.In, invoiceIDs, true);
+        if ((err = dbm.dbSelectSplit(out TzDataTable postings, invoiceIDs)) != TzCommandError.NoError)
+            return err;
+        var transactionIDs = new ArrayList(postings.Rows.Select(p => p[TzPostingFilter.transactionFID].GuidValue).Distinct().ToList());
+        if (transactionIDs.Count == 0)
+            return TzCommandError.NoError;
+
+        dbm.Reset();
+        dbm.Table = TzTable.Transaction;
+        dbm.SelFlt = dbm.SelFlt.Empty | TzTransactionFilter.transactionID | TzTransactionFilter.fiscalYearFID
+            | TzTransactionFilter.isConfirmed | TzTransactionFilter.isDeleted;
+        dbm.Criteria.Add(TzTransactionFilter.transactionID, TzSQLOperator.In, transactionIDs, true);
+        if ((err = dbm.dbSelectSplit(out TzDataTable transactions, transactionIDs)) != TzCommandError.NoError)
+            return err;
+        computed = Settle(postings, transactions);
+        return TzCommandError.NoError;
+    }
+
+    /// <summary>Replaces the stored balance rows of the invoices by the rebuilt ones (one row per fiscal year).</summary>
+    static TzCommandError Store(TzNetClient ci, IEnumerable<Guid> invoices, Dictionary<(Guid Invoice, int FiscalYear), Settlement> computed)
+    {
+        TzDBManager dbm = new TzDBManager(ci);
+        TzCommandError err;
+        foreach (Guid invoice in invoices)
+        {
+            dbm.Reset();
+            dbm.Table = TzTable.InvoiceBalance;
+            dbm.Criteria.Add(TzInvoiceBalanceFilter.InvoiceGuid, TzSQLOperator.Equal, invoice, true);
+            if ((err = dbm.dbDelete()) != TzCommandError.NoError)
+                return err;
+            foreach (var pair in computed.Where(p => p.Key.Invoice == invoice))
+            {
+                Settlement s = pair.Value;
+                dbm.Reset();
+                dbm.Table = TzTable.InvoiceBalance;
+                dbm.DataRow[TzInvoiceBalanceFilter.ID].Value = Guid.NewGuid();
+                dbm.DataRow[TzInvoiceBalanceFilter.InvoiceGuid].Value = invoice;
+                dbm.DataRow[TzInvoiceBalanceFilter.FiscalYearFID].Value = pair.Key.FiscalYear;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceDedit].Value = s.Debit;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceCredit].Value = s.Credit;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceDebitFC].Value = s.DebitFC;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceCreditFC].Value = s.CreditFC;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceDeditBase].Value = s.NotConfirmedDebit;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceCreditBase].Value = s.NotConfirmedCredit;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceDebitBaseFC].Value = s.NotConfirmedDebitFC;
+                dbm.DataRow[TzInvoiceBalanceFilter.BalanceCreditBaseFC].Value = s.NotConfirmedCreditFC;
+                if ((err = dbm.dbInsertWithID()) != TzCommandError.NoError)
+                    return err;
+            }
+        }
+        return TzCommandError.NoError;
     }
 }

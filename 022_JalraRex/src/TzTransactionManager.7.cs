@@ -282,6 +282,61 @@ namespace JalraRex
 
 
 		/// <summary>
+		/// Writes the postings of an imported transaction under its new ID. They keep their own
+		/// IDs when the transaction keeps its own (its stored postings are gone or never were),
+		/// else each gets a new one. For a transaction in the balance (RevBalance) their balance
+		/// changes are queued for balanceManager.Commit, as DeletePostings takes them back: the
+		/// posting's account with its amounts (an income or expense account in the transaction's
+		/// fiscal year, any other account in every fiscal year ending on or after the document
+		/// date), the debit and credit counter accounts with its balance amounts unless it is
+		/// marked Deleted = -1. Deallocation postings leave the balance alone.
+		/// </summary>
+		private TzCommandError ImportPostings(TzDataRow row_Transaction, Guid transactionID_New, TzDataTable dt_NewPostings)
+		{
+			TzCommandError e = TzCommandError.TZ_OK;
+			bool keepIDs = transactionID_New == row_Transaction.Guid;
+			bool inBalance = row_Transaction[TzTransactionFilter.RevBalance].BooleanValue;
+			ArrayList balanceList_year = new ArrayList { row_Transaction[TzTransactionFilter.FY_ID].IntValue };
+			ArrayList balanceList_all = new ArrayList();
+			CreateFiscalYearList(balanceList_all, row_Transaction[TzTransactionFilter.DocDate].DateTimeValue);
+			ArrayList YearsOf(int accountFID)
+			{
+				TzAccountTypeEnum accType = (TzAccountTypeEnum)parent.FindRow(TzTable.Accounts, TzAccountFilter.ID, accountFID, true)[TzAccountFilter.Fid_AccType].IntValue;
+				return accType == TzAccountTypeEnum.Income || accType == TzAccountTypeEnum.Expense ? balanceList_year : balanceList_all;
+			}
+
+			foreach (TzDataRow row_Posting in dt_NewPostings.Rows)
+			{
+				row_Posting[TzPostingFilter.transactionFID].Value = transactionID_New;
+				if (!keepIDs || row_Posting.Guid == Guid.Empty)
+					row_Posting.Guid = Guid.NewGuid();
+				dbm.Table = TzTable.Postings;
+				dbm.DataRow = new TzDataRow(row_Posting, false);
+				if ((e = dbm.dbInsertWithID()) != TzCommandError.TZ_OK)
+					return e;
+				postingErrors.counter++;
+
+				if (!inBalance || row_Posting[TzPostingFilter.SystemPosting].IntValue == (int)TzPostingStatus.Deallocation)
+					continue;
+				bool isDebit = row_Posting[TzPostingFilter.IsDebit].BooleanValue;
+				decimal balance = row_Posting[TzPostingFilter.Balance].DecimalValue;
+				decimal balanceFC = row_Posting[TzPostingFilter.BalanceFC].DecimalValue;
+				int fid_Account = row_Posting[TzPostingFilter.Fid_Account].IntValue;
+				int fid_AccountDebit = row_Posting[TzPostingFilter.Fid_AccountDebit].IntValue;
+				int fid_AccountCredit = row_Posting[TzPostingFilter.Fid_AccountCredit].IntValue;
+				balanceManager.AddRecord(YearsOf(fid_Account), fid_Account, row_Posting[TzPostingFilter.Amount].DecimalValue,
+					row_Posting[TzPostingFilter.AmountFC].DecimalValue, isDebit, true);
+				if (row_Posting[TzPostingFilter.Deleted].IntValue == -1)
+					continue;
+				if (fid_Account != fid_AccountDebit)
+					balanceManager.AddRecord(YearsOf(fid_AccountDebit), fid_AccountDebit, balance, balanceFC, isDebit, true);
+				if (fid_AccountCredit != -1 && fid_Account != fid_AccountCredit)
+					balanceManager.AddRecord(YearsOf(fid_AccountCredit), fid_AccountCredit, balance, balanceFC, !isDebit, true);
+			}
+			return e;
+		}
+
+		/// <summary>
 		/// Returns a row only when exactly one fiscal year contains the date; no match or
 		/// overlapping years give null.
 		/// </summary>
