@@ -115,13 +115,12 @@ namespace IxtaVik
         {
             if (!info.IsResolved)
                 return;
+            object id = info.Source == TzValidatedFrom.DBSource ? AddToDataSet(info) : info.ReferenceID;
             DataTable table = info.Row.Table;
             string column = info.Join.JoinEnumName;
             if (!table.Columns.Contains(column))
-                table.Columns.Add(column, info.ReferenceID.GetType());
-            info.Row[column] = info.ReferenceID;
-            if (info.Source == TzValidatedFrom.DBSource)
-                AddToDataSet(info);
+                table.Columns.Add(column, id.GetType());
+            info.Row[column] = id;
         }
 
         /// <summary>Moves the errors found on the protocol's table into it.</summary>
@@ -163,8 +162,12 @@ namespace IxtaVik
             return err;
         }
 
-        /// <summary>Adds the database record to the data set's reference table (once), marked as taken from the database.</summary>
-        void AddToDataSet(TzValidationInfoAttribute info)
+        /// <summary>
+        /// Adds the database record to the data set's reference table, marked as taken from the
+        /// database, and gives its key there: the database key, or a new one when a row of the data
+        /// set already holds that key (the import then maps it to the stored record as any other).
+        /// </summary>
+        object AddToDataSet(TzValidationInfoAttribute info)
         {
             DataTable target = dataSet.Tables[info.Join.ReferenceTableName];
             if (target == null)
@@ -176,15 +179,19 @@ namespace IxtaVik
             string key = info.Join.ReferenceKeyName;
             if (!target.Columns.Contains(key))
                 target.Columns.Add(key, info.ReferenceID.GetType());
-            if (target.Rows.Cast<DataRow>().Any(r => r.RowState != DataRowState.Deleted && info.ReferenceID.Equals(r[key])))
-                return;
+            List<DataRow> rows = target.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && !Convert.IsDBNull(r[key])).ToList();
+            object id = info.ReferenceID;
+            if (rows.Any(r => id.Equals(r[key])))
+                id = id is Guid ? Guid.NewGuid() : Convert.ChangeType(rows.Max(r => Convert.ToInt64(r[key])) + 1, target.Columns[key].DataType);
             DataRow row = target.NewRow();
             foreach (DataColumn column in info.ReferenceRow.Table.Columns)
                 if (target.Columns.Contains(column.ColumnName) && target.Columns[column.ColumnName].DataType == column.DataType)
                     row[column.ColumnName] = info.ReferenceRow[column];
+            row[key] = id;
             target.Rows.Add(row);
             SetValidationState(row, TzValidationState.Validated);
             Set(row, SourceColumn, (int)TzValidatedFrom.DBSource);
+            return id;
         }
     }
 

@@ -76,15 +76,17 @@ public class ValidationTests
     }
 
     [Fact]
-    public void A_record_found_only_in_the_clients_database_joins_the_data_set_as_taken_from_there()
+    public void A_record_found_only_in_the_clients_database_joins_the_data_set_as_taken_from_there_under_a_free_key()
     {
         var ds = new DataSet();
-        ds.Tables.Add(Postings("accountCode", "1000"));
+        ds.Tables.Add(Accounts((41, "9000")));
+        ds.Tables.Add(Postings("accountCode", "1000", "1000"));
 
         Assert.Equal(TzCommandError.OK, Validator(Client(Accounts((41, "1000"))), Guid.NewGuid()).Validate(ds));
 
-        Assert.Equal(41, ds.Tables["Posting"].Rows[0]["accountFID"]);
-        DataRow account = Assert.Single(ds.Tables["Account"].Rows.Cast<DataRow>());
+        Assert.All(ds.Tables["Posting"].Rows.Cast<DataRow>(), r => Assert.Equal(42, r["accountFID"]));
+        DataRow account = ds.Tables["Account"].Select("code = '1000'").Single();
+        Assert.Equal(42, account["accountID"]);
         Assert.Equal(TzValidatedFrom.DBSource, TzPreValidator.GetValidationSource(account));
         Assert.Equal(TzValidatedFrom.Unknown, TzPreValidator.GetValidationSource(ds.Tables["Posting"].Rows[0]));
     }
