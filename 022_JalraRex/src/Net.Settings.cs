@@ -260,8 +260,7 @@ namespace JalraRex {
 
             if (toActivateDBs.Count > 0) {
                 foreach (ObbenixDB db in toActivateDBs) {
-                    var prev = dbSettingsOld.GetDB(db.ID);
-                    err = await ActivateDBAsync(db, restartIfNeeded: true, initializeIfNeeded: prev == null);
+                    err = await ActivateDBAsync(db, true);
                     if (err != TzCommandError.tzcmOK) {
                         return err;
                     }
@@ -688,6 +687,10 @@ namespace JalraRex {
                         tzvar.Add(TzLocalization.cLocalizedText(TzClientMessages.CID_DBVerifyInputSSPI, "Use Windows Authentication"), item_sspi);
                         tzvar.Add(TzLocalization.cLocalizedText(TzClientMessages.CID_TOPALDBCreationSuccess, "Restore To Database Compleat"), item_createSuccess);
                         TzQuery q = CreateQuery(TzCommand.tzRESTOREBATCHREQUEST);
+                        DataTable request = q.DS.Tables.Add("Settings");
+                        foreach (string column in new[] { "instance", "database", "login", "password" })
+                            request.Columns.Add(column, typeof(string));
+                        request.Columns.Add("sspi", typeof(bool));
                         q.DS.Tables[0].Rows.Add(new object[] { db.Instance, db.Database, db.Login, db.Password, db.SSPI });
                         tzvar.Attachments.Add(new TzQueryAttachment("tempdomain", f.FullName));
                         if (!SendQueryInputBox(q, tzvar, item_password, out _)) {
@@ -769,7 +772,7 @@ namespace JalraRex {
                 foreach (DataRow dr in dt.Rows) {
                     if (dr == null) continue;
                     db.ID = IxtaVik.TzGUIDExt.CreateSequentialGuid(2024, 12, 6).AsStringLowerClean();
-                    return RestoreObbenixDBWithConfirmation(path, (string)dr["databaseName"], (string)dr["companyName"], (string)dr["instance"], db, "ObbenixLib.Fa", 0, (string)dr["backupPath"], (string)dr["archivePath"], (string)dr["jasperLocation"], (bool)dr["isArchiveStored"], (bool)dr["isArchiveCypherd"], (bool)dr["compactIndexesDuringBackup"], (bool)dr["excludeJournals"], (bool)dr["excludeTemps"], (bool)dr["enterpriseMode"], (bool)dr["allowConfigSkip"], (bool)dr["allowReportsCleanup"], (short)dr["reportsDaysLeft"], (bool)dr["be24hOCR"], (bool)dr["deleteTemporaryReports"], (bool)dr["closedSessions"], TzCommandError.tzcmOK).Result;
+                    return RestoreObbenixDBWithConfirmation(path, (string)dr["databaseName"], (string)dr["companyName"], (string)dr["instance"], db).Result;
                 }
             }
             return RestoreObbenixDB(path, db).Result;
@@ -798,6 +801,40 @@ namespace JalraRex {
             obbenixInstance.RemoveDatabase(db.ID);
             SettingsProviderExtension.SaveInstanceSettings(ServerServiceLocator.SettingsProvider, obbenixInstance, OnServerSettingsChanged);
             return TzCommandError.tzcmOK;
+        }
+
+        /// <summary>The restore of a backup file into the database (on its SQL server); an error's message goes to the answer.</summary>
+        private async Task<TzCommandError> RestoreObbenixDB(string backupFile, ObbenixDB db) {
+            CommandErrorMessage report = await DBRestoreAsync(db, backupFile, true);
+            if (!string.IsNullOrEmpty(report.Message))
+                AddErrorMessage(report.Message);
+            return report.Error;
+        }
+
+        /// <summary>
+        /// The restore into the named database once the user has confirmed it in an input box (the
+        /// database, the company and the backup file named); ConfirmWasCanceled when not confirmed.
+        /// </summary>
+        private async Task<TzCommandError> RestoreObbenixDBWithConfirmation(string backupFile, string databaseName, string companyName, string instance, ObbenixDB db) {
+            db.Database = databaseName;
+            if (!string.IsNullOrEmpty(instance))
+                db.Instance = instance;
+            var inputBox = new TzInputBox();
+            var confirm = new TzInputBoxItem { ObjectValue = false, ReturnResultType = ParamType.ptBoolean, VarType = TzInputBoxType.tspCheckBox };
+            inputBox.Add(string.Concat(Messages.DatabaseDetails, db.Instance, "/", db.Database, Environment.NewLine, companyName, Environment.NewLine,
+                TzLocalization.cLocalizedText(TzClientMessages.CID_RestoreBackupConfirm, "Do you confirm restoring {0}?", backupFile)), confirm);
+            using (TzQuery q = CreateQuery(TzCommand.DBRestore)) {
+                if (!SendQueryInputBox(q, inputBox, confirm, out TzCommandError err))
+                    return err;
+            }
+            if (!(bool)confirm.ObjectValue)
+                return TzCommandError.ConfirmWasCanceled;
+            return await RestoreObbenixDB(backupFile, db);
+        }
+
+        /// <summary>The texts of the database admin questions.</summary>
+        private static class Messages {
+            internal static string DatabaseDetails => TzLocalization.CreateText(TzClientMessages.CID_DatabaseDetails, "Database: ");
         }
 
         #endregion

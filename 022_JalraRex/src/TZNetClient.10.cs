@@ -62,7 +62,7 @@ namespace JalraRex
             
 
             //First data set: return client info
-            err = sqlHelper.InitSQL(ClientDB, selMode: false);
+            err = sqlHelper.InitSQL(ClientDB);
             if (err != TzCommandError.NoError) return err;
 
 
@@ -287,7 +287,7 @@ namespace JalraRex
             else
             { 
                 //Connect to master DB specifing NO client DB connection, but connect to log DB
-                err = sqlHelper.InitSQL(selMode: true);
+                err = sqlHelper.InitSQL();
                 if (err != TzCommandError.NoError) return err;
             
                 //Save logs of this client, before switch to the new client
@@ -372,7 +372,7 @@ namespace JalraRex
                         ServerDB = sqlHelper.FindDB(serverGUID, out serverFID);
                     }
 
-                    err = sqlHelper.InitSQL(ServerDB, selMode: false, fromClient: true);
+                    err = sqlHelper.InitSQL(ServerDB);
                     if (err != TzCommandError.NoError) return err;
 
                     TzDBManager cmd = sqlHelper.DBM;

@@ -224,7 +224,7 @@ namespace JalraRex
                 // Save new user account informations
                 if (user_flt.Count > 0)
                 {
-                    err = this.sqlHelper.UserService.SaveUser(user, user_flt, commitCache: false);
+                    err = this.sqlHelper.UserService.SaveUser(user, user_flt);
                     if (err != TzCommandError.Success)
                     {
                         return err;

@@ -97,7 +97,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 				return err;
 			}
 
-			GetDBInfo(ref db, preSelect_alllicence: true, GetServerDBSize: false);
+			GetDBInfo(ref db);
 		}
 		finally
 		{
@@ -343,7 +343,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 					return err;
 				}
 
-				sqlHelper.UserClientCache.Refresh(dt, props: false);
+				sqlHelper.UserClientCache.Refresh(dt, isDeleted: false);
 			}
 
 		}
@@ -487,11 +487,11 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 			sqlHelper.ignoreStrongLock = isServerTypeDatabaseSave;
 
 			var dbInst = InstanceSettings.DBSettings.GetDB(db.ID);
-			// A full create is done for a database the instance does not know, an inactive
-			// database, or when the server is not running.
+			// Other servers' sessions on the database are looked for (a full create) when the
+			// instance does not know it, it is inactive, or the server is not running.
 			var isFullCreate = (dbInst == null) || (dbInst.IsInactive == true) || (Server.IsRunning == false);
 
-			result = await CheckDatabaseAsync(db, ds_out, isConsolidateReports: isServerTypeDatabaseSave, isServerTypeDatabaseSave, isPartialReindex: false, isShrink: false, punchedDescriptorIDs: null, isFullCreate: isFullCreate);
+			result = await CheckDatabaseAsync(db, ds_out, initCache: isServerTypeDatabaseSave, inform: isServerTypeDatabaseSave, checkConnections: isFullCreate);
 
 			return result.Error;
 		}
@@ -545,7 +545,7 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 
 			List<ObbenixDB> listDatabases = new List<ObbenixDB>();
 			listDatabases.AddRange(InstanceSettings.GetDatabases(true, false, false));
-			listDatabases = new List<ObbenixDB>(new ad<ObbenixDB>(listDatabases));
+			listDatabases = new List<ObbenixDB>(listDatabases);
 			// Each SQL server is checked on its own worker, with up to twice the processor count
 			// running at once. The body blocks on async calls with GetResult, so each worker
 			// thread is held until its checks finish.
@@ -649,9 +649,8 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 						checkResult = db.GetReportLanguagesFromDB(netClient);
 						if (checkResult.Error != 0)
 						{
-							TzServer.LogMessage(netClient, $"GetReportLanguages({db.ID}) Error: {checkResult}");
-							ErrorHelper errorHelper = new ErrorHelper(default(TzLocale), null);
-							netClient.AddErrorMessage(errorHelper.ErrorMessage(checkResult.Error));
+							TzServer.LogMessage(netClient.IDString, $"GetReportLanguages({db.ID}) Error: {checkResult}");
+							netClient.AddErrorMessage(TzErrorProvider.ErrorMessage(checkResult.Error));
 							return;
 						}
 						GetReportLanguagesFromHistory(frm, netClient, ref db, checkResult);
@@ -688,12 +687,12 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 					{
 						if (e != 0 && e != TzCommandError.DBisLocked)
 						{
-							TzServer.LogMessage(netClient, $"ProcessErrorCodes '{e}'");
+							TzServer.LogMessage(netClient.IDString, $"ProcessErrorCodes '{e}'");
 						}
 					}
 					else
 					{
-						TzServer.LogMessage(netClient, $"ProcessErrorCodes '{e}'");
+						TzServer.LogMessage(netClient.IDString, $"ProcessErrorCodes '{e}'");
 					}
 				}
 			});

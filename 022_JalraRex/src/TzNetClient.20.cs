@@ -651,7 +651,7 @@ namespace JalraRex
                     }
                     TzServer.LogMessage("TzNetClient.CheckSqlInstanceAsync", server.SqlVersion ?? "");
 
-                    var dbs = new List<string>(await manager.ListInstalledDatabasesAsync(noDependenceOnObbenixDbSettings: true));
+                    var dbs = new List<string>(await manager.ListInstalledDatabasesAsync(obbenixOnly: false));
 
                     foreach (var id in sqlHelper.dbCache.GetDatabasesByInstance(masterDB.Instance).Select(x => x.ID))
                     {

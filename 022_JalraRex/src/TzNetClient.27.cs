@@ -456,6 +456,18 @@ namespace JalraRex {
             return TzCommandError.ServerError;
         }
 
+        /// <summary>One row of the answer's "Message" table (created on first use) per message.</summary>
+        public void AddMessage(string caption, string msg, TzMessageResultType type) {
+            DataTable table = ds_out.Tables["Message"];
+            if (table == null) {
+                table = ds_out.Tables.Add("Message");
+                table.Columns.Add("caption", typeof(string));
+                table.Columns.Add("msg", typeof(string));
+                table.Columns.Add("type", typeof(int));
+            }
+            table.Rows.Add(caption, msg, (int)type);
+        }
+
         /// <summary>
         /// Commands with no command attribute are always allowed.
         /// </summary>
@@ -561,6 +573,38 @@ namespace JalraRex {
         /// The commandId row lets the client's reply be matched to this state. The result is Ok
         /// only after the reply arrives within the timeout.
         /// </summary>
+        /// <summary>
+        /// Sends the query with the input box (its items as the "InputBox" table, the focused item
+        /// marked, its files attached) and waits for the client's answer: the same table, as the
+        /// answer's JSON object, read into the items. False when the query cannot be sent or no
+        /// answer comes within the verify timeout.
+        /// </summary>
+        internal bool SendQueryInputBox(TzQuery query, TzInputBox inputBox, TzInputBoxItem focusItem, out TzCommandError error) {
+            ClientCommandState state = new ClientCommandState(query.Cmd, _clientCommmands);
+            DataTable commandData = query.DS.Tables.Add("CommandData");
+            commandData.Columns.Add("commandId", typeof(Guid));
+            commandData.Rows.Add(state.Id);
+            DataTable items = inputBox.ToDataTable();
+            items.Columns.Add("focus", typeof(bool));
+            int index = 0;
+            foreach (var item in inputBox.Items)
+                items.Rows[index++]["focus"] = item.Value == focusItem;
+            query.DS.Tables.Add(items);
+            foreach (TzQueryAttachment attachment in inputBox.Attachments)
+                query.Attachments.Add(attachment);
+            query.QueryType = TzQueryType.Notify;
+            if (!SendQuery(query)) {
+                error = TzCommandError.ConnectionError;
+                return false;
+            }
+            if (!state.CreateTask<DataTable>(inputBox.ReadAnswer, TzTypesSettings.VerifyTimeout, CancellationToken.None).GetAwaiter().GetResult()) {
+                error = TzCommandError.CommandStateTimeoutExpired;
+                return false;
+            }
+            error = TzCommandError.Ok;
+            return true;
+        }
+
         public async Task<TzCommandError> SendClientRequest<TRequest, TResult>(TzCommand command, TRequest request, int timeout, Action<TResult> resultHandler = null, CancellationToken cancellationToken = default) {
 
             ClientCommandState state = new ClientCommandState(command, _clientCommmands);

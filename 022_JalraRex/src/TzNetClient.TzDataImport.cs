@@ -237,7 +237,7 @@ namespace JalraRex
                 // regard to case, and is marked new if it is not there.
                 if (!db.IsNew)
                 {
-                    var dbs = await GetSqlDatabasesAsync(db, init: true);
+                    var dbs = await GetSqlDatabasesAsync(db, false, CancellationToken.None);
                     if (dbs.Error != TzCommandError.E_SUCCESS)
                         return dbs.Error;
 
@@ -266,7 +266,7 @@ namespace JalraRex
                         if (InstanceSettings.DBSettings[db.ID] == null)
                         {
                             InstanceSettings.DBSettings.AddDB(db);
-                            err = await ActivateDBAsync(db, saveSettings: true);
+                            err = await ActivateDBAsync(db);
                             if (err != TzCommandError.E_SUCCESS)
                             {
                                 InstanceSettings.DBSettings.RemoveDB(db);
@@ -275,7 +275,7 @@ namespace JalraRex
                             ServerServiceLocator.SettingsProvider.SaveInstanceSettings(InstanceSettings, OnServerSettingsChanged);
                         }
 
-                        err = sqlHelper.InitSQL(db, null, true, loadStandards: false, isPML: false, loadCurrent: true, useDefCurrency: false, isBackupRestore: true, stopUpdate: true, loadLogins: logins);
+                        err = sqlHelper.InitSQL(db, null, true, logins: logins);
                         if (err != TzCommandError.E_SUCCESS) return err;
                     }
                 }
@@ -438,7 +438,7 @@ namespace JalraRex
             {
                 // Any other user who is currently logged in makes the replace stop before anything
                 // is deleted.
-                var users = sqlHelper.UserAccounts.FindAll(u => u.clients.Any(c => Server.CheckIsLogined(u.login)));
+                var users = sqlHelper.UserAccounts.FindAll(u => sqlHelper.UserClientCache.FindUserClient(u.login, clientGUID) != null);
                 foreach (var user in users)
                 {
                     if (!TzIxtaVikHelper.EqualNoCase(user.login, Login))

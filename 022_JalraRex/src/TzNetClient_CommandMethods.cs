@@ -134,7 +134,7 @@ namespace JalraRex
             TzCommandError err;
             if (ClientGUID != Guid.Empty)
             {
-                if ((err = sqlHelper.InitSQL(importSQLKind: true)) != 0)
+                if ((err = sqlHelper.InitSQL()) != 0)
                     return err;
                 if ((err = SaveClientConfig()) != 0)
                     return err;
@@ -581,7 +581,7 @@ namespace JalraRex
             if (dbClient == null)
                 return TzCommandError.ErrClientIDNotDefined;
 
-            if ((err = sqlHelper.InitSQL(dbClientGUID: dbClient[TzClientFrnFilter.DBStorage].StringTrimValue)) != 0)
+            if ((err = sqlHelper.InitSQL(dbID: dbClient[TzClientFrnFilter.DBStorage].StringTrimValue)) != 0)
                 return err;
 
             if (!String.IsNullOrEmpty(dbClient[TzClientFilter.passKey].StringTrimValue) && String.IsNullOrEmpty(newPassKey))

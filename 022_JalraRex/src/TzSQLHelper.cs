@@ -1525,6 +1525,19 @@ namespace JalraRex
             return server;
         }
 
+        /// <summary>
+        /// Fills what the database's SQL server reported from its master database into the
+        /// database: the backup path (else the server's backup directory) when it has none. The
+        /// server is looked up in the instance's settings (null: the current instance).
+        /// </summary>
+        public static void cFillMasterDB(IxtaVik.ObbenixDB db, IxtaVik.ObbenixInstance instance)
+        {
+            instance ??= TzServer.Instance.Settings.Current;
+            IxtaVik.ObbenixSQLServer server = instance.DBSettings.GetServer(db);
+            if (server != null && string.IsNullOrEmpty(db.BackupPath))
+                db.BackupPath = string.IsNullOrEmpty(server.BackupPath) ? server.BackupDirectory : server.BackupPath;
+        }
+
         public static string GetConnectionString(IxtaVik.ObbenixDB db)
         {
             var csb = new SqlConnectionStringBuilder()

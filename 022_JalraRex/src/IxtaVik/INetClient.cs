@@ -59,6 +59,8 @@ public interface INetClient : IQueryManager, IDBInfo, IObbenixInstanceQueryManag
     INetClient Parent { get; }
     string CertThumbprint { get; }
     TzCommandError AddErrorMessage(string msg, string description = null, DataSet ds = null);
+    /// <summary>Adds a message of the given kind to the answer (its "Message" table).</summary>
+    void AddMessage(string caption, string msg, TzMessageResultType type);
     bool Access(TzAccessMethod method);
     bool Access(TzAccessArea area, TzAccessMethod method);
     void Abort();

@@ -166,5 +166,32 @@ namespace IxtaVik
         CID_DBVerifyInputSSPI,
         CID_DBVerifyInputPassword,
         CID_DBVerifyInputLoginName,
+        CID_DatabaseDetails,
+        CID_UpgradeDisabled,
+        CID_ServiceBrokerDisabled,
+        CID_ReportLanguagesDiffer,
+    }
+
+    /// <summary>The texts of the instance manager's alerts (their localization ids).</summary>
+    public enum TzDictionary
+    {
+        Alert_CannotRemoveDefaultObbenixInstance = 1,
+        Alert_CannotRemoveCurrentObbenixInstance,
+    }
+
+    /// <summary>The kind of a message that the server adds to its answer (AddMessage): a backup file found.</summary>
+    public enum TzMessageResultType
+    {
+        tzmsgBackup,
+    }
+
+    /// <summary>
+    /// The account-area rows of a COA tree by their tree item type: the nominal area (keyed by
+    /// its balance-or-nominal flag) and the extra (compare) area (keyed by name).
+    /// </summary>
+    public enum TzAccArea
+    {
+        Nominal = (int)TzTreeItemType.Nominal,
+        Extra = (int)TzTreeItemType.ElementCompare,
     }
 }

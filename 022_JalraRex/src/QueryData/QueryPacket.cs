@@ -168,4 +168,27 @@ namespace JalraRex
             return table;
         }
     }
+
+    /// <summary>Whether a database's service broker is to be started or stopped.</summary>
+    public enum ServiceBrokerStatus
+    {
+        Start,
+        Stop,
+    }
+
+    /// <summary>A start or stop of the service broker of a database (its ID in the instance settings).</summary>
+    public class ServiceBrokerQueryData : QueryPacket
+    {
+        public string DatabaseID;
+        public ServiceBrokerStatus Action;
+    }
+
+    /// <summary>
+    /// The request to the admin clients for the report languages that the clients (company
+    /// GUIDs) are to use; it travels as the request's JSON object, the answer as the names.
+    /// </summary>
+    public class RequestReportLanguagesQueryData
+    {
+        public object[] clientIDs;
+    }
 }

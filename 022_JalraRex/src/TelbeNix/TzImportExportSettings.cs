@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using IxtaVik;
 using IxtaVik.Shared;
 
@@ -38,6 +39,21 @@ namespace TelbeNix
 
         /// <summary>The tables to import.</summary>
         public TzFilter TableFilter { get; set; }
+    }
+
+    /// <summary>
+    /// An import template as a client sends it (the JSON object of an import request): its stored
+    /// choices ([TzConfigItem] members) take the place of the import's defaults; the table filter
+    /// stays the import's.
+    /// </summary>
+    public class TzCustomImportSettings : TzImportSettings
+    {
+        public void ToSettings(TzImportSettings settings)
+        {
+            foreach (PropertyInfo property in typeof(TzImportSettings).GetProperties())
+                if (property.CanWrite && property.IsDefined(typeof(TzConfigItemAttribute), true))
+                    property.SetValue(settings, property.GetValue(this));
+        }
     }
 
     /// <summary>

@@ -181,6 +181,28 @@ namespace IxtaVik
 		[XmlIgnore]
 		public TzVersion reportVersion;
 
+		/// <summary>The service broker ID of the database's SQL server: its server ID after a leading underscore.</summary>
+		[XmlIgnore]
+		public string SqlServerID => "_" + (Server?.ID ?? Instance);
+
+		/// <summary>The service broker IDs of the SQL servers whose listener was found working on the database since the start.</summary>
+		[XmlIgnore]
+		public List<string> ListenerSBIDs = new List<string>();
+
+		/// <summary>Whether the database keeps the report languages of all databases of its SQL server (they are compared at the start).</summary>
+		public bool IsRepLanguageAll;
+
+		/// <summary>The names of the report languages last read from the database.</summary>
+		[XmlIgnore]
+		public List<string> ReportLanguages = new List<string>();
+
+		/// <summary>The database of this name on this SQL instance; null when either is empty.</summary>
+		public static ObbenixDB Get(string instance, string database)
+		{
+			var db = new ObbenixDB { Instance = instance, Database = database };
+			return db.IsInvalid ? null : db;
+		}
+
 		public static ObbenixDB FromID(string dbID, bool allowNull = false)
 		{
 			var obbenixDB = new ObbenixDB();

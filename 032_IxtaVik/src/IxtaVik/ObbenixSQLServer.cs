@@ -5,6 +5,17 @@ using System.Linq;
 namespace IxtaVik;
 
 /// <summary>
+/// The report service that a SQL server's service broker runs: its own reports (the default),
+/// those of the servers without one as well, or none (it uses a report master's).
+/// </summary>
+public enum SBType
+{
+    ReportSingle,
+    ReportMaster,
+    None,
+}
+
+/// <summary>
 /// Connection settings for one database server, serialized to XML with only the fields selected by
 /// TzSettingsKey flags.
 /// </summary>
@@ -31,6 +42,9 @@ public class ObbenixSQLServer : IXmlAttributeOverrides
     public string Login = TzTypesSettings.saUser;
     public bool SSPI = TzTypesSettings.useSSPI;
     public bool IsLocal = true;
+
+    /// <summary>The report service of the server's service broker.</summary>
+    public SBType SBTypes = SBType.ReportSingle;
 
     [System.Xml.Serialization.XmlIgnore]
     public bool IsDatabasesLoaded;

@@ -333,6 +333,13 @@ public class TzDBSettings : TzSettings{
 		return GetServerByName(db.Instance);
 	}
 
+	/// <summary>The servers whose services the given server uses: itself first, then the report masters.</summary>
+	public IEnumerable<ObbenixSQLServer> FindServerWithServices(string serverID)
+	{
+		return Servers.Where(s => s.ID.EqualNoCase(serverID))
+			.Concat(Servers.Where(s => s.SBTypes == SBType.ReportMaster && !s.ID.EqualNoCase(serverID)));
+	}
+
 	public ObbenixSQLServer GetServerByName(string name)
 	{
 		return Servers.Find(x => x.Name.EqualNoCase(name));

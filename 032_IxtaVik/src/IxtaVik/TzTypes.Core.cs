@@ -59,7 +59,7 @@ namespace IxtaVik
         CloneClient = 816,
         CloneTransaction = 5426,
         CloseClient = 10027,
-        CMD_SYSTEM_INIT_SERVER_INSTANCE = 10028,
+        CMD_SYSTEM_INIT_SERVER_INSTANCE = InitServerInstance,
         CMD_SYSTEM_SERVER_STARTED = 10029,
         CMD_SYSTEM_SERVER_STOPED = 10030,
         cmdClientChange = 10031,

@@ -84,13 +84,17 @@ namespace Obbenix.Fa.Legacy.Types.Shared.Services
     /// <summary>
     /// Exception thrown when a service requested by other object but not initialized yet.
     /// </summary>
-    class ServicesNotInitilizedException : NullReferenceException
+    public class ServicesNotInitilizedException : NullReferenceException
     {
         /// <summary>
         /// Derives from NullReferenceException so callers that catch that type also catch a missing
         /// service.
         /// </summary>
         public ServicesNotInitilizedException() : base("Services not initilized exception. Please call ServiceLocator.Initialize")
+        { }
+
+        /// <summary>Names the service that is missing (the server's locator throws it too).</summary>
+        public ServicesNotInitilizedException(string serviceName) : base($"Services not initilized exception: {serviceName}")
         { }
     }
 }
