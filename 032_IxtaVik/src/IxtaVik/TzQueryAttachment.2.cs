@@ -74,7 +74,7 @@ namespace IxtaVik
         /// A data query, as the client-side handlers name it.
         /// </summary>
         Read = Data,
-        _Request = 3,
+        _Request = Data,
         ClientQuery = 4,
         Command = 5,
         Execute = 6,

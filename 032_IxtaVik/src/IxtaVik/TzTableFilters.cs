@@ -2024,15 +2024,15 @@ namespace IxtaVik
         BLLVERSION = 25,
         BaseName = 26,
         COMPUTERNAME = 27,
-        INSTALLCODE = 28,
+        INSTALLCODE = InstallationCode,
         ISAUTOCLIENT = 29,
-        ISDEBUG = 30,
-        ISDROPUSER = 31,
+        ISDEBUG = IsDebugMode,
+        ISDROPUSER = DropUser,
         IsPasswordMD5 = 32,
-        LOGIN_VERSION = 33,
+        LOGIN_VERSION = LoginVersion,
         REDIRECT = 34,
-        SQLLOGGING = 35,
-        LOGIN = login,
+        SQLLOGGING = DebugMode,
+        LOGIN = Login,
     }
 
     [TzSetupTable(TzTable.Interest)]

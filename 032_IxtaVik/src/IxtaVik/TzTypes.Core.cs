@@ -617,7 +617,7 @@ namespace IxtaVik
         USERACCOUNT_READ = 10136,
         UserClientSave = 10137,
         UserClientSelect = 10138,
-        UserLogin = 10139,
+        UserLogin = Login,
         UserWebLogin = 10140,
         VatVerify = 2505,
         Verify = 10141,
