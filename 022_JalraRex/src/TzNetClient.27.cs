@@ -570,10 +570,6 @@ namespace JalraRex {
 
 
         /// <summary>
-        /// The commandId row lets the client's reply be matched to this state. The result is Ok
-        /// only after the reply arrives within the timeout.
-        /// </summary>
-        /// <summary>
         /// Sends the query with the input box (its items as the "InputBox" table, the focused item
         /// marked, its files attached) and waits for the client's answer: the same table, as the
         /// answer's JSON object, read into the items. False when the query cannot be sent or no
@@ -605,6 +601,10 @@ namespace JalraRex {
             return true;
         }
 
+        /// <summary>
+        /// The commandId row lets the client's reply be matched to this state. The result is Ok
+        /// only after the reply arrives within the timeout.
+        /// </summary>
         public async Task<TzCommandError> SendClientRequest<TRequest, TResult>(TzCommand command, TRequest request, int timeout, Action<TResult> resultHandler = null, CancellationToken cancellationToken = default) {
 
             ClientCommandState state = new ClientCommandState(command, _clientCommmands);
