@@ -1914,12 +1914,19 @@ namespace IxtaVik
         [TzDescription("SHA")] Shared,
     }
 
-    /// <summary>Messages sent over the utility pipe.</summary>
+    /// <summary>
+    /// Messages sent over the utility pipe, and the window messages the installer utility posts
+    /// to the threads of the suite's programs to close them (WM_TZSERVICEPATH is the suite's own,
+    /// in the range Windows leaves to applications).
+    /// </summary>
     public enum Msg
     {
         TM_EXIT,
         RestStatus = 1,
         RestStop = 2,
+        WM_QUIT = 0x0012,
+        WM_SYSCOMMAND = 0x0112,
+        WM_TZSERVICEPATH = 0x0401,
     }
 
     /// <summary>The server's data views (lists that a client pages through); each names the members the code uses.</summary>

@@ -55,6 +55,9 @@ namespace IxtaVik
         /// <summary>The REST server program that the server starts when it hosts no REST API itself.</summary>
         public static string NorteNixServerPath => Path.Combine(AppPath, "OBBENIX REST Server.exe");
 
+        /// <summary>The server agent program, which the installer utility installs with "-install" when it is there.</summary>
+        public static string ObbenixServerAgentPath => Path.Combine(AppPath, "OBBENIX Server Agent.exe");
+
         /// <summary>The list of the countries outside SEPA.</summary>
         public static string NonSepaCountriesJsonPath => Path.Combine(AppPath, "NonSepaCountries.json");
 

@@ -28,6 +28,7 @@ namespace Obbenix.Utility
         {
 			string tempdir = Path.Combine(Path.GetTempPath(), "Obbenix", $"ObbenixPublish_{Guid.NewGuid():N}.exe");
 
+			Directory.CreateDirectory(Path.GetDirectoryName(tempdir));
 			File.WriteAllBytes(tempdir, Utility.Properties.Resources.OBBENIX_Publish);
 			
 			foreach (var item in subArgs)
@@ -193,11 +194,11 @@ namespace Obbenix.Utility
                             // WM_QUIT.
                             if (item.ProcessName.Contains("OBBENIX REST Server"))
                             {
-                                TzWindowsUtils.PostThreadMessage(tr.Id, Msg.WM_SYSCOMMAND, (int)Msg.WM_TZSERVICEPATH, 0);
+                                TzWindowsUtils.PostThreadMessage(tr.Id, (int)Msg.WM_SYSCOMMAND, (int)Msg.WM_TZSERVICEPATH, 0);
                             }
                             else
                             {
-                                TzWindowsUtils.PostThreadMessage(tr.Id, Msg.WM_QUIT, 0, 0);
+                                TzWindowsUtils.PostThreadMessage(tr.Id, (int)Msg.WM_QUIT, 0, 0);
                             }
 
 							if (item.HasExited)
@@ -208,7 +209,7 @@ namespace Obbenix.Utility
                         item.WaitForExit(1000);
                         foreach (ProcessThread tr in item.Threads)
                         {
-                            TzWindowsUtils.PostThreadMessage(tr.Id, Msg.WM_QUIT, 0, 0);
+                            TzWindowsUtils.PostThreadMessage(tr.Id, (int)Msg.WM_QUIT, 0, 0);
 							if (item.HasExited)
 							{
 								break;
