@@ -8,6 +8,7 @@ using Obbenix.Fa.LegacyServer.Module.Infrastructure;
 using System;
 using System.Threading;
 using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Hosting;
 using Obbenix.Fa.LegacyServer.Module.Application.Interfaces;
 using Obbenix.Fa.LegacyServer.Contracts;
 using ObbenixLib;
@@ -104,6 +105,46 @@ public static class LegacyServerStartup
         return services;
     }
 
+    /// <summary>
+    /// Builds the module from the host's services, creates the legacy server (configureServer sees
+    /// it before anything uses it) and starts it once the host has started; it stops with the host.
+    /// Services the host does not register fall back to the locator's services (set up by the
+    /// host's module initializer) and the legacy server's null services.
+    /// </summary>
+    public static IApplicationBuilder UseLegacyServerModule(this IApplicationBuilder app, Action<IServer>? configureServer = null)
+    {
+        var services = app.ApplicationServices;
+        var logger = services.GetService<ILogger>()
+            ?? throw new Exception($"{nameof(ILogger)} is not registered");
+        var lifetime = services.GetService<IHostApplicationLifetime>()
+            ?? throw new Exception($"{nameof(IHostApplicationLifetime)} is not registered");
+
+        Initialize(
+            () => services.GetRequiredService<IModuleHealthManager>(),
+            () => services.GetRequiredService<IServiceDiscovery>(),
+            () => services,
+            services.GetService<IRuntimePlatform>() ?? ServiceLocator.RuntimePlatform,
+            services.GetService<ILicenseServer>() ?? ServiceLocator.LicenseServer,
+            services.GetService<ILocalizationService>() ?? ServiceLocator.LocalizationService,
+            services.GetService<ISqlServerInfoService>() ?? new NullSqlServerInfoService(),
+            services.GetService<IReportService>() ?? new NullReportService(),
+            services.GetService<IUpdateManagerServiceFactory>() ?? new NullUpdateManagerServiceFactory(),
+            services.GetService<ISettingsProvider>()!,
+            _configureOptions,
+            configureServer,
+            services.GetService<IEventsBus>() ?? throw new Exception($"{nameof(IEventsBus)} is not registered"),
+            services.GetService<ITenantDbRegistry>() ?? throw new Exception($"{nameof(ITenantDbRegistry)} is not registered"),
+            services.GetService<IExecutionContextAccessor>() ?? throw new Exception($"{nameof(IExecutionContextAccessor)} is not registered"),
+            logger,
+            () => services.GetRequiredService<IHubContext<ReportGeneratorHub>>());
+
+        var server = _server!;
+        lifetime.ApplicationStarted.Register(() => _ = server.StartAsync(lifetime.ApplicationStopping));
+        lifetime.ApplicationStopping.Register(() => server.StopAsync().GetAwaiter().GetResult());
+
+        return app;
+    }
+
     public static IEndpointRouteBuilder MapLegacyServer(this IEndpointRouteBuilder builder)
     {
         // Clients connect to the report progress hub on this path.
@@ -162,7 +203,7 @@ public static class LegacyServerStartup
         services.AddTenantIdentityAccessor();
 
         services.AddSingleton<IOutboxProcessor, OutboxProcessor>();
-        services.AddScoped<ISqlConnectionFactory, Infrastructure.Services.SqlConnectionFactory>();
+        services.AddScoped<ISqlConnectionFactory, Infrastructure.SqlConnectionFactory>();
 
         // The factory is called once, on first resolve, because the registration is a singleton.
         services.AddSingleton<IModuleHealthManager>(_ =>

@@ -825,7 +825,7 @@ namespace IxtaVik
         coaTreeViewManagerErrorGroupIDNegative = 157,
         CommandAborted = 158,
         CommandStateTimeoutExpired = 159,
-        CommitTransaction = 160,
+        CommitTransaction = NONE,
         CommitTransactionError = 161,
         config_title_not_found = 162,
         CONFIRM = 163,

@@ -1,6 +1,6 @@
 using Obbenix.Fa.LegacyServer.Contracts;
 using Obbenix.Fa.LegacyServer.Module.Application.Contracts;
-using Obbenix.Fa.LegacyServer.Module.Application.Features.Gl.PostingsSourceService;
+using static Obbenix.Fa.LegacyServer.Module.Application.Features.Gl.PostingsSourceService;
 
 namespace Obbenix.Fa.LegacyServer.Module.Infrastructure;
 

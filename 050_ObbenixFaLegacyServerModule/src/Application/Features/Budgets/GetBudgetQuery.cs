@@ -1,5 +1,4 @@
 using System;
-using Obbenix.Fa.Legacy.Types.Shared.Budgets;
 using Obbenix.Fa.LegacyServer.Module.Application.Contracts;
 
 namespace Obbenix.Fa.LegacyServer.Module.Application.Features.Budgets;

@@ -1,14 +1,9 @@
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Obbenix.Fa.LegacyServer.Contracts.Application.Csv;
 using Obbenix.Fa.LegacyServer.Module.Application.Common;
 using Obbenix.Fa.LegacyServer.Module.Application.Common.Interfaces;
 using Obbenix.Fa.LegacyServer.Module.Application.Features.Budgets;
-using Obbenix.Fa.LegacyServer.Module.Application.Features.Budgets.Export;
-using Obbenix.Fa.LegacyServer.Module.Application.HttpServices;
-using Obbenix.Fa.Legacy.Types.Shared.Budgets;
-using Obbenix.Fa.LegacyServer.Module.Infrastructure.Common;
 
 namespace Obbenix.Fa.LegacyServer.Module.Application.Features.Budgets;
 

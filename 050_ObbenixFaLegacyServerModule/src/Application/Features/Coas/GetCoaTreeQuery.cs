@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Dapper;
-using Obbenix.Fa.BuildingBlocks.Application.Abstractions.Messaging;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.LegacyServer.Module.Application.Common.Interfaces;
 using Obbenix.Fa.LegacyServer.Module.Application.Contracts;
 using Obbenix.Fa.LegacyServer.Module.Application.Features.Coas.CoaTree;
-using Obbenix.Fa.LegacyServer.Module.Domain.Entities.NUMERATIVETABLE;
 
 namespace Obbenix.Fa.LegacyServer.Module.Application.Features.Coas;
 

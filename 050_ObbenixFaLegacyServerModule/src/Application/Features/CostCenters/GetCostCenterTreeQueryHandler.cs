@@ -3,7 +3,6 @@ using MediatR;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.LegacyServer.Module.Application.Common.Interfaces;
 using Obbenix.Fa.LegacyServer.Module.Application.Features.CostCenters;
-using Obbenix.Fa.LegacyServer.Module.Domain.Entities;
 
 namespace Obbenix.Fa.LegacyServer.Module.Application.Features.CostCenters;
 

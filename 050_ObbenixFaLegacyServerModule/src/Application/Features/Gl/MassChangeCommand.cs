@@ -192,7 +192,7 @@ internal sealed class MassChangeCommandHandler : IRequestHandler<MassChangeComma
             row[TzPostingFilter.postingVatClassRef].Value = vatRow.ID;
           }
           else
-            ErrorExtension.ThrowException(TzCommandError.erCmdVAT_NotFound);
+            TzCommandErrorExtensions.ThrowException(TzCommandError.erCmdVAT_NotFound);
 
         }
         if (request.NewAccountCode != null)
@@ -204,7 +204,7 @@ internal sealed class MassChangeCommandHandler : IRequestHandler<MassChangeComma
             row[TzPostingFilter.postingAccountID].Value = account.ID;
           }
           else
-            ErrorExtension.ThrowException(TzCommandError.erCmdACC_NotFound);
+            TzCommandErrorExtensions.ThrowException(TzCommandError.erCmdACC_NotFound);
         }
 
         if (request.NewText != null)

@@ -66,9 +66,9 @@ internal sealed class GetExportXmlQueryHandler : IRequestHandler<GetExportXmlByt
         var commandError = netClient.ExportClient(resultTable, settings);
         commandError.ThrowExceptionIfError();
 
-        // transactionOk is false, so this export ends its SQL work without treating it as a
-        // committed transaction.
-        netClient.sqlHelper.DoneSQL(commandError, transactionOk: false);
+        // The export succeeded here, so DoneSQL commits; clearPool is false, so the pooled
+        // connection is kept.
+        netClient.sqlHelper.DoneSQL(commandError, false);
 
         byte[] bytes;
         await using (var memory = new MemoryStream())

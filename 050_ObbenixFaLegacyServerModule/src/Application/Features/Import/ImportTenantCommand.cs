@@ -82,7 +82,7 @@ internal sealed class ImportTenantCommandHandler(INetClientFactory netClientFact
             ds.Tables["Client"]!.Rows[0]["GUID"] = request.NewTenantId;
         }
 
-        IxtaVik.TzCommandError? res = await netClient.ImportClientAsync(ds, db, importSettings, users);
+        IxtaVik.TzCommandError res = await netClient.ImportClientAsync(ds, db, importSettings, users);
         res.ThrowExceptionIfError();
 
         // A new tenant's id and clientID are read back from the import output rather than taken

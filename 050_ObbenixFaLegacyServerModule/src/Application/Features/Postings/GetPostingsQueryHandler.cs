@@ -108,7 +108,7 @@ internal sealed class GetPostingsQueryHandler(
                         DocumentNumber: x.DocumentNumber,
                         DocumentGroup: x.DocumentGroup,
                         AccountCode: x.AccountCode,
-                        ContrAccountCode: x.ContrAccountCode,
+                        ContraAccountCode: x.ContrAccountCode,
                         Text: x.Text,
                         Debit: x.Debit,
                         Credit: x.Credit,

@@ -48,11 +48,11 @@ public sealed class ReportJobItemPreviewCommandHandler : IRequestHandler<ReportJ
         // and an item the caller can't access gives forbidden.
         var availability = await reportingService.GetReportJobItemAvailability(request.TenantId, request.ReportJobId, request.ItemId, cancellationToken);
 
-        if (availability == ItemAvailability.Missing)
+        if (availability == ItemAvailability.NotFound)
         {
             throw new NotFoundException("ReportJobItem", request.ItemId);
         }
-        if (availability == ItemAvailability.NoAccess)
+        if (availability == ItemAvailability.NotVisibleToTenant)
         {
             throw ForbiddenException.Forbid(executionContextAccessor);
         }

@@ -6,7 +6,6 @@ using System.Dynamic;
 using System.Numerics;
 using System.Text.Json.Serialization;
 using Obbenix.Fa.LegacyServer.Module.Application.Contracts;
-using Obbenix.Fa.LegacyServer.Module.Common;
 using JalraRex;
 using IxtaVik;
 

@@ -5,7 +5,6 @@ using Dapper;
 using MediatR;
 
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
-using Obbenix.Fa.BuildingBlocks.Application.Models;
 using Obbenix.Fa.LegacyServer.Module.Application.Common.Interfaces;
 
 namespace Obbenix.Fa.LegacyServer.Module.Application.Features.Vats;

@@ -4,12 +4,6 @@ using Obbenix.Fa.BuildingBlocks.Application.Authorization;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.SignalR;
 using Obbenix.Fa.BuildingBlocks.SignalR.Hubs;
-using Obbenix.Fa.BuildingBlocks.SignalR.Services;
-using Obbenix.Fa.Legacy.Core.Services.FiscalYear;
-using Obbenix.Fa.Vats.Application.Api.Features.UploadVatFiles.Process.v1;
-using Obbenix.Fa.Vats.Application.Api.Shared;
-using Obbenix.Fa.Vats.DatasheetsFiles.Models;
-using Obbenix.Fa.Vats.Workflow.Hubs;
 
 namespace Obbenix.Fa.Vats.Application.Application.Common;
 

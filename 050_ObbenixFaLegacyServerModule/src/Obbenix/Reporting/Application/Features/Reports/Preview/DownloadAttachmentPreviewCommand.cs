@@ -8,7 +8,6 @@ using Obbenix.Fa.Reporting.Contracts.Models;
 using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using JalraRex;
-using JalraRex.DataProviders;
 using JalraRex.Services;
 using JalraRex.Services.Reporting;
 using IxtaVik;
@@ -46,8 +45,8 @@ public sealed class AttachmentPreviewCommandHandler : IRequestHandler<Attachment
         // Access is resolved before any generation work; NotFound and Forbidden stop the request
         // here.
         var availability = await _reportingService.GetAttachmentAvailability(request.TenantId, request.AttachmentId, cancellationToken);
-        if (availability == ItemAvailability.NotFound) throw new NotFoundException(nameof(Attachment), request.AttachmentId);
-        if (availability == ItemAvailability.Forbidden) throw ForbiddenException.Forbid(_executionContextAccessor);
+        if (availability == ItemAvailability.NotFound) throw new NotFoundException("Attachment", request.AttachmentId);
+        if (availability == ItemAvailability.NotVisibleToTenant) throw ForbiddenException.Forbid(_executionContextAccessor);
 
         // Runs after the access checks, so a caller without access never changes the client's
         // fiscal-year scope.

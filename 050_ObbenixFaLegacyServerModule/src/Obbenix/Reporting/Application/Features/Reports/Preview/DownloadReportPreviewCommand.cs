@@ -42,8 +42,8 @@ public sealed class ReportPreviewCommandHandler : IRequestHandler<ReportPreviewC
     public async Task<string> Handle(ReportPreviewCommand request, CancellationToken cancellationToken)
     {
         var availability = await _reportingService.GetReportAvailability(request.TenantId, request.ReportId, cancellationToken);
-        if (availability == ItemAvailability.NotFound) throw new NotFoundException(nameof(Report), request.ReportId);
-        if (availability == ItemAvailability.Forbidden) throw ForbiddenException.Forbid(_executionContextAccessor);
+        if (availability == ItemAvailability.NotFound) throw new NotFoundException("Report", request.ReportId);
+        if (availability == ItemAvailability.NotVisibleToTenant) throw ForbiddenException.Forbid(_executionContextAccessor);
 
         PreviewFiscalYear.ScopeToFiscalYearOf(_netClient, request.Date);
 
