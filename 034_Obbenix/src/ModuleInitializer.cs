@@ -18,10 +18,10 @@ internal static class ModuleInitializer
         if (!ServiceLocator.Initialized)
         {
             ServiceLocator.Initialize(
-                runtimePlatform: new NullRuntimePlatform(),
+                platform: new NullRuntimePlatform(),
                 licenseServer: new NullLicenseServer(),
-                localization: new NullLocalizationService(),
-                logFileInitialized: !NLogHelper.LogDirInitialized);
+                localizationService: new NullLocalizationService(),
+                initLogDir: !NLogHelper.LogDirInitialized);
         }
 
         OnInitialize();

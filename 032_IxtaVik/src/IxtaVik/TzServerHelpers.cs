@@ -261,6 +261,23 @@ namespace IxtaVik
             finally { listener.Stop(); }
         }
 
+        /// <summary>
+        /// The first port from start up that no TCP listener or connection and no UDP listener of
+        /// the machine uses and that is not one of the excluded ports; 0 when none is free.
+        /// </summary>
+        public static ushort GetAvailablePort(ushort start, params ushort[] excludedPorts)
+        {
+            var properties = IPGlobalProperties.GetIPGlobalProperties();
+            var used = new HashSet<int>((excludedPorts ?? new ushort[0]).Select(p => (int)p));
+            used.UnionWith(properties.GetActiveTcpListeners().Select(e => e.Port));
+            used.UnionWith(properties.GetActiveTcpConnections().Select(c => c.LocalEndPoint.Port));
+            used.UnionWith(properties.GetActiveUdpListeners().Select(e => e.Port));
+            for (int port = start; port <= ushort.MaxValue; port++)
+                if (!used.Contains(port))
+                    return (ushort)port;
+            return 0;
+        }
+
         /// <summary>The addresses of the machine's running network adapters (IPv6 or IPv4); the loopback address when there is none.</summary>
         public static List<string> GetAdaptersIP(bool ipv6)
         {

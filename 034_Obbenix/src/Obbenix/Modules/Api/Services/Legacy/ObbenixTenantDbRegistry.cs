@@ -1,6 +1,5 @@
 using JalraRex;
 using JalraRex.MasterDB;
-using IxtaVik.Tables.MasterDB;
 using IxtaVik;
 using Obbenix.Fa.BuildingBlocks.Application.Infrastructure;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
@@ -100,9 +99,9 @@ namespace Obbenix.Modules.Api.Services.Legacy
             _logger.LogInformation("Initializing tenant queuing...: {ExternalId}", tenant.Identity.ExternalId);
             await _tenantQueue.EnqueueAsync(
                 tenantId: tenant.Identity.ExternalId,
-                workType: "Tenant-Initilization",
-                work: ct => base.ExecuteTenantInitialization(dbInfo, tenant, ct),
-                token: cancellationToken);
+                dedupKey: "Tenant-Initilization",
+                action: ct => base.ExecuteTenantInitialization(dbInfo, tenant, ct),
+                ct: cancellationToken);
         }
 
 

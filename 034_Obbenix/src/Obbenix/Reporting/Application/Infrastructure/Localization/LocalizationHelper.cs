@@ -1,4 +1,3 @@
-using Obbenix.Fa.BuildingBlocks.Application.Models.Localization;
 using Microsoft.AspNetCore.Http;
 
 namespace Obbenix.Reporting.Application.Infrastructure.Localization;
