@@ -76,7 +76,7 @@ public sealed class WindowsReportService : IReportService
 
         var provider = new LegacyReportDataProvider(reportCount, getReportData);
 
-        var generationService = new ReportPreviewGenerationService(
+        var generationService = new LlReportService(
             provider,
             listLabelNotificationService,
             tempFileName => TzTypesSettings.GetTempFileFullPath(tempFileName, true),
