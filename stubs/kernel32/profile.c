@@ -61,11 +61,12 @@ static char *trim(char *s)
     return s;
 }
 
-/* The file's lines (without their line ends) in one buffer; *count lines, none if it is absent. */
-static char **load(const char *path, int *count, char **text)
+/* The file's lines (without their line ends) in one buffer of *length bytes; *count lines, none if it is absent. */
+static char **load(const char *path, int *count, char **text, long *length)
 {
     *count = 0;
     *text = NULL;
+    *length = 0;
     FILE *f = fopen(path, "rb");
     if (!f) return NULL;
     fseek(f, 0, SEEK_END);
@@ -75,6 +76,7 @@ static char **load(const char *path, int *count, char **text)
     size = (long)fread(t, 1, size, f);
     fclose(f);
     t[size] = 0;
+    *length = size;
     char *p = strncmp(t, "\xEF\xBB\xBF", 3) == 0 ? t + 3 : t;
     char **lines = malloc(sizeof(char *) * (size + 1));
     while (*p) {
@@ -116,8 +118,10 @@ int GetPrivateProfileStringW(const wchar16 *app, const wchar16 *key, const wchar
     char *a = to_utf8(app), *k = to_utf8(key), *d = to_utf8(def), *path = to_utf8(file), *text;
     int count, len = 0, full = 0, in = 0;
     char *found = NULL;
-    char **lines = load(path, &count, &text);
-    char *copy = malloc(text ? strlen(text) + 1 : 1), *value, *name;
+    long length;
+    char **lines = load(path, &count, &text, &length);
+    /* The copy holds any one line: the file's length, not the first line's (its line ends are nulls now). */
+    char *copy = malloc(length + 1), *value, *name;
     for (int i = 0; i < count && !full && !found; i++) {
         if ((name = section_of(lines[i], copy))) {
             in = a && strcasecmp(name, a) == 0;
@@ -146,8 +150,9 @@ int WritePrivateProfileStringW(const wchar16 *app, const wchar16 *key, const wch
     if (!app) return 0;
     char *a = to_utf8(app), *k = to_utf8(key), *v = to_utf8(str), *path = to_utf8(file), *text;
     int count, in = 0, done = 0, last = -1;
-    char **lines = load(path, &count, &text);
-    char *copy = malloc((text ? strlen(text) : 0) + 1), *value, *name;
+    long length;
+    char **lines = load(path, &count, &text, &length);
+    char *copy = malloc(length + 1), *value, *name;
     /* keep[i]: line i is written; the new "key=value" line goes after line last of the section. */
     char *keep = calloc(count + 1, 1);
     for (int i = 0; i < count; i++) {

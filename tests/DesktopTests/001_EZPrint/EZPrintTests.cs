@@ -48,6 +48,33 @@ public class EZPrintTests
     }
 
     [Fact]
+    public void FormShowsTheSettingsOfAnIniWhoseLaterLinesAreLonger()
+    {
+        string path = Path.Combine(Application.StartupPath, EZPrintForm.IniFileName);
+        string saved = File.Exists(path) ? File.ReadAllText(path) : null;
+        File.WriteAllText(path, "[Config]\nIPAddress=127.0.0.1\nPrinter=VerifyPrinter-7\nSaveToPDF=Y\n" +
+            "PDFLocation=/tmp/some/pdf/out/of/the/printer\n[TankTimes]\nTime1=06:00\nTime2=18:30\n[ETOTTimes]\nTime1=07:15\n");
+        try
+        {
+            using (var form = new EZPrintForm(false))
+            {
+                Control Find(string name) => form.Controls.Find(name, true).Single();
+                Assert.Equal("VerifyPrinter-7", Find("PrinterCB").Text);
+                Assert.Equal("/tmp/some/pdf/out/of/the/printer", Find("PdfLocationTB").Text);
+                Assert.True(((CheckBox)Find("SavePdfCB")).Checked);
+                Assert.Equal(new[] { "06:00", "18:30" }, ((ListBox)Find("TankTimesLB")).Items.Cast<string>());
+                Assert.Equal(new[] { "07:15" }, ((ListBox)Find("EtotTimesLB")).Items.Cast<string>());
+                // The form listens to the single-instance requests for the program's life; a test's form stops.
+                SingleInstance.Requested -= (Action<char>)Delegate.CreateDelegate(typeof(Action<char>), form, "SingleInstance_Requested");
+            }
+        }
+        finally
+        {
+            if (saved == null) File.Delete(path); else File.WriteAllText(path, saved);
+        }
+    }
+
+    [Fact]
     public void TimeDialogTakesOnlyAValidTime()
     {
         using (var dlg = new TimeDlg("07:45", "Add Tank Config"))
