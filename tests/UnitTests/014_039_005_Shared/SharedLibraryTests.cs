@@ -81,6 +81,10 @@ public class NLogHelperTests
         var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         var memory = new MemoryTarget("memory") { Layout = "${logger}|${message}|${gdc:logDir}" };
 
+        // The factories are made once per process; another test's code may have made them first.
+        foreach (var field in new[] { "_factory", "_nLogFactory" })
+            typeof(NLogHelper).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.SetValue(null, null);
+        typeof(NLogHelper).GetProperty(nameof(NLogHelper.LogDirInitialized))!.SetValue(null, false);
         var logger = NLogHelper.GetLogger("Modules", setLogDir: true, logDir: dir);
         LogManager.Setup().LoadConfiguration(c => c.ForLogger().WriteTo(memory));
         logger.LogWarning("started {Port}", 5000);
