@@ -45,5 +45,7 @@ namespace IxtaVik
        FRN_Client = clientFID,
        FRN_ReportType = reportType,
        FiscalYear = fiscalYearFID,
+       ClientId = clientGUID,
+       ReportsRppID = reportType,
    }
 }

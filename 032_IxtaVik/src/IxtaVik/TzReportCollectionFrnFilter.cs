@@ -11,7 +11,7 @@ namespace IxtaVik
       /// </summary>
       [TzReference("clientGUID", TzReportCollectionFilter.clientFID, TzClientFilter.GUID)]
       clientGUID,
-       ClientId = 1,
+       ClientId = clientGUID,
        Empty = 2,
    }
 }

@@ -83,7 +83,7 @@ namespace IxtaVik
       [TzReference("reportFilterIsShowProperties", TzReportCollectionItemFilter.reportFilterFID, TzReportFilterFilter.isShowProperties)]
       reportFilterIsShowProperties,
        ClientID = 13,
-       ClientId = ClientID,
+       ClientId = clientGUID,
        FiscalYearFID = fiscalYearFID,
        LinkToKeyClientID = 14,
        LinkToKeyFiscalYearID = 15,

@@ -60,7 +60,7 @@ namespace IxtaVik
        rlReportTypeFID = 21,
        Size = 22,
        Supplier = 23,
-       Tag = 24,
+       Tag = reportType,
        Type = 25,
    }
 }

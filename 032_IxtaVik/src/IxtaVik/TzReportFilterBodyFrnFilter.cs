@@ -47,13 +47,13 @@ namespace IxtaVik
       /// </summary>
       [TzReference("repLanguageFID", TzReportFilterBodyFilter.reportFilterFID, TzReportFilterFrnFilter.repLanguageFID)]
       repLanguageFID,
-       ClientId = 7,
+       ClientId = clientGUID,
        DateModif = 8,
        Empty = 9,
        FRN_Client = 10,
        FRN_ReportLanguage = 11,
        FRN_ReportType = 12,
-       ReportId = 13,
+       ReportId = reportType,
        Timestamp = 14,
    }
 }

@@ -82,7 +82,7 @@ namespace IxtaVik
       /// </summary>
       [TzField("isFavorite", TzFieldType.False, false)]
       isFavorite,
-       ClientId = 12,
+       ClientId = clientGUID,
        DateModif = 13,
        DESCR = 14,
        EBENE = 15,
