@@ -50,6 +50,26 @@ public enum TzReportTitleFilter
   , [TzField("paymentConditionRow", TzFieldType.String, 0, 64)]
   paymentConditionRow=17,
     ReportFID = 18,
+  // The other spellings the server code uses for these columns: the single-invoice options write
+  // the titles under the first names and read them back under the second, in the order of their
+  // ReportTitle record.
+  LanguageID = languageFID, Tag = languageFID,
+  Amount = amount, LpName = amount,
+  BankInfo = bankInfo, Text1 = bankInfo,
+  Body = body, ExplText = body,
+  CreditNoteBody = creditNoteBody, PrinterName = creditNoteBody,
+  CreditNoteTitle = creditNoteTitle, Face = creditNoteTitle,
+  CustomerNum = customerNum, OrgFilename = customerNum,
+  Description = description, ResFilename = description,
+  Footer = footer, Title = footer,
+  InvoiceTitle = invoiceTitle, Subject = invoiceTitle,
+  PaymentConditionRow = paymentConditionRow, ReportType = paymentConditionRow,
+  Remarks = remarks, XReportPath = remarks,
+  Subtotal = subtotal, Text2 = subtotal,
+  TotalRow1 = totalRow1, DataSource = totalRow1,
+  TotalRow2 = totalRow2, FileGroup = totalRow2,
+  VatAmount = vatAmount, Expression = vatAmount,
+  VatNum = vatNum, ReportId = vatNum,
 }
 
 
@@ -67,4 +87,7 @@ public enum TzReportTitleFrnFilter
   , [TzReference("clientGUID", TzReportTitleFilter.languageFID, TzLanguageFrnFilter.clientGUID)]  clientGUID=1,
   // The other spellings the server code uses for these members.
   ClientFID = clientFID,
+  // The titles belong to the print options of the client their language belongs to.
+  clients_ID = clientFID,
+  PrintOptionsID = clientFID,
 }
