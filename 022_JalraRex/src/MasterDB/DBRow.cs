@@ -41,8 +41,10 @@ public abstract class DBRow
   }
 
   /// <summary>
-  /// The default import filter covers only the primary key fields.
+  /// The default import filter covers only the primary key fields. A filter is a list of fields,
+  /// not a column nor a navigation of the entity.
   /// </summary>
+  [System.ComponentModel.DataAnnotations.Schema.NotMapped]
   public virtual TzFilter UpdFilter => TzFilter.EmptyFilter | Row.TableInfo.FilterPrimary.All;
 
   public DBRow() { }
