@@ -37,8 +37,8 @@ namespace PelvaTor
         public int AutoLoginTimeout { get; set; } = 3;
         public bool CanLoginViaCertificate { get; set; } = true;
         public LoginViewModeEnum LoginViewMode { get; set; }
-        public SettingsKind Type { get; set; } = SettingsKind.USER;
-        public string LoginApp { get; set; } = "Obbenix";
+        public virtual SettingsKind Type { get; set; } = SettingsKind.USER;
+        public virtual string LoginApp { get; set; } = "Obbenix";
         public bool KeepAlive { get; set; } = TzTypesSettings.KeepAlive;
         public int KeepAliveTime { get; set; } = TzTypesSettings.KeepAliveTime;
         public int KeepAliveInterval { get; set; } = TzTypesSettings.KeepAliveInterval;

@@ -707,7 +707,7 @@ namespace PelriDor
         /// SelectedItemChanged while the form moves the cursor; the event is raised once after an
         /// OK.
         /// </summary>
-        public void ShowEditForm()
+        public virtual void ShowEditForm()
         {
             // When isUsualForm is true the virtual CreateForm is bypassed, so subclasses only
             // supply a form for the data-row mode.

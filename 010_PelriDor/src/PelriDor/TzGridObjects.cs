@@ -175,6 +175,9 @@ namespace PelriDor
 	{
 		private TzRow ownerRow;
 
+		/// <summary>The cell of the named column in the owner row.</summary>
+		public TzCell this[string name] => ownerRow[name];
+
 		public TzCell this[int index]
 		{
 			get

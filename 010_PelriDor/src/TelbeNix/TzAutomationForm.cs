@@ -16,6 +16,7 @@ using Obbenix.Fa.Legacy.Types.Windows;
 using PelvaTor;
 using PelriDor;
 using IxtaVik;
+using WindowsTaskScheduler;
 
 namespace TelbeNix
 {

@@ -4,6 +4,7 @@ using Obbenix.Core.Common.ObbenixEnums;
 using Obbenix.Core.Messages;
 using IxtaVik;
 using IxtaVik.Enums;
+using PelvaTor;
 
 namespace TelbeNix
 {

@@ -13,5 +13,7 @@ namespace IxtaVik
 		hlp_DMS_Automation,
 		Tasks_Setup_BankListSync,
 		Tasks_Setup_DMSTransactionSynchronization,
+		tsHelpWhatIsXMLWizard,
+		XMLBackupAutomation,
 	}
 }

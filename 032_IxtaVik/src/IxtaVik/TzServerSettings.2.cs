@@ -11,6 +11,8 @@ namespace IxtaVik
         USER = 0,
         SYS = 1,
         ALL = 2,
+        /// <summary>The settings of the XML wizard (TelbeNix.TzXMLWizardSettings).</summary>
+        ObbenixXMLWizard = 3,
         // The names the login window uses.
         Standard = USER,
         System = SYS,

@@ -2032,6 +2032,8 @@ namespace IxtaVik
         LOGIN_VERSION = 33,
         REDIRECT = 34,
         SQLLOGGING = 35,
+        LoginName = 36,
+        NativeInstallCode = 37,
         LOGIN = login,
     }
 

@@ -115,6 +115,12 @@ namespace IxtaVik
         public static string ObbenixServerSettingsXML => Path.Combine(DataDirectory, "ObbenixServerSettings.xml");
         public static string ObbenixDBSettingsXML => Path.Combine(DataDirectory, "ObbenixDBSettings.xml");
 
+        /// <summary>The XML wizard's settings, in the user's application data like the client's.</summary>
+        public static string ObbenixXMLWizardSettingsXML => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbenix", "ObbenixXMLWizardSettings.xml");
+
+        /// <summary>The XML wizard program, which a scheduled backup starts with the wizard's command line.</summary>
+        public static string ObbenixXMLWizardPath => Path.Combine(AppPath, "ObbenixXMLWizard.exe");
+
         /// <summary>The backup of an empty Obbenix database that ships with the product; a new database is restored from it when no script is used.</summary>
         public static string ObbenixBackupPath => Path.Combine(AppPath, "Obbenix.bak");
 

@@ -10,6 +10,11 @@ namespace IxtaVik
 		[TzLocalizationAttribute(3442, "Only when data changed")]
 		WhenChanged,
 		[TzLocalizationAttribute(3443, "Always")]
-		Always
+		Always,
+		// The names the XML wizard uses: Default is processed only when forced, KeepOnlyLast
+		// when the data changed since the last backup, Override always.
+		Default = Never,
+		KeepOnlyLast = WhenChanged,
+		Override = Always
 	}
 }

@@ -32,6 +32,9 @@ namespace TelbeNix
 
         /// <summary>The XML body that a template settings row stores.</summary>
         public string Save() => IxtaVik.TzConfigManager.Serialize(this);
+
+        /// <summary>Lists show a template by its name.</summary>
+        public override string ToString() => Name;
     }
 
     /// <summary>The template that a template event is about.</summary>

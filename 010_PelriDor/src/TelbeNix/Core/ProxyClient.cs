@@ -6,6 +6,7 @@ using MediatR;
 using Obbenix.Core.Common.Infrastructure;
 using Obbenix.Core.Messages;
 using IxtaVik;
+using Obbenix.Fa.Legacy.Types.Windows;
 
 namespace TelbeNix.Core;
 
