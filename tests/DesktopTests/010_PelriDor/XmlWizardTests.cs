@@ -1,0 +1,95 @@
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using IxtaVik;
+using PelriDor;
+using PelvaTor;
+using TelbeNix;
+
+/// <summary>
+/// The XML wizard of 010 (under Xvfb on Linux), opened as a caller with a logged-in manager opens
+/// it (TzXMLWizardForm.GetWizardWindow), against a loopback server.
+/// </summary>
+public class XmlWizardTests
+{
+    private static void Pump(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
+    private static DataTable Clients(DataSet ds)
+    {
+        DataTable clients = ds.Tables.Add(TzTableProvider.Instance.GetTableName(TzTable.Client));
+        clients.Columns.Add(new TzFieldInfo(TzClientFilter.GUID).Name, typeof(Guid));
+        clients.Columns.Add(new TzFieldInfo(TzClientFilter.Code).Name, typeof(string));
+        clients.Columns.Add(new TzFieldInfo(TzClientFilter.CompanyName).Name, typeof(string));
+        clients.Columns.Add(new TzFieldInfo(TzClientFilter.Tag).Name, typeof(string));
+        clients.Columns.Add(new TzFieldInfo(TzClientFilter.XMLBackupState).Name, typeof(int));
+        return clients;
+    }
+
+    [Fact]
+    public void RestoreWizardShowsTheClientsWithTheirFilesAndSendsTheTickedOnesFile()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "xmlwizard-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        Guid acme = Guid.NewGuid();
+        // The backup of ACME is in the folder; the one of Beta is not (no file chosen for it).
+        string acmeFile = Path.Combine(folder, TzUtils.CreateClientXMLName("ACME", "100") + ".xml");
+        File.WriteAllText(acmeFile, "<Export><Client><name>ACME</name></Client></Export>");
+        byte[] sent = null;
+        using (var server = new ClientManagerTests.LoopbackServer(q =>
+        {
+            var answer = new TzQuery { Result = TzCommandError.NoError };
+            if (q.Cmd == TzCommand.XMLRestoreWizard)
+            {
+                DataTable clients = Clients(answer.DS);
+                clients.Rows.Add(acme, "100", "ACME", "", (int)TzXMLBackupState.Always);
+                clients.Rows.Add(Guid.NewGuid(), "200", "Beta", "", (int)TzXMLBackupState.Always);
+            }
+            else if (q.Cmd == TzCommand.XMLRestore)
+                sent = File.ReadAllBytes(q.Attachments["xmlrestore"].filePath);
+            return answer;
+        }))
+        using (var manager = new TzBaseClientManager(true, false))
+        {
+            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
+            using (TzXMLWizardForm form = TzXMLWizardForm.GetWizardWindow(TzXMLWizardType.Restore, manager, @"Software\Obbenix Software\Obbenix\Obbenix XML Wizard"))
+            {
+                form.Settings.BackupPath = folder;
+                form.Settings.UseDateFolder = false;
+                form.Settings.UseZIPArchive = false;
+                // Shown, it chooses the restore wizard and reads the server's clients (the caller's manager is logged in).
+                form.Show();
+                var grid = (TzGrid)form.Controls.Find("gridClients", true).Single();
+                var wizard = (TzWizard)form.Controls.Find("wizardXML", true).Single();
+                Pump(() => grid.Rows.Count == 2 && wizard.Page?.Name == "pageProcess");
+                Assert.Equal("pageProcess", wizard.Page.Name);
+
+                TzRow[] rows = grid.Rows.Cast<TzRow>().ToArray();
+                Assert.Equal(new[] { "ACME", "Beta" }, rows.Select(r => r.Cells["name"].StringValue));
+                Assert.Equal(TzUtils.CreateClientXMLName("ACME", "100"), rows[0].Cells["fileName"].StringValue);
+                Assert.Equal(File.GetLastWriteTime(acmeFile), (DateTime)rows[0].Cells["fileTS"].Value);
+                Assert.Equal(folder, form.Controls.Find("tb_FilePath", true).Single().Text);
+                // Beta has no file in the folder: it can't be ticked, so only ACME is restored.
+                Assert.False(rows[1].Editable);
+                Assert.Equal(new[] { true, false }, rows.Select(r => r.Cells["process"].BoolValue));
+
+                // Next on the process page restores the ticked clients.
+                ((Button)form.Controls.Find("btnNext", true).Single()).PerformClick();
+                Pump(() => server.Received.Count(q => q.Cmd == TzCommand.XMLRestore) == 1 && sent != null);
+                TzQuery restore;
+                lock (server.Received)
+                    restore = server.Received.Single(q => q.Cmd == TzCommand.XMLRestore);
+                Assert.Equal(acme, restore.DS.Tables["Client"].Rows[0]["GUID"]);
+                Assert.Equal(TzUtils.CreateClientXMLName("ACME", "100"), restore.DS.Tables["Settings"].Rows[0]["fileName"]);
+                Assert.Equal(File.ReadAllBytes(acmeFile), sent);
+            }
+        }
+        Directory.Delete(folder, true);
+    }
+}
