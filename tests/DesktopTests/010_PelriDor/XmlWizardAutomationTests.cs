@@ -1,0 +1,83 @@
+using System.IO;
+using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
+using IxtaVik;
+using PelvaTor;
+using TelbeNix;
+using WindowsTaskScheduler;
+
+/// <summary>
+/// The XML wizard's automation window of 010 (under Xvfb on Linux), opened as the wizard opens it
+/// (with the wizard's settings and manager); its scheduled task goes to the stand-in Task Scheduler's
+/// folder, here a temporary %WINDIR%.
+/// </summary>
+public class XmlWizardAutomationTests
+{
+    private const string TaskName = "ObbenixXMLWizard_42ABC653-90DC-48dc-AE89-B72739E898D7";
+
+    private static void Pump(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
+    [Fact]
+    public void SchedulingTheBackupSavesTheTaskWithTheWizardsCommandLineAndListsItsTrigger()
+    {
+        string windows = Path.Combine(Path.GetTempPath(), "windir-" + Guid.NewGuid().ToString("N"));
+        string previous = Environment.GetEnvironmentVariable("WINDIR");
+        Environment.SetEnvironmentVariable("WINDIR", windows);
+        try
+        {
+            using (var server = new ClientManagerTests.LoopbackServer(q => new TzQuery { Result = TzCommandError.NoError }))
+            using (var manager = new TzBaseClientManager(true, false))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
+                var settings = new TzXMLWizardSettings { WizardType = TzXMLWizardType.Backup, ServerAddress = "127.0.0.1:" + server.Port, LoginName = "anna", BackupPath = "/srv/backups" };
+                using (var form = new TzAutomationForm(settings, manager))
+                {
+                    form.Show();
+                    var useScheduler = (CheckBox)form.Controls.Find("chb_UseScheduler", true).Single();
+                    var triggers = (ListBox)form.Controls.Find("lbx_triggers", true).Single();
+                    // No task yet: the scheduler option is off and no trigger is listed.
+                    Assert.False(useScheduler.Checked);
+                    Assert.Empty(triggers.Items);
+
+                    // Ticking it creates the task with a daily trigger and opens the task's
+                    // property sheet, which is confirmed from within its loop.
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form sheet = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == TaskName);
+                        if (sheet == null)
+                            return;
+                        timer.Stop();
+                        ((Button)sheet.Controls.Find("btn_OK", true).Single()).PerformClick();
+                    };
+                    timer.Start();
+                    useScheduler.Checked = true;
+
+                    Assert.Equal(new[] { "At 23:00 every day" }, triggers.Items.Cast<string>());
+                    SchedulerTask task = new ScheduledTasks().OpenTask(TaskName);
+                    Assert.Equal(TzTypesSettings.ObbenixXMLWizardPath, task.ApplicationName);
+                    Assert.Equal(settings.ToString(), task.Parameters);
+                    Assert.Contains("-backup -server=\"127.0.0.1:" + server.Port + "\" -login=\"anna\"", task.Parameters);
+
+                    // Unticking deletes the task again.
+                    useScheduler.Checked = false;
+                    Assert.Empty(new ScheduledTasks().GetTaskNames());
+                    Assert.Empty(triggers.Items);
+                }
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("WINDIR", previous);
+            if (Directory.Exists(windows))
+                Directory.Delete(windows, true);
+        }
+    }
+}
