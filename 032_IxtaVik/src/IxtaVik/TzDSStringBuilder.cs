@@ -4,11 +4,36 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
-using IxtaVik;
 using TelbeNix;
 
-namespace JalraRex
+namespace IxtaVik
 {
+    /// <summary>
+    /// A value a text may name: its name and other spellings, what it is, and where it is read
+    /// from. The alias dialog lists them; the DMS settings check field values against them.
+    /// </summary>
+    public sealed class TzDSStringAlias
+    {
+        public TzDSStringAlias(string locName, IEnumerable<string> aliases, string description, string tableName, string columnName, string format)
+        {
+            LocName = locName;
+            Aliases = aliases.Where(a => !string.IsNullOrEmpty(a)).Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+            Description = description ?? string.Empty;
+            TableName = tableName;
+            ColumnName = columnName;
+            Format = format;
+        }
+
+        public string LocName { get; }
+        public string[] Aliases { get; }
+        public string Description { get; }
+        public string TableName { get; }
+        public string ColumnName { get; }
+        public string Format { get; }
+
+        public bool IsNamed(string name) => string.Equals(LocName, name, StringComparison.OrdinalIgnoreCase) || Aliases.Any(a => string.Equals(a, name, StringComparison.OrdinalIgnoreCase));
+    }
+
     /// <summary>
     /// Fills texts with data: a text names values in square brackets ("[DocNum] of [DocDate]"),
     /// and each name is read from the builder's data set (DS). A name is an alias of the
@@ -17,41 +42,20 @@ namespace JalraRex
     /// first row). A name that is neither stays as written. Reports keep their strings (the
     /// ReportString rows: stringName, stringValue) in the builder and get them filled as one row.
     /// </summary>
-    internal class TzDSStringBuilder
+    public class TzDSStringBuilder
     {
         private static readonly Regex Token = new Regex(@"\[([^\[\]]+)\]");
         private DataTable strings;
 
-        internal DataSet DS { get; set; } = new DataSet();
+        public DataSet DS { get; set; } = new DataSet();
 
         /// <summary>The enum whose members are the builder's aliases (none for a builder of plain columns).</summary>
         protected virtual Type AliasType => null;
 
-        /// <summary>A value a text may name: its name and other spellings, and where it is read from.</summary>
-        internal sealed class DSAlias
-        {
-            internal DSAlias(string locName, IEnumerable<string> aliases, string tableName, string columnName, string format)
-            {
-                LocName = locName;
-                Aliases = aliases.Where(a => !string.IsNullOrEmpty(a)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-                TableName = tableName;
-                ColumnName = columnName;
-                Format = format;
-            }
-
-            internal string LocName { get; }
-            internal List<string> Aliases { get; }
-            internal string TableName { get; }
-            internal string ColumnName { get; }
-            internal string Format { get; }
-
-            internal bool IsNamed(string name) => string.Equals(LocName, name, StringComparison.OrdinalIgnoreCase) || Aliases.Any(a => string.Equals(a, name, StringComparison.OrdinalIgnoreCase));
-        }
-
         /// <summary>The aliases of the builder, from the members of its alias enum.</summary>
-        internal List<DSAlias> GetPublicAliases()
+        public List<TzDSStringAlias> GetPublicAliases()
         {
-            var result = new List<DSAlias>();
+            var result = new List<TzDSStringAlias>();
             if (AliasType == null)
                 return result;
             foreach (Enum member in TzAttributProvider.GetEnums(AliasType))
@@ -61,35 +65,37 @@ namespace JalraRex
                     continue;
                 var locName = TzAttributProvider.GetAttribute<TzAliasLocName>(member);
                 string name = locName == null ? member.ToString() : locName.LocalizationID > 0 ? TzLocalization.CreateText(locName.LocalizationID, locName.Name) : locName.Name;
+                // What the alias stands for: the member's own text.
+                string description = TzLocalization.GetEnumText(member);
                 if (alias.Field != null)
                 {
                     // The alias reads a field of a table: its texts are other names of it.
                     TzTable? table = TzAttributProvider.GetSetupTable(alias.Field.GetType());
-                    result.Add(new DSAlias(name, new[] { alias.Text, alias.Format, alias.Group, locName?.Name },
+                    result.Add(new TzDSStringAlias(name, new[] { alias.Text, alias.Format, alias.Group, locName?.Name }, description,
                         table == null ? null : TzTableProvider.Instance.GetTableName(table.Value), TzAttributProvider.GetName(alias.Field), null));
                 }
                 else
                 {
                     // The alias names its table and column as text: (table, column, name).
-                    result.Add(new DSAlias(name, new[] { alias.Format, alias.Group, locName?.Name }, alias.FieldName, alias.Text, null));
+                    result.Add(new TzDSStringAlias(name, new[] { alias.Format, alias.Group, locName?.Name }, description, alias.FieldName, alias.Text, null));
                 }
             }
             return result;
         }
 
         /// <summary>The text with each bracketed name that the builder knows replaced by its value.</summary>
-        internal string ParseLocalizedText(string text)
+        public string ParseLocalizedText(string text)
         {
             if (string.IsNullOrEmpty(text))
                 return text ?? string.Empty;
-            List<DSAlias> aliases = GetPublicAliases();
+            List<TzDSStringAlias> aliases = GetPublicAliases();
             return Token.Replace(text, match => TryGetValue(aliases, match.Groups[1].Value.Trim(), out string value) ? value : match.Value);
         }
 
-        private bool TryGetValue(List<DSAlias> aliases, string name, out string value)
+        private bool TryGetValue(List<TzDSStringAlias> aliases, string name, out string value)
         {
             value = null;
-            DSAlias alias = aliases.FirstOrDefault(a => a.IsNamed(name));
+            TzDSStringAlias alias = aliases.FirstOrDefault(a => a.IsNamed(name));
             if (alias != null)
             {
                 DataTable table = alias.TableName == null ? null : DS.Tables[alias.TableName];
@@ -124,7 +130,7 @@ namespace JalraRex
         }
 
         /// <summary>The strings (ReportString rows) the builder holds; an empty table of their columns when it holds none.</summary>
-        internal DataTable GetStringDataTable()
+        public DataTable GetStringDataTable()
         {
             if (strings != null)
                 return strings;
@@ -135,13 +141,13 @@ namespace JalraRex
             return table;
         }
 
-        internal void SetStringDataTable(DataTable table)
+        public void SetStringDataTable(DataTable table)
         {
             strings = table?.Copy();
         }
 
         /// <summary>The strings as one row: a column per string name, holding the string filled with data.</summary>
-        internal DataTable GetParsedStringDataTable()
+        public DataTable GetParsedStringDataTable()
         {
             DataTable source = GetStringDataTable();
             var parsed = new DataTable("ReportStrings");
@@ -159,36 +165,36 @@ namespace JalraRex
         }
 
         /// <summary>A DMS field whose value names data of the builder is filled by the server: known, and not to be changed by hand.</summary>
-        internal void SetReadOnlyAndKnownProperties(FieldValue field)
+        public void SetReadOnlyAndKnownProperties(FieldValue field)
         {
-            List<DSAlias> aliases = GetPublicAliases();
+            List<TzDSStringAlias> aliases = GetPublicAliases();
             bool known = Token.Matches(field.Value ?? string.Empty).Cast<Match>().Any(m => TryGetValue(aliases, m.Groups[1].Value.Trim(), out _));
             field.KnownField = known;
             field.ReadOnly = known;
         }
     }
 
-    internal class TzReportDSStringBuilder : TzDSStringBuilder
+    public class TzReportDSStringBuilder : TzDSStringBuilder
     {
         protected override Type AliasType => typeof(TzReportStringAliases);
     }
 
-    internal class TzClientDSStringBuilder : TzDSStringBuilder
+    public class TzClientDSStringBuilder : TzDSStringBuilder
     {
     }
 
-    internal class TzInvoiceDSStringBuilder : TzDSStringBuilder
+    public class TzInvoiceDSStringBuilder : TzDSStringBuilder
     {
         protected override Type AliasType => typeof(TzInvoiceStringAliases);
     }
 
-    internal class TzTransactionDSStringBuilder : TzDSStringBuilder
+    public class TzTransactionDSStringBuilder : TzDSStringBuilder
     {
         protected override Type AliasType => typeof(TzTransactionStringAliases);
     }
 
     /// <summary>The texts of the columns of the COA amount grid: they name the client's data and the columns' dates.</summary>
-    internal class TzCOAAmountDSStringBuilder : TzDSStringBuilder
+    public class TzCOAAmountDSStringBuilder : TzDSStringBuilder
     {
     }
 }
