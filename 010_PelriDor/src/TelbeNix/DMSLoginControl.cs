@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using RenvaVex;
 using IxtaVik;
+using Obbenix.Fa.Legacy.Types.Windows;
 
 namespace TelbeNix
 {

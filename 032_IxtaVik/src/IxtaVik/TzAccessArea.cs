@@ -264,6 +264,9 @@ namespace IxtaVik
         [TzSimpleAccessArea(TzGroupAccessArea.DMS, TzAccessArea.DMS_ACTIVATION, TzAccessModule.BASIC_PACK, TzSarKind.UserRights)]
         DMS_ACTIVATION,
 
+        /// <summary>The system manager's DMS storage screens use the DMS activation right.</summary>
+        SYSMAN_DMS = DMS_ACTIVATION,
+
         [TzLocalization(533789, "DMS Documents")]
         [TzAccessArea(TzGroupAccessArea.DMS, TzAccessArea.DMS_DOCUMENTS, TzAccessModule.BASIC_PACK, TzSarKind.UserRights, false)]
         DMS_DOCUMENTS,

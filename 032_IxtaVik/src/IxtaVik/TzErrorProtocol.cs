@@ -27,6 +27,9 @@ namespace IxtaVik
         public string ItemInfo { get; }
         public string ErrorMessage => TzErrorProvider.ErrorMessage(Error);
 
+        /// <summary>Whether the item is an error: anything but success, a cancel or an abort (which are warnings).</summary>
+        public bool IsError => Error != TzCommandError.OK && Error != TzCommandError.CANCEL && Error != TzCommandError.ABORT;
+
         private static string Describe(DataRow row)
         {
             if (row == null)

@@ -108,5 +108,11 @@ namespace IxtaVik
         {
             return LicenseInstance.AllLicenseItems.TryGetValue(item.Type, out var licensed) && licensed.Licensed;
         }
+
+        /// <summary>Whether the item of that type (a TzLicenseItemType member) is licensed in the current licence.</summary>
+        public static bool IsLicensed(Enum type)
+        {
+            return LicenseInstance.AllLicenseItems.TryGetValue(type, out var licensed) && licensed.Licensed;
+        }
     }
 }

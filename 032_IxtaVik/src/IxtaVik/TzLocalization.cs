@@ -318,6 +318,9 @@ namespace IxtaVik
 		}
 
 		/// <summary>CreateText for a message id given as an enum member (its value is the string id).</summary>
+		/// <summary>The text of the string ID, the text itself when there is no translation ("Delete Profile".CreateText(311606)).</summary>
+		public static string CreateText(this string defaultText, int stringID) => CreateText(stringID, defaultText);
+
 		public static string CreateText(Enum stringID, string defaultText, params object[] values)
 			=> CreateText(Convert.ToInt32(stringID), defaultText, values);
 

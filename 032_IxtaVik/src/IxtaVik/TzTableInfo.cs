@@ -72,6 +72,19 @@ namespace IxtaVik
             }
         }
 
+        /// <summary>The stored names of the table's own and foreign fields, by field.</summary>
+        public Dictionary<Enum, string> AllEnumString
+        {
+            get
+            {
+                var all = new Dictionary<Enum, string>();
+                foreach (var pair in AllStringEnum)
+                    if (!all.ContainsKey(pair.Value))
+                        all.Add(pair.Value, pair.Key);
+                return all;
+            }
+        }
+
         /// <summary>The table's field named "clientFID" (its link to the client), or null.</summary>
         public Enum enumClientFID => filterStringEnum.TryGetValue("clientFID", out Enum member) ? member : null;
 

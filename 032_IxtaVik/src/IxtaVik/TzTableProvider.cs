@@ -15,6 +15,9 @@ namespace IxtaVik
         /// <summary>The catalogue entry of a table (a TzTable member).</summary>
         public TzTableInfo this[Enum table] => new TzTableInfo(table);
 
+        /// <summary>The table whose field enum the field is a member of; null when no table has that enum.</summary>
+        public TzTableInfo FindTableInfoByFilter(Enum field) => TzAttributProvider.GetSetupTable(field.GetType()) is TzTable table ? this[table] : null;
+
         /// <summary>The catalogue entry of the table of that stored name, or null when the catalogue has none.</summary>
         public TzTableInfo this[string tableName] => TzDataTable.FindTable(tableName) is Enum table ? new TzTableInfo(table) : null;
 

@@ -135,6 +135,12 @@ namespace RenvaVex
         InteractiveFlow,
 
         [TzLocalization("Client Secret")]
-        ClientSecretFlow
+        ClientSecretFlow,
+
+        // The names the SharePoint login data controls use.
+        PnpDeviceCode = DeviceCodeFlow,
+        OAuthAppOnlyAuthenticationUsernamedPassword = UserPasswordFlow,
+        OAuthAppOnlyAuthenticationCertificate = CertificateFlow,
+        Interactive = InteractiveFlow
     }
 }

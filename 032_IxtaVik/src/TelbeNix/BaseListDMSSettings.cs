@@ -7,12 +7,8 @@ namespace TelbeNix
     /// filed in, and the names of the list's fields that the documents' keys are written to.
     /// TFileSettings is the provider's file settings type that the values are handed on in.
     /// </summary>
-    public abstract class BaseListDMSFileSettings<TFileSettings> : DMSFileSettings
+    public abstract class BaseListDMSFileSettings<TFileSettings> : BaseListDMSFileSettingsBase
     {
-        public string ListID { get; set; }
-        public string ListName { get; set; }
-        public SubListItem[] SubItems { get; set; }
-
         /// <summary>The list field that holds the client.</summary>
         public string ClientFieldName { get; set; }
 

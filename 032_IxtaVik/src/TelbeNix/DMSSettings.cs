@@ -53,6 +53,13 @@ namespace TelbeNix
     {
         public DMSType DocumentProviderType { get; set; }
 
+        /// <summary>The provider type, as the storage screens read it.</summary>
+        public DMSType DMSSProviderType => DocumentProviderType;
+
+        /// <summary>Whether the user may change the profile (the storage screens set it from the licence and rights).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsAccessed { get; set; }
+
         public IDMSGeneralSettings GeneralSettings { get; set; }
 
         public Guid ID => GeneralSettings?.ID ?? Guid.Empty;
@@ -80,15 +87,50 @@ namespace TelbeNix
                 case DMSType.Therefore: return new ThereforeLoginSettings();
                 case DMSType.Kendox: return new KendoxLoginSettings();
                 case DMSType.SharePoint: return new SharePointLoginSettings();
+                case DMSType.DocuWare: return new DocuwareLoginSettings();
+                case DMSType.MFiles: return new MFilesLoginSettings();
                 default: return new DMSGeneralSettings { ProviderType = DocumentProviderType };
             }
         }
 
-        public IDMSTransactionFileSettings CreateTransactionSettings() => new DMSTransactionFileSettings { ProfileID = ID };
-        public IDMSClientFileSettings CreateClientSettings() => new DMSClientFileSettings { ProfileID = ID };
-        public IDMSInvoiceFileSettings CreateReceivablesSettings() => new DMSInvoiceFileSettings { ProfileID = ID, PersonRole = TzPersonRole.DebtorPerson };
-        public IDMSInvoiceFileSettings CreatePayablesSettings() => new DMSInvoiceFileSettings { ProfileID = ID, PersonRole = TzPersonRole.CreditorPerson };
-        public IDMSReportFileSettings CreateReportSettings() => new DMSReportFileSettings { ProfileID = ID };
+        // A list based provider files into its lists (BaseList...DMSSettings of its file settings
+        // type), Agorum by search pattern and ID field; the others take the plain storages.
+        public IDMSTransactionFileSettings CreateTransactionSettings() => CreateStorage<IDMSTransactionFileSettings>(typeof(BaseListTransactionDMSSettings<>), () => new AgorumTransactionDMSFileSettings(), () => new DMSTransactionFileSettings());
+        public IDMSClientFileSettings CreateClientSettings() => CreateStorage<IDMSClientFileSettings>(typeof(BaseListDMSClientFileSettings<>), null, () => new DMSClientFileSettings());
+        public IDMSInvoiceFileSettings CreateReceivablesSettings() => CreateInvoiceStorage(TzPersonRole.DebtorPerson);
+        public IDMSInvoiceFileSettings CreatePayablesSettings() => CreateInvoiceStorage(TzPersonRole.CreditorPerson);
+        public IDMSReportFileSettings CreateReportSettings() => CreateStorage<IDMSReportFileSettings>(typeof(BaseListReportDMSSettings<>), null, () => new DMSReportFileSettings());
+
+        /// <summary>The file settings type of a list based provider's documents; null for the other providers.</summary>
+        public static Type GetListFileSettingsType(DMSType type)
+        {
+            switch (type)
+            {
+                case DMSType.DocuWare: return typeof(DocuwareFilesProxySettings);
+                case DMSType.Kendox: return typeof(KendoxFilesProxySettings);
+                case DMSType.MFiles: return typeof(MFilesProxySettings);
+                case DMSType.Therefore: return typeof(ThereforeProxySettings);
+                case DMSType.SharePoint: return typeof(SharePointFilesProxySettings);
+                case DMSType.ELO: return typeof(EloProxySettings);
+                default: return null;
+            }
+        }
+
+        IDMSInvoiceFileSettings CreateInvoiceStorage(TzPersonRole role)
+        {
+            IDMSInvoiceFileSettings settings = CreateStorage<IDMSInvoiceFileSettings>(typeof(BaseListInvoiceDMSSettings<>), () => new AgorumInvoiceDMSFileSettings(), () => new DMSInvoiceFileSettings());
+            settings.PersonRole = role;
+            return settings;
+        }
+
+        T CreateStorage<T>(Type listStorage, Func<T> agorum, Func<T> plain) where T : IDMSFileSettings
+        {
+            Type fileSettings = GetListFileSettingsType(DocumentProviderType);
+            T settings = fileSettings != null ? (T)Activator.CreateInstance(listStorage.MakeGenericType(fileSettings))
+                : DocumentProviderType == DMSType.Agorum && agorum != null ? agorum() : plain();
+            settings.ProfileID = ID;
+            return settings;
+        }
 
         static bool IsReceivables(IDMSInvoiceFileSettings settings) => settings.PersonRole == TzPersonRole.DebtorPerson;
 
@@ -299,7 +341,7 @@ namespace TelbeNix
         public string Password { get; set; }
         public string Language { get; set; }
         public string ProtectionDomain { get; set; }
-        public string[] ProtectionDomains { get; set; }
+        public List<string> ProtectionDomains { get; set; }
         protected override DMSType OnGetDMSType() => DMSType.Kendox;
         protected override bool OnGetIsCorrect() => !string.IsNullOrWhiteSpace(Login) && (!string.IsNullOrWhiteSpace(Url) || !string.IsNullOrWhiteSpace(ServerName));
         protected override string[] OnIgnoreCompareProperties() => new[] { nameof(ID), nameof(Name), nameof(ProtectionDomains) };
@@ -320,6 +362,8 @@ namespace RenvaVex
         public string ClientId { get; set; }
         public string TenantId { get; set; }
         public string CertificateThumbprint { get; set; }
+        /// <summary>How the login authenticates (which login data the SharePoint login control shows).</summary>
+        public SharePointConnectionAuthType AuthType { get; set; }
         protected override TelbeNix.DMSType OnGetDMSType() => TelbeNix.DMSType.SharePoint;
         protected override bool OnGetIsCorrect() => !string.IsNullOrWhiteSpace(Server);
         protected override string[] OnIgnoreCompareProperties() => new[] { nameof(ID), nameof(Name) };

@@ -9,10 +9,15 @@ namespace TelbeNix
     public partial class FieldValue { }
 
     /// <summary>
-    /// An entry below a list of a list based DMS (a folder and its sub folders). 032 names the
-    /// type only; its members come with the DMS providers that fill it.
+    /// An entry below a list of a list based DMS (a folder, a document type, ...): its name, the
+    /// values the DMS offers for it, and the value a storage files its documents under.
     /// </summary>
-    public class SubListItem { }
+    public class SubListItem
+    {
+        public string Name { get; set; }
+        public string[] Values { get; set; }
+        public string Value { get; set; }
+    }
 
     /// <summary>An import or export template, stored as the XML of its [TzConfigItem] members.</summary>
     [IxtaVik.TzConfigClass]

@@ -115,7 +115,7 @@ namespace TelbeNix.DMS
       var lImages = ImageListExtentions.Create();
       var dictImages = new Dictionary<DMSType, int>();
       var providers = new List<DMSProviderItem>();
-      foreach (DMSType item in Enum.GetValues(typeof(DMSType)))
+      foreach (DMSType item in Enum.GetValues(typeof(DMSType)).Cast<DMSType>().Distinct())
       {
         var provider = DMSProviderItem.GetByType(item);
         if (provider != null)
@@ -308,7 +308,7 @@ namespace TelbeNix.DMS
           // The provider type must be active before a profile can be added, so it is activated on
           // demand.
           if (!_manager.IsActive(provider.Type))
-            _manager.Activate(provider.Type, null);
+            _manager.Activate(provider.Type);
           // The provider is fetched again from the manager so the profile is added to the
           // manager's instance, not to the list item's.
           provider = _manager.GetProvider(provider.Type);

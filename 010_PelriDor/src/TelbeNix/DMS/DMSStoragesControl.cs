@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using IxtaVik;
 using PelriDor;
@@ -90,7 +91,7 @@ namespace TelbeNix.DMS
             // Each DMSType with an editor item gets two consecutive image slots, the normal image
             // and a grayscale copy for the inactive look. RefreshControls looks profiles up by
             // type in _imageIndexes, which throws for a type that got no image here.
-            foreach (DMSType item in Enum.GetValues(typeof(DMSType)))
+            foreach (DMSType item in Enum.GetValues(typeof(DMSType)).Cast<DMSType>().Distinct())
             {
                 DMSEditorProviderItem editorItem = DMSEditorProviderItem.GetByType(_clientManager, item);
 

@@ -8,6 +8,7 @@ using System.IO;
 using TelbeNix;
 using PelriDor;
 using IxtaVik;
+using Obbenix.Fa.Legacy.Types.Windows;
 
 namespace TelbeNix.DMS
 {

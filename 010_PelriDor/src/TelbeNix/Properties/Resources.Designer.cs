@@ -38,5 +38,13 @@ namespace TelbeNix.Properties
         internal static System.Drawing.Icon Xls => (System.Drawing.Icon)ResourceManager.GetObject("Xls", Culture);
         internal static System.Drawing.Bitmap Zoom_in => (System.Drawing.Bitmap)ResourceManager.GetObject("Zoom_in", Culture);
         internal static System.Drawing.Bitmap Zoom_out => (System.Drawing.Bitmap)ResourceManager.GetObject("Zoom_out", Culture);
+        internal static System.Drawing.Bitmap kendox => (System.Drawing.Bitmap)ResourceManager.GetObject("kendox", Culture);
+        internal static System.Drawing.Bitmap sharepoint => (System.Drawing.Bitmap)ResourceManager.GetObject("sharepoint", Culture);
+        internal static System.Drawing.Bitmap elo => (System.Drawing.Bitmap)ResourceManager.GetObject("elo", Culture);
+        internal static System.Drawing.Icon NavClient => (System.Drawing.Icon)ResourceManager.GetObject("NavClient", Culture);
+        internal static System.Drawing.Icon NavGeneralLedger => (System.Drawing.Icon)ResourceManager.GetObject("NavGeneralLedger", Culture);
+        internal static System.Drawing.Icon NavPayables => (System.Drawing.Icon)ResourceManager.GetObject("NavPayables", Culture);
+        internal static System.Drawing.Icon NavReceivables => (System.Drawing.Icon)ResourceManager.GetObject("NavReceivables", Culture);
+        internal static System.Drawing.Icon NavSystemReporting => (System.Drawing.Icon)ResourceManager.GetObject("NavSystemReporting", Culture);
     }
 }
