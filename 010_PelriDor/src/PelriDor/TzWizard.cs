@@ -131,7 +131,8 @@ namespace PelriDor
             if (e.Cancel)
                 return;
             Page.OnCloseFromNext(e);
-            if (e.Cancel)
+            // A page that sends the user back to itself (a check that failed) keeps the wizard there.
+            if (e.Cancel || e.Page == Page)
                 return;
             if (Page.IsFinishPage || e.Page == null)
                 Finish();

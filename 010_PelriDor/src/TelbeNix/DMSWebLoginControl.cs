@@ -26,28 +26,26 @@ namespace TelbeNix
 
         public DMSWebLoginControl(IQueryManager queryManager, DMSProfileSettings settings) : base(queryManager, settings)
         {
-            tb_Url = AddField("tb_Url", "URL", 312048);
-            tb_User = AddField("tb_User", "User", 312047);
-            tb_Password = AddField("tb_Password", "Password", 312049);
+            tb_Url = AddField("tb_Url", "URL");
+            tb_User = AddField("tb_User", "User");
+            tb_Password = AddField("tb_Password", "Password");
             tb_Password.UseSystemPasswordChar = true;
-            btn_Login = new TzButton { Name = "btn_Login", Text = "Login", Size = new Size(80, 24), Anchor = AnchorStyles.Top | AnchorStyles.Right };
-            btn_Login.TextID = 312046;
-            btn_Login.Location = new Point(Width - btn_Login.Width - 8, 8);
+            btn_Login = new TzButton { Name = "btn_Login", Text = "Login", Size = new Size(80, 24), Location = new Point(124, nextTop + 4) };
             btn_Login.Click += (s, e) => Relogin(false);
             panel.Controls.Add(btn_Login);
             Controls.Add(panel);
         }
 
-        /// <summary>Adds a labelled text field below the others.</summary>
-        protected TzTextBox AddField(string name, string caption, int captionID = 0)
+        /// <summary>Adds a labelled text field below the others; the Login button stays below the last one.</summary>
+        protected TzTextBox AddField(string name, string caption)
         {
             var label = new TzLabel { Name = "lbl" + name.Substring(2), Text = caption, Location = new Point(8, nextTop + 3), Size = new Size(110, 20) };
-            if (captionID > 0)
-                label.TextID = captionID;
             var box = new TzTextBox { Name = name, Location = new Point(124, nextTop), Size = new Size(Math.Max(Width - 230, 160), 20), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
             panel.Controls.Add(label);
             panel.Controls.Add(box);
             nextTop += 26;
+            if (btn_Login != null)
+                btn_Login.Location = new Point(124, nextTop + 4);
             return box;
         }
 

@@ -43,7 +43,6 @@ namespace TelbeNix
                 cmb_AuthType.Items.Add(new AuthTypeItem(type));
             cmb_AuthType.SelectedIndexChanged += (s, e) => ShowDataControl(((AuthTypeItem)cmb_AuthType.SelectedItem).Type);
             var login = new TzButton { Name = "btn_Login", Text = "Login", Location = new Point(332, 6), Size = new Size(80, 24) };
-            login.TextID = 312046;
             login.Click += (s, e) => Relogin(false);
             top.Controls.Add(cmb_AuthType);
             top.Controls.Add(login);
