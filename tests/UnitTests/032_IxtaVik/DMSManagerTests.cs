@@ -33,4 +33,41 @@ public class DMSManagerTests
         Assert.Empty(manager.Providers);
         Assert.Equal(DMSType.None, manager.GetProviderTypes());
     }
+
+    [Fact]
+    public void A_profile_creates_the_storages_of_its_provider_and_a_list_storage_reads_back_with_its_list()
+    {
+        var manager = new DMSManager();
+        manager.Activate(DMSType.DocuWare);
+        manager.Activate(DMSType.Agorum);
+        manager.Activate(DMSType.Obbenix);
+        DMSProfileSettings docuware = manager.GetProvider(DMSType.DocuWare).AddProfile();
+        DMSProfileSettings agorum = manager.GetProvider(DMSType.Agorum).AddProfile();
+        DMSProfileSettings obbenix = manager.GetProvider(DMSType.Obbenix).AddProfile();
+
+        // A list DMS files into its lists, under its own file settings type.
+        var transactions = Assert.IsType<BaseListTransactionDMSSettings<DocuwareFilesProxySettings>>(docuware.CreateTransactionSettings());
+        Assert.Equal(docuware.ID, transactions.ProfileID);
+        Assert.Equal(DMSType.DocuWare, FileProxySettingsTypeAttribute.GetType(transactions.GetType().GenericTypeArguments[0]));
+        var payables = Assert.IsType<BaseListInvoiceDMSSettings<DocuwareFilesProxySettings>>(docuware.CreatePayablesSettings());
+        Assert.Equal(DMSStorageType.Payables, DMSHelper.GetDMSType(payables));
+        Assert.Equal(DMSStorageType.Receivables, DMSHelper.GetDMSType(docuware.CreateReceivablesSettings()));
+        // Agorum has storages of its own for transactions and invoices only; the Obbenix DMS the plain ones.
+        Assert.IsType<AgorumTransactionDMSFileSettings>(agorum.CreateTransactionSettings());
+        Assert.IsType<DMSReportFileSettings>(agorum.CreateReportSettings());
+        Assert.IsType<DMSTransactionFileSettings>(obbenix.CreateTransactionSettings());
+
+        transactions.Name = "Bookings";
+        transactions.ListID = "7";
+        transactions.ListName = "Invoices";
+        transactions.ClientFieldName = "Client";
+        transactions.SubItems = new[] { new SubListItem { Name = "Folder", Values = new[] { "2025", "2026" }, Value = "2026" } };
+        docuware.ActivateSettings(transactions);
+        DMSProfileSettings read = new DMSManager(manager.GetDMSManagerSettings()).GetProfile(docuware.GeneralSettings.ID);
+
+        var readTransactions = Assert.IsType<BaseListTransactionDMSSettings<DocuwareFilesProxySettings>>(read.TransactionSettings);
+        Assert.Equal(("Bookings", "7", "Invoices", "Client"), (readTransactions.Name, readTransactions.ListID, readTransactions.ListName, readTransactions.ClientFieldName));
+        Assert.Equal("2026", readTransactions.SubItems.Single().Value);
+        Assert.IsType<DocuwareLoginSettings>(read.GeneralSettings);
+    }
 }
