@@ -23,9 +23,11 @@ namespace TelbeNix
         /// <summary>The provider's login control.</summary>
         protected abstract DMSBaseListLoginControl GetLoginControl(IQueryManager queryManager, DMSProfileSettings settings);
 
+        /// <summary>One login control serves the profile page and the storages, so a login lists the DMS's lists for both.</summary>
         protected override DMSLoginControl OnGetGeneralSettingsControl(DMSProfileSettings settings)
         {
-            _loginControl = GetLoginControl(QueryManager, settings);
+            if (_loginControl == null || _loginControl.IsDisposed)
+                _loginControl = GetLoginControl(QueryManager, settings);
             return _loginControl;
         }
 

@@ -161,6 +161,9 @@ namespace IxtaVik
                 case null: return string.Empty;
                 case DateTime date: return date.ToString("o", CultureInfo.InvariantCulture);
                 case IFormattable formattable when !(value is Enum): return formattable.ToString(null, CultureInfo.InvariantCulture);
+                // Structures such as a window's Point and Size are written by their type converter, so they read back.
+                case object _ when !(value is IConvertible) && TextConverter(value.GetType()) is System.ComponentModel.TypeConverter converter:
+                    return converter.ConvertToInvariantString(value);
                 default: return value.ToString();
             }
         }
@@ -175,7 +178,16 @@ namespace IxtaVik
                 return new Guid(text);
             if (type == typeof(DateTime))
                 return DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            if (!typeof(IConvertible).IsAssignableFrom(type) && TextConverter(type) is System.ComponentModel.TypeConverter converter)
+                return converter.ConvertFromInvariantString(text);
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The type's converter when it reads and writes text; null otherwise.</summary>
+        private static System.ComponentModel.TypeConverter TextConverter(Type type)
+        {
+            var converter = System.ComponentModel.TypeDescriptor.GetConverter(type);
+            return converter.CanConvertFrom(typeof(string)) && converter.CanConvertTo(typeof(string)) ? converter : null;
         }
     }
 }

@@ -70,6 +70,15 @@ public class XmlWizardAutomationTests
                     useScheduler.Checked = false;
                     Assert.Empty(new ScheduledTasks().GetTaskNames());
                     Assert.Empty(triggers.Items);
+                    form.Size = new System.Drawing.Size(form.Width + 40, form.Height);
+                    form.Close();
+                }
+                // Closing keeps the window's layout, and the window opens again with it.
+                using (var again = new TzAutomationForm(settings, manager))
+                {
+                    int width = again.Width;
+                    again.Show();
+                    Assert.Equal(width + 40, again.Width);
                 }
             }
         }

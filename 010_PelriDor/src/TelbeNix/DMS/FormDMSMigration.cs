@@ -71,7 +71,7 @@ namespace TelbeNix.DMS
 			this._il = ImageListExtentions.Create();
 			// Image indexes are filled per DMS type once, so list rows can look up their icon by
 			// provider type.
-			foreach(DMSType type in Enum.GetValues(typeof(DMSType)))
+			foreach(DMSType type in Enum.GetValues(typeof(DMSType)).Cast<DMSType>().Distinct())
 			{
 				DMSEditorProviderItem item = DMSEditorProviderItem.GetByType(_clientManager, type);
 				if(item != null) 
