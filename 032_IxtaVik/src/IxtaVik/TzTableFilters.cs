@@ -1249,7 +1249,10 @@ namespace IxtaVik
     public enum TzConsolidationClientFilter
     {
         consolidationClientID = 0,
+        /// <summary>The consolidation client (the one whose books take the others in).</summary>
         client_fk = 1,
+        /// <summary>A client that the consolidation client takes in.</summary>
+        consolidatedClient_fk = 2,
     }
 
     [TzSetupTable(TzTable.ConsolidationClient, true)]
@@ -2024,17 +2027,18 @@ namespace IxtaVik
         BLLVERSION = 25,
         BaseName = 26,
         COMPUTERNAME = 27,
-        INSTALLCODE = 28,
+        INSTALLCODE = InstallationCode,
         ISAUTOCLIENT = 29,
-        ISDEBUG = 30,
-        ISDROPUSER = 31,
+        ISDEBUG = IsDebugMode,
+        ISDROPUSER = DropUser,
         IsPasswordMD5 = 32,
-        LOGIN_VERSION = 33,
+        LOGIN_VERSION = LoginVersion,
         REDIRECT = 34,
-        SQLLOGGING = 35,
-        LoginName = 36,
-        NativeInstallCode = 37,
-        LOGIN = login,
+        SQLLOGGING = DebugMode,
+        LOGIN = Login,
+        // The names the XML wizard's pass key request uses.
+        LoginName = Login,
+        NativeInstallCode = InstallationCode,
     }
 
     [TzSetupTable(TzTable.Interest)]

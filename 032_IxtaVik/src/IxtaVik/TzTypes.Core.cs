@@ -59,7 +59,7 @@ namespace IxtaVik
         CloneClient = 816,
         CloneTransaction = 5426,
         CloseClient = 10027,
-        CMD_SYSTEM_INIT_SERVER_INSTANCE = 10028,
+        CMD_SYSTEM_INIT_SERVER_INSTANCE = InitServerInstance,
         CMD_SYSTEM_SERVER_STARTED = 10029,
         CMD_SYSTEM_SERVER_STOPED = 10030,
         cmdClientChange = 10031,
@@ -526,8 +526,8 @@ namespace IxtaVik
         SaveZipCode = 2702,
         SearchUserAccounts = 10094,
         SelectSimilarText = 5435,
-        SENDBANK = 10095,
-        SENDCURRENCYRATE = 10096,
+        SENDBANK = SynchronizeBankFile,
+        SENDCURRENCYRATE = SynchronizeRates,
         SENDDOCUMENT = 10097,
         SendMessageToUsers = 29,
         ServerInfo = 10098,
@@ -617,7 +617,7 @@ namespace IxtaVik
         USERACCOUNT_READ = 10136,
         UserClientSave = 10137,
         UserClientSelect = 10138,
-        UserLogin = 10139,
+        UserLogin = Login,
         UserWebLogin = 10140,
         VatVerify = 2505,
         Verify = 10141,
@@ -825,7 +825,7 @@ namespace IxtaVik
         coaTreeViewManagerErrorGroupIDNegative = 157,
         CommandAborted = 158,
         CommandStateTimeoutExpired = 159,
-        CommitTransaction = 160,
+        CommitTransaction = NONE,
         CommitTransactionError = 161,
         config_title_not_found = 162,
         CONFIRM = 163,
@@ -1914,12 +1914,19 @@ namespace IxtaVik
         [TzDescription("SHA")] Shared,
     }
 
-    /// <summary>Messages sent over the utility pipe.</summary>
+    /// <summary>
+    /// Messages sent over the utility pipe, and the window messages the installer utility posts
+    /// to the threads of the suite's programs to close them (WM_TZSERVICEPATH is the suite's own,
+    /// in the range Windows leaves to applications).
+    /// </summary>
     public enum Msg
     {
         TM_EXIT,
         RestStatus = 1,
         RestStop = 2,
+        WM_QUIT = 0x0012,
+        WM_SYSCOMMAND = 0x0112,
+        WM_TZSERVICEPATH = 0x0401,
     }
 
     /// <summary>The server's data views (lists that a client pages through); each names the members the code uses.</summary>

@@ -46,20 +46,11 @@ namespace TelbeNix
     {
     }
 
-    [FileProxySettingsType(DMSType.Therefore)]
-    public class ThereforeProxySettings : BaseListFileProxySettings
-    {
-    }
-
     [FileProxySettingsType(DMSType.SharePoint)]
     public class SharePointFilesProxySettings : BaseListFileProxySettings
     {
     }
 
-    [FileProxySettingsType(DMSType.ELO)]
-    public class EloProxySettings : BaseListFileProxySettings
-    {
-    }
 }
 
 namespace TelbeNix

@@ -9,14 +9,14 @@ namespace TelbeNix
     public partial class FieldValue { }
 
     /// <summary>
-    /// An entry below a list of a list based DMS (a folder, a document type, ...): its name, the
-    /// values the DMS offers for it, and the value a storage files its documents under.
+    /// An entry below a list of a list based DMS (a folder level): its name, the value chosen and
+    /// the values to choose from (the sub folders).
     /// </summary>
     public class SubListItem
     {
         public string Name { get; set; }
-        public string[] Values { get; set; }
         public string Value { get; set; }
+        public string[] Values { get; set; }
     }
 
     /// <summary>An import or export template, stored as the XML of its [TzConfigItem] members.</summary>

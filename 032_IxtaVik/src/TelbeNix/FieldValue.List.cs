@@ -1,9 +1,8 @@
 namespace TelbeNix
 {
     /// <summary>
-    /// What the client's list settings read of a field value: the field's ID (the key the value
-    /// is stored under, its FieldName unless the DMS names fields otherwise) and its data type as
-    /// the DMS states it.
+    /// The constructors the client's list settings build field values with: the field's ID (the
+    /// key the value is stored under, also its name unless one is given) and its data type.
     /// </summary>
     public partial class FieldValue
     {
@@ -19,9 +18,5 @@ namespace TelbeNix
             FieldName = fieldName ?? fieldID;
             DataType = dataType;
         }
-
-        public string FieldID { get; set; }
-
-        public string DataType { get; set; }
     }
 }
