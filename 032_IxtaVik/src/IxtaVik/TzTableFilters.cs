@@ -2036,6 +2036,9 @@ namespace IxtaVik
         REDIRECT = 34,
         SQLLOGGING = DebugMode,
         LOGIN = Login,
+        // The names the XML wizard's pass key request uses.
+        LoginName = Login,
+        NativeInstallCode = InstallationCode,
     }
 
     [TzSetupTable(TzTable.Interest)]

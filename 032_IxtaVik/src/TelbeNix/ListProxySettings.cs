@@ -6,6 +6,7 @@ namespace TelbeNix
     /// chain it is filed below (sub items), and the resolved folder (Path and its id ParentId,
     /// 0 while not resolved).
     /// </summary>
+    [FileProxySettingsType(DMSType.ELO)]
     public class EloProxySettings : FileProxySettings, IBaseListFileProxySettings
     {
         public string ListID { get; set; }
@@ -16,6 +17,7 @@ namespace TelbeNix
     }
 
     /// <summary>A filed document of the Therefore archive as its proxy passes it on: the category (list) and field values.</summary>
+    [FileProxySettingsType(DMSType.Therefore)]
     public class ThereforeProxySettings : FileProxySettings, IBaseListFileProxySettings
     {
         public string ListID { get; set; }
