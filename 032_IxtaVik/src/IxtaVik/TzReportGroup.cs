@@ -92,13 +92,14 @@ namespace IxtaVik
       DOCUMENT = 0x400,
 
       /// <summary>
-      /// Every group is a single bit, so ALL is the bitwise OR of them all: 0x2 through 0x1000 gives
-      /// 0x1FFE. Including NONE (0) leaves the value unchanged. A new group needs its own free bit
+      /// Every group is a single bit, so ALL is the bitwise OR of them all: 0x2 through 0x40000 gives
+      /// 0x7FFFE. Including NONE (0) leaves the value unchanged. A new group needs its own free bit
       /// and must also be added here.
       /// </summary>
       ALL =
          NONE | COA | RECEIVABLES | PAYABLES | GL | PARTY | MASTERDATA | OTHER
-         | CLIENT | BUDGET | DOCUMENT | Module | Plugin,
+         | CLIENT | BUDGET | DOCUMENT | Module | Plugin
+         | RGDatev | RGDatevGov | RGEPC | RGPayroll | RGKassenbuch | RGVAT,
 
       /// <summary>
       /// Reports of the server modules and of plug-ins; they are licensed and accessed as other
@@ -114,5 +115,19 @@ namespace IxtaVik
       Other = OTHER,
       /// <summary>The debtors' (receivables) invoice reports.</summary>
       DebitInvoices = RECEIVABLES,
+      // The names the host's report visibility uses for these groups.
+      RGAccount = COA,
+      RGSales = RECEIVABLES,
+      RGPurch = PAYABLES,
+      RGReports = OTHER,
+
+      // The report groups of the host's report visibility that have no group above: DATEV
+      // exports, DATEV government filings, EPC payments, payroll, cash book and VAT reports.
+      RGDatev = 0x2000,
+      RGDatevGov = 0x4000,
+      RGEPC = 0x8000,
+      RGPayroll = 0x10000,
+      RGKassenbuch = 0x20000,
+      RGVAT = 0x40000,
    }
 }

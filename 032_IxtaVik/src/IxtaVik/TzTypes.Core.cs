@@ -1711,6 +1711,19 @@ namespace IxtaVik
         [TzGroupAccessArea(TzGroupAccessArea.VAT, TzGroupAccessArea.Module)]
         VAT = 23,
         Reports = REPORTING,
+        // The read rights by the names the host's report visibility uses. DATEV and payroll have
+        // no rights group in this product: they stand as zrNone, so their module's licence alone
+        // decides.
+        zrNone = NONE,
+        zrrFinanceAccountsRead = COA,
+        zrrFinanceSalesRead = RECEIVABLES,
+        zrrFinancePurchaseRead = PAYABLES,
+        zrrFinanceCashBookRead = GENERAL_LEDGER,
+        zrrReportingRead = REPORTING,
+        zrrModVATRead = VAT,
+        zrrModDatevCRead = NONE,
+        zrrModDATEVGovRead = NONE,
+        zrrModPayrollRead = NONE,
     }
 
     /// <summary>The licensed modules that the access areas belong to.</summary>
@@ -1729,6 +1742,16 @@ namespace IxtaVik
         [TzBaseLicenseAccessModule] VAT,
         /// <summary>The database tools; the group rights editor lets only debug mode switch it.</summary>
         [TzBaseLicenseAccessModule] Database,
+        /// <summary>
+        /// Modules the host's report visibility asks for that no licence item of this product
+        /// holds: each is licensed only if the licence lists it by its own value.
+        /// </summary>
+        [TzLicenseAccessModule(TzAccessModule.DatevImport)] DatevImport,
+        [TzLicenseAccessModule(TzAccessModule.DatevGov)] DatevGov,
+        [TzLicenseAccessModule(TzAccessModule.Payroll)] Payroll,
+        // The other names the host's report visibility uses.
+        FinanceMod = BASIC_PACK,
+        Reports = REPORTING,
     }
 
     /// <summary>The comparison of a criteria item; the LIKE forms take the pattern as written (CS: case-sensitive).</summary>
