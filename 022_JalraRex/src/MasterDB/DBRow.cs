@@ -41,8 +41,10 @@ public abstract class DBRow
   }
 
   /// <summary>
-  /// The default import filter covers only the primary key fields.
+  /// The default import filter covers only the primary key fields. Not a column: the filter is a
+  /// set of field enums, which the master database's model would otherwise take for a table.
   /// </summary>
+  [System.ComponentModel.DataAnnotations.Schema.NotMapped]
   public virtual TzFilter UpdFilter => TzFilter.EmptyFilter | Row.TableInfo.FilterPrimary.All;
 
   public DBRow() { }
