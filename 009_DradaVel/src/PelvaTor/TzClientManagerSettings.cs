@@ -48,9 +48,12 @@ namespace PelvaTor
         public string RedirectAddress { get; set; }
         [XmlIgnore]
         public bool IsRedirectNeeded => !string.IsNullOrEmpty(RedirectAddress) && RedirectAddress != ServerAddress;
-        /// <summary>The process the login comes from.</summary>
+        /// <summary>
+        /// The server connection of the client that started this one, which the server reads as
+        /// the login's parent connection; empty for a client started on its own.
+        /// </summary>
         [XmlIgnore]
-        public int PID => System.Diagnostics.Process.GetCurrentProcess().Id;
+        public Guid PID { get; set; } = Guid.Empty;
         public List<SLP> SLPs { get; set; } = new List<SLP>();
 
         protected override string SettingsPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbenix", "ObbenixClientSettings.xml");

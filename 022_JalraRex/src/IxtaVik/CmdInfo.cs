@@ -37,7 +37,11 @@ public class CmdInfo
     public TzCommandError cmdResult;
     public Exception exception;
     public long index;
-    public bool accessed;
+    /// <summary>
+    /// False only once an access check of the command has refused it; a command that no check
+    /// looked at is not refused for rights.
+    /// </summary>
+    public bool accessed = true;
     /// <summary>What an access check of the running command looked at (sent as ErrorRights when it failed).</summary>
     public TzAccessInfo accessInfo = new TzAccessInfo();
 
