@@ -1,0 +1,186 @@
+using System.Collections.Concurrent;
+using System.IdentityModel.Tokens.Jwt;
+using System.Net;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Security.Claims;
+using System.Security.Cryptography;
+using IxtaVik;
+using JalraRex.Configurations;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using Microsoft.IdentityModel.Tokens;
+using Obbenix.Fa.BuildingBlocks.Application.Authorization;
+using Obbenix.Fa.BuildingBlocks.Application.Infrastructure;
+using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
+using Obbenix.Modules.Api;
+using Obbenix.UserAccess.Application.Common.Interfaces;
+
+namespace UnitTests.ModulesServer;
+
+[CollectionDefinition(ModulesHost.Collection)]
+public sealed class ModulesHostCollection : ICollectionFixture<ModulesHost>;
+
+/// <summary>
+/// The modules server as its Program starts it: ObbenixAppHostBuilder builds the app, which listens
+/// on free loopback ports (the REST API over plain HTTP, the proxy, the legacy TCP server). Only
+/// what the host takes from outside is set here, through its own With/Configure calls and
+/// settings: the signed-in users, the legacy server's system login, and SQL Server at 127.0.0.1
+/// where none listens. One host serves every module test of the process (the modules keep their
+/// container in static fields).
+/// </summary>
+public sealed class ModulesHost : IAsyncLifetime
+{
+    public const string Collection = "Modules host";
+    public const string Database = "Data Source=127.0.0.1,1;Initial Catalog=FA_Tenant;User ID=sa;Password=none;Connect Timeout=2;TrustServerCertificate=True";
+    public const string SysLogin = "admin";
+    public const string SysPassword = "secret";
+
+    public static readonly Guid Tenant = Guid.NewGuid();
+
+    public Accounts Users { get; } = new();
+    public RecordingLog Logger { get; } = new();
+    public WebApplication App { get; private set; } = null!;
+    public HttpClient Client { get; private set; } = null!;
+    public ushort RestPort { get; } = TzUtils.GetAvailablePort(47000);
+    public ushort ProxyPort { get; private set; }
+    public Exception? RegistrationError { get; private set; }
+
+    public async Task InitializeAsync()
+    {
+        ProxyPort = TzUtils.GetAvailablePort(48000, RestPort);
+        var builder = WebApplication.CreateBuilder();
+        builder.Configuration.AddInMemoryCollection(new Dictionary<string, string?>
+        {
+            ["ASPNETCORE_URLS"] = $"http://127.0.0.1:{ProxyPort}",
+            // The REST API over plain HTTP (the setting overrides WithoutRestProtection).
+            ["ProtectRestApi"] = "false",
+            ["ObbenixFaApiConfiguration:InstanceName"] = "TEST",
+            ["ObbenixFaApiConfiguration:AutoStart"] = "true",
+            ["ConnectionStrings:masterDb"] = Database.Replace("FA_Tenant", "FA_ObbenixMaster"),
+        });
+        App = (WebApplication)ObbenixAppHostBuilder.Create(builder)
+            .WithoutRestProtection()
+            .WithRestPort(RestPort)
+            .WithLogger(Logger)
+            .WithSettingProvider(new InMemoryTestSettingsProvider())
+            .WithAuthenticationService(Users)
+            .WithCurrentUserPermissionService(Users)
+            .ConfigureServer(server =>
+            {
+                server.Settings.Current.ServerIP = "127.0.0.1";
+                server.Settings.Current.SysLogin = SysLogin;
+                server.Settings.Current.SysPassword = SysPassword;
+            })
+            .Build();
+        // The licence folder is watched while the legacy server listens (the installation makes it).
+        Directory.CreateDirectory(Path.GetDirectoryName(TzTypesSettings.LicFilePath)!);
+        await App.StartAsync();
+        Client = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{RestPort}") };
+
+        // A tenant of the legacy server: registering it runs the modules' database initializers,
+        // which stop at the SQL Server connection; the requests then go on to its database.
+        var registry = (TenantDbRegistry)App.Services.GetRequiredService<ITenantDbRegistry>();
+        RegistrationError = await Record.ExceptionAsync(() => registry.RegisterTenant(new TenantIdentity(Tenant, 7), "FA_Tenant", Database, CancellationToken.None));
+        ((TenantRegistration)registry.GetTenantRegistration(Tenant)).SetAvailable();
+    }
+
+    public async Task DisposeAsync()
+    {
+        Client.Dispose();
+        await App.StopAsync();
+        await App.DisposeAsync();
+    }
+
+    /// <summary>A request of a signed-in user ("anna" unless named) in the tenant.</summary>
+    public HttpRequestMessage Request(HttpMethod method, string path, HttpContent? content = null, string user = "anna", params string[] roles)
+    {
+        var request = new HttpRequestMessage(method, path) { Content = content };
+        request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Users.Token(user, roles));
+        request.Headers.Add("Tenant-Id", Tenant.ToString());
+        return request;
+    }
+
+    /// <summary>The job ended where SQL Server's connection opens: the host answers with its error.</summary>
+    public static async Task ReachesSqlServer(HttpResponseMessage response)
+    {
+        var body = await response.Content.ReadAsStringAsync();
+        Assert.True(response.StatusCode == HttpStatusCode.InternalServerError && body.Contains("SQL Server"), $"{(int)response.StatusCode} {body}");
+    }
+
+    /// <summary>
+    /// The users the host is handed (its IAuthenticationService and ICurrentUserAccountService):
+    /// "anna" with password "s3cret", tokens signed with a per-host key, two permissions.
+    /// </summary>
+    public sealed class Accounts : IAuthenticationService, ICurrentUserAccountService
+    {
+        private readonly SymmetricSecurityKey _key = new(RandomNumberGenerator.GetBytes(32));
+        public int AuthenticateCalls;
+
+        public string Token(string userId, params string[] roles) =>
+            new JwtSecurityTokenHandler().CreateEncodedJwt(new SecurityTokenDescriptor
+            {
+                Subject = new ClaimsIdentity([new Claim(ClaimTypes.NameIdentifier, userId), new Claim("app_id", "obbenix-web"),
+                    .. roles.Select(r => new Claim(ClaimTypes.Role, r))]),
+                Expires = DateTime.UtcNow.AddHours(1),
+                SigningCredentials = new SigningCredentials(_key, SecurityAlgorithms.HmacSha256)
+            });
+
+        public AuthenticationResult Authenticate(string userId, string password, string appId)
+        {
+            Interlocked.Increment(ref AuthenticateCalls);
+            return userId == "anna" && password == "s3cret"
+                ? new SuccessFullAuthenticationResult(Token(userId), DateTime.UtcNow.AddHours(1))
+                : new InvalidAuthenticationResult();
+        }
+
+        public ValidateTokenResult VerifyToken(string accessToken)
+        {
+            try
+            {
+                return new SuccessFullValidateTokenResult(new JwtSecurityTokenHandler().ValidateToken(accessToken,
+                    new TokenValidationParameters { ValidateIssuer = false, ValidateAudience = false, IssuerSigningKey = _key, NameClaimType = ClaimTypes.NameIdentifier },
+                    out _));
+            }
+            catch (Exception)
+            {
+                return new InvalidValidateTokenResult();
+            }
+        }
+
+        public Task<bool> HasPermissionAsync(string userId, PermissionKey permission, CancellationToken cancellationToken) =>
+            Task.FromResult(userId == "anna");
+
+        public Task<IReadOnlyCollection<PermissionKey>> GetPermissionsAsync(string userId, CancellationToken cancellationToken) =>
+            Task.FromResult<IReadOnlyCollection<PermissionKey>>(userId == "anna"
+                ? [PermissionKey.Of("vat.report.return"), PermissionKey.Of("reporting.overview")]
+                : []);
+    }
+
+    /// <summary>Keeps what the host logs, so background jobs can be followed to their end.</summary>
+    public sealed class RecordingLog : ILogger
+    {
+        public ConcurrentQueue<(string Message, Exception? Error)> Entries { get; } = new();
+
+        public IDisposable? BeginScope<TState>(TState state) where TState : notnull => null;
+        public bool IsEnabled(LogLevel logLevel) => true;
+
+        public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception? exception, Func<TState, Exception?, string> formatter) =>
+            Entries.Enqueue((formatter(state, exception), exception));
+
+        public async Task<(string Message, Exception? Error)> WaitFor(Func<(string Message, Exception? Error), bool> match)
+        {
+            for (var i = 0; i < 300; i++)
+            {
+                var found = Entries.FirstOrDefault(match);
+                if (found.Message is not null)
+                    return found;
+                await Task.Delay(100);
+            }
+
+            throw new TimeoutException("Nothing of that kind was logged.");
+        }
+    }
+}
