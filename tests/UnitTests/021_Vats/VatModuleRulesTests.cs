@@ -6,6 +6,8 @@ using Microsoft.Extensions.Logging.Abstractions;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.PostingsStream;
 using Obbenix.Fa.Vats.Application.Application.Features.Synchronization;
+using Obbenix.Fa.Vats.Application.Application.Features.VatControl;
+using Obbenix.Fa.Vats.Application.Application.Features.VatControl.Services;
 using Obbenix.Fa.Vats.Application.Application.Features.VatReports;
 using Obbenix.Fa.Vats.Application.Application.Features.VatReports.Helpers;
 using Obbenix.Fa.Vats.Application.Application.Features.VatReports.Services;
@@ -35,6 +37,18 @@ public class VatModuleRulesTests
         Assert.True(script.IndexOf("CREATE TABLE [vat].[InvoiceVatSummaries]") < script.IndexOf("CREATE TABLE [vat].[InvoicePostings]"));
         Assert.True(script.IndexOf("DROP TABLE [vat].[InvoicePostings]") < script.IndexOf("DROP TABLE [vat].[InvoiceVatSummaries]"));
         Assert.Equal(33, context.Database.GetMigrations().Count());
+    }
+
+    [Fact]
+    public void The_periods_of_a_fiscal_year_are_its_quarters_and_the_years_reconciliation()
+    {
+        var localizer = new StringLocalizerFactory(NullLoggerFactory.Instance, new English()).Create(typeof(GetVatDateRangesController.GetVatDateRangesQuery));
+
+        var ranges = VatPeriodRangesService.GetRangesForFiscalYear(false, new DateOnly(2024, 1, 1), new DateOnly(2024, 12, 31), localizer);
+
+        Assert.Equal(["Q1", "Q2", "Q3", "Q4", "2024"], ranges.Select(x => x.ShortName));
+        Assert.Equal(new DateOnly(2024, 4, 1), (DateOnly)ranges[1].DateRange.DateFrom);
+        Assert.Equal((new DateOnly(2024, 1, 1), new DateOnly(2024, 12, 31)), ((DateOnly)ranges[4].DateRange.DateFrom, (DateOnly)ranges[4].DateRange.DateUntil));
     }
 
     [Theory]

@@ -42,11 +42,14 @@ public sealed class ModulesHost : IAsyncLifetime
 
     public Accounts Users { get; } = new();
     public RecordingLog Logger { get; } = new();
+    public TenantDbRegistry Registry { get; }
     public WebApplication App { get; private set; } = null!;
     public HttpClient Client { get; private set; } = null!;
     public ushort RestPort { get; } = TzUtils.GetAvailablePort(47000);
     public ushort ProxyPort { get; private set; }
     public Exception? RegistrationError { get; private set; }
+
+    public ModulesHost() => Registry = new TenantDbRegistry(Logger);
 
     public async Task InitializeAsync()
     {
@@ -68,6 +71,9 @@ public sealed class ModulesHost : IAsyncLifetime
             .WithSettingProvider(new InMemoryTestSettingsProvider())
             .WithAuthenticationService(Users)
             .WithCurrentUserPermissionService(Users)
+            // The tenants the legacy server reads from its master database, which can't be had
+            // here: the test registers its tenant itself.
+            .WithTenantDbRegistry(Registry)
             .ConfigureServer(server =>
             {
                 server.Settings.Current.ServerIP = "127.0.0.1";
@@ -82,9 +88,8 @@ public sealed class ModulesHost : IAsyncLifetime
 
         // A tenant of the legacy server: registering it runs the modules' database initializers,
         // which stop at the SQL Server connection; the requests then go on to its database.
-        var registry = (TenantDbRegistry)App.Services.GetRequiredService<ITenantDbRegistry>();
-        RegistrationError = await Record.ExceptionAsync(() => registry.RegisterTenant(new TenantIdentity(Tenant, 7), "FA_Tenant", Database, CancellationToken.None));
-        ((TenantRegistration)registry.GetTenantRegistration(Tenant)).SetAvailable();
+        RegistrationError = await Record.ExceptionAsync(() => Registry.RegisterTenant(new TenantIdentity(Tenant, 7), "FA_Tenant", Database, CancellationToken.None));
+        ((TenantRegistration)Registry.GetTenantRegistration(Tenant)).SetAvailable();
     }
 
     public async Task DisposeAsync()
