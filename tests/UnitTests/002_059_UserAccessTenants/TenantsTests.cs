@@ -1,5 +1,3 @@
-using Microsoft.AspNetCore.Builder;
-using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
@@ -15,10 +13,12 @@ using Obbenix.Fa.Tenants.Application.Application.Interfaces;
 using Obbenix.Fa.Tenants.Application.Infrastructure.Outbox;
 using Obbenix.Fa.Tenants.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Tenants.IntegrationEvents;
+using UnitTests.ModulesServer;
 
 namespace UnitTests.UserAccessTenants;
 
-public class TenantsTests
+[Collection(ModulesHost.Collection)]
+public class TenantsTests(ModulesHost host)
 {
     /// <summary>
     /// An event bus of its own, so no handler of another module hears these events.
@@ -55,25 +55,15 @@ public class TenantsTests
         "Server=db;Database=FA_Muster", 17, "admin");
 
     [Fact]
-    public async Task Legacy_tenant_deletion_is_handled_by_the_module_up_to_the_master_database()
+    public async Task Legacy_tenant_deletion_is_handled_by_the_module_up_to_its_outbox_in_the_master_database()
     {
-        var masterDb = new MasterDbInfo(NullLogger.Instance);
-        masterDb.Activate("Server=localhost,1;Database=master;User ID=sa;Password=none;Connect Timeout=2;TrustServerCertificate=True");
-        var bus = new Bus();
-        var builder = WebApplication.CreateBuilder();
-        builder.Services.AddSingleton<IMasterDbInfo>(masterDb)
-                        .AddSingleton<IEventsBus>(bus)
-                        .AddSingleton<ILogger>(NullLogger.Instance)
-                        .AddTenantsModule();
-        await using var app = builder.Build();
-
-        app.UseTenantsModule();
+        var bus = host.App.Services.GetRequiredService<IEventsBus>();
 
         // The handler subscribed by the module saves its outbox entry to the master database,
-        // which is SQL Server: here the save fails at the connection and reaches the publisher.
-        await Assert.ThrowsAsync<SqlException>(() => bus.Publish(Deleted, CancellationToken.None));
-        using var scope = app.Services.CreateScope();
-        Assert.NotNull(scope.ServiceProvider.GetRequiredService<ITenantsModule>());
+        // whose connection the legacy server hands on only once it has reached SQL Server.
+        var error = await Record.ExceptionAsync(() => bus.Publish(Deleted, CancellationToken.None));
+
+        Assert.Equal("Master DB is not available.", Assert.IsType<InvalidOperationException>(error).Message);
     }
 
     [Fact]
