@@ -42,21 +42,6 @@ public class AdminActionsTests
         _ => (HttpStatusCode.OK, ""),
     };
 
-    /// <summary>Renders the page inside MainLayout (its dialog and popover providers) for a signed-in administrator.</summary>
-    private static IRenderedComponent<MainLayout> Open<TPage>(BunitContext circuit, Guid? tenantId = null) where TPage : IComponent
-    {
-        circuit.Services.GetRequiredService<AdminAuthState>().SignIn(
-            new ClaimsPrincipal(new ClaimsIdentity([new Claim(ClaimTypes.Role, "Administrator")], "ObbenixAdmin")), AdminHost.Token);
-        RenderFragment body = builder =>
-        {
-            builder.OpenComponent<TPage>(0);
-            if (tenantId is not null)
-                builder.AddComponentParameter(1, nameof(TenantDetail.TenantId), tenantId.Value);
-            builder.CloseComponent();
-        };
-        return circuit.Render<MainLayout>(layout => layout.Add(l => l.Body, body));
-    }
-
     // Waits for the button, then finds and clicks it in one step on the renderer, so that no render
     // between the two takes its handler away.
     private static Task Click(IRenderedComponent<MainLayout> page, string scope, string text)
@@ -72,7 +57,7 @@ public class AdminActionsTests
     {
         using var api = new LoopbackApi(Api);
         await using var circuit = AdminCircuit.Create(api);
-        var page = Open<Reports>(circuit);
+        var page = AdminCircuit.Open<Reports>(circuit);
         page.WaitForAssertion(() => Assert.Contains("Cash", page.Markup));
 
         // The click's handler runs until the dialog closes.
@@ -97,7 +82,7 @@ public class AdminActionsTests
     {
         using var api = new LoopbackApi(Api);
         await using var circuit = AdminCircuit.Create(api);
-        var page = Open<Reports>(circuit);
+        var page = AdminCircuit.Open<Reports>(circuit);
         page.WaitForAssertion(() => Assert.Contains("Cash", page.Markup));
 
         await page.Find("thead input[type=checkbox]").ChangeAsync(new ChangeEventArgs { Value = true });
@@ -116,7 +101,7 @@ public class AdminActionsTests
     {
         using var api = new LoopbackApi(Api);
         await using var circuit = AdminCircuit.Create(api);
-        var page = Open<Reports>(circuit);
+        var page = AdminCircuit.Open<Reports>(circuit);
         page.WaitForAssertion(() => Assert.Contains("Cash", page.Markup));
 
         await Click(page, ".mud-main-content", "Reset standard reports");
@@ -132,7 +117,7 @@ public class AdminActionsTests
     {
         using var api = new LoopbackApi(Api);
         await using var circuit = AdminCircuit.Create(api);
-        var page = Open<TenantDetail>(circuit, Guid.Parse(Tenant2));
+        var page = AdminCircuit.Open<TenantDetail>(circuit, Guid.Parse(Tenant2));
         page.WaitForAssertion(() => Assert.Contains("Failed", page.Markup));
 
         await Click(page, ".mud-main-content", "Reset projection");

@@ -1,12 +1,18 @@
 using System.Net;
+using Bunit;
+using Obbenix.Fa.Admin.Application.Components.Pages;
+using UnitTests.ModulesServer;
+using Dashboard = Obbenix.Fa.Admin.Application.Components.Pages.Index;
 
 namespace UnitTests.Admin;
 
 /// <summary>
-/// Each admin page's job through the host's hooks: the page renders (prerendered on the server)
-/// with what it read from the modules REST API through 038's client.
+/// Each admin page's job: served by the modules server (034) at /admin, a page renders with what
+/// it read from the modules REST API through 038's client (in a signed-in circuit, the API
+/// answering from a script).
 /// </summary>
-public class AdminPagesTests
+[Collection(ModulesHost.Collection)]
+public class AdminPagesTests(ModulesHost host)
 {
     private const string Tenant2 = "22222222-2222-2222-2222-222222222222";
 
@@ -39,11 +45,22 @@ public class AdminPagesTests
         : path.EndsWith("/vat/projection") ? (HttpStatusCode.OK, ProjectionState)
         : (HttpStatusCode.NotFound, "");
 
+    /// <summary>Opens the page in a signed-in circuit and returns its text once it shows <paramref name="loaded"/>.</summary>
+    private static async Task<(LoopbackApi Api, string Text)> Render<TPage>(string loaded, Func<string, (HttpStatusCode, string)>? answer = null, Guid? tenantId = null)
+        where TPage : Microsoft.AspNetCore.Components.IComponent
+    {
+        var api = new LoopbackApi(request => (answer ?? Api)(request.PathAndQuery));
+        await using var circuit = AdminCircuit.Create(api);
+        var page = AdminCircuit.Open<TPage>(circuit, tenantId);
+        page.WaitForAssertion(() => Assert.Contains(loaded, AdminCircuit.TextOf(page)), TimeSpan.FromSeconds(10));
+        var text = AdminCircuit.TextOf(page);
+        api.Dispose();
+        return (api, text);
+    }
+
     [Fact]
     public async Task Login_page_renders_for_a_visitor_without_the_admin_chrome()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: false, Api);
-
         var response = await host.Client.GetAsync("/admin/login");
         var html = await response.Content.ReadAsStringAsync();
 
@@ -58,23 +75,18 @@ public class AdminPagesTests
     [Fact]
     public async Task A_visitor_who_is_not_signed_in_is_sent_to_the_login_page()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: false, Api);
-
         var response = await host.Client.GetAsync("/admin/tenants");
 
-        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
-        Assert.Equal("/admin/login", response.Headers.Location!.AbsolutePath);
-        Assert.Empty(host.Requests);
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Equal("/admin/login", response.RequestMessage!.RequestUri!.AbsolutePath);
     }
 
     [Fact]
     public async Task Tenants_page_lists_the_tenants_the_modules_api_returns()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: true, Api);
+        var (api, text) = await Render<Tenants>("1 11111111");
 
-        var text = await host.TextOf("/admin/tenants");
-
-        Assert.Equal(new ApiRequest("GET", "/api/finance/v1/tenants", "Bearer " + AdminHost.Token, null, ""), Assert.Single(host.Requests));
+        Assert.Equal(new ApiRequest("GET", "/api/finance/v1/tenants", "Bearer " + AdminCircuit.Token, null, ""), Assert.Single(api.Requests));
         Assert.Contains("Sign out", text);
         Assert.Contains("1 11111111-1111-1111-1111-111111111111 FA_1 Available Available", text);
         Assert.Contains($"2 {Tenant2} FA_2 Unavailable Unavailable Licence expired. Database offline.", text);
@@ -84,9 +96,7 @@ public class AdminPagesTests
     [Fact]
     public async Task Tenants_page_shows_the_status_when_the_modules_api_fails()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: true, _ => (HttpStatusCode.InternalServerError, ""));
-
-        var text = await host.TextOf("/admin/tenants");
+        var (_, text) = await Render<Tenants>("Could not load", _ => (HttpStatusCode.InternalServerError, ""));
 
         Assert.Contains("Could not load the tenant list: InternalServerError", text);
         Assert.Contains("No tenants are registered on this host yet.", text);
@@ -95,9 +105,7 @@ public class AdminPagesTests
     [Fact]
     public async Task Dashboard_counts_tenants_and_their_issues()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: true, Api);
-
-        var text = await host.TextOf("/admin");
+        var (_, text) = await Render<Dashboard>("3 Tenants");
 
         Assert.Contains("3 Tenants 2 Available 1 Tenant issues 2 Database issues", text);
     }
@@ -105,11 +113,9 @@ public class AdminPagesTests
     [Fact]
     public async Task Reports_page_marks_custom_reports_without_tenants_as_orphaned_but_never_a_standard_one()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: true, Api);
+        var (api, text) = await Render<Reports>("Balance sheet");
 
-        var text = await host.TextOf("/admin/reports");
-
-        Assert.Equal("/api/finance/v1/reporting/reports/admin", Assert.Single(host.Requests).PathAndQuery);
+        Assert.Equal("/api/finance/v1/reporting/reports/admin", Assert.Single(api.Requests).PathAndQuery);
         Assert.Contains("Balance sheet 0 tenant(s) Default", text);
         Assert.Contains("My list Orphaned Custom", text);
         Assert.Contains("Cash 2 tenant(s) Custom", text);
@@ -118,11 +124,9 @@ public class AdminPagesTests
     [Fact]
     public async Task Attachments_page_lists_attachments_and_marks_the_orphaned()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: true, Api);
+        var (api, text) = await Render<Attachments>("Manual");
 
-        var text = await host.TextOf("/admin/attachments");
-
-        Assert.Equal("/api/finance/v1/reporting/attachments/admin", Assert.Single(host.Requests).PathAndQuery);
+        Assert.Equal("/api/finance/v1/reporting/attachments/admin", Assert.Single(api.Requests).PathAndQuery);
         Assert.Contains("Manual Orphaned", text);
         Assert.Contains("Guide 3 tenant(s)", text);
     }
@@ -130,11 +134,9 @@ public class AdminPagesTests
     [Fact]
     public async Task Tenant_page_shows_the_vat_projection_state_of_the_tenant_in_its_route()
     {
-        await using var host = await AdminHost.StartAsync(signedIn: true, Api);
+        var (api, text) = await Render<TenantDetail>("Synchronized", tenantId: Guid.Parse(Tenant2));
 
-        var text = await host.TextOf($"/admin/tenants/{Tenant2}");
-
-        Assert.Contains(new ApiRequest("GET", "/api/finance/v1/vat/projection", "Bearer " + AdminHost.Token, Tenant2, ""), host.Requests);
+        Assert.Contains(new ApiRequest("GET", "/api/finance/v1/vat/projection", "Bearer " + AdminCircuit.Token, Tenant2, ""), api.Requests);
         Assert.Contains("State Synchronized Position 7 Last synchronized 05 Mar 2024, 10:20:30 Newest posting absorbed Never", text);
         Assert.Contains("VAT postings 12 VAT summaries 3 Saved VAT reports 1", text);
         Assert.Contains("Posting 9 skipped.", text);

@@ -7,13 +7,13 @@ using Bunit;
 using Bunit.TestDoubles;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Hosting;
-using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.JSInterop;
 using Obbenix.Fa.Admin.Application;
 using Obbenix.Fa.Admin.Application.Authentication;
+using Obbenix.Fa.Admin.Application.Components.Layout;
+using Obbenix.Fa.Admin.Application.Components.Pages;
 
 namespace UnitTests.Admin;
 
@@ -65,76 +65,13 @@ public sealed class LoopbackApi : IDisposable
 }
 
 /// <summary>
-/// The admin pages joined to a test web host the way 034's ObbenixAppHostBuilder joins them
-/// (NORTENIX_PORT/NORTENIX_HTTPS, AddAdminModule, UseRouting, UseAuthorization, UseAntiforgery,
-/// UseAdminModule, MapAdminModule), with the modules REST API on a LoopbackApi at that port.
-/// With <c>signedIn</c>, each request's AdminAuthState holds an administrator, as the login page
-/// leaves it for the circuit.
-/// </summary>
-public sealed class AdminHost : IAsyncDisposable
-{
-    public const string Token = "admin-token";
-
-    private WebApplication _app = null!;
-
-    public LoopbackApi Api { get; }
-    public List<ApiRequest> Requests => Api.Requests;
-    public HttpClient Client { get; private set; } = null!;
-
-    private AdminHost(LoopbackApi api) => Api = api;
-
-    public static async Task<AdminHost> StartAsync(bool signedIn, Func<string, (HttpStatusCode, string)> answer)
-    {
-        var host = new AdminHost(new LoopbackApi(request => answer(request.PathAndQuery)));
-        var builder = WebApplication.CreateBuilder();
-        builder.WebHost.UseTestServer();
-        builder.Configuration["NORTENIX_PORT"] = host.Api.Port.ToString();
-        builder.Configuration["NORTENIX_HTTPS"] = false.ToString();
-        builder.Services.AddAdminModule();
-        builder.Services.AddAuthorization();
-
-        var app = host._app = builder.Build();
-        app.UseRouting();
-        app.UseAuthorization();
-        app.UseAntiforgery();
-        if (signedIn)
-        {
-            app.Use((context, next) =>
-            {
-                var identity = new ClaimsIdentity([new Claim(ClaimTypes.Name, "admin"), new Claim(ClaimTypes.Role, "Administrator")],
-                    "ObbenixAdmin", ClaimTypes.Name, ClaimTypes.Role);
-                context.RequestServices.GetRequiredService<AdminAuthState>().SignIn(new ClaimsPrincipal(identity), Token);
-                return next(context);
-            });
-        }
-        app.UseAdminModule();
-        app.MapAdminModule();
-        await app.StartAsync();
-        host.Client = app.GetTestClient();
-        return host;
-    }
-
-    /// <summary>Renders a page and returns its visible text: tags and comments dropped, spaces collapsed.</summary>
-    public async Task<string> TextOf(string path)
-    {
-        var html = await Client.GetStringAsync(path);
-        html = Regex.Replace(html, "<!--.*?-->|<[^>]*>", " ", RegexOptions.Singleline);
-        return Regex.Replace(WebUtility.HtmlDecode(html), @"\s+", " ");
-    }
-
-    public async ValueTask DisposeAsync()
-    {
-        await _app.DisposeAsync();
-        Api.Dispose();
-    }
-}
-
-/// <summary>
 /// A server circuit, played by bUnit, with the services AddAdminModule registers and the modules
 /// REST API on a LoopbackApi: for the jobs that start from a click.
 /// </summary>
 public static class AdminCircuit
 {
+    public const string Token = "admin-token";
+
     public static BunitContext Create(LoopbackApi api)
     {
         var context = new BunitContext();
@@ -151,5 +88,27 @@ public static class AdminCircuit
         context.Services.AddSingleton<IJSRuntime>(context.JSInterop.JSRuntime);
         context.Services.AddSingleton<NavigationManager>(services => services.GetRequiredService<BunitNavigationManager>());
         return context;
+    }
+
+    /// <summary>Renders the page inside MainLayout (its dialog and popover providers) for a signed-in administrator.</summary>
+    public static IRenderedComponent<MainLayout> Open<TPage>(BunitContext circuit, Guid? tenantId = null) where TPage : IComponent
+    {
+        circuit.Services.GetRequiredService<AdminAuthState>().SignIn(
+            new ClaimsPrincipal(new ClaimsIdentity([new Claim(ClaimTypes.Role, "Administrator")], "ObbenixAdmin")), Token);
+        RenderFragment body = builder =>
+        {
+            builder.OpenComponent<TPage>(0);
+            if (tenantId is not null)
+                builder.AddComponentParameter(1, nameof(TenantDetail.TenantId), tenantId.Value);
+            builder.CloseComponent();
+        };
+        return circuit.Render<MainLayout>(layout => layout.Add(l => l.Body, body));
+    }
+
+    /// <summary>The page's visible text: tags and comments dropped, spaces collapsed.</summary>
+    public static string TextOf(IRenderedComponent<MainLayout> page)
+    {
+        var html = Regex.Replace(page.Markup, "<!--.*?-->|<[^>]*>", " ", RegexOptions.Singleline);
+        return Regex.Replace(WebUtility.HtmlDecode(html), @"\s+", " ");
     }
 }
