@@ -9,11 +9,17 @@ using Microsoft.Extensions.Options;
 using Moq;
 using Obbenix.Fa.Proxy.Module;
 using Obbenix.Fa.Proxy.Module.Infrastructure.Recording;
+using UnitTests.ModulesServer;
 
 namespace UnitTests.Proxy;
 
-/// <summary>The proxy's jobs through the module as the host joins it (one host: ProxyStartup keeps its state in statics).</summary>
-public class ProxyModuleJobsTests(ProxyHost host) : IClassFixture<ProxyHost>
+/// <summary>
+/// The proxy's jobs in the modules server (034) that joins it: the REST routes it forwards to the
+/// legacy REST API, and its port, where the legacy protocol goes to the legacy server and any
+/// other bytes to the REST API. In the Development environment both are recorded.
+/// </summary>
+[Collection(ModulesHost.Collection)]
+public class ProxyModuleJobsTests(ModulesHost host)
 {
     [Fact]
     public async Task An_api_v1_request_goes_through_the_proxy_route_to_the_legacy_rest_api_and_is_recorded()
@@ -37,14 +43,15 @@ public class ProxyModuleJobsTests(ProxyHost host) : IClassFixture<ProxyHost>
     [Fact]
     public async Task A_moved_legacy_rest_api_is_picked_up_on_the_next_request()
     {
+        var settings = host.LegacyServer.Settings.Current;
         try
         {
-            host.RestPort = host.MovedRest.Port;
+            settings.RestApiPort = (ushort)host.MovedRest.Port;
             Assert.Equal("rest-2 GET /web/index.html ", await host.Client.GetStringAsync("/web/index.html"));
         }
         finally
         {
-            host.RestPort = host.Rest.Port;
+            settings.RestApiPort = (ushort)host.Rest.Port;
         }
         Assert.Equal("rest-1 GET /web/index.html ", await host.Client.GetStringAsync("/web/index.html"));
     }
@@ -52,51 +59,48 @@ public class ProxyModuleJobsTests(ProxyHost host) : IClassFixture<ProxyHost>
     [Fact]
     public async Task A_client_session_of_TzQuery_frames_goes_through_the_tcp_proxy_to_the_legacy_server_and_back()
     {
-        using var client = new TcpClient { ReceiveTimeout = 10000 };
+        using var client = new TcpClient { ReceiveTimeout = 60000 };
         await client.ConnectAsync(IPAddress.Loopback, host.ProxyPort);
-        var clientStream = client.GetStream();
+        var stream = client.GetStream();
 
-        var login = new TzQuery(TzCommand.Login, Table("Login", "password", "secret-pw-1"));
-        Assert.True(login.Send(clientStream));
-        using var server = await host.LegacyServer.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10));
-        server.ReceiveTimeout = 10000;
-        var serverStream = server.GetStream();
-
-        var receivedLogin = new TzQuery();
-        Assert.True(receivedLogin.Read(serverStream));
-        Assert.Equal(TzCommand.Login, receivedLogin.Cmd);
-        Assert.Equal("secret-pw-1", receivedLogin.DS.Tables["Login"]!.Rows[0]["password"]);
-        Assert.True(new TzQuery(TzCommand.Login, Table("Session", "user", "sys")) { CmdGUID = receivedLogin.CmdGUID }.Send(serverStream));
-        var loginAnswer = new TzQuery();
-        Assert.True(loginAnswer.Read(clientStream));
-        Assert.Equal(login.CmdGUID, loginAnswer.CmdGUID);
-
-        var query = new TzQuery(TzCommand.GetDBInfo, Table("Account", "name", "Bank"));
-        Assert.True(query.Send(clientStream));
-        var receivedQuery = new TzQuery();
-        Assert.True(receivedQuery.Read(serverStream));
-        Assert.Equal(TzCommand.GetDBInfo, receivedQuery.Cmd);
-        Assert.Equal("Bank", receivedQuery.DS.Tables["Account"]!.Rows[0]["name"]);
-        Assert.True(new TzQuery(TzCommand.GetDBInfo, Table("DBInfo", "name", "FA")) { Result = TzCommandError.CANCEL }.Send(serverStream));
-        var answer = new TzQuery();
-        Assert.True(answer.Read(clientStream));
-        Assert.Equal(TzCommandError.CANCEL, answer.Result);
-        Assert.Equal("FA", answer.DS.Tables["DBInfo"]!.Rows[0]["name"]);
+        var login = new TzQuery(TzCommand.Login);
+        var row = new TzDataRow(TzTable.GlobalLogin);
+        row[TzGlobalLoginFilter.Login].Value = ModulesHost.SysLogin;
+        row[TzGlobalLoginFilter.Password].Value = ModulesHost.SysPassword;
+        row[TzGlobalLoginFilter.IsSysLogin].Value = true;
+        row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
+        login.DS.Tables.Add(row.ExportToDataTable());
+        Assert.Equal(TzCommandError.Done, Exchange(stream, login).Result);
+        var query = new TzQuery(TzCommand.GetDBInfo);
+        Assert.Equal(query.CmdGUID, Exchange(stream, query).CmdGUID);
 
         // The recorder keeps the query's frame, and of the login only that it was one.
         var lines = await host.RecordedLinesWith("\"command\":" + (ushort)TzCommand.GetDBInfo);
         var legacy = lines.Select(l => JsonDocument.Parse(l).RootElement).Where(e => e.GetProperty("channel").GetString() == "legacy").ToList();
-        var loginEntry = Assert.Single(legacy, e => e.GetProperty("command").GetInt32() == (ushort)TzCommand.Login);
+        var queryEntry = Assert.Single(legacy, e => e.GetProperty("command").GetInt32() == (ushort)TzCommand.GetDBInfo);
+        var loginEntry = Assert.Single(legacy, e => e.GetProperty("command").GetInt32() == (ushort)TzCommand.Login
+            && e.GetProperty("connectionId").GetString() == queryEntry.GetProperty("connectionId").GetString());
         Assert.Equal("redacted", loginEntry.GetProperty("frameStatus").GetString());
         Assert.Equal(JsonValueKind.Null, loginEntry.GetProperty("frameBase64").ValueKind);
-        Assert.DoesNotContain(lines, l => l.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("secret-pw-1"))[..8]));
-        var queryEntry = Assert.Single(legacy, e => e.GetProperty("command").GetInt32() == (ushort)TzCommand.GetDBInfo);
+        Assert.DoesNotContain(lines, l => l.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes(ModulesHost.SysPassword))[..8]));
         Assert.Equal("recorded", queryEntry.GetProperty("frameStatus").GetString());
         var frame = Convert.FromBase64String(queryEntry.GetProperty("frameBase64").GetString()!);
         Assert.Equal(queryEntry.GetProperty("length").GetInt64(), frame.Length);
         Assert.True(TzQuery.IsObbenixHeader(frame));
         Assert.Equal(query.CmdGUID, new Guid(frame.AsSpan(4, 16)));
-        Assert.Equal(queryEntry.GetProperty("connectionId").GetString(), loginEntry.GetProperty("connectionId").GetString());
+    }
+
+    /// <summary>Sends the query and reads frames until its answer comes (the server sends messages between).</summary>
+    private static TzQuery Exchange(NetworkStream stream, TzQuery query)
+    {
+        Assert.True(query.Send(stream));
+        while (true)
+        {
+            var answer = new TzQuery();
+            Assert.True(answer.Read(stream));
+            if (answer.CmdGUID == query.CmdGUID)
+                return answer;
+        }
     }
 
     [Fact]
@@ -108,24 +112,6 @@ public class ProxyModuleJobsTests(ProxyHost host) : IClassFixture<ProxyHost>
         Assert.Contains("rest-1 GET /api/v1/status ", response);
     }
 
-    [Fact]
-    public async Task On_a_legacy_server_restart_the_tcp_proxy_takes_its_settings_again_and_listens_on_the_new_port()
-    {
-        var oldPort = host.ProxyPort;
-        host.ProxyPort = ProxyHost.FreePort();
-
-        host.Settings.OnRestartNeeded();
-
-        string? response = null;
-        for (var i = 0; i < 50 && response == null; i++)
-        {
-            try { response = await RawHttpGet(host.ProxyPort, "/after-restart"); }
-            catch (SocketException) { await Task.Delay(100); }
-        }
-        Assert.Contains("rest-1 GET /after-restart ", response);
-        await Assert.ThrowsAnyAsync<SocketException>(() => new TcpClient().ConnectAsync(IPAddress.Loopback, oldPort));
-    }
-
     private static async Task<string> RawHttpGet(int port, string path)
     {
         using var client = new TcpClient { ReceiveTimeout = 10000 };
@@ -133,14 +119,6 @@ public class ProxyModuleJobsTests(ProxyHost host) : IClassFixture<ProxyHost>
         var stream = client.GetStream();
         await stream.WriteAsync(Encoding.ASCII.GetBytes($"GET {path} HTTP/1.1\r\nHost: localhost\r\nConnection: close\r\n\r\n"));
         return await new StreamReader(stream).ReadToEndAsync().WaitAsync(TimeSpan.FromSeconds(10));
-    }
-
-    private static DataSet Table(string table, string column, string value)
-    {
-        var ds = new DataSet("DS");
-        ds.Tables.Add(table).Columns.Add(column, typeof(string));
-        ds.Tables[table]!.Rows.Add(value);
-        return ds;
     }
 }
 

@@ -10,6 +10,7 @@ using JalraRex.Configurations;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Microsoft.IdentityModel.Tokens;
 using Obbenix.Fa.BuildingBlocks.Application.Authorization;
@@ -17,6 +18,7 @@ using Obbenix.Fa.BuildingBlocks.Application.Infrastructure;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Modules.Api;
 using Obbenix.UserAccess.Application.Common.Interfaces;
+using UnitTests.Proxy;
 
 namespace UnitTests.ModulesServer;
 
@@ -27,9 +29,10 @@ public sealed class ModulesHostCollection : ICollectionFixture<ModulesHost>;
 /// The modules server as its Program starts it: ObbenixAppHostBuilder builds the app, which listens
 /// on free loopback ports (the REST API over plain HTTP, the proxy, the legacy TCP server). Only
 /// what the host takes from outside is set here, through its own With/Configure calls and
-/// settings: the signed-in users, the legacy server's system login, and SQL Server at 127.0.0.1
-/// where none listens. One host serves every module test of the process (the modules keep their
-/// container in static fields).
+/// settings: the signed-in users, the tenants, the legacy server's system login and its REST API
+/// (a loopback stand-in, two to move between), SQL Server at 127.0.0.1 where none listens, and the
+/// Development environment with traffic recording on. One host serves every module test of the
+/// process (the modules keep their container in static fields).
 /// </summary>
 public sealed class ModulesHost : IAsyncLifetime
 {
@@ -48,15 +51,25 @@ public sealed class ModulesHost : IAsyncLifetime
     public ushort RestPort { get; } = TzUtils.GetAvailablePort(47000);
     public ushort ProxyPort { get; private set; }
     public Exception? RegistrationError { get; private set; }
+    public LegacyRest Rest { get; } = new("rest-1");
+    public LegacyRest MovedRest { get; } = new("rest-2");
+    public string RecordingDirectory { get; } = Path.Combine(Path.GetTempPath(), "proxy-recording-" + Guid.NewGuid().ToString("N"));
+    public IServer LegacyServer => _host.LegacyServer;
+
+    private ObbenixAppHostBuilder _host = null!;
 
     public ModulesHost() => Registry = new TenantDbRegistry(Logger);
 
     public async Task InitializeAsync()
     {
         ProxyPort = TzUtils.GetAvailablePort(48000, RestPort);
-        var builder = WebApplication.CreateBuilder();
+        await Rest.StartAsync();
+        await MovedRest.StartAsync();
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { EnvironmentName = Environments.Development });
         builder.Configuration.AddInMemoryCollection(new Dictionary<string, string?>
         {
+            ["TrafficRecording:Enabled"] = "true",
+            ["TrafficRecording:OutputDirectory"] = RecordingDirectory,
             ["ASPNETCORE_URLS"] = $"http://127.0.0.1:{ProxyPort}",
             // The REST API over plain HTTP (the setting overrides WithoutRestProtection).
             ["ProtectRestApi"] = "false",
@@ -64,7 +77,7 @@ public sealed class ModulesHost : IAsyncLifetime
             ["ObbenixFaApiConfiguration:AutoStart"] = "true",
             ["ConnectionStrings:masterDb"] = Database.Replace("FA_Tenant", "FA_ObbenixMaster"),
         });
-        App = (WebApplication)ObbenixAppHostBuilder.Create(builder)
+        _host = ObbenixAppHostBuilder.Create(builder)
             .WithoutRestProtection()
             .WithRestPort(RestPort)
             .WithLogger(Logger)
@@ -79,8 +92,10 @@ public sealed class ModulesHost : IAsyncLifetime
                 server.Settings.Current.ServerIP = "127.0.0.1";
                 server.Settings.Current.SysLogin = SysLogin;
                 server.Settings.Current.SysPassword = SysPassword;
-            })
-            .Build();
+                server.Settings.Current.RestAddress = "127.0.0.1";
+                server.Settings.Current.RestApiPort = (ushort)Rest.Port;
+            });
+        App = (WebApplication)_host.Build();
         // The licence folder is watched while the legacy server listens (the installation makes it).
         Directory.CreateDirectory(Path.GetDirectoryName(TzTypesSettings.LicFilePath)!);
         await App.StartAsync();
@@ -97,6 +112,31 @@ public sealed class ModulesHost : IAsyncLifetime
         Client.Dispose();
         await App.StopAsync();
         await App.DisposeAsync();
+        await Rest.DisposeAsync();
+        await MovedRest.DisposeAsync();
+        if (Directory.Exists(RecordingDirectory))
+            Directory.Delete(RecordingDirectory, true);
+    }
+
+    /// <summary>The lines recorded so far, waiting up to five seconds for one that contains the text.</summary>
+    public async Task<string[]> RecordedLinesWith(string text)
+    {
+        for (var i = 0; i < 50; i++)
+        {
+            var lines = Directory.Exists(RecordingDirectory)
+                ? Directory.GetFiles(RecordingDirectory, "traffic-*.jsonl").SelectMany(ReadShared).ToArray()
+                : [];
+            if (lines.Any(l => l.Contains(text)))
+                return lines;
+            await Task.Delay(100);
+        }
+        return [];
+    }
+
+    private static IEnumerable<string> ReadShared(string path)
+    {
+        using var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete));
+        return reader.ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries);
     }
 
     /// <summary>A request of a signed-in user ("anna" unless named) in the tenant.</summary>
