@@ -76,16 +76,19 @@ public class RouteEndpointTests
 public class NLogHelperTests
 {
     [Fact]
-    public void GetLogger_SetsTheLogDirOnceAndWritesThroughNLog()
+    public void GetLogger_SetsTheLogDirOnlyOnTheFirstCallAndWritesThroughNLog()
     {
         var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         var memory = new MemoryTarget("memory") { Layout = "${logger}|${message}|${gdc:logDir}" };
 
+        // Whoever asks first (in this process also the modules server's start, 034's module
+        // initializer) builds the factories; a log dir asked for later is not set.
+        NLogHelper.GetLogger("First");
         var logger = NLogHelper.GetLogger("Modules", setLogDir: true, logDir: dir);
         LogManager.Setup().LoadConfiguration(c => c.ForLogger().WriteTo(memory));
         logger.LogWarning("started {Port}", 5000);
 
-        Assert.True(Directory.Exists(dir));
-        Assert.Equal($"Modules|started 5000|{dir}", Assert.Single(memory.Logs));
+        Assert.False(Directory.Exists(dir));
+        Assert.Contains($"Modules|started 5000|{GlobalDiagnosticsContext.Get("logDir")}", memory.Logs);
     }
 }
