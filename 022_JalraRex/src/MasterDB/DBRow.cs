@@ -41,8 +41,8 @@ public abstract class DBRow
   }
 
   /// <summary>
-  /// The default import filter covers only the primary key fields. Not a column: the filter is a
-  /// set of field enums, which the master database's model would otherwise take for a table.
+  /// The default import filter covers only the primary key fields. A filter is a list of fields,
+  /// not a column nor a navigation of the entity.
   /// </summary>
   [System.ComponentModel.DataAnnotations.Schema.NotMapped]
   public virtual TzFilter UpdFilter => TzFilter.EmptyFilter | Row.TableInfo.FilterPrimary.All;

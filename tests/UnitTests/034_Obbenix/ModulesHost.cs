@@ -38,6 +38,8 @@ public sealed class ModulesHost : IAsyncLifetime
 {
     public const string Collection = "Modules host";
     public const string Database = "Data Source=127.0.0.1,1;Initial Catalog=FA_Tenant;User ID=sa;Password=none;Connect Timeout=2;TrustServerCertificate=True";
+    /// <summary>The tenant database's id on the legacy server ("Database(Instance)").</summary>
+    public const string DbId = "FA_Tenant(127.0.0.1,1)";
     public const string SysLogin = "admin";
     public const string SysPassword = "secret";
 
@@ -76,6 +78,8 @@ public sealed class ModulesHost : IAsyncLifetime
             ["ObbenixFaApiConfiguration:InstanceName"] = "TEST",
             ["ObbenixFaApiConfiguration:AutoStart"] = "true",
             ["ConnectionStrings:masterDb"] = Database.Replace("FA_Tenant", "FA_ObbenixMaster"),
+            // The tenant's database is the legacy server's own setting (below), not one of the host's.
+            ["ConnectionStrings:obbenixFA"] = "",
         });
         _host = ObbenixAppHostBuilder.Create(builder)
             .WithoutRestProtection()
@@ -94,6 +98,7 @@ public sealed class ModulesHost : IAsyncLifetime
                 server.Settings.Current.SysPassword = SysPassword;
                 server.Settings.Current.RestAddress = "127.0.0.1";
                 server.Settings.Current.RestApiPort = (ushort)Rest.Port;
+                server.Settings.Current.DBSettings.AddDB(new ObbenixDB { Instance = "127.0.0.1,1", Database = "FA_Tenant", Login = "sa", Password = "none", SSPI = false }, false);
             });
         App = (WebApplication)_host.Build();
         // The licence folder is watched while the legacy server listens (the installation makes it).
@@ -103,7 +108,7 @@ public sealed class ModulesHost : IAsyncLifetime
 
         // A tenant of the legacy server: registering it runs the modules' database initializers,
         // which stop at the SQL Server connection; the requests then go on to its database.
-        RegistrationError = await Record.ExceptionAsync(() => Registry.RegisterTenant(new TenantIdentity(Tenant, 7), "FA_Tenant", Database, CancellationToken.None));
+        RegistrationError = await Record.ExceptionAsync(() => Registry.RegisterTenant(new TenantIdentity(Tenant, 7), DbId, Database, CancellationToken.None));
         ((TenantRegistration)Registry.GetTenantRegistration(Tenant)).SetAvailable();
     }
 
