@@ -6,25 +6,31 @@ using MediatR;
 using Microsoft.Data.SqlClient;
 using Microsoft.Extensions.DependencyInjection;
 using Obbenix.Fa.BuildingBlocks.Application.Authorization;
+using Obbenix.Fa.BuildingBlocks.Application.EventBus;
 using Obbenix.Fa.LegacyServer.Contracts;
 using Obbenix.Fa.LegacyServer.IntegrationEvents;
 using Obbenix.Fa.Reporting.IntegrationEvents;
 using Obbenix.Fa.Vats.IntegrationEvents;
+using UnitTests.ModulesServer;
 using ProvisioningStatus = Obbenix.Fa.LegacyServer.Module.Application.Features.Tenant.TenantProvisioningStatusDto;
 
 namespace UnitTests.LegacyServer;
 
 /// <summary>
-/// One test per job of the legacy server module, through the module's own joining: its controllers
-/// on the host, its services bridged to the host, its event subscriptions and its MediatR
+/// One test per job of the legacy server module, in the modules server (034) that joins it: its
+/// controllers, its services bridged to the host, its event subscriptions and its MediatR
 /// notifications. SQL Server can't run here: a job is done when its code opens the connection to
 /// the tenant's database or, through the legacy net client, to the master database.
 /// </summary>
-[Collection(LegacyServerCollection.Name)]
-public class LegacyServerJobsTests(LegacyServerHost host)
+[Collection(ModulesHost.Collection)]
+public class LegacyServerJobsTests(ModulesHost host)
 {
     private static readonly Guid Id = Guid.NewGuid();
-    private static readonly Guid Tenant = LegacyServerHost.Tenant;
+    private static readonly Guid Tenant = ModulesHost.Tenant;
+
+    /// <summary>Requests of an administrator of the tenant.</summary>
+    private HttpRequestMessage Request(HttpMethod method, string url, HttpContent? content = null) =>
+        host.Request(method, url, content, "anna", "Administrator");
 
     [Theory]
     [InlineData("GET", "/api/finance/v1/coas")]
@@ -54,31 +60,35 @@ public class LegacyServerJobsTests(LegacyServerHost host)
     [InlineData("POST", "/api/finance/v1/reporting/attachments/{id}/preview/", "{}")]
     public async Task Each_request_job_reaches_the_database(string method, string url, string? body = null)
     {
-        var request = new HttpRequestMessage(new HttpMethod(method), Fill(url));
-        if (body is not null)
-            request.Content = new StringContent(Fill(body), System.Text.Encoding.UTF8, "application/json");
+        var content = body is null ? null : new StringContent(Fill(body), System.Text.Encoding.UTF8, "application/json");
 
-        await Assert.ThrowsAsync<SqlException>(() => host.Client.SendAsync(request));
+        await ModulesHost.ReachesSqlServer(await host.Client.SendAsync(Request(new HttpMethod(method), Fill(url), content)));
     }
 
     [Fact]
     public async Task An_imported_tenant_is_queued_and_its_failure_is_its_provisioning_status()
     {
-        var form = new MultipartFormDataContent { { new ByteArrayContent("<NewDataSet />"u8.ToArray()), "formFile", "tenant.xml" } };
-        var response = await host.Client.PostAsync("/api/finance/v1/tenants/import-data", form);
+        // An export of one tenant: its Client row, with the export's inline schema.
+        using var export = new System.Data.DataSet("NewDataSet");
+        export.Tables.Add("Client").Columns.Add("GUID", typeof(Guid));
+        export.Tables["Client"]!.Rows.Add(Guid.NewGuid());
+        using var xml = new MemoryStream();
+        export.WriteXml(xml, System.Data.XmlWriteMode.WriteSchema);
+        var form = new MultipartFormDataContent { { new ByteArrayContent(xml.ToArray()), "formFile", "tenant.xml" } };
+        var response = await host.Client.SendAsync(Request(HttpMethod.Post, "/api/finance/v1/tenants/import-data", form));
         var tenant = await response.EnsureSuccessStatusCode().Content.ReadFromJsonAsync<Guid>();
 
         ProvisioningStatus? status = null;
         for (var i = 0; i < 300 && status?.Failed != true; i++, await Task.Delay(100))
-            status = await host.Client.GetFromJsonAsync<ProvisioningStatus>($"/api/finance/v1/tenants/{tenant}/provisioning-status");
+            status = await (await host.Client.SendAsync(Request(HttpMethod.Get, $"/api/finance/v1/tenants/{tenant}/provisioning-status"))).Content.ReadFromJsonAsync<ProvisioningStatus>();
 
+        // The legacy server's import refuses it, having no database to put it in.
         Assert.True(status!.Failed);
-        Assert.Contains("SQL Server", status.Reason);
+        Assert.Equal("E_SYSTEM", status.Reason);
     }
 
     public static TheoryData<string, Func<IServiceProvider, Task>> BridgedServices => new()
     {
-        { nameof(ILegacyTransactionService), s => s.GetRequiredService<ILegacyTransactionService>().DeleteVatReportLinkedTransaction(Tenant, Id, "vat", default) },
         { nameof(ILegacyAccountService), s => s.GetRequiredService<ILegacyAccountService>().GetAccounts(Tenant, default) },
         { nameof(ILegacyVatService), s => s.GetRequiredService<ILegacyVatService>().GetVats(Tenant, default) },
         { nameof(ILegacyTenantService), s => s.GetRequiredService<ILegacyTenantService>().GetTenantInfo(Tenant, default) },
@@ -113,23 +123,55 @@ public class LegacyServerJobsTests(LegacyServerHost host)
     {
         // The central report data is removed on the database the event names, through the legacy
         // server's own SQL session, which reports that it can't open the connection.
-        var central = await Assert.ThrowsAsync<TzCommandErrorException>(() => host.Events.Publish(new LegacyReportsMigratedIntegrationEvent(Guid.NewGuid(), DateTime.UtcNow, LegacyServerHost.DbId), default));
+        var events = host.App.Services.GetRequiredService<IEventsBus>();
+        var central = await Assert.ThrowsAsync<TzCommandErrorException>(() => events.Publish(new LegacyReportsMigratedIntegrationEvent(Guid.NewGuid(), DateTime.UtcNow, ModulesHost.DbId), default));
         Assert.Equal(TzCommandError.OpenConnectionError, central.CommandError);
-        await Assert.ThrowsAsync<SqlException>(() => host.Events.Publish(new LegacyTenantReportsDataMigratedIntegrationEvent(Guid.NewGuid(), DateTime.UtcNow, Tenant), default));
-        await Assert.ThrowsAsync<SqlException>(() => host.Events.Publish(new LegacyVatReportMigratedIntegrationEvent(Guid.NewGuid(), DateTime.UtcNow, Tenant), default));
+        // A tenant's data is removed through a net client of the user in the host's execution
+        // context: outside a request there is none, and the legacy server gives no client.
+        var tenantData = await Assert.ThrowsAsync<TzCommandErrorException>(() => events.Publish(new LegacyTenantReportsDataMigratedIntegrationEvent(Guid.NewGuid(), DateTime.UtcNow, Tenant), default));
+        Assert.Equal(TzCommandError.NoClient, tenantData.CommandError);
+        var vatReports = await Assert.ThrowsAsync<TzCommandErrorException>(() => events.Publish(new LegacyVatReportMigratedIntegrationEvent(Guid.NewGuid(), DateTime.UtcNow, Tenant), default));
+        Assert.Equal(TzCommandError.NoClient, vatReports.CommandError);
+    }
+
+    [Fact]
+    public async Task The_transaction_service_bridged_to_the_host_needs_the_user_of_a_request()
+    {
+        using var scope = host.App.Services.CreateScope();
+
+        var error = await Assert.ThrowsAsync<TzCommandErrorException>(() => scope.ServiceProvider.GetRequiredService<ILegacyTransactionService>().DeleteVatReportLinkedTransaction(Tenant, Id, "vat", default));
+
+        Assert.Equal(TzCommandError.NoClient, error.CommandError);
     }
 
     [Fact]
     public async Task The_cores_domain_events_go_out_as_integration_events()
     {
+        var postings = new Heard<PostingsChangedIntegrationEvent>();
+        host.App.Services.GetRequiredService<IEventsBus>().Subscribe("test", postings);
         using var scope = ServerServiceLocator.CreateLegacyModuleScope();
         var mediator = scope.ServiceProvider.GetRequiredService<IMediator>();
 
         await mediator.Publish(new PostingsChangedNotification(Tenant));
-        await mediator.Publish(new TransactionsCommittedDeletedNotification(Tenant));
+        // The VAT module, subscribed on the host's bus, takes the deleted transactions up to the
+        // tenant's database.
+        var committed = await Record.ExceptionAsync(() => mediator.Publish(new TransactionsCommittedDeletedNotification(Tenant)));
 
-        Assert.Contains(host.Events.Published, e => e is PostingsChangedIntegrationEvent p && p.TenantId == Tenant);
-        Assert.Contains(host.Events.Published, e => e is TransactionsCommittedDeletedIntegrationEvent t && t.TenantId == Tenant);
+        Assert.Equal(Tenant, (await postings.Event.Task.WaitAsync(TimeSpan.FromSeconds(10))).TenantId);
+        Assert.IsType<SqlException>(committed);
+    }
+
+    /// <summary>A subscriber of the host's event bus that keeps the first event of its tenant.</summary>
+    private sealed class Heard<T> : IIntegrationEventHandler<T> where T : IntegrationEvent
+    {
+        public TaskCompletionSource<T> Event { get; } = new(TaskCreationOptions.RunContinuationsAsynchronously);
+
+        public Task Handle(T @event, CancellationToken cancellationToken)
+        {
+            if (@event is PostingsChangedIntegrationEvent { TenantId: var tenant } && tenant == Tenant)
+                Event.TrySetResult(@event);
+            return Task.CompletedTask;
+        }
     }
 
     private static string Fill(string text) => text.Replace("{id}", Id.ToString()).Replace("{tenant}", Tenant.ToString());
