@@ -14,6 +14,8 @@ static class Program
         string server = ConfigurationManager.AppSettings["LegacyServer"] ?? "127.0.0.1:9600";
         using (var manager = new TzBaseClientManager(true, false))
         {
+            // The database screens are the instance administrator's: a system login.
+            manager.IsSysLogin = true;
             if (!manager.ConnectAndLogin(server, "sys", "", out string message))
             {
                 Console.WriteLine("No login at " + server + ": " + message);

@@ -36,7 +36,7 @@ namespace IxtaVik
         public DateTime LicenseDate { get; set; }
         public DateTime ExpirationDate { get; set; }
         public string InstallCode { get; set; }
-        public string NativeInstallCode { get; set; }
+        public string NativeInstallCode { get; set; } = string.Empty;
 
         /// <summary>Days until a mobility licence expires.</summary>
         public int MobilityExpieredDays { get; set; }
