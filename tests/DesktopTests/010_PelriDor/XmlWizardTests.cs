@@ -81,7 +81,8 @@ public class XmlWizardTests
 
                 // Next on the process page restores the ticked clients.
                 ((Button)form.Controls.Find("btnNext", true).Single()).PerformClick();
-                Pump(() => server.Received.Count(q => q.Cmd == TzCommand.XMLRestore) == 1 && sent != null);
+                // The server thread adds to Received while the test reads it.
+                Pump(() => { lock (server.Received) return server.Received.Count(q => q.Cmd == TzCommand.XMLRestore) == 1 && sent != null; });
                 TzQuery restore;
                 lock (server.Received)
                     restore = server.Received.Single(q => q.Cmd == TzCommand.XMLRestore);

@@ -89,7 +89,10 @@ public class ServerSharedTypesTests
             Assert.True(TzXMLEncryptor.IsEncrypted(file));
             Assert.DoesNotContain("Müller", File.ReadAllText(file));
             string encrypted = File.ReadAllText(file);
-            Assert.ThrowsAny<Exception>(() => TzXMLEncryptor.Decrypt(file, "wrong"));
+            // A wrong pass phrase fails, mostly at the padding; now and then the padding happens to fit
+            // and the text comes out garbled.
+            try { TzXMLEncryptor.Decrypt(file, "wrong"); Assert.DoesNotContain("Müller", File.ReadAllText(file)); }
+            catch (Exception e) when (e is not Xunit.Sdk.XunitException) { }
 
             File.WriteAllText(file, encrypted);
             TzXMLEncryptor.Decrypt(file, "secret");
