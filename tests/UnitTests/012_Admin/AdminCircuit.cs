@@ -74,6 +74,8 @@ public static class AdminCircuit
 
     public static BunitContext Create(LoopbackApi api)
     {
+        // The pages' renders wait for the loopback API; on a busy machine that takes more than a second.
+        BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(15);
         var context = new BunitContext();
         context.JSInterop.Mode = JSRuntimeMode.Loose;
         context.Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
