@@ -15,6 +15,18 @@ public class XmlWizardAutomationTests
 {
     private const string TaskName = "ObbenixXMLWizard_42ABC653-90DC-48dc-AE89-B72739E898D7";
 
+    // The trigger list paints its border through user32's GetWindowDC, which Mono lacks. Unhandled,
+    // that would end the message loop and close every window, also after this test while its window's
+    // last messages come in. Other faults end the loop as Mono does when no handler is set.
+    static XmlWizardAutomationTests()
+    {
+        Application.ThreadException += (sender, e) =>
+        {
+            if (!(e.Exception is EntryPointNotFoundException && e.Exception.Message.StartsWith("GetWindowDC")))
+                Application.Exit();
+        };
+    }
+
     private static void Pump(Func<bool> done)
     {
         for (int i = 0; i < 300 && !done(); i++)

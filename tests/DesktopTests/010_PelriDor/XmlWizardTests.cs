@@ -12,15 +12,6 @@ using TelbeNix;
 /// </summary>
 public class XmlWizardTests
 {
-    private static void Pump(Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
-    }
-
     private static DataTable Clients(DataSet ds)
     {
         DataTable clients = ds.Tables.Add(TzTableProvider.Instance.GetTableName(TzTable.Client));
@@ -56,6 +47,8 @@ public class XmlWizardTests
             return answer;
         }))
         using (var manager = new TzBaseClientManager(true, false))
+        // The wizard's worker reports to the context it starts on, as a program's message loop has it.
+        using (var ui = new UiThread())
         {
             Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
             using (TzXMLWizardForm form = TzXMLWizardForm.GetWizardWindow(TzXMLWizardType.Restore, manager, @"Software\Obbenix Software\Obbenix\Obbenix XML Wizard"))
@@ -67,7 +60,7 @@ public class XmlWizardTests
                 form.Show();
                 var grid = (TzGrid)form.Controls.Find("gridClients", true).Single();
                 var wizard = (TzWizard)form.Controls.Find("wizardXML", true).Single();
-                Pump(() => grid.Rows.Count == 2 && wizard.Page?.Name == "pageProcess");
+                ui.Until(() => grid.Rows.Count == 2 && wizard.Page?.Name == "pageProcess");
                 Assert.Equal("pageProcess", wizard.Page.Name);
 
                 TzRow[] rows = grid.Rows.Cast<TzRow>().ToArray();
@@ -82,7 +75,7 @@ public class XmlWizardTests
                 // Next on the process page restores the ticked clients.
                 ((Button)form.Controls.Find("btnNext", true).Single()).PerformClick();
                 // The server thread adds to Received while the test reads it.
-                Pump(() => { lock (server.Received) return server.Received.Count(q => q.Cmd == TzCommand.XMLRestore) == 1 && sent != null; });
+                ui.Until(() => { lock (server.Received) return server.Received.Count(q => q.Cmd == TzCommand.XMLRestore) == 1 && sent != null; });
                 TzQuery restore;
                 lock (server.Received)
                     restore = server.Received.Single(q => q.Cmd == TzCommand.XMLRestore);
