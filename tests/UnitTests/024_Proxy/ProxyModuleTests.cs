@@ -70,9 +70,9 @@ public class ProxyModuleJobsTests(ModulesHost host)
         row[TzGlobalLoginFilter.IsSysLogin].Value = true;
         row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
         login.DS.Tables.Add(row.ExportToDataTable());
-        Assert.Equal(TzCommandError.Done, Exchange(stream, login).Result);
+        Assert.Equal(TzCommandError.Done, ModulesHost.Exchange(stream, login).Result);
         var query = new TzQuery(TzCommand.GetDBInfo);
-        Assert.Equal(query.CmdGUID, Exchange(stream, query).CmdGUID);
+        Assert.Equal(query.CmdGUID, ModulesHost.Exchange(stream, query).CmdGUID);
 
         // The recorder keeps the query's frame, and of the login only that it was one.
         var lines = await host.RecordedLinesWith("\"command\":" + (ushort)TzCommand.GetDBInfo);
@@ -88,19 +88,6 @@ public class ProxyModuleJobsTests(ModulesHost host)
         Assert.Equal(queryEntry.GetProperty("length").GetInt64(), frame.Length);
         Assert.True(TzQuery.IsObbenixHeader(frame));
         Assert.Equal(query.CmdGUID, new Guid(frame.AsSpan(4, 16)));
-    }
-
-    /// <summary>Sends the query and reads frames until its answer comes (the server sends messages between).</summary>
-    private static TzQuery Exchange(NetworkStream stream, TzQuery query)
-    {
-        Assert.True(query.Send(stream));
-        while (true)
-        {
-            var answer = new TzQuery();
-            Assert.True(answer.Read(stream));
-            if (answer.CmdGUID == query.CmdGUID)
-                return answer;
-        }
     }
 
     [Fact]

@@ -160,6 +160,19 @@ public sealed class ModulesHost : IAsyncLifetime
         Assert.True(response.StatusCode == HttpStatusCode.InternalServerError && body.Contains("SQL Server"), $"{(int)response.StatusCode} {body}");
     }
 
+    /// <summary>Sends the query over the legacy protocol and reads frames until its answer comes (the server sends messages between).</summary>
+    public static TzQuery Exchange(NetworkStream stream, TzQuery query)
+    {
+        Assert.True(query.Send(stream));
+        while (true)
+        {
+            var answer = new TzQuery();
+            Assert.True(answer.Read(stream));
+            if (answer.CmdGUID == query.CmdGUID)
+                return answer;
+        }
+    }
+
     /// <summary>
     /// The users the host is handed (its IAuthenticationService and ICurrentUserAccountService):
     /// "anna" with password "s3cret", tokens signed with a per-host key, two permissions.

@@ -53,14 +53,7 @@ public class ModulesHostTests(ModulesHost host)
         row[TzGlobalLoginFilter.IsSysLogin].Value = isSysLogin;
         row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
         query.DS.Tables.Add(row.ExportToDataTable());
-        Assert.True(query.Send(stream));
-        while (true)
-        {
-            var answer = new TzQuery();
-            Assert.True(answer.Read(stream));
-            if (answer.CmdGUID == query.CmdGUID)
-                return answer;
-        }
+        return ModulesHost.Exchange(stream, query);
     }
 
     [Fact]
