@@ -81,45 +81,27 @@ public class ClientManagerTests
         return answer;
     }
 
-    private static string LoginName(TzQuery login)
-    {
-        DataTable table = login.DS.Tables[0];
-        return table.Rows[0]["Login"].ToString();
-    }
-
-    /// <summary>The server accepts the user "anna" with the password "secret" only.</summary>
-    private static TzQuery CheckPassword(TzQuery query)
-    {
-        DataRow row = query.DS.Tables[0].Rows[0];
-        return Answer(row["Login"].ToString() == "anna" && row["Password"].ToString() == "secret" ? TzCommandError.Done : TzCommandError.WrongLoginData);
-    }
-
     private static TzBaseClientManager NewManager() => new TzBaseClientManager(true, false);
 
     [Fact]
-    public void LoginAcceptedAndRefusedAsTheServerAnswers()
+    public void LoginAcceptedAndRefusedAsTheModulesServerAnswers()
     {
-        using (var server = new LoopbackServer(CheckPassword))
-        using (var manager = NewManager())
+        using (var manager = new TzBaseClientManager(true, false) { IsSysLogin = true })
         {
-            Assert.False(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "wrong", out string refused));
+            Assert.False(manager.ConnectAndLogin(ModulesServer.Address, "sys", "wrong", out string refused));
             Assert.False(manager.IsLogined);
             Assert.False(string.IsNullOrEmpty(refused));
         }
-        using (var server = new LoopbackServer(CheckPassword))
-        using (var manager = NewManager())
+        using (TzBaseClientManager manager = ModulesServer.SysLogin())
         {
-            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
             Assert.True(manager.IsLogined);
             Assert.True(manager.IsConnected);
-            TzQuery login = server.Received.Single();
-            Assert.Equal(TzCommand.Login, login.Cmd);
-            Assert.Equal("anna", LoginName(login));
-            Assert.Equal(server.Port, manager.ServerPort);
-            Assert.Equal("127.0.0.1", manager.ServerIP);
+            Assert.Equal(ModulesServer.Address, manager.ServerIP + ":" + manager.ServerPort);
         }
     }
 
+    // The tests below need a server that answers as the legacy server can't be made to: another
+    // product version, a connection dropped after the login. The loopback server stands in there.
     [Fact]
     public void LoginToAServerOfAnotherVersionIsRefused()
     {
