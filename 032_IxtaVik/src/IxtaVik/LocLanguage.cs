@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 
 namespace IxtaVik
 {
@@ -28,13 +30,33 @@ namespace IxtaVik
     {
         private readonly Dictionary<string, LocString> strings = new Dictionary<string, LocString>();
 
-        public static List<LocLanguage> Languages { get; } = new List<LocLanguage>
+        /// <summary>
+        /// Each language takes its strings from this assembly's resource LocStrings.{id}.xml, when
+        /// there is one: only the product language (English) has a table.
+        /// </summary>
+        public static List<LocLanguage> Languages { get; } = LoadStrings(new List<LocLanguage>
         {
             new LocLanguage(1, "English"),
             new LocLanguage(2, "Deutsch"),
             new LocLanguage(3, "Français"),
             new LocLanguage(4, "Italiano"),
-        };
+        });
+
+        /// <summary>Reads the LocString elements (attributes id, text, tooltip) of each language's table.</summary>
+        private static List<LocLanguage> LoadStrings(List<LocLanguage> languages)
+        {
+            foreach (LocLanguage language in languages)
+            {
+                using (Stream stream = typeof(LocLanguage).Assembly.GetManifestResourceStream("IxtaVik.LocStrings." + language.id + ".xml"))
+                {
+                    if (stream == null)
+                        continue;
+                    foreach (XElement item in XDocument.Load(stream).Root.Elements("LocString"))
+                        language.Add(new LocString { id = (int)item.Attribute("id"), text = (string)item.Attribute("text"), tooltip = (string)item.Attribute("tooltip") });
+                }
+            }
+            return languages;
+        }
 
         public LocLanguage(int id, string name, string version = "1.0")
         {

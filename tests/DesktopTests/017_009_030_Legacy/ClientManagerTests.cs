@@ -165,11 +165,14 @@ public class ClientManagerTests
     }
 }
 
-/// <summary>The login window, shown in a real window (under Xvfb on Linux).</summary>
+/// <summary>
+/// The login window, shown in a real window (under Xvfb on Linux): the manager's server and user,
+/// and the captions of the product language's string table.
+/// </summary>
 public class LoginFormTests
 {
     [Fact]
-    public void LoginFormShowsTheManagersServerAndUser()
+    public void LoginFormShowsTheManagersServerAndUserAndItsCaptions()
     {
         using (var manager = new TzBaseClientManager(true, false))
         {
@@ -185,6 +188,9 @@ public class LoginFormTests
                 var users = form.Controls.Find("cb_Users", true).Single();
                 Assert.Equal("127.0.0.1:9600", servers.Text);
                 Assert.Equal("anna", users.Text);
+                Assert.Equal("User Name", form.Controls.Find("lbl_UserName", true).Single().Text);
+                Assert.Equal("Password", form.Controls.Find("lbl_Password", true).Single().Text);
+                Assert.Equal("OK", form.Controls.Find("btn_OK", true).Single().Text);
                 form.Close();
             }
         }
