@@ -35,9 +35,14 @@ namespace JalraRex
         /// <summary>GetBudget: the budgets of the client.</summary>
         internal static TzCommandError GetList(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI) => TzTableCommands.Get(TZ_CI, TzTable.Budget);
 
-        /// <summary>GetBudgetByFY: the budgets of the session's fiscal year.</summary>
-        internal static TzCommandError GetListByFY(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI) =>
-            TzTableCommands.Get(TZ_CI, TzTable.Budget, dbm => dbm.Criteria.Add(TzBudgetFilter.FiscalYearID, TzSQLOperator.Equal, TZ_CI.FiscalYearID, true));
+        /// <summary>GetBudgetByFY: the budgets of the fiscal year the request names ("Budget": fiscalYearFID), else of the session's.</summary>
+        internal static TzCommandError GetListByFY(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI)
+        {
+            DataTable input = TZ_CI.GetDataTableIn(TzTable.Budget);
+            int fiscalYearID = input != null && input.Rows.Count > 0 && input.Columns.Contains("fiscalYearFID")
+                ? Convert.ToInt32(input.Rows[0]["fiscalYearFID"]) : TZ_CI.FiscalYearID;
+            return TzTableCommands.Get(TZ_CI, TzTable.Budget, dbm => dbm.Criteria.Add(TzBudgetFilter.FiscalYearID, TzSQLOperator.Equal, fiscalYearID, true));
+        }
 
         /// <summary>GetBudgetProperties: the budget rows the request names.</summary>
         internal static TzCommandError GetBudgetProperties(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI) => TzTableCommands.Get(TZ_CI, TzTable.Budget);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using IxtaVik;
+using IxtaVik.Types.DTO;
 
 namespace JalraRex
 {
@@ -48,9 +49,40 @@ namespace JalraRex
                 (TzTable.Creditor, TzCreditorFilter.creditorID), (TzTable.PayMethod, TzPayMethodFilter.PARTYFID));
         }
 
-        /// <summary>GetParties: the client's parties (those the request names, else all), by number.</summary>
-        internal static TzCommandError bllGetParties(TzNetClient TZ_CI) =>
-            TzTableCommands.Get(TZ_CI, TzTable.Party, dbm => dbm.Order.Add(TzPartyFilter.partyNum));
+        /// <summary>
+        /// GetParties: the client's parties (those the request names, else all), by number. A
+        /// PartyLoadFilterDTO in the request (the desktop client's party lists) names the fields and
+        /// foreign fields to read, and its role DEBTOR or CREDITOR keeps the parties of that role.
+        /// </summary>
+        internal static TzCommandError bllGetParties(TzNetClient TZ_CI)
+        {
+            PartyLoadFilterDTO load = TZ_CI.readQuery.GetObject<PartyLoadFilterDTO>();
+            object[] roleParties = null;
+            if (load != null && (load.PersonRole == TzPersonRole.DEBTOR || load.PersonRole == TzPersonRole.CREDITOR))
+            {
+                Enum roleKey = load.PersonRole == TzPersonRole.CREDITOR ? (Enum)TzCreditorFilter.creditorID : TzDebtorFilter.debtorID;
+                TzDBManager roles = new TzDBManager(TZ_CI, load.PersonRole == TzPersonRole.CREDITOR ? TzTable.Creditor : TzTable.Debtor);
+                roles.SelFlt = roles.SelFlt.Empty | roleKey;
+                TzCommandError err = roles.dbSelect(out DataTable roleRows);
+                if (err != TzCommandError.NoError)
+                    return err;
+                roleParties = Ids(roleRows, roleKey);
+            }
+            return TzTableCommands.Get(TZ_CI, TzTable.Party, dbm =>
+            {
+                if (load != null)
+                {
+                    TzFilter select = dbm.SelFlt.Empty, foreign = dbm.FrnFlt.Empty;
+                    select.String = load.SelFilter;
+                    foreign.String = load.FrnFilter;
+                    dbm.SelFlt = select;
+                    dbm.FrnFlt = foreign;
+                }
+                if (roleParties != null)
+                    dbm.Criteria.Add(TzPartyFilter.partyID, TzSQLOperator.TSO_IN, roleParties.Length == 0 ? new object[] { -1 } : roleParties);
+                dbm.Order.Add(TzPartyFilter.partyNum);
+            });
+        }
 
         /// <summary>GetPartyInvoices: the invoices of the party the request names, by date.</summary>
         internal static TzCommandError GetPartyInvoices(TzNetClient TZ_CI)

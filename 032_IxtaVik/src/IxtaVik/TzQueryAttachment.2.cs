@@ -78,9 +78,10 @@ namespace IxtaVik
         ClientQuery = 4,
         Command = 5,
         Execute = 6,
-        Info = 7,
+        // Info and Notify: the server's names of the system query, for the notices it sends unasked.
+        Info = System,
         Normal = 8,
-        Notify = 9,
+        Notify = System,
         qtUpdateDB = 10,
         Request = _Request,
         REQUEST = _Request,
