@@ -15,13 +15,14 @@ public class ClientManagerTests
 {
     /// <summary>
     /// A one-connection server: it answers each query with the result the handler gives, under the
-    /// query's command and id, and records the queries it read.
+    /// query's command and id, and records the queries it read; Push sends a notice unasked.
     /// </summary>
     internal sealed class LoopbackServer : IDisposable
     {
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         private readonly Func<TzQuery, TzQuery> handler;
         private TcpClient connection;
+        private readonly object sending = new object();
         public readonly List<TzQuery> Received = new List<TzQuery>();
 
         public LoopbackServer(Func<TzQuery, TzQuery> handler)
@@ -54,12 +55,20 @@ public class ClientManagerTests
                     }
                     answer.Cmd = query.Cmd;
                     answer.CmdGUID = query.CmdGUID;
-                    answer.Send(stream);
+                    lock (sending)
+                        answer.Send(stream);
                 }
             }
             catch (Exception) when (!listener.Server.IsBound || connection == null || !connection.Connected)
             {
             }
+        }
+
+        /// <summary>Sends the query to the logged-in client unasked, as the server sends its notices.</summary>
+        public void Push(TzQuery query)
+        {
+            lock (sending)
+                query.Send(connection.GetStream());
         }
 
         public void Dispose()

@@ -6,8 +6,10 @@ using PelvaTor;
 
 /// <summary>
 /// The client manager (030) over a loopback server that speaks the TzQuery protocol: the login
-/// brings the user's clients with their fiscal years, a client query goes through it, and the
-/// client framework's legacy services (027) are built on the logged-in manager.
+/// brings the user's clients with their fiscal years, a client query goes through it, the
+/// client framework's legacy services (027) are built on the logged-in manager, and a notice of the
+/// server reaches the manager's case for it. The legacy server logs a user in to a client only
+/// with its SQL Server databases, which can't run here: the loopback server stands in for it.
 /// </summary>
 public class ClientQueryManagerTests
 {
@@ -141,6 +143,39 @@ public class ClientQueryManagerTests
 
             // No licence is loaded: every module stays unlicensed.
             Assert.False(builder.CreateLicenseService().IsModuleLicensed("REPORTING"));
+        }
+    }
+
+    /// <summary>
+    /// The server's cache-clear notice, as TzNetClient.QueueClearClientCache sends it after a VAT
+    /// change, reaches the manager's settings-edit case: the VAT codes are read again.
+    /// </summary>
+    [Fact]
+    public void TheServersCacheClearNoticeMakesTheVatCodesBeReadAgain()
+    {
+        using (var server = new ClientManagerTests.LoopbackServer(Serve))
+        using (TzClientManager manager = LoggedIn(server))
+        {
+            int VatReads()
+            {
+                lock (server.Received)
+                    return server.Received.Count(q => q.Cmd == TzCommand.GetVat);
+            }
+            manager.GetVatCodesByDate(DateTime.Today, out _);
+            manager.GetVatCodesByDate(DateTime.Today, out _);
+            Assert.Equal(1, VatReads());
+
+            using (var notice = new TzQuery(TzCommand.ClientCacheClear))
+            {
+                notice.QueryType = TzQueryType.Notify;
+                DataTable table = notice.DS.Tables.Add("Settings");
+                table.Columns.Add("clearBalance", typeof(bool));
+                table.Columns.Add("clearVat", typeof(bool));
+                table.Rows.Add(false, true);
+                server.Push(notice);
+            }
+            SpinWait.SpinUntil(() => manager.GetVatCodesByDate(DateTime.Today, out _) != null && VatReads() == 2, 10000);
+            Assert.Equal(2, VatReads());
         }
     }
 }

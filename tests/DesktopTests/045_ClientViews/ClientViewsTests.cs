@@ -23,7 +23,8 @@ using ReactiveUI;
 /// <summary>
 /// The desktop client (045) started as ClientApp.Run starts it, over the legacy services of a
 /// client manager logged in at the loopback TzQuery server: the client module, its view locator,
-/// and the main window with the modes (under Xvfb on Linux).
+/// and the main window with the modes (under Xvfb on Linux). The legacy server logs a user in to a
+/// client only with its SQL Server databases, which can't run here: the loopback server stands in.
 /// </summary>
 [Collection("Client services")]
 public class ClientViewsTests
