@@ -9,7 +9,7 @@ namespace JalraRex {
     public partial class TzNetClient : INetClient {
         #region User Client
         internal TzCommandError bllSetUsedClient(DataSet ds, List<INetClient> netClients = null) {
-            var table = new TzDataTable(TzTable.ObbenixUserClient, ds);
+            var table = new TzDataTable(TzTable.UserClient, ds);
             if (table.Rows.Count == 0)
             {
                 return TzCommandError.c_ok;

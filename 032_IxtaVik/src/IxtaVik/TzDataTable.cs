@@ -390,11 +390,11 @@ namespace IxtaVik
             return values;
         }
 
-        /// <summary>A table with the given fields only, for sending.</summary>
+        /// <summary>A table with the given fields only, for sending (fields of one name give one column).</summary>
         public DataTable Export(TzFilter fields)
         {
             var result = new DataTable(TableName);
-            var names = fields.Select(f => new TzFieldInfo(f).Name).Where(n => Columns.Contains(n)).ToList();
+            var names = fields.Select(f => new TzFieldInfo(f).Name).Where(n => Columns.Contains(n)).Distinct().ToList();
             foreach (string name in names)
                 result.Columns.Add(name, Columns[name].DataType);
             foreach (DataRow row in base.Rows)

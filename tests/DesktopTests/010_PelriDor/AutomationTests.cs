@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using System.Data;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using IxtaVik;
 using Obbenix.Fa.Legacy.Types.Shared.Services;
 using Obbenix.Fa.Legacy.Types.Shared.Services.Platforms;
@@ -9,7 +9,10 @@ using PelvaTor;
 using RenvaVex;
 using TelbeNix.Automation;
 
-/// <summary>The automation screens of 010 (under Xvfb on Linux): the task list and the task dialog.</summary>
+/// <summary>
+/// The automation screens of 010 (under Xvfb on Linux): the task window against the modules server
+/// (logged in as sys) and the task dialog.
+/// </summary>
 public class AutomationTests
 {
     private static AutomationTask BackupTask()
@@ -28,48 +31,37 @@ public class AutomationTests
     }
 
     [Fact]
-    public void ServerTaskListShowsTheServersMaintenanceTasksWithTheirNextRun()
+    public void NewServerTaskOffersTheServersDatabases()
     {
-        var rates = new AutomationTask(new SyncCurrencySettings()) { ID = Guid.NewGuid(), Name = "Rates" };
-        using (var server = new ClientManagerTests.LoopbackServer(q =>
-        {
-            var answer = new TzQuery { Result = TzCommandError.NoError };
-            if (q.Cmd == TzCommand.Automation_ReadNecessaryData)
-            {
-                answer.DS.Tables.Add("Client");
-                answer.DS.Tables.Add("FiscalYear");
-            }
-            else if (q.Cmd == TzCommand.Automation_ReadTasks)
-            {
-                DataTable tasks = answer.DS.Tables.Add("Tasks");
-                tasks.Columns.Add("id", typeof(Guid));
-                tasks.Columns.Add("tasks", typeof(string));
-                tasks.Rows.Add(q.DS.Tables["Settings"].Rows[0]["id"], AutomationHelper.SaveTasks(new List<AutomationTask> { BackupTask(), rates }));
-            }
-            return answer;
-        }))
-        using (var manager = new TzBaseClientManager(true, false))
+        // The database ids are read into ObbenixDB, which seals its default password through the platform.
+        if (!ServiceLocator.Initialized)
+            ServiceLocator.Initialize(new NullRuntimePlatform(), new NullLicenseServer(), new NullLocalizationService(), initLogDir: false);
+        using (TzBaseClientManager manager = ModulesServer.SysLogin())
         using (var form = new Form())
+        using (var timer = new Timer { Interval = 50 })
         {
-            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
-            var control = new AutomationControl(manager, "ACME", "anna", AutomationTaskType.Server) { Dock = DockStyle.Fill };
+            var control = new AutomationControl(manager, "", "sys", AutomationTaskType.Server) { Dock = DockStyle.Fill };
             form.Controls.Add(control);
             form.Show();
+            // The server's clients, fiscal years and databases, then its (server) tasks.
             control.GetData();
 
-            var grid = (TzGrid)form.Controls.Find("TasksGrid", true).Single();
-            for (int i = 0; i < 300 && grid.Rows.Count == 0; i++)
+            // The new task's dialog is modal: its databases are read and it is cancelled from within its loop.
+            string[] offered = null;
+            timer.Tick += (sender, e) =>
             {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            // The client task (exchange rates) belongs to the user center's list, not the server's.
-            TzRow row = grid.Rows.Cast<TzRow>().Single();
-            Assert.Equal("Nightly backup", row["name"].StringValue);
-            Assert.Equal("Sales(SRV)", row["details"].StringValue);
-            // Daily at 02:00 from the first date; it last ran yesterday at 03:00.
-            Assert.Equal(DateTime.Today.AddHours(2), (DateTime)row["nextExecution"].Value);
-            Assert.Equal(AutomationTaskType.Server, (AutomationTaskType)(int)server.Received.Last(q => q.Cmd == TzCommand.Automation_ReadTasks).DS.Tables["Settings"].Rows[0]["taskType"]);
+                FormTask dialog = Application.OpenForms.OfType<FormTask>().FirstOrDefault();
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                offered = ((TzGrid)dialog.Controls.Find("gridDatabases", true).Single()).Rows.Cast<TzRow>().Select(r => r["database"].StringValue).ToArray();
+                ((Button)dialog.Controls.Find("btnCancel", true).Single()).PerformClick();
+            };
+            timer.Start();
+            control.CreateTask(new DBBackupSettings());
+
+            // The master database of the server's settings comes first.
+            Assert.Equal("FA_ObbenixMaster", offered.First());
         }
     }
 

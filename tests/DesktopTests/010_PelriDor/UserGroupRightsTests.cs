@@ -10,6 +10,10 @@ using TelbeNix.UserManagement;
 /// The user group screens of 010 (under Xvfb on Linux): the groups tab of the user management and
 /// the group rights editor, fed by a loopback server through the client manager.
 /// </summary>
+/// <remarks>
+/// The real server keeps the groups and their rights in SQL Server, which does not run here: it
+/// lists no group, so the loopback server stands in (the user picker's test talks to the real one).
+/// </remarks>
 public class UserGroupRightsTests
 {
     private static DataTable Groups(DataSet ds, string sar)

@@ -1,13 +1,15 @@
 using System.Data;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using IxtaVik;
 using PelriDor;
 using PelvaTor;
 using TelbeNix.UserManagement;
 
 /// <summary>
-/// The user management screens of 010 (under Xvfb on Linux), fed by a loopback server through the
-/// client manager.
+/// The user management screens of 010 (under Xvfb on Linux): a client's user picker against the
+/// modules server (logged in as sys), and the user list fed by a loopback server through the client
+/// manager.
 /// </summary>
 public class UserManagementTests
 {
@@ -19,15 +21,15 @@ public class UserManagementTests
         var answer = new TzQuery { Result = TzCommandError.NoError };
         if (query.Cmd == TzCommand.USERACCOUNT_READ)
         {
-            DataTable users = answer.DS.Tables.Add("UserAccount");
+            DataTable users = answer.DS.Tables.Add("_FRM_UserAccount");
             users.Columns.Add("login", typeof(string));
             users.Columns.Add("name", typeof(string));
-            users.Columns.Add("GROUPNAME", typeof(string));
+            users.Columns.Add("userGroupName", typeof(string));
             users.Columns.Add("COMPANYNAME", typeof(string));
             users.Columns.Add("isInactive", typeof(bool));
-            users.Columns.Add("GUIUSER", typeof(bool));
-            users.Columns.Add("HASWEBAUTHORIZATION", typeof(bool));
-            users.Columns.Add("HasApiAuthorization", typeof(bool));
+            users.Columns.Add("isObbenixUser", typeof(bool));
+            users.Columns.Add("isWebUser", typeof(bool));
+            users.Columns.Add("isAPIUser", typeof(bool));
             users.Rows.Add("anna", "Anna Muster", "Administrator", "", false, true, true, false);
             users.Rows.Add("ben", "Ben Bot", "Guest", "", false, false, false, true);
             users.Rows.Add("carl", "Carl Alt", "Guest", "", true, true, false, false);
@@ -43,6 +45,46 @@ public class UserManagementTests
         return answer;
     }
 
+    [Fact]
+    public void ClientsUserPickerOpensWithTheServersAnswers()
+    {
+        using (TzBaseClientManager manager = ModulesServer.SysLogin())
+        using (var owner = new Form())
+        using (var timer = new Timer { Interval = 50 })
+        using (var ui = new UiThread())
+        {
+            owner.Show();
+            TzCommandError read = TzCommandError.Unknown;
+            int shown = -1;
+            bool confirmed = false;
+            // The picker is modal: what it shows is read and it is confirmed from within its loop.
+            timer.Tick += (sender, e) =>
+            {
+                UserListForm picker = Application.OpenForms.OfType<UserListForm>().FirstOrDefault();
+                if (picker == null)
+                    return;
+                timer.Stop();
+                read = manager.CmdError;
+                shown = ((TzGrid)picker.Controls.Find("dg_Users", true).Single()).Rows.Count;
+                ((Button)picker.Controls.Find("btn_Ok", true).Single()).PerformClick();
+            };
+            timer.Start();
+            // It opens once the server has named the client's users (none: the client is unknown).
+            UserListForm.ShowForm(owner, manager, ClientGuid, () => confirmed = true);
+            // The server tries SQL Server for the accounts until its connection attempt fails.
+            for (int i = 0; i < 6 && !confirmed; i++)
+                ui.Until(() => confirmed);
+
+            // The accounts are in SQL Server, which does not run here: the server's answer is its failure.
+            Assert.Equal(TzCommandError.InternalException, read);
+            Assert.Equal(0, shown);
+            Assert.True(confirmed);
+        }
+    }
+
+    // The real server keeps the accounts in SQL Server, which does not run here, so it lists none:
+    // the loopback server stands in with the server's tables to show the list, its seats and the
+    // assignment.
     [Fact]
     public void UserListShowsTheServersUsersCountsTheSeatsAndAssignsTheTickedUsersToTheClient()
     {
@@ -75,8 +117,8 @@ public class UserManagementTests
             grid.SelectAllCheckBox.Checked = true;
             Assert.Equal(TzCommandError.None, form.UserListControl.SetUsers());
             DataTable sent = written.Single().DS.Tables[0];
-            Assert.Equal(new[] { "anna", "ben", "carl", "dora" }, sent.Rows.Cast<DataRow>().Select(r => (string)r["LOGIN_Name"]).OrderBy(l => l));
-            Assert.All(sent.Rows.Cast<DataRow>(), r => Assert.True((bool)r["Selected"]));
+            Assert.Equal(new[] { "anna", "ben", "carl", "dora" }, sent.Rows.Cast<DataRow>().Select(r => (string)r["userLogin"]).OrderBy(l => l));
+            Assert.All(sent.Rows.Cast<DataRow>(), r => Assert.True((bool)r["createNewIfNotExist"]));
             Assert.All(sent.Rows.Cast<DataRow>(), r => Assert.Equal(ClientGuid, (Guid)r["clientGUID"]));
         }
     }

@@ -188,7 +188,7 @@ namespace TelbeNix.UserManagement
                     {
                         if (result.Result == TzCommandError.Success)
                         {
-                            TzDataTable dt = new TzDataTable(TzTable.ExtendedUserAccount, result.DS);
+                            TzDataTable dt = new TzDataTable(TzTable.UserAccount, result.DS);
                             List<TzRow> tRows = new List<TzRow>();
 
                             foreach (TzDataRow dr in dt.Rows)

@@ -221,7 +221,9 @@ namespace TelbeNix.UserManagement
                         // Login matching for pre-checking ignores case.
                         var set = _usedUsers == null ? null : new HashSet<string>(_usedUsers, StringComparer.OrdinalIgnoreCase);
 
-                        var dt = new TzDataTable(TzTable.USERACCOUNTFRN, result.DS);
+                        // The server sends the accounts as its _FRM_UserAccount table (as the user settings
+                        // form reads them), in the columns of the user account.
+                        var dt = new TzDataTable(TzTable.USERACCOUNTFRN, result.DS.Tables[TzTableProvider.Instance.GetTableName(TzTable._FRM_UserAccount)]);
 
                         DataTable licenseInfo = result.DS.Tables["LicenseInfo"];
 

@@ -46,7 +46,7 @@ namespace TelbeNix.UserManagement
                     // using block.
                     IEnumerable<string> assignedUsers = new TzDataTable
                     (
-                        TzTable.Users_Ext,
+                        TzTable.UserClients,
                         readQuery.DS
                     ).Rows.Select(ul => ul[TzUserClientFrnFilter.FilterUserLit].StringTrimValue);
 
