@@ -60,7 +60,7 @@ public class AutomationTests
             timer.Start();
             control.CreateTask(new DBBackupSettings());
 
-            // The master database of the server's settings comes first.
+            // The master database of the server's default instance comes first.
             Assert.Equal("FA_ObbenixMaster", offered.First());
         }
     }
