@@ -1015,7 +1015,7 @@ namespace IxtaVik
         DESCRIPTION = 52,
         description = DESCRIPTION,
         DisplayName = 53,
-        DW_Database = 54,
+        DW_Database = GUID,
         editDate = 55,
         editUserFID = 56,
         eID = 57,
