@@ -952,7 +952,7 @@ namespace IxtaVik
         numRanges = NumRanges,
         NumRangeTransactions = 271,
         ObbenixFiscalYear = FiscalYear,
-        ObbenixUser = 273,
+        ObbenixUser = UserAccount,
         ObbenixUserClient = UserClient,
         ObbenixUserFiscalYear = UserFiscalYear,
         ObbenixUserGroup = UserGroup,
