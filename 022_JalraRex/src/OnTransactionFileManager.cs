@@ -528,12 +528,75 @@ namespace JalraRex
             return TzCommandError.NoError;
         }
 
-        /// <summary>SyncDocuments: links the caller's client's pending documents ("Settings": syncPayables, syncReceivables, syncTransaction).</summary>
+        /// <summary>SyncDocuments: links the pending documents of the client the request names, else the caller's client ("Settings": clientName, syncPayables, syncReceivables, syncTransaction).</summary>
         internal static TzCommandError SyncDocuments(TzNetClient TZ_CI)
         {
             DataTable settings = TZ_CI.ds_in.Tables["Settings"];
             bool Flag(string name) => settings == null || !settings.Columns.Contains(name) || settings.Rows.Count == 0 || settings.Rows[0][name] is bool b && b;
-            return SyncDocuments(TZ_CI, TZ_CI.ClientName, ClientFolder(TZ_CI), Flag("syncPayables"), Flag("syncReceivables"), Flag("syncTransaction"), false);
+            string clientName = settings != null && settings.Columns.Contains("clientName") && settings.Rows.Count > 0 ? Convert.ToString(settings.Rows[0]["clientName"]) : TZ_CI.ClientName;
+            return SyncDocuments(TZ_CI, clientName, ClientFolder(Root(TZ_CI), clientName), Flag("syncPayables"), Flag("syncReceivables"), Flag("syncTransaction"), false);
+        }
+
+        /// <summary>
+        /// GetDMSSettings: checks the login of a DMS profile ("Settings": dmsSettings, the profile)
+        /// and answers with its general settings and its DMS's lists ("FileSettings":
+        /// fileSettings). Only the server's own archive has a login here (its folder can be
+        /// written); it has no lists.
+        /// </summary>
+        internal static TzCommandError GetDMSSettings(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzDataManager.CheckInputValues(TZ_CI, "Settings", 1, "dmsSettings");
+            if (err != TzCommandError.NoError)
+                return err;
+            DMSProfileSettings profile = RenvaVex.Settings.Deserialize<DMSProfileSettings>(Convert.ToString(TZ_CI.ds_in.Tables["Settings"].Rows[0]["dmsSettings"]));
+            if (profile?.GeneralSettings == null)
+                return TzCommandError.InvalidArguments;
+            if (profile.DocumentProviderType != DMSType.Obbenix)
+                return TzCommandError.NotSupported;
+            if ((err = ConnectToDMS(TZ_CI)) != TzCommandError.NoError)
+                return err;
+            DataTable result = new DataTable("Settings");
+            result.Columns.Add("dmsSettings", typeof(string));
+            result.Rows.Add(RenvaVex.Settings.Serialize(profile.GeneralSettings));
+            TZ_CI.AddOutTable(result);
+            DataTable lists = new DataTable("FileSettings");
+            lists.Columns.Add("fileSettings", typeof(string));
+            TZ_CI.AddOutTable(lists);
+            return TzCommandError.NoError;
+        }
+
+        /// <summary>
+        /// DMS_RunMigration: moves the documents of the client the request names ("Settings":
+        /// clientName, sourceManagerSettings, targetMangerSettings; a side without DMS manager
+        /// settings is an archive file, "clientDocs") into its storages or into an archive file,
+        /// answered as "clientDocs". Only the server's own archive has storages here, and all of
+        /// them keep the documents in the client's folder.
+        /// </summary>
+        internal static TzCommandError RunMigration(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzDataManager.CheckInputValues(TZ_CI, "Settings", 1, "clientName", "sourceManagerSettings", "targetMangerSettings");
+            if (err != TzCommandError.NoError)
+                return err;
+            DataRow settings = TZ_CI.ds_in.Tables["Settings"].Rows[0];
+            string clientName = Convert.ToString(settings["clientName"]);
+            string source = Convert.ToString(settings["sourceManagerSettings"]), target = Convert.ToString(settings["targetMangerSettings"]);
+            if ((new DMSManager(source).GetProviderTypes() | new DMSManager(target).GetProviderTypes() | DMSType.Obbenix) != DMSType.Obbenix)
+                return TzCommandError.NotSupported;
+            if (string.IsNullOrEmpty(source))
+            {
+                TzQueryAttachment attachment = TZ_CI.readQuery.Attachments["clientDocs"];
+                if (attachment == null || !File.Exists(attachment.filePath))
+                    return TzCommandError.InvalidArguments;
+                ZipFile.ExtractToDirectory(attachment.filePath, ClientFolder(Root(TZ_CI), clientName), true);
+            }
+            if (string.IsNullOrEmpty(target))
+            {
+                string zip = ArchiveClientFolder(TZ_CI, clientName);
+                if (zip == null)
+                    return TzCommandError.CmdDocumentNotFound;
+                TZ_CI.sendQuery.Attachments.Add(new TzQueryAttachment("clientDocs", zip) { removable = true });
+            }
+            return TzCommandError.NoError;
         }
         #endregion
     }

@@ -526,6 +526,9 @@ public partial class TzNetClient : INetClient
                                 case TzCommand.UpdateLicense: //0x1966
                                     err = this.UpdateLicense();
                                     break;
+                                case TzCommand.SetEmergencyCode: //0x1967
+                                    err = this.SetEmergencyCode();
+                                    break;
                                 case TzCommand.AddMobileDevice: //0x1968
                                     err = this.AddMobileDevice();
                                     break;
@@ -618,6 +621,21 @@ public partial class TzNetClient : INetClient
                                     break;
                                 case TzCommand.GetDocument: //0x1BF7
                                     err = OnTransactionFileManager.GetDocument(this);
+                                    break;
+                                case TzCommand.SyncDocuments: //0x1BFA
+                                    err = OnTransactionFileManager.SyncDocuments(this);
+                                    break;
+                                case TzCommand.GetDMSSettings:
+                                    err = OnTransactionFileManager.GetDMSSettings(this);
+                                    break;
+                                case TzCommand.DMS_RunMigration:
+                                    err = OnTransactionFileManager.RunMigration(this);
+                                    break;
+                                case TzCommand.ObbenixSetupVersionList: //0x00CC
+                                    err = OnUpdate.GetVersionList(this);
+                                    break;
+                                case TzCommand.ObbenixSetupFile: //0x00CD
+                                    err = OnUpdate.GetSetupFile(this);
                                     break;
                                 case TzCommand.GetDBInfo: //0x003b
                                     err = this.bllGetDBInfo();
@@ -1916,6 +1934,12 @@ public partial class TzNetClient : INetClient
                                 break;
                             case TzCommand.ConnectToDMS: //0x1BFC
                                 err = OnTransactionFileManager.ConnectToDMS(this);
+                                break;
+                            case TzCommand.GetDMSSettings:
+                                err = OnTransactionFileManager.GetDMSSettings(this);
+                                break;
+                            case TzCommand.DMS_RunMigration:
+                                err = OnTransactionFileManager.RunMigration(this);
                                 break;
                             case TzCommand.GetBankSyncData: //0x1542
                                 err = OnAT.GetBankSyncData(this);

@@ -87,11 +87,11 @@ namespace IxtaVik
         {
             List<string> res = new List<string>();
 
-            // Sends a one-row "CurrentDir" table with a fixed version string and the bitness, so
+            // Sends a one-row "Version" table with a fixed version string and the bitness, so
             // the server lists versions for the requested platform only.
             using (TzQuery query = new TzQuery(this, TzCommand.TzGetVersions))
             {
-                DataTable dtq = new DataTable("CurrentDir");
+                DataTable dtq = new DataTable("Version");
                 dtq.Columns.Add("version", typeof(string));
                 dtq.Columns.Add("is64", typeof(bool));
                 DataRow dr = dtq.NewRow();

@@ -107,6 +107,8 @@ namespace JalraRex.Net
             {
                 case TzQueryType.ClientQuery:
                 case TzQueryType.Request:
+                // The client manager sends its network check (TZ_REDIRECT) as a system query.
+                case TzQueryType.System:
                     switch ((TzCommand)readQuery.Cmd)
                     {
                         // The acknowledgement goes out in plain text. TLS starts only on the next
