@@ -415,6 +415,27 @@ namespace JalraRex
             return path == null ? TzCommandError.CmdDocumentNotFound : Send(TZ_CI, path);
         }
 
+        /// <summary>
+        /// GetOfflineXDocumentFile: a report that an automation task printed, which its log entry names
+        /// ("FileSettings": fileSettings, the report's serialized file settings, and clientName); it is
+        /// found by its file name among the client's report documents.
+        /// </summary>
+        internal static TzCommandError GetReportDocument(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzDataManager.CheckInputValues(TZ_CI, "FileSettings", 1, "fileSettings", "clientName");
+            if (err != TzCommandError.NoError)
+                return err;
+            DataRow row = TZ_CI.ds_in.Tables["FileSettings"].Rows[0];
+            string name = Path.GetFileName(RenvaVex.Settings.Deserialize<IDMSFileSettings>(Convert.ToString(row["fileSettings"]))?.FileName ?? string.Empty);
+            if (name.Length == 0)
+                return TzCommandError.InvalidArguments;
+            string folder = Path.Combine(ClientFolder(Root(TZ_CI), Convert.ToString(row["clientName"])), Reports);
+            string path = Directory.Exists(folder)
+                ? Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories).FirstOrDefault(f => string.Equals(Path.GetFileName(f), name, StringComparison.OrdinalIgnoreCase))
+                : null;
+            return path == null ? TzCommandError.CmdDocumentNotFound : Send(TZ_CI, path);
+        }
+
         /// <summary>DeleteFile: removes one document ("Document": ownerID, fileName).</summary>
         internal static TzCommandError DeleteDocument(TzNetClient TZ_CI)
         {

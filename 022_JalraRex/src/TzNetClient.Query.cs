@@ -349,6 +349,10 @@ public partial class TzNetClient : INetClient
                                 case TzCommand.DBRestore: //0x0018
                                     err = await this.bllDBRestoreAsync(m_token);
                                     break;
+                                // The restore dialog's request: the backup file as the "backup" attachment.
+                                case TzCommand.RestoreDB:
+                                    err = await this.DBRestoreAsync();
+                                    break;
                                 case TzCommand.DBDelete: //0x0019
                                     err = await this.bllDBDeleteAsync(m_token);
                                     break;
@@ -603,6 +607,9 @@ public partial class TzNetClient : INetClient
                                     break;
                                 case TzCommand.GetAutomationLog: //0x1C28
                                     err = OnAutomation.bllGetLog(this);
+                                    break;
+                                case TzCommand.GetOfflineXDocumentFile:
+                                    err = OnTransactionFileManager.GetReportDocument(this);
                                     break;
                                 case TzCommand.GetReportLanguages: //0x178d
                                     err = TzReportsManager.GetReportLanguages(this, ds_out);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -6,7 +7,8 @@ namespace IxtaVik
 {
     /// <summary>
     /// A log file by its name: "name.log" is the current log, "name-stamp.log" (a dash and a
-    /// numeric stamp) one of its archives. The server lists its logs as these, and the admin
+    /// numeric stamp) one of its archives; a log named by its day ("2026-12-13.log", as the logs
+    /// are written) is a current log. The server lists its logs as these, and the admin
     /// client's log viewer shows them; archives sort newest (highest stamp) first.
     /// </summary>
     public class LogInfo : IComparable<LogInfo>
@@ -17,7 +19,8 @@ namespace IxtaVik
             string name = Path.GetFileNameWithoutExtension(fileName);
             int dash = name.LastIndexOf('-');
             Stamp = dash < 0 ? string.Empty : name.Substring(dash + 1);
-            IsArchive = Stamp.Length > 0 && Stamp.All(c => char.IsDigit(c) || c == '.' || c == '_');
+            IsArchive = Stamp.Length > 0 && Stamp.All(c => char.IsDigit(c) || c == '.' || c == '_')
+                && !DateTime.TryParseExact(name, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out _);
             if (!IsArchive)
                 Stamp = string.Empty;
             LogName = IsArchive ? name.Substring(0, dash) : name;

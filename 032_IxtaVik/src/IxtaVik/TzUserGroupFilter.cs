@@ -61,7 +61,7 @@ namespace IxtaVik
       TUserGroupid = 15,
       UserGroupID = userGroupID,
       userGroupName = 16,
-      UserGroupNAME = userGroupName,
+      UserGroupNAME = name,
   }
   #endregion
 }

@@ -21,6 +21,9 @@ public class ImageViewerTests
         string zip = TzUtils.ZipFile(image);
         try
         {
+            // The legacy server gives a transaction's documents only in a user's session, and a
+            // user's login needs the master database (SQL Server), which can't run here: the
+            // loopback server stands in.
             using (var server = new ClientManagerTests.LoopbackServer(q =>
             {
                 var answer = new TzQuery { Result = TzCommandError.NoError };

@@ -1,39 +1,26 @@
-using System.Data;
 using System.Windows.Forms;
 using IxtaVik;
 using PelvaTor;
 
-/// <summary>The log viewer of 010 (under Xvfb on Linux), listing the logs of a loopback server.</summary>
+/// <summary>The log viewer of 010 (under Xvfb on Linux), listing the logs of the modules server's legacy server (logged in as "sys").</summary>
 public class LogViewerTests
 {
     [Fact]
-    public void ViewerListsTheServersCurrentLogsWithoutTheirArchives()
+    public void ViewerListsTheServersLogFiles()
     {
-        using (var server = new ClientManagerTests.LoopbackServer(q =>
-        {
-            var answer = new TzQuery { Result = TzCommandError.NoError };
-            DataTable logs = answer.DS.Tables.Add("Logs");
-            logs.Columns.Add("value");
-            if (q.Cmd == TzCommand.SMQ_GetLogs)
-            {
-                logs.Rows.Add("/srv/logs/Server.log");
-                logs.Rows.Add("/srv/logs/Server-20261212.log");
-            }
-            return answer;
-        }))
-        using (var manager = new TzBaseClientManager(true, false))
+        using (TzBaseClientManager manager = ModulesServer.SysLogin())
         using (var form = new Form())
         {
-            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
             var viewer = new LogViewerControl(new ServerLogRetreiver(manager)) { Dock = DockStyle.Fill };
             form.Controls.Add(viewer);
             form.Show();
 
-            // Archives are not listed; they are read when the user scrolls back. (Showing a log
-            // reads the text box's scroll position through user32, which Mono does not have.)
-            LogInfo log = viewer.GetLogInfos().Single();
-            Assert.Equal("Server", log.LogName);
-            Assert.Equal("/srv/logs/Server.log", log.FileName);
+            // The server's current logs, one a day; archives are read when the user scrolls back.
+            // (Showing a log reads the text box's scroll position through user32, which Mono does
+            // not have.)
+            string[] files = Directory.GetFiles(ModulesServer.LogFolder, "*.log").OrderBy(f => f).ToArray();
+            Assert.NotEmpty(files);
+            Assert.Equal(files, viewer.GetLogInfos().Select(l => l.FileName).OrderBy(f => f));
         }
     }
 }
