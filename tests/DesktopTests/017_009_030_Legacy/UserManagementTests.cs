@@ -21,7 +21,8 @@ public class UserManagementTests
         var answer = new TzQuery { Result = TzCommandError.NoError };
         if (query.Cmd == TzCommand.USERACCOUNT_READ)
         {
-            DataTable users = answer.DS.Tables.Add("_FRM_UserAccount");
+            // The server names the table as its _FRM_UserAccount table is stored.
+            DataTable users = answer.DS.Tables.Add(TzTableProvider.Instance.GetTableName(TzTable._FRM_UserAccount));
             users.Columns.Add("login", typeof(string));
             users.Columns.Add("name", typeof(string));
             users.Columns.Add("userGroupName", typeof(string));
