@@ -246,9 +246,12 @@ namespace IxtaVik
 
         #region Logging
 
-        /// <summary>Sends the log to files in the product's log folder.</summary>
+        /// <summary>Sends the log to files in the product's log folder, once: a second file target
+        /// on the same file would write over the first one's lines.</summary>
         public static void InitializeLogDir()
         {
+            if (logDir != null)
+                return;
             logDir = Path.Combine(DataDirectory, "Logs");
             Directory.CreateDirectory(logDir);
             LogManager.Setup().LoadConfiguration(c => c.ForLogger().WriteToFile(Path.Combine(logDir, "${shortdate}.log")));
