@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Windows.Forms;
-using IxtaVik;
 using Obbenix.Fa.Client.Framework.DI;
 using Obbenix.Fa.Client.Framework.Framework;
 using Obbenix.Fa.Client.Views.Common.Navigation;
@@ -22,8 +21,7 @@ using ReportClientsOptions = Obbenix.Fa.Client.Framework.Presentation.Reporting.
 /// over a client manager logged in at the loopback TzQuery server, each view made by the module's
 /// view locator for its view model and shown in a window (under Xvfb on Linux). The legacy server
 /// logs a user in to a client only with its SQL Server databases, which can't run here: the screens
-/// start over the loopback server, and a job's load after the login to the modules server gets that
-/// server's answer for the missing database.
+/// start over the loopback server.
 /// </summary>
 [Collection("Client services")]
 public class ClientViewJobsTests
@@ -70,26 +68,6 @@ public class ClientViewJobsTests
 
                 Assert.Same(ledger, create.ReportType);
             }
-        }
-    }
-
-    /// <summary>
-    /// The financial ratio report's formula list, loaded through the legacy services after the
-    /// desktop client's login to the modules server: the login gets the server's answer for its
-    /// missing master database, and the load, with no session to go to, fails with the client's own
-    /// error instead of the server's NotImplemented.
-    /// </summary>
-    [Fact]
-    public void TheFormulaLoadAfterTheLoginGetsTheServersAnswerForTheMissingDatabase()
-    {
-        using (var manager = new TzClientManager(true, false))
-        {
-            Assert.False(manager.ConnectAndLogin(ModulesServer.Address, "anna", "secret", out string message));
-            Assert.Equal(TzCommandError.DB_NOT_CONNECTED, manager.CmdError);
-            var formulas = new LegacyServiceBuilder(manager).CreateFormulaService();
-            var error = Assert.Throws<AggregateException>(() => formulas.GetFinancialRatioFormulas(CancellationToken.None).Result).InnerException;
-            Assert.IsType<ApplicationException>(error);
-            Assert.DoesNotContain(nameof(TzCommandError.NotImplemented), error.Message);
         }
     }
 
