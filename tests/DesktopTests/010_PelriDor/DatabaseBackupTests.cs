@@ -21,33 +21,30 @@ public class DatabaseBackupTests
         try
         {
             using (TzBaseClientManager manager = ModulesServer.SysLogin())
+            using (var ui = new UiThread())
             using (var dialog = new TzFormDBBackup(manager))
             using (var timer = new Timer { Interval = 50 })
             {
-                bool clicked = false;
-                int ticks = 0;
+                // The server's answer comes up as a message box over the dialog (Mono's draws its
+                // text itself): its caption and text are kept, and it is closed.
                 timer.Tick += (sender, e) =>
                 {
-                    // The dialog has filled its path: press its backup button. The server's answer
-                    // then comes up as a message box over it (Mono's draws its text itself): its
-                    // caption and text are kept, and it and the dialog are closed.
                     Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog);
-                    if (caption != null || ++ticks > 1200)
-                        dialog.Close();
-                    else if (message != null)
-                    {
-                        caption = message.Text;
-                        text = message.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(message) as string;
-                        message.Close();
-                    }
-                    else if (!clicked && dialog.Controls.Find("tb_BackupPath", true).Single().Text.Length > 0)
-                    {
-                        clicked = true;
-                        dialog.BeginInvoke(new Action(((Button)dialog.Controls.Find("btn_Backup", true).Single()).PerformClick));
-                    }
+                    if (message == null)
+                        return;
+                    caption = message.Text;
+                    text = message.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(message) as string;
+                    message.Close();
                 };
                 timer.Start();
-                Application.Run(dialog);
+                // The dialog fills its path once shown (posted to the UI context, run here), then
+                // its backup button is pressed.
+                dialog.Show();
+                Control path = dialog.Controls.Find("tb_BackupPath", true).Single();
+                ui.Until(() => path.Text.Length > 0);
+                ((Button)dialog.Controls.Find("btn_Backup", true).Single()).PerformClick();
+                ui.Until(() => caption != null);
+                dialog.Close();
             }
             // The server's backup handler answers, failing at the connection to SQL Server: its
             // message is the innermost exception's (here the socket error's text, "Success").
