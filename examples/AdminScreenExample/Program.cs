@@ -22,7 +22,7 @@ static class Program
                 return;
             }
             using (var dialog = new TzFormDBBackup(manager))
-                Application.Run(dialog);
+                dialog.ShowDialog();
         }
     }
 }
