@@ -950,10 +950,12 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Client)]
     public enum TzClientFilter
     {
+        [TzField("clientID", TzFieldType.Integer1m)]
         clientID = 0,
         name = 1,
         dmsProvider = 2,
         lastTimestamp = 3,
+        [TzField("GUID", TzFieldType.Guid)]
         GUID = 4,
         modifyDate = 5,
         userFID = 6,
@@ -982,7 +984,7 @@ namespace IxtaVik
         ClientGuid = 26,
         ClientGUID = ClientGuid,
         clientGUID = ClientGuid,
-        ClientId = clientID,
+        ClientId = GUID,
         ClientID = clientID,
         clientId = clientID,
         clientIsVatCalculation = 27,
@@ -1012,6 +1014,7 @@ namespace IxtaVik
         DBNo = 49,
         dbVersion = 50,
         Descript = 51,
+        [TzField("DESCRIPTION", TzFieldType.String)]
         DESCRIPTION = 52,
         description = DESCRIPTION,
         DisplayName = 53,
@@ -1021,7 +1024,7 @@ namespace IxtaVik
         eID = 57,
         Empty = 58,
         enabled = 59,
-        F_CL_GUID = 60,
+        F_CL_GUID = GUID,
         FID = 61,
         fidClientCustomerDebNumRef = 62,
         fidClientNum = 63,
@@ -1362,6 +1365,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.CounterDetail)]
     public enum TzCounterDetailFilter
     {
+        [TzField("counterDetID", TzFieldType.Integer1m)]
         counterDetID = 0,
         AccountID = 1,
         accTreeViewFID = 2,
@@ -1375,7 +1379,7 @@ namespace IxtaVik
         counterDetail_coaTreeViewFID = 10,
         counterDetail_counterName = 11,
         counterDetail_isProfitCenter = 12,
-        CounterDetailID = 13,
+        CounterDetailID = counterDetID,
         CounterFID = 14,
         CounterID = 15,
         Status = 16,
@@ -1991,7 +1995,9 @@ namespace IxtaVik
     {
         login = 0,
         // The login data a client sends (each a column of its own name).
+        [TzField("Login", TzFieldType.String)]
         Login = 1,
+        [TzField("Password", TzFieldType.String)]
         Password = 2,
         PassKey = 3,
         IsSysLogin = 4,
@@ -2025,12 +2031,14 @@ namespace IxtaVik
         BLLAPPLICATION = 23,
         BLLAPPLICATIONVERSION = 24,
         BLLVERSION = 25,
+        [TzField("BaseName", TzFieldType.String)]
         BaseName = 26,
         COMPUTERNAME = 27,
         INSTALLCODE = InstallationCode,
         ISAUTOCLIENT = 29,
         ISDEBUG = IsDebugMode,
         ISDROPUSER = DropUser,
+        [TzField("IsPasswordMD5", TzFieldType.False)]
         IsPasswordMD5 = 32,
         LOGIN_VERSION = LoginVersion,
         REDIRECT = 34,
@@ -3492,8 +3500,9 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Settings)]
     public enum TzSettingsFilter
     {
+        [TzField("release", TzFieldType.False)]
         release = 0,
-        fidRelease = 1,
+        fidRelease = release,
     }
 
     [TzSetupTable(TzTable.StandingOrder)]

@@ -32,14 +32,23 @@ namespace IxtaVik {
         /// </summary>
         [TzField("dbID", TzFieldType.String)] 
         db,
+        [TzField("GUID", TzFieldType.Guid)]
         GUID = 9,
+        [TzField("clientId", TzFieldType.String)]
         clientId = 10,
+        [TzField("createFromTemplate", TzFieldType.False)]
         createFromTemplate = 11,
+        [TzField("description", TzFieldType.String)]
         description = 12,
+        [TzField("firstDate", TzFieldType.Date)]
         firstDate = 13,
+        [TzField("jsonConfig", TzFieldType.String)]
         jsonConfig = 14,
+        [TzField("jsonTemplate", TzFieldType.String)]
         jsonTemplate = 15,
+        [TzField("lastDate", TzFieldType.Date)]
         lastDate = 16,
+        [TzField("serverGUID", TzFieldType.Guid)]
         serverGUID = 17,
     }
     /// <summary>
@@ -944,6 +953,7 @@ namespace IxtaVik {
         userFID = 92,
         UserGroup = 93,
         UserGroupFID = userGroupFID,
+        [TzField("userGroupID", TzFieldType.Integer1m)]
         userGroupID = 94,
         UserGroupID = userGroupID,
         userGroupName = 95,
@@ -963,6 +973,7 @@ namespace IxtaVik {
         [TzReference("sar", TzUserAccountFilter.userGroupFID, TzUserGroupFilter.sar)]
         sar,
         [TzReference("userGroupName", TzUserAccountFilter.userGroupFID, TzUserGroupFilter.name)]
+        [TzField("userGroupName", TzFieldType.String)]
         userGroupName,
         [TzField("locLanguage", TzFieldType.String, false)]
         locLanguage,
@@ -1006,6 +1017,7 @@ namespace IxtaVik {
         loginTryCount,
         [TzField("loginTryTime", TzFieldType.SqlDateMin, false)]
         loginTryTime,
+        [TzField("certificateData", TzFieldType.VarBinary)]
         certificateData = 23,
         ChangePassword = changePassword,
         CurrClientGUID = currClientGUID,
@@ -1016,6 +1028,7 @@ namespace IxtaVik {
         GROUPNAME = userGroupName,
         HASGUIAUTHORIZATION = 29,
         IsNetLogin = 30,
+        [TzField("isSystemCert", TzFieldType.False)]
         isSystemCert = 31,
         IsWebAccount = isSysLogin,
         LastKnownIP = 33,

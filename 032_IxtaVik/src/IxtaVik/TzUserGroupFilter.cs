@@ -60,7 +60,7 @@ namespace IxtaVik
       SARights = 14,
       TUserGroupid = 15,
       UserGroupID = userGroupID,
-      userGroupName = 16,
+      userGroupName = name,
       UserGroupNAME = name,
   }
   #endregion

@@ -38,6 +38,7 @@ namespace IxtaVik
     templateGroupName,
       RevisionRequest = 6,
       StatusID = 7,
+      [TzField("assignTemplateForAutoClients", TzFieldType.String)]
       assignTemplateForAutoClients = 8,
       dbName = dbID,
       description = 10,
