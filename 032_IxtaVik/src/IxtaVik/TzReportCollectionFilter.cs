@@ -40,13 +40,13 @@ namespace IxtaVik
       /// </summary>
       [TzField("description", TzFieldType.String, 0, 256)]
       description,
-       ClientID = 5,
+       ClientID = clientFID,
        CollectionID = 6,
        Empty = 7,
        FileName = 8,
        ID = 9,
        Name = name,
-       RepLanguageID = 10,
+       RepLanguageID = reportLanguageFID,
        REPORT_COLLECTION_ID = reportCollectionID,
        ReportCollectionID = reportCollectionID,
        rpcl_caption = 11,

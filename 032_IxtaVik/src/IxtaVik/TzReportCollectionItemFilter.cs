@@ -49,6 +49,7 @@ namespace IxtaVik
        Empty = 6,
        LinkToKey = 7,
        OrderPos = 8,
+       [TzField("Parameter", TzFieldType.String)]
        Parameter = 9,
        ReportCollectionFID = reportCollectionFID,
        ReportCollectionId = 10,

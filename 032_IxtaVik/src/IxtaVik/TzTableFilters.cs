@@ -274,6 +274,7 @@ namespace IxtaVik
         autoTextID = 0,
         name = 1,
         ReferenceClientID = 2,
+        [TzField("tzAuFClientGUID", TzFieldType.Integer1m)]
         tzAuFClientGUID = 3,
         tzAuFGUID = 4,
     }
@@ -1393,15 +1394,17 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Country)]
     public enum TzCountryFilter
     {
+        [TzField("countryID", TzFieldType.Integer1m)]
         countryID = 0,
         code = 1,
+        [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 2,
         ClientGuid = 3,
         ClientID = 4,
         clientID = ClientID,
         CLIENTID = ClientID,
         Code2 = 5,
-        Country = 6,
+        Country = countryID,
         Flt_country_CountryCode = 7,
         Flt_country_PKeyInt = 8,
         ID = 9,
@@ -1612,6 +1615,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.DataView)]
     public enum TzDataViewFilter
     {
+        [TzField("dataViewID", TzFieldType.Guid)]
         dataViewID = 0,
         dataViewEnumFID = 1,
         name = 2,
@@ -1756,6 +1760,7 @@ namespace IxtaVik
     {
         frFormulaItemID = 0,
         formulaString = 1,
+        [TzField("TreeItemID", TzFieldType.Integer1m)]
         TreeItemID = 2,
         cID = frFormulaItemID,
     }
@@ -1772,6 +1777,7 @@ namespace IxtaVik
     {
         frGroupItemID = 0,
         SubTotal = 1,
+        [TzField("TreeItemID", TzFieldType.Integer1m)]
         TreeItemID = 2,
         cID = frGroupItemID,
     }
@@ -1785,10 +1791,12 @@ namespace IxtaVik
     [TzSetupTable(TzTable.FRTree)]
     public enum TzFRTreeFilter
     {
+        [TzField("frTreeID", TzFieldType.Integer1m)]
         frTreeID = 0,
         name = 1,
         // The other spellings the server code uses for these members.
         Name = name,
+        [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 2,
         OrderNumber = 3,
         TreeType = 4,
@@ -1805,8 +1813,10 @@ namespace IxtaVik
     [TzSetupTable(TzTable.FRTreeView)]
     public enum TzFRTreeViewFilter
     {
+        [TzField("frTreeViewID", TzFieldType.Integer1m)]
         frTreeViewID = 0,
         name = 1,
+        [TzField("FID", TzFieldType.Integer1m)]
         FID = 2,
         IsFormula = 3,
         NodeType = 4,
@@ -2374,6 +2384,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.IsDefault)]
     public enum TzIsDefaultFilter
     {
+        [TzField("defaultID", TzFieldType.Integer1m)]
         defaultID = 0,
         Art1UPRepLanguageID = 1,
         attCode = 2,
@@ -3462,6 +3473,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.ReportType)]
     public enum TzReportTypeFilter
     {
+        [TzField("reportTypeID", TzFieldType.Integer1m)]
         reportTypeID = 0,
         // The other spellings the server code uses for these members.
         ReportTypeID = reportTypeID,
