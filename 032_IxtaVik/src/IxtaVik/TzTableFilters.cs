@@ -12,6 +12,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.AccountArea)]
     public enum TzAccountAreaFilter
     {
+        [TzField("accAreaID", TzFieldType.Integer1m)]
         accAreaID = 0,
         aaIsClass8 = 1,
         AccAreaID = accAreaID,
@@ -25,8 +26,10 @@ namespace IxtaVik
         clientFID = 7,
         ClientFID = clientFID,
         ClientID = CLIENT_ID,
+        [TzField("ClientInstanceID", TzFieldType.Integer1m)]
         ClientInstanceID = 8,
         Code = 9,
+        [TzField("eID", TzFieldType.Integer1m)]
         eID = 10,
         eIsCompleteBalance = 11,
         FrnClientID = 12,
@@ -48,6 +51,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Account)]
     public enum TzAccountFilter
     {
+        [TzField("accountID", TzFieldType.Integer1m)]
         accountID = 0,
         currencyFID = 1,
         isMoneyAcc = 2,
@@ -230,6 +234,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.AccountType)]
     public enum TzAccountTypeFilter
     {
+        [TzField("accTypeID", TzFieldType.Integer1m)]
         accTypeID = 0,
         classNo = 1,
         ID = 2,
@@ -286,6 +291,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Balance)]
     public enum TzBalanceFilter
     {
+        [TzField("balanceID", TzFieldType.Integer1m)]
         balanceID = 0,
         AccBalanceAccountID = 1,
         accFID = 2,
@@ -524,6 +530,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Budget)]
     public enum TzBudgetFilter
     {
+        [TzField("budgetID", TzFieldType.Integer1m)]
         budgetID = 0,
         bg_fy_number = 1,
         COAFID = 2,
@@ -556,11 +563,13 @@ namespace IxtaVik
     {
         budgetPeriodID = 0,
         ACCOUNT_ID = 1,
+        [TzField("AccountFID", TzFieldType.Integer1m)]
         AccountFID = 2,
         AccountID = ACCOUNT_ID,
         Amount = 3,
         AMOUNT = Amount,
         bpAccountFID = 4,
+        [TzField("budgetFID", TzFieldType.Integer1m)]
         budgetFID = 5,
         BudgetFID = budgetFID,
         BudgetID = 6,
@@ -597,8 +606,10 @@ namespace IxtaVik
     [TzSetupTable(TzTable.COA)]
     public enum TzCOAFilter
     {
+        [TzField("coaID", TzFieldType.Integer1m)]
         coaID = 0,
         name = 1,
+        [TzField("AccName", TzFieldType.String)]
         AccName = 2,
         Caption = 3,
         CLIENT_ID = 4,
@@ -612,6 +623,7 @@ namespace IxtaVik
         CurrentlyOpen = 8,
         Deleted = 9,
         eClientFID = clientFID,
+        [TzField("eID", TzFieldType.Integer1m)]
         eID = 10,
         eIsDefault = 11,
         fid = 12,
@@ -633,22 +645,27 @@ namespace IxtaVik
     [TzSetupTable(TzTable.COA, true)]
     public enum TzCOAFrnFilter
     {
+        [TzField("OldCoaID", TzFieldType.Integer1m)]
         OldCoaID = 0,
     }
 
     [TzSetupTable(TzTable.COAGridColumn)]
     public enum TzCOAGridColumnFilter
     {
+        [TzField("coaGridColumnID", TzFieldType.Integer1m)]
         coaGridColumnID = 0,
         columnType = 1,
+        [TzField("ColumnOrder", TzFieldType.Integer0)]
         ColumnOrder = 2,
         eColumnPosition = 3,
         eColumnPositionName = 4,
         ObjectFID = 5,
         DateFromJoker = 6,
         DateUntilJoker = 7,
+        [TzField("Value", TzFieldType.String)]
         Value = 8,
         ValueType = 9,
+        [TzField("eClientFID", TzFieldType.Integer1m)]
         eClientFID = 10,
         DateFrom = 11,
         DateUntil = 12,
@@ -684,6 +701,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.COATreeView)]
     public enum TzCOATreeViewFilter
     {
+        [TzField("coaTreeViewID", TzFieldType.Integer1m)]
         coaTreeViewID = 0,
         code = 1,
         name = 2,
@@ -879,14 +897,17 @@ namespace IxtaVik
     [TzSetupTable(TzTable.COATreeViewState)]
     public enum TzCOATreeViewStateFilter
     {
+        [TzField("coaStateID", TzFieldType.Integer1m)]
         coaStateID = 0,
         COA_VIEW_ID = 1,
         CoaId = 2,
         coaTreeViewFID = 3,
         coaViewFID = 4,
         CoaViewFID = coaViewFID,
+        [TzField("cosCOATreeId", TzFieldType.Integer1m)]
         cosCOATreeId = 5,
         cosCOATreeViewStateFID = 6,
+        [TzField("cosCOATreeViewStateTSID", TzFieldType.Integer1m)]
         cosCOATreeViewStateTSID = 7,
         cosIndent = 8,
         eUserFID = 9,
@@ -915,7 +936,9 @@ namespace IxtaVik
     [TzSetupTable(TzTable.COAView)]
     public enum TzCOAViewFilter
     {
+        [TzField("coaViewID", TzFieldType.Integer1m)]
         coaViewID = 0,
+        [TzField("name", TzFieldType.String)]
         name = 1,
         coaAccountFID = 2,
         coaDescription = 3,
@@ -923,7 +946,9 @@ namespace IxtaVik
         COAId = 5,
         coaSingleCOAViewTSID = 6,
         coaViewTSID = 7,
+        [TzField("DEFAULT_COA_VIEW", TzFieldType.Integer1m)]
         DEFAULT_COA_VIEW = 8,
+        [TzField("ID", TzFieldType.Integer1m)]
         ID = 9,
         NAME = name,
         Ord = 10,
@@ -1263,6 +1288,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.CostCenter)]
     public enum TzCostCenterFilter
     {
+        [TzField("costcenterID", TzFieldType.Integer1m)]
         costcenterID = 0,
         code = 1,
         name = 2,
@@ -1277,16 +1303,21 @@ namespace IxtaVik
         CostCenterDBRef = 10,
         CostCenterDesc = 11,
         CostCenterID = costcenterID,
+        [TzField("CostCenterIsReadOnly", TzFieldType.False)]
         CostCenterIsReadOnly = 12,
+        [TzField("CostCenterIsRoot", TzFieldType.False)]
         CostCenterIsRoot = 13,
         CostCenterName = 14,
         CostCenterParentRef = 15,
+        [TzField("CostCenterSaveInTransactions", TzFieldType.False)]
         CostCenterSaveInTransactions = 16,
+        [TzField("CostCenterSelfCode", TzFieldType.String)]
         CostCenterSelfCode = 17,
         CostCenterSourceRef = 18,
         CostCenterWorkpkgType = 19,
         GROUP_ID = 20,
         GroupFID = 21,
+        [TzField("ID", TzFieldType.Integer1m)]
         ID = 22,
         Id = ID,
         Invalid = 23,
@@ -1296,10 +1327,12 @@ namespace IxtaVik
         IsGroup = 27,
         IsInactive = 28,
         IsProject = 29,
+        [TzField("LeftSiblingID", TzFieldType.Integer1m)]
         LeftSiblingID = 30,
         MaxDate = 31,
         MinDate = 32,
         PARENT_GROUP_ID = 33,
+        [TzField("ParentID", TzFieldType.Integer1m)]
         ParentID = 34,
         PartnerFID = 35,
         PKey = 36,
@@ -1323,6 +1356,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.CostCenterMethod)]
     public enum TzCostCenterMethodFilter
     {
+        [TzField("costCenterMethodID", TzFieldType.Integer1m)]
         costCenterMethodID = 0,
         CCChildFID = 1,
         CCMasterFID = 2,
@@ -1694,10 +1728,12 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Depreciation)]
     public enum TzDepreciationFilter
     {
+        [TzField("depreciationID", TzFieldType.Integer1m)]
         depreciationID = 0,
         name = 1,
         AutoPartner = 2,
         branchcode = 3,
+        [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 4,
         ClientID = 5,
         clientID = ClientID,
@@ -1845,6 +1881,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.FiscalYear)]
     public enum TzFiscalYearFilter
     {
+        [TzField("fiscalYearID", TzFieldType.Integer1m)]
         fiscalYearID = 0,
         name = 1,
         clientFID = 2,
@@ -1926,6 +1963,7 @@ namespace IxtaVik
         fyuTntClientFID = 62,
         GUID = 63,
         Guid = GUID,
+        [TzField("Id", TzFieldType.Integer1m)]
         Id = 64,
         ID = Id,
         IS_CLOSED = 65,
