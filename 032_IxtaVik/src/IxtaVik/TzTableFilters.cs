@@ -245,6 +245,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Assignment)]
     public enum TzAssignmentFilter
     {
+        [TzField("assignmentID", TzFieldType.Integer1m)]
         assignmentID = 0,
         accTreeViewID = 1,
         capitalPartnerFID = 2,
@@ -1418,6 +1419,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Creditor)]
     public enum TzCreditorFilter
     {
+        [TzField("creditorID", TzFieldType.Integer1m)]
         creditorID = 0,
         modifyDate = 1,
         userFID = 2,
@@ -1641,6 +1643,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Debtor)]
     public enum TzDebtorFilter
     {
+        [TzField("debtorID", TzFieldType.Integer1m)]
         debtorID = 0,
         modifyDate = 1,
         userFID = 2,
@@ -2044,6 +2047,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Interest)]
     public enum TzInterestFilter
     {
+        [TzField("interestID", TzFieldType.Integer1m)]
         interestID = 0,
         AutoPartner = 1,
         ClientFID = 2,
@@ -2124,6 +2128,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Invoice)]
     public enum TzInvoiceFilter
     {
+        [TzField("invoiceID", TzFieldType.Guid)]
         invoiceID = 0,
         invoiceNum = 1,
         freeInvoiceNum = 2,
@@ -2205,6 +2210,7 @@ namespace IxtaVik
         ExternalNumber = 71,
         ExternCreditor = 72,
         ExtReference = 73,
+        [TzField("FID", TzFieldType.Guid)]
         FID = 74,
         fid = FID,
         Fid_PersonRole = 75,
@@ -2214,11 +2220,15 @@ namespace IxtaVik
         fidFreeInvoiceNum = 79,
         fidInsertLock = 80,
         fidInvoiceDate = 81,
+        [TzField("fidInvoiceID", TzFieldType.Guid)]
         fidInvoiceID = 82,
         fidInvoiceNum = 83,
         fidPartyDetailNum = 84,
+        [TzField("fidPartyFID", TzFieldType.Integer1m)]
         fidPartyFID = 85,
+        [TzField("fidPayMethodFID", TzFieldType.Integer1m)]
         fidPayMethodFID = 86,
+        [TzField("fidPersonRoleFID", TzFieldType.Integer1m)]
         fidPersonRoleFID = 87,
         fidRelease = 88,
         fidReleasedBy = 89,
@@ -2249,6 +2259,7 @@ namespace IxtaVik
         GrossAmount = 113,
         Guid = 114,
         HasReminder = 115,
+        [TzField("ID", TzFieldType.Guid)]
         ID = 116,
         IDBroj = 117,
         ImportFlag = 118,
@@ -2314,6 +2325,7 @@ namespace IxtaVik
         PayTermFID = payTermFID,
         PayThresholdFID = 163,
         PERSON = 164,
+        [TzField("PERSON_ROLE", TzFieldType.Integer1m)]
         PERSON_ROLE = 165,
         PERSON_ROLE_ID = 166,
         PersondomainFID = 167,
@@ -2349,8 +2361,10 @@ namespace IxtaVik
         TFI_DATE = 193,
         TFI_DELETED = 194,
         TFI_INVOICEFID = 195,
+        [TzField("TFI_NUMBER", TzFieldType.Integer0)]
         TFI_NUMBER = 196,
         TFI_PARTYFID = 197,
+        [TzField("TFI_PERSONROLE", TzFieldType.Integer1m)]
         TFI_PERSONROLE = 198,
         TFI_RAFID = 199,
         TotalAmnt = 200,
@@ -2530,6 +2544,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Partner)]
     public enum TzPartnerFilter
     {
+        [TzField("partnerID", TzFieldType.Integer1m)]
         partnerID = 0,
         accountCode = 1,
         Amount = 2,
@@ -2558,6 +2573,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Party)]
     public enum TzPartyFilter
     {
+        [TzField("partyID", TzFieldType.Integer1m)]
         partyID = 0,
         partyNum = 1,
         freePartyNum = 2,
@@ -2728,6 +2744,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayMethod)]
     public enum TzPayMethodFilter
     {
+        [TzField("payMethodID", TzFieldType.Integer1m)]
         payMethodID = 0,
         name = 1,
         accountNum = 2,
@@ -2834,6 +2851,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayTermDetail)]
     public enum TzPayTermDetailFilter
     {
+        [TzField("payTermDetailID", TzFieldType.Integer1m)]
         payTermDetailID = 0,
         withinDays = 1,
         discount = 2,
@@ -2842,12 +2860,14 @@ namespace IxtaVik
         Discount = discount,
         DueOnTime = 5,
         DueRate = 6,
+        [TzField("ID", TzFieldType.Integer1m)]
         ID = 7,
         NORM = 8,
         PayPeriod = 9,
         PayPeriodRate = 10,
         PaytermDays = 11,
         PayTermDetailID = payTermDetailID,
+        [TzField("payTermFID", TzFieldType.Integer1m)]
         payTermFID = 12,
         PayTermFID = payTermFID,
         PaytermFID = payTermFID,
@@ -2871,16 +2891,19 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayTerm)]
     public enum TzPayTermFilter
     {
+        [TzField("payTermID", TzFieldType.Integer1m)]
         payTermID = 0,
         code = 1,
         description = 2,
         dueDays = 3,
         ClientFID = 4,
         clientFID = ClientFID,
+        [TzField("ClientID", TzFieldType.Integer1m)]
         ClientID = 5,
         clientID = ClientID,
         CODE = code,
         Days = 6,
+        [TzField("ID", TzFieldType.Integer1m)]
         ID = 7,
         LongText = 8,
         MaxTime = 9,
@@ -2902,6 +2925,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayType)]
     public enum TzPayTypeFilter
     {
+        [TzField("payTypeID", TzFieldType.Integer1m)]
         payTypeID = 0,
         NAME = 1,
         ID = payTypeID,
@@ -2930,6 +2954,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Payment)]
     public enum TzPaymentFilter
     {
+        [TzField("paymentID", TzFieldType.Guid)]
         paymentID = 0,
         personRoleFID = 1,
         paymentTransactionTypeFID = 2,
@@ -3090,6 +3115,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PaymentOrderDetail)]
     public enum TzPaymentOrderDetailFilter
     {
+        [TzField("paymentOrderDetailID", TzFieldType.Guid)]
         paymentOrderDetailID = 0,
         flt_All = 1,
         flt_ID = 2,
@@ -3125,6 +3151,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PaymentOrder)]
     public enum TzPaymentOrderFilter
     {
+        [TzField("paymentOrderID", TzFieldType.Guid)]
         paymentOrderID = 0,
         orderNum = 1,
         ClientID = 2,
@@ -3196,6 +3223,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PaymentOrderTransaction)]
     public enum TzPaymentOrderTransactionFilter
     {
+        [TzField("paymentOrderTransactionID", TzFieldType.Guid)]
         paymentOrderTransactionID = 0,
         flt_All = 1,
         flt_PaymentOrderDetailFID = 2,
@@ -3394,6 +3422,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.ReminderDetail)]
     public enum TzReminderDetailFilter
     {
+        [TzField("reminderDetailID", TzFieldType.Guid)]
         reminderDetailID = 0,
         InvoiceFID = 1,
         InvoiceGuid = 2,
@@ -3416,6 +3445,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.ReminderFee)]
     public enum TzReminderFeeFilter
     {
+        [TzField("reminderFeeID", TzFieldType.Integer1m)]
         reminderFeeID = 0,
         dayorder = 1,
         ClientFID = 2,
@@ -3436,6 +3466,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Reminder)]
     public enum TzReminderFilter
     {
+        [TzField("reminderID", TzFieldType.Guid)]
         reminderID = 0,
         reminderLevel = 1,
         modifyDate = 2,
@@ -3499,11 +3530,14 @@ namespace IxtaVik
     [TzSetupTable(TzTable.StandingOrder)]
     public enum TzStandingOrderFilter
     {
+        [TzField("standingOrderID", TzFieldType.Integer1m)]
         standingOrderID = 0,
         name = 1,
         startDate = 2,
         ClientFID = 3,
+        [TzField("standingOrderFilter_0", TzFieldType.Integer1m)]
         standingOrderFilter_0 = 4,
+        [TzField("standingOrderFilter_1", TzFieldType.Integer1m)]
         standingOrderFilter_1 = 5,
     }
 
