@@ -250,6 +250,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Assignment)]
     public enum TzAssignmentFilter
     {
+        [TzField("assignmentID", TzFieldType.Integer1m)]
         assignmentID = 0,
         accTreeViewID = 1,
         capitalPartnerFID = 2,
@@ -1459,6 +1460,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Creditor)]
     public enum TzCreditorFilter
     {
+        [TzField("creditorID", TzFieldType.Integer1m)]
         creditorID = 0,
         modifyDate = 1,
         userFID = 2,
@@ -1683,6 +1685,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Debtor)]
     public enum TzDebtorFilter
     {
+        [TzField("debtorID", TzFieldType.Integer1m)]
         debtorID = 0,
         modifyDate = 1,
         userFID = 2,
@@ -2100,6 +2103,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Interest)]
     public enum TzInterestFilter
     {
+        [TzField("interestID", TzFieldType.Integer1m)]
         interestID = 0,
         AutoPartner = 1,
         ClientFID = 2,
@@ -2180,6 +2184,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Invoice)]
     public enum TzInvoiceFilter
     {
+        [TzField("invoiceID", TzFieldType.Guid)]
         invoiceID = 0,
         invoiceNum = 1,
         freeInvoiceNum = 2,
@@ -2261,6 +2266,7 @@ namespace IxtaVik
         ExternalNumber = 71,
         ExternCreditor = 72,
         ExtReference = 73,
+        [TzField("FID", TzFieldType.Guid)]
         FID = 74,
         fid = FID,
         Fid_PersonRole = 75,
@@ -2270,11 +2276,15 @@ namespace IxtaVik
         fidFreeInvoiceNum = 79,
         fidInsertLock = 80,
         fidInvoiceDate = 81,
+        [TzField("fidInvoiceID", TzFieldType.Guid)]
         fidInvoiceID = 82,
         fidInvoiceNum = 83,
         fidPartyDetailNum = 84,
+        [TzField("fidPartyFID", TzFieldType.Integer1m)]
         fidPartyFID = 85,
+        [TzField("fidPayMethodFID", TzFieldType.Integer1m)]
         fidPayMethodFID = 86,
+        [TzField("fidPersonRoleFID", TzFieldType.Integer1m)]
         fidPersonRoleFID = 87,
         fidRelease = 88,
         fidReleasedBy = 89,
@@ -2305,6 +2315,7 @@ namespace IxtaVik
         GrossAmount = 113,
         Guid = 114,
         HasReminder = 115,
+        [TzField("ID", TzFieldType.Guid)]
         ID = 116,
         IDBroj = 117,
         ImportFlag = 118,
@@ -2370,6 +2381,7 @@ namespace IxtaVik
         PayTermFID = payTermFID,
         PayThresholdFID = 163,
         PERSON = 164,
+        [TzField("PERSON_ROLE", TzFieldType.Integer1m)]
         PERSON_ROLE = 165,
         PERSON_ROLE_ID = 166,
         PersondomainFID = 167,
@@ -2405,8 +2417,10 @@ namespace IxtaVik
         TFI_DATE = 193,
         TFI_DELETED = 194,
         TFI_INVOICEFID = 195,
+        [TzField("TFI_NUMBER", TzFieldType.Integer0)]
         TFI_NUMBER = 196,
         TFI_PARTYFID = 197,
+        [TzField("TFI_PERSONROLE", TzFieldType.Integer1m)]
         TFI_PERSONROLE = 198,
         TFI_RAFID = 199,
         TotalAmnt = 200,
@@ -2587,6 +2601,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Partner)]
     public enum TzPartnerFilter
     {
+        [TzField("partnerID", TzFieldType.Integer1m)]
         partnerID = 0,
         accountCode = 1,
         Amount = 2,
@@ -2615,6 +2630,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Party)]
     public enum TzPartyFilter
     {
+        [TzField("partyID", TzFieldType.Integer1m)]
         partyID = 0,
         partyNum = 1,
         freePartyNum = 2,
@@ -2785,6 +2801,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayMethod)]
     public enum TzPayMethodFilter
     {
+        [TzField("payMethodID", TzFieldType.Integer1m)]
         payMethodID = 0,
         name = 1,
         accountNum = 2,
@@ -2891,6 +2908,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayTermDetail)]
     public enum TzPayTermDetailFilter
     {
+        [TzField("payTermDetailID", TzFieldType.Integer1m)]
         payTermDetailID = 0,
         withinDays = 1,
         discount = 2,
@@ -2899,12 +2917,14 @@ namespace IxtaVik
         Discount = discount,
         DueOnTime = 5,
         DueRate = 6,
+        [TzField("ID", TzFieldType.Integer1m)]
         ID = 7,
         NORM = 8,
         PayPeriod = 9,
         PayPeriodRate = 10,
         PaytermDays = 11,
         PayTermDetailID = payTermDetailID,
+        [TzField("payTermFID", TzFieldType.Integer1m)]
         payTermFID = 12,
         PayTermFID = payTermFID,
         PaytermFID = payTermFID,
@@ -2928,16 +2948,19 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayTerm)]
     public enum TzPayTermFilter
     {
+        [TzField("payTermID", TzFieldType.Integer1m)]
         payTermID = 0,
         code = 1,
         description = 2,
         dueDays = 3,
         ClientFID = 4,
         clientFID = ClientFID,
+        [TzField("ClientID", TzFieldType.Integer1m)]
         ClientID = 5,
         clientID = ClientID,
         CODE = code,
         Days = 6,
+        [TzField("ID", TzFieldType.Integer1m)]
         ID = 7,
         LongText = 8,
         MaxTime = 9,
@@ -2959,6 +2982,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PayType)]
     public enum TzPayTypeFilter
     {
+        [TzField("payTypeID", TzFieldType.Integer1m)]
         payTypeID = 0,
         NAME = 1,
         ID = payTypeID,
@@ -2987,6 +3011,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Payment)]
     public enum TzPaymentFilter
     {
+        [TzField("paymentID", TzFieldType.Guid)]
         paymentID = 0,
         personRoleFID = 1,
         paymentTransactionTypeFID = 2,
@@ -3147,6 +3172,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PaymentOrderDetail)]
     public enum TzPaymentOrderDetailFilter
     {
+        [TzField("paymentOrderDetailID", TzFieldType.Guid)]
         paymentOrderDetailID = 0,
         flt_All = 1,
         flt_ID = 2,
@@ -3182,6 +3208,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PaymentOrder)]
     public enum TzPaymentOrderFilter
     {
+        [TzField("paymentOrderID", TzFieldType.Guid)]
         paymentOrderID = 0,
         orderNum = 1,
         ClientID = 2,
@@ -3253,6 +3280,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PaymentOrderTransaction)]
     public enum TzPaymentOrderTransactionFilter
     {
+        [TzField("paymentOrderTransactionID", TzFieldType.Guid)]
         paymentOrderTransactionID = 0,
         flt_All = 1,
         flt_PaymentOrderDetailFID = 2,
@@ -3451,6 +3479,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.ReminderDetail)]
     public enum TzReminderDetailFilter
     {
+        [TzField("reminderDetailID", TzFieldType.Guid)]
         reminderDetailID = 0,
         InvoiceFID = 1,
         InvoiceGuid = 2,
@@ -3473,6 +3502,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.ReminderFee)]
     public enum TzReminderFeeFilter
     {
+        [TzField("reminderFeeID", TzFieldType.Integer1m)]
         reminderFeeID = 0,
         dayorder = 1,
         ClientFID = 2,
@@ -3493,6 +3523,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Reminder)]
     public enum TzReminderFilter
     {
+        [TzField("reminderID", TzFieldType.Guid)]
         reminderID = 0,
         reminderLevel = 1,
         modifyDate = 2,
@@ -3558,11 +3589,14 @@ namespace IxtaVik
     [TzSetupTable(TzTable.StandingOrder)]
     public enum TzStandingOrderFilter
     {
+        [TzField("standingOrderID", TzFieldType.Integer1m)]
         standingOrderID = 0,
         name = 1,
         startDate = 2,
         ClientFID = 3,
+        [TzField("standingOrderFilter_0", TzFieldType.Integer1m)]
         standingOrderFilter_0 = 4,
+        [TzField("standingOrderFilter_1", TzFieldType.Integer1m)]
         standingOrderFilter_1 = 5,
     }
 
