@@ -22,10 +22,12 @@ namespace IxtaVik
     vatPeriodFID,
     /// <remarks/>
     [TzReference("rate", TzVATFilter.vatID, TzVATRateFilter.rate)]
+    [TzField("rate", TzFieldType.Decimal0)]
     [TzDescription("VAT rate", TzRequieredState.optional)]
     rate,
     /// <remarks/>
     [TzReference("quote", TzVATFilter.vatID, TzVATRateFilter.quote)]
+    [TzField("quote", TzFieldType.Decimal100)]
     [TzDescription("VAT quote", TzRequieredState.optional)]
     quote,
 	/// <remarks/>
@@ -41,6 +43,7 @@ namespace IxtaVik
     isUsed,
     /// <remarks/>
     [TzReference("accountFID", TzVATFilter.vatID, TzVATRateFilter.accountFID)]
+    [TzField("accountFID", TzFieldType.Integer1m)]
     [TzDescription("VAT accountFID", TzRequieredState.optional)]
     [TzValidationField]
     accountFID,
@@ -51,6 +54,7 @@ namespace IxtaVik
     acquisitionAccountFID,
     /// <remarks/>
     [TzReference("isInputTax", TzVATFilter.vatID, TzVATRateFilter.isInputTax)]
+    [TzField("isInputTax", TzFieldType.False)]
     [TzDescription("VAT isInputTax", TzRequieredState.optional)]
     [TzValidationField]
     isInputTax,
@@ -89,21 +93,21 @@ namespace IxtaVik
       Rate = rate,
       RecTotalAmtH = 23,
       RecTotalAmtS = 24,
-      VATAccountFID = 25,
+      VATAccountFID = accountFID,
       VATAcqAccountFID = 26,
       VATAcquisitionAccountFID = 27,
       VATCode = 28,
       VATCodeFrn = 29,
       VATDescriptionText = 30,
       VATFID = 31,
-      VATInputTax = 32,
+      VATInputTax = isInputTax,
       VATPercent = 33,
       VATPeriodFID = vatPeriodFID,
       VATPeriodGuid = 34,
       VATPeriodIdFrn = 35,
-      VATQuote = 36,
+      VATQuote = quote,
       VATQuoteFrn = 37,
-      VATRate = 38,
+      VATRate = rate,
       VATRateFrn = 39,
       vpclientFID = 40,
       vpvalidFrom = 41,

@@ -16,6 +16,7 @@ namespace IxtaVik
   public enum TzVATGroupDetailFrnFilter
   {
    [TzReference("vatCode", TzVATGroupDetailFilter.vatFID, TzVATFilter.code)]
+    [TzField("vatCode", TzFieldType.String, 1, 12)]
     vatCode,
     /// <remarks/>
     [TzReference("accountFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.accountFID)]
@@ -44,6 +45,7 @@ namespace IxtaVik
     clientFID,
     /// <remarks/>
     [TzReference("groupCode", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFrnFilter.groupCode), TzValidationField]
+    [TzField("groupCode", TzFieldType.String, 1, 16)]
     groupCode,
     /// <remarks/>
     [TzReference("currencyFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.currencyFID)]
@@ -63,7 +65,7 @@ namespace IxtaVik
       VATPeriodCode = 22,
       VATPeriodFID = vatPeriodFID,
       VATPeriodGroup = 23,
-      VATPeriodGroupCode = 24,
+      VATPeriodGroupCode = groupCode,
       VATPeriodID = 25,
       vgdf_detailCaption = 26,
       vgdf_detailCode = 27,

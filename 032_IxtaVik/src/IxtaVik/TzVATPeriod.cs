@@ -50,7 +50,7 @@ namespace IxtaVik
       ID = 16,
       PeriodBeg = 17,
       PeriodBeginDate = 18,
-      PeriodFrom = 19,
+      PeriodFrom = dateFrom,
       PeriodIndex = 20,
       PKey = 21,
       startDate = 22,
@@ -59,14 +59,14 @@ namespace IxtaVik
       TzVATPeriodFilter_dtFrom = 24,
       TzVATPeriodFilter_ID = 25,
       Value = 26,
-      VATPeriod = 27,
+      VATPeriod = vatPeriodID,
       VATPeriodCode = 28,
       vatPeriodFilter_0 = 29,
       vatPeriodFilter_1 = 30,
       vatPeriodFilter_2 = 31,
       vatPeriodFilter_3 = 32,
       VATPeriodId = vatPeriodID,
-      VATPeriodLinkId = 33,
+      VATPeriodLinkId = vatReportFID,
   }
   #endregion
 

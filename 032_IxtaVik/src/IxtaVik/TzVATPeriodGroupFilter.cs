@@ -49,8 +49,8 @@ namespace IxtaVik
     [TzField("activityId", TzFieldType.String, 0, 5)]
     activityId,
       Description = 5,
-      ID = 6,
-      VATActivityCode = 7,
+      ID = vatGroupFID,
+      VATActivityCode = activityId,
       VATGroupFID = vatGroupFID,
       VATGroupGuid = 8,
       VATPeriodFID = vatPeriodFID,

@@ -19,6 +19,7 @@ namespace IxtaVik
     clientFID,
     /// <remarks/>
     [TzReference("groupCode", TzVATPeriodGroupFilter.vatGroupFID, TzVATGroupFilter.code)]
+    [TzField("groupCode", TzFieldType.String, 1, 16)]
     [TzValidationField]
     groupCode,
     /// <remarks/>
@@ -26,7 +27,7 @@ namespace IxtaVik
     groupDescription,
       ClientFID = clientFID,
       VATGroupCode = 3,
-      VATPeriodCode = 4,
+      VATPeriodCode = groupCode,
       VATType = 5,
   }
   #endregion
