@@ -1218,6 +1218,7 @@ namespace IxtaVik
         transactionType = 657,
         TransactionType = transactionType,
         TransDate = 658,
+        [TzField("TransType", TzFieldType.Integer0)]
         TransType = 659,
         Tws = 660,
         TypeFID = 661,

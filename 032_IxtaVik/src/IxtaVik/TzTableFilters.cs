@@ -350,6 +350,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.BankAccount)]
     public enum TzBankAccountFilter
     {
+        [TzField("bankAccountID", TzFieldType.Integer1m)]
         bankAccountID = 0,
         name = 1,
         iban = 2,
@@ -371,8 +372,9 @@ namespace IxtaVik
         F_BAA_BA_ID = 16,
         F_BAA_CLIENTID = 17,
         F_BAA_ESR_LOADED = 18,
+        [TzField("F_BAA_IBAN", TzFieldType.String)]
         F_BAA_IBAN = 19,
-        F_BAA_ID = 20,
+        F_BAA_ID = bankAccountID,
         F_BAA_INACTIVE = 21,
         F_BAA_MASTER_ID = 22,
         F_BAA_NO = 23,
@@ -461,6 +463,7 @@ namespace IxtaVik
     public enum TzBankConnectionSettingsFilter
     {
         bankConnectionSettingsID = 0,
+        [TzField("tzBCSFClientGUID", TzFieldType.Integer1m)]
         tzBCSFClientGUID = 1,
         tzBCSFGUID = 2,
     }
@@ -474,6 +477,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Bank)]
     public enum TzBankFilter
     {
+        [TzField("bankID", TzFieldType.Integer1m)]
         bankID = 0,
         code = 1,
         ClientFID = 2,
@@ -481,8 +485,9 @@ namespace IxtaVik
         CODE = code,
         COUNTRYFID = 4,
         F_BA_CLEARING_NO = 5,
+        [TzField("F_BA_CLIENTID", TzFieldType.Integer1m)]
         F_BA_CLIENTID = 6,
-        F_BA_ID = 7,
+        F_BA_ID = bankID,
         Flt_bank_Code = 8,
         Flt_bank_PKeyInt = 9,
         flt_BankID = 10,
@@ -939,6 +944,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.CamtReport)]
     public enum TzCamtReportFilter
     {
+        [TzField("camtReportID", TzFieldType.Integer1m)]
         camtReportID = 0,
     }
 
@@ -1464,11 +1470,15 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Currency)]
     public enum TzCurrencyFilter
     {
+        [TzField("currencyID", TzFieldType.Integer1m)]
         currencyID = 0,
+        [TzField("isoCode", TzFieldType.String)]
         isoCode = 1,
         Base = 2,
+        [TzField("CashAccountID", TzFieldType.Integer1m)]
         CashAccountID = 3,
         ClientAccountGuid = 4,
+        [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 5,
         clientFID = ClientFID,
         ClientGuid = 6,
@@ -1480,7 +1490,7 @@ namespace IxtaVik
         curAccountInBKResultFID = 10,
         curclientFID = 11,
         curID = 12,
-        Currency = 13,
+        Currency = currencyID,
         currency_name = 14,
         CurrencyFID = 15,
         CurrencyID = currencyID,
@@ -1495,6 +1505,7 @@ namespace IxtaVik
         DecimalPlaces = 24,
         DECIMALPLACES = DecimalPlaces,
         Decimalsfx = 25,
+        [TzField("DecPlaces", TzFieldType.Integer0)]
         DecPlaces = 26,
         DefAccID = 27,
         DifferenceInvoice_AccountFID = 28,
@@ -1524,10 +1535,12 @@ namespace IxtaVik
         Name = name,
         PaymentCredit_AccountFID = 50,
         PaymentDebit_AccountFID = 51,
+        [TzField("PhoneCashAccountID", TzFieldType.Integer1m)]
         PhoneCashAccountID = 52,
         Rate = 53,
         RetailExchangeRate = 54,
         Symbol = 55,
+        [TzField("Unit", TzFieldType.Decimal1)]
         Unit = 56,
     }
 
@@ -1543,11 +1556,13 @@ namespace IxtaVik
     [TzSetupTable(TzTable.CurrencyRate)]
     public enum TzCurrencyRateFilter
     {
+        [TzField("currencyRateID", TzFieldType.Integer1m)]
         currencyRateID = 0,
         All = 1,
         buyRate = 2,
         CreationTstamp = 3,
         CreationUserFID = 4,
+        [TzField("CurrencyFID", TzFieldType.Integer1m)]
         CurrencyFID = 5,
         CurrencyID = 6,
         CurrencyRate = 7,
@@ -3234,6 +3249,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.RecurrentPosting)]
     public enum TzRecurrentPostingFilter
     {
+        [TzField("recurrentPostingID", TzFieldType.Guid)]
         recurrentPostingID = 0,
         freeCode = 1,
         isDebit = 2,
@@ -3256,6 +3272,7 @@ namespace IxtaVik
         InvoiceFlowID = 16,
         Kostenstelle = 17,
         posDebitCredit = 18,
+        [TzField("RA_TransDoubleTag", TzFieldType.Integer0)]
         RA_TransDoubleTag = 19,
         rcpt_GUID = 20,
         RecurrentFID = 21,
@@ -3315,6 +3332,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.RecurrentTransaction)]
     public enum TzRecurrentTransactionFilter
     {
+        [TzField("recurrentTransactionID", TzFieldType.Guid)]
         recurrentTransactionID = 0,
         dateValue = 1,
         dateFrom = 2,

@@ -597,7 +597,7 @@ namespace IxtaVik {
         TransactionEditorTypeFID = transactionEditorTypeFID,
         transactionFrnClientRef = 89,
         TransactionPosition = 90,
-        transactionReasonFID = 91,
+        transactionReasonFID = transactionEditorTypeFID,
         transactionRef = 92,
         TransType = 93,
         trnsf_eTypeFID = 94,
