@@ -1218,7 +1218,7 @@ namespace IxtaVik
         transactionType = 657,
         TransactionType = transactionType,
         TransDate = 658,
-        [TzField("TransType", TzFieldType.Integer0)]
+        [TzField("TransType", TzFieldType.Integer0, false)]
         TransType = 659,
         Tws = 660,
         TypeFID = 661,

@@ -652,7 +652,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.COA, true)]
     public enum TzCOAFrnFilter
     {
-        [TzField("OldCoaID", TzFieldType.Integer1m)]
+        [TzField("OldCoaID", TzFieldType.Integer1m, false)]
         OldCoaID = 0,
     }
 

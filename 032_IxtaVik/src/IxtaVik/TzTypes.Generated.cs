@@ -973,7 +973,7 @@ namespace IxtaVik {
         [TzReference("sar", TzUserAccountFilter.userGroupFID, TzUserGroupFilter.sar)]
         sar,
         [TzReference("userGroupName", TzUserAccountFilter.userGroupFID, TzUserGroupFilter.name)]
-        [TzField("userGroupName", TzFieldType.String)]
+        [TzField("userGroupName", TzFieldType.String, false)]
         userGroupName,
         [TzField("locLanguage", TzFieldType.String, false)]
         locLanguage,
@@ -1017,7 +1017,7 @@ namespace IxtaVik {
         loginTryCount,
         [TzField("loginTryTime", TzFieldType.SqlDateMin, false)]
         loginTryTime,
-        [TzField("certificateData", TzFieldType.VarBinary)]
+        [TzField("certificateData", TzFieldType.VarBinary, false)]
         certificateData = 23,
         ChangePassword = changePassword,
         CurrClientGUID = currClientGUID,
@@ -1028,7 +1028,7 @@ namespace IxtaVik {
         GROUPNAME = userGroupName,
         HASGUIAUTHORIZATION = 29,
         IsNetLogin = 30,
-        [TzField("isSystemCert", TzFieldType.False)]
+        [TzField("isSystemCert", TzFieldType.False, false)]
         isSystemCert = 31,
         IsWebAccount = isSysLogin,
         LastKnownIP = 33,

@@ -38,7 +38,7 @@ namespace IxtaVik
     templateGroupName,
       RevisionRequest = 6,
       StatusID = 7,
-      [TzField("assignTemplateForAutoClients", TzFieldType.String)]
+      [TzField("assignTemplateForAutoClients", TzFieldType.String, false)]
       assignTemplateForAutoClients = 8,
       dbName = dbID,
       description = 10,

@@ -22,12 +22,12 @@ namespace IxtaVik
     vatPeriodFID,
     /// <remarks/>
     [TzReference("rate", TzVATFilter.vatID, TzVATRateFilter.rate)]
-    [TzField("rate", TzFieldType.Decimal0)]
+    [TzField("rate", TzFieldType.Decimal0, false)]
     [TzDescription("VAT rate", TzRequieredState.optional)]
     rate,
     /// <remarks/>
     [TzReference("quote", TzVATFilter.vatID, TzVATRateFilter.quote)]
-    [TzField("quote", TzFieldType.Decimal100)]
+    [TzField("quote", TzFieldType.Decimal100, false)]
     [TzDescription("VAT quote", TzRequieredState.optional)]
     quote,
 	/// <remarks/>
@@ -43,7 +43,7 @@ namespace IxtaVik
     isUsed,
     /// <remarks/>
     [TzReference("accountFID", TzVATFilter.vatID, TzVATRateFilter.accountFID)]
-    [TzField("accountFID", TzFieldType.Integer1m)]
+    [TzField("accountFID", TzFieldType.Integer1m, false)]
     [TzDescription("VAT accountFID", TzRequieredState.optional)]
     [TzValidationField]
     accountFID,
@@ -54,7 +54,7 @@ namespace IxtaVik
     acquisitionAccountFID,
     /// <remarks/>
     [TzReference("isInputTax", TzVATFilter.vatID, TzVATRateFilter.isInputTax)]
-    [TzField("isInputTax", TzFieldType.False)]
+    [TzField("isInputTax", TzFieldType.False, false)]
     [TzDescription("VAT isInputTax", TzRequieredState.optional)]
     [TzValidationField]
     isInputTax,

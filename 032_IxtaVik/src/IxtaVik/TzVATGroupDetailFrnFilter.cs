@@ -16,7 +16,7 @@ namespace IxtaVik
   public enum TzVATGroupDetailFrnFilter
   {
    [TzReference("vatCode", TzVATGroupDetailFilter.vatFID, TzVATFilter.code)]
-    [TzField("vatCode", TzFieldType.String, 1, 12)]
+    [TzField("vatCode", TzFieldType.String, 1, 12, false)]
     vatCode,
     /// <remarks/>
     [TzReference("accountFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.accountFID)]
@@ -45,7 +45,7 @@ namespace IxtaVik
     clientFID,
     /// <remarks/>
     [TzReference("groupCode", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFrnFilter.groupCode), TzValidationField]
-    [TzField("groupCode", TzFieldType.String, 1, 16)]
+    [TzField("groupCode", TzFieldType.String, 1, 16, false)]
     groupCode,
     /// <remarks/>
     [TzReference("currencyFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.currencyFID)]

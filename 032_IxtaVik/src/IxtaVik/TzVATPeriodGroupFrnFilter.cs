@@ -19,7 +19,7 @@ namespace IxtaVik
     clientFID,
     /// <remarks/>
     [TzReference("groupCode", TzVATPeriodGroupFilter.vatGroupFID, TzVATGroupFilter.code)]
-    [TzField("groupCode", TzFieldType.String, 1, 16)]
+    [TzField("groupCode", TzFieldType.String, 1, 16, false)]
     [TzValidationField]
     groupCode,
     /// <remarks/>

@@ -1,0 +1,77 @@
+using System.Data;
+using System.Net;
+using System.Net.Sockets;
+using IxtaVik;
+using Moq;
+using UnitTests.ModulesServer;
+
+namespace UnitTests.JalraRex;
+
+/// <summary>
+/// The fields of the build's field enums carry their stored types: the legacy server's input
+/// checks take the typed columns that its callers send, and a Guid key is written by the insert.
+/// </summary>
+[Collection(ModulesHost.Collection)]
+public class FieldTypesTests(ModulesHost host)
+{
+    [Fact]
+    public void The_currency_synchronisations_input_passes_its_check_and_stops_at_the_client_database()
+    {
+        using var tcp = new TcpClient();
+        tcp.Connect(IPAddress.Loopback, host.ProxyPort);
+        NetworkStream stream = tcp.GetStream();
+        stream.ReadTimeout = 60000;
+        var login = new TzQuery(TzCommand.Login);
+        var row = new TzDataRow(TzTable.GlobalLogin);
+        row[TzGlobalLoginFilter.Login].Value = ModulesHost.SysLogin;
+        row[TzGlobalLoginFilter.Password].Value = ModulesHost.SysPassword;
+        row[TzGlobalLoginFilter.IsSysLogin].Value = true;
+        row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
+        login.DS.Tables.Add(row.ExportToDataTable());
+        Assert.Equal(TzCommandError.Done, ModulesHost.Exchange(stream, login).Result);
+
+        // As SyncCurrencyAction sends it: the client by its GUID, and the rate service's table.
+        var query = new TzQuery(TzCommand.SENDCURRENCYRATE);
+        var client = query.DS.Tables.Add("Client");
+        client.Columns.Add("GUID", typeof(Guid));
+        client.Rows.Add(Guid.NewGuid());
+        var rates = query.DS.Tables.Add(global::RenvaVex.CurrencyTableRetreiver.CurrencyTableName);
+        rates.Columns.Add("isoCode", typeof(string));
+        rates.Columns.Add("unit", typeof(decimal));
+        rates.Columns.Add("decPlaces", typeof(int));
+        rates.Columns.Add("date", typeof(DateTime));
+        rates.Columns.Add("rate", typeof(decimal));
+        rates.Rows.Add("EUR", 1m, 2, DateTime.Today, 0.93m);
+
+        // The server sends the exception's text as a message of its own before the answer.
+        Assert.True(query.Send(stream));
+        var texts = new List<string>();
+        TzQuery answer;
+        do
+        {
+            answer = new TzQuery();
+            Assert.True(answer.Read(stream));
+            texts.AddRange(answer.DS.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>()).SelectMany(r => r.ItemArray).OfType<string>());
+        } while (answer.CmdGUID != query.CmdGUID);
+
+        // Checked, the rates go to the client's database: its lookup opens the SQL Server
+        // connection, whose innermost error (a socket's) the server sends as the exception.
+        Assert.Equal(TzCommandError.InternalException, answer.Result);
+        Assert.Contains(texts, t => t.StartsWith("[SENDCURRENCYRATE] Exception: "));
+    }
+
+    [Fact]
+    public void The_insert_of_a_guid_keyed_table_writes_the_key_it_creates()
+    {
+        var session = new Mock<IDBInfo>();
+        session.SetupGet(s => s.Login).Returns(string.Empty);
+        var dbm = new TzDBManager(session.Object) { Table = TzTable.Invoice };
+
+        Assert.Equal(TzDBManager.PKeyTypeEnum.GUID, dbm.PKeyType);
+        Assert.NotEqual(TzCommandError.NOERROR, dbm.dbInsert());
+
+        Guid key = dbm.DataRow.PKey.GuidValue;
+        Assert.NotEqual(Guid.Empty, key);
+        Assert.StartsWith("INSERT INTO [Invoice] ( [Invoice].[invoiceID], ", dbm.CommandText);
+    }
+}
