@@ -1,4 +1,3 @@
-using System.Data;
 using System.Net;
 using System.Net.Sockets;
 using IxtaVik;
@@ -21,13 +20,7 @@ public class FieldTypesTests(ModulesHost host)
         tcp.Connect(IPAddress.Loopback, host.ProxyPort);
         NetworkStream stream = tcp.GetStream();
         stream.ReadTimeout = 60000;
-        var login = new TzQuery(TzCommand.Login);
-        var row = new TzDataRow(TzTable.GlobalLogin);
-        row[TzGlobalLoginFilter.Login].Value = ModulesHost.SysLogin;
-        row[TzGlobalLoginFilter.Password].Value = ModulesHost.SysPassword;
-        row[TzGlobalLoginFilter.IsSysLogin].Value = true;
-        row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
-        login.DS.Tables.Add(row.ExportToDataTable());
+        var login = ModulesHost.LoginQuery(ModulesHost.SysLogin, ModulesHost.SysPassword, true);
         Assert.Equal(TzCommandError.Done, ModulesHost.Exchange(stream, login).Result);
 
         // As SyncCurrencyAction sends it: the client by its GUID, and the rate service's table.
@@ -44,15 +37,8 @@ public class FieldTypesTests(ModulesHost host)
         rates.Rows.Add("EUR", 1m, 2, DateTime.Today, 0.93m);
 
         // The server sends the exception's text as a message of its own before the answer.
-        Assert.True(query.Send(stream));
         var texts = new List<string>();
-        TzQuery answer;
-        do
-        {
-            answer = new TzQuery();
-            Assert.True(answer.Read(stream));
-            texts.AddRange(answer.DS.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>()).SelectMany(r => r.ItemArray).OfType<string>());
-        } while (answer.CmdGUID != query.CmdGUID);
+        TzQuery answer = ModulesHost.Exchange(stream, query, texts);
 
         // Checked, the rates go to the client's database: its lookup opens the SQL Server
         // connection, whose innermost error (a socket's) the server sends as the exception.

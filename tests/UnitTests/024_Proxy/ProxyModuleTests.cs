@@ -63,13 +63,7 @@ public class ProxyModuleJobsTests(ModulesHost host)
         await client.ConnectAsync(IPAddress.Loopback, host.ProxyPort);
         var stream = client.GetStream();
 
-        var login = new TzQuery(TzCommand.Login);
-        var row = new TzDataRow(TzTable.GlobalLogin);
-        row[TzGlobalLoginFilter.Login].Value = ModulesHost.SysLogin;
-        row[TzGlobalLoginFilter.Password].Value = ModulesHost.SysPassword;
-        row[TzGlobalLoginFilter.IsSysLogin].Value = true;
-        row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
-        login.DS.Tables.Add(row.ExportToDataTable());
+        var login = ModulesHost.LoginQuery(ModulesHost.SysLogin, ModulesHost.SysPassword, true);
         Assert.Equal(TzCommandError.Done, ModulesHost.Exchange(stream, login).Result);
         var query = new TzQuery(TzCommand.GetDBInfo);
         Assert.Equal(query.CmdGUID, ModulesHost.Exchange(stream, query).CmdGUID);

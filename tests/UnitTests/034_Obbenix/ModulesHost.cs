@@ -160,17 +160,34 @@ public sealed class ModulesHost : IAsyncLifetime
         Assert.True(response.StatusCode == HttpStatusCode.InternalServerError && body.Contains("SQL Server"), $"{(int)response.StatusCode} {body}");
     }
 
-    /// <summary>Sends the query over the legacy protocol and reads frames until its answer comes (the server sends messages between).</summary>
-    public static TzQuery Exchange(NetworkStream stream, TzQuery query)
+    /// <summary>
+    /// Sends the query over the legacy protocol and reads frames until its answer comes (the server
+    /// sends messages between); texts, if given, gets the text values of every frame read.
+    /// </summary>
+    public static TzQuery Exchange(NetworkStream stream, TzQuery query, List<string>? texts = null)
     {
         Assert.True(query.Send(stream));
         while (true)
         {
             var answer = new TzQuery();
             Assert.True(answer.Read(stream));
+            texts?.AddRange(answer.DS.Tables.Cast<System.Data.DataTable>().SelectMany(t => t.Rows.Cast<System.Data.DataRow>()).SelectMany(r => r.ItemArray).OfType<string>());
             if (answer.CmdGUID == query.CmdGUID)
                 return answer;
         }
+    }
+
+    /// <summary>The desktop client's login query: a GlobalLogin row.</summary>
+    public static TzQuery LoginQuery(string login, string password, bool isSysLogin)
+    {
+        var query = new TzQuery(TzCommand.Login);
+        var row = new TzDataRow(TzTable.GlobalLogin);
+        row[TzGlobalLoginFilter.Login].Value = login;
+        row[TzGlobalLoginFilter.Password].Value = password;
+        row[TzGlobalLoginFilter.IsSysLogin].Value = isSysLogin;
+        row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
+        query.DS.Tables.Add(row.ExportToDataTable());
+        return query;
     }
 
     /// <summary>

@@ -46,13 +46,7 @@ public class ModulesHostTests(ModulesHost host)
         }
         NetworkStream stream = tcp.GetStream();
         stream.ReadTimeout = 60000;
-        var query = new TzQuery(TzCommand.Login);
-        var row = new TzDataRow(TzTable.GlobalLogin);
-        row[TzGlobalLoginFilter.Login].Value = login;
-        row[TzGlobalLoginFilter.Password].Value = password;
-        row[TzGlobalLoginFilter.IsSysLogin].Value = isSysLogin;
-        row[TzGlobalLoginFilter.LoginVersion].Value = TzTypesSettings.LoginVersion.ToString();
-        query.DS.Tables.Add(row.ExportToDataTable());
+        var query = ModulesHost.LoginQuery(login, password, isSysLogin);
         return ModulesHost.Exchange(stream, query);
     }
 
