@@ -470,10 +470,11 @@ namespace IxtaVik
     [TzSetupTable(TzTable.BankConnectionSettings)]
     public enum TzBankConnectionSettingsFilter
     {
+        [TzField("bankConnectionSettingsID", TzFieldType.Integer1m)]
         bankConnectionSettingsID = 0,
         [TzField("tzBCSFClientGUID", TzFieldType.Integer1m)]
         tzBCSFClientGUID = 1,
-        tzBCSFGUID = 2,
+        tzBCSFGUID = bankConnectionSettingsID,
     }
 
     [TzSetupTable(TzTable.BankConnectionSettings, true)]
@@ -487,23 +488,25 @@ namespace IxtaVik
     {
         [TzField("bankID", TzFieldType.Integer1m)]
         bankID = 0,
+        [TzField("code", TzFieldType.String)]
         code = 1,
-        ClientFID = 2,
-        ClientID = 3,
         CODE = code,
+        [TzField("COUNTRYFID", TzFieldType.Integer1m)]
         COUNTRYFID = 4,
-        F_BA_CLEARING_NO = 5,
+        F_BA_CLEARING_NO = code,
         [TzField("F_BA_CLIENTID", TzFieldType.Integer1m)]
         F_BA_CLIENTID = 6,
+        ClientFID = F_BA_CLIENTID,
+        ClientID = F_BA_CLIENTID,
         F_BA_ID = bankID,
-        Flt_bank_Code = 8,
-        Flt_bank_PKeyInt = 9,
-        flt_BankID = 10,
-        flt_BC = 11,
-        flt_Empty = 12,
-        flt_Swift = 13,
-        ID = 14,
+        Flt_bank_Code = code,
+        Flt_bank_PKeyInt = bankID,
+        flt_BankID = bankID,
+        flt_BC = code,
+        ID = bankID,
+        [TzField("SWIFT", TzFieldType.String)]
         SWIFT = 15,
+        flt_Swift = SWIFT,
     }
 
     [TzSetupTable(TzTable.Bank, true)]
@@ -1441,19 +1444,20 @@ namespace IxtaVik
     {
         [TzField("countryID", TzFieldType.Integer1m)]
         countryID = 0,
+        [TzField("code", TzFieldType.String)]
         code = 1,
         [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 2,
-        ClientGuid = 3,
-        ClientID = 4,
+        ClientGuid = ClientFID,
+        ClientID = ClientFID,
         clientID = ClientID,
         CLIENTID = ClientID,
-        Code2 = 5,
+        Code2 = code,
         Country = countryID,
-        Flt_country_CountryCode = 7,
-        Flt_country_PKeyInt = 8,
-        ID = 9,
-        ISO_CODE = 10,
+        Flt_country_CountryCode = code,
+        Flt_country_PKeyInt = countryID,
+        ID = countryID,
+        ISO_CODE = code,
         ISOCODE = ISO_CODE,
     }
 
@@ -1756,16 +1760,19 @@ namespace IxtaVik
     {
         [TzField("depreciationID", TzFieldType.Integer1m)]
         depreciationID = 0,
+        [TzField("name", TzFieldType.String)]
         name = 1,
-        AutoPartner = 2,
+        [TzField("branchcode", TzFieldType.String)]
         branchcode = 3,
         [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 4,
-        ClientID = 5,
+        AutoPartner = ClientFID,
+        ClientID = ClientFID,
         clientID = ClientID,
         DepreciationID = depreciationID,
+        [TzField("Description", TzFieldType.String)]
         Description = 6,
-        iD = 7,
+        iD = depreciationID,
         ID = iD,
         Name = name,
     }
@@ -2925,19 +2932,19 @@ namespace IxtaVik
     {
         [TzField("payTermDetailID", TzFieldType.Integer1m)]
         payTermDetailID = 0,
+        [TzField("withinDays", TzFieldType.Integer0)]
         withinDays = 1,
+        [TzField("discount", TzFieldType.Decimal0)]
         discount = 2,
-        All = 3,
-        dayOrder = 4,
+        dayOrder = withinDays,
         Discount = discount,
-        DueOnTime = 5,
-        DueRate = 6,
-        [TzField("ID", TzFieldType.Integer1m)]
-        ID = 7,
-        NORM = 8,
-        PayPeriod = 9,
-        PayPeriodRate = 10,
-        PaytermDays = 11,
+        DueOnTime = withinDays,
+        DueRate = discount,
+        ID = payTermDetailID,
+        NORM = withinDays,
+        PayPeriod = withinDays,
+        PayPeriodRate = discount,
+        PaytermDays = withinDays,
         PayTermDetailID = payTermDetailID,
         [TzField("payTermFID", TzFieldType.Integer1m)]
         payTermFID = 12,
@@ -2965,26 +2972,28 @@ namespace IxtaVik
     {
         [TzField("payTermID", TzFieldType.Integer1m)]
         payTermID = 0,
+        [TzField("code", TzFieldType.String)]
         code = 1,
+        [TzField("description", TzFieldType.String)]
         description = 2,
+        [TzField("dueDays", TzFieldType.Integer0)]
         dueDays = 3,
-        ClientFID = 4,
-        clientFID = ClientFID,
         [TzField("ClientID", TzFieldType.Integer1m)]
         ClientID = 5,
+        ClientFID = ClientID,
+        clientFID = ClientFID,
         clientID = ClientID,
         CODE = code,
-        Days = 6,
-        [TzField("ID", TzFieldType.Integer1m)]
-        ID = 7,
-        LongText = 8,
-        MaxTime = 9,
-        name = 10,
+        Days = dueDays,
+        ID = payTermID,
+        LongText = description,
+        MaxTime = dueDays,
+        name = description,
         NAME = name,
-        payDays = 11,
-        PayPeriod = 12,
-        PERIOD = 13,
-        ShortText = 14,
+        payDays = dueDays,
+        PayPeriod = dueDays,
+        PERIOD = dueDays,
+        ShortText = code,
     }
 
     [TzSetupTable(TzTable.PayTerm, true)]
