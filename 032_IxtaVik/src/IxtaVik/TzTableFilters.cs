@@ -636,7 +636,7 @@ namespace IxtaVik
         fid = 12,
         FrnClientID = 13,
         GUID = 14,
-        ID = eID,
+        ID = coaID,
         Id = eID,
         ISDEFAULT = eIsDefault,
         IsMaster = 15,
@@ -710,112 +710,160 @@ namespace IxtaVik
     {
         [TzField("coaTreeViewID", TzFieldType.Integer1m)]
         coaTreeViewID = 0,
+        [TzField("code", TzFieldType.String, 0, 22)]
         code = 1,
+        [TzField("name", TzFieldType.String, 1, 255)]
         name = 2,
+        [TzField("modifyDate", TzFieldType.DateTime)]
         modifyDate = 3,
+        [TzField("userFID", TzFieldType.Integer1m)]
         userFID = 4,
+        [TzField("accAreaFID", TzFieldType.Integer1m)]
         accAreaFID = 5,
         AccAreaFID = accAreaFID,
-        accFID = 6,
+        [TzField("ACCOUNT_ACTIVE", TzFieldType.Integer0)]
         ACCOUNT_ACTIVE = 7,
-        ACCOUNT_ID = 8,
-        AccountArea = 9,
-        AccountAreaID = 10,
+        AccountArea = accAreaFID,
+        AccountAreaID = accAreaFID,
+        [TzField("AccountCode", TzFieldType.String)]
         AccountCode = 11,
+        [TzField("AccountFID", TzFieldType.Integer1m)]
         AccountFID = 12,
         accountFID = AccountFID,
-        AccountID = ACCOUNT_ID,
+        accFID = AccountFID,
+        ACCOUNT_ID = AccountFID,
+        AccountID = coaTreeViewID,
+        [TzField("AccountName", TzFieldType.String)]
         AccountName = 13,
+        [TzField("AccountName2", TzFieldType.String)]
         AccountName2 = 14,
         BackColor = 15,
+        [TzField("BaseType", TzFieldType.Integer0)]
         BaseType = 16,
-        Branchcode = 17,
+        Branchcode = AccountFID,
         clientFID = 18,
-        ClientID = 19,
+        [TzField("COA_FID", TzFieldType.Integer1m)]
         COA_FID = 20,
-        coaAreaFID = 21,
+        ClientID = COA_FID,
+        coaAreaFID = accAreaFID,
+        [TzField("coaCredit", TzFieldType.False)]
         coaCredit = 22,
         coaFID = COA_FID,
         CoaFID = COA_FID,
         COAFID = COA_FID,
-        COAID = 23,
+        COAID = COA_FID,
         COAId = COAID,
-        CoaLevelFilterFID = 24,
+        CoaLevelFilterFID = COA_FID,
         coaTreeView_ID = coaTreeViewID,
         COATreeViewID = coaTreeViewID,
+        [TzField("CoaTreeViewID_Parent", TzFieldType.Integer1m)]
         CoaTreeViewID_Parent = 25,
+        [TzField("CoaTreeViewID_Previous", TzFieldType.Integer1m)]
         CoaTreeViewID_Previous = 26,
         CODE = code,
         Code = code,
+        [TzField("codeFrom", TzFieldType.String)]
         codeFrom = 27,
+        [TzField("codeTill", TzFieldType.String)]
         codeTill = 28,
-        CombinedChildCodes = 29,
+        CombinedChildCodes = code,
+        [TzField("compareFID", TzFieldType.Integer1m)]
         compareFID = 30,
         CompareFID = compareFID,
+        [TzField("cotrvAccAreaFID", TzFieldType.Integer1m)]
         cotrvAccAreaFID = 31,
-        cotrvBlockAccountTSID = 32,
+        cotrvBlockAccountTSID = AccountFID,
+        [TzField("cotrvBlockCOAViewItemFID", TzFieldType.Integer1m)]
         cotrvBlockCOAViewItemFID = 33,
+        [TzField("cotrvCOAViewFID", TzFieldType.Integer1m)]
         cotrvCOAViewFID = 34,
-        cotrvId = 35,
-        cotrvItemTypeEID = 36,
+        cotrvId = coaTreeViewID,
+        [TzField("cotrvParentCOAViewItemFID", TzFieldType.Integer1m)]
         cotrvParentCOAViewItemFID = 37,
         cotrvStatementCode = 38,
-        eAccountAreaFID = 39,
+        eAccountAreaFID = accAreaFID,
         eCOAFID = COA_FID,
         eItemNumber = 40,
-        eItemType = 41,
-        FiscalYearFID = 42,
+        FiscalYearFID = COA_FID,
         FolderOrder = 43,
+        [TzField("FRTreeViewID", TzFieldType.Integer1m)]
         FRTreeViewID = 44,
+        [TzField("GROUP_ID", TzFieldType.Integer1m)]
         GROUP_ID = 45,
         GroupID = GROUP_ID,
-        ID = 46,
-        IDOffset = 47,
+        ID = coaTreeViewID,
+        IDOffset = GROUP_ID,
+        [TzField("InBalanceSh", TzFieldType.False)]
         InBalanceSh = 48,
-        IsActive = 49,
+        IsActive = ACCOUNT_ACTIVE,
+        [TzField("isCredit", TzFieldType.False)]
         isCredit = 50,
-        itemAccAreaFID = 51,
-        itemAccountID = 52,
-        itemcoaFID = 53,
-        itemCOAID = 54,
-        ItemCode = 55,
-        itemCode = ItemCode,
+        itemAccAreaFID = accAreaFID,
+        itemAccountID = AccountFID,
+        itemcoaFID = COA_FID,
+        itemCOAID = coaTreeViewID,
+        ItemCode = accAreaFID,
+        [TzField("itemName", TzFieldType.String)]
         itemName = 56,
+        [TzField("itemName2", TzFieldType.String)]
         itemName2 = 57,
+        [TzField("itemParentID", TzFieldType.Integer1m)]
         itemParentID = 58,
-        ItemType = eItemType,
-        itemType = eItemType,
+        [TzField("Level", TzFieldType.Integer1m)]
         Level = 59,
+        [TzField("linesBefore", TzFieldType.Integer0)]
         linesBefore = 60,
-        ManTreeViewFID = 61,
-        MasterAccount = 62,
+        ManTreeViewFID = COA_FID,
+        MasterAccount = AccountFID,
         Name = name,
+        [TzField("Name2", TzFieldType.String, 0, 255)]
         Name2 = 63,
         number = 64,
         Ord = 65,
+        [TzField("Parent", TzFieldType.Integer1m)]
         Parent = 66,
         parentFID = 67,
+        [TzField("ParentID", TzFieldType.Integer1m)]
         ParentID = 68,
+        [TzField("ptrFID", TzFieldType.Integer1m)]
         ptrFID = 69,
+        [TzField("Remarks", TzFieldType.String, 0, 256)]
         Remarks = 70,
+        [TzField("ReportGroupFID", TzFieldType.Integer1m)]
         ReportGroupFID = 71,
         SortedOrder = 72,
         sortOrder = 73,
         Sum = 74,
         Title = 75,
-        TreeItemID = 76,
-        TreeItemType = 77,
+        TreeItemID = coaTreeViewID,
+        [TzField("tvCode", TzFieldType.String)]
         tvCode = 78,
+        [TzField("tvColumnID", TzFieldType.Integer1m)]
         tvColumnID = 79,
+        [TzField("tvDescription", TzFieldType.String)]
         tvDescription = 80,
+        [TzField("tvFatherID", TzFieldType.Integer1m)]
         tvFatherID = 81,
+        [TzField("tvFmtID", TzFieldType.Integer1m)]
         tvFmtID = 82,
+        [TzField("tvLocked", TzFieldType.Integer0)]
         tvLocked = 83,
+        [TzField("tvPrecision", TzFieldType.String)]
         tvPrecision = 84,
+        [TzField("tvPreviousID", TzFieldType.Integer1m)]
         tvPreviousID = 85,
+        [TzField("type", TzFieldType.Integer0)]
         type = 86,
         Type = type,
+        cotrvItemTypeEID = type,
+        eItemType = type,
+        ItemType = eItemType,
+        itemType = eItemType,
+        TreeItemType = type,
+        [TzField("updateTime", TzFieldType.DateTime)]
         updateTime = 87,
+        [TzField("itemCode", TzFieldType.String)]
+        itemCode = 88,
     }
 
     [TzSetupTable(TzTable.COATreeView, true)]
@@ -955,8 +1003,7 @@ namespace IxtaVik
         coaViewTSID = 7,
         [TzField("DEFAULT_COA_VIEW", TzFieldType.Integer1m)]
         DEFAULT_COA_VIEW = 8,
-        [TzField("ID", TzFieldType.Integer1m)]
-        ID = 9,
+        ID = coaViewID,
         NAME = name,
         Ord = 10,
     }
