@@ -41,15 +41,13 @@ namespace IxtaVik
       [TzField("description", TzFieldType.String, 0, 256)]
       description,
        ClientID = clientFID,
-       CollectionID = 6,
-       Empty = 7,
-       FileName = 8,
-       ID = 9,
+       CollectionID = reportCollectionID,
+       ID = reportCollectionID,
        Name = name,
        RepLanguageID = reportLanguageFID,
        REPORT_COLLECTION_ID = reportCollectionID,
        ReportCollectionID = reportCollectionID,
-       rpcl_caption = 11,
-       rpcl_id = 12,
+       rpcl_caption = name,
+       rpcl_id = reportCollectionID,
    }
 }

@@ -49,6 +49,7 @@ public enum TzReportTitleFilter
   totalRow2=16
   , [TzField("paymentConditionRow", TzFieldType.String, 0, 64)]
   paymentConditionRow=17,
+  [TzField("ReportFID", TzFieldType.Integer1m)]
     ReportFID = 18,
   // The other spellings the server code uses for these columns: the single-invoice options write
   // the titles under the first names and read them back under the second, in the order of their

@@ -277,12 +277,16 @@ namespace IxtaVik
     [TzSetupTable(TzTable.AutoText)]
     public enum TzAutoTextFilter
     {
+        [TzField("autoTextID", TzFieldType.Integer1m)]
         autoTextID = 0,
+        [TzField("name", TzFieldType.String)]
         name = 1,
-        ReferenceClientID = 2,
         [TzField("tzAuFClientGUID", TzFieldType.Integer1m)]
         tzAuFClientGUID = 3,
-        tzAuFGUID = 4,
+        // The client column, put into the criteria with the client id like tzAuFClientGUID.
+        ReferenceClientID = tzAuFClientGUID,
+        // The key: the delete handler checks only this field and removes the rows by their key.
+        tzAuFGUID = autoTextID,
     }
 
     [TzSetupTable(TzTable.AutoText, true)]
@@ -661,36 +665,49 @@ namespace IxtaVik
     {
         [TzField("coaGridColumnID", TzFieldType.Integer1m)]
         coaGridColumnID = 0,
+        [TzField("columnType", TzFieldType.Integer0)]
         columnType = 1,
         [TzField("ColumnOrder", TzFieldType.Integer0)]
         ColumnOrder = 2,
-        eColumnPosition = 3,
-        eColumnPositionName = 4,
-        ObjectFID = 5,
+        [TzField("DateFromJoker", TzFieldType.String)]
         DateFromJoker = 6,
+        [TzField("DateUntilJoker", TzFieldType.String)]
         DateUntilJoker = 7,
         [TzField("Value", TzFieldType.String)]
         Value = 8,
-        ValueType = 9,
         [TzField("eClientFID", TzFieldType.Integer1m)]
         eClientFID = 10,
+        [TzField("DateFrom", TzFieldType.Date)]
         DateFrom = 11,
+        [TzField("DateUntil", TzFieldType.Date)]
         DateUntil = 12,
+        [TzField("FiscalYearFID", TzFieldType.Integer1m)]
         FiscalYearFID = 13,
+        [TzField("ColumnIsCF", TzFieldType.False)]
         ColumnIsCF = 14,
+        [TzField("ReportColumnIsCF", TzFieldType.False)]
         ReportColumnIsCF = 15,
+        [TzField("transactionTemplateFID", TzFieldType.Integer1m)]
         transactionTemplateFID = 16,
+        [TzField("eIsPrevYear", TzFieldType.False)]
         eIsPrevYear = 17,
+        [TzField("eIsCumuledBalance", TzFieldType.False)]
         eIsCumuledBalance = 18,
+        [TzField("eFromReportText", TzFieldType.String)]
         eFromReportText = 19,
+        [TzField("eFromReportTextCB", TzFieldType.String)]
         eFromReportTextCB = 20,
+        [TzField("eBudgetFID", TzFieldType.Integer1m)]
         eBudgetFID = 21,
-        charValue1 = 22,
-        charValue2 = 23,
+        [TzField("WinColumnName", TzFieldType.String)]
         WinColumnName = 24,
+        [TzField("PLTitle", TzFieldType.String)]
         PLTitle = 25,
+        [TzField("COAItemFID", TzFieldType.Integer1m)]
         COAItemFID = 26,
+        [TzField("ColumnIsPercentage", TzFieldType.False)]
         ColumnIsPercentage = 27,
+        [TzField("Name", TzFieldType.String)]
         Name = 28,
         ID = coaGridColumnID,
         eID = coaGridColumnID,
@@ -698,6 +715,17 @@ namespace IxtaVik
         eColumnValue = Value,
         eDateFrom = DateFrom,
         eDateUntil = DateUntil,
+        // The column's place among the client's columns, renumbered 1..n like ColumnOrder.
+        eColumnPosition = ColumnOrder,
+        // Written out as the report filter's columnName<n>, which WinColumnName is copied from.
+        eColumnPositionName = WinColumnName,
+        // The client column, put into the criteria with the client id like eClientFID.
+        ObjectFID = eClientFID,
+        // A TzAmountReportColumnType, copied from the report filter's columnType<n>.
+        ValueType = columnType,
+        // Written from the row whose date jokers CheckCOAGridColumnJoker has just filled.
+        charValue1 = DateFromJoker,
+        charValue2 = DateUntilJoker,
     }
 
     [TzSetupTable(TzTable.COAGridColumn, true)]
@@ -1816,7 +1844,9 @@ namespace IxtaVik
     [TzSetupTable(TzTable.FRFormulaItem)]
     public enum TzFRFormulaItemFilter
     {
+        [TzField("frFormulaItemID", TzFieldType.Integer1m)]
         frFormulaItemID = 0,
+        [TzField("formulaString", TzFieldType.String)]
         formulaString = 1,
         [TzField("TreeItemID", TzFieldType.Integer1m)]
         TreeItemID = 2,
@@ -1833,7 +1863,9 @@ namespace IxtaVik
     [TzSetupTable(TzTable.FRGroupItem)]
     public enum TzFRGroupItemFilter
     {
+        [TzField("frGroupItemID", TzFieldType.Integer1m)]
         frGroupItemID = 0,
+        [TzField("SubTotal", TzFieldType.False)]
         SubTotal = 1,
         [TzField("TreeItemID", TzFieldType.Integer1m)]
         TreeItemID = 2,
@@ -1851,12 +1883,15 @@ namespace IxtaVik
     {
         [TzField("frTreeID", TzFieldType.Integer1m)]
         frTreeID = 0,
+        [TzField("name", TzFieldType.String)]
         name = 1,
         // The other spellings the server code uses for these members.
         Name = name,
         [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 2,
+        [TzField("OrderNumber", TzFieldType.Integer0)]
         OrderNumber = 3,
+        [TzField("TreeType", TzFieldType.Integer0)]
         TreeType = 4,
         ClientID = ClientFID,
         OrderBy = OrderNumber,
@@ -1873,13 +1908,18 @@ namespace IxtaVik
     {
         [TzField("frTreeViewID", TzFieldType.Integer1m)]
         frTreeViewID = 0,
+        [TzField("name", TzFieldType.String)]
         name = 1,
         [TzField("FID", TzFieldType.Integer1m)]
         FID = 2,
+        [TzField("IsFormula", TzFieldType.Integer0)]
         IsFormula = 3,
+        [TzField("NodeType", TzFieldType.Integer0)]
         NodeType = 4,
+        [TzField("ParentItemID", TzFieldType.Integer1m)]
         ParentItemID = 5,
         /// <summary>The place of an item among the items of its parent.</summary>
+        [TzField("ItemOrder", TzFieldType.Integer0)]
         ItemOrder = 6,
         FRTreeFID = FID,
         Title = name,

@@ -171,7 +171,7 @@ namespace IxtaVik {
         Data = body,
         BlobData = body,
         transactionXml = body,
-        usergroupID = 6,
+        usergroupID = userFID,
         userID = userFID,
     }
     [TzSetupTable(TzTable.TestTable1)]
