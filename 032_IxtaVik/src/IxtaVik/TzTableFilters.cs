@@ -1517,74 +1517,91 @@ namespace IxtaVik
         currencyID = 0,
         [TzField("isoCode", TzFieldType.String)]
         isoCode = 1,
+        [TzField("Unit", TzFieldType.Decimal1)]
+        Unit = 56,
         Base = 2,
         [TzField("CashAccountID", TzFieldType.Integer1m)]
         CashAccountID = 3,
-        ClientAccountGuid = 4,
+        ClientAccountGuid = currencyID,
         [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 5,
         clientFID = ClientFID,
-        ClientGuid = 6,
-        ClientID = 7,
+        ClientGuid = ClientFID,
+        ClientID = ClientFID,
         clientID = ClientID,
         CLIENTID = ClientID,
-        Code = 8,
+        Code = isoCode,
+        [TzField("curAccountInBKBalanceFID", TzFieldType.Integer1m)]
         curAccountInBKBalanceFID = 9,
+        [TzField("curAccountInBKResultFID", TzFieldType.Integer1m)]
         curAccountInBKResultFID = 10,
-        curclientFID = 11,
-        curID = 12,
+        curclientFID = ClientFID,
+        curID = currencyID,
         Currency = currencyID,
         currency_name = 14,
-        CurrencyFID = 15,
+        CurrencyFID = currencyID,
         CurrencyID = currencyID,
+        [TzField("CurrencyRate", TzFieldType.Decimal1)]
         CurrencyRate = 16,
+        [TzField("CurrencyRateRate", TzFieldType.Decimal1)]
         CurrencyRateRate = 17,
-        CurrencyUnit = 18,
+        CurrencyUnit = Unit,
         currIso = 19,
         cursysCurrency = 20,
         cursysPos = 21,
-        DailyExRate = 22,
+        [TzField("DailyRate", TzFieldType.Decimal1)]
         DailyRate = 23,
-        DecimalPlaces = 24,
-        DECIMALPLACES = DecimalPlaces,
-        Decimalsfx = 25,
+        DailyExRate = DailyRate,
         [TzField("DecPlaces", TzFieldType.Integer0)]
         DecPlaces = 26,
+        DecimalPlaces = DecPlaces,
+        DECIMALPLACES = DecPlaces,
+        Decimalsfx = 25,
+        [TzField("DefAccID", TzFieldType.Integer1m)]
         DefAccID = 27,
+        [TzField("DifferenceInvoice_AccountFID", TzFieldType.Integer1m)]
         DifferenceInvoice_AccountFID = 28,
+        [TzField("DifferencePayment_AccountFID", TzFieldType.Integer1m)]
         DifferencePayment_AccountFID = 29,
-        DIVCURRTOBASE = 30,
-        Empty = 31,
-        Factor = 32,
+        DIVCURRTOBASE = Unit,
+        Factor = Unit,
+        [TzField("FixRate", TzFieldType.Decimal1)]
         FixRate = 33,
-        flt_All = 34,
-        flt_ClientID = 35,
-        flt_CurrencyCode = 36,
-        folClientID = 37,
-        folCurrUnit = 38,
-        folCurryID = 39,
+        flt_ClientID = ClientFID,
+        flt_CurrencyCode = isoCode,
+        folClientID = ClientFID,
+        folCurrUnit = Unit,
+        folCurryID = currencyID,
         folCurryName = 40,
-        folCurryRate = 41,
+        [TzField("ForeignExchangePositioningMinus", TzFieldType.Integer1m)]
         ForeignExchangePositioningMinus = 42,
+        [TzField("ForeignExchangePositioningPlus", TzFieldType.Integer1m)]
         ForeignExchangePositioningPlus = 43,
+        [TzField("ForeignExchangeResultAccountFID", TzFieldType.Integer1m)]
         ForeignExchangeResultAccountFID = 44,
+        [TzField("GenAccID", TzFieldType.Integer1m)]
         GenAccID = 45,
+        [TzField("HasDailyRateFID", TzFieldType.Integer1m)]
         HasDailyRateFID = 46,
+        [TzField("HasFixedRateFID", TzFieldType.Integer1m)]
         HasFixedRateFID = 47,
-        ID = 48,
+        ID = currencyID,
         ISO_CODE = isoCode,
         IsoCode = isoCode,
         name = 49,
         Name = name,
+        [TzField("PaymentCredit_AccountFID", TzFieldType.Integer1m)]
         PaymentCredit_AccountFID = 50,
+        [TzField("PaymentDebit_AccountFID", TzFieldType.Integer1m)]
         PaymentDebit_AccountFID = 51,
         [TzField("PhoneCashAccountID", TzFieldType.Integer1m)]
         PhoneCashAccountID = 52,
+        [TzField("Rate", TzFieldType.Decimal1)]
         Rate = 53,
+        folCurryRate = Rate,
+        [TzField("RetailExchangeRate", TzFieldType.Decimal1)]
         RetailExchangeRate = 54,
         Symbol = 55,
-        [TzField("Unit", TzFieldType.Decimal1)]
-        Unit = 56,
     }
 
     [TzSetupTable(TzTable.Currency, true)]
@@ -1601,33 +1618,37 @@ namespace IxtaVik
     {
         [TzField("currencyRateID", TzFieldType.Integer1m)]
         currencyRateID = 0,
-        All = 1,
-        buyRate = 2,
+        [TzField("DateFrom", TzFieldType.Date)]
+        DateFrom = 9,
+        [TzField("Rate", TzFieldType.Decimal1)]
+        Rate = 20,
+        buyRate = Rate,
+        [TzField("CreationTstamp", TzFieldType.DateTime)]
         CreationTstamp = 3,
+        [TzField("CreationUserFID", TzFieldType.Integer1m)]
         CreationUserFID = 4,
         [TzField("CurrencyFID", TzFieldType.Integer1m)]
         CurrencyFID = 5,
-        CurrencyID = 6,
-        CurrencyRate = 7,
+        CurrencyID = CurrencyFID,
+        CurrencyRate = Rate,
         CurrencyRateID = currencyRateID,
-        Date = 8,
-        DateFrom = 9,
+        Date = DateFrom,
+        [TzField("EditorFID", TzFieldType.Integer1m)]
         EditorFID = 10,
-        Empty = 11,
-        excr_beginDate = 12,
-        excr_currencyFID = 13,
-        excr_rate = 14,
-        folCurrRateAmount = 15,
-        folCurrRateCurrFrnID = 16,
-        folCurrRateDate = 17,
-        ID = 18,
+        excr_beginDate = DateFrom,
+        excr_currencyFID = CurrencyFID,
+        excr_rate = Rate,
+        folCurrRateAmount = Rate,
+        folCurrRateCurrFrnID = CurrencyFID,
+        folCurrRateDate = DateFrom,
+        ID = currencyRateID,
+        [TzField("LastModifiedOn", TzFieldType.DateTime)]
         LastModifiedOn = 19,
-        Rate = 20,
-        RateDate = 21,
-        RateRate = 22,
-        TransRateDate = 23,
-        ValidDate = 24,
-        ValidFrom = 25,
+        RateDate = DateFrom,
+        RateRate = Rate,
+        TransRateDate = DateFrom,
+        ValidDate = DateFrom,
+        ValidFrom = DateFrom,
         validFrom = ValidFrom,
     }
 
