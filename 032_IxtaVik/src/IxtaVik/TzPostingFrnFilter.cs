@@ -97,6 +97,7 @@ namespace IxtaVik
         /// Linked transaction
         /// </summary>
         [TzReference("transactionTypeFID", TzPostingFilter.transactionFID, TzTransactionFilter.transactionTypeFID)]
+        [TzField("transactionTypeFID", TzFieldType.Integer0, false)]
         transactionTypeFID,
         #endregion
 
@@ -1218,8 +1219,7 @@ namespace IxtaVik
         transactionType = 657,
         TransactionType = transactionType,
         TransDate = 658,
-        [TzField("TransType", TzFieldType.Integer0, false)]
-        TransType = 659,
+        TransType = transactionTypeFID,
         Tws = 660,
         TypeFID = 661,
         TZ_PO_DATE = 662,

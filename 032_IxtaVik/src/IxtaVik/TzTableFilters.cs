@@ -2201,8 +2201,11 @@ namespace IxtaVik
     {
         [TzField("invoiceID", TzFieldType.Guid)]
         invoiceID = 0,
+        [TzField("invoiceNum", TzFieldType.Integer0)]
         invoiceNum = 1,
+        [TzField("freeInvoiceNum", TzFieldType.String)]
         freeInvoiceNum = 2,
+        [TzField("invoiceDate", TzFieldType.Date)]
         invoiceDate = 3,
         text = 4,
         totalAmount = 5,
@@ -2210,14 +2213,18 @@ namespace IxtaVik
         dueDate = 7,
         exchangeRate = 8,
         vatFID = 9,
+        [TzField("partyFID", TzFieldType.Integer1m)]
         partyFID = 10,
+        [TzField("personRoleFID", TzFieldType.Integer1m)]
         personRoleFID = 11,
         barCode = 12,
         remarks = 13,
         payslipCode = 14,
+        [TzField("payMethodFID", TzFieldType.Integer1m)]
         payMethodFID = 15,
         isAuthorized = 16,
         paymentAccountFID = 17,
+        [TzField("clientFID", TzFieldType.Integer1m)]
         clientFID = 18,
         payTermFID = 19,
         userFID = 20,
@@ -2281,26 +2288,21 @@ namespace IxtaVik
         ExternalNumber = 71,
         ExternCreditor = 72,
         ExtReference = 73,
-        [TzField("FID", TzFieldType.Guid)]
-        FID = 74,
+        FID = invoiceID,
         fid = FID,
-        Fid_PersonRole = 75,
+        Fid_PersonRole = personRoleFID,
         FiDeleteDate = 76,
         FiDeleteUsrFID = 77,
-        fidFiscalYearID = 78,
-        fidFreeInvoiceNum = 79,
+        fidFiscalYearID = clientFID,
+        fidFreeInvoiceNum = freeInvoiceNum,
         fidInsertLock = 80,
-        fidInvoiceDate = 81,
-        [TzField("fidInvoiceID", TzFieldType.Guid)]
-        fidInvoiceID = 82,
-        fidInvoiceNum = 83,
+        fidInvoiceDate = invoiceDate,
+        fidInvoiceID = invoiceID,
+        fidInvoiceNum = invoiceNum,
         fidPartyDetailNum = 84,
-        [TzField("fidPartyFID", TzFieldType.Integer1m)]
-        fidPartyFID = 85,
-        [TzField("fidPayMethodFID", TzFieldType.Integer1m)]
-        fidPayMethodFID = 86,
-        [TzField("fidPersonRoleFID", TzFieldType.Integer1m)]
-        fidPersonRoleFID = 87,
+        fidPartyFID = partyFID,
+        fidPayMethodFID = payMethodFID,
+        fidPersonRoleFID = personRoleFID,
         fidRelease = 88,
         fidReleasedBy = 89,
         fidReleasedDate = 90,
@@ -2330,8 +2332,7 @@ namespace IxtaVik
         GrossAmount = 113,
         Guid = 114,
         HasReminder = 115,
-        [TzField("ID", TzFieldType.Guid)]
-        ID = 116,
+        ID = invoiceID,
         IDBroj = 117,
         ImportFlag = 118,
         InvAmountLc = 119,
@@ -2400,7 +2401,7 @@ namespace IxtaVik
         PERSON_ROLE = 165,
         PERSON_ROLE_ID = 166,
         PersondomainFID = 167,
-        PersonRole = PERSON_ROLE,
+        PersonRole = personRoleFID,
         PersonRoleFID = personRoleFID,
         PKey = 168,
         PKeyAS = 169,
@@ -3266,6 +3267,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PaymentOrderInvoice)]
     public enum TzPaymentOrderInvoiceFilter
     {
+        [TzField("paymentOrderInvoiceID", TzFieldType.Guid)]
         paymentOrderInvoiceID = 0,
         flt_All = 1,
         flt_InvoiceFID = 2,
