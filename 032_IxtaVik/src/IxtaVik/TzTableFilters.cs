@@ -14,30 +14,35 @@ namespace IxtaVik
     {
         [TzField("accAreaID", TzFieldType.Integer1m)]
         accAreaID = 0,
+        [TzField("aaIsClass8", TzFieldType.False)]
         aaIsClass8 = 1,
         AccAreaID = accAreaID,
-        AccountAreaID = 2,
-        accountAreaID = AccountAreaID,
+        AccountAreaID = accAreaID,
+        accountAreaID = accAreaID,
         Area = 3,
+        [TzField("balanceOrNominal", TzFieldType.False)]
         balanceOrNominal = 4,
         BalanceOrNominal = balanceOrNominal,
         Caption = 5,
-        CLIENT_ID = 6,
+        [TzField("clientFID", TzFieldType.Integer1m)]
         clientFID = 7,
+        CLIENT_ID = clientFID,
         ClientFID = clientFID,
-        ClientID = CLIENT_ID,
+        ClientID = clientFID,
         [TzField("ClientInstanceID", TzFieldType.Integer1m)]
         ClientInstanceID = 8,
         Code = 9,
-        [TzField("eID", TzFieldType.Integer1m)]
-        eID = 10,
+        eID = accAreaID,
+        [TzField("eIsCompleteBalance", TzFieldType.False)]
         eIsCompleteBalance = 11,
-        FrnClientID = 12,
+        FrnClientID = clientFID,
         GUID = 13,
-        ID = eID,
-        Id = eID,
+        ID = accAreaID,
+        Id = accAreaID,
+        [TzField("IsCreditArea", TzFieldType.False)]
         IsCreditArea = 14,
         LocalName = 15,
+        [TzField("name", TzFieldType.String)]
         name = 16,
         Name = name,
         NAME = name,
@@ -53,78 +58,103 @@ namespace IxtaVik
     {
         [TzField("accountID", TzFieldType.Integer1m)]
         accountID = 0,
+        [TzField("currencyFID", TzFieldType.Integer1m)]
         currencyFID = 1,
+        [TzField("isMoneyAcc", TzFieldType.False)]
         isMoneyAcc = 2,
-        accAccountIDTSID = 3,
+        accAccountIDTSID = accountID,
+        [TzField("accCOAFID", TzFieldType.Integer1m)]
         accCOAFID = 4,
+        [TzField("accFrnIsFCAcc", TzFieldType.False)]
         accFrnIsFCAcc = 5,
-        accID = 6,
+        accID = accountID,
+        [TzField("accIsCustAcc", TzFieldType.False)]
         accIsCustAcc = 7,
         account_ID = accountID,
-        AccountFID = 8,
+        AccountFID = accCOAFID,
         AccountID = accountID,
         AccountNr = 9,
+        [TzField("AccountNumber", TzFieldType.Integer0)]
         AccountNumber = 10,
-        AccountType = 11,
-        AccountTypeFID = 12,
-        AccType = 13,
+        [TzField("AccTypeFID", TzFieldType.Integer1m)]
         AccTypeFID = 14,
+        AccountType = AccTypeFID,
+        AccountTypeFID = AccTypeFID,
+        AccType = AccTypeFID,
         accTypeFID = AccTypeFID,
         ATFID = 15,
+        [TzField("BalActive", TzFieldType.False)]
         BalActive = 16,
+        [TzField("Balance", TzFieldType.Decimal0)]
         Balance = 17,
+        [TzField("BalanceFC", TzFieldType.Decimal0)]
         BalanceFC = 18,
-        coaViewFID = 19,
+        coaViewFID = accCOAFID,
+        [TzField("Code", TzFieldType.String)]
         Code = 20,
         CollectionFID = 21,
         ContraAccountID = 22,
         ControlGroup = 23,
+        [TzField("CostCenterFID", TzFieldType.Integer1m)]
         CostCenterFID = 24,
         CURRENCY_FID = currencyFID,
         CurrencyFID = currencyFID,
+        [TzField("CurrentBalance", TzFieldType.Decimal0)]
         CurrentBalance = 25,
         Description = 26,
         ElmParent = 27,
-        Empty = 28,
+        [TzField("EndBalance", TzFieldType.Decimal0)]
         EndBalance = 29,
-        eReportingColumns = 30,
-        fid = 31,
-        Fid_AccType = 32,
+        eReportingColumns = accountID,
+        fid = accountID,
+        Fid_AccType = AccTypeFID,
         FromClientDB = 33,
-        Guid = 34,
-        Id = 35,
-        ID = Id,
+        Guid = accountID,
+        Id = accountID,
+        ID = accountID,
         index = 36,
+        [TzField("Internal", TzFieldType.False)]
         Internal = 37,
+        [TzField("IsCompanyAccount", TzFieldType.False)]
         IsCompanyAccount = 38,
+        [TzField("IsCurrencyRevalCredit", TzFieldType.Integer0)]
         IsCurrencyRevalCredit = 39,
+        [TzField("IsCurrencyRevalDebit", TzFieldType.Integer0)]
         IsCurrencyRevalDebit = 40,
+        [TzField("ISDEDUCTINGBILL", TzFieldType.False)]
         ISDEDUCTINGBILL = 41,
         IsMoneyAcc = isMoneyAcc,
+        [TzField("IsPaymentAccount", TzFieldType.False)]
         IsPaymentAccount = 42,
-        ItemType = 43,
+        ItemType = AccTypeFID,
         LOGIN = 44,
+        [TzField("Name", TzFieldType.String)]
         Name = 45,
+        [TzField("Name2", TzFieldType.String)]
         Name2 = 46,
-        NUMBER = 47,
-        PKey = 48,
-        PKeyInFiscalYear = 49,
+        NUMBER = Code,
+        PKey = accountID,
+        PKeyInFiscalYear = accountID,
         postfixAmount = 50,
         prefixAmount = 51,
-        sbBalance = 52,
-        StartBalance = 53,
-        StartBalanceFC = 54,
+        [TzField("StartingBalance", TzFieldType.Decimal0)]
         StartingBalance = 55,
+        [TzField("StartingBalanceFC", TzFieldType.Decimal0)]
         StartingBalanceFC = 56,
+        sbBalance = StartingBalance,
+        StartBalance = StartingBalance,
+        StartBalanceFC = StartingBalanceFC,
         Status = 57,
         SubGis = 58,
-        TYPE = 59,
+        TYPE = AccTypeFID,
+        [TzField("TZAB_IS_COMMENT", TzFieldType.Integer0)]
         TZAB_IS_COMMENT = 60,
-        TZAI_NUMBER = 61,
-        TZAI_VAT_ID = 62,
-        tzCurrencyFID = currencyFID,
-        tzpKey = 63,
+        TZAI_NUMBER = accountID,
+        [TzField("vatFID", TzFieldType.Integer1m)]
         vatFID = 64,
+        TZAI_VAT_ID = vatFID,
+        tzCurrencyFID = currencyFID,
+        tzpKey = accountID,
     }
 
     [TzSetupTable(TzTable.Account, true)]
@@ -1328,9 +1358,8 @@ namespace IxtaVik
         CostCenterWorkpkgType = 19,
         GROUP_ID = 20,
         GroupFID = 21,
-        [TzField("ID", TzFieldType.Integer1m)]
-        ID = 22,
-        Id = ID,
+        ID = costcenterID,
+        Id = costcenterID,
         Invalid = 23,
         IsARedistributionScheme = 24,
         IsDeleted = 25,
@@ -1995,9 +2024,8 @@ namespace IxtaVik
         fyuTntClientFID = 62,
         GUID = 63,
         Guid = GUID,
-        [TzField("Id", TzFieldType.Integer1m)]
-        Id = 64,
-        ID = Id,
+        Id = fiscalYearID,
+        ID = fiscalYearID,
         IS_CLOSED = 65,
         IsClosed = IS_CLOSED,
         isCurrent = 66,
