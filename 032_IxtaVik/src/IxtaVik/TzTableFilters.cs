@@ -3336,42 +3336,57 @@ namespace IxtaVik
     {
         [TzField("recurrentPostingID", TzFieldType.Guid)]
         recurrentPostingID = 0,
+        [TzField("freeCode", TzFieldType.String)]
         freeCode = 1,
+        [TzField("isDebit", TzFieldType.False)]
         isDebit = 2,
+        [TzField("amount", TzFieldType.Decimal0)]
         amount = 3,
+        [TzField("fcAmount", TzFieldType.Decimal0)]
         fcAmount = 4,
+        [TzField("accountFID", TzFieldType.Integer1m)]
         accountFID = 5,
         AccountFID = accountFID,
+        [TzField("AmountCurrencyRate", TzFieldType.Decimal0)]
         AmountCurrencyRate = 6,
-        CL_Amount = 7,
+        CL_Amount = amount,
+        [TzField("CrAV_KindOfPostingBoolFV", TzFieldType.False)]
         CrAV_KindOfPostingBoolFV = 8,
         DistributionFID = 9,
         DocumentNum = 10,
-        Empty = 11,
         FCAmount = fcAmount,
-        fidinvoiceFID = 12,
-        fidTransactionFID = 13,
-        FilialFID = 14,
+        [TzField("RecurrentTransactionFID", TzFieldType.Guid)]
+        RecurrentTransactionFID = 27,
+        [TzField("InvoiceFID", TzFieldType.Guid)]
         InvoiceFID = 15,
+        fidinvoiceFID = InvoiceFID,
+        fidTransactionFID = RecurrentTransactionFID,
+        [TzField("FilialFID", TzFieldType.Guid)]
+        FilialFID = 14,
         invoiceFID = InvoiceFID,
-        InvoiceFlowID = 16,
+        InvoiceFlowID = InvoiceFID,
+        [TzField("Kostenstelle", TzFieldType.String)]
         Kostenstelle = 17,
-        posDebitCredit = 18,
+        posDebitCredit = isDebit,
         [TzField("RA_TransDoubleTag", TzFieldType.Integer0)]
         RA_TransDoubleTag = 19,
-        rcpt_GUID = 20,
-        RecurrentFID = 21,
-        RecurrentPostingAmountFrgn = 22,
-        RecurrentPostingAmountHome = 23,
+        rcpt_GUID = RecurrentTransactionFID,
+        RecurrentFID = RecurrentTransactionFID,
+        RecurrentPostingAmountFrgn = fcAmount,
+        RecurrentPostingAmountHome = amount,
+        [TzField("RecurrentPostingComment", TzFieldType.String)]
         RecurrentPostingComment = 24,
+        [TzField("RecurrentPostingIndex", TzFieldType.Integer0)]
         RecurrentPostingIndex = 25,
-        RecurrentPostingRate = 26,
-        RecurrentTransactionFID = 27,
+        RecurrentPostingRate = AmountCurrencyRate,
+        [TzField("RecurrentTransactionFilialFID", TzFieldType.Integer1m)]
         RecurrentTransactionFilialFID = 28,
-        SortIndex = 29,
+        SortIndex = RecurrentPostingIndex,
         TaxCodeFID = 30,
+        [TzField("TaxPolicyFID", TzFieldType.Integer1m)]
         TaxPolicyFID = 31,
-        transactionFID = 32,
+        transactionFID = RecurrentTransactionFID,
+        [TzField("VATCode_Koord", TzFieldType.Integer0)]
         VATCode_Koord = 33,
     }
 
@@ -3419,41 +3434,52 @@ namespace IxtaVik
     {
         [TzField("recurrentTransactionID", TzFieldType.Guid)]
         recurrentTransactionID = 0,
+        [TzField("dateValue", TzFieldType.Date)]
         dateValue = 1,
+        [TzField("dateFrom", TzFieldType.Date)]
         dateFrom = 2,
+        [TzField("dateUntil", TzFieldType.Date)]
         dateUntil = 3,
+        [TzField("deferralAccountFID", TzFieldType.Integer1m)]
         deferralAccountFID = 4,
+        [TzField("accrualAccountFID", TzFieldType.Integer1m)]
         accrualAccountFID = 5,
+        [TzField("modifyDate", TzFieldType.DateTime)]
         modifyDate = 6,
+        [TzField("userFID", TzFieldType.Integer1m)]
         userFID = 7,
         AccrualAccountFID = accrualAccountFID,
-        AccrualFrom = 8,
-        AccrualTo = 9,
+        AccrualFrom = dateFrom,
+        AccrualTo = dateUntil,
+        [TzField("AgencyFID", TzFieldType.Integer1m)]
         AgencyFID = 10,
-        beginDate = 11,
+        beginDate = dateFrom,
+        [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 12,
-        ClientID = 13,
+        ClientID = ClientFID,
         DeferralAccountFID = deferralAccountFID,
-        endDate = 14,
-        fidRecurrentTransactionID = 15,
-        FlowID = 16,
-        HasBeenPosted = 17,
-        ID = 18,
-        L_LastUpdate = 19,
+        endDate = dateUntil,
+        fidRecurrentTransactionID = recurrentTransactionID,
+        FlowID = recurrentTransactionID,
+        HasBeenPosted = dateValue,
+        ID = recurrentTransactionID,
+        L_LastUpdate = modifyDate,
+        [TzField("ManualDistributionInvoiceFID", TzFieldType.Guid)]
         ManualDistributionInvoiceFID = 20,
+        [TzField("ProviderFID", TzFieldType.Integer1m)]
         ProviderFID = 21,
-        pstl_rcpt_GUID = 22,
-        RecurrentTransactionBeginDate = 23,
-        RecurrentTransactionDateValue = 24,
-        RecurrentTransactionEndDate = 25,
+        pstl_rcpt_GUID = recurrentTransactionID,
+        RecurrentTransactionBeginDate = dateFrom,
+        RecurrentTransactionDateValue = dateValue,
+        RecurrentTransactionEndDate = dateUntil,
         RecurrentTransactionID = recurrentTransactionID,
         RecurrentTransactionPeriod = 26,
-        recurrentTransGUID = 27,
-        TS_UserID = 28,
+        recurrentTransGUID = recurrentTransactionID,
+        TS_UserID = userFID,
         tzClientID = ClientID,
-        tzCount = 29,
-        UserID = 30,
-        valueDate = 31,
+        tzCount = recurrentTransactionID,
+        UserID = userFID,
+        valueDate = dateValue,
     }
 
     [TzSetupTable(TzTable.RecurrentTransaction, true)]
@@ -3476,12 +3502,14 @@ namespace IxtaVik
     {
         recurrentTransactionLinkID = 0,
         Period = 1,
-        pstlli_rcpt_GUID = 2,
-        RecurrentFID = 3,
+        [TzField("RecurrentTransactionFID", TzFieldType.Guid)]
         RecurrentTransactionFID = 4,
+        pstlli_rcpt_GUID = RecurrentTransactionFID,
+        RecurrentFID = RecurrentTransactionFID,
+        [TzField("TransactionFID", TzFieldType.Guid)]
         TransactionFID = 5,
-        tzRecurrentTransactionID = 6,
-        tzTransactionID = 7,
+        tzRecurrentTransactionID = RecurrentTransactionFID,
+        tzTransactionID = TransactionFID,
     }
 
     [TzSetupTable(TzTable.RecurrentTransactionLink, true)]
@@ -3609,13 +3637,14 @@ namespace IxtaVik
     {
         [TzField("standingOrderID", TzFieldType.Integer1m)]
         standingOrderID = 0,
+        [TzField("name", TzFieldType.String)]
         name = 1,
+        [TzField("startDate", TzFieldType.Date)]
         startDate = 2,
+        [TzField("ClientFID", TzFieldType.Integer1m)]
         ClientFID = 3,
-        [TzField("standingOrderFilter_0", TzFieldType.Integer1m)]
-        standingOrderFilter_0 = 4,
-        [TzField("standingOrderFilter_1", TzFieldType.Integer1m)]
-        standingOrderFilter_1 = 5,
+        standingOrderFilter_0 = standingOrderID,
+        standingOrderFilter_1 = ClientFID,
     }
 
     [TzSetupTable(TzTable.StandingOrder, true)]
