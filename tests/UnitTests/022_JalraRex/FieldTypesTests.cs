@@ -60,4 +60,27 @@ public class FieldTypesTests(ModulesHost host)
         Assert.NotEqual(Guid.Empty, key);
         Assert.StartsWith("INSERT INTO [Invoice] ( [Invoice].[invoiceID], ", dbm.CommandText);
     }
+
+    [Fact]
+    public async Task A_bank_as_a_client_writes_it_passes_SaveBanks_check_and_goes_on_to_the_import()
+    {
+        // A session of the host's legacy server, as its modules open one. SaveBank is a user
+        // command (the system login's command set answers NotImplemented), and a user login
+        // needs the master database on SQL Server: the session is marked as a user's.
+        using var session = (global::JalraRex.TzNetClient)host.LegacyServer.CreateNetClient();
+        session.IsSysLogin = false;
+
+        // The Bank table's columns, less the client (the handler leaves it to the session).
+        using var query = new TzQuery(TzCommand.SaveBank);
+        var bank = query.DS.Tables.Add("Bank");
+        bank.Columns.Add("bankID", typeof(int));
+        bank.Columns.Add("code", typeof(string));
+        bank.Columns.Add("COUNTRYFID", typeof(int));
+        bank.Columns.Add("SWIFT", typeof(string));
+        bank.Rows.Add(-1, "9000", -1, "POFICHBEXXX");
+
+        // Checked, the row goes to the import, whose select has no database connection here.
+        using TzQuery answer = await ((INetClient)session).TaskQuery(query);
+        Assert.Equal(TzCommandError.InternalException, answer.Result);
+    }
 }
