@@ -19,10 +19,12 @@ namespace IxtaVik
         AccAreaID = accAreaID,
         AccountAreaID = accAreaID,
         accountAreaID = accAreaID,
+        [TzField("Area", TzFieldType.String)]
         Area = 3,
         [TzField("balanceOrNominal", TzFieldType.False)]
         balanceOrNominal = 4,
         BalanceOrNominal = balanceOrNominal,
+        [TzField("Caption", TzFieldType.String)]
         Caption = 5,
         [TzField("clientFID", TzFieldType.Integer1m)]
         clientFID = 7,
@@ -31,16 +33,19 @@ namespace IxtaVik
         ClientID = clientFID,
         [TzField("ClientInstanceID", TzFieldType.Integer1m)]
         ClientInstanceID = 8,
+        [TzField("Code", TzFieldType.String)]
         Code = 9,
         eID = accAreaID,
         [TzField("eIsCompleteBalance", TzFieldType.False)]
         eIsCompleteBalance = 11,
         FrnClientID = clientFID,
+        [TzField("GUID", TzFieldType.Guid)]
         GUID = 13,
         ID = accAreaID,
         Id = accAreaID,
         [TzField("IsCreditArea", TzFieldType.False)]
         IsCreditArea = 14,
+        [TzField("LocalName", TzFieldType.String)]
         LocalName = 15,
         [TzField("name", TzFieldType.String)]
         name = 16,
@@ -73,6 +78,7 @@ namespace IxtaVik
         account_ID = accountID,
         AccountFID = accCOAFID,
         AccountID = accountID,
+        [TzField("AccountNr", TzFieldType.String)]
         AccountNr = 9,
         [TzField("AccountNumber", TzFieldType.Integer0)]
         AccountNumber = 10,
@@ -82,6 +88,7 @@ namespace IxtaVik
         AccountTypeFID = AccTypeFID,
         AccType = AccTypeFID,
         accTypeFID = AccTypeFID,
+        [TzField("ATFID", TzFieldType.Integer1m)]
         ATFID = 15,
         [TzField("BalActive", TzFieldType.False)]
         BalActive = 16,
@@ -92,8 +99,11 @@ namespace IxtaVik
         coaViewFID = accCOAFID,
         [TzField("Code", TzFieldType.String)]
         Code = 20,
+        [TzField("CollectionFID", TzFieldType.Integer1m)]
         CollectionFID = 21,
+        [TzField("ContraAccountID", TzFieldType.Integer1m)]
         ContraAccountID = 22,
+        [TzField("ControlGroup", TzFieldType.String)]
         ControlGroup = 23,
         [TzField("CostCenterFID", TzFieldType.Integer1m)]
         CostCenterFID = 24,
@@ -101,17 +111,21 @@ namespace IxtaVik
         CurrencyFID = currencyFID,
         [TzField("CurrentBalance", TzFieldType.Decimal0)]
         CurrentBalance = 25,
+        [TzField("Description", TzFieldType.String)]
         Description = 26,
+        [TzField("ElmParent", TzFieldType.String)]
         ElmParent = 27,
         [TzField("EndBalance", TzFieldType.Decimal0)]
         EndBalance = 29,
         eReportingColumns = accountID,
         fid = accountID,
         Fid_AccType = AccTypeFID,
+        [TzField("FromClientDB", TzFieldType.False)]
         FromClientDB = 33,
         Guid = accountID,
         Id = accountID,
         ID = accountID,
+        [TzField("index", TzFieldType.Integer0)]
         index = 36,
         [TzField("Internal", TzFieldType.False)]
         Internal = 37,
@@ -127,6 +141,7 @@ namespace IxtaVik
         [TzField("IsPaymentAccount", TzFieldType.False)]
         IsPaymentAccount = 42,
         ItemType = AccTypeFID,
+        [TzField("LOGIN", TzFieldType.String)]
         LOGIN = 44,
         [TzField("Name", TzFieldType.String)]
         Name = 45,
@@ -135,7 +150,9 @@ namespace IxtaVik
         NUMBER = Code,
         PKey = accountID,
         PKeyInFiscalYear = accountID,
+        [TzField("postfixAmount", TzFieldType.Decimal0)]
         postfixAmount = 50,
+        [TzField("prefixAmount", TzFieldType.Decimal0)]
         prefixAmount = 51,
         [TzField("StartingBalance", TzFieldType.Decimal0)]
         StartingBalance = 55,
@@ -144,7 +161,9 @@ namespace IxtaVik
         sbBalance = StartingBalance,
         StartBalance = StartingBalance,
         StartBalanceFC = StartingBalanceFC,
+        [TzField("Status", TzFieldType.String)]
         Status = 57,
+        [TzField("SubGis", TzFieldType.String)]
         SubGis = 58,
         TYPE = AccTypeFID,
         [TzField("TZAB_IS_COMMENT", TzFieldType.Integer0)]
@@ -798,10 +817,12 @@ namespace IxtaVik
         AccountName = 13,
         [TzField("AccountName2", TzFieldType.String)]
         AccountName2 = 14,
+        [TzField("BackColor", TzFieldType.Integer0)]
         BackColor = 15,
         [TzField("BaseType", TzFieldType.Integer0)]
         BaseType = 16,
         Branchcode = AccountFID,
+        [TzField("clientFID", TzFieldType.Integer1m)]
         clientFID = 18,
         [TzField("COA_FID", TzFieldType.Integer1m)]
         COA_FID = 20,
@@ -841,11 +862,14 @@ namespace IxtaVik
         cotrvId = coaTreeViewID,
         [TzField("cotrvParentCOAViewItemFID", TzFieldType.Integer1m)]
         cotrvParentCOAViewItemFID = 37,
+        [TzField("cotrvStatementCode", TzFieldType.String)]
         cotrvStatementCode = 38,
         eAccountAreaFID = accAreaFID,
         eCOAFID = COA_FID,
+        [TzField("eItemNumber", TzFieldType.String)]
         eItemNumber = 40,
         FiscalYearFID = COA_FID,
+        [TzField("FolderOrder", TzFieldType.Integer0)]
         FolderOrder = 43,
         [TzField("FRTreeViewID", TzFieldType.Integer1m)]
         FRTreeViewID = 44,
@@ -879,10 +903,13 @@ namespace IxtaVik
         Name = name,
         [TzField("Name2", TzFieldType.String, 0, 255)]
         Name2 = 63,
+        [TzField("number", TzFieldType.String)]
         number = 64,
+        [TzField("Ord", TzFieldType.Integer0)]
         Ord = 65,
         [TzField("Parent", TzFieldType.Integer1m)]
         Parent = 66,
+        [TzField("parentFID", TzFieldType.Integer1m)]
         parentFID = 67,
         [TzField("ParentID", TzFieldType.Integer1m)]
         ParentID = 68,
@@ -892,9 +919,13 @@ namespace IxtaVik
         Remarks = 70,
         [TzField("ReportGroupFID", TzFieldType.Integer1m)]
         ReportGroupFID = 71,
+        [TzField("SortedOrder", TzFieldType.Integer0)]
         SortedOrder = 72,
+        [TzField("sortOrder", TzFieldType.Integer0)]
         sortOrder = 73,
+        [TzField("Sum", TzFieldType.Decimal0)]
         Sum = 74,
+        [TzField("Title", TzFieldType.String)]
         Title = 75,
         TreeItemID = coaTreeViewID,
         [TzField("tvCode", TzFieldType.String)]
@@ -1627,6 +1658,7 @@ namespace IxtaVik
         isoCode = 1,
         [TzField("Unit", TzFieldType.Decimal1)]
         Unit = 56,
+        [TzField("Base", TzFieldType.String)]
         Base = 2,
         [TzField("CashAccountID", TzFieldType.Integer1m)]
         CashAccountID = 3,
@@ -1646,6 +1678,7 @@ namespace IxtaVik
         curclientFID = ClientFID,
         curID = currencyID,
         Currency = currencyID,
+        [TzField("currency_name", TzFieldType.String)]
         currency_name = 14,
         CurrencyFID = currencyID,
         CurrencyID = currencyID,
@@ -1654,8 +1687,11 @@ namespace IxtaVik
         [TzField("CurrencyRateRate", TzFieldType.Decimal1)]
         CurrencyRateRate = 17,
         CurrencyUnit = Unit,
+        [TzField("currIso", TzFieldType.String)]
         currIso = 19,
+        [TzField("cursysCurrency", TzFieldType.String)]
         cursysCurrency = 20,
+        [TzField("cursysPos", TzFieldType.Integer0)]
         cursysPos = 21,
         [TzField("DailyRate", TzFieldType.Decimal1)]
         DailyRate = 23,
@@ -1664,6 +1700,7 @@ namespace IxtaVik
         DecPlaces = 26,
         DecimalPlaces = DecPlaces,
         DECIMALPLACES = DecPlaces,
+        [TzField("Decimalsfx", TzFieldType.String)]
         Decimalsfx = 25,
         [TzField("DefAccID", TzFieldType.Integer1m)]
         DefAccID = 27,
@@ -1680,6 +1717,7 @@ namespace IxtaVik
         folClientID = ClientFID,
         folCurrUnit = Unit,
         folCurryID = currencyID,
+        [TzField("folCurryName", TzFieldType.String)]
         folCurryName = 40,
         [TzField("ForeignExchangePositioningMinus", TzFieldType.Integer1m)]
         ForeignExchangePositioningMinus = 42,
@@ -1696,6 +1734,7 @@ namespace IxtaVik
         ID = currencyID,
         ISO_CODE = isoCode,
         IsoCode = isoCode,
+        [TzField("name", TzFieldType.String)]
         name = 49,
         Name = name,
         [TzField("PaymentCredit_AccountFID", TzFieldType.Integer1m)]
@@ -1709,6 +1748,7 @@ namespace IxtaVik
         folCurryRate = Rate,
         [TzField("RetailExchangeRate", TzFieldType.Decimal1)]
         RetailExchangeRate = 54,
+        [TzField("Symbol", TzFieldType.String)]
         Symbol = 55,
     }
 
@@ -3499,7 +3539,9 @@ namespace IxtaVik
         CL_Amount = amount,
         [TzField("CrAV_KindOfPostingBoolFV", TzFieldType.False)]
         CrAV_KindOfPostingBoolFV = 8,
+        [TzField("DistributionFID", TzFieldType.Integer1m)]
         DistributionFID = 9,
+        [TzField("DocumentNum", TzFieldType.String)]
         DocumentNum = 10,
         FCAmount = fcAmount,
         [TzField("RecurrentTransactionFID", TzFieldType.Guid)]
@@ -3529,6 +3571,7 @@ namespace IxtaVik
         [TzField("RecurrentTransactionFilialFID", TzFieldType.Integer1m)]
         RecurrentTransactionFilialFID = 28,
         SortIndex = RecurrentPostingIndex,
+        [TzField("TaxCodeFID", TzFieldType.Integer1m)]
         TaxCodeFID = 30,
         [TzField("TaxPolicyFID", TzFieldType.Integer1m)]
         TaxPolicyFID = 31,
@@ -3620,6 +3663,7 @@ namespace IxtaVik
         RecurrentTransactionDateValue = dateValue,
         RecurrentTransactionEndDate = dateUntil,
         RecurrentTransactionID = recurrentTransactionID,
+        [TzField("RecurrentTransactionPeriod", TzFieldType.Integer0)]
         RecurrentTransactionPeriod = 26,
         recurrentTransGUID = recurrentTransactionID,
         TS_UserID = userFID,
