@@ -83,4 +83,50 @@ public class FieldTypesTests(ModulesHost host)
         using TzQuery answer = await ((INetClient)session).TaskQuery(query);
         Assert.Equal(TzCommandError.InternalException, answer.Result);
     }
+
+    [Fact]
+    public async Task A_new_account_as_a_client_writes_it_passes_NewAccounts_checks_and_goes_on_to_the_rights()
+    {
+        // A user session of the host's legacy server, as in the SaveBank test above.
+        using var session = (global::JalraRex.TzNetClient)host.LegacyServer.CreateNetClient();
+        session.IsSysLogin = false;
+
+        // Both tables with every column the checks name, by stored name and .NET type.
+        using var query = new TzQuery(TzCommand.NewAccount);
+        Table(query.DS, "Account",
+            (-1, "accountID currencyFID accCOAFID AccTypeFID ATFID CollectionFID ContraAccountID CostCenterFID vatFID"),
+            (0, "AccountNumber index IsCurrencyRevalCredit IsCurrencyRevalDebit TZAB_IS_COMMENT"),
+            (false, "isMoneyAcc accFrnIsFCAcc accIsCustAcc BalActive FromClientDB Internal IsCompanyAccount ISDEDUCTINGBILL IsPaymentAccount"),
+            ("1020", "AccountNr Code ControlGroup Description ElmParent LOGIN Name Name2 Status SubGis"),
+            (0m, "Balance BalanceFC CurrentBalance EndBalance postfixAmount prefixAmount StartingBalance StartingBalanceFC"));
+        Table(query.DS, "COATreeView",
+            (-1, "coaTreeViewID userFID accAreaFID AccountFID clientFID COA_FID CoaTreeViewID_Parent CoaTreeViewID_Previous compareFID " +
+                 "cotrvAccAreaFID cotrvBlockCOAViewItemFID cotrvCOAViewFID cotrvParentCOAViewItemFID FRTreeViewID GROUP_ID itemParentID " +
+                 "Level Parent parentFID ParentID ptrFID ReportGroupFID tvColumnID tvFatherID tvFmtID tvPreviousID"),
+            (0, "ACCOUNT_ACTIVE BackColor BaseType FolderOrder linesBefore Ord SortedOrder sortOrder tvLocked type"),
+            (false, "coaCredit InBalanceSh isCredit"),
+            ("1020", "code name AccountCode AccountName AccountName2 codeFrom codeTill cotrvStatementCode eItemNumber itemName itemName2 " +
+                     "Name2 number Remarks Title tvCode tvDescription tvPrecision itemCode"),
+            (DateTime.Today, "modifyDate updateTime"),
+            (0m, "Sum"));
+
+        // Checked, the input reaches the rights check, which a session with no user's rights fails.
+        using TzQuery answer = await ((INetClient)session).TaskQuery(query);
+        Assert.Equal(TzCommandError.UserNotAuthorized, answer.Result);
+    }
+
+    private static void Table(System.Data.DataSet ds, string name, params (object value, string columns)[] groups)
+    {
+        var table = ds.Tables.Add(name);
+        var row = table.NewRow();
+        foreach (var (value, columns) in groups)
+        {
+            foreach (string column in columns.Split(' '))
+            {
+                table.Columns.Add(column, value.GetType());
+                row[column] = value;
+            }
+        }
+        table.Rows.Add(row);
+    }
 }
