@@ -413,6 +413,7 @@ namespace IxtaVik
         F_BAA_ACCOUNT_NO = 15,
         F_BAA_BA_ID = 16,
         F_BAA_CLIENTID = 17,
+        [TzField("F_BAA_ESR_LOADED", TzFieldType.False)]
         F_BAA_ESR_LOADED = 18,
         [TzField("F_BAA_IBAN", TzFieldType.String)]
         F_BAA_IBAN = 19,
@@ -1025,6 +1026,7 @@ namespace IxtaVik
         cosCOATreeViewStateFID = 6,
         [TzField("cosCOATreeViewStateTSID", TzFieldType.Integer1m)]
         cosCOATreeViewStateTSID = 7,
+        [TzField("cosIndent", TzFieldType.Integer0)]
         cosIndent = 8,
         eUserFID = 9,
         ptrFID = 10,
@@ -1420,6 +1422,7 @@ namespace IxtaVik
         Code = code,
         CostCenterClientDBRef = 9,
         CostCenterDBRef = 10,
+        [TzField("CostCenterDesc", TzFieldType.String)]
         CostCenterDesc = 11,
         CostCenterID = costcenterID,
         [TzField("CostCenterIsReadOnly", TzFieldType.False)]
@@ -1433,6 +1436,7 @@ namespace IxtaVik
         [TzField("CostCenterSelfCode", TzFieldType.String)]
         CostCenterSelfCode = 17,
         CostCenterSourceRef = 18,
+        [TzField("CostCenterWorkpkgType", TzFieldType.String)]
         CostCenterWorkpkgType = 19,
         GROUP_ID = 20,
         GroupFID = 21,
@@ -2442,6 +2446,7 @@ namespace IxtaVik
         fidInvoiceDate = invoiceDate,
         fidInvoiceID = invoiceID,
         fidInvoiceNum = invoiceNum,
+        [TzField("fidPartyDetailNum", TzFieldType.String)]
         fidPartyDetailNum = 84,
         fidPartyFID = partyFID,
         fidPayMethodFID = payMethodFID,
@@ -2694,10 +2699,15 @@ namespace IxtaVik
         purchaseInvoiceInfo = 81,
         PurchaseInvoiceNum = 82,
         purchInvData = 83,
+        [TzField("ReportName1", TzFieldType.String)]
         ReportName1 = 84,
+        [TzField("ReportName2", TzFieldType.String)]
         ReportName2 = 85,
+        [TzField("ReportName3", TzFieldType.String)]
         ReportName3 = 86,
+        [TzField("ReportName4", TzFieldType.String)]
         ReportName4 = 87,
+        [TzField("ReportName5", TzFieldType.String)]
         ReportName5 = 88,
         salesInvData = 89,
         SalesInvoiceFreeNum = 90,

@@ -48,6 +48,7 @@ namespace IxtaVik
     syncTime,
       BelongsToFrn = 6,
       Description_PRM = description,
+      [TzField("hasClientAssignmentTemplate", TzFieldType.False)]
       hasClientAssignmentTemplate = 8,
       ID = 9,
       Key = 10,

@@ -48,6 +48,7 @@ namespace IxtaVik
     [TzDescription("XML report activityId", TzRequieredState.requiered)]
     [TzField("activityId", TzFieldType.String, 0, 5)]
     activityId,
+      [TzField("Description", TzFieldType.String)]
       Description = 5,
       ID = vatGroupFID,
       VATActivityCode = activityId,

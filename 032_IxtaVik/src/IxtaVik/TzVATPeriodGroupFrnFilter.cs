@@ -28,6 +28,7 @@ namespace IxtaVik
       ClientFID = clientFID,
       VATGroupCode = 3,
       VATPeriodCode = groupCode,
+      [TzField("VATType", TzFieldType.String, false)]
       VATType = 5,
   }
   #endregion

@@ -20,6 +20,7 @@ namespace IxtaVik
         City = city,
         Country = country,
         ID = 4,
+        [TzField("PrimaryKey", TzFieldType.Integer1m)]
         PrimaryKey = 5,
         ZipCode = 6,
         ZipCodeId = zipcodeID,
