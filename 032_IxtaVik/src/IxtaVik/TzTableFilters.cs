@@ -493,6 +493,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.BankAccountType)]
     public enum TzBankAccountTypeFilter
     {
+        [TzField("bankAccountTypeID", TzFieldType.Integer1m)]
         bankAccountTypeID = 0,
     }
 
@@ -553,6 +554,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.BankLink)]
     public enum TzBankLinkFilter
     {
+        [TzField("bankLinkID", TzFieldType.Guid)]
         bankLinkID = 0,
         BankNum = 1,
         Empty = 2,
@@ -605,6 +607,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.BudgetPeriod)]
     public enum TzBudgetPeriodFilter
     {
+        [TzField("budgetPeriodID", TzFieldType.Integer1m)]
         budgetPeriodID = 0,
         ACCOUNT_ID = 1,
         [TzField("AccountFID", TzFieldType.Integer1m)]
@@ -1392,6 +1395,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.ConsolidationClient)]
     public enum TzConsolidationClientFilter
     {
+        [TzField("consolidationClientID", TzFieldType.Integer1m)]
         consolidationClientID = 0,
         /// <summary>The consolidation client (the one whose books take the others in).</summary>
         client_fk = 1,
@@ -1606,6 +1610,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.CriteriaField)]
     public enum TzCriteriaFieldFilter
     {
+        [TzField("criteriaFieldID", TzFieldType.Integer1m)]
         criteriaFieldID = 0,
         dataViewFID = 1,
         firstValue = 2,
@@ -1777,6 +1782,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.DBInfo)]
     public enum TzDBInfoFilter
     {
+        [TzField("dbInfoID", TzFieldType.Integer1m)]
         dbInfoID = 0,
         db_charset = 1,
         db_charset_desc = 2,
@@ -1818,6 +1824,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.DataViewReport)]
     public enum TzDataViewReportFilter
     {
+        [TzField("dataViewReportID", TzFieldType.Guid)]
         dataViewReportID = 0,
     }
 
@@ -1910,6 +1917,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.ESRDetail)]
     public enum TzESRDetailFilter
     {
+        [TzField("esrDetailID", TzFieldType.Integer1m)]
         esrDetailID = 0,
         invoiceNumIndex = 1,
         invoiceNumLength = 2,
@@ -2046,6 +2054,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.Files)]
     public enum TzFilesFilter
     {
+        [TzField("id", TzFieldType.Integer1m)]
         id = 0,
     }
 
@@ -2281,6 +2290,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.InterestRate)]
     public enum TzInterestRateFilter
     {
+        [TzField("interestRateID", TzFieldType.Integer1m)]
         interestRateID = 0,
         Empty = 1,
         InterestRateType = 2,
@@ -2300,6 +2310,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.InvoiceBalance)]
     public enum TzInvoiceBalanceFilter
     {
+        [TzField("invoiceBalanceID", TzFieldType.Guid)]
         invoiceBalanceID = 0,
         BalanceCredit = 1,
         BalanceCreditBase = 2,
@@ -2314,10 +2325,10 @@ namespace IxtaVik
         Fid_Posting = 11,
         Fid_Posting_Deleted = 12,
         FiscalYearFID = 13,
-        ID = 14,
+        ID = invoiceBalanceID,
         InvoiceBalance = 15,
         InvoiceBalanceFIB = 16,
-        InvoiceBalanceFID = 17,
+        InvoiceBalanceFID = invoiceBalanceID,
         InvoiceBalanceFRP = 18,
         InvoiceBalanceFUBC = 19,
         InvoiceBalanceFURP = 20,
@@ -2940,6 +2951,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.PartyProduct)]
     public enum TzPartyProductFilter
     {
+        [TzField("partyProductID", TzFieldType.Integer1m)]
         partyProductID = 0,
         accountFID = 1,
         partyFID = 2,
@@ -3647,7 +3659,9 @@ namespace IxtaVik
     [TzSetupTable(TzTable.RecurrentTransactionLink)]
     public enum TzRecurrentTransactionLinkFilter
     {
+        [TzField("recurrentTransactionLinkID", TzFieldType.Guid)]
         recurrentTransactionLinkID = 0,
+        [TzField("Period", TzFieldType.Integer0)]
         Period = 1,
         [TzField("RecurrentTransactionFID", TzFieldType.Guid)]
         RecurrentTransactionFID = 4,
@@ -3763,6 +3777,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.SelectField)]
     public enum TzSelectFieldFilter
     {
+        [TzField("selectFieldID", TzFieldType.Guid)]
         selectFieldID = 0,
     }
 
@@ -3802,6 +3817,7 @@ namespace IxtaVik
     [TzSetupTable(TzTable.StandingOrderInvoice)]
     public enum TzStandingOrderInvoiceFilter
     {
+        [TzField("standingOrderInvoiceID", TzFieldType.Integer1m)]
         standingOrderInvoiceID = 0,
         InvoiceFID = 1,
         StandingOrderFID = 2,
