@@ -37,9 +37,8 @@ public static class NLogHelper
 
 	public static void SetLogDir(string? logDir = null)
 	{
-		// The program folder comes from the command line with quotes removed, e.g. "C:\App\x.exe"
-		// becomes C:\App.
-		var exeDir = Path.GetDirectoryName(Environment.CommandLine.Replace("\"", ""))!;
+		// The program folder is the application's base directory, e.g. C:\App.
+		var exeDir = AppContext.BaseDirectory;
 		var targetDir = logDir ?? Path.Combine(exeDir, "Logs");
 		
 		if (!Directory.Exists(targetDir))
@@ -54,7 +53,7 @@ public static class NLogHelper
 
 	private static void Initialize(bool setLogDir = false, string? logDir = null)
 	{
-		var exeDir = Path.GetDirectoryName(Environment.CommandLine.Replace("\"", ""))!;
+		var exeDir = AppContext.BaseDirectory;
 		// The folder is set only once and only when a caller asks for it. Later requests are
 		// ignored.
 		if (setLogDir && !LogDirInitialized)
