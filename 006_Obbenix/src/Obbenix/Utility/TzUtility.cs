@@ -33,7 +33,7 @@ namespace Obbenix.Utility
 			
 			foreach (var item in subArgs)
 			{
-				command += " " + item;
+				command += " \"" + item + "\"";
 			}
 			var startInfo = new ProcessStartInfo(tempdir, command)
 			{
