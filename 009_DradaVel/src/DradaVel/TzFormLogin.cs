@@ -226,7 +226,7 @@ namespace DradaVel
                 manager.LoginName = cb_Users.Text.Trim();
 
                 // The password is taken from the box here only when no saved pass key is used.
-                // After a successful connect, it is always set again from the box.
+                // After a successful connect, it is set again from the box unless a saved pass key is used.
                 if (string.IsNullOrEmpty(manager.PassKey) && !chb_Password.Checked)
                     manager.Password = tb_Password.Text.Trim();
                 manager.IsDropUser = false;
@@ -267,7 +267,8 @@ namespace DradaVel
 
                         manager.OnLogMessage(nameof(TzFormLogin) + ".Login",
                             string.Format("LoginName: {0}", manager.LoginName));
-                        manager.Password = this.tb_Password.Text.Trim();
+                        if (string.IsNullOrEmpty(manager.PassKey))
+                            manager.Password = this.tb_Password.Text.Trim();
 
                         isLogined = manager.Login(out message);
 
