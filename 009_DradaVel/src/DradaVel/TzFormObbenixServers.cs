@@ -99,7 +99,7 @@ namespace DradaVel
       ((Control)lv_Recent).Enabled = true;
 
 
-      String[] ss = this.manager.Settings.GetServers();
+      String[] ss = (this.manager != null) ? this.manager.Settings.GetServers() : new String[] { String.Empty };
       // A stored list holding one blank entry is treated as "no history" and replaced by this
       // machine's name.
       if ((ss.Length == 1) && (String.IsNullOrEmpty(ss[0].Trim())))
@@ -200,7 +200,7 @@ namespace DradaVel
         {
           if (TzTypesSettings.isDebugMode)
           {
-            manager.OnLogMessage("LanSearcher", message);
+            manager?.OnLogMessage("LanSearcher", message);
           }
         };
 
@@ -306,7 +306,7 @@ namespace DradaVel
           {
             if (token.IsCancellationRequested)
               return;
-            manager.OnLogMessage("LanSearcher", $"EXCEPTION: {ex.Message}");
+            manager?.OnLogMessage("LanSearcher", $"EXCEPTION: {ex.Message}");
             // After 100 failed passes the loop gives up for the rest of the dialog's life, rather
             // than logging forever.
             if (++countException >= 100)
@@ -319,7 +319,7 @@ namespace DradaVel
         if (token.IsCancellationRequested)
           return;
 
-        manager.OnLogMessage("LanSearcher", $"EXCEPTION: {ex.Message}");
+        manager?.OnLogMessage("LanSearcher", $"EXCEPTION: {ex.Message}");
       }
     }
 
