@@ -2953,7 +2953,7 @@ namespace PelvaTor
 
         private void UnregisterCallbacksCore(ISynchronizeInvoke context, Action<TzQuery> callback = null)
         {
-            foreach (TzQueryItem item in queryItems.Items.Where(i => i.Context == context || i.Callback == callback).ToArray())
+            foreach (TzQueryItem item in queryItems.Items.Where(i => (context != null && i.Context == context) || (callback != null && i.Callback == callback)).ToArray())
             {
                 // Items already sent but not yet answered are aborted on the server and stay
                 // registered until the reply arrives. All other items are cancelled and removed at

@@ -154,6 +154,30 @@ public class ClientManagerTests
             }
         }
     }
+
+    [Fact]
+    public void AQueryInProgressIsLeftAloneWhenAControlUnregistersItsCallbacks()
+    {
+        using (var answer = new ManualResetEventSlim(false))
+        using (var server = new LoopbackServer(q => { if (q.Cmd == TzCommand.GetVat) answer.Wait(10000); return Answer(TzCommandError.Done); }))
+        using (var manager = NewManager())
+        using (var control = new System.Windows.Forms.Control())
+        {
+            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
+            Task unregister = Task.Run(() =>
+            {
+                SpinWait.SpinUntil(() => manager.QueryItems.Length == 1, 10000);
+                manager.UnregisterCallbacks(control);
+                answer.Set();
+            });
+            using (var query = new TzQuery(TzCommand.GetVat))
+            using (TzQuery result = manager.ProcessQuery(query, false))
+            {
+                Assert.Equal(TzCommandError.Done, result.Result);
+            }
+            unregister.Wait();
+        }
+    }
 }
 
 /// <summary>
