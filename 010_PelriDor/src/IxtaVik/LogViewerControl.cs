@@ -70,8 +70,8 @@ namespace IxtaVik
       else
       {
         // Page 0 is the current log and page n shows archive n-1, so the last reachable page is
-        // _archives.Count - 1 and the final sorted archive is never shown.
-        if(_archives == null || _archives.Count == 0 || pageNum >= _archives.Count)
+        // _archives.Count.
+        if(_archives == null || _archives.Count == 0 || pageNum > _archives.Count)
           return;
 
         _currentPage = pageNum;
@@ -89,7 +89,7 @@ namespace IxtaVik
       // up reads further back in time.
       tb_Content.SelectionStart = 0;
       tb_Content.SelectionLength = 0;
-      if(String.IsNullOrEmpty(content))
+      if(String.IsNullOrEmpty(content) && pageNum <= 0)
         tb_Content.Clear();
       else
         tb_Content.SelectedText = content;
