@@ -78,9 +78,9 @@ namespace IxtaVik
             m_manager.AllowNonCompatibleLogin = true;
             m_manager.UseAutoReconnect = true;
             m_manager.UseDefaults = false;
-            // Set before any login, so a duplicate-user conflict can be resolved by dropping the
-            // other session.
-            m_manager.IsDropUser = true;
+            // Off before any login, so another session is dropped only after the user agrees in
+            // Connect.
+            m_manager.IsDropUser = false;
         }
 
         public string[] GetFolders()
