@@ -8,7 +8,7 @@ namespace IxtaVik
     /// COM calls these methods by vtable position, so the GUID and the method order must stay
     /// exactly as declared.
     /// </summary>
-    [Guid("4086658a-cbbb-11cf-b604-00c04fd8d565"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    [ComImport(), Guid("4086658a-cbbb-11cf-b604-00c04fd8d565"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     internal interface IProvideTaskPage
     {
         void GetPage([In, MarshalAs(UnmanagedType.I4)] int tpType, [In, MarshalAs(UnmanagedType.Bool)] bool fPersistChanges, out IntPtr phPage);
