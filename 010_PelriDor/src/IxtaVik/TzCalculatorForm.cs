@@ -54,7 +54,7 @@ public class TzCalculatorForm : TzForm
     /// The dot button is relabelled with this separator. Digit handling and Convert.ToDecimal both
     /// depend on the display using the current culture's separator.
     /// </summary>
-    private string separator = CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator;
+    private string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
     public TzCalculatorForm()
     {
@@ -97,6 +97,10 @@ public class TzCalculatorForm : TzForm
             else
             {
                 tb_Text.Text += btn_number.Text;
+                if (this.blnClear)
+                {
+                    this.dblAcc = this.dblSec;
+                }
             }
         }
         else
