@@ -142,9 +142,8 @@ namespace IxtaVik
 			if (lb_Users.Items.Count == 0)
 			{
 				MessageBox.Show(this, TzLocalization.CreateText((int)TzLocalization.LocalMessage.MSG_NOUSERS, "There is no users in Active Directory"), TzLocalization.CreateText((int)TzLocalization.LocalMessage.TIT_ERRNOUSERS, "There is no users"), MessageBoxButtons.OK, MessageBoxIcon.Information);
-				// With no users the form is closed before it is shown, and the caller still gets
-				// the result of base.ShowDialog.
-				Close();
+				// With no users the form is not shown, and the call ends as Cancel.
+				return DialogResult.Cancel;
 			}
 			return base.ShowDialog(owner);
 		}
