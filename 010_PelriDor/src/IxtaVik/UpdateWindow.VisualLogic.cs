@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
@@ -55,6 +56,14 @@ namespace IxtaVik
                 TzTypesSettings.LogMessage($"{nameof(UpdateWindow)}.{nameof(StartSetup)}", msg);
                 TzTypesSettings.LogException($"{nameof(UpdateWindow)}.{nameof(StartSetup)}", ex);
                 throw new Exception(msg, ex);
+            }
+
+            // The signed hash must match the file content.
+            if (!IsFileHashValid(setupFilePath))
+            {
+                string msg = "Invalid setup file. Invalid digital signature";
+                TzTypesSettings.LogMessage($"{nameof(UpdateWindow)}.{nameof(StartSetup)}", msg);
+                throw new Exception(msg);
             }
 
             X509Chain ch = new X509Chain();
@@ -112,6 +121,59 @@ namespace IxtaVik
             string args = TzTypesSettings.SetupFilePathArgs(runClient);
             TzTypesSettings.LogMessage($"{nameof(UpdateWindow)}.{nameof(StartSetup)}", $"Run: '{setupFilePath}' {args}");
             IxtaVik.Shared.Helpers.ProcessHelper.Start(setupFilePath, args);
+        }
+
+        [DllImport("wintrust.dll", CharSet = CharSet.Unicode)]
+        private static extern int WinVerifyTrust(IntPtr hwnd, [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionID, WinTrustData pWVTData);
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct WinTrustFileInfo
+        {
+            public uint cbStruct;
+            public IntPtr pcwszFilePath;
+            public IntPtr hFile;
+            public IntPtr pgKnownSubject;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private class WinTrustData
+        {
+            public uint cbStruct;
+            public IntPtr pPolicyCallbackData;
+            public IntPtr pSIPClientData;
+            public uint dwUIChoice;
+            public uint fdwRevocationChecks;
+            public uint dwUnionChoice;
+            public IntPtr pFile;
+            public uint dwStateAction;
+            public IntPtr hWVTStateData;
+            public IntPtr pwszURLReference;
+            public uint dwProvFlags;
+            public uint dwUIContext;
+            public IntPtr pSignatureSettings;
+        }
+
+        private static bool IsFileHashValid(string filePath)
+        {
+            IntPtr path = Marshal.StringToHGlobalUni(filePath);
+            IntPtr fileInfo = IntPtr.Zero;
+            try
+            {
+                WinTrustFileInfo info = new WinTrustFileInfo { cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustFileInfo)), pcwszFilePath = path };
+                fileInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinTrustFileInfo)));
+                Marshal.StructureToPtr(info, fileInfo, false);
+                // No UI, file choice, hash check only; the chain is checked separately.
+                WinTrustData data = new WinTrustData { cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustData)), dwUIChoice = 2, dwUnionChoice = 1, pFile = fileInfo, dwProvFlags = 0x200 };
+                return WinVerifyTrust(IntPtr.Zero, new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE"), data) == 0;
+            }
+            finally
+            {
+                if (fileInfo != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(fileInfo);
+                }
+                Marshal.FreeHGlobal(path);
+            }
         }
 
         private bool _isx64Mode = Environment.Is64BitProcess;
