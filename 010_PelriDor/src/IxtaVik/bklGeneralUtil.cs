@@ -1222,9 +1222,9 @@ namespace IxtaVik
                 formWaitMessage.Owner = null;
             }
 
-            // With no owner given, the last open form becomes the owner, or none if no forms are
-            // open.
-            formWaitMessage.Owner = owner != null ? owner : Application.OpenForms.Count == 0 ? null : Application.OpenForms.Cast<Form>().Last();
+            // With no owner given, the last open form other than the wait window becomes the owner,
+            // or none if there is no such form.
+            formWaitMessage.Owner = owner != null ? owner : Application.OpenForms.Count == 0 ? null : Application.OpenForms.Cast<Form>().LastOrDefault(f => f != formWaitMessage);
             formWaitMessage.Caption = caption;
             formWaitMessage.Message = message;
             formWaitMessage.WaitOptions = options;
