@@ -300,7 +300,9 @@ namespace PelriDor
                 } else if (!m_FCAmountField.ReadOnly) {
                     ReCalculateFCAmount();
                 } else if (!m_ExchangeRateField.ReadOnly) {
+                    m_LockExchangeRate.Locked = true;
                     ReCalculateRate();
+                    m_LockExchangeRate.Locked = false;
                 } else {
                     ReCalculateAmount();
                 }
