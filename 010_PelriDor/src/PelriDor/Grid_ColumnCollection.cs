@@ -485,12 +485,20 @@ namespace PelriDor
 		{
 			get
 			{
-				// Takes a display position, while the setter writes a raw List index.
+				// Takes a display position, as the setter does.
 				return ((TzColumnReadOnly)List[(int)hashIndex[index]]);
 			}
 			set
 			{
-				List[index] = value;
+				int real = (int)hashIndex[index];
+				TzColumnReadOnly old = (TzColumnReadOnly)List[real];
+				List[real] = value;
+				InitColumn(value);
+				if (old != null && old != value)
+				{
+					DoneColumn(old);
+				}
+				ReHashName();
 			}
 		}
 
@@ -528,8 +536,9 @@ namespace PelriDor
 		}
 
 		/// <summary>
-		/// Moves the column at display position StartPos to FinishPos, shifting the others. E.g.
-		/// order A,B,C,D with ChangePlace(0,2) becomes B,C,A,D.
+		/// Moves the column at display position StartPos to the drop point FinishPos, taken before
+		/// the move, shifting the others. E.g. order A,B,C,D with ChangePlace(0,2) becomes B,A,C,D,
+		/// and ChangePlace(0,Count) moves A to the end.
 		/// </summary>
 		public void ChangePlace(int StartPos, int FinishPos)
 		{
@@ -549,8 +558,8 @@ namespace PelriDor
 
 				if (direction) // вправо
 				{
-					// Moving right: positions before Min stay, Min+1..Max shift left one place,
-					// and the moved item goes to Max.
+					// Moving right: positions before Min stay, Min+1..Max-1 shift left one place,
+					// and the moved item goes to Max-1.
 					for (int i = 0; i < Min; i++)
 					{
 						alhashIndex.Add(hashIndex[i]);
@@ -742,7 +751,7 @@ namespace PelriDor
 
 		protected override void OnRemove(int index, Object value)
 		{
-			if (value.GetType() != typeof(TzColumnReadOnly))
+			if (value.GetType() != typeof(TzColumnReadOnly) && !value.GetType().IsSubclassOf(typeof(TzColumnReadOnly)))
 				throw new ArgumentException("value must be of type TColumn.", "value");
 			DoneColumn(value as TzColumnReadOnly);
 
@@ -775,8 +784,15 @@ namespace PelriDor
 		{
 			TzColumnReadOnly column = (value as TzColumnReadOnly);
 			// Remembers the removed List index so higher indices can be shifted down by one.
-			int val = (int)hashIndex[index];
-			hashIndex.Remove(index);
+			int val = index;
+			for (int i = 0; i < hashIndex.Count; i++)
+			{
+				if ((int)hashIndex[i] == val)
+				{
+					hashIndex.Remove(i);
+					break;
+				}
+			}
 
 			System.Collections.ArrayList alhashIndex = new System.Collections.ArrayList();
 
