@@ -417,6 +417,12 @@ public class ReadingItemCollection : System.Collections.CollectionBase {
         base.OnRemoveComplete(index, value);
         var item_ = value as ReadingItem;
         m_Table.Remove(item_!.Name);
+        foreach (var key_ in new System.Collections.ArrayList(m_Table.Keys)) {
+            var i_ = (int)m_Table[key_!]!;
+            if (i_ > index) {
+                m_Table[key_!] = i_ - 1;
+            }
+        }
         Update();
     }
 
@@ -695,14 +701,13 @@ public class ReadingSubItemConverter : TypeConverter {
     public override object? ConvertTo(ITypeDescriptorContext? context, CultureInfo? culture, object? value,
                                       Type? destinationType) {
         if (destinationType == typeof(InstanceDescriptor)) {
-            // The designer recreates a sub-item through a constructor taking three strings,
-            // passing its Name, Caption and Value.
-            var ci_ = typeof(ReadingSubItem).GetConstructor(new Type[3] {
-                                                                                 typeof(string), typeof(string),
-                                                                                 typeof(string)
+            // The designer recreates a sub-item through a constructor taking two strings,
+            // passing its Name and Caption. Its other properties are written out separately.
+            var ci_ = typeof(ReadingSubItem).GetConstructor(new Type[2] {
+                                                                                 typeof(string), typeof(string)
                                                                          });
             var item_ = (ReadingSubItem)value!;
-            return new InstanceDescriptor(ci_, new object[3] { item_.Name, item_.Caption, item_.Value });
+            return new InstanceDescriptor(ci_, new object[2] { item_.Name, item_.Caption }, false);
         }
         return base.ConvertTo(context, culture, value, destinationType ?? throw new ArgumentNullException(nameof(destinationType)));
     }
@@ -783,6 +788,12 @@ public class ReadingSubItemCollection : System.Collections.CollectionBase {
         base.OnRemoveComplete(index, value);
         var item_ = value as ReadingSubItem;
         m_Table.Remove(item_!.Name);
+        foreach (var key_ in new System.Collections.ArrayList(m_Table.Keys)) {
+            var i_ = (int)m_Table[key_!]!;
+            if (i_ > index) {
+                m_Table[key_!] = i_ - 1;
+            }
+        }
         Update();
     }
 
