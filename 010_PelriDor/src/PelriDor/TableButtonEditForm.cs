@@ -501,7 +501,7 @@ namespace PelriDor
             {
                 int rowIndex = FindRowIndex(id, m_parent.IDColumnDef);
                 if (rowIndex != -1)
-                    grid.Rows[rowIndex].Cells[m_parent.SortedColumn].Selected = true;
+                    grid.CurrentCell = grid.Rows[rowIndex].Cells[m_parent.SortedColumn];
             }
         }
 
@@ -600,15 +600,18 @@ namespace PelriDor
   
             _cts = new CancellationTokenSource();
             _cancelToken = _cts.Token;
+            var token = _cancelToken;
             SearchData searchData = new SearchData(text);
             var scheduler = TaskScheduler.FromCurrentSynchronizationContext();
 
-            // Runs on a pool thread but reads grid columns and rows; the token is checked between
-            // columns so a newer keystroke stops it early.
+            // Runs on the UI thread because it reads grid columns and rows; the token is checked so
+            // a search made stale by newer typing stops.
             await Task.Factory.StartNew(() =>
             {
                 try
                 {
+                    if (token.IsCancellationRequested)
+                        return;
                     // create a list of the searched columns in display order
                     DisplayColumns columns = new DisplayColumns();
                     foreach (DataGridViewColumn dataColumn in grid.Columns)
@@ -618,7 +621,7 @@ namespace PelriDor
                             if (m_parent.Columns[dataColumn.Name].IsSearchColumn)
                             {
                                 columns.Add(dataColumn);
-                                if (_cancelToken.IsCancellationRequested)
+                                if (token.IsCancellationRequested)
                                     return;
                             }
                         }
@@ -629,7 +632,7 @@ namespace PelriDor
 
                     foreach (var column in columns)
                     {
-                        if (_cancelToken.IsCancellationRequested)
+                        if (token.IsCancellationRequested)
                             return;
                         var rows = m_parent.FindRows(column.Name, searchData.text);
                         if (rows.Length > 0)
@@ -645,19 +648,21 @@ namespace PelriDor
                 {
                     TzTypesSettings.LogException(nameof(TableButtonEditForm), e);
                 }
-            }, _cancelToken, TaskCreationOptions.None, TaskScheduler.Default);
+            }, CancellationToken.None, TaskCreationOptions.None, scheduler);
             
             // A search made stale by newer typing, or one with no match, leaves the selection as
             // it was.
-            if (_cancelToken.IsCancellationRequested || searchData.index == -1)
+            if (token.IsCancellationRequested || searchData.index == -1)
                 return;
-            grid.Rows[searchData.index].Cells[m_parent.SortedColumn].Selected = true ;
+            grid.CurrentCell = grid.Rows[searchData.index].Cells[m_parent.SortedColumn];
 
             // The found text is taken from the matched column, not the sort column, so it may
             // differ from what SetText would show.
             string foundedText = grid.SelectedRows[0].Cells[searchData.columnName].Value.ToString();
             await Task.Factory.StartNew(() =>
             {
+                if (token.IsCancellationRequested)
+                    return;
                 m_LockEdit.Lock();
                 m_Edit.Text = foundedText;
                 // Selects the completed tail after the typed prefix, e.g. "ab" typed and "abcd"
@@ -665,7 +670,7 @@ namespace PelriDor
                 // with the typed text.
                 m_Edit.Select(searchData.text.Length, foundedText.Length - searchData.text.Length);
                 m_LockEdit.Unlock();
-            }, _cancelToken, TaskCreationOptions.None, scheduler);
+            }, CancellationToken.None, TaskCreationOptions.None, scheduler);
         }
 
         private void grid_CurrentCellChanged(object sender, System.EventArgs e)

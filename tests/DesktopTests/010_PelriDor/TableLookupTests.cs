@@ -67,4 +67,78 @@ public class TableLookupTests
             Assert.Equal("Berta", edit.EditText);
         }
     }
+
+    private static TableButtonEdit PartnerEdit()
+    {
+        var table = new DataTable("Partner");
+        table.Columns.Add("ID", typeof(int));
+        table.Columns.Add("Name", typeof(string));
+        table.Columns.Add("City", typeof(string));
+        table.Rows.Add(3, "Carl", "Chur");
+        table.Rows.Add(1, "Anna", "Bern");
+        table.Rows.Add(2, "Berta", "Basel");
+        var edit = new TableButtonEdit { Name = "be_Partner" };
+        edit.Columns.Add(new TableButtonEditColumn("Name", "Partner"));
+        edit.Columns.Add(new TableButtonEditColumn("City", "City"));
+        edit.ImportFromTable(table);
+        return edit;
+    }
+
+    /// <summary>Opens the edit's lookup from its button and runs the step on it once it shows.</summary>
+    private static void InLookup(Form owner, TableButtonEdit edit, Action<TableButtonEditForm, DataGridView, Button> step)
+    {
+        using (var timer = new Timer { Interval = 50 })
+        {
+            owner.Controls.Add(edit);
+            owner.Show();
+            timer.Tick += (sender, e) =>
+            {
+                TableButtonEditForm lookup = Application.OpenForms.OfType<TableButtonEditForm>().FirstOrDefault();
+                if (lookup == null)
+                    return;
+                timer.Stop();
+                step(lookup, All(lookup).OfType<TableButtonEditGridView>().Single(), (Button)lookup.Controls.Find("btnOK", true).Single());
+            };
+            timer.Start();
+            edit.PerformClick();
+        }
+    }
+
+    [Fact]
+    public void LookupOpenedOnTheChosenRowReturnsItOnOK()
+    {
+        using (var owner = new Form())
+        using (TableButtonEdit edit = PartnerEdit())
+        {
+            edit.SelectedIndex = 2;
+            string shown = null;
+            InLookup(owner, edit, (lookup, grid, ok) =>
+            {
+                shown = (string)grid.SelectedRows[0].Cells["Name"].Value;
+                ok.PerformClick();
+            });
+
+            Assert.Equal("Berta", shown);
+            Assert.Equal(2, edit.SelectedDataID);
+        }
+    }
+
+    [Fact]
+    public void LookupReturnsTheRowFoundByTypingOnOK()
+    {
+        using (var ui = new UiThread())
+        using (var owner = new Form())
+        using (TableButtonEdit edit = PartnerEdit())
+        {
+            InLookup(owner, edit, (lookup, grid, ok) =>
+            {
+                All(lookup).OfType<TzTextBox>().Single().Text = "Ber";
+                ui.Until(() => grid.SelectedRows.Count > 0 && (string)grid.SelectedRows[0].Cells["Name"].Value == "Berta");
+                ok.PerformClick();
+            });
+
+            Assert.Equal(2, edit.SelectedDataID);
+            Assert.Equal("Berta", edit.EditText);
+        }
+    }
 }
