@@ -44,10 +44,11 @@ namespace PelriDor
             {
                 foreach (DataGridViewRow row in Rows)
                 {
-                    // A null cell in column 0 throws here.
-                    if (row.Cells[0].Value.Equals(prevRowKey))
+                    // Compared from the saved key, so a null cell in column 0 simply does not match.
+                    if (prevRowKey.Equals(row.Cells[0].Value))
                     {
-                        row.Cells[SortedColumn.Index].Selected = true;
+                        if (SortedColumn != null)
+                            CurrentCell = row.Cells[SortedColumn.Index];
                         break;
                     }
                 }
