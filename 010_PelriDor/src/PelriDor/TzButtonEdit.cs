@@ -612,6 +612,7 @@ namespace PelriDor
             // Default button width is half the control width. Set before FlatStyle because that
             // setter touches m_Button.
             this.m_ButtonWidth = this.Width / 2;
+            this.CalcButtonWidthPercent();
             this.FlatStyle = FlatStyle.System;
 
             this.ResizeControls();
@@ -1070,7 +1071,15 @@ namespace PelriDor
             {
                 if (SelectedItem == null && EditText != "")
                 {
-                    SetValue(EditText);
+                    if (this.IsBindingGrid)
+                    {
+                        CreateSearchIndexes();
+                        this.ProcessFoundText(m_Edit);
+                    }
+                    else
+                    {
+                        SetValue(EditText);
+                    }
                 }
                 SetText();
             }
