@@ -75,7 +75,7 @@ namespace PelriDor
 		{
 			// Copies only layout and behaviour settings. Grid, filter, Tag, edit control and
 			// colour are not copied, and the clone is detached.
-			return new TzColumn()
+			return new TzColumn(this.Name, this.Caption)
 			{
 				AllowEdit = this.AllowEdit,
 				AllowResize = this.AllowResize,
