@@ -48,7 +48,8 @@ namespace PelriDor
 			}
             set
             {
-                this.List[index] = value;
+                this.List[(int)hashIndex[index]] = value;
+                ReHashName();
             }
         }
 
@@ -232,8 +233,9 @@ namespace PelriDor
 	
 		public void Reindex(int index, TzColumn value)
 		{
-			this.List.Remove(value);
-			this.List.Insert(index, value);
+			// ChangePlace takes a drop point, so a move to the right passes the place after index.
+			int oldIndex = IndexOf(value);
+			ChangePlace(oldIndex, index > oldIndex ? index + 1 : index);
 		}
 
         public void Remove(TzColumn value)
@@ -298,7 +300,7 @@ namespace PelriDor
 
 		protected override void OnRemove(int index, object value)
 		{
-			if (value.GetType() != typeof(TzColumn))
+			if (value.GetType() != typeof(TzColumn) && !value.GetType().IsSubclassOf(typeof(TzColumn)))
                 throw new ArgumentException("value must be of type TColumn.", "value");
             // Removing a column disposes it and detaches it from the grid.
             DoneColumn(value as TzColumn);
@@ -332,7 +334,14 @@ namespace PelriDor
 			TzColumn c = value as TzColumn;
 			// Drops the removed entry and shifts remaining List indices above the removed one down
 			// by one, then renumbers positions from 0.
-			this.hashIndex.Remove(index);
+			for(int i = 0; i < this.hashIndex.Count; i++)
+			{
+				if((int)this.hashIndex[i] == index)
+				{
+					this.hashIndex.Remove(i);
+					break;
+				}
+			}
 			ArrayList newHashIndex = new ArrayList();
 			for(int i = 0; i < this.hashIndex.Count + 1; i++)
 			{
