@@ -111,7 +111,7 @@ namespace PelriDor
 		{
 			// Taken before the bounds change, so the check below sees the date as it was.
 			DateTime dateTime = this.Value;
-			_jokerManager = new IxtaVik.TzDateTimeJockerManager(TzGridDatePicker.DateFYBegin, TzGridDatePicker.DateFYEnd);
+			_jokerManager = new IxtaVik.TzDateTimeJockerManager(fyBegin, fyEnd);
 			MinValue = fyBegin;
 			MaxValue = fyEnd;
 			// Only a date outside the new range is moved: to today when today is inside it, else
@@ -179,7 +179,6 @@ namespace PelriDor
 		{
 			using (TzDateTimeJokerForm form = new TzDateTimeJokerForm(this._jokerManager))
             {
-                form._jokerManager = new IxtaVik.TzDateTimeJockerManager(TzGridDatePicker.DateFYBegin, TzGridDatePicker.DateFYEnd);
                 form.Joker = Joker;
 
                 // Only OK applies the choice; Cancel leaves both the joker and the date as they
