@@ -310,11 +310,10 @@ namespace PelriDor
 				}
 				else
 				{
-					// With the designer default minimum, which equals
-					// DateTimePicker.MinimumDateTime, DateFrom stays put and only DateTo moves.
-					// The DateTo change then reruns CheckWholePeriod, which clears the box unless
-					// DateFrom already equals MinValue.
-					if (MinValue != DateTimePicker.MinimumDateTime)
+					// DateFrom moves to MinValue unless it is already there, then DateTo moves.
+					// The DateTo change then reruns CheckWholePeriod, which keeps the box ticked
+					// because both ends now match MinValue and MaxValue.
+					if (MinValue != DateFrom)
 					    DateFrom = MinValue;
 					DateTo = MaxValue;
 				}
