@@ -26,6 +26,7 @@ public class TzFormControlSettings : TzForm
     private TzCheckBox          chb_SimpleCCApproach;
     private TzGridCheckBox      gchb_TabStop;
     private TzCheckBox chb_SplitTextDifference;
+    private bool allowSimpleCCApproach = true;
 
     public  TzFormControlSettings()
     {
@@ -64,6 +65,7 @@ public class TzFormControlSettings : TzForm
         // Always clears the check, so set SimpleCCApproach after this.
         set
         {
+            allowSimpleCCApproach = value;
             chb_SimpleCCApproach.Enabled = value;
             chb_SimpleCCApproach.Checked = false;
         }
@@ -209,7 +211,7 @@ public class TzFormControlSettings : TzForm
             return;
         }
 
-        chb_SimpleCCApproach.Enabled = true;
+        chb_SimpleCCApproach.Enabled = allowSimpleCCApproach;
         chb_SplitTextDifference.Enabled = true;
     }
 
@@ -651,7 +653,7 @@ public class TzFormControlSettings : TzForm
             return;
         }
 
-        chb_SimpleCCApproach.Enabled = true;
+        chb_SimpleCCApproach.Enabled = allowSimpleCCApproach;
     }
 
     #endregion
