@@ -1026,6 +1026,8 @@ namespace PelriDor
 							show = row != null && columnCurrentActive != null;
 							break;
 					}
+					if (!ShowExportExcel && (item == itemExportExcel || item == itemExportCSV))
+						show = false;
 					if (show)
 						cm_Columns.Items.Add(item);
 				}
@@ -1395,7 +1397,8 @@ namespace PelriDor
 				// Pending row and cell entries are handled only once. The list is emptied whatever
 				// branch ran.
 				_RedrawList.Clear();
-		        InvokePaintBackground(this, new PaintEventArgs(this.CreateGraphics(), ClientRectangle));
+		        using (Graphics g = this.CreateGraphics())
+		            InvokePaintBackground(this, new PaintEventArgs(g, ClientRectangle));
             }
 		}
         protected override void OnPaintBackground(PaintEventArgs pevent)
@@ -2944,9 +2947,8 @@ namespace PelriDor
 		}
 		public TzRow GetLastRow()
 		{
-			// The last row by RowsCount. In virtual mode that is the total count, not the buffered
-			// count.
-			return Rows[RowsCount - 1];
+			// The last row held in Rows. In virtual mode that is the last buffered row.
+			return Rows[Rows.Count - 1];
 		}
 		public void ClearNewRow()
 		{
@@ -3391,10 +3393,10 @@ namespace PelriDor
                             else if (filterInfo.MinValue != null && filterInfo.MaxValue == null)
                             {
                                 decimal min2 = Convert.ToDecimal(filterInfo.MinValue);
-                                // An inclusive bound accepts equal values here and returns true at
-                                // once. Any remaining column filters are then not checked.
+                                // An inclusive bound accepts equal values here and moves on to the
+                                // remaining column filters.
                                 if (filterInfo.IsEqual && val == min2)
-                                    return true;
+                                    continue;
                                 if (val <= min2)
                                     return false;
                             }
@@ -3402,7 +3404,7 @@ namespace PelriDor
                             {
                                 decimal max2 = Convert.ToDecimal(filterInfo.MaxValue);
                                 if (filterInfo.IsEqual && val == max2)
-                                    return true;
+                                    continue;
                                 if (val >= max2)
                                     return false;
                             }
@@ -3754,12 +3756,24 @@ namespace PelriDor
 
         public void InsertRow(int index, TzRow row)
         {
+            if (!this.WithUsualFiltering)
+            {
+                this.allRows.Clear();
+                foreach (TzRow r in this.Rows)
+                    this.allRows.Add(r);
+            }
             this.allRows.Insert(index, row);
             this.FilterRows();
         }
 
         public void InsertRows(int index, TzRow[] rows)
         {
+            if (!this.WithUsualFiltering)
+            {
+                this.allRows.Clear();
+                foreach (TzRow r in this.Rows)
+                    this.allRows.Add(r);
+            }
             foreach (TzRow row in rows)
             {
                 this.allRows.Insert(index++, row);
@@ -4448,10 +4462,11 @@ namespace PelriDor
 					}
 					break;
 				case Keys.Delete:
-				// Delete with or without Shift or Ctrl deletes the selected rows.
+				// Delete with or without Shift or Ctrl deletes the selected rows when no editor is open.
 				case Keys.Delete | Keys.Shift:
 				case Keys.Delete | Keys.Control:
-					RemoveRows();
+					if (workControl == null)
+						RemoveRows();
 					break;
                 case Keys.Tab | Keys.Shift:
                     if (this.workControl != null)
@@ -4950,6 +4965,7 @@ namespace PelriDor
 							if (workControl is TzGridPictureButton)
 								(workControl as TzGridPictureButton).Image = _savedImage;
 						_savedImage = null;
+						_restoreImage = false;
 					}
 					_panelWorkControl.Visible = false;
 					workControl.Visible = false;
@@ -5159,6 +5175,13 @@ namespace PelriDor
 
         private List<ToolStripItem> MenuItems = new List<ToolStripItem>();
 
+        private void RestoreMenuItems()
+        {
+            this.cm_Columns.Items.Clear();
+            foreach (ToolStripItem item in MenuItems)
+                this.cm_Columns.Items.Add(item);
+        }
+
         private void ReHashMenuItems()
         {
             MenuItems.Clear();
@@ -5175,6 +5198,7 @@ namespace PelriDor
         /// </summary>
         public void AddMenuItem(ToolStripItem item, TzContextMenuItemEnabled menuEnabled, TzMenuItem parentItem = null)
         {
+            RestoreMenuItems();
             int n_index = 0;
             if (parentItem != null)
             {
@@ -5195,6 +5219,7 @@ namespace PelriDor
 
         public void AddMenuItemToBottom(ToolStripItem item, TzContextMenuItemEnabled menuEnabled, bool withSplitter = false)
         {
+            RestoreMenuItems();
             if (withSplitter)
             {
                 ToolStripSeparator spr = new ToolStripSeparator();
@@ -5209,6 +5234,7 @@ namespace PelriDor
 
         public TzMenuItem RemoveMenuItemExcelExport()
         {
+            RestoreMenuItems();
             if (this.cm_Columns.Items.Contains(this.itemExportExcel))
             {
                 this.cm_Columns.Items.Remove(this.itemExportExcel);
@@ -5220,6 +5246,7 @@ namespace PelriDor
 
         public TzMenuItem RemoveMenuItemCSVExport()
         {
+            RestoreMenuItems();
             if (this.cm_Columns.Items.Contains(this.itemExportCSV))
             {
                 this.cm_Columns.Items.Remove(this.itemExportCSV);
@@ -5231,6 +5258,7 @@ namespace PelriDor
 
         public TzMenuItem RemoveMenuItemCopyCellValue()
         {
+            RestoreMenuItems();
             if (this.cm_Columns.Items.Contains(this.itemCopyCellValue))
             {
                 this.cm_Columns.Items.Remove(this.itemCopyCellValue);

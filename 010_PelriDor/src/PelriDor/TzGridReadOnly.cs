@@ -992,7 +992,8 @@ namespace PelriDor
 				DrawColumns();
 				// Drawing goes to the back buffer first. Painting the background copies it to the
 				// screen and adds the border.
-				InvokePaintBackground(this,new PaintEventArgs(CreateGraphics(),ClientRectangle));
+				using(Graphics g = CreateGraphics())
+					InvokePaintBackground(this,new PaintEventArgs(g,ClientRectangle));
 			}	
 			protected override void OnPaintBackground(PaintEventArgs pevent)
 			{
@@ -2141,6 +2142,8 @@ namespace PelriDor
 									case TzContextMenuItemEnabled.OnCell: enabled = isRowActive && columnCurrentActive != null;
 										break;
 								}
+								if(!ShowExportExcel && (item == itemExportExcel || item == itemExportCSV))
+									enabled = false;
 								if(enabled)
 									cm_Columns.Items.Add(item);
 							}
@@ -3005,6 +3008,12 @@ namespace PelriDor
 				_ResizingColumn.Visible=false;
 		}
 		private System.Collections.ArrayList MenuItems = new System.Collections.ArrayList();
+		private void RestoreMenuItems()
+		{
+			cm_Columns.Items.Clear();
+			foreach (ToolStripItem item in MenuItems)
+				cm_Columns.Items.Add(item);
+		}
 		private void ReHashMenuItems()
 		{
 			MenuItems.Clear();
@@ -3015,6 +3024,7 @@ namespace PelriDor
 		}
 		public void AddMenuItem(TzMenuItem item, TzContextMenuItemEnabled menuEnabled)
 		{
+			RestoreMenuItems();
 			// The first item added from the constructor also inserts a separator, which ends up
 			// between the user items added later at the top and the built-in items.
 			if(!this.isUserMenu)
@@ -3030,6 +3040,7 @@ namespace PelriDor
 
 		public void AddMenuItemToBottom(TzMenuItem item, TzContextMenuItemEnabled menuEnabled, bool withSplitter)
 		{
+			RestoreMenuItems();
 			if(withSplitter == true )
 			{
 				ToolStripSeparator msep = new ToolStripSeparator();
