@@ -122,7 +122,7 @@ namespace PelriDor
 			// A set Value takes precedence over Text as the caption.
 			string text = value != null ? value.ToString() : Text;
 
-			switch (m_buttonState)
+			switch (Enabled ? m_buttonState : ButtonState.Disabled)
 			{
 				case ButtonState.Hover :
 					DrawButtonFace(g, rcC, m_hoverFillColor, m_hoverBorderLineColor, m_hoverBorderPointColor, m_arrowColor, text);
