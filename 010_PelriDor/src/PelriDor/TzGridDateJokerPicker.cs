@@ -95,7 +95,9 @@ namespace PelriDor {
                 return true;
             }
 
-            isEmpty = text.Replace(" ", string.Empty) == "=\"\"";
+            isEmpty = text.Replace(" ", string.Empty) == "\"\"";
+            if (isEmpty)
+                return true;
 
             // A bare date is tried before the operator forms because those forms start with '>' or
             // '<' and cannot parse as a date.
@@ -177,7 +179,12 @@ namespace PelriDor {
             // Reads TempDate rather than the base Value, so this getter returns whatever the base
             // class holds in TempDate.
             get { return base.TempDate; }
-            set { base.Value = (DateTime)this.IsCorrectValue(value); }
+            set {
+                string text = (string)this.IsCorrectValue(value);
+                DateTime date;
+                if (jokerManager.GetDate(text, out date) || DateTime.TryParse(text, out date))
+                    base.Value = date;
+            }
         }
 
         public bool IsDefaultDrawing { get { return true; } }

@@ -97,9 +97,8 @@ namespace PelriDor
                     isEmpty = true; return true;
                 }
 
-                // This matches only a leftover "=\"\"", meaning a second "=" before empty quotes;
-                // it flags an empty-value filter, and parsing still continues below.
-                if (text.Replace(" ", string.Empty) == "=" + '"' + '"') isEmpty = true; else isEmpty = false;
+                // Empty quotes (after a leading "=" has been removed) flag an empty-value filter.
+                if (text.Replace(" ", string.Empty) == "\"\"") { isEmpty = true; return true; } else isEmpty = false;
             }
 
             if (isJoker == true)
