@@ -172,7 +172,7 @@ namespace PelriDor {
         #endregion
 
         #region ControlsInfo Members
-        public event EventHandler ValueChanged;
+        public event EventHandler ValueChanged { add { base.ValueChanged += value; } remove { base.ValueChanged -= value; } }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public new object Value {

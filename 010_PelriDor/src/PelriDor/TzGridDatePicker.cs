@@ -203,7 +203,7 @@ namespace PelriDor
 
         public bool GenerateValueChangedOnLeaving { get { return true; } }
 
-        public event EventHandler ValueChanged;
+        public event EventHandler ValueChanged { add { base.ValueChanged += value; } remove { base.ValueChanged -= value; } }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object Value { get { return TempDate; } set { base.Value = (DateTime)IsCorrectValue(value); } }
@@ -213,7 +213,7 @@ namespace PelriDor
             get { return true; }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object DefaultValue { get { return DateTime.Now; } set { if (value != null && value.GetType() == typeof(DateTime)) defaultValue = (DateTime)value; } }
+        public object DefaultValue { get { return defaultValue; } set { if (value != null && value.GetType() == typeof(DateTime)) defaultValue = (DateTime)value; } }
         public object IsCorrectValue(object value)
         {
             if (value == null)
