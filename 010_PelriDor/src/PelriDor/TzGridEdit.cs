@@ -105,7 +105,7 @@ namespace PelriDor {
             } else
                 isEmpty = false;
 
-            if (isOnlySingle)
+            if (isOnlySingle || text.Length == 0)
                 value = text;
             else if (text[0] == '>') {
                 // After ">" the text is cut to what follows. For ">=abc", minValue becomes "abc"
