@@ -229,6 +229,7 @@ namespace PelriDor
 				// A fresh arrows form is made for each drag and disposed right after DoDragDrop
 				// returns.
 				gridDraw._formArrows = new TzFormArrows(grid);
+				FieldInfoCollection[indColumn].IsMoved = false;
 				this.DoDragDrop(FieldInfoCollection[indColumn], DragDropEffects.Move);
 
 				// IsMoved is set by the drop target; the row leaves the list only when the column
@@ -270,7 +271,7 @@ namespace PelriDor
 			}
 			// The bitmap excludes the scroll bar width because the scroll bar is a child control
 			// that paints itself.
-			t_bitmap = new Bitmap(Width - vScrollBar.Width, Height);
+			t_bitmap = new Bitmap(Math.Max(1, Width - vScrollBar.Width), Math.Max(1, Height));
 			t_gr = Graphics.FromImage(t_bitmap);
 			// Draw runs before FieldResize, so a changed scroll state is shown only on the next
 			// Draw.

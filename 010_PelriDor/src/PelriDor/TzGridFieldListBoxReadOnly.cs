@@ -188,6 +188,7 @@ namespace PelriDor
 				gridDraw._formColumn.Show();
 				gridDraw._formColumn.BringToFront();
 				gridDraw._formArrows = new TzFormArrowsReadOnly(grid);
+				FieldInfoCollection[indColumn].IsMoved = false;
 				DoDragDrop(FieldInfoCollection[indColumn],DragDropEffects.Move);	
 				if(FieldInfoCollection[indColumn].IsMoved)
 				{
