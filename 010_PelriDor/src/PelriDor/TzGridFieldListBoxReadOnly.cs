@@ -252,7 +252,7 @@ namespace PelriDor
 				t_bitmap.Dispose();
 				t_gr.Dispose();
 			}
-			t_bitmap = new Bitmap(Width - vScrollBar.Width,Height);
+			t_bitmap = new Bitmap(Math.Max(1, Width - vScrollBar.Width),Math.Max(1, Height));
 			t_gr = Graphics.FromImage(t_bitmap);
 			Draw();
 			FieldResize();
