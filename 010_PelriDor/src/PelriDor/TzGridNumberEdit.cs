@@ -91,10 +91,10 @@ namespace PelriDor {
                 isEmpty = true;
                 return true;
             }
-            // This runs after a leading '=' has been removed, so the comparison only matches input
-            // that still holds a second '='.
-            isEmpty = text.Replace(" ", string.Empty) == "=\"\"";
-            if (text.Length == 0) {
+            // This runs after a leading '=' has been removed, so only the empty quotes remain to
+            // compare.
+            isEmpty = isEqual && text.Replace(" ", string.Empty) == "\"\"";
+            if (isEmpty || text.Length == 0) {
                 isEmpty = true;
                 return true;
             }

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using IxtaVik;
 using PelriDor;
 using PelvaTor;
@@ -64,4 +65,24 @@ public class ClientListTests
         });
     }
 
+    [Fact]
+    public void TheEmptyFilterOnACountShowsTheClientsWithoutAny()
+    {
+        WithClientList(grid =>
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                // A refused filter comes up as a message box; it is closed.
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                        box.Close();
+                };
+                timer.Start();
+                // A count of none shows as an empty cell: the usual filter for empty cells, ="".
+                Assert.True(grid.FilterColumn("useDmsCount", "=\"\""));
+            }
+            Assert.Equal(new[] { "Delta" }, Shown(grid));
+        });
+    }
 }
