@@ -443,8 +443,7 @@ namespace PelriDor
             }
 
             // After the two quote characters are stripped, text is empty and value becomes the
-            // empty string in single mode. In range mode the indexing into text below assumes at
-            // least one character remains.
+            // empty string in both single and range mode.
             if (text == "\"\"")
             {
                 isEmpty = true;
@@ -455,7 +454,7 @@ namespace PelriDor
                 isEmpty = false;
             }
 
-            if (onlySingle)
+            if (onlySingle || text.Length == 0)
             {
                 value = text;
             }
@@ -466,7 +465,7 @@ namespace PelriDor
                     text = text.Substring(1).Trim();
                     // ">=" and "<=" set isEqual, so the bound is inclusive; with only ">" or "<"
                     // isEqual stays as set above.
-                    if (text[0] == '=')
+                    if (text.Length > 0 && text[0] == '=')
                     {
                         isEqual = true;
                         text = text.Remove(0, 1);
@@ -478,7 +477,7 @@ namespace PelriDor
                     if (text[0] == '<')
                     {
                         text = text.Substring(1).Trim();
-                        if (text[0] == '=')
+                        if (text.Length > 0 && text[0] == '=')
                         {
                             isEqual = true;
                             text = text.Remove(0, 1);
