@@ -80,8 +80,11 @@ namespace PelriDor
                         // filtering sees every child row. AfterFilterRows restores the saved
                         // state.
                         info.ExpandedValue = info.Expanded;
-                        info.Expanded = true;
-                        ExpandRows(gridRow, info.Rows, info.Expanded);
+                        if (!info.Expanded)
+                        {
+                            info.Expanded = true;
+                            ExpandRows(gridRow, info.Rows, info.Expanded);
+                        }
                     }
                 }
             }
