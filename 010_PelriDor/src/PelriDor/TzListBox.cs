@@ -14,6 +14,9 @@ public class TzListBox : ListBox, IComponent, IDisposable
 	[DllImport("user32.dll")]
 	private static extern IntPtr GetWindowDC(IntPtr hWnd);
 
+	[DllImport("user32.dll")]
+	private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
 	public TzListBox()
 	{
 		base.ResizeRedraw = true;
@@ -26,11 +29,13 @@ public class TzListBox : ListBox, IComponent, IDisposable
 		// this border.
 		if (m.Msg == 133)
 		{
-			// The window DC obtained here is never released.
-			Graphics graphics = Graphics.FromHdc(GetWindowDC(m.HWnd));
+			// The window DC obtained here is released once drawing is done.
+			IntPtr hdc = GetWindowDC(m.HWnd);
+			Graphics graphics = Graphics.FromHdc(hdc);
 			TzControlPaint.DrawBorder(graphics, 0, 0, base.Width - 1, base.Height - 1);
 			DrawInnerBorder(graphics);
 			graphics.Dispose();
+			ReleaseDC(m.HWnd, hdc);
 		}
 	}
 
