@@ -288,9 +288,17 @@ public class TzRowCollection : CollectionBase
 		isSingleAdd = false;
 		TzRow[] array = new TzRow[listRows.Count];
 		int num = 0;
+		TzRow lastRow = null;
 		foreach (TzRow row in listRows)
 		{
-			if (row == listRows[listRows.Count - 1])
+			if (List.Contains(row))
+			{
+				lastRow = row;
+			}
+		}
+		foreach (TzRow row in listRows)
+		{
+			if (row == lastRow)
 			{
 				isSingleAdd = true;
 			}
@@ -302,6 +310,7 @@ public class TzRowCollection : CollectionBase
 			}
 			array[num++] = row;
 		}
+		isSingleAdd = true;
 		if (grid != null)
 		{
 			grid.OnRemoveRows(array);
@@ -378,8 +387,9 @@ public class TzRowCollection : CollectionBase
 		hashIndex.Clear();
 		if (grid != null)
 		{
-			// IndexOf runs after hashIndex has been cleared, so it returns -1 here.
-			if (Grid.SelectedRow != null && IndexOf(Grid.SelectedRow) != -1)
+			// All rows are gone at this point, so a selected row is dropped; the new row and the
+			// filter row are not in the collection and stay selected.
+			if (Grid.SelectedRow != null && Grid.SelectedRow != Grid.RowNew && Grid.SelectedRow != Grid.RowSearch)
 			{
 				Grid.SelectedRow = null;
 			}
