@@ -317,12 +317,14 @@ namespace RenvaVex
             List<ToolStripItem> addTaskMenuItems = new List<ToolStripItem> { mi_SynchronizationTasks, mi_AccountSynchronization, mi_DMSTransactionSynchronization };
             List<ToolStripItem> toolbarMenuItems = new List<ToolStripItem> { mi_SynchronizationTasks, mi_MaintainsTask, mi_Report, mi_AccountSynchronization, mi_DMSTransactionSynchronization };
 
-            // Account synchronization is offered only in debug mode; both lists must drop it,
-            // because Planned and UserCenter build their menus from different lists.
+            // Account and DMS transaction synchronization are offered only in debug mode; both
+            // lists must drop them, because Planned and UserCenter build their menus from different lists.
             if (!TzTypesSettings.isDebugMode)
             {
                 addTaskMenuItems.Remove(mi_AccountSynchronization);
                 toolbarMenuItems.Remove(mi_AccountSynchronization);
+                addTaskMenuItems.Remove(mi_DMSTransactionSynchronization);
+                toolbarMenuItems.Remove(mi_DMSTransactionSynchronization);
             }
 
             // Menus are rebuilt from scratch for each type; any type not listed here (for example
