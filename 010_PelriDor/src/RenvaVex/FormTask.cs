@@ -385,8 +385,12 @@ namespace RenvaVex
 
                     if(isClientChanged && this._actionSetup != null)
                     {
-                        // Note that FillSetupTree adds tree nodes and panels again without
-                        // removing the ones already there.
+                        // FillSetupTree adds tree nodes and panels again, so the ones already
+                        // there, except the general page, are removed first.
+                        while (this.treeViewPanel.Nodes.Count > 1)
+                            this.treeViewPanel.Nodes.RemoveAt(this.treeViewPanel.Nodes.Count - 1);
+                        this.treeViewPanel.Panels.RemoveAll(p => p != this.generalSettings);
+                        this.panelGeneralContent.Controls.Clear();
                         this.FillSetupTree(this._actionSetup.Setup(this._task, this._task.Settings, this._manager, this._dbs, this._setupHelper));
                     }
                 }
