@@ -239,10 +239,10 @@ public class AutoCompleteTextBox<T> : TextBox where T : class
                         // The trailing "_" adds roughly one character of slack so the widest text
                         // is not clipped.
                         int itemWidth = (int) g.MeasureString(_listBox.Items[i]?.ToString() + "_", _listBox.Font).Width;
-                        // When AutoCompleteWidth is 0, the width becomes the widest item if it is
-                        // wider than the current width, otherwise the text box's own width. Any
+                        // When AutoCompleteWidth is 0, the width becomes the widest item, but no
+                        // less than the text box's own width. Any
                         // other value fixes the width.
-                        _listBox.Width = AutoCompleteWidth == 0 ? (_listBox.Width < itemWidth ? itemWidth : Width) : AutoCompleteWidth;
+                        _listBox.Width = AutoCompleteWidth == 0 ? Math.Max(Width, Math.Max(_listBox.Width, itemWidth)) : AutoCompleteWidth;
                     }
                 }
 
