@@ -757,6 +757,24 @@ namespace TelbeNix.Controls
             }
         }
 
+        /// <summary>
+        /// Runs a query started after StartProcess. If it is cancelled or throws, EndProcess is
+        /// called before the exception is passed on.
+        /// </summary>
+        async Task<T> EndProcessOnFault<T>(Func<Task<T>> query)
+        {
+            try
+            {
+                return await query();
+            }
+            catch
+            {
+                if (!this.IsDisposed)
+                    EndProcess();
+                throw;
+            }
+        }
+
         ObbenixDB db = new ObbenixDB();
         /// <summary>
         /// RefreshSettings writes into the single shared db instance and returns that same object,
@@ -1057,7 +1075,7 @@ namespace TelbeNix.Controls
 
                 StartProcess(TzLocalization.GetEnumText(TzLocTextEnum.ID_DBMANCONTROL_SEARCHINGINSTANCES));
 
-                InstancesResult cmdErr = await this.manager.GetSqlInstancesAsync(useCache, fastSearch, cancellationToken);
+                InstancesResult cmdErr = await EndProcessOnFault(() => this.manager.GetSqlInstancesAsync(useCache, fastSearch, cancellationToken));
                 // The control can be disposed while awaiting. Nothing may touch its child controls
                 // after that.
                 if (this.IsDisposed)
@@ -1126,7 +1144,7 @@ namespace TelbeNix.Controls
                     db.GetCredentialsFrom(FindRegisteredServer());
 
                 StartProcess(TzLocalization.GetEnumText(TzLocTextEnum.ID_DBMANCONTROL_SEARCHINGDATABASES));
-                var cmdErr = await manager.GetSqlDatabasesAsync(db, true, cancellationToken);
+                var cmdErr = await EndProcessOnFault(() => manager.GetSqlDatabasesAsync(db, true, cancellationToken));
                 string err2 = cmdErr.Message;
                 if (this.IsDisposed)
                     return false;
