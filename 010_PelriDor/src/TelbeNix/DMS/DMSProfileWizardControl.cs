@@ -243,6 +243,19 @@ namespace TelbeNix.DMS
         default:
           break;
       }
+
+      // Settings loaded from a file are applied to the created settings, keeping their ID and
+      // ProfileID.
+      if (_fileSettings != null && CurrentSettings != null)
+      {
+        var id = CurrentSettings.ID;
+        var profileId = CurrentSettings.ProfileID;
+
+        _fileSettings.CopyPropertiesTo(CurrentSettings, false);
+
+        CurrentSettings.ID = id;
+        CurrentSettings.ProfileID = profileId;
+      }
     }
 
     private void RefreshProfileControl(bool autoLogin)
@@ -404,7 +417,7 @@ namespace TelbeNix.DMS
               // The first generic argument of the loaded settings type identifies the provider
               // type. A match selects that entry and advances the wizard, which runs the normal
               // choose-profile step.
-              if (FileProxySettingsTypeAttribute.GetType(_fileSettings.GetType().GenericTypeArguments[0]) == provider.Type)
+              if (provider != null && FileProxySettingsTypeAttribute.GetType(_fileSettings.GetType().GenericTypeArguments[0]) == provider.Type)
               {
                 foreach (var selectedItem in lv_profiles.SelectedItems)
                   ((ListViewItem)selectedItem).Selected = false;
@@ -430,6 +443,7 @@ namespace TelbeNix.DMS
         if (!settingTypeValid)
         {
           MessageBox.Show(this, "Incorrect settings" + (_fileSettings == null ? "" : " : " + _fileSettings.GetType().FullName), "Load settings", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          _fileSettings = null;
           return;
         }
 
