@@ -46,7 +46,7 @@ namespace TelbeNix
         {
             // A list with no match returns an empty field list. Single throws if two settings
             // share the ID.
-            List<IDMSFileSettings> settings = _fileSettings.Where(fs => (fs as BaseListDMSFileSettingsBase).ListID == list.ListID).ToList();
+            List<IDMSFileSettings> settings = _fileSettings.Where(fs => fs is BaseListDMSFileSettingsBase baseList && baseList.ListID == list.ListID).ToList();
             if (settings.Count == 0) return new List<FieldValue>();
 
             // The list held by the settings is returned as is, not a copy.
