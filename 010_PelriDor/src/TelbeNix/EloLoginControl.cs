@@ -85,6 +85,8 @@ namespace TelbeNix
             tb_Password.Text = _settings.Password;
             // The repository box is derived from the URL, never read from stored settings.
             tb_Repository.Text = GetRepositoryFromUrl(_settings.Url);
+            if (Uri.TryCreate(_settings.Url, UriKind.Absolute, out Uri? storedUri))
+                tb_Port.IntValue = storedUri.Port;
 
             cmb_Language.SelectedItem = EloLanguage.AllLanguages.Where(i => i.Name == _settings.Language).FirstOrDefault();
             _eventLocker.Unlock();
@@ -191,7 +193,8 @@ namespace TelbeNix
                 _settings!.Url = tb_Url.Text;
                 // The port comes from the URI parsed before the slash and segment were added, so
                 // the typed port wins; the lock keeps this write from rebuilding the URL.
-                tb_Port.IntValue = uri!.Port;
+                if (uri!.IsAbsoluteUri)
+                    tb_Port.IntValue = uri.Port;
                 _eventLocker.Unlock();
             }
         }
@@ -236,7 +239,7 @@ namespace TelbeNix
                     url += @"rest-" + repository + @"/";
                 }
 
-                if (Uri.TryCreate(url, UriKind.RelativeOrAbsolute, out Uri? uri))
+                if (Uri.TryCreate(url, UriKind.Absolute, out Uri? uri))
                 {
                     url = uri!.SetPort(port).ToString();
                 }

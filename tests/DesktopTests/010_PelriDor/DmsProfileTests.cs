@@ -70,4 +70,34 @@ public class DmsProfileTests
             }
         }
     }
+
+    [Fact]
+    public void EloUrlTypedWithoutSchemeGetsItsRepositoryAndAPortChangeKeepsIt()
+    {
+        using (var manager = new TzBaseClientManager(true, false))
+        using (var owner = new Form())
+        {
+            var dms = new DMSManager();
+            dms.Activate(DMSType.Elo);
+            DMSProfileSettings profile = dms.GetProvider(DMSType.Elo).AddProfile();
+            // The wizard's profile page, as it builds it for an ELO profile (without logging in).
+            Control page = DMSEditorProviderItem.GetByItem(dms.GetProvider(profile), manager).GetProfileControl(profile, false);
+            page.Dock = DockStyle.Fill;
+            owner.Controls.Add(page);
+            owner.Show();
+            var url = (TextBox)All(page).Single(c => c.Name == "tb_Url");
+            var user = All(page).Single(c => c.Name == "tb_User");
+            var port = All(page).Single(c => c.Name == "tb_Port");
+
+            // The URL is typed without a scheme, then the user moves on to the user box.
+            url.Focus();
+            url.Text = "elo.example.com/ix";
+            user.Focus();
+            Assert.Equal("elo.example.com/ix/rest-Archive/", url.Text);
+
+            port.Text = "8080";
+            Assert.Equal("elo.example.com/ix/rest-Archive/", url.Text);
+            Assert.Equal("elo.example.com/ix/rest-Archive/", ((EloLoginSettings)profile.GeneralSettings).Url);
+        }
+    }
 }
