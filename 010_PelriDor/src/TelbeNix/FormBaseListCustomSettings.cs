@@ -326,6 +326,15 @@ namespace TelbeNix
 
         private void UpdateEnabledFields()
         {
+            HashSet<string> hashFields = new HashSet<string>();
+            foreach (TzRow gridRow in gridFields.Rows)
+            {
+                if (gridRow.Tag != null && !string.IsNullOrEmpty(gridRow["value"].StringTrimValue))
+                {
+                    hashFields.Add(((FieldValue)gridRow.Tag).FieldID);
+                }
+            }
+            _hashFields = hashFields;
             foreach (TzComboBox cmb in _listMandatoryComboBox)
             {
                 string valueException = string.Empty;
