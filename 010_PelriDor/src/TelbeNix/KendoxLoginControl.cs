@@ -68,7 +68,8 @@ namespace TelbeNix
       _loginSettings.Password = tb_Password.Text;
       _loginSettings.Url = tb_Url.Text;
       _loginSettings.Client = tb_Client.Text;
-      _loginSettings.Language = cmb_Language.SelectedItem.ToString();
+      if (cmb_Language.SelectedItem != null)
+        _loginSettings.Language = cmb_Language.SelectedItem.ToString();
       // An empty domain list leaves the stored domain untouched. A list with nothing selected
       // clears it.
       if (cmb_ProtectionDomain.Items.Count > 0)
@@ -131,8 +132,11 @@ namespace TelbeNix
       {
         // Before login, only the stored domain is shown, so no server call is needed to display
         // it.
-        cmb_ProtectionDomain.Items.Add(_loginSettings.ProtectionDomain);
-        cmb_ProtectionDomain.SelectedIndex = 0;
+        if (_loginSettings.ProtectionDomain != null)
+        {
+          cmb_ProtectionDomain.Items.Add(_loginSettings.ProtectionDomain);
+          cmb_ProtectionDomain.SelectedIndex = 0;
+        }
       }
     }
 
