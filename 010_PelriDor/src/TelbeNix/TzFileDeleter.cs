@@ -54,7 +54,8 @@ namespace TelbeNix
 		/// </summary>
 		void ClearFolder ( string folderPath, bool isFirst )
 		{
-			DeleteFiles( folderPath );
+			if ( isFirst || m_settings.DeleteRecursively )
+				DeleteFiles( folderPath );
 
 			DeleteFolders( folderPath );
 

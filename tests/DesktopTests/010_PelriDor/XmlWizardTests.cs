@@ -86,4 +86,57 @@ public class XmlWizardTests
         }
         Directory.Delete(folder, true);
     }
+
+    [Fact]
+    public void BackupWithoutSubFoldersDeletesOnlyTheOldFilesOfTheBackupFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "xmlwizard-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(folder, "2020-01-01"));
+        // Two old backups: one in the backup folder, one in an old date folder.
+        string old = Path.Combine(folder, "Old.xml"), nested = Path.Combine(folder, "2020-01-01", "Old.xml");
+        foreach (string file in new[] { old, nested })
+        {
+            File.WriteAllText(file, "<Export/>");
+            File.SetLastWriteTime(file, DateTime.Today.AddYears(-2));
+        }
+        string export = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+        File.WriteAllText(export, "<Export><Client><name>ACME</name></Client></Export>");
+        using (var server = new ClientManagerTests.LoopbackServer(q =>
+        {
+            var answer = new TzQuery { Result = TzCommandError.NoError };
+            if (q.Cmd == TzCommand.XMLBackUpWizard)
+                Clients(answer.DS).Rows.Add(Guid.NewGuid(), "100", "ACME", "", (int)TzXMLBackupState.Always);
+            else if (q.Cmd == TzCommand.XMLBackUp)
+                answer.Attachments.Add(new TzQueryAttachment("xmlbackup", export, false, new FileInfo(export).Length));
+            return answer;
+        }))
+        using (var manager = new TzBaseClientManager(true, false))
+        using (var ui = new UiThread())
+        {
+            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
+            using (TzXMLWizardForm form = TzXMLWizardForm.GetWizardWindow(TzXMLWizardType.Backup, manager, @"Software\Obbenix Software\Obbenix\Obbenix XML Wizard"))
+            {
+                form.Settings.BackupPath = folder;
+                form.Settings.UseDateFolder = false;
+                form.Settings.UseZIPArchive = false;
+                // Old files are deleted after the backup, but not in sub folders.
+                form.Settings.DeleteFiles = true;
+                form.Settings.DeleterSettings = new TzFileDeleterSettings { DeleteRecursively = false };
+                form.Show();
+                var grid = (TzGrid)form.Controls.Find("gridClients", true).Single();
+                var wizard = (TzWizard)form.Controls.Find("wizardXML", true).Single();
+                ui.Until(() => grid.Rows.Count == 1 && wizard.Page?.Name == "pageProcess");
+                // Next on the process page backs the client up, then deletes; the wizard's Next
+                // comes back on when the run is done.
+                ((Button)form.Controls.Find("btnNext", true).Single()).PerformClick();
+                ui.Until(() => wizard.NextEnabled);
+
+                Assert.True(File.Exists(Path.Combine(folder, TzUtils.CreateClientXMLName("ACME", "100") + ".xml")));
+                Assert.False(File.Exists(old));
+                Assert.True(File.Exists(nested));
+            }
+        }
+        Directory.Delete(folder, true);
+        File.Delete(export);
+    }
 }
