@@ -304,13 +304,15 @@ namespace TelbeNix
                             case TzCommandError.cmdNone: {
                                     TzQueryAttachment attachment = result.Attachments["backup"];
                                     bool saved = false;
+                                    string source = attachment.filePath;
                                     // Loops until the file lands somewhere or the user gives up;
-                                    // each retry moves the same server attachment to the path
-                                    // picked in ChoicePath. Cancelling the prompt or the file
-                                    // dialog leaves saved false, so the form stays open.
+                                    // each retry moves the backup from wherever it last landed to
+                                    // the path picked in ChoicePath. Cancelling the prompt or the
+                                    // file dialog leaves saved false, so the form stays open.
                                     while (!saved) {
                                         try {
-                                            TzUtils.MoveFile(attachment.filePath, BackupPath);
+                                            TzUtils.MoveFile(source, BackupPath);
+                                            source = BackupPath;
                                             // The server built the file from the checkbox state
                                             // captured before the call, but the target extension
                                             // may now say otherwise; WithCompression reads the
@@ -322,6 +324,7 @@ namespace TelbeNix
                                                 // the converted output can be written to BackupPath
                                                 // itself.
                                                 TzUtils.MoveFile(BackupPath, src);
+                                                source = src;
                                                 if (WithCompression)
                                                     BackupPath = TzUtils.ZipFile(src, BackupPath);
                                                 else
