@@ -185,7 +185,12 @@ namespace TelbeNix
                         currentPage = (direction == true) ? 0 : totalPages - 1;
 
                     if (decoder == null)
-                        return new Bitmap(imageStreamSource);
+                    {
+                        MemoryStream memoryCopy = new MemoryStream();
+                        imageStreamSource.CopyTo(memoryCopy);
+                        memoryCopy.Position = 0;
+                        return new Bitmap(memoryCopy);
+                    }
 
                     BitmapSource bitmapSource = decoder.Frames[currentPage];
 
@@ -283,7 +288,7 @@ namespace TelbeNix
             found = false;
             for (int i = width - 1; i >= x1 && !found; i--)
             {
-                for (int j = y1; j < y2; j++)
+                for (int j = y1; j <= y2 && j < height; j++)
                 {
                     if (source.GetPixel(i, j).R != 255)
                     { x2 = i; found = true; break; }
@@ -337,6 +342,7 @@ namespace TelbeNix
         {
             if (img.PixelFormat == System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
                 return img;
+            Bitmap original = img;
             if (img.PixelFormat != System.Drawing.Imaging.PixelFormat.Format32bppPArgb) //if not 32bit PARGB image, convert
             {
                 System.Drawing.Bitmap backup = new System.Drawing.Bitmap(img.Width, img.Height, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
@@ -375,6 +381,8 @@ namespace TelbeNix
             }
             bwImg.UnlockBits(bwbmpdata);
             img.UnlockBits(bmpdata);
+            if (!ReferenceEquals(img, original))
+                img.Dispose();
             return bwImg;
         }
 
