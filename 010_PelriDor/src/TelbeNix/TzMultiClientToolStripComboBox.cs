@@ -127,6 +127,7 @@ namespace TelbeNix
                     if (this.lastIndex >= 0)
                     {
                         this.SelectedIndex = this.lastIndex;
+                        return;
                     }
                 }
 
