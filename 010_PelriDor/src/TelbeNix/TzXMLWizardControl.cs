@@ -613,7 +613,7 @@ namespace TelbeNix
           private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
           {
                if (this.OnFinishAction != null)
-                    this.OnFinishAction(e.Result == null ? TzXMLWizardAction.None : (TzXMLWizardAction)e.Result);
+                    this.OnFinishAction(e.Error != null || e.Result == null ? TzXMLWizardAction.None : (TzXMLWizardAction)e.Result);
           }
           #endregion
           private void btn_FilePath_Click(object sender, System.EventArgs e)
