@@ -45,6 +45,9 @@ namespace TelbeNix
 			bool useDateFolder, bool systemLogin, bool auto, bool silent, bool useZIP, 
 			bool force, bool deleteFiles, string tag )
 		{
+			if ( !string.IsNullOrEmpty( reg_key ) )
+				m_REG_KEY = reg_key;
+
 			if( ( wizardType != null ) && ( wizardType != TzXMLWizardType.NONE ) )
 				WizardType = wizardType.Value;
 
