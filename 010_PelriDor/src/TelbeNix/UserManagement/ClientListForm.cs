@@ -48,6 +48,11 @@ namespace TelbeNix.UserManagement
                         // its check states already set.
                         await frm.ClientListControl.FillClients(manager, users, res_dt_UserClient);
 
+                        if (owner.IsDisposed)
+                        {
+                            return;
+                        }
+
                         if (frm.ShowDialog(owner) == DialogResult.OK)
                         {
                             callback?.Invoke();

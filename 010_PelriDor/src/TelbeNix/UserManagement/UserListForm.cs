@@ -53,6 +53,7 @@ namespace TelbeNix.UserManagement
                     using (UserListForm frm = new())
                     {
                         await frm.UserListControl.FillUsers(manager, clientGuid, assignedUsers);
+                        if (owner.IsDisposed) return;
                         if (frm.ShowDialog(owner) == DialogResult.OK)
                             callback?.Invoke();
                     }
