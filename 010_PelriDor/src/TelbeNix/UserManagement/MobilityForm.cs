@@ -94,6 +94,11 @@ namespace TelbeNix.UserManagement
                 lst_Computers = net_browser.GetNetworkComputers(cts.Token);
             }, cts.Token).ContinueWith(t =>
             {
+                if (t.IsCanceled)
+                {
+                    return;
+                }
+
                 if (t.Exception != null)
                 {
                     var ex = t.Exception.GetBaseException();
