@@ -74,6 +74,50 @@ public class UserGroupRightsTests
     }
 
     [Fact]
+    public void DeletingSeveralSelectedGroupsWithTheDeleteKeyDeletesEachOnTheServer()
+    {
+        using (var server = new ClientManagerTests.LoopbackServer(q =>
+        {
+            var answer = new TzQuery { Result = TzCommandError.NoError };
+            if (q.Cmd == TzCommand.GetUserGroups)
+                Groups(answer.DS, "");
+            return answer;
+        }))
+        using (var manager = new TzBaseClientManager(true, false))
+        using (var form = new Form())
+        using (var groupList = new UserGroupsListControl { Dock = DockStyle.Fill })
+        using (var timer = new Timer { Interval = 50 })
+        {
+            Assert.True(manager.ConnectAndLogin("127.0.0.1:" + server.Port, "anna", "secret", out string message), message);
+            form.Controls.Add(groupList);
+            form.Show();
+            groupList.RefreshData(manager);
+            var grid = (TzGrid)groupList.Controls.Find("gridGroups", true).Single();
+
+            // The grid's confirmation is modal: it is answered with OK from within its loop.
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return;
+                timer.Stop();
+                box.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            // Ctrl+A selects both groups, Delete deletes them.
+            var keys = typeof(TzGrid).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            keys.Invoke(grid, new object[] { new Message(), Keys.Control | Keys.A });
+            keys.Invoke(grid, new object[] { new Message(), Keys.Delete });
+
+            string[] deleted;
+            lock (server.Received)
+                deleted = server.Received.Where(q => q.Cmd == TzCommand.DeleteUserGroup).Select(q => (string)q.DS.Tables[0].Rows[0]["name"]).ToArray();
+            Assert.Equal(new[] { "Administrator", "Accountants" }, deleted);
+            Assert.Empty(grid.Rows);
+        }
+    }
+
+    [Fact]
     public void CreatingAGroupSendsItWithTheGroupItTakesItsRightsFrom()
     {
         using (var server = new ClientManagerTests.LoopbackServer(q =>

@@ -245,15 +245,32 @@ namespace TelbeNix.UserManagement
 
         private void gridGroups_BeforeRowsDeleted(GridRowsEventArgs args, TzRow[] rows)
         {
-            // Only the first row is deleted on the server even when several rows are selected; a
-            // failure cancels removal from the grid so it matches the server.
-            if(DeleteUserGroup(rows[0].Tag as TzUserGroupDataRow) == TzCommandError.NoError)
+            // Every selected row is deleted on the server; any failure cancels removal from the
+            // grid and, if some rows were deleted, reloads the grid so it matches the server.
+            bool allDeleted = true;
+            bool anyDeleted = false;
+            foreach (TzRow row in rows)
             {
-                RefreshData(_manager);
+                if (DeleteUserGroup(row.Tag as TzUserGroupDataRow) == TzCommandError.NoError)
+                {
+                    anyDeleted = true;
+                }
+                else
+                {
+                    allDeleted = false;
+                }
+            }
+
+            if (allDeleted)
+            {
                 return;
             }
 
             args.Cancel = true;
+            if (anyDeleted)
+            {
+                RefreshData(_manager);
+            }
         }
 
         private void gridGroups_BeforeRowEdited(GridEventArgs args, TzRow row, string columnName)
