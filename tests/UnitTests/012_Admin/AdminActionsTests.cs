@@ -78,6 +78,19 @@ public class AdminActionsTests
     }
 
     [Fact]
+    public async Task Assigning_while_the_tenants_cannot_be_loaded_shows_the_error_on_the_page()
+    {
+        using var api = new LoopbackApi(r => r.PathAndQuery == "/api/finance/v1/tenants" ? (HttpStatusCode.InternalServerError, "") : Api(r));
+        await using var circuit = AdminCircuit.Create(api);
+        var page = AdminCircuit.Open<Reports>(circuit);
+        page.WaitForAssertion(() => Assert.Contains("Cash", page.Markup));
+
+        await Click(page, "tr:has(td:contains('Cash'))", "Assign");
+
+        page.WaitForAssertion(() => Assert.Contains("Could not load the assignment data: InternalServerError", page.Markup));
+    }
+
+    [Fact]
     public async Task Deleting_all_selected_reports_leaves_the_standard_report_out()
     {
         using var api = new LoopbackApi(Api);

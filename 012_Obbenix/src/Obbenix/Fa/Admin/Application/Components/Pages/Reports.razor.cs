@@ -389,25 +389,32 @@ public class Reports : ComponentBase
     private async Task OpenAssignDialog(AdminReportDto report)
     {
         // Tenants and current visibility are fetched before the dialog opens, so it starts with
-        // the saved assignment state. An HttpRequestException from these calls is not caught here.
-        var service = RestClientFactory.ForCurrentUser();
-        var tenants = await service.CreateTenantsService().GetTenants(CancellationToken.None);
-        var visibility = await service.CreateReportService().GetReportVisibility(report.Id, CancellationToken.None);
-
-        var parameters = new DialogParameters<AssignTenantsDialog>
+        // the saved assignment state. An HttpRequestException from these calls is shown in _error.
+        try
         {
-            { x => x.Tenants, tenants },
-            { x => x.AssignedTenantIds, visibility.VisibleForTenantList },
-            { x => x.OnSave, ids => RestClientFactory.ForCurrentUser().CreateReportService().MakeVisibleForTenants(report.Id, ids, CancellationToken.None) }
-        };
+            var service = RestClientFactory.ForCurrentUser();
+            var tenants = await service.CreateTenantsService().GetTenants(CancellationToken.None);
+            var visibility = await service.CreateReportService().GetReportVisibility(report.Id, CancellationToken.None);
 
-        var dialog = await DialogService.ShowAsync<AssignTenantsDialog>("Assign \"" + report.Title + "\" to tenants", parameters);
-        var result = await dialog.Result;
-        // The list is reloaded only after a save, which can change AssignedTenantCount and the
-        // orphaned state; a cancelled or null result leaves the grid untouched.
-        if (result is not null && !result.Canceled)
+            var parameters = new DialogParameters<AssignTenantsDialog>
+            {
+                { x => x.Tenants, tenants },
+                { x => x.AssignedTenantIds, visibility.VisibleForTenantList },
+                { x => x.OnSave, ids => RestClientFactory.ForCurrentUser().CreateReportService().MakeVisibleForTenants(report.Id, ids, CancellationToken.None) }
+            };
+
+            var dialog = await DialogService.ShowAsync<AssignTenantsDialog>("Assign \"" + report.Title + "\" to tenants", parameters);
+            var result = await dialog.Result;
+            // The list is reloaded only after a save, which can change AssignedTenantCount and the
+            // orphaned state; a cancelled or null result leaves the grid untouched.
+            if (result is not null && !result.Canceled)
+            {
+                await Load();
+            }
+        }
+        catch (HttpRequestException ex)
         {
-            await Load();
+            _error = "Could not load the assignment data: " + (ex.StatusCode?.ToString() ?? ex.Message);
         }
     }
 }
