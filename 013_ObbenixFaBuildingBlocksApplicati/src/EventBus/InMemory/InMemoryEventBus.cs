@@ -36,12 +36,21 @@ public class InMemoryEventBus
         foreach (var handler in handlers)
         {
             // A matched handler that is not an IIntegrationEventHandler<T> for the static T is
-            // skipped without notice.
+            // invoked through the handler interface for the runtime event type.
             if (handler.Handler is IIntegrationEventHandler<T> concreteHandler)
             {
                 // Handlers run one after another; an exception stops the remaining handlers.
                 await concreteHandler.Handle(@event,cancellationToken);
-            }        
+            }
+            else
+            {
+                var handlerType = typeof(IIntegrationEventHandler<>).MakeGenericType(eventType);
+                if (handlerType.IsInstanceOfType(handler.Handler))
+                {
+                    await (Task)handlerType.GetMethod("Handle")!
+                        .Invoke(handler.Handler, new object[] { @event, cancellationToken })!;
+                }
+            }
         }
     }
 
