@@ -110,7 +110,10 @@ public class TenantDbRegistry : ITenantDbRegistry
                 .ToArray();
 
             foreach (var info in infos)
+            {
                 EnsureDbInitializedAsync(info).GetAwaiter().GetResult();
+                DBRegistration(initializerName, initializeDb, info, _cancellationToken).GetAwaiter().GetResult();
+            }
         }
         else if (_isStarted)
         {
@@ -127,7 +130,11 @@ public class TenantDbRegistry : ITenantDbRegistry
         if (_hostApplicationLifetime is null)
         {
             foreach (var tenant in _tenantDbDictionary.Values.Distinct().ToArray())
-                EnsureTenantInitializedAsync(tenant).GetAwaiter().GetResult();
+            {
+                if (EnsureTenantInitializedAsync(tenant).GetAwaiter().GetResult()
+                    && _tenantCts.TryGetValue(tenant.Identity.ExternalId, out var cts))
+                    TenantRegistration(initializerName, tenantInitializer, tenant, cts.Token).GetAwaiter().GetResult();
+            }
         }
         // Azonban ha van Host, akkor azt jelenti hogy most Registry létrehozása folyamatban van
         // Ebben az esetben nem lehet hozzáadni újabb Tenant initializert, mert az már a start eseményhez fog kötődni
