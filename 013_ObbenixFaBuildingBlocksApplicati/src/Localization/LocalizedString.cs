@@ -44,13 +44,13 @@ public sealed class LocalizedString : ValueObject, IEquatable<LocalizedString>
     }
 
     public static LocalizedString Of(LocalizedStringDto localizedStringDto) =>
-        localizedStringDto != null ? new LocalizedString(localizedStringDto.De, localizedStringDto.En, localizedStringDto.Fr, localizedStringDto.It) : Empty;
+        localizedStringDto != null ? new LocalizedString(localizedStringDto.De, localizedStringDto.En, localizedStringDto.Fr, localizedStringDto.It) : new LocalizedString(string.Empty, string.Empty, string.Empty, string.Empty);
 
     /// <summary>
-    /// Blank input yields the shared Empty instance; otherwise the same text is used for all four
+    /// Blank input yields a new all-empty instance; otherwise the same text is used for all four
     /// languages.
     /// </summary>
-    public static LocalizedString Of(string value) => string.IsNullOrWhiteSpace(value) ? Empty : new LocalizedString(value, value, value, value);
+    public static LocalizedString Of(string value) => string.IsNullOrWhiteSpace(value) ? new LocalizedString(string.Empty, string.Empty, string.Empty, string.Empty) : new LocalizedString(value, value, value, value);
 
     /// <summary>
     /// Concatenates per language; a null operand acts as Empty, so null + null gives an all-empty
