@@ -37,7 +37,7 @@ public sealed class UniqueNameService : IUniqueNameService
         // Only the existence check uses the trimmed name; the prefix and the returned suffixed
         // name use baseName as given.
         var normalizedBase = baseName!.Trim();
-        var suffix = suffixTemplate;
+        var suffix = suffixTemplate ?? SuffixKey.DefaultSuffix;
 
         // If the base name itself is not used, return it
         bool exists = existingNamesList.Any(n => n.Equals(normalizedBase, StringComparison.OrdinalIgnoreCase));
