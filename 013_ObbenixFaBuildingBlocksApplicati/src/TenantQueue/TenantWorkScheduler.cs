@@ -221,7 +221,10 @@ internal sealed class TenantWorkScheduler : BackgroundService, ITenantWorkQueue
                     // Going to the back of the ready channel lets other tenants take a slice
                     // between this tenant's items; ReadyFlag stays 1 because the tenant is still
                     // scheduled.
-                    await _readyTenants.Writer.WriteAsync(tenantId, linkedToken).ConfigureAwait(false);
+                    if (!_readyTenants.Writer.TryWrite(tenantId))
+                    {
+                        _ = RequeueTenantAsync(tenantId, mailbox, ct);
+                    }
                 }
                 catch (OperationCanceledException) when (linkedToken.IsCancellationRequested)
                 {
@@ -231,11 +234,31 @@ internal sealed class TenantWorkScheduler : BackgroundService, ITenantWorkQueue
             else
             {
                 Interlocked.Exchange(ref mailbox.ReadyFlag, 0);
+                // An item added before the flag was cleared would otherwise wait for the next enqueue.
+                if (!mailbox.IsEmpty
+                    && Interlocked.CompareExchange(ref mailbox.ReadyFlag, 1, 0) == 0
+                    && !_readyTenants.Writer.TryWrite(tenantId))
+                {
+                    _ = RequeueTenantAsync(tenantId, mailbox, ct);
+                }
             }
         }
         finally
         {
             linkedCts?.Dispose();
+        }
+    }
+
+    private async Task RequeueTenantAsync(Guid tenantId, TenantMailbox mailbox, CancellationToken ct)
+    {
+        using var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(ct, mailbox.CancellationToken);
+        try
+        {
+            await _readyTenants.Writer.WriteAsync(tenantId, linkedCts.Token).ConfigureAwait(false);
+        }
+        catch (OperationCanceledException) when (linkedCts.IsCancellationRequested)
+        {
+            Interlocked.Exchange(ref mailbox.ReadyFlag, 0);
         }
     }
 
