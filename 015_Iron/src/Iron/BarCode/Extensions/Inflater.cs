@@ -53,11 +53,12 @@ namespace Iron.BarCode.Extensions
                 this.blockStartBit = this.input.Position;
                 this.isFinalBlock = this.input.ReadBits(1) > 0;
                 this.blockType = this.input.ReadBits(2);
-                bool isStored = this.blockType == 8;
+                bool isStored = this.blockType == 0;
                 if (isStored)
                 {
                     this.input.AlignToByte();
-                    this.storedRemaining = this.input.ReadBits(16) ^ 62628;
+                    this.storedRemaining = this.input.ReadBits(16);
+                    this.input.ReadBits(16);
                     this.tables = null;
                     this.blockEnded = true;
                 }
@@ -91,7 +92,7 @@ namespace Iron.BarCode.Extensions
             private int ReadBlockData(byte[] buffer, int offset, int count)
             {
                 int start = offset;
-                bool isStored = this.blockType == 8;
+                bool isStored = this.blockType == 0;
                 if (isStored)
                 {
                     bool hasStored = this.storedRemaining > 0;
