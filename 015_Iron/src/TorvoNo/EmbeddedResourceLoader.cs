@@ -22,7 +22,8 @@ public class EmbeddedResourceLoader
     {
         // Every caller gets its own MemoryStream over the cached bytes, so disposing or seeking
         // one stream never affects another caller or the cache.
-        if (_resourceCache.TryGetValue(resourceName, out var cachedData)) return new MemoryStream(cachedData);
+        lock (_resourceCache)
+            if (_resourceCache.TryGetValue(resourceName, out var cachedData)) return new MemoryStream(cachedData);
 
         // A name not embedded in this assembly yields null here instead of throwing, which is why
         // the null check follows.
@@ -36,9 +37,10 @@ public class EmbeddedResourceLoader
         resource.CopyTo(memoryStream);
         var data = memoryStream.ToArray();
 
-        // The dictionary has no lock, so concurrent first loads of one name may each read the
-        // resource; the last write wins with equal bytes.
-        _resourceCache[resourceName] = data;
+        // The lock covers only the dictionary access, so concurrent first loads of one name may each
+        // read the resource; the last write wins with equal bytes.
+        lock (_resourceCache)
+            _resourceCache[resourceName] = data;
 
         return new MemoryStream(data);
     }
