@@ -173,9 +173,9 @@ public class QrBillParser : IQrBillParser
          !string.IsNullOrWhiteSpace(address.AddressLine2)
         )
         {
-            // Takes a leading number and the first word, e.g. "8000 Zurich" gives postal code 8000
-            // and city Zurich.
-            var pattern = @"(\d+)\s+([\w]+)";
+            // Takes a leading number and the rest of the line, e.g. "8000 Zurich" gives postal code
+            // 8000 and city Zurich.
+            var pattern = @"(\d+)\s+(.+)";
             var match = Regex.Match(address.AddressLine2, pattern);
 
             if (match.Success)

@@ -98,4 +98,12 @@ public class QrBillTests
         var fault = Assert.Throws<Exception>(() => new PayslipParser().Parse("0100003949753>120000000000234478943216898+ 010001628>"));
         Assert.Equal(nameof(ESRCheckResult.CHECK_DIGIT_INVALID_REFERENCE_NUM), fault.Message);
     }
+
+    [Fact]
+    public void CityOfSeveralWordsInTheSecondAddressLineIsKeptWhole()
+    {
+        var bill = new QrBillParser().Parse(Text(l => { l[23] = "9000 St. Gallen"; return l; }));
+
+        Assert.Equal(("9000", "St. Gallen", null), (bill.UltimateDebtor!.Address!.PostalCode, bill.UltimateDebtor.Address.City, bill.UltimateDebtor.Address.AddressLine2));
+    }
 }
