@@ -47,7 +47,7 @@ public class TokenReader
 
             // Steps back onto the slash that ended the last part, because ReadTag must start on a
             // separator.
-            this._currentIndex--;
+            this._currentIndex = currentIndex;
             var part = this.ReadTag(isKey: false);
             value += $"{this._separator}{part}";
         }
@@ -91,6 +91,7 @@ public class TokenReader
                     throw new TokenReaderException($"Invalid key symbol: '{ch}' Input string: {this._input.Substring(this._currentIndex)}");
             }
 
+            isEscaped = false;
             sb.Append(ch);
         }
 

@@ -106,4 +106,14 @@ public class QrBillTests
 
         Assert.Equal(("9000", "St. Gallen", null), (bill.UltimateDebtor!.Address!.PostalCode, bill.UltimateDebtor.Address.City, bill.UltimateDebtor.Address.AddressLine2));
     }
+
+    [Fact]
+    public void BillingInformationValuesWithSlashesKeepTheFollowingFields()
+    {
+        var bill = new QrBillParser().Parse(Text(l => { l[31] = @"//S1/10/10201409/2A/11/200701/20/140.000-53\/B/30/106017086"; return l; }));
+
+        var billing = bill.BillingInformation!;
+        Assert.Equal(("10201409/2A", (DateTime?)new DateTime(2020, 7, 1), "140.000-53/B", "106017086"),
+            (billing.BillNumber, billing.VaucherDate, billing.CustomerReference, billing.VatNumber));
+    }
 }
