@@ -136,7 +136,7 @@ namespace Obbenix.Scan
 					case "-":
 					case "<":
 						{
-							if (esrString[index].ToString() != "<" || esrString[index].ToString() != "-")
+							if (esrString[index].ToString() != "<" && esrString[index].ToString() != "-")
 							{
 								Amount = Amount.Insert(0, esrString[index].ToString());
 								continue;

@@ -116,4 +116,12 @@ public class QrBillTests
         Assert.Equal(("10201409/2A", (DateTime?)new DateTime(2020, 7, 1), "140.000-53/B", "106017086"),
             (billing.BillNumber, billing.VaucherDate, billing.CustomerReference, billing.VatNumber));
     }
+
+    [Fact]
+    public void PayslipCodeLineWithTheAmountMarkerIsRead()
+    {
+        var payslip = new PayslipParser().Parse("<0100003949753>120000000000234478943216899+ 010001628>");
+
+        Assert.Equal((3949.75m, "CHF", "010001628"), (payslip.Amount!.Value, payslip.Currency, payslip.PartyNumber));
+    }
 }
