@@ -74,6 +74,13 @@ namespace Obbenix.Scan
 					return null;
 				}
 
+				if (task.IsFaulted)
+				{
+					context.Logger.ErrorException("[ScanService] Extractor failed", task.Exception);
+					tasks = tasks.Where(t => t.Equals(task) == false).ToArray();
+					continue;
+				}
+
 				var invoice = task.Result;
 
 				if (invoice != null)
