@@ -71,7 +71,7 @@ public class NativeWindowMethods
         IntPtr lpInitData		// optional printer data
     );
 
-    [DllImport("user32.dll")]
+    [DllImport("gdi32.dll")]
     public static extern bool PtInRegion(
         IntPtr hrgn,		// handle to region
         int X,		// x-coordinate of point
@@ -107,13 +107,12 @@ public class NativeWindowMethods
     }
 
     /// <summary>
-    /// Sends a left button down with the point's X and Y as the two message parameters.
+    /// Sends a left button down with the point's X and Y packed into the position parameter.
     /// </summary>
     public static void GenerateButtonClick(System.Drawing.Point p, IntPtr handle)
     {
-        IntPtr x_p = new IntPtr(p.X);
-        IntPtr y_p = new IntPtr(p.Y);
-        SendMessage(handle, 0x0201, x_p, y_p);
+        IntPtr lParam = new IntPtr((p.Y << 16) | (p.X & 0xFFFF));
+        SendMessage(handle, 0x0201, IntPtr.Zero, lParam);
     }
 
 

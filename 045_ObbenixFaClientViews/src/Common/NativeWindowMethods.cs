@@ -95,14 +95,12 @@ public class NativeWindowMethods
     static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
     /// <summary>
-    /// Sends WM_LBUTTONDOWN. The x and y values are passed as wParam and lParam as given, with no
-    /// packing into lParam.
+    /// Sends WM_LBUTTONDOWN with the point's X and Y packed into lParam.
     /// </summary>
     public static void GenerateButtonClick(System.Drawing.Point p, IntPtr handle)
     {
-        IntPtr x = new IntPtr(p.X);
-        IntPtr y = new IntPtr(p.Y);
-        SendMessage(handle, 0x0201, x, y);
+        IntPtr lParam = new IntPtr((p.Y << 16) | (p.X & 0xFFFF));
+        SendMessage(handle, 0x0201, IntPtr.Zero, lParam);
     }
 
     [DllImport("uxtheme.dll", ExactSpelling = true, CharSet = CharSet.Unicode)]
