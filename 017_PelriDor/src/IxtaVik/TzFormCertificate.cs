@@ -238,7 +238,7 @@ namespace IxtaVik
         private void CheckButtons()
         {
             // OK is allowed either with a certificate or when the user has opted out of using one.
-            btn_OK.Enabled = SelectedCertificate != null || !chb_UseClientCertificate.Checked;
+            btn_OK.Enabled = SelectedCertificate != null || (!chb_UseClientCertificate.Checked && manager.AllowEmptyCertificate);
         }
 
         private void SetCertificate()
