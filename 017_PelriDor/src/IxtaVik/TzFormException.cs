@@ -365,7 +365,7 @@ public partial class TzFormException : TzForm
         if (owner == null && Application.OpenForms.Count > 0)
         {
             // Forms that have a Tag are skipped when choosing the owner.
-            owner = Application.OpenForms.Cast<Form>().Where(f => f.Tag == null).Last();
+            owner = Application.OpenForms.Cast<Form>().Where(f => f.Tag == null).LastOrDefault();
         }
         return MessageBox.Show(owner, message, caption, MessageBoxButtons.OK, messageBoxIcon);
     }
