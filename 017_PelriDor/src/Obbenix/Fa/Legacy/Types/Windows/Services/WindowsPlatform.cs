@@ -11,6 +11,7 @@ using IxtaVik;
 using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
+using System.IO;
 
 namespace Obbenix.Fa.Legacy.Types.Windows.Services
 {
@@ -65,10 +66,11 @@ namespace Obbenix.Fa.Legacy.Types.Windows.Services
 
         public void SetFileAccess(string fileName)
         {
-            // The rule is added only to the in-memory FileSecurity object here.
+            // The rule is added to the FileSecurity object and then written back to the file.
             var rule = new FileSystemAccessRule(TzWindowsUtils.GetEveryoneAccount(), FileSystemRights.FullControl, AccessControlType.Allow);
             var fileSecurity = new FileSecurity(fileName, AccessControlSections.Access | AccessControlSections.Owner | AccessControlSections.Group);
             fileSecurity.AddAccessRule(rule);
+            new FileInfo(fileName).SetAccessControl(fileSecurity);
         }
 
         public void PostApplicationExit(int threadId)
