@@ -77,9 +77,9 @@ namespace PelriDor
 				if(m_ReadOnly!=value)
 				{
 					m_ReadOnly = value;
-					// The text box and combo box are switched together so the control stays
-					// read-only whichever one is visible.
-					m_TextBox.ReadOnly = value;
+					// The text box always stays display-only; the combo box is switched so the
+					// selection cannot be changed while read-only.
+					m_TextBox.ReadOnly = true;
 					m_ComboBox.Enabled = !value;
 				}
 			}
@@ -234,6 +234,10 @@ namespace PelriDor
 			// Replacing an item changes no count, so the choice between text box and list stays as
 			// it is.
 			m_ComboBox.Items[index] = value;	
+			if(index==m_ComboBox.SelectedIndex)
+			{
+				m_TextBox.Text = m_ComboBox.GetItemText(value);
+			}
 		}
 
 		private void m_Items_OnRemoveItem(int index, object value)
