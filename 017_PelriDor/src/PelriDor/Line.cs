@@ -213,7 +213,7 @@ namespace PelriDor
 				SolidBrush brush = new SolidBrush(ForeColor);
 				// Measures the caption so the line can start right after its text.
 				Size size = UIUtils.TextSize(Text, Font, Width, sf);
-				Rectangle rect = new Rectangle(UseMargin ? Margin.Left : 0, (Height - size.Height) / 2, UseMargin ? size.Width - Margin.Size.Width : size.Width, size.Height);
+				Rectangle rect = new Rectangle(UseMargin ? Margin.Left : 0, (Height - size.Height) / 2, size.Width, size.Height);
 				gr.DrawString(Text, Font, brush, rect, sf);
 				// The line runs from the caption's end to the right edge at mid-height; with
 				// UseMargin it begins half the horizontal margin later and ends almost a full
