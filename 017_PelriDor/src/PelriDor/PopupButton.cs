@@ -136,7 +136,7 @@ namespace PelriDor
 			{
 				lockClick.Unlock();
             }
-			if(e.Button == MouseButtons.Left)
+			if(e.Button == MouseButtons.Left && ClientRectangle.Contains(e.Location))
 			{
 				int count = Items.Count;
 				// With no items it behaves as a plain button.
