@@ -757,9 +757,9 @@ public class TzForm : Form
 
         if (Owner != null)
         {
-            // Brings the owner forward when this window is hidden or closed, since Visible alone
-            // already passes this test.
-            if (Visible || (WindowState != FormWindowState.Minimized))
+            // Brings the owner forward when this window is hidden or closed, unless it is
+            // minimized.
+            if (!Visible && (WindowState != FormWindowState.Minimized))
             {
                 Owner.Activate();
             }
