@@ -132,7 +132,7 @@ namespace PelriDor
             }
         }
 
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [Description("Determines if the user can paste text into the InputTextBox.")]
         public bool AllowPaste
         {
