@@ -69,9 +69,8 @@ namespace PelriDor
 				}
 				else
 				{
-					// Custom items show their Tag's ToString, which throws if Tag is null, unlike
-					// TzToolStripComboItem.ToString.
-					text = tzToolStripCustomComboItem.Tag.ToString();
+					// Custom items show their Tag's ToString, or empty text if Tag is null.
+					text = (tzToolStripCustomComboItem.Tag == null) ? string.Empty : tzToolStripCustomComboItem.Tag.ToString();
 				}
 			}
 			Font font = this.m_defItemFont;
