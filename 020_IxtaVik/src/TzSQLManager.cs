@@ -314,6 +314,7 @@ namespace IxtaVik
                         lf.Size = 2048.0;
                         lf.GrowthType = FileGrowthType.Percent;
                         lf.Growth = 10.0;
+                        db.LogFiles.Add(lf);
                     }
 
                     db.Create();
@@ -575,6 +576,7 @@ namespace IxtaVik
                             lf.Size = 2048;
                             lf.GrowthType = FileGrowthType.Percent;
                             lf.Growth = 10;
+                            sqlDatabase.LogFiles.Add(lf);
                         }
                     }
                     if (!Server.Databases.Contains(database))
