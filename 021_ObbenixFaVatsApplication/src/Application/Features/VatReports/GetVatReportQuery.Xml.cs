@@ -61,15 +61,15 @@ internal sealed class GetVatReportXmlQueryHandler : IRequestHandler<GetVatReport
         var dateUntil = vatReport.VatReportInfo.DateUntil.ToDateTime(TimeOnly.MinValue);
         var vatReportInfo = vatReport.VatReportInfo;
         var groups = VatReportDerivedGroupMapper.PrepareReportGroups(vatReport.GroupAmounts, vatReportInfo.Simplified, tenantInfo.VatSwissRounded);
-        // Each message falls back to an English default when the localizer yields null for its
+        // Each message falls back to an English default when the localizer has no resource for its
         // key.
         var localizationMessages = new Dictionary<string, string>
         {
-            ["Xml.Export.ActivityId.Empty"] = _localizer["Xml.Export.ActivityId.Empty"] ?? "The XML export requires at least one Activity-ID. Configure an Activity-ID in the VAT code settings and try again.",
-            ["Xml.Export.Uid.Empty"] = _localizer["Xml.Export.Uid.Empty"] ?? "UID is required for eVAT V2 declaration. Please provide the UID in Tenant settings.",
-            ["Xml.Export.Uid.Invalid"] = _localizer["Xml.Export.Uid.Invalid"] ?? "The UID format is invalid.",
-            ["Xml.Export.ActivityId.Empty.Title"] = _localizer["Xml.Export.ActivityId.Empty.Title"] ?? "Activity-ID required",
-            ["Xml.Export.Uid.Title"] = _localizer["Xml.Export.Uid.Title"] ?? "Invalid UID",
+            ["Xml.Export.ActivityId.Empty"] = _localizer["Xml.Export.ActivityId.Empty"] is { ResourceNotFound: false } activityIdEmpty ? activityIdEmpty.Value : "The XML export requires at least one Activity-ID. Configure an Activity-ID in the VAT code settings and try again.",
+            ["Xml.Export.Uid.Empty"] = _localizer["Xml.Export.Uid.Empty"] is { ResourceNotFound: false } uidEmpty ? uidEmpty.Value : "UID is required for eVAT V2 declaration. Please provide the UID in Tenant settings.",
+            ["Xml.Export.Uid.Invalid"] = _localizer["Xml.Export.Uid.Invalid"] is { ResourceNotFound: false } uidInvalid ? uidInvalid.Value : "The UID format is invalid.",
+            ["Xml.Export.ActivityId.Empty.Title"] = _localizer["Xml.Export.ActivityId.Empty.Title"] is { ResourceNotFound: false } activityIdTitle ? activityIdTitle.Value : "Activity-ID required",
+            ["Xml.Export.Uid.Title"] = _localizer["Xml.Export.Uid.Title"] is { ResourceNotFound: false } uidTitle ? uidTitle.Value : "Invalid UID",
         };
         var localizer = new Localizer(localizationMessages);
         // The identifier is the generation timestamp followed by both period dates, e.g.
