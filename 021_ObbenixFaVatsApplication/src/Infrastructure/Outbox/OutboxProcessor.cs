@@ -63,6 +63,8 @@ internal class OutboxProcessor : IOutboxProcessor
 
 	private async Task ProcessOutboxMessages(CancellationToken cancellationToken)
 	{
+		try
+		{
 		do
 		{
 			// Set before waiting on the semaphore so calls arriving meanwhile queue a rerun
@@ -86,8 +88,11 @@ internal class OutboxProcessor : IOutboxProcessor
 			}
 
 		} while (_isExecutionQueued);
-
-		_isProcessing = false;
+		}
+		finally
+		{
+			_isProcessing = false;
+		}
 	}
 	/// <summary>
 	/// Sends one command per tenant database in parallel; a failure in any of them fails the whole

@@ -53,6 +53,8 @@ internal class OutboxProcessor : IOutboxProcessor
 
     private async Task ProcessOutboxMessages(CancellationToken cancellationToken)
     {
+        try
+        {
         do
         {
             _isProcessing = true;
@@ -77,10 +79,11 @@ internal class OutboxProcessor : IOutboxProcessor
                 _semaphore.Release();
             }
         } while (_isExecutionQueued == true);
-
-        // If the retries are exhausted or the wait is cancelled, the exception skips this line, so
-        // the flag stays set.
-        _isProcessing = false;
+        }
+        finally
+        {
+            _isProcessing = false;
+        }
     }
 
     public async Task Execute(CancellationToken cancellationToken)
