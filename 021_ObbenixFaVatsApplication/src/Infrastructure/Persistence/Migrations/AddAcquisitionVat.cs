@@ -81,8 +81,7 @@ EXEC('CREATE TYPE [vat].[VatSummaryFilteringKeyType] AS TABLE
         /// <summary>
         /// Reverses Up in reverse order. Once the flag is dropped, two rows that differ only by
         /// IsAcquisitionVat collide on the old key, so AddUniqueConstraint fails while such pairs
-        /// exist. The table type still keeps IsAcquisitionVat after this runs, because it is not
-        /// rebuilt here.
+        /// exist. The table type is rebuilt last, without IsAcquisitionVat.
         /// </summary>
         protected override void Down(MigrationBuilder migrationBuilder)
         {
@@ -107,6 +106,31 @@ EXEC('CREATE TYPE [vat].[VatSummaryFilteringKeyType] AS TABLE
                 schema: "vat",
                 table: "VatSummaries",
                 columns: new[] { "TenantId", "VatId", "VatRate", "VatQuote", "AccountId", "AmountType", "Date" });
+
+            // Restores the table type to its shape without IsAcquisitionVat.
+            migrationBuilder.Sql(@"IF EXISTS (
+    SELECT 1
+    FROM sys.types t
+    INNER JOIN sys.schemas s ON t.schema_id = s.schema_id
+    WHERE t.is_table_type = 1
+          AND t.name = N'VatSummaryFilteringKeyType'
+          AND s.name = N'vat'
+)
+BEGIN
+    DROP TYPE [vat].[VatSummaryFilteringKeyType];
+END
+
+EXEC('CREATE TYPE [vat].[VatSummaryFilteringKeyType] AS TABLE
+(
+    [TenantId] uniqueidentifier NOT NULL,
+    [VatId] int NOT NULL,
+    [VatRate] decimal(15,4) NOT NULL,
+    [VatQuote] decimal(15,4) NOT NULL,
+    [AccountId] int NOT NULL,
+    [AmountTypeId] int NOT NULL,
+    [Date] date NOT NULL
+);');",
+                suppressTransaction: false);
         }
 
         /// <summary>
