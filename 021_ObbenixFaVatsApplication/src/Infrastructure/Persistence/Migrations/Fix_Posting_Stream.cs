@@ -31,7 +31,7 @@ namespace Obbenix.Fa.Vats.Application.Infrastructure.Persistence.Migrations
             // The table was emptied above, so a non-null column with no default can be added
             // without failing on existing rows; each tenant then starts without a checkpoint and
             // reads the postings feed again from the start.
-            migrationBuilder.AddColumn<DateTime>(
+            migrationBuilder.AddColumn<int>(
                 name: "Value",
                 schema: "vat",
                 table: "PostingCheckpoints",
