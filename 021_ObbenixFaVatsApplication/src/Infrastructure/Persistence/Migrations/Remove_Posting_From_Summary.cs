@@ -99,14 +99,17 @@ namespace Obbenix.Fa.Vats.Application.Infrastructure.Persistence.Migrations
 
             // Id returns to an int identity column seeded at 1 with step 1, the shape it had
             // before Up.
-            migrationBuilder.AlterColumn<int>(
+            migrationBuilder.DropColumn(
+                name: "Id",
+                schema: "vat",
+                table: "VatPostings");
+
+            migrationBuilder.AddColumn<int>(
                 name: "Id",
                 schema: "vat",
                 table: "VatPostings",
                 type: "int",
-                nullable: false,
-                oldClrType: typeof(Guid),
-                oldType: "uniqueidentifier")
+                nullable: false)
                 .Annotation("SqlServer:Identity", "1, 1");
 
             // PostingId_Value is added back as a required uniqueidentifier column, the shape it
