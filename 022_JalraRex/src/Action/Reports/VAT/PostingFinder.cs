@@ -81,6 +81,7 @@ public class PostingFinder(TzNetClient TZ_CI) : IPostingFinder
                       | TzPostingFrnFilter.TzPostingFrnFilter_VAT_CURRENCY_DECIMAL
                       | TzPostingFrnFilter.TzPostingFrnFilter_CURRENCY_DECIMAL
                       | TzPostingFrnFilter.TzPostingFrnFilter_CURRENCY_CODE
+                      | TzPostingFrnFilter.TzPostingFrnFilter_CURRENCY_ID
                       | TzPostingFrnFilter.TzPostingFrnFilter_VAT_CURRENCY_ID
                       | TzPostingFrnFilter.TzPostingFrnFilter_VAT_ID
                       | TzPostingFrnFilter.TzPostingFrnFilter_VAT_CODE
