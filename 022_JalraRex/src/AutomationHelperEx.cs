@@ -64,9 +64,12 @@ namespace JalraRex
             builder = new TzReportDSStringBuilder();
             builder.DS = new DataSet();
 
-            // The result of FillBaseDS is not checked, so the report dataset may lack the client
-            // table.
-            FillBaseDS(netClient, builder);
+            // Any error from FillBaseDS is returned to the caller.
+            TzCommandError baseErr = FillBaseDS(netClient, builder);
+            if (baseErr != TzCommandError.TZ_NO_ERROR)
+            {
+                return baseErr;
+            }
 
             // A reportCollectionID of -1 means no report collection, and only the base tables are
             // built.
