@@ -326,15 +326,16 @@ namespace JalraRex
             TzCommandError err;
             System.Data.DataTable clientDT;
             err = manager.dbSelect(out clientDT);
-            // This runs before the error check, so it relies on dbSelect having returned a table
-            // with at least one row.
-            clientDT.Columns.Add("date", typeof(DateTime));
-            clientDT.Rows[0]["date"] = System.DateTime.Now;
 
             if (err != TzCommandError.NoError)
             {
                 return err;
             }
+
+            // The date is set only when the client row exists.
+            clientDT.Columns.Add("date", typeof(DateTime));
+            if (clientDT.Rows.Count > 0)
+                clientDT.Rows[0]["date"] = System.DateTime.Now;
 
             clientDT.TableName = "CurrentClient";
             builder.DS.Tables.Add(clientDT);
@@ -399,6 +400,8 @@ namespace JalraRex
                 var debNetAmountRow = postingDT.Rows.Where(p => p[TzPostingFilter.Debit].BooleanValue).FirstOrDefault();
                 var credNetAmountRow = postingDT.Rows.Where(p => !p[TzPostingFilter.Debit].BooleanValue).FirstOrDefault();
 
+                if (dt.Rows.Count > 0 && debNetAmountRow != null && credNetAmountRow != null)
+                {
                 TzDataRow firstRow = dt.Rows[0];
 
                 // Debit gross equals amount plus VAT, e.g. 100 + 19 = 119.
@@ -418,6 +421,7 @@ namespace JalraRex
 
                 firstRow[TzTransactionFrnFilter.VatAmountDebit].Value = debNetAmountRow[TzPostingFilter.VatAmount].Value;
                 firstRow[TzTransactionFrnFilter.VatAmountCredit].Value = debNetAmountRow[TzPostingFilter.FCVatAmount].Value;
+                }
 
                 dt.ExportToDataSet(builder.DS);
             }
