@@ -261,11 +261,12 @@ namespace JalraRex {
 
                         dr.Import(dr_Client);
 
-                        // A database change raises ClientRemoved then ClientAdded, yet the updated
-                        // row stays in the list and AddClientToCache appends another copy.
+                        // A database change raises ClientRemoved then ClientAdded; the updated row
+                        // is taken out of the list and AddClientToCache appends a fresh copy.
                         if (oldDatabase
                             != newDatabase) //если клиент поменял базу данных то его позиция в массиве должна поменяться на его место в новой базе
                         {
+                            _listClients.Remove(dr);
                             DeleteClientFromCache(dr);
                             AddClientToCache(dr_Client);
                         }
