@@ -127,17 +127,17 @@ namespace JalraRex {
         }
 
         /// <summary>
-        /// Works on list order, not date order: each period's DateFrom is set to the next period's
-        /// DateTo minus one day, e.g. a next DateTo of 31 March gives 30 March; the last period is
-        /// left as is. Callers must hold syncClientDataCache.
+        /// Works on list order, not date order: each period's end (dateUntil) is set to the next
+        /// period's start (dateFrom) minus one day, e.g. a next start of 1 April gives 31 March; the
+        /// last period is left as is. Callers must hold syncClientDataCache.
         /// </summary>
         private void SetDateFrom() {
             //проставляем в массиве периодов корректные поля datefrom
             TzDataRow drPrev = null;
             foreach (var drVatPeriod in _listVATPeriods) {
                 if (drPrev != null) {
-                    drPrev[TzVATPeriodFrnFilter.DateFrom].Value
-                        = drVatPeriod[TzVATPeriodFilter.DateTo].DateValue.AddDays(-1);
+                    drPrev[TzVATPeriodFrnFilter.dateUntil].Value
+                        = drVatPeriod[TzVATPeriodFilter.dateFrom].DateValue.AddDays(-1);
                 }
 
                 drPrev = drVatPeriod;

@@ -33,7 +33,7 @@ namespace IxtaVik
     [TzDescription("Link to Official VAT Report", TzRequieredState.optional)]
     [TzField("vatReportFID", TzFieldType.Guid)]
     vatReportFID,
-      AccountStart = 4,
+      AccountStart = dateFrom,
       asPeriod = 5,
       asYear = 6,
       BEGINDATE = 7,
@@ -53,7 +53,7 @@ namespace IxtaVik
       PeriodFrom = dateFrom,
       PeriodIndex = 20,
       PKey = 21,
-      startDate = 22,
+      startDate = dateFrom,
       StartDate = startDate,
       TzVATPeriodFilter_CLIENT_ID = 23,
       TzVATPeriodFilter_dtFrom = 24,
@@ -81,15 +81,15 @@ namespace IxtaVik
     /// <remarks/>
     [TzReference("clientGUID", TzVATPeriodFilter.clientFID, TzClientFilter.GUID), TzValidationOption(UseInValidation = false)]
     clientGUID,
-      AccountFinish = 2,
+      AccountFinish = dateUntil,
       ClientGuid = clientGUID,
       ClientGUID = clientGUID,
-      ClientID = 3,
+      ClientID = clientGUID,
       currClientGUID = clientGUID,
       DateFrom = 5,
-      DateTo = 6,
-      endDate = 7,
-      FID = 8,
+      DateTo = dateUntil,
+      endDate = dateUntil,
+      FID = clientGUID,
   }
   #endregion
 }

@@ -27,4 +27,30 @@ public class ClientCacheTests
         Assert.Equal("DB2", Assert.Single(cache.Clients)[TzClientFrnFilter.Database].StringTrimValue);
         Assert.True(cache.Add(Client(Guid.NewGuid(), "Beta GmbH", "DB1")));
     }
+
+    [Fact]
+    public void Each_VAT_period_keeps_its_start_and_ends_the_day_before_the_next_one_starts()
+    {
+        var cache = new ClientCache();
+        Guid alpha = Guid.NewGuid();
+        cache.Add(Client(alpha, "Alpha AG", "DB1"));
+        var periods = new TzDataTable(TzTable.VATPeriod);
+        foreach (var (id, start) in new[] { (1, new DateTime(2024, 1, 1)), (2, new DateTime(2024, 4, 1)), (3, new DateTime(2024, 7, 1)) })
+        {
+            var row = (TzDataRow)periods.NewRow();
+            row.ID = id;
+            row[TzVATPeriodFilter.dateFrom].Value = start;
+            row[TzVATPeriodFrnFilter.ClientGUID].Value = alpha;
+            periods.Rows.Add(row);
+        }
+
+        // As the server loads a database's periods, ordered by year and period.
+        cache.AddVATPeriods("DB1", periods);
+
+        var cached = cache.VATPeriods;
+        Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2024, 4, 1), new DateTime(2024, 7, 1) },
+            cached.Select(p => p[TzVATPeriodFilter.dateFrom].DateValue));
+        Assert.Equal(new[] { new DateTime(2024, 3, 31), new DateTime(2024, 6, 30) },
+            cached.Take(2).Select(p => p[TzVATPeriodFrnFilter.dateUntil].DateValue));
+    }
 }
