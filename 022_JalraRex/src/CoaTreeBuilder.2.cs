@@ -292,6 +292,11 @@ namespace JalraRex
                         }
                     }
 
+                    foreach (TreeElement ele in oldList)
+                    {
+                        if (!m_Elements.Contains(ele)) throw new Exception("Circular link 5");
+                    }
+
                     // Rewrites links from the final order: the first element gets predecessor 0
                     // and each later one gets the ID of the element before it.
                     for (int index = 0; index < m_Elements.Count; index++)
@@ -315,6 +320,8 @@ namespace JalraRex
                     // before it; with IDs 5, 8, 3 the predecessors become 0, 5, 8. Every element
                     // is reported.
                     isError = true;
+                    m_Elements.Clear();
+                    m_Elements.AddRange(oldList);
 
                     int index = 0;
                     foreach (TreeElement ele in oldList)
@@ -506,12 +513,12 @@ namespace JalraRex
                 if (rowToSet_fmtID == -1)
                 {
 
-                    if(tmpElements.ContainsKey(groupID))
+                    if(tmpElements.ContainsKey(groupID) && tmpElements[groupID] != null)
                     {
                         rowToSet_fmtID = tmpElements[groupID][TzCOATreeViewFilter.tvFmtID].IntValue;
                         row[TzCOATreeViewFilter.tvFmtID].Value = rowToSet_fmtID;
                     }
-                    else if (tmpElements.ContainsKey(prevID))
+                    else if (tmpElements.ContainsKey(prevID) && tmpElements[prevID] != null)
                     {
                         rowToSet_fmtID = tmpElements[prevID][TzCOATreeViewFilter.tvFmtID].IntValue;
                         row[TzCOATreeViewFilter.tvFmtID].Value = rowToSet_fmtID;

@@ -75,4 +75,37 @@ public class COAReportTreeTests
         TzGLCOABaseReport.SetReportNames(tree, "balance");
         Assert.Equal("Bank", tree.Rows[1]["reportName"]);
     }
+
+    /// <summary>Rows of the chart's tree as the server loads them, all in column 1.</summary>
+    private static TzDataTable Layout(params (int id, string code, int group, int previous, int layout)[] rows)
+    {
+        var tree = new TzDataTable(TzTable.COATreeView);
+        foreach (var (id, code, group, previous, layout) in rows)
+        {
+            var row = (TzDataRow)tree.NewRow();
+            row.ID = id;
+            row[TzCOATreeViewFilter.tvCode].Value = code;
+            row[TzCOATreeViewFilter.tvFatherID].Value = group;
+            row[TzCOATreeViewFilter.tvPreviousID].Value = previous;
+            row[TzCOATreeViewFilter.tvFmtID].Value = layout;
+            row[TzCOATreeViewFilter.tvColumnID].Value = 1;
+            tree.Rows.Add(row);
+        }
+        return tree;
+    }
+
+    [Fact]
+    public void TwoRowsNamingEachOtherAsPredecessorAreKeptBesideTheHeadAndReported()
+    {
+        TzDataTable sorted = CoaTreeBuilder.Sort(Layout((1, "1000", 0, 0, 1), (2, "1010", 0, 3, 1), (3, "1020", 0, 2, 1)), null, out bool errors);
+        Assert.True(errors);
+        Assert.Equal(3, sorted.Rows.Count);
+    }
+
+    [Fact]
+    public void ARowWithoutLayoutWhoseGroupIsMissingIsKept()
+    {
+        TzDataTable sorted = CoaTreeBuilder.Sort(Layout((1, "1000", 0, 0, 1), (4, "2000", 99, 0, -1)), null, out _);
+        Assert.Equal(2, sorted.Rows.Count);
+    }
 }
