@@ -473,7 +473,7 @@ namespace JalraRex
                 }
             }
 
-            return result;
+            return TzCommandError.Noerror;
         }
     }
 }
