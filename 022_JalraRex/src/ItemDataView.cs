@@ -697,14 +697,13 @@ namespace JalraRex
 						TzDataRow postingRow = new TzPostingDataRow (); // accesssworkroutine for hiding postings
 						foreach (System.Data.DataRow transactionPosting in dtPostings.Rows)
 						{
-							// A row is hidden when the table has no userFID column or the row has
-							// no user, whatever its transaction. Otherwise a row is hidden only if
-							// it belongs to a flagged transaction and was entered by another user.
-							// && binds tighter than ||, so the transaction check applies only to
-							// that last case. A user's own postings stay visible.
-							if (!dtPostings.Columns.Contains ("userFID")
+							// A row is hidden only if it belongs to a flagged transaction and
+							// the table has no userFID column, the row has no user, or it was
+							// entered by another user. A user's own postings stay visible.
+							if (transactionFIDs.Contains ((Guid)transactionPosting ["transactionFID"])
+									&& (!dtPostings.Columns.Contains ("userFID")
 									|| transactionPosting.IsNull ("userFID")
-									|| (int)transactionPosting ["userFID"] != TZ_CI.UserID && transactionFIDs.Contains ((Guid)transactionPosting ["transactionFID"])
+									|| (int)transactionPosting ["userFID"] != TZ_CI.UserID)
 								)
 							{
 								// Overwrites the row with the values of a fresh posting row, then
