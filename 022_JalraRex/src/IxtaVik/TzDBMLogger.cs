@@ -152,6 +152,7 @@ public static class TzDBMLogger
 
     public static string GetSqlValue(object sqlValue)
     {
+        if (sqlValue == null) return "NULL";
         // Dates keep only yyyyMMdd, so the time of day is lost in the logged SET statement.
         if (sqlValue.GetType().Equals(typeof(DateTime))) return "'" + ((DateTime)sqlValue).ToString("yyyyMMdd") + "'";
         if (sqlValue.GetType().Equals(typeof(bool)))
