@@ -836,7 +836,7 @@ namespace IxtaVik
                     string e;
                     string c = AddParam(enumValue, 0, GetLikeString((string)objValue, out e));
 
-                    sb.Append(a + " " + s + " " + c + " COLLATE Latin1_General_CS_AS");
+                    sb.Append(a + " " + s + " " + c + " COLLATE Latin1_General_CS_AS" + e);
                 }
                 else if ((op == TzSQLOperator.IS_START_WITH || op == TzSQLOperator.IS_END_WITH) && objValue is string)
                 {
@@ -1462,7 +1462,7 @@ namespace IxtaVik
         {
             // The key has no '@'. SqlParameter adds the prefix itself, so it still binds to
             // @idValue.
-            paramTable.Add("idValue", entrID);
+            paramTable["idValue"] = entrID;
             CreateSqlCommand("SELECT * FROM " + GetTableName(tableName) + " WHERE " + idName + " = @idValue");
 
             return true;
@@ -3268,10 +3268,10 @@ namespace IxtaVik
         public bool GetCheckTableOnExistingString(string tableName)
         {
             // The table name is passed as a parameter. With TemporaryHandling it carries the "##"
-            // prefix, so it is looked up under that name in INFORMATION_SCHEMA of the current
-            // database.
+            // prefix, so it is looked up under that name in INFORMATION_SCHEMA of tempdb.
+            // Otherwise the current database is used.
             paramTable["@tableName"] = GetTableName(tableName);
-            CreateSqlCommand("SELECT  COUNT(*) AS tableCount FROM  INFORMATION_SCHEMA.TABLES WHERE table_name = @tableName");
+            CreateSqlCommand("SELECT  COUNT(*) AS tableCount FROM  " + (TemporaryHandling ? "tempdb." : "") + "INFORMATION_SCHEMA.TABLES WHERE table_name = @tableName");
 
             return true;
         }
