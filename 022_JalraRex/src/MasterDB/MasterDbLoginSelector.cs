@@ -51,7 +51,7 @@ namespace JalraRex.MasterDB
                 IntegratedSecurity = server.SSPI,
                 ConnectTimeout = 5,
                 Pooling = false,
-                TrustServerCertificate = true
+                TrustServerCertificate = false
             };
             if (!server.SSPI)
             {
