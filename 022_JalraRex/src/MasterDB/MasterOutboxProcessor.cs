@@ -34,7 +34,7 @@ public class MasterOutboxProcessor(IServiceProvider serviceProvider)
     do
     {
       _isProcessing = true;
-      await _semaphore.WaitAsync(cancellationToken);
+      await _semaphore.WaitAsync();
       try
       {
         // Cleared before Execute, so a request that arrives during this pass triggers one more
