@@ -311,6 +311,7 @@ namespace JalraRex.MasterDB
                     // is picked up on the next full load.
                     if (listUsersCache != null)
                     {
+                        userAcc = new UserAccount(userAcc);
                         listUsersCache.Add(userAcc);
                         dictUsersCache.TryAdd(user.login, userAcc);
                     }
@@ -364,9 +365,9 @@ namespace JalraRex.MasterDB
             using var scope = _serviceProvider.CreateScope();
             using var db = scope.ServiceProvider.GetRequiredService<UserAccessContext>();
             {
-                // onlyCache is true here. An account in the database but not in the dictionary
-                // makes this throw "not exists".
-                UserAccount userAcc = GetUser(user.login, true, true);
+                // onlyCache is false here. An account in the database but not in the dictionary
+                // is read from the database.
+                UserAccount userAcc = GetUser(user.login, false, true);
                 if (userAcc == null)
                 {
                     throw new Exception("UserAccount '" + user.login + "' not exists");
@@ -438,8 +439,8 @@ namespace JalraRex.MasterDB
                 this.ProcessCacheData(user, false, false, true);
                 lock (syncUsers)
                 {
-                    // The dictionary is cleaned only while the list is loaded. An entry added by
-                    // GetUser before a full load stays after the delete.
+                    // The dictionary is cleaned whether or not the list is loaded, so an entry
+                    // added by GetUser before a full load is removed too.
                     if (listUsersCache != null)
                     {
                         UserAccount cachedUser = listUsersCache.Find(u => u.login.EqualNoCase(user.login));
@@ -447,10 +448,10 @@ namespace JalraRex.MasterDB
                         {
                             listUsersCache.Remove(cachedUser);
                         }
-                        if (dictUsersCache.ContainsKey(user.login))
-                        {
-                            dictUsersCache.TryRemove(user.login, out userAcc);
-                        }
+                    }
+                    if (dictUsersCache.ContainsKey(user.login))
+                    {
+                        dictUsersCache.TryRemove(user.login, out userAcc);
                     }
                 }
             }

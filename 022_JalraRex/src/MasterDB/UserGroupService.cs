@@ -182,6 +182,7 @@ namespace JalraRex.MasterDB
 					// the new row.
 					if (listGroupsCache != null)
 					{ // Update cache
+						ugnew = new UserGroup(ugnew);
 						listGroupsCache.Add(ugnew);
 						dictGroupsCache.TryAdd(userGroup.name, ugnew);
 					}
