@@ -231,9 +231,9 @@ namespace JalraRex.MasterDB
 			using (var scope = _serviceProvider.CreateScope())
 			using (var db = scope.ServiceProvider.GetRequiredService<UserAccessContext>())
 			{
-				// Only the cache is consulted, so saving a group that has not been loaded or
-				// looked up before throws even if it exists in the database.
-				UserGroup? dbug = GetUserGroup(userGroup.name, onlyCache: true, useCache: true);
+				// The cache is consulted first and the database on a miss, so saving throws only
+				// when the group does not exist.
+				UserGroup? dbug = GetUserGroup(userGroup.name, onlyCache: false, useCache: true);
 				if (dbug == null)
 				{
 					throw new Exception($"UserGroup '{userGroup.name}' not exists");
@@ -241,8 +241,8 @@ namespace JalraRex.MasterDB
 				dbug.Import(userGroup, updFilter); // Update properties
 				db.Entry(dbug).State = EntityState.Modified;
 				db.SaveChanges();
-				// Reading back after the save gives the stored values, which are copied into both
-				// the caller's object and the cached list entry.
+				// Reading back after the save gives the stored values, which are copied into the
+				// caller's object and the cached list and lookup entries.
 				dbug = GetUserGroup(db, userGroup.name);
 				lock (syncGroups)
 				{ // Update cache
@@ -257,6 +257,10 @@ namespace JalraRex.MasterDB
 						{
 							list.Import((DBRow)dbug, null);
 						}
+					}
+					if (dictGroupsCache.TryGetValue(userGroup.name, out UserGroup? cached) && cached != null)
+					{
+						cached.Import((DBRow)dbug, null);
 					}
 				}
 			}
