@@ -209,6 +209,7 @@ namespace JalraRex.Net
                             if (result == TzCommandError.IDS_OK)
                             {
                                 _serverCertificate = null;
+                                this.m_serverCertThumbprint = null;
                                 _sslStream = null;
                                 isSSL = false;
                             }
@@ -313,12 +314,12 @@ namespace JalraRex.Net
         protected override TzCommandError OnbllLoginProcessing()
         {
             // Under OnlySSL, a plain connection passes only when its API key equals the configured
-            // secret. A null ApiObject compared against a null secret also counts as equal.
+            // secret. An empty configured secret never matches.
             if (InstanceSettings.OnlySSL)
             {
                 if (!isSSL)
                 {
-                    if (ApiObject?.ApiKey == InstanceSettings.ApiSecretKey)
+                    if (!string.IsNullOrEmpty(InstanceSettings.ApiSecretKey) && ApiObject?.ApiKey == InstanceSettings.ApiSecretKey)
                     {
                         return TzCommandError.IDS_OK;
                     }
@@ -490,6 +491,7 @@ namespace JalraRex.Net
                     // Cleared on every validation, so a login never carries over from an earlier
                     // handshake.
                     LoginFromCertificate = null;
+                    this.sslPolicyErrors = sslPolicyErrors;
 
                     // When certificate login is off, the callback returns true without looking at
                     // sslPolicyErrors.
