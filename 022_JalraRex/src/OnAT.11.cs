@@ -424,7 +424,7 @@ namespace JalraRex
             DataTable pYAccT = null;
             dbm.Table = TzTable.tAccount;
             dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.tzForeignRate | TzAccountFrnFilter.tzDebitBalance;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.tzForeignRate | TzAccountFrnFilter.tzDebitBalance | TzAccountFrnFilter.tzCreditBalance | TzAccountFrnFilter.tzBalance;
             dbm.Criteria.Add(TzAccountFrnFilter.tzClientFID, TzSQLOperator.equal, TZ_CI.ClientID);
             dbm.SetParam(TzFieldParam.tzFiscalYearFID, TZ_CI.PreviousFiscalYearID);
             result = dbm.dbSelect(out pYAccT);
