@@ -651,9 +651,11 @@ namespace JalraRex
             }
             else
             {
-                // A new row gets the counter value left after the loop, which is one past the last
-                // renumbered position.
-                drToAdd[TzCOAGridColumnFilter.eColumnPosition].Value = dtWdhCount;
+                // A new row keeps the requested position when the loop left it free; otherwise it
+                // gets the counter value left after the loop, one past the last renumbered position.
+                int requestedPos = drToAdd[TzCOAGridColumnFilter.eColumnPosition].IntValue;
+                if (requestedPos < 1 || requestedPos > dtWdhCount)
+                    drToAdd[TzCOAGridColumnFilter.eColumnPosition].Value = dtWdhCount;
                 TZError = dbWrk.dbInsert();
                 if (TZError != TzCommandError.Ok) return TZError;
             }
