@@ -438,10 +438,10 @@ namespace JalraRex
                     foreach (TzNetClient.COAItem subItem in item.Items)
                         AddItem(subItem, dtCOATreeView, dtCOATreeViewState, usedItems, columns,setPlainAmount);
                 }
-                // The saved state is copied whenever a state row exists, whether or not the
-                // balances were filled on this call.
+                // The saved state is copied whenever a state row and a tree-view row exist, whether
+                // or not the balances were filled on this call.
                 DataRow[] drTreeViewStateMatch = dtCOATreeViewState.Select("coaTreeViewFID = " + item.ID);
-                if (drTreeViewStateMatch.Length > 0)
+                if (drTreeViewStateMatch.Length > 0 && drTreeViewMatch.Length > 0)
                     drTreeViewMatch[0]["state"] = drTreeViewStateMatch[0]["state"];
             }
         }
