@@ -129,7 +129,6 @@ namespace JalraRex
             state.dbm.SelFlt = state.dbm.SelFlt.Empty | (Enum)TzCurrencyRateFilter.excr_rate;
             state.dbm.Criteria.Add((Enum)TzCurrencyRateFilter.excr_currencyFID, TzSQLOperator.Equal, currencyFID, true);
             state.dbm.Criteria.Add((Enum)TzCurrencyRateFilter.excr_beginDate, TzSQLOperator.LessEqual, state.docDate, true);
-            state.dbm.Criteria.Add((Enum)TzCurrencyRateFilter.excr_rate, TzSQLOperator.GreaterEqual, state.docDate, true);
             // Newest begin date first, and only the top row is read, so the latest rate that has
             // started by docDate wins.
             state.dbm.Order.Add((Enum)TzCurrencyRateFilter.excr_beginDate, SortOrder.Descending);
