@@ -233,7 +233,7 @@ namespace JalraRex
                     {
                         invTr[TzInvoiceFilter.NetTotal].Value = firstpost[TzPostingFilter.LocalDebit].DecimalValue * (creditNoteIsCredit ? 1 : -1);
                         invTr[TzInvoiceFilter.TaxTotal].Value = firstpost[TzPostingFilter.DebitAmount].DecimalValue * (creditNoteIsCredit ? 1 : -1);
-                        invTr[TzInvoiceFilter.LocalTotal].Value = firstpost[TzPostingFilter.CurrencyRate].Value;
+                        invTr[TzInvoiceFilter.LocalTotal].Value = firstpost[TzPostingFilter.LocalDebit].DecimalValue * (creditNoteIsCredit ? 1 : -1);
 
                     }
                     DataTable inintable = outDS.Tables[invTr.TableName];
