@@ -247,10 +247,6 @@ namespace JalraRex
                             defAccountRow = dt_temp.Rows[0];
                     }
 
-                    // Line 1 gets a new identity. The other postings keep their IDs and are
-                    // relinked through TransactionFID below.
-                    tempRW.Guid = Guid.NewGuid();
-
                     tempRW[TzPostingFilter.AccountFID].Value = defAccountRow.ID;
                     tempRW[TzPostingFrnFilter.AccountNumber].Value = defAccountRow[TzAccountFrnFilter.BalanceSheetAccount].StringValue;
                     tempRW[TzPostingFrnFilter.AccountBalanceSheetAccount].Value = defAccountRow[TzAccountFrnFilter.CurrencyFID].StringValue;
@@ -259,8 +255,9 @@ namespace JalraRex
                     tempRW[TzPostingFrnFilter.AccountMappingText].Value = defAccountRow[TzAccountFrnFilter.DefaultTaxValueFID].StringValue;
                 }
 
-                // Every copied posting is pointed at the new transaction and detached from
-                // history.
+                // Every copied posting gets a new identity, is pointed at the new transaction and
+                // is detached from history.
+                tempRW.Guid = Guid.NewGuid();
                 tempRW[TzPostingFilter.TransactionFID].Value = row.Guid;
                 tempRW[TzPostingFilter.HistoFID].Value = Guid.Empty;
 
