@@ -718,11 +718,11 @@ namespace JalraRex
 
 							// A new group is started whenever the last table row is not the
 							// current group row, for example after a reset row or on the first
-							// posting. The same row object is reused, so only the month check
-							// below allocates a fresh one.
+							// posting. Each new group gets a fresh row object.
 							if (dtRetPostings.Rows[dtRetPostings.Rows.Count - 1].Equals(groupedPostingsRow) == false)
 							{
 								//create new group
+								groupedPostingsRow = dtRetPostings.NewRow();
 								groupedPostingCount = 1;
 								groupedPostingsRow["isInvisible"] = false;
 								groupedPostingsRow["accountCode"] = code;
