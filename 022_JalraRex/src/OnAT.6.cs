@@ -15,8 +15,8 @@ namespace JalraRex
     partial class OnAT : SQLTransaction
     {
         /// <summary>
-        /// Adds one carried-forward row per result posting. Asset accounts grow by credit minus
-        /// debit, and all other types by debit minus credit. The running balances are passed by
+        /// Adds one carried-forward row per result posting. Liability and income accounts grow by
+        /// credit minus debit, and all other types by debit minus credit. The running balances are passed by
         /// reference, so each row shows the total accumulated so far.
         /// </summary>
         private static void AddResultBalanceCF(DataTable dtRetPostings, string strBalanceCF, int intDefCurrencyFID, TzDataRow drAccount, TzAccountTypeEnum accType, string strAccountCode, string strAccountName, string strAccountName2, string strCurrencyCode, int intAccountID, int intAccCurrencyFID, ref decimal decBalance, ref decimal decBalanceFC, List<TzDataRow> balanceCFPostings)
@@ -25,7 +25,7 @@ namespace JalraRex
             {
                 var drRowCF = dtRetPostings.NewRow();
 
-                if (accType == TzAccountTypeEnum.Asset)
+                if (accType == TzAccountTypeEnum.Liability || accType == TzAccountTypeEnum.Income)
                 {
                     decBalance += bcfp[TzBalanceFilter.ResultCFCreditAmount].DecimalValue - bcfp[TzBalanceFilter.ResultCFDebitAmount].DecimalValue;
                     decBalanceFC += bcfp[TzBalanceFilter.ResultCFCreditAmount].DecimalValue - bcfp[TzBalanceFilter.ResultCFDebitAmount].DecimalValue;
@@ -503,20 +503,25 @@ namespace JalraRex
                     errCode = dbm.dbSelect(out dtBalancePrev);
                     if (errCode != TzCommandError.clNoError)
                         return errCode;
-                    // This reads the first row without checking the count, so an account with no
-                    // period-posting row for the previous year fails here.
-                    drBalancePrev = new TzDataRow(dtBalancePrev.Rows[0]);
-
-                    if (accType == TzAccountTypeEnum.Asset)
+                    // An account with no period-posting row for the previous year opens at its
+                    // stored starting balance.
+                    if (dtBalancePrev.Rows.Count == 0)
                     {
-                        // The opening balance is the previous year's starting balance plus its
-                        // movements, with the sign set by the account side. For an asset with
+                        dec_Balance = drAccount["startingBalance"].DecimalValue;
+                        dec_BalanceFC = drAccount["startingBalanceFC"].DecimalValue;
+                    }
+                    else if (accType == TzAccountTypeEnum.Asset)
+                    {
+                        drBalancePrev = new TzDataRow(dtBalancePrev.Rows[0]);
+                        // The opening balance is the account's starting balance plus the previous
+                        // year's movements, with the sign set by the account side. For an asset with
                         // start 1000, debits 300 and credits 100, it opens at 1200.
                         dec_Balance = drAccount["startingBalance"].DecimalValue + drBalancePrev["amountDebit"].DecimalValue - drBalancePrev["amountCredit"].DecimalValue;
                         dec_BalanceFC = drAccount["startingBalanceFC"].DecimalValue + drBalancePrev["amountDebitFC"].DecimalValue - drBalancePrev["amountCreditFC"].DecimalValue;
                     }
                     else
                     {
+                        drBalancePrev = new TzDataRow(dtBalancePrev.Rows[0]);
                         dec_Balance = drAccount["startingBalance"].DecimalValue + drBalancePrev["amountCredit"].DecimalValue - drBalancePrev["amountDebit"].DecimalValue;
                         dec_BalanceFC = drAccount["startingBalanceFC"].DecimalValue + drBalancePrev["amountCreditFC"].DecimalValue - drBalancePrev["amountDebitFC"].DecimalValue;
 
