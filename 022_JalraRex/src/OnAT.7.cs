@@ -496,14 +496,14 @@ internal partial class OnAT : SQLTransaction
             }
 
             // A number outside the chosen range looks for another range covering it; when found
-            // the chosen range ID is kept on the row.
+            // that range ID is written to the row.
             if (docNum > 0)
             {
                 TzTransactionNumberArray shiftArray = null;
                 if (docNum < rangeArray.StartNum) // oppure inferiore all'inizio
                 {
                     shiftArray = dictNumbers.Values
-                        .Where(r => r.StartNum >= docNum)
+                        .Where(r => r.StartNum <= docNum)
                         .OrderByDescending(r => r.StartNum)
                         .FirstOrDefault();
                 }
@@ -516,7 +516,7 @@ internal partial class OnAT : SQLTransaction
                 }
 
                 if (shiftArray != null)
-                    rangeForShift = rangeArray.NumRangeID;
+                    rangeForShift = shiftArray.NumRangeID;
             }
 
         }
