@@ -312,7 +312,7 @@ namespace JalraRex
                         {
 
                             DB.Criteria.Add(TzInvoiceBalanceFilter.InvoiceBalanceFID, TzSQLOperator.Equal, dt_InvoiceBalance.Rows[0].Guid, true);
-                            DB.dbDelete();
+                            error = DB.dbDelete();
                             if (error != TzCommandError.None) return error;
                         }
                         else
@@ -376,7 +376,7 @@ namespace JalraRex
 
                             DB.Criteria.Add(TzInvoiceBalanceFilter.InvoiceBalanceFID, TzSQLOperator.Equal,
                                 dt_InvoiceBalance.Rows[0].Guid, true);
-                            DB.dbUpdate();
+                            error = DB.dbUpdate();
                             if (error != TzCommandError.None) return error;
                         }
 
