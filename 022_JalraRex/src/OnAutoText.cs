@@ -88,6 +88,9 @@ internal class OnAutoText : SQLTransaction
     #region public TzCommandError Delete
     internal static TzCommandError Delete(TzNetClient TZ_CI)
     {
+        if (!TZ_CI.Access(TzAccessArea.SYSTEM, TzAccessMethod.amUpdate))
+            return TzCommandError.tzNotAuthorized;
+
         var tz = TzTable.tzAutoText;
         var retError = TzDataManager.CheckInputValues(TZ_CI, tz, -1, TzFilter.EmptyFilter | TzAutoTextFilter.tzAuFGUID);
         if (retError != TzCommandError.tzNoError) return retError;
