@@ -352,12 +352,16 @@ namespace JalraRex
 
 				if (isTransactionNew)
 				{
-					dsNative.Tables.Add(tdr.ExportToDataTable());
+					DataTable dtInvoiceExport = tdr.ExportToDataTable();
+					if (dsNative.Tables.Contains(dtInvoiceExport.TableName))
+						dsNative.Tables[dtInvoiceExport.TableName].Merge(dtInvoiceExport);
+					else
+						dsNative.Tables.Add(dtInvoiceExport);
 					if (autoBookingNotPosted)
 					{
-						if (dtTransaction != null)
+						if (dtTransaction != null && ds_in.Tables.CanRemove(dtTransaction))
 							ds_in.Tables.Remove(dtTransaction);
-						if (dtPosting != null)
+						if (dtPosting != null && ds_in.Tables.CanRemove(dtPosting))
 							ds_in.Tables.Remove(dtPosting);
 					}
 					else
