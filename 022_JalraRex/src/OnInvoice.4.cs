@@ -48,6 +48,8 @@ namespace JalraRex
                 // anything is deleted.
                 if (!TZ_CI.Access(accessArea, TzAccessMethod.AccessDelete)) return TzCommandError.ErrAccessDeny;
 
+                if (row[TzInvoiceFilter.IsSalary].BooleanValue) return TzCommandError.Err6057;
+
                 if (row[TzInvoiceFrnFilter.IsWarning].BooleanValue)
                 {
                     // Warning invoices are collected instead of returned at once, so the caller
@@ -104,8 +106,8 @@ namespace JalraRex
 
                 if (isSalary)
                 {
-                    // Salary invoices stop the whole batch here, but invoices handled earlier in
-                    // this loop have already been deleted by DeleteInvoiceByID.
+                    // Salary invoices stop the whole batch; they are already rejected in the check
+                    // loop above, before anything is deleted.
                     return TzCommandError.Err6057;
                 }
 
@@ -327,8 +329,8 @@ namespace JalraRex
             {
                 DataTable invoiceBalances = null;
 
-                // DBMan is reused for each party, so criteria from earlier iterations and from the
-                // party query may still apply here.
+                // DBMan is reused for each party; setting its table starts it afresh, so criteria
+                // from earlier iterations and from the party query do not apply here.
                 DBMan.Table = TzTable.Invoice;
                 DBMan.FrnFlt = DBMan.FrnFlt.Empty | TzInvoiceFrnFilter.Balance;
 
