@@ -202,7 +202,7 @@ namespace JalraRex
                     dbM.Criteria.Add((int)TzCreditorFilter.partyNum, TzSQLOperator.Equal, dr_Invoice[TzInvoiceFilter.partyFID].IntValue);
                 }
 
-                dbM.dbSelect(out TzDataTable? dtCreditor);
+                retVal = dbM.dbSelect(out TzDataTable? dtCreditor);
                 if (retVal != TzCommandError.OK)
                 {
                     return retVal;
@@ -219,7 +219,7 @@ namespace JalraRex
                         dbM.SelFlt = TzFilter.EmptyFilter | TzPayMethodFilter.payMethodID | TzPayMethodFilter.isrPartyNum | TzPayMethodFilter.ibanNo;
                         dbM.Criteria.Add((int)TzPayMethodFilter.partyFID, TzSQLOperator.Equal, partyFID);
                         dbM.Criteria.Add((int)TzPayMethodFilter.payTypeFID, TzSQLOperator.Equal, dr_Invoice[TzInvoiceFrnFilter.paymentTypeFID].IntValue);
-                        dbM.dbSelect(out TzDataTable? dtPayMethod);
+                        retVal = dbM.dbSelect(out TzDataTable? dtPayMethod);
                         if (retVal != TzCommandError.OK)
                         {
                             return retVal;
@@ -276,7 +276,7 @@ namespace JalraRex
                     dbM.FrnFlt = TzFilter.EmptyFilter | TzPayMethodFrnFilter.currencyCode;
                     dbM.Criteria.Add((int)TzPayMethodFilter.payMethodID, TzSQLOperator.Equal, creditorDefAccountFID);
                     dbM.Criteria.Add((int)TzPayMethodFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-                    dbM.dbSelect(out TzDataTable? dtPayMethodFrn);
+                    retVal = dbM.dbSelect(out TzDataTable? dtPayMethodFrn);
                     if (retVal != TzCommandError.OK)
                     {
                         return retVal;
@@ -575,7 +575,7 @@ namespace JalraRex
 
                                 // drVatVal is the last row the loop processed, not the rounding
                                 // row. That row is dropped here when its amount is zero.
-                                if (drVatVal["amount"].DecimalValue == decimal.Zero)
+                                if (dtPosting2_EInvoice.Rows.Contains(drVatVal) && drVatVal["amount"].DecimalValue == decimal.Zero)
                                 {
                                     dtPosting2_EInvoice.Rows.Remove(drVatVal);
                                 }
