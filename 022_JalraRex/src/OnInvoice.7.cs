@@ -109,7 +109,7 @@ namespace JalraRex
 			}
 			if (shortText.Length > 6)
 			{
-				shortText = shortText.Substring(6);
+				shortText = shortText.Substring(0, 6);
 			}
 			drPayterm[TzPayTermFilter.PayPeriod].Value = payperiod;
 			drPayterm[TzPayTermFilter.ShortText].Value = shortText;
