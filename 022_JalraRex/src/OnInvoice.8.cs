@@ -285,7 +285,7 @@ namespace JalraRex
                 TimeSpan dayDiff = paymentDate.Subtract(invoiceDate);
                 debitors[(int)closedRow["partyFID"]][(TzPersonRole)(int)closedRow["personRoleFID"]]["closeInvoiceCountAY"] = (int)debitors[(int)closedRow["partyFID"]][(TzPersonRole)(int)closedRow["personRoleFID"]]["closeInvoiceCountAY"] + 1;
                 debitors[(int)closedRow["partyFID"]][(TzPersonRole)(int)closedRow["personRoleFID"]]["averagePaymentDaysAY"] = (int)debitors[(int)closedRow["partyFID"]][(TzPersonRole)(int)closedRow["personRoleFID"]]["averagePaymentDaysAY"] + dayDiff.Days;
-                // Unlike the turnover ranges, this bound includes invoices dated exactly on the
+                // Like the turnover ranges, this bound includes invoices dated exactly on the
                 // current year's start.
                 if (invoiceDate >= currentYearFrom)
                 {
@@ -326,12 +326,12 @@ namespace JalraRex
             dbm.Criteria.Add(TzInvoiceFilter.PartyFID, TzSQLOperator.In, intPartyIDs, true);
             dbm.Criteria.Add(TzInvoiceFilter.InvoiceDate, TzSQLOperator.LessEqual, dateLimit, true);
             dbm.Criteria.Add(TzInvoiceFilter.IsInProcess, TzSQLOperator.Equal, false, true);
-            // A start date gives a range that excludes the start and includes the end. A missing
+            // A start date gives a range that includes both the start and the end. A missing
             // start with an end date means strictly before that end. dateLimit always caps the
             // range from above.
             if (dateFrom != null)
             {
-                dbm.Criteria.Add(TzInvoiceFilter.InvoiceDate, TzSQLOperator.Greater, dateFrom, true);
+                dbm.Criteria.Add(TzInvoiceFilter.InvoiceDate, TzSQLOperator.GreaterEqual, dateFrom, true);
                 if (dateUntil != null)
                     dbm.Criteria.Add(TzInvoiceFilter.InvoiceDate, TzSQLOperator.LessEqual, dateUntil, true);
             }
