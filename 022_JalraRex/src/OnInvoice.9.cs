@@ -196,10 +196,10 @@ internal partial class OnInvoice : SQLTransaction
 
                 // Umrechnung der Faktura-Beträge von Quelle in Zielwährung
                 drInvoice["totalAmount"].Value = TzFormat.CalcAmount(drInvoice[TzInvoiceFilter.TotalAmount].DecimalValue, currencyRate, decimal.One, TZ_CI.isVATSwissRounded);
-                // Balance is computed from the original total amount, the same source as
-                // totalAmount, so both end equal; reading the just-converted totalAmount here
+                // Balance is computed from its own unconverted value, which equals the original
+                // total amount, so both end equal; reading the just-converted totalAmount here
                 // would convert it twice.
-                drInvoice["balance"].Value = TzFormat.CalcAmount(drInvoice[TzInvoiceFilter.TotalAmount].DecimalValue, currencyRate, decimal.One, TZ_CI.isVATSwissRounded);
+                drInvoice["balance"].Value = TzFormat.CalcAmount(drInvoice[TzInvoiceFilter.Balance].DecimalValue, currencyRate, decimal.One, TZ_CI.isVATSwissRounded);
                 drInvoice["exchangeRate"].Value = currencyRate;
             }
         }
@@ -441,9 +441,9 @@ internal partial class OnInvoice : SQLTransaction
         if (err != TzCommandError.NoError)
             return err;
 
-        // Reads the report names through the language view with the defaults columns; the three
+        // Reads the report names from the defaults table; the three
         // tables go out in this order, which the caller relies on.
-        dbMan.Table = TzTable.tabLanguageView;
+        dbMan.Table = TzTable.tabIsDefault;
         dbMan.SelFlt = dbMan.SelFlt.Empty
                    | TzIsDefaultFilter.ReportName1
                    | TzIsDefaultFilter.ReportName2
