@@ -662,7 +662,7 @@ namespace JalraRex
 					
 					man.Table = TzTable.VATPeriod;
 					man.SelFlt = man.SelFlt.Empty | TzVATPeriodFilter.VATPeriod;
-					man.Criteria.Add(TzVATPeriodFilter.PeriodFrom, TzSQLOperator.GreaterOrEqual, dateVal);
+					man.Criteria.Add(TzVATPeriodFilter.PeriodFrom, TzSQLOperator.LessOrEqual, dateVal);
 					man.Criteria.Add(TzVATPeriodFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 					man.Order.Add(TzVATPeriodFilter.PeriodFrom, SortOrder.DESC);
 					man.TopValue = 1;
