@@ -419,7 +419,7 @@ namespace JalraRex
 
                                 string invoiceCcy = drInvoice["currencyCode"].ToString().Trim().ToUpper();
                                 string bankCcy = dtBankAccount.Rows[0][TzBankAccountFrnFilter.Flt_bankacco_PubCurrency].StringTrimValue;
-                                DDPaymentOrderType ddType = paymentType == TzPaymentType.ESR ? DDPaymentOrderType.ESR : (isPF ? DDPaymentOrderType.ProFormaESR : DDPaymentOrderType.Lsv);
+                                DDPaymentOrderType ddType = paymentType == TzPaymentType.ESR ? (isPF ? DDPaymentOrderType.ProFormaESR : DDPaymentOrderType.ESR) : DDPaymentOrderType.Lsv;
                                 commandError = TzPaymentOrderHelper.CheckDDPayment(bankCcy, invoiceCcy, ddType);
                                 if (commandError != TzCommandError.NoError)
                                 {
