@@ -92,6 +92,7 @@ using System.Collections;
 			dtblPayment.Columns.Add("personRoleFID",			typeof(int));
 			dtblPayment.Columns.Add("partyFID",					typeof(int));
 			dtblPayment.Columns.Add("paymentTransactionTypeFID",typeof(int));
+			dtblPayment.Columns.Add("amount",					typeof(decimal));
 
 			DataRow dr				= dtblPayment.NewRow();
 			dtblPayment.Rows.Add(dr);
