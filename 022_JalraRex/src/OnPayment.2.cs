@@ -121,7 +121,7 @@ namespace JalraRex
                 {
                     manager.Table = TzTable.Invoices;
                     manager.SelFlt = manager.SelFlt.All;
-                    manager.FrnFlt = manager.FrnFlt.Empty | TzInvoiceFrnFilter.PartyName | TzInvoiceFrnFilter.DiscountToleranceAmount | TzInvoiceFrnFilter.HasDunnings
+                    manager.FrnFlt = manager.FrnFlt.Empty | TzInvoiceFrnFilter.PartyName | TzInvoiceFrnFilter.DiscountToleranceAmount | TzInvoiceFrnFilter.WriteOffToleranceAmount | TzInvoiceFrnFilter.HasDunnings
                         | TzInvoiceFrnFilter.NetAmount | TzInvoiceFrnFilter.OutstandingAmount | TzInvoiceFrnFilter.PartyFreeNumber | TzInvoiceFrnFilter.DiscountToleranceDate;
                     manager.Criteria.Add(TzInvoiceFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
                     manager.Criteria.Add(TzInvoiceFilter.CorC, TzSQLOperator.Equal, (int)personRole, true);
