@@ -55,7 +55,8 @@ namespace JalraRex
 					if (retValue != 0)
 						return retValue;
 					//Issue 23802. Se rinomina per apparire in output nell'appropriato campo h.conto cassa (paycash.cs)
-					dtMoneyAccount.TableName = "MoneyAccount";
+					if (dtMoneyAccount != null)
+						dtMoneyAccount.TableName = "MoneyAccount";
 						
 					if (dtMoneyAccount != null)
 						TZ_CI.ds_out.Tables.Add(dtMoneyAccount);
