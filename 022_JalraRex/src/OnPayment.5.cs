@@ -287,10 +287,9 @@ namespace JalraRex
                 }
             }
             DataTable dtInvoiceInfo = null; ;
-            // alInvoices is shared across all transactions of one save, so invoices of earlier
-            // transactions are requested again. Each must still be returned and unpaid, or the
-            // whole save stops.
-            TzCommandError result = SelectInvoicesForJoker(TZ_CI, (Guid)drTransaction["transactionID"], alInvoices,
+            // Only the invoices of this transaction are requested. Each must be returned and
+            // unpaid, or the whole save stops.
+            TzCommandError result = SelectInvoicesForJoker(TZ_CI, (Guid)drTransaction["transactionID"], invoicePaymentForOnlyOneInvoiceText,
  (DateTime)drTransaction["docDate"], out dtInvoiceInfo);
             if (result != TzCommandError.OK) { return result; }
             dtInvoiceInfo.Columns.Add("postingNumber", typeof(int));
