@@ -363,8 +363,8 @@ partial class OnPayment : SQLTransaction
 
                     drKCPayment["fcAmount"] = drKCPayment["amount"];
                     // The payment is booked with fcAmount equal to amount, and the returned
-                    // domestic total becomes the FC total, which is zero here.
-                    decTotalAmount = decTotalAmountFC;
+                    // FC total takes the domestic total.
+                    decTotalAmountFC = decTotalAmount;
                 }
             }
         }
