@@ -101,6 +101,18 @@ namespace JalraRex
 				if (dtOrders == null || dtOrders.Rows.Count == 0)
 					return TzCommandError.TzDatensatzNotExist;
 
+				switch (TzAttributProvider.GetAttribute<TzPersonRoleAttribute>((TzPaymentOrderType)dtOrders.Rows[0][TzPaymentOrderFilter.OrderType].IntValue)?.PersonRole)
+				{
+					case TzPersonRole.Customer:
+						if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.Read))
+							return TzCommandError.TzNotAllowed;
+						break;
+					case TzPersonRole.Supplier:
+						if (!TZ_CI.Access(TzAccessArea.PURCHASE_PAYMENT_ORDERS, TzAccessMethod.Read))
+							return TzCommandError.TzNotAllowed;
+						break;
+				}
+
 				TZ_CI.AddOutTable(dtOrders);
 
 				//Detail abfragen + ID`s der Zahlungen merken
@@ -395,6 +407,7 @@ namespace JalraRex
 				dbm.Table = TzTable.Payment;
 				dbm.SelFlt = dbm.SelFlt.All;
 				dbm.FrnFlt = dbm.FrnFlt.Empty | TzPaymentFrnFilter.ZahlungsDatum | TzPaymentFrnFilter.GegenKonto | TzPaymentFrnFilter.BezeichnungGegenkonto | TzPaymentFrnFilter.GegenKontoBank | TzPaymentFrnFilter.BuchungsartBezeichnung;
+				dbm.Criteria.Add(TzPaymentFrnFilter.ClientID, TzSQLOperator.Equals, TZ_CI.FiscalYearID, true);
 				dbm.Criteria.Add(TzPaymentFilter.PaymentID, TzSQLOperator.Equals, (Guid)drPayment["paymentID"], true);
 
 				TzDataTable dtFullPayment = null;
