@@ -572,9 +572,9 @@ namespace JalraRex
                     var settingsPain001 = (paymentOrderSettings as IPain001Settings);
                     Debug.Assert(settingsPain001 != null);
 
-                    // This rejects a detail that contains payment type
-                    // SepaPaymentWithinSwitzerland, since the list is then never empty.
-                    if (paymentTypes.Contains(TzPaymentType.SepaPaymentWithinSwitzerland) && paymentTypes.Count > 0)
+                    // This rejects a detail that mixes payment type
+                    // SepaPaymentWithinSwitzerland with any other payment type.
+                    if (paymentTypes.Contains(TzPaymentType.SepaPaymentWithinSwitzerland) && paymentTypes.Count > 1)
                         return TzCommandError.cmdCain007ContainsPaymentsWhichAreInconsistentWithTheSettingsInTheBankAccount;
 
                     ICreditorPayment credTrfTxInf = new CreditorPayment();
@@ -763,16 +763,16 @@ namespace JalraRex
                     break;
                 case TzPaymentOrderType.otLSVPlus:
                     // The LSV+ order is built only here, from all records collected across
-                    // details. Its currency check runs before any record is added.
+                    // details. Its currency check runs after all records are added.
                     ReceivablesOrderSettings_LSV orderSettingsLsv = (ReceivablesOrderSettings_LSV)paymentOrderSettings;
                     // The creation timestamp is the current local time, so two runs of the same
                     // order give different files.
                     TzLSVPlusOrder orderLSVPlus = new TzLSVPlusOrder(orderSettingsLsv.SenderID, orderSettingsLsv.CreatorID, DateTime.Now, orderSettingsLsv.IsTest);
-                    if (!orderLSVPlus.IsSameCurrecny())
-                        return TzCommandError.cmdPaymentOrderCannotContainDifferentCurrencies;
-
                     foreach (TzLSVPlus875Record orderPostal in orderPostalRecords)
                         orderLSVPlus.AddRecord(orderPostal);
+
+                    if (!orderLSVPlus.IsSameCurrecny())
+                        return TzCommandError.cmdPaymentOrderCannotContainDifferentCurrencies;
 
                     orderString += orderLSVPlus.ToString();
                     break;
@@ -828,7 +828,7 @@ namespace JalraRex
                     pain_008_001Manager credTrfTxInfManager2 = null;
                     // SEPA collections use the version-specific manager. Domestic debit card
                     // collections always use 008.001.02 CH 03, whatever the stored version.
-                    if (!usingMaestroInstant.Value)
+                    if (usingMaestroInstant.Value)
                         credTrfTxInfManager2 = new OBBENIX_ISO20022.pain_008_001_02_ch_03Manager(debtor);
                     else
                         credTrfTxInfManager2 = OBBENIX_ISO20022.SpecificationHelper.GetSpecification(pain008SpecificationVersion.Value).CreateSepaManager(debtor); 
