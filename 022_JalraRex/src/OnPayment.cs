@@ -86,7 +86,6 @@ if (!flag6)
 tzDBManager.Criteria.Add(TzPaymentFilter.pfTransactionTypeFID, TzSQLOperator.soNE, 3);
 }
 }
-tzDBManager.Criteria.Add(TzPaymentFilter.pfTransactionTypeFID, TzSQLOperator.soEQ, 1);
 // withFiscalYear limits the result to the session's fiscal year. Without it, every year of the
 // client within the date range is returned.
 if (flag)
