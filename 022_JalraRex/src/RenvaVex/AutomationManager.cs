@@ -45,6 +45,8 @@ namespace RenvaVex
         private object automationClientsObj = new object();
         private List<TaskSubscriber> automationClients = new List<TaskSubscriber>();
         private bool withLog = true;
+        // False while an existing tasks file could not be read, so no automatic save overwrites it.
+        private bool canSave = true;
 
         /// <summary>
         /// Per-run state kept in dictTasks so Abort can reach the run's net client or cancel its
@@ -113,6 +115,7 @@ namespace RenvaVex
         }
         public void Dispose()
         {
+            isRunning = false;
             if (_cts != null)
             {
                 // Skips Cancel when Stop already cancelled; the source is still disposed.
@@ -197,7 +200,7 @@ namespace RenvaVex
             _cts = new CancellationTokenSource();
             _cancellationToken = _cts.Token;
 
-            LoadFromFile(filePath);
+            canSave = LoadFromFile(filePath) || !File.Exists(filePath);
             // Loaded Every30Minutes tasks are forced to auto-start; this changes only memory and
             // reaches the file only if a later save happens.
             foreach (var t in Tasks)
@@ -249,8 +252,9 @@ namespace RenvaVex
                 Tasks.Remove(reconciliationSettingsTask);
                 modified = true;
             }
-            // The file is rewritten only when a task was added or removed.
-            if (modified)
+            // The file is rewritten only when a task was added or removed and an existing file
+            // could be read.
+            if (modified && canSave)
             {
                 SaveToFile();
             }
@@ -315,6 +319,7 @@ namespace RenvaVex
             {
                 var tasksXml = SaveToXML();
                 File.WriteAllText(filePath, tasksXml, System.Text.Encoding.UTF8);
+                canSave = true;
                 return tasksXml;
             }
         }
@@ -331,7 +336,7 @@ namespace RenvaVex
                 {
                     _tasks.AddRange(AutomationHelper.LoadTasks(tasksXml));
                 }
-                catch { }
+                catch { return false; }
                 // Clears running flags left from a previous process so those tasks can be picked
                 // up again.
                 foreach (var t in Tasks)
@@ -417,16 +422,24 @@ namespace RenvaVex
             string fileSettings = null;
             IAutomationAction action = null;
             var multipleClients = false;
-            TaskData data;
+            TaskData data = null;
+            // The manager token is read once so a later Stop, which swaps the field, still ends
+            // this run; after TryAdd the run follows its own linked token so Abort reaches it.
+            CancellationToken _cancellationToken = this._cancellationToken;
             try
             {
                 // TZ_CI is still null here, so data.TZ_CI stays null for the whole run, and Abort
                 // always goes to Cancel.
                 data = new TaskData(TZ_CI, _cancellationToken);
-                // A second start of a task that is already running returns here; the finally block
-                // still runs, removes the first run's entry and logs this empty run.
+                // A second start of a task that is already running returns here and leaves the
+                // first run's entry alone.
                 if (!dictTasks.TryAdd(task.ID, data))
+                {
+                    data.Dispose();
+                    data = null;
                     return;
+                }
+                _cancellationToken = data.Token;
 
                 if (task.Settings == null)
                     throw new ArgumentNullException("Action is not assigned");
@@ -544,9 +557,10 @@ namespace RenvaVex
             }
             finally
             {
-                // After cancellation, cleanup, logging, saving and notification are skipped, so
-                // the dictTasks entry and IsExecuting remain set until the next LoadFromFile.
-                if (!_cancellationToken.IsCancellationRequested)
+                // After the manager is disposed, cleanup, logging, saving and notification are
+                // skipped, so the dictTasks entry and IsExecuting remain set until the next
+                // LoadFromFile. A duplicate start skips them too.
+                if (data != null && !this._cancellationToken.IsCancellationRequested)
                 {
                     (action as IResetableAutomationAction)?.Reset();
 
@@ -561,7 +575,8 @@ namespace RenvaVex
                     LogTask(task, startTime, fileSettings);
                     task.ClientName = clientName;
 
-                    SaveToFile();
+                    if (canSave)
+                        SaveToFile();
                     SendTasks();
                 }
                 // Called even when cancelled; nothing in the shown loop waits on this event.
