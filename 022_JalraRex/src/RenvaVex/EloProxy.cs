@@ -72,7 +72,7 @@ namespace RenvaVex
 					// Only the cached entry whose list name matches gets its folder chain rebuilt;
 					// if none matches, newSettings is null.
 					var newSettings = fileSettingsList.Cast<EloProxySettings>().Where(i => i.ListName == lastSettings.ListName).FirstOrDefault();
-					if (lastSettings.SubItems?.Length > 0)
+					if (newSettings != null && lastSettings.SubItems?.Length > 0)
 					{
 						var path = lastSettings.SubItems[0].Value;
 						if (!string.IsNullOrEmpty(path))
@@ -167,7 +167,8 @@ namespace RenvaVex
 					fileProxySettings.FileID = $"{eloFile.Id}";
 				}
 
-				// _masks is only set by InitData, which this method does not call.
+				// _masks is only set by InitData.
+				this.InitData(settings);
 				var mask = this._masks.SingleOrDefault(m => m.OriginalName == fileSettings.ListName);
 				if (mask == null) throw new ArgumentNullException("Mask");
 
@@ -222,8 +223,8 @@ namespace RenvaVex
 					return false;
 				}
 
-				// The archive file name comes from ELO_FNAME, not from the requested target name.
-				targetFileName = file.Metadata.Fields["ELO_FNAME"];
+				// The archive file name comes from ELO_FNAME when present, else the file's short name, not from the requested target name.
+				targetFileName = file.Metadata.Fields.ContainsKey("ELO_FNAME") ? file.Metadata.Fields["ELO_FNAME"] : file.Name;
 
 				var localFilePath = Path.Combine(localFolderPath, targetFileName);
 				// Stops a stored file name like "..\x" from writing outside the chosen folder.
