@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Data;
 using System.Collections;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 using IxtaVik;
@@ -127,7 +128,7 @@ namespace JalraRex
             TzCommandError teErr = TzCommandError.OBBENIX_ERROR;
 
             // use current if set to none/all
-            if(TZ_CI.FiscalYearID == -1)
+            if(intFYID == -1)
             {
                 return TzCommandError.NOERROR;
             }
@@ -206,9 +207,8 @@ namespace JalraRex
             if(err != TzCommandError.NOERROR)
                 return err;
 
-            // DATA_NOT_EXIST is returned only when none of the IDs match. A single match is enough
-            // for NOERROR.
-            if(dtOut.Rows.Count == 0)
+            // DATA_NOT_EXIST is returned when any of the distinct IDs has no match.
+            if(dtOut.Rows.Count < TableColumnToArray(dtIn, thisTableInfo.IDColumn).Cast<object>().Distinct().Count())
                 return TzCommandError.DATA_NOT_EXIST;
 
             return TzCommandError.NOERROR;
