@@ -109,6 +109,7 @@ DROP TABLE #work_to_do;";
                 TzServer.LogMessage(null, $"ReindexDB - DB: '{db.ID}' Result: '{Result}'", 1, 0);
                 if (Result != TzCommandError.None)
                 {
+                    sqlHelper.DoneSQL(Result, true);
                     return Result;
                 }
             }
