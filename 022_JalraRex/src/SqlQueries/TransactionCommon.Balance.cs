@@ -97,6 +97,9 @@ namespace JalraRex.SqlQueries
                         return cError;
                 }
 
+                if (dt == null)
+                    continue;
+
                 TzTreeItemType intType = (TzTreeItemType) ((byte)dt.Rows[0]["type"]);
 
                 switch (intType)
