@@ -44,8 +44,8 @@ namespace JalraRex.SqlQueries
                                     "\t\t\t\t\t\t\t\t\t\t\t\t                                                                            FROM FiscalYear \r\n" +
                                     "\t\t\t\t\t\t\t\t\t\t\t\t                                                                            WHERE fiscalYearID = @fiscalYearID))" ;
 
-            dbm.CommandParameters.AddWithValue("@amountDebit", SqlDbType.Float).Value = amountCredit;
-            dbm.CommandParameters.AddWithValue("@amountCredit", SqlDbType.Float).Value = amountDebit;
+            dbm.CommandParameters.AddWithValue("@amountDebit", SqlDbType.Float).Value = amountDebit;
+            dbm.CommandParameters.AddWithValue("@amountCredit", SqlDbType.Float).Value = amountCredit;
             dbm.CommandParameters.AddWithValue("@fiscalYearID", SqlDbType.Int).Value = fiscalYearFID;
 
             return dbm.dbExec();
