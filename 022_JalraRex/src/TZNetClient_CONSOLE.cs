@@ -110,6 +110,7 @@ namespace JalraRex
                 this.CurrentView = null;
 
                 this.FiscalYearID = fyDT.Rows[0].ID;
+                fiscalYearID_New = this.FiscalYearID;
 
                 // Runs after FiscalYearID is set, because the neighbouring years are worked out
                 // from the new current year.
@@ -434,7 +435,7 @@ namespace JalraRex
             {
                 string clientName = (string)TZ_CI.ds_in.Tables["Settings"].Rows[0]["clientName"];
                 string fiscalYearName =
-                    (string)TZ_CI.ds_in.Tables["Settings"].Rows[0]["fiscalYearName"];
+                    TZ_CI.ds_in.Tables["Settings"].Rows[0]["fiscalYearName"] as string;
 
                 if (!string.IsNullOrWhiteSpace(clientName))
                 {

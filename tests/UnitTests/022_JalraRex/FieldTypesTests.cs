@@ -115,6 +115,25 @@ public class FieldTypesTests(ModulesHost host)
         Assert.Equal(TzCommandError.UserNotAuthorized, answer.Result);
     }
 
+    [Fact]
+    public async Task A_server_status_request_naming_a_client_and_no_fiscal_year_goes_on_to_look_the_client_up()
+    {
+        // A system session of the host's legacy server: GetServerStatus is a system command.
+        using var session = (global::JalraRex.TzNetClient)host.LegacyServer.CreateNetClient();
+
+        // The client by name and a null fiscal year name, which asks for the newest year.
+        using var query = new TzQuery(TzCommand.GetServerStatus);
+        var settings = query.DS.Tables.Add("Settings");
+        settings.Columns.Add("clientName", typeof(string));
+        settings.Columns.Add("fiscalYearName", typeof(string));
+        settings.Rows.Add("Muster AG", DBNull.Value);
+
+        // Read, the request looks the client up by name; with no database reached, the server's
+        // cache knows no client.
+        using TzQuery answer = await ((INetClient)session).TaskQuery(query);
+        Assert.Equal(TzCommandError.ClientNameIsEmpty, answer.Result);
+    }
+
     private static void Table(System.Data.DataSet ds, string name, params (object value, string columns)[] groups)
     {
         var table = ds.Tables.Add(name);
