@@ -823,12 +823,12 @@ namespace JalraRex
       // A period with neither bound set adds no group at all.
       if (dateFrom.Date == DateTime.MinValue.Date &&
         dateUntil.Date == DateTime.MinValue.Date)
-        return TzSQLGroupOperator.NONE;
+        return gop;
       dbm.Criteria.GroupOperator(gop);
       dbm.Criteria.BeginGroup();
       if (dateFrom.Date != DateTime.MinValue.Date)
       {
-        dbm.Criteria.Add(TzPostingFrnFilter.POSTINGDATE, TzSQLOperator.GREATHER_THAN, dateFrom.Date);
+        dbm.Criteria.Add(TzPostingFrnFilter.POSTINGDATE, TzSQLOperator.GREATHER_THAN, dateFrom.Date.AddDays(-1));
         if (dateUntil != DateTime.MinValue.Date)
           dbm.Criteria.Add(TzPostingFrnFilter.POSTINGDATE, TzSQLOperator.LESS_OR_EQUAL, dateUntil.Date);
       }
