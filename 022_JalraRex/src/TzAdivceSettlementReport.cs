@@ -361,8 +361,8 @@ namespace JalraRex
 		}
 
 		/// <summary>
-		/// Brings older stored filters up to date. allPayments defaults to false here but to true
-		/// in CreateFilter, so an old filter without payment IDs yields no payments.
+		/// Brings older stored filters up to date. allPayments defaults to true here as in
+		/// CreateFilter, so an old filter without payment IDs takes the whole payment run.
 		/// </summary>
 		internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
 		{
@@ -388,7 +388,7 @@ namespace JalraRex
 			if (!m_reportFilter.Columns.Contains("allPayments"))
 			{
 				m_reportFilter.Columns.Add("allPayments", typeof(bool));
-				m_reportFilter.Rows[0]["allPayments"] = false;
+				m_reportFilter.Rows[0]["allPayments"] = true;
 			}
 
 			return Err;
