@@ -1616,10 +1616,14 @@ namespace JalraRex
 
     internal void CommitPoint(string pointName)
     {
-      // Commit only drops the name and its tracked IDs; the database savepoint is left as is and
-      // the IDs stay in the managers' maps.
+      // Commit drops the name and hands its tracked IDs to the enclosing savepoint, if any, so an
+      // outer rollback still removes them; the database savepoint is left as is.
       this.points.Remove(pointName);
-      ((List<PointData>)this.pointListHash[pointName]).Clear();
+      List<PointData> pointList = (List<PointData>)this.pointListHash[pointName];
+      int curPoint = this.points.Count;
+      if (curPoint > 0)
+        ((List<PointData>)this.pointListHash[this.points[curPoint - 1]]).AddRange(pointList);
+      pointList.Clear();
     }
 
     internal void ProgressManager()
