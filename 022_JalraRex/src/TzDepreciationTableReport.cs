@@ -37,6 +37,8 @@ namespace JalraRex
     internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
     {
       TzCommandError filter = base.GetFilter(TZ_CI, dtFilter);
+      if (filter != 0)
+        return filter;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
       DataTable dataTable = (DataTable) null;
       tzDbManager.Table = TzTable.Depreciation;

@@ -172,6 +172,8 @@ namespace JalraRex
     internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
     {
       TzCommandError err = base.GetFilter(TZ_CI, dtFilter);
+      if (err != TzCommandError.None)
+        return err;
 
       #region get partners
       TzDBManager dbm = new TzDBManager(TZ_CI);
