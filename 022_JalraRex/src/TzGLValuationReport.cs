@@ -36,7 +36,7 @@ namespace JalraRex
             db_CI.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.EqualTo, TZ_CI.FiscalYearID);
             // Rows[0] below assumes the select returned the current fiscal year; an empty result
             // would throw there.
-            db_CI.dbSelect(out dtFiscalYear);
+            eCommand = db_CI.dbSelect(out dtFiscalYear);
             if (eCommand != TzCommandError.None)
                 return eCommand;
 
@@ -70,7 +70,7 @@ namespace JalraRex
             db_CI.Table = TzTable.FiscalYear;
             db_CI.SelFlt = db_CI.SelFlt.Empty | TzFiscalYearFilter.valuationDate | TzFiscalYearFilter.dateFrom | TzFiscalYearFilter.dateUntil;
             db_CI.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.EqualTo, TZ_CI.FiscalYearID);
-            db_CI.dbSelect(out dtFiscalYear);
+            eCommand = db_CI.dbSelect(out dtFiscalYear);
             if (eCommand != TzCommandError.None)
                 return eCommand;
 
@@ -135,7 +135,7 @@ namespace JalraRex
                 // Only the first ValuationInfo row is read.
                 _db.DataRow[TzFiscalYearFilter.valuationDate].Value = (DateTime)TZ_CI.ds_in.Tables["ValuationInfo"].Rows[0]["valuationDate"];
                 _db.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.EqualTo, TZ_CI.FiscalYearID);
-                _db.dbUpdate();
+                eCommand = _db.dbUpdate();
                 if (eCommand != TzCommandError.None)
                     return eCommand;
             }
