@@ -55,6 +55,8 @@ namespace JalraRex
         internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
         {
             TzCommandError retval = base.GetFilter(TZ_CI, dtFilter);
+            if (retval != TzCommandError.None)
+                return retval;
 
             TzDBManager DB = new TzDBManager(TZ_CI);
 
@@ -281,8 +283,8 @@ namespace JalraRex
                         DataRow reportRow = dt.NewRow();
                         // The first row sets the opening balance from the statement. Later rows
                         // add debit minus credit to it. On equity and liability accounts the sign
-                        // is flipped, so their normal credit balance shows as positive. Only the
-                        // opening balance is flipped, not the later movements.
+                        // is flipped, so their normal credit balance shows as positive. The later
+                        // movements are flipped the same way.
                         if (i == 0)
                         {
                             statementBalance = (decimal)statementRow["balance"];
@@ -292,6 +294,8 @@ namespace JalraRex
                         else
                         {
                             reportRow["amount"] = (decimal)statementRow["debitAmount"] - (decimal)statementRow["creditAmount"];
+                            if (coaItem.DBAccountType == TzAccountTypeEnum.Equity || coaItem.DBAccountType == TzAccountTypeEnum.Liabilities)
+                                reportRow["amount"] = (decimal)reportRow["amount"] * (-1);
                             statementBalance += (decimal)reportRow["amount"];
                         }
                         reportRow["docDate"] = statementRow["docDate"];
