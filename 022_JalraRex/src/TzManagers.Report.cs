@@ -101,7 +101,7 @@ namespace JalraRex
             }
             int oldID = row[TzReportFilter.FiscalYear].IntValue;
             int newID= -1;
-            if (parent.FindID(TzTable.FiscalYear, oldID, ref newID))
+            if (oldID == -1 || parent.FindID(TzTable.FiscalYear, oldID, ref newID))
             {
                 row[TzReportFilter.FiscalYear].Value = newID; 
             } else {
@@ -476,8 +476,8 @@ namespace JalraRex
         /// </summary>
         internal override TzCommandError OnCheckRow(TzDataRow row)
         {
-            int oldRepFilter = row[TzReportFilterBodyFilter.Filter].IntValue;
-            int newRepFilter = -1;
+            Guid oldRepFilter = row[TzReportFilterBodyFilter.Filter].GuidValue;
+            Guid newRepFilter = Guid.Empty;
 
             if (parent.FindID(TzTable.ReportFilter, oldRepFilter, ref newRepFilter))
             {
