@@ -80,13 +80,14 @@ namespace JalraRex
                 this.err = IxtaVik.TzCommandError.WrongLoginData;
                 msg = ex.Message;
                 TzServer.LogMessage("TzNetClient.NewDatabase", msg, 1, 0);
+                return this.err;
             }
             finally {
                 if (msg != null) {
                     this.AddErrorMessage(msg, null, null);
                 }
             }
-            // This runs even after a failure caught above, so this.err is overwritten by the
+            // This runs only when the database was created above; this.err then takes the
             // activation result.
             this.err = await this.ActivateDBAsync(db, false, false, false, ds);
             if (this.err != IxtaVik.TzCommandError.None) {
