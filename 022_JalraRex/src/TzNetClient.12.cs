@@ -478,7 +478,7 @@ namespace JalraRex
 
                 // Runs after the client row update with the currency read before it, so the old
                 // and new currency can differ.
-                if ((err = SwitchCurrencies(clientRow.ID, oldCurrencyFID, currencyFID)) != TzCommandError.None)
+                if (currencyFID > 0 && (err = SwitchCurrencies(clientRow.ID, oldCurrencyFID, currencyFID)) != TzCommandError.None)
                 {
                     return err;
                 }
@@ -486,7 +486,7 @@ namespace JalraRex
                 TzDataRow isDefaultRowData = new TzDataRow(TzTable.IsDefault);
                 isDefaultRowData[TzIsDefaultFilter.CountryFID].Value = countryFID;
                 isDefaultRowData[TzIsDefaultFilter.LanguageFID].Value = languageFID;
-                isDefaultRowData[TzIsDefaultFilter.CurrencyFID].Value = currencyFID;
+                isDefaultRowData[TzIsDefaultFilter.CurrencyFID].Value = currencyFID > 0 ? currencyFID : oldCurrencyFID;
                 isDefaultRowData[TzIsDefaultFilter.UseDebtorFreePartyNumber].Value = useDebtorFreePartyNum;
                 isDefaultRowData[TzIsDefaultFilter.UseDebtorFreeInvoiceNumber].Value = useDebtorFreeInvoiceNum;
                 isDefaultRowData[TzIsDefaultFilter.UseCreditorFreePartyNumber].Value = useCreditorFreePartyNum;
