@@ -36,29 +36,32 @@ namespace JalraRex
             // Needs at least one matching fiscal year row: Min and Max throw on an empty sequence,
             // so unknown numbers or an empty list fail here before anything is deleted.
             DateTime fyDateFrom = fyTable.AsEnumerable().Min(dr => { return (DateTime)dr["dateFrom"];});
-            // The report range is one span from the earliest start to the latest end. Years 3 and
-            // 5 with dates 1.1.–31.12. give 1.1. of year 3 to 31.12. of year 5, which includes the
-            // dates between non-adjacent selected years.
+            // The earliest start and latest end span all selected years. Reports are listed per
+            // selected year below, so dates of kept years between non-adjacent selected years are
+            // not included.
             DateTime fyDateTo = fyTable.AsEnumerable().Max(dr => { return (DateTime)dr["dateUntil"]; });
             #region Cancellation of camt reports
-            Obbenix.Core.Messages.CamtReports.ListQuery reportListQuery = new Obbenix.Core.Messages.CamtReports.ListQuery();
-            reportListQuery.DateFrom = fyDateFrom;
-            reportListQuery.DateUntil = fyDateTo;
-            // Reports are listed and deleted one at a time through the message pipeline. The first
-            // failing send stops the whole removal, and the later steps are skipped.
-            var rslQuery = Send<Obbenix.Core.Common.DTO.CamtReports.ListResult>(reportListQuery);
-            if(rslQuery.Item1 != TzCommandError.eOk)
+            foreach (DataRow fyRow in fyTable.Rows)
             {
-                return rslQuery.Item1;
-            }
-
-            foreach(Obbenix.Core.Common.DTO.CamtReports.Report camt in rslQuery.Item2.Reports)
-            {
-                Obbenix.Core.Messages.CamtReports.DeleteCommand deleteCommand = new Obbenix.Core.Messages.CamtReports.DeleteCommand() { ReportId = camt.camtReportId };
-                var rslDelete = Send(deleteCommand);
-                if (rslDelete.Item1 != TzCommandError.eOk)
+                Obbenix.Core.Messages.CamtReports.ListQuery reportListQuery = new Obbenix.Core.Messages.CamtReports.ListQuery();
+                reportListQuery.DateFrom = (DateTime)fyRow["dateFrom"];
+                reportListQuery.DateUntil = (DateTime)fyRow["dateUntil"];
+                // Reports are listed and deleted one at a time through the message pipeline. The first
+                // failing send stops the whole removal, and the later steps are skipped.
+                var rslQuery = Send<Obbenix.Core.Common.DTO.CamtReports.ListResult>(reportListQuery);
+                if(rslQuery.Item1 != TzCommandError.eOk)
                 {
-                    return rslDelete.Item1;
+                    return rslQuery.Item1;
+                }
+
+                foreach(Obbenix.Core.Common.DTO.CamtReports.Report camt in rslQuery.Item2.Reports)
+                {
+                    Obbenix.Core.Messages.CamtReports.DeleteCommand deleteCommand = new Obbenix.Core.Messages.CamtReports.DeleteCommand() { ReportId = camt.camtReportId };
+                    var rslDelete = Send(deleteCommand);
+                    if (rslDelete.Item1 != TzCommandError.eOk)
+                    {
+                        return rslDelete.Item1;
+                    }
                 }
             }
             #endregion Cancellation of camt reports
