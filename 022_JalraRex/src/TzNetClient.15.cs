@@ -25,8 +25,13 @@ namespace JalraRex
         /// <returns>Command execution result, login status, user and session id.</returns>
         internal async Task<TzCommandError> bllLoginAsync(string internalUserLogin = null,CancellationToken cancellationToken = default)
         {
-            // Session state is reset before any check so that a failed or repeated login never
-            // leaves the previous user's ID, name or API flag in place.
+            // A second normal login on a connection that is already logged in is refused before
+            // anything is reset, so the current session stays intact.
+            if (string.IsNullOrEmpty(internalUserLogin) && IsLogined)
+                return TzCommandError.USER_LOGINED;
+
+            // Session state is reset before any other check so that a failed or repeated internal
+            // login never leaves the previous user's ID, name or API flag in place.
             UserID = -1;
             UserName = string.Empty;
             LoginTime = DateTime.Now;
@@ -46,11 +51,6 @@ namespace JalraRex
             // user that skips the input table.
             if (string.IsNullOrEmpty(internalUserLogin))
             {
-                // A second login on a connection that is already logged in is refused rather than
-                // replacing the current session.
-                if (IsLogined)
-                    return TzCommandError.USER_LOGINED;
-
                 // The input must hold exactly one GlobalLogin row; only the first row is read
                 // below.
                 err = TzDataManager.CheckInputValues(this as INetClient, TzTable.GlobalLogin, 1, TzFilter.EmptyFilter);
