@@ -102,13 +102,13 @@ namespace JalraRex
                             // Every year has finished, so the one with the latest start is taken.
                             currFiscalYear = fiscalYears.LastOrDefault();
                         }
-                        FiscalYearID = currFiscalYear.ID;
+                        FiscalYearID = currFiscalYear?.ID ?? TzConstants.NO_ID;
                         TzServer.LogMessage("ApplyUserClient", $"FiscalYear: '{currFiscalYear?[TzFiscalYearFilter.Code].StringTrimValue}'");
 
                         // Try to find a VAT period on current date or fiscal year boundaries
                         DateTime checkDate = DateTime.Today;
-                        DateTime fiscYearStart  = currFiscalYear[TzFiscalYearFilter.Start].DateValue;
-                        DateTime fiscYearEnd    = currFiscalYear[TzFiscalYearFilter.Finish].DateValue;
+                        DateTime fiscYearStart  = currFiscalYear?[TzFiscalYearFilter.Start].DateValue ?? DateTime.Today;
+                        DateTime fiscYearEnd    = currFiscalYear?[TzFiscalYearFilter.Finish].DateValue ?? DateTime.Today;
                         // The date used to find a VAT period is kept inside the chosen fiscal
                         // year: before the start it becomes the start, after the end it becomes
                         // the end, otherwise today. Example: with a year that ended last month,
