@@ -469,17 +469,18 @@ namespace JalraRex
             string restCertThumbprint = ds_in.Tables["Certificate"].Rows[0]["thumbPrint"].ToString();
             
             // An empty thumbprint is accepted without any check.
-            if (string.IsNullOrEmpty(restCertThumbprint))
+            if (!string.IsNullOrEmpty(restCertThumbprint))
             {
-                return TzCommandError.NoError;
+                X509Certificate2 certificate;
+                if ((err = ObbenixSslStream.CheckCertificate(restCertThumbprint, out certificate)) != 0)
+                {
+                    return err;
+                }
             }
             
-            X509Certificate2 certificate;
-            if ((err = ObbenixSslStream.CheckCertificate(restCertThumbprint, out certificate)) != 0)
-            {
-                return err;
-            }
-            
+            // The client sends no instance, so the thumbprint goes to this server's own instance.
+            InstanceSettings.RestCertThumbprint = restCertThumbprint;
+            ServerServiceLocator.SettingsProvider.SaveInstanceSettings(InstanceSettings, OnServerSettingsChanged);
             return TzCommandError.NoError;
         }
 

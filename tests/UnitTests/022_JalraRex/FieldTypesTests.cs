@@ -134,6 +134,25 @@ public class FieldTypesTests(ModulesHost host)
         Assert.Equal(TzCommandError.ClientNameIsEmpty, answer.Result);
     }
 
+    [Fact]
+    public async Task A_REST_certificate_as_the_client_sends_it_with_no_instance_is_stored_on_the_servers_instance()
+    {
+        // A system session of the host's legacy server: SetRestCertificate is a system command.
+        using var session = (global::JalraRex.TzNetClient)host.LegacyServer.CreateNetClient();
+        ObbenixInstance instance = host.LegacyServer.Settings.Current;
+        instance.RestCertThumbprint = "0A1B2C";
+
+        // As RestServerSertificateManager sends it: the thumbprint only, empty to remove the certificate.
+        using var query = new TzQuery(TzCommand.SetRestCertificate);
+        var certificate = query.DS.Tables.Add("Certificate");
+        certificate.Columns.Add("thumbPrint", typeof(string));
+        certificate.Rows.Add(string.Empty);
+
+        using TzQuery answer = await ((INetClient)session).TaskQuery(query);
+        Assert.Equal(TzCommandError.NoError, answer.Result);
+        Assert.Equal(string.Empty, instance.RestCertThumbprint);
+    }
+
     private static void Table(System.Data.DataSet ds, string name, params (object value, string columns)[] groups)
     {
         var table = ds.Tables.Add(name);
