@@ -599,20 +599,10 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 						netClient.AddErrorMessage(upgradeInfo.errMessage);
 					}
 				}
-				if (!InstanceSettings.IsUpgradeEnabled)
-				{
-					ShrinkDBQueryData upgradeInfo = new ShrinkDBQueryData();
-					checkResult = CheckUpgradeProcessAsync(upgradeInfo).GetAwaiter().GetResult();
-					if (checkResult.Error != 0)
-					{
-						ProcessErrorCodes(checkResult.Error);
-						return;
-					}
-					netClient.AddErrorMessage(upgradeInfo.errMessage);
-				}
 				for (int j = 0; j < listDatabases.Count; j++)
 				{
 					ObbenixDB db = listDatabases[j];
+					checkResult = new CommandErrorMessage();
 					// Database server IDs carry a leading underscore, so the server ID is prefixed
 					// before comparing. Inactive databases are skipped.
 					if (db.SqlServerID != "_" + frm.Object.ID || db.IsInactive)
