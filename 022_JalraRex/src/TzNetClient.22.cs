@@ -242,6 +242,7 @@ namespace JalraRex
                                 int position = 1;
                                 Guid transactionId = Guid.Empty;
                                 int splitCount = 0;
+                                int transactionType = 0;
                                 foreach (DataRow posting in postings.Rows)
                                 {
                                     TzDataRow postingRow = new TzDataRow(posting);
@@ -250,14 +251,14 @@ namespace JalraRex
                                     // again one by one from the rows already in memory.
                                     if (postingRow[TzPostingFilter.transactionFID].GuidValue != transactionId)
                                     {
-                                        if (postingRow[TzPostingFrnFilter.transactionType].IntValue == 1)
+                                        if (transactionType == 1)
                                         {
                                             if (splitCount > 1 || position - 1 - splitCount > 2)
                                             {
                                                 tzDbManager.Table = (Enum)TzTable.Transaction;
                                                 tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = (object)TzTransactionType.ttCollective;
                                                 tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
-                                                tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)postingRow[TzPostingFilter.transactionFID].GuidValue, true);
+                                                tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
                                                 if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                                     return err;
                                             }
@@ -266,6 +267,7 @@ namespace JalraRex
                                         splitCount = 0;
                                         position = 1;
                                         transactionId = postingRow[TzPostingFilter.transactionFID].GuidValue;
+                                        transactionType = postingRow[TzPostingFrnFilter.transactionType].IntValue;
                                         tzDbManager.Table = (Enum)TzTable.Posting;
                                         tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, (object)transactionId, true);
                                         if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
@@ -331,6 +333,15 @@ namespace JalraRex
                                                 return err;
                                         }
                                     }
+                                }
+                                if (transactionType == 1 && (splitCount > 1 || position - 1 - splitCount > 2))
+                                {
+                                    tzDbManager.Table = (Enum)TzTable.Transaction;
+                                    tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = (object)TzTransactionType.ttCollective;
+                                    tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
+                                    tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
+                                    if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
+                                        return err;
                                 }
                                 break;
                             }
