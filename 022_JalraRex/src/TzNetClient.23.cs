@@ -508,7 +508,7 @@ namespace JalraRex
             TzCommandError err = CheckInputValues(ds_in, "Logs", 1, new TzParameter[] { new TzParameter("fileName", typeof(string)) });
             if (err != TzCommandError._NoError) return err;
 
-            string logFilename = ds_in.Tables["Logs"].Rows[0]["fileName"].ToString();
+            string logFilename = Path.GetFileName(ds_in.Tables["Logs"].Rows[0]["fileName"].ToString());
 
             DataTable dtLogs = new DataTable("Logs");
 
