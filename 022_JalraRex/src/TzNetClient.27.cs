@@ -188,6 +188,8 @@ namespace JalraRex {
         /// </summary>
         void ClosePending(object state) {
             TzServer.LogMessage("", IDString + " ClosePending... ", 1, 1);
+            TzNetClient parent = (TzNetClient)state;
+            lock (parent.m_syncClose)
             lock (m_syncClose) {
                 TzServer.LogMessage("", IDString + " ClosePending [lock] ", 1, 1);
                 if (m_closeTimer != null) {
@@ -195,8 +197,8 @@ namespace JalraRex {
                     m_closeTimer = null;
                 }
                 if (!m_isClosePending) return;
+                parent.RemoveChildClient(this);
             }
-            ((TzNetClient)state).RemoveChildClient(this);
             TzServer.LogMessage(null, IDString + " TZ_CI close - ClosePending", 1, 1);
             Close();
         }
@@ -426,8 +428,8 @@ namespace JalraRex {
         }
 
         /// <summary>
-        /// The error table is created on first use. The description column is added only if the
-        /// first call passes a description. Returns ServerError so callers can return its result
+        /// The error table is created on first use. The description column is added when a call
+        /// first passes a description. Returns ServerError so callers can return its result
         /// directly.
         /// </summary>
         public TzCommandError AddErrorMessage(string msg, string description = null, DataSet ds = null) {
@@ -439,9 +441,9 @@ namespace JalraRex {
             if (table == null) {
                 table = ds.Tables.Add("ErrorMessage");
                 table.Columns.Add("message", typeof(string));
-                if (description != null) {
-                    table.Columns.Add("description", typeof(string));
-                }
+            }
+            if (description != null && !table.Columns.Contains("description")) {
+                table.Columns.Add("description", typeof(string));
             }
 
             DataRow row = table.NewRow();

@@ -153,6 +153,18 @@ public class FieldTypesTests(ModulesHost host)
         Assert.Equal(string.Empty, instance.RestCertThumbprint);
     }
 
+    [Fact]
+    public void An_error_with_a_description_after_one_without_adds_the_description_column()
+    {
+        using var session = (global::JalraRex.TzNetClient)host.LegacyServer.CreateNetClient();
+        var ds = new System.Data.DataSet();
+
+        session.AddErrorMessage("Locked", null, ds);
+        session.AddErrorMessage("Failed", "Timeout", ds);
+
+        Assert.Equal("Timeout", ds.Tables["ErrorMessage"].Rows[1]["description"]);
+    }
+
     private static void Table(System.Data.DataSet ds, string name, params (object value, string columns)[] groups)
     {
         var table = ds.Tables.Add(name);
