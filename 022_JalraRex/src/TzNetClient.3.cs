@@ -180,14 +180,17 @@ namespace JalraRex
                                 sldata.Criteria.Add(TzBalanceFilter.AccountID, TzSQLOperator.Equal, itvrow[TzCOATreeViewFilter.MasterAccount].IntValue);
                                 if ((retvat = sldata.dbSelect(out dsbal)) != TzCommandError.NoError)
                                     return retvat;
-                                pbalrow = dsbal.Rows[0];
-                                // Subtracts the prior-year figures from the current ones. For
-                                // example, a current debit of 500 and a prior debit of 200 leave
-                                // AmountDebit at 200 - 500... no: 500 - 200 = 300.
-                                sedata.AmountDebit -= Convert.ToDecimal(dsbal.Rows[0]["amountDebit"]); //оборот по дебету
-                                sedata.AmountCredit -= Convert.ToDecimal(dsbal.Rows[0]["amountCredit"]); //оборот по кредиту
-                                sedata.NumDebit -= Convert.ToInt32(dsbal.Rows[0]["numDebit"]); //Number of debit bookings
-                                sedata.NumCredit -= Convert.ToInt32(dsbal.Rows[0]["numCredit"]); //Number of credit bookings
+                                if (dsbal.Rows.Count != 0)
+                                {
+                                    pbalrow = dsbal.Rows[0];
+                                    // Subtracts the prior-year figures from the current ones. For
+                                    // example, a current debit of 500 and a prior debit of 200 leave
+                                    // AmountDebit at 200 - 500... no: 500 - 200 = 300.
+                                    sedata.AmountDebit -= Convert.ToDecimal(dsbal.Rows[0]["amountDebit"]); //оборот по дебету
+                                    sedata.AmountCredit -= Convert.ToDecimal(dsbal.Rows[0]["amountCredit"]); //оборот по кредиту
+                                    sedata.NumDebit -= Convert.ToInt32(dsbal.Rows[0]["numDebit"]); //Number of debit bookings
+                                    sedata.NumCredit -= Convert.ToInt32(dsbal.Rows[0]["numCredit"]); //Number of credit bookings
+                                }
                             }
                         }
                     }
@@ -211,7 +214,7 @@ namespace JalraRex
                     {
                         TzAccountTypeEnum acctype = (TzAccountTypeEnum)(int)dsacc.Rows[0]["accTypeFID"];
                         sedata.BalancePY = (decimal)dsprevacc.Rows[0]["balance"]; //баланс
-                        if (acctype != TzAccountTypeEnum.Incomes && acctype != TzAccountTypeEnum.Expenses)
+                        if (acctype != TzAccountTypeEnum.Incomes && acctype != TzAccountTypeEnum.Expenses && vbalrow != null && pbalrow != null)
                         {
                             // The carry-forward adds the previous year's turnover to the current
                             // row's result carry-forward amounts. Both foreign-currency sums also
