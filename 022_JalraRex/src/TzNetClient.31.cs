@@ -71,6 +71,7 @@ namespace JalraRex
             string filePath = querySettings.filePath;
             string tempDocsDirectory = null;
             string recoverPath = null;
+            TzCommandError? err = null;
             ObbenixDB tempDB = new();
 
             try
@@ -184,6 +185,7 @@ namespace JalraRex
                 // filePath here is either the uploaded file or the backup extracted from the
                 // package.
                 report = await DBRestoreAsync(tempDB, filePath, true, false);
+                err = report.Error;
                 if (report.Error != TzCommandError.TzNoError)
                 {
                     if(report.Message != null)
