@@ -456,7 +456,7 @@ namespace JalraRex
                                 ^ TzAccountFilter.sbBalance;
                             dbManager.Criteria.Add(TzAccountFilter.accID,
                                 TzSQLOperator.Equal, row[TzAccountFilter.accID].IntValue);
-                            dbManager.dbUpdate(out dt1);
+                            e = dbManager.dbUpdate(out dt1);
                             if (e != TzCommandError.NONE)
                                 return e;
 
@@ -543,7 +543,7 @@ namespace JalraRex
                     dbManager.Criteria.Add(TzAccountFilter.accID, TzSQLOperator.Equal, accountBefore);
 
                     TzDataTable fldDt;
-                    dbManager.dbUpdate(out fldDt);
+                    e = dbManager.dbUpdate(out fldDt);
                     if (e != TzCommandError.NONE)
                         return e;
                 }
