@@ -415,6 +415,8 @@ namespace JalraRex
                                           intAccountAreaID);
                 dbm.Criteria.Add(TzCOATreeViewFilter.CoaTreeViewID_Parent, TzSQLOperator.EqualTo,
                                           0);
+                dbm.Criteria.Add(TzCOATreeViewFilter.COATreeViewID, TzSQLOperator.NotEqualTo,
+                                          intCoaTreeViewID_Src);
                 dbm.Criteria.Add(TzCOATreeViewFilter.CoaTreeViewID_Previous, TzSQLOperator.EqualTo,
                                           0);
                 obbenixEc = dbm.dbSelect(out dt_prev);
@@ -425,7 +427,7 @@ namespace JalraRex
                     // attached debugger, and outside debug mode the first row found is used.
                     if (dt_prev.Rows.Count > 1)
                     {
-                        System.Diagnostics.Debugger.Break();
+                        if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
                         if (TzTypesSettings.isDebugMode)
                         {
                             string strMsg = "DEBUG: COATreeView error.";
