@@ -88,7 +88,7 @@ namespace JalraRex
                     break;
             }
 
-            if (bChildrens && itemType == TzTreeItemType.Website)
+            if (bChildrens && itemType == TzTreeItemType.Block)
             {
                 dbManager.Table = TzTable.sysCOATreeView;
                 dbManager.SelFlt = dbManager.SelFlt.Empty | TzCOATreeViewFilter.cotrvId;
@@ -644,7 +644,7 @@ namespace JalraRex
             {
                 dbManager.Table = TzTable.sysCOATreeViewState;
                 dbManager.DataRow[TzCOATreeViewStateFilter.cosIndent].Value = drInputValues[TzCOATreeViewStateFilter.cosIndent].Value;
-                dbManager.DataRow[TzCOATreeViewStateFilter.cosCOATreeViewStateTSID].Value = drInputValues[TzCOATreeViewStateFilter.cosCOATreeViewStateTSID].Value;
+                dbManager.DataRow[TzCOATreeViewStateFilter.cosCOATreeViewStateTSID].Value = dt.Rows[0].ID;
                 dbManager.DataRow[TzCOATreeViewStateFilter.cosCOATreeId].Value = drInputValues[TzCOATreeViewStateFilter.cosCOATreeId].Value;
                 ret = dbManager.dbInsert();
                 if (ret != TzCommandError.sysNoErr)
