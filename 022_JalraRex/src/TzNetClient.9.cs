@@ -390,7 +390,7 @@ namespace JalraRex
             var dr = dt.NewRow();
             dr["KontoNr"] = item.Code;
             dr["Bezeichnung"] = item.Name;
-            dr["Typ"] = item.Type == TzTreeItemType.Account ? "Konto" : "Titel";
+            dr["Typ"] = item.Type == TzTreeItemType.Account || item.Type == TzTreeItemType.IdentifiedAccount ? "Konto" : "Titel";
             // A null area name means the item's COA and area pair is not one of the five mapped
             // areas; the item is logged and left out.
             var accArea = this.GetAccountAreaName(item.COAFID, item.AccountAreaFID, accAreaDict);
@@ -408,7 +408,7 @@ namespace JalraRex
             // The row is added before its children so that they follow it in table order.
             dt.Rows.Add(dr);
 
-            if (item.Type == TzTreeItemType.AccountTitle)
+            if (item.Type == TzTreeItemType.AccountTitle || item.Type == TzTreeItemType.IdentifiedAccountTitle)
             {
                 var emptyItem = true;
                 foreach (COAItem child in item.Items)
