@@ -371,7 +371,7 @@ namespace JalraRex
       }
 
       dbManager.Table = TzTable.Template_Settings;
-      dbManager.Criteria.Add(TzTemplateSettingsFilter.GUID, TzSQLOperator.NotIn, guids);
+      dbManager.Criteria.Add(TzTemplateSettingsFilter.GUID, TzSQLOperator.In, guids);
 
       err = dbManager.dbDelete();
       if (err != TzCommandError.NoError){
