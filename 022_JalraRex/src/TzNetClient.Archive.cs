@@ -475,10 +475,10 @@ namespace JalraRex
 
             foreach (TzDataRow rInvoice in dtInvoices.Rows)
             {
-                // The values from the joined currency and rate columns are written back onto the
+                // The joined rate column and the archive end date are written back onto the
                 // invoice before the invoice's transaction is detached.
-                rInvoice[TzInvoiceFilter.ExchRate].Value = rInvoice[TzInvoiceFrnFilter.Currency].Value;
-                rInvoice[TzInvoiceFilter.CurrExchDate].Value = rInvoice[TzInvoiceFrnFilter.ExchRate].Value;
+                rInvoice[TzInvoiceFilter.ExchRate].Value = rInvoice[TzInvoiceFrnFilter.ExchRate].Value;
+                rInvoice[TzInvoiceFilter.CurrExchDate].Value = dt.Rows[0][TzFiscalYearFilter.FiscalYearTo].DateValue;
 
                 dbm.Table = TzTable.Invoice;
                 dbm.DataRow = rInvoice;
@@ -558,9 +558,9 @@ namespace JalraRex
                          TzInvoiceFrnFilter.ExchRate;
 
             dbm.Criteria.Add(TzInvoiceFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
-            // Only invoices dated up to the oldest archived year's start are deleted, together
+            // Only invoices dated up to the archive end are deleted, together
             // with their balance and reminder rows. Child rows go first, then the invoice.
-            dbm.Criteria.Add(TzInvoiceFilter.DocDate, TzSQLOperator.LessEqual, dateFrom);
+            dbm.Criteria.Add(TzInvoiceFilter.DocDate, TzSQLOperator.LessEqual, dateTo);
 
             dbm.Criteria.GroupOperator(TzSQLGroupOperator.And);
             dbm.Criteria.BeginGroup();
