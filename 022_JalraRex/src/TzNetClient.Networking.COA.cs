@@ -62,6 +62,7 @@ public partial class TzNetClient : INetClient
 			}
 
 			dictCOATreeViews.Clear();
+			dictItemsByKey.Clear();
 
 			foreach (TzDataRow dr in dt_COATreeView.Rows)
 			{
