@@ -487,9 +487,9 @@ namespace JalraRex
             dbMgr.SelFlt = dbMgr.SelFlt.All;
             dbMgr.DataRow = dtFRFormulaItem;
 
-            // An update happens only for a formula item that already has a formula row; every
+            // An update happens for any item that already has a formula row; every
             // other case inserts a new FRFormulaItem row.
-            if (dt_FRFormulaItem.Rows.Count > 0 && row[TzFRTreeViewFilter.IsFormula].IntValue == 1)
+            if (dt_FRFormulaItem.Rows.Count > 0)
             {
                 dbMgr.UpdFlt = dbMgr.UpdFlt.All ^ TzFRFormulaItemFilter.cID;
                 dbMgr.Criteria.Add(TzFRFormulaItemFilter.TreeItemID, TzSQLOperator.Equal, treeItemID);
