@@ -85,15 +85,14 @@ namespace JalraRex
                 foreach (TzDataRow dr in dt_ratecurrency.Rows)
                 {
                     dbm.Table = TzTable.Currency;
-                    dbm.UpdFlt = dbm.UpdFlt.Empty | TzCurrencyFilter.DailyRate | TzCurrencyFilter.HasDailyRateFID | TzCurrencyFilter.HasFixedRateFID;
+                    dbm.UpdFlt = dbm.UpdFlt.Empty | TzCurrencyFilter.DailyRate | TzCurrencyFilter.FixRate | TzCurrencyFilter.HasDailyRateFID | TzCurrencyFilter.HasFixedRateFID;
 
                     // Every rate of the company is divided by the new base currency's old rate, so
                     // rates become relative to the new base. Example: new base daily rate 2.5,
                     // another currency at 5.0, gives 5.0 / 2.5 = 2.0; the new base itself ends at
                     // 2.5 / 2.5 = 1.
                     dbm.DataRow[TzCurrencyFilter.DailyRate].Value = dr[TzCurrencyFilter.DailyRate].DecimalValue / newDailyRate;
-                    // FixRate gets a value here, but only DailyRate and the two FID fields are in
-                    // UpdFlt, so whether FixRate is written depends on how dbUpdate uses UpdFlt.
+                    // FixRate is rescaled the same way against the new base currency's fixed rate.
                     dbm.DataRow[TzCurrencyFilter.FixRate].Value = dr[TzCurrencyFilter.FixRate].DecimalValue / newFixRate;
 
                     // The previous base currency takes over the rate-source references the new
