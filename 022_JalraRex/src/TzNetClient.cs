@@ -54,7 +54,7 @@ public partial class TzNetClient
         return TzCommandError.kTzCostsMustNotBeAssignedToForwardToTheCostCenterToRedistribute;
       }
 
-      if (costCenterTable.Select(string.Format("costCenterID = {0}", costCenterID)).Length > 0) {
+      if (costCenterTable.Select(string.Format("costCenterID = {0}", destinationCostCenterId)).Length > 0) {
         return TzCommandError.kTzCostsMustNotBeAssignedToTheSameCostCenter;
       }
 
