@@ -531,8 +531,11 @@ namespace JalraRex
                     }
                 }
                 dsOud.Tables["Client"].Rows[0]["name"] = newName;
-                dsOud.Tables["UserClient"].Rows[0]["useObbenixScan"] = false;
-                dsOud.Tables["UserClient"].Rows[0]["useEInvoice"] = false;
+                foreach (DataRow uc in dsOud.Tables["UserClient"].Rows)
+                {
+                    uc["useObbenixScan"] = false;
+                    uc["useEInvoice"] = false;
+                }
                 dsOud.Tables["UserClient"].Rows[0]["useDocuWare"] = false;
                 if ((err = DM.Import(TzImportKind.TzImportClient,
                                      tz_cpyexportsettings.TableFilter,
@@ -574,7 +577,7 @@ namespace JalraRex
             if (!String.IsNullOrEmpty(newPassKey))
                 newPassKey = TzUtils.EncodePassKey(newPassKey);
 
-            if (sqlHelper.FindUserClient(Login) == null)
+            if (sqlHelper.FindUserClient(Login, clientGUID) == null)
                 return TzCommandError.ErrClientIDNotDefined;
 
             TzDataRow dbClient = sqlHelper.ClientCache.FindClient(clientGUID);
@@ -597,7 +600,7 @@ namespace JalraRex
             dbm.DataRow[TzClientFilter.editDate].Value = DateTime.Now;
             dbm.DataRow[TzClientFilter.passKey].Value = newPassKey;
             dbm.UpdFlt = dbm.UpdFlt.Empty | TzClientFilter.editUserFID | TzClientFilter.editDate | TzClientFilter.passKey;
-            dbm.Criteria.Add(TzClientFilter.GUID, TzSQLOperator.opEqual, ClientID);
+            dbm.Criteria.Add(TzClientFilter.GUID, TzSQLOperator.opEqual, clientGUID);
             if ((err = dbm.dbUpdate()) != 0)
                 return err;
 
