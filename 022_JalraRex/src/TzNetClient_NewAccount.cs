@@ -217,7 +217,7 @@ namespace JalraRex
                 {
                     var dr = dtb5.Rows[0];
 
-                    dr[TzCOATreeViewFilter.Level].Value = drCoatvIn.ID;
+                    dr[TzCOATreeViewFilter.Level].Value = -2;
                     dr.ExportToDataRow(dtbCoaTreeIn);
                 }
             }
@@ -226,6 +226,7 @@ namespace JalraRex
                 dbm.Table = TzTable.COATreeView;
                 dbm.SelFlt = dbm.SelFlt.All;
                 dbm.Criteria.Add(TzCOATreeViewFilter.Parent, TzSQLOperator.Equal, parentID);
+                dbm.Criteria.Add(TzCOATreeViewFilter.FiscalYearFID, TzSQLOperator.Equal, coaID);
                 TzDataTable dtb6 = null;
                 error = dbm.dbSelect(out dtb6);
                 if (error != TzCommandError.AllOK)
