@@ -262,7 +262,7 @@ namespace JalraRex
                     var rows = dt.Select($"costCenterID = {costCenterID}");
                     if (rows.Length == 0) //costCenter inactiv, special handling in caller
                     {
-                        return TzCommandError.NoError;
+                        continue;
                     }
                     if (!(bool)rows[0][colNameStr.isGroup])
                     {
