@@ -104,14 +104,17 @@ namespace JalraRex {
                     if (fiscalYearRow is null)
                         fiscalYearRow = orderedFiscalYearRows.LastOrDefault();
 
-                    fiscalYearId = fiscalYearRow.ID;
                     var date = DateTime.Today;
-                    var bDate = fiscalYearRow[TzFiscalYearFilter.beginDate].DateValue;
-                    var eDate = fiscalYearRow[TzFiscalYearFilter.endDate].DateValue;
-                    if (DateTime.Today <= bDate)
-                        date = bDate;
-                    else if (DateTime.Today >= eDate)
-                        date = eDate;
+                    if (fiscalYearRow is not null)
+                    {
+                        fiscalYearId = fiscalYearRow.ID;
+                        var bDate = fiscalYearRow[TzFiscalYearFilter.beginDate].DateValue;
+                        var eDate = fiscalYearRow[TzFiscalYearFilter.endDate].DateValue;
+                        if (DateTime.Today <= bDate)
+                            date = bDate;
+                        else if (DateTime.Today >= eDate)
+                            date = eDate;
+                    }
 
                     var vatRow = sqlHelper.ClientCache.VATPeriods
                         .Where(vp => vp[TzVATPeriodFrnFilter.FID].GuidValue == clientGUID)
@@ -121,13 +124,6 @@ namespace JalraRex {
                     if (vatRow is not null)
                         vatPeriodId = vatRow.ID;
 
-                    foreach (var fyRow in orderedFiscalYearRows)
-                    {
-                        int useFiscalYearId;
-                        err = CreateUserFiscalYear_by_FiscalYear(fyRow.ID, out useFiscalYearId);
-                        if (err != TzCommandError.c_ok)
-                            return err;
-                    }
                     var dbm = sqlHelper.DBM;
                     dbm.Table = TzTable.IsDefault;
                     dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.userGroupFID;
@@ -162,6 +158,14 @@ namespace JalraRex {
                     }
                     else
                         sqlHelper.UserClientCache.Refresh(dtUC.Rows[0], false);
+
+                    foreach (var fyRow in orderedFiscalYearRows)
+                    {
+                        int useFiscalYearId;
+                        err = CreateUserFiscalYear_by_FiscalYear(fyRow.ID, out useFiscalYearId);
+                        if (err != TzCommandError.c_ok)
+                            return err;
+                    }
                 }
 
                 //Check user license
@@ -373,7 +377,10 @@ namespace JalraRex {
             var tuse = (TzDataTable)null;
             dbm.Table = TzTable.ObbenixUserClient;
             dbm.SelFlt = dbm.SelFlt.Empty | TzUserClientFilter.userID;
-            dbm.Criteria.Add(TzUserClientFilter.clientID, TzSQLOperator.Equal, ClientID);
+            var fyCacheRow = sqlHelper.ClientCache.FiscalYears.FirstOrDefault(fy => fy.ID == fiscalYearID);
+            var fyClientRow = fyCacheRow is null ? null : sqlHelper.ClientCache[fyCacheRow[TzFiscalYearFrnFilter.clientGUID].GuidValue];
+            var targetClientId = fyClientRow is null ? ClientID : fyClientRow.ID;
+            dbm.Criteria.Add(TzUserClientFilter.clientID, TzSQLOperator.Equal, targetClientId);
             err = dbm.dbSelect(out tuse);
             if (err != TzCommandError.c_ok)
                 return err;
