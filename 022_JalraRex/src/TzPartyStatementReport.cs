@@ -198,10 +198,10 @@ internal abstract class TzPartyStatementReport : TzReportBase
         dbm.Criteria.Add(TzPostingFrnFilter.DocumentDate, TzSQLOperator.GreaterEqual, dateFrom);
         dbm.Criteria.Add(TzPostingFrnFilter.DocumentDate, TzSQLOperator.LesserEqual, dateUntil);
         // Only postings of this role's transaction type are read; the IsDebitor/IsKreditor
-        // criteria are fixed and do not follow PersonRole.
+        // criteria follow PersonRole.
         dbm.Criteria.Add(TzPostingFrnFilter.TransactionType, TzSQLOperator.Equal, (int) PersonRole);
-        dbm.Criteria.Add(TzPostingFrnFilter.IsDebitor, TzSQLOperator.Equal, true);
-        dbm.Criteria.Add(TzPostingFrnFilter.IsKreditor, TzSQLOperator.Equal, false);
+        dbm.Criteria.Add(TzPostingFrnFilter.IsDebitor, TzSQLOperator.Equal, PersonRole == TzPersonRole.Debitor);
+        dbm.Criteria.Add(TzPostingFrnFilter.IsKreditor, TzSQLOperator.Equal, PersonRole == TzPersonRole.Creditor);
         if (onlyAuthorized)
             dbm.Criteria.Add(TzPostingFrnFilter.IsAuthorized, TzSQLOperator.Equal, true);
         // Sorting by document date and then modify date sets the order in which running balances
@@ -425,12 +425,12 @@ internal abstract class TzPartyStatementReport : TzReportBase
                             dBalance = dDiffAmount + dDiffVatAmount;
                             dBalanceFC = dDiffFcAmount + dDiffVatFcAmount;
 
-                            // The foreign balance is recomputed from the home difference alone,
-                            // without the VAT part, when the discount row was not converted.
+                            // The foreign balance is recomputed from the home difference,
+                            // including the VAT part, when the discount row was not converted.
                             if ((decimal) currentPosting["exchangeRate"] == decimal.One
                                 && (decimal) currentPosting["invoiceRate"] != decimal.One)
                             {
-                                dBalanceFC = TzFormat.CalcFCAmount(dDiffAmount,
+                                dBalanceFC = TzFormat.CalcFCAmount(dBalance,
                                     (decimal) currentPosting["invoiceRate"],
                                     (decimal) currentPosting["invoiceCurrencyUnit"]);
                             }
