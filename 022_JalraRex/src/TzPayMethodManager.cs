@@ -56,7 +56,7 @@ namespace JalraRex
 				{
 					TzDebtorManager debtorMng = this.parent.GetManager(TzTable.Debtor) as TzDebtorManager;
 					DataRow[] debtorRows = debtorMng.dt?.Select($"partyFID={partyFID}");
-					if (debtorRows.Length == 0)
+					if (debtorRows == null || debtorRows.Length == 0)
 						return TzCommandError.FOREIGN_KEY_NO_CUSTOMERNO_IN_PARTY;
 				}
 			}
@@ -67,7 +67,7 @@ namespace JalraRex
 				{
 					TzCreditorManager creditorMng = this.parent.GetManager(TzTable.Creditor) as TzCreditorManager;
 					DataRow[] creditorRows = creditorMng.dt?.Select($"partyFID={partyFID}");
-					if (creditorRows.Length == 0)
+					if (creditorRows == null || creditorRows.Length == 0)
 						return TzCommandError.FOREIGN_KEY_NO_CUSTOMERNO_IN_PARTY;
 				}
 			}
