@@ -13,8 +13,9 @@ namespace JalraRex
 		/// </summary>
 		internal override TzCommandError GetFilter(TzNetClient TZ_CI,DataTable dtFilter)
 		{
-			// A base error is overwritten by the next select, so it is not returned.
+			// A base error is returned before the next select runs.
 			TzCommandError Err=base.GetFilter(TZ_CI,dtFilter);
+			if(Err!=TzCommandError.None) return Err;
 			m_reportFilter.Rows[0]["personRoleFID"]= (Int32 ) TzPersonRole .Payable;
 			TzDBManager db=new TzDBManager(TZ_CI,false,null);
 			db.Table=TzTable.InvoiceDefaultValue ;
