@@ -471,6 +471,8 @@ namespace JalraRex
 
                 obbenixError = parent.FindData(ref dt_ExPaymentOrder, TzTable.PaymentOrder, TzPaymentOrderFrnFilter.ClientFID,
                     new TzCriteria(TzPaymentOrderFilter.ID, TzSQLOperator.Equal, guidLoadPaymentOrderID));
+                if (obbenixError != TzCommandError.NoError)
+                    return obbenixError;
 
                 if (dt_ExPaymentOrder.Rows.Count > 0)
                 {

@@ -444,6 +444,8 @@ namespace JalraRex
 				err = parent.FindData(ref dt_HitTransaction, TzTable.RecurrentTransaction, TzRecurrentTransactionFilter.ClientID,
 					new TzCriteria(TzRecurrentTransactionFilter.ID, TzSQLOperator.Equal, old_transactionFID),
 					null, null, null, false);
+				if(err != 0)
+					return err;
 
 				if(dt_HitTransaction.Rows.Count > 0)
 					{
