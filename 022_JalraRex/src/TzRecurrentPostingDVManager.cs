@@ -51,6 +51,10 @@ namespace JalraRex
             TzDBManager dbm = new TzDBManager(TZ_CI, false, null);
 
             TzCommandError error = base.FillSchema();
+            if (error != TzCommandError.NoError)
+            {
+                return error;
+            }
 
             DataTable dtAccount = null;
             error = OnAT.GetAccountTable(TZ_CI, ref dtAccount, -1);

@@ -30,6 +30,10 @@ namespace JalraRex
         internal override TzCommandError FillSchema()
         {
             TzCommandError error = base.FillSchema();
+            if (error != TzCommandError.NoError)
+            {
+                return error;
+            }
 
             DataTable dtReporting = null;
             error = TzReportsManager.SelectReportList(TZ_CI, new[] { TzReportType.Reminder }, ref dtReporting);
