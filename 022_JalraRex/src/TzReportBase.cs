@@ -494,7 +494,7 @@ namespace JalraRex
 						dbm.Criteria.Add(TzReportFilterFilter.IsDefault, TzSQLOperator.Equals, true);
 					// Only rows whose fiscal year has a start date are taken, newest first, so
 					// rows[0] is the most recent earlier year.
-					dbm.Criteria.Add(TzReportFilterFrnFilter.FiscalYearDateFrom, TzSQLOperator.Lower, SqlDateTime.MinValue);
+					dbm.Criteria.Add(TzReportFilterFrnFilter.FiscalYearDateFrom, TzSQLOperator.Lower, SqlDateTime.MaxValue);
 					dbm.Order.Add(TzReportFilterFrnFilter.FiscalYearDateFrom, SortOrder.Descending);
 					
 					error = dbm.dbSelect(out dt);
@@ -514,7 +514,7 @@ namespace JalraRex
 						dbm.Criteria.Add(TzReportFilterFilter.ReportFilter, TzSQLOperator.Equals, this.ID);
 						dbm.Criteria.Add(TzReportFilterFilter.ClientFID, TzSQLOperator.Equals, TZ_CI.ClientID);
 						dbm.Criteria.Add(TzReportFilterFilter.IsDefault, TzSQLOperator.Equals, true);
-						dbm.Criteria.Add(TzReportFilterFrnFilter.FiscalYearDateFrom, TzSQLOperator.Lower, SqlDateTime.MinValue);
+						dbm.Criteria.Add(TzReportFilterFrnFilter.FiscalYearDateFrom, TzSQLOperator.Lower, SqlDateTime.MaxValue);
 						dbm.Order.Add(TzReportFilterFrnFilter.FiscalYearDateFrom, SortOrder.Descending);
 					
 						error = dbm.dbSelect(out dt);
@@ -1080,8 +1080,8 @@ namespace JalraRex
 		/// <summary>
 		/// Builds a SQL condition from the intervals. Ranges become BETWEEN clauses and single
 		/// values are gathered into one IN list. Example: [1,3],[5,5],[7,7] on f gives " ( f
-		/// BETWEEN 1 AND 3 OR f IN (5 , 7) ) ". With no intervals the result is " (  IN (-1)  ) "
-		/// with no field name.
+		/// BETWEEN 1 AND 3 OR f IN (5 , 7) ) ". With no intervals the result is " ( f IN (-1)  ) ",
+		/// which matches no row.
 		/// </summary>
 		protected string GetCriteria(string fieldName, List<int[]> intervals)
 		{
@@ -1107,7 +1107,7 @@ namespace JalraRex
             }
 
             return " ( " + (criteria == string.Empty
-                       ? " IN (-1) "
+                       ? fieldName + " IN (-1) "
                        : criteria) + " ) ";
 		}
 
