@@ -126,6 +126,8 @@ namespace JalraRex
 						drVAT = vatRecap.NewRow();
 						vatRecap.Rows.Add(drVAT);
 						htVAT.Add((int)drPosting["vatFID"], drVAT);
+						drVAT["vatID"] = drPosting["vatFID"];
+						drVAT["relID"] = relID;
 						drVAT["vatCode"] = drPosting["vatCode"];
 						drVAT["netAmount"] = 0;
 						drVAT["vatAmount"] = 0;
@@ -642,7 +644,7 @@ namespace JalraRex
 							bool isDebit = (bool)drPost["isDebit"];
 							// For a posting reached through its VAT or VAT acquisition account,
 							// the VAT amounts replace the net amounts; a VAT acquisition account
-							// gets the credit side regardless of the posting's own direction.
+							// gets the side opposite to the posting's own direction.
 							if ((int)drPost["vatAccountFID"] == (int)drAccount["accountID"] || (int)drPost["vatAcquisitionAccountFID"] == (int)drAccount["accountID"])
 							{
 								amount = (decimal)drPost["vatAmount"];
@@ -650,7 +652,7 @@ namespace JalraRex
 								// The -1 guard stops an account with ID -1 from matching a posting
 								// that has no VAT acquisition account.
 								if ((int)drPost["vatAcquisitionAccountFID"] != -1 && (int)drPost["vatAcquisitionAccountFID"] == (int)drAccount["accountID"]) {
-									isDebit = false;
+									isDebit = !isDebit;
 								}
 							}
 							if (isDebit)

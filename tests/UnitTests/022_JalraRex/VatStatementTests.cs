@@ -1,4 +1,6 @@
+using System.Data;
 using IxtaVik;
+using JalraRex;
 using JalraRex.Action.Reports.VAT.VatCalulators;
 using JalraRex.Action.Reports.VAT.VatCalulators.Model;
 using JalraRex.Action.Transaction;
@@ -73,6 +75,23 @@ public class VatStatementTests
 
         var undeducted = calculator.Calculate(new[] { Normal }, range, new Currency(1, "CHF", 1m), deductPreviousReports: false);
         Assert.Equal(400m, Assert.Single(undeducted.GroupAmounts).Amount.NetAmount);
+    }
+
+    [Fact]
+    public void Recap_keys_each_vat_row_by_its_vat_code_and_the_report()
+    {
+        var postings = new DataTable();
+        foreach (string column in new[] { "postingTypeFID", "accountFID", "vatAccountFID", "vatAcquisitionAccountFID", "vatFID" })
+            postings.Columns.Add(column, typeof(int));
+        postings.Columns.Add("vatCode", typeof(string));
+        foreach (string column in new[] { "amount", "vatAmount", "invoiceAmount" })
+            postings.Columns.Add(column, typeof(decimal));
+        // No account of its own (-1), so the recap needs no account lookup.
+        postings.Rows.Add((int)TzPostingType.Invoice, -1, -1, -1, 5, "UN", 100m, 8.1m, 108.1m);
+
+        Assert.Equal(TzCommandError.None, TzReportCalculator.CalculateRecapitualtion(null!, 7, postings, out _, out _, out DataTable vat));
+        DataRow row = Assert.Single(vat.Rows.Cast<DataRow>());
+        Assert.Equal((5, 7, 8.1m), ((int)row["vatID"], (int)row["relID"], (decimal)row["vatAmount"]));
     }
 
     [Fact]
