@@ -207,7 +207,7 @@ internal static class TzReportFilterColumnTypeHelper
         return true;
       }
 
-      if (actualTargetType == typeof(byte))
+      if (actualTargetType == typeof(byte[]))
       {
         result = Convert.FromBase64String(value.ToString() ?? string.Empty);
         return true;
