@@ -29,7 +29,7 @@ namespace JalraRex
       for (int i = 0; i < dt.Rows.Count; i++)
       {
         // Decrementing after RemoveAt revisits the index now held by the next row.
-        if (values.Contains(dt.Rows[i][valueColumnName]))
+        if (dt.Rows[i][valueColumnName] is string cell && values.Contains(cell))
           dt.Rows.RemoveAt(i--);
       }
     }
@@ -93,7 +93,7 @@ namespace JalraRex
         if (includedItemsDict.ContainsKey(item[TzCostCenterFilter.PARENT_GROUP_ID].IntValue) || includedItemsDict.ContainsKey(item[TzCostCenterFilter.GROUP_ID].IntValue))
         {
           includedItemsDict[item.ID] = item.ID;
-            if (item[TzCostCenterFilter.CC_GROUP_ACTIVE].BooleanValue == false)
+            if (item[TzCostCenterFilter.CC_GROUP_ACTIVE].BooleanValue == true)
                 costCetners.Add(item[TzCostCenterFilter.GROUP_ID].IntValue);
         }
       });
