@@ -254,6 +254,9 @@ namespace JalraRex
             if (TRet != TzCommandError.zceNoError)
                 return TRet;
 
+            if (!TZ_CI.Access(TzAccessArea.REPORTING, TzAccessMethod.Read))
+                return TzCommandError.zceNoPermission;
+
             Guid reportId = (Guid)TZ_CI.ds_in.Tables["Report"].Rows[0]["reportID"];
             DataTable dtReportFilter = TZ_CI.ds_in.Tables["ReportFilter"];
             DateTime dateFrom = DateTime.MinValue;
@@ -533,6 +536,7 @@ namespace JalraRex
                 overwriteStrings = (bool)ds_in.Tables["ReportImportSettings"].Rows[0]["overwriteStrings"];
             }
 
+            if (dtImportItem != null)
             foreach (System.Data.DataRow drImportItem in dtImportItem.Rows)
             {
                 Guid sourceReportID = (Guid)drImportItem["sourceReportFID"];
@@ -1813,7 +1817,7 @@ namespace JalraRex
             var fileName = TzTypesSettings.GetTempFileFullPath(Guid.NewGuid().ToString() + extension);
 
             using (var fs = new FileStream(fileName, FileMode.CreateNew, FileAccess.ReadWrite))
-            using (var sw = new StreamWriter(fs, Encoding.Unicode))
+            using (var sw = new StreamWriter(fs, new UnicodeEncoding(false, false)))
             {
                 await fs.WriteAsync(repBytes.Data, CancellationToken.None);
             }
