@@ -266,11 +266,13 @@ namespace JalraRex
                                     RedirectStandardOutput = true,
                                     RedirectStandardError = true
                                 });
-                                // Read the output stream first and then wait
+                                // Read the error stream in the background and the output stream first, then wait
+                                var errorTask = start.StandardError.ReadToEndAsync();
                                 string output = start.StandardOutput.ReadToEnd();
                                 start.WaitForExit();
+                                string errorOutput = await errorTask;
                                 int exitCode = start.ExitCode;
-                                TzServer.LogMessage(null, $"Migration log:{Environment.NewLine}{output}{Environment.NewLine}Migration exit code: {exitCode}");
+                                TzServer.LogMessage(null, $"Migration log:{Environment.NewLine}{output}{Environment.NewLine}{errorOutput}{Environment.NewLine}Migration exit code: {exitCode}");
 
                                 // The legacy file is renamed only after a successful migration, so
                                 // a failed run is attempted again at the next start; a failed
@@ -963,14 +965,16 @@ namespace JalraRex
             }
 
             Dictionary<string, DictData> dictUsers;
-            if (dictDBUserIDs.ContainsKey(dbID))
+            if (dictDBUserIDs.TryGetValue(dbID, out dictUsers))
             {
-                dictUsers = dictDBUserIDs[dbID];
                 if (delete)
                 {
-                    dictUsers.Remove(user.login);
-                    if (dictUsers.Count == 0)
-                        dictDBUserIDs.TryRemove(dbID, out dictUsers);
+                    lock (dictUsers)
+                    {
+                        dictUsers.Remove(user.login);
+                        if (dictUsers.Count == 0)
+                            dictDBUserIDs.TryRemove(dbID, out dictUsers);
+                    }
                     return user;
                 }
             }
@@ -982,21 +986,23 @@ namespace JalraRex
                     // no-op.
                     throw new Exception($"Delete UserAccount '{user.login}' from database '{dbID}' - dbID not exists");
                 }
-                dictUsers = new Dictionary<string, DictData>(StringComparer.OrdinalIgnoreCase);
-                dictDBUserIDs.TryAdd(dbID, dictUsers);
+                dictUsers = dictDBUserIDs.GetOrAdd(dbID, key => new Dictionary<string, DictData>(StringComparer.OrdinalIgnoreCase));
             }
-            if (dictUsers.ContainsKey(user.login))
+            lock (dictUsers)
             {
-                var data = dictUsers[user.login];
-                user.userID = data.ID;
-                user.syncTime = data.syncTime;
-                user.dbID = data.dbID;
-            }
-            else
-            {
-                user.userID = userID;
-                DictData data = new DictData() { ID = userID, dbID = dbID, syncTime = user.syncTime };
-                dictUsers.Add(user.login, data);
+                if (dictUsers.ContainsKey(user.login))
+                {
+                    var data = dictUsers[user.login];
+                    user.userID = data.ID;
+                    user.syncTime = data.syncTime;
+                    user.dbID = data.dbID;
+                }
+                else
+                {
+                    user.userID = userID;
+                    DictData data = new DictData() { ID = userID, dbID = dbID, syncTime = user.syncTime };
+                    dictUsers.Add(user.login, data);
+                }
             }
             // The user's group must already be cached for dbID; a null group throws on the next
             // line.
