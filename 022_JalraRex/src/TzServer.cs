@@ -766,13 +766,13 @@ namespace JalraRex
 					break;
 				}
 
+				// Retrying depends on time elapsed, not a count. Once the period is used up,
+				// the last failure is shown to system clients and the loop ends.
+				isRetry = swStart.Elapsed.TotalSeconds < Settings.StartingPeriod;
+				if (!isRetry) isShowMessages = true;
+
 				if (result.Error == TzCommandError.None)
 				{
-					// Retrying depends on time elapsed, not a count. Once the period is used up,
-					// the last failure is shown to system clients and the loop ends.
-					isRetry = swStart.Elapsed.TotalSeconds < Settings.StartingPeriod;
-					if (!isRetry) isShowMessages = true;
-
 					LogMessage(null, "InitServerInstance #" + counter++);
 					result = await InitServerInstance(true, token);
                     //=============== ТАКТИКА СТАРТА ==================
@@ -821,7 +821,15 @@ namespace JalraRex
 					break;
 				}
 				LogMessage(null, $"InitServerInstance - Waiting: {Settings.StartingInterval}sec");
-				await Task.Delay(TimeSpan.FromSeconds(Settings.StartingInterval), token);
+				try
+				{
+					await Task.Delay(TimeSpan.FromSeconds(Settings.StartingInterval), token);
+				}
+				catch (OperationCanceledException)
+				{
+					result.Error = TzCommandError.ErrorCancel;
+					break;
+				}
 
 				if (token.IsCancellationRequested)
 				{
@@ -935,9 +943,9 @@ namespace JalraRex
 				ServerPort = serverPort;
 				RestApiPort = restApiPort;
 
-				// The socket binds to loopback, whatever ListenAddress was computed. ListenAddress
-				// is only recorded and compared on a restart.
-				TcpListener tcpListener = new TcpListener(IPAddress.Loopback, ServerPort.Value);
+				// The socket binds to the computed ListenAddress, which is also compared on a
+				// restart.
+				TcpListener tcpListener = new TcpListener(ListenAddress, ServerPort.Value);
 				tcpListener.Server.ExclusiveAddressUse = true;
 				tcpListener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, true);
 				if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
