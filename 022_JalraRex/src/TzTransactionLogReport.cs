@@ -231,11 +231,11 @@ namespace JalraRex
                             m_dataMember.Rows.Add(rowDeleted);
                         foreach (DataColumn rowDel in m_dataMember.Columns)
                             rowDeleted[rowDel] = newrow[rowDel];
-                        newrow["modifyDate"] = dtDelete;
-                        newrow["userName"] = r[TzTransactionFrnFilter.DeleteUser].StringTrimValue;
-                        newrow["isDeleted"] = r[TzTransactionFilter.IsDeleted].BooleanValue;
-                        newrow["modifyState"] = TransactionModifyState.deleted;
-                        newrow["modifyStateName"] = TransactionModifyState.deleted.ToString();
+                        rowDeleted["modifyDate"] = dtDelete;
+                        rowDeleted["userName"] = r[TzTransactionFrnFilter.DeleteUser].StringTrimValue;
+                        rowDeleted["isDeleted"] = r[TzTransactionFilter.IsDeleted].BooleanValue;
+                        rowDeleted["modifyState"] = TransactionModifyState.deleted;
+                        rowDeleted["modifyStateName"] = TransactionModifyState.deleted.ToString();
                     }
 
                 } // end foreach Line
@@ -251,7 +251,8 @@ namespace JalraRex
                 var rows = dtPosting.Select(string.Format("transactionFID = '{0}'", row["transactionID"]));
                 // Only the first sum row is used, so for a transaction with both debit and credit
                 // sums one side counts. For 100 plus 19 VAT the amount is 119.
-                row["amount"] = (decimal)rows[0]["amount"] + (decimal)rows[0]["vatAmount"];
+                if (rows.Length > 0)
+                    row["amount"] = (decimal)rows[0]["amount"] + (decimal)rows[0]["vatAmount"];
                 sorteddt.ImportRow(row);
             }
 
