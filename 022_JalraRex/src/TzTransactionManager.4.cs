@@ -26,7 +26,7 @@ namespace JalraRex
                 this.dbm.SelFlt = new TzFilter(typeof(TzTransactionLinkFilter)).All;
                 this.dbm.Criteria.BeginGroup();
                 this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.LinkedTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
-                this.dbm.Criteria.GroupOperator(TzSQLGroupOperator.And);
+                this.dbm.Criteria.GroupOperator(TzSQLGroupOperator.Or);
                 this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.OriginTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
                 this.dbm.Criteria.EndGroup();
                 TzDataTable tzDataTable;
@@ -100,6 +100,7 @@ namespace JalraRex
                 // Each posting is re-pointed at the clone id so it belongs to the deleted copy
                 // rather than the live transaction.
                 row1[(Enum)TzPostingFilter.TransactionFID].Value = (object)this.cloneDeletedTransactionFID;
+                row1.Guid = Guid.NewGuid();
                 this.dbm.DataRow = row1;
                 if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
                     return result;
