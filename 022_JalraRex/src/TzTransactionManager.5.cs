@@ -221,7 +221,7 @@ namespace JalraRex
 					}
 				}
 				dbm.Table = TzTable.PayMethod;
-				dbm.SelFlt = dbm.SelFlt.Empty | TzPayMethodFilter.ID | TzPayMethodFilter.AccntBankFID;
+				dbm.SelFlt = dbm.SelFlt.Empty | TzPayMethodFilter.ID | TzPayMethodFilter.AccntBankFID | TzPayMethodFilter.PaymentTypeFID | TzPayMethodFilter.AccountNumber;
 				dbm.Criteria.Add(TzPayMethodFilter.SecFID, TzSQLOperator.Equal, num9);
 				dbm.Criteria.Add(TzPayMethodFilter.PersonRoleFID, TzSQLOperator.Equal, (int)party_PersonRole);
 				dbm.Criteria.Add(TzPayMethodFilter.AccntBankFID, TzSQLOperator.Equal, _currPostAccntFID);
