@@ -507,6 +507,8 @@ public partial class TzTransactionManager : TzBaseManager
                         new TzWarningItem(TzCommandError.NOPAYMENTRUN, row_Transaction)
                     );
                 }
+
+                return TzCommandError.NOPAYMENTRUN;
             }
 
             if (row_PaymentRun == null)
