@@ -63,7 +63,9 @@ namespace JalraRex
 				{
 					ArrayList balanceList_income = null;
 					ArrayList balanceList_expense = new ArrayList();
-					balanceList_expense.Add(docNum);
+					TzDataRow row_FiscalYear = GetFiscalYear(docDate);
+					if (row_FiscalYear != null)
+						balanceList_expense.Add(row_FiscalYear.ID);
 
 					ArrayList balanceList_all = new ArrayList();
 					// Non-income accounts are reversed in every fiscal year ending on or after the
@@ -157,7 +159,7 @@ namespace JalraRex
 							dbm.Table = TzTable.InvoicesBalance;
 							dbm.SelFlt = dbm.SelFlt.All;
 							dbm.Criteria.Add(TzInvoiceBalanceFilter.Fid_Posting, TzSQLOperator.Equal, row_Posting[TzPostingFilter.Fid_Posting_Deleted].GuidValue, true);
-							dbm.Criteria.Add(TzInvoiceBalanceFilter.Fid_Currency, TzSQLOperator.Equal, row_Transaction[TzTransactionFilter.Fid_UserCode1].IntValue, true);
+							dbm.Criteria.Add(TzInvoiceBalanceFilter.Fid_Currency, TzSQLOperator.Equal, row_Transaction[TzTransactionFilter.fid_Currency].IntValue, true);
 
 							e = dbm.dbSelect(out dt_InvBalance);
 
@@ -211,7 +213,7 @@ namespace JalraRex
 							{
 
 								dbm.Criteria.Add(TzInvoiceBalanceFilter.ID, TzSQLOperator.Equal, dt_InvBalance.Rows[0].Guid, true);
-								dbm.dbDelete();
+								e = dbm.dbDelete();
 
 								if (e != TzCommandError.TZ_OK)
 									return e;
@@ -254,7 +256,8 @@ namespace JalraRex
 								// from the update so the row keeps its identity.
 								dbm.UpdFlt = dbm.UpdFlt.All ^ TzInvoiceBalanceFilter.ID ^ TzInvoiceBalanceFilter.Fid_Posting ^ TzInvoiceBalanceFilter.Fid_Currency;
 								dbm.Criteria.Add(TzInvoiceBalanceFilter.ID, TzSQLOperator.Equal, dt_InvBalance.Rows[0].Guid, true);
-								dbm.dbUpdate();
+								int rowsAffected = 0;
+								e = dbm.dbUpdate(out rowsAffected);
 								if (e != TzCommandError.TZ_OK)
 									return e;
 							}
