@@ -26,6 +26,10 @@ namespace JalraRex
             TzDBManager dbm = new TzDBManager(TZ_CI, false, null);
 
             TzCommandError error = base.FillSchema();
+            if (error != TzCommandError.NoError)
+            {
+                return error;
+            }
 
             DataTable dtAccount = null;
             error = OnAT.GetAccountTable(TZ_CI, ref dtAccount, -1);
@@ -62,7 +66,7 @@ namespace JalraRex
             Guid currentClientGuid = importedVatPeriodDataTable.Rows[0][TzVATPeriodFrnFilter.ClientGuid].GuidValue;
             
             // Later queries run against the target client database; the original one is restored
-            // only on success, so early returns leave the target selected.
+            // before every return.
             error = TZ_CI.sqlHelper.SetClientDB(clientGuid);
             if (error != TzCommandError.NoError)
             {
@@ -80,23 +84,28 @@ namespace JalraRex
             error = dbm2.dbSelect(out NewestVatPeriods);
             if (error != TzCommandError.NoError)
             {
-                return error;
+                return RestoreClientDB(TZ_CI, currentClientGuid, error);
             }
 
             // A client without VAT periods accepts any import.
             if (NewestVatPeriods.Rows.Count == 0)
             {
-                return TzCommandError.NoError;
+                error = TZ_CI.sqlHelper.SetClientDB(currentClientGuid);
+                if (error != TzCommandError.NoError)
+                {
+                    return error;
+                }
+                return base.OnCheckImportedDS(TZ_CI, ds, clientGuid);
             }
 
             // Example: newest period from 1 July, imported from 1 April, so the import is refused.
             if (importedVatPeriodDataTable.Rows[0][TzVATPeriodFilter.DateFrom].DateValue < NewestVatPeriods.Rows[0][TzVATPeriodFilter.DateFrom].DateValue)
             {
-                return TzCommandError.VAT_PeriodOlderThanNewestPeriod;
+                return RestoreClientDB(TZ_CI, currentClientGuid, TzCommandError.VAT_PeriodOlderThanNewestPeriod);
             }
 
-            // The query below reuses dbm, so the earlier VATPeriodId criterion stays in effect
-            // together with these new criteria.
+            // dbm, made before the switch, still reads the original database. Setting Table gives it
+            // fresh criteria, so only these new criteria apply.
             TzDataTable vatPeriod = null;
             dbm.Table = TzTable.VATPeriod;
             dbm.TopValue = 1;
@@ -109,12 +118,12 @@ namespace JalraRex
             error = dbm.dbSelect(out vatPeriod);
             if (error != TzCommandError.NoError)
             {
-                return error;
+                return RestoreClientDB(TZ_CI, currentClientGuid, error);
             }
 
             if (vatPeriod.Rows.Count == 0)
             {
-                return TzCommandError.VAT_PeriodEarlierThanPreviousPeriod;
+                return RestoreClientDB(TZ_CI, currentClientGuid, TzCommandError.VAT_PeriodEarlierThanPreviousPeriod);
             }
 
             TzDataTable vatsNew = null;
@@ -126,7 +135,7 @@ namespace JalraRex
             error = dbm.dbSelect(out vatsNew);
             if (error != TzCommandError.NoError)
             {
-                return error;
+                return RestoreClientDB(TZ_CI, currentClientGuid, error);
             }
 
             TzDataTable vatsCur = null;
@@ -138,14 +147,14 @@ namespace JalraRex
             error = dbm2.dbSelect(out vatsCur);
             if (error != TzCommandError.NoError)
             {
-                return error;
+                return RestoreClientDB(TZ_CI, currentClientGuid, error);
             }
 
             // Rows are sorted by VAT key on both sides, so positional comparison pairs the same
             // codes.
             if (vatsCur.Rows.Count != vatsNew.Rows.Count)
             {
-                return TzCommandError.VAT_PeriodConflict;
+                return RestoreClientDB(TZ_CI, currentClientGuid, TzCommandError.VAT_PeriodConflict);
             }
 
             for (Int32 i = 0; i < vatsCur.Rows.Count; i++)
@@ -160,7 +169,7 @@ namespace JalraRex
                 || vc[TzVATFrnFilter.RecTotalAmtS].DecimalValue != vn[TzVATFrnFilter.RecTotalAmtS].DecimalValue
                 || vc[TzVATFrnFilter.ProRataAdmissible].BooleanValue != vn[TzVATFrnFilter.ProRataAdmissible].BooleanValue)
                 {
-                    return TzCommandError.VAT_PeriodConflict;
+                    return RestoreClientDB(TZ_CI, currentClientGuid, TzCommandError.VAT_PeriodConflict);
                 }
             }
 
@@ -171,6 +180,12 @@ namespace JalraRex
             }
 
             return base.OnCheckImportedDS(TZ_CI, ds, clientGuid);
+        }
+
+        private static TzCommandError RestoreClientDB(TzNetClient TZ_CI, Guid clientGuid, TzCommandError error)
+        {
+            TzCommandError restoreError = TZ_CI.sqlHelper.SetClientDB(clientGuid);
+            return error != TzCommandError.NoError ? error : restoreError;
         }
 
         /// <summary>
