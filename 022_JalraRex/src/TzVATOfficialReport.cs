@@ -1449,11 +1449,11 @@ namespace JalraRex
         {
             TzCommandError error = base.SaveReportFilter(TZ_CI);
 
-            // A failure of the base save is ignored and reported as success, so the group mapping
-            // below is skipped silently.
+            // A failure of the base save is returned to the caller, and the group mapping below is
+            // skipped.
             if (error != TzCommandError.ErrorNoError)
             {
-                return TzCommandError.ErrorNoError;
+                return error;
             }
 
             // The mapping is saved only when the request carries VATGroupDetail rows with vatFID
