@@ -23,6 +23,10 @@ namespace JalraRex
             TzDBManager dbm = new TzDBManager(TZ_CI, false, null);
             
             TzCommandError error = base.FillSchema();
+            if (error != TzCommandError.NoError)
+            {
+                return error;
+            }
 
             dbm.Table = TzTable.Country;
             dbm.SelFlt = dbm.SelFlt.Empty | TzCountryFilter.Code2;
