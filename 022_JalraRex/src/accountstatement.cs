@@ -337,7 +337,7 @@ namespace JalraRex
             DataTable dtBudget = null;
             dbMan.Table = TzTable.Budget;
             dbMan.SelFlt = dbMan.SelFlt.All;
-            dbMan.Criteria.Add(TzBudgetFilter.COAFID, TzSQLOperator.Equal, TZ_CI.FiscalYearID);
+            dbMan.Criteria.Add(TzBudgetFilter.FiscalYearID, TzSQLOperator.Equal, TZ_CI.FiscalYearID);
             err = dbMan.dbSelect(out dtBudget);
             if (err != TzCommandError.None)
                 return err;
