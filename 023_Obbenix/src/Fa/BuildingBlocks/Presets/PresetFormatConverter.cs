@@ -168,7 +168,7 @@ public static class PresetFormatConverter
     {
         // Recurses through objects, building dotted paths. Arrays and scalars end the walk and are
         // treated as leaf values.
-        if (element.ValueKind == JsonValueKind.Object)
+        if (element.ValueKind == JsonValueKind.Object && !pathToFlatKey.ContainsKey(currentPath))
         {
             foreach (var prop in element.EnumerateObject())
             {
