@@ -27,14 +27,14 @@ public class DateOnlyJsonConverter : JsonConverter<DateOnly>
                 return default;
 
             // Try parsing with the primary format
-            if (DateOnly.TryParseExact(
+            if (DateTime.TryParseExact(
                 dateString,
                 DateFormat,
                 CultureInfo.InvariantCulture,
                 DateTimeStyles.None,
-                out DateOnly result))
+                out DateTime dateTimeResult))
             {
-                return result;
+                return DateOnly.FromDateTime(dateTimeResult);
             }
 
             // Try parsing with the alternate format
@@ -43,7 +43,7 @@ public class DateOnlyJsonConverter : JsonConverter<DateOnly>
                 AlternateDateFormat,
                 CultureInfo.InvariantCulture,
                 DateTimeStyles.None,
-                out result))
+                out DateOnly result))
             {
                 return result;
             }
