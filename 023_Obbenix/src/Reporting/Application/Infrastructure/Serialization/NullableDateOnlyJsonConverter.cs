@@ -28,14 +28,14 @@ public class NullableDateOnlyJsonConverter : JsonConverter<DateOnly?>
                 return null;
 
             // Try parsing with the primary format
-            if (DateOnly.TryParseExact(
+            if (DateTime.TryParseExact(
                 dateString,
                 DateFormat,
                 CultureInfo.InvariantCulture,
                 DateTimeStyles.None,
-                out DateOnly result))
+                out DateTime dateTime))
             {
-                return result;
+                return DateOnly.FromDateTime(dateTime);
             }
 
             // Try parsing with the alternate format
@@ -44,7 +44,7 @@ public class NullableDateOnlyJsonConverter : JsonConverter<DateOnly?>
                 AlternateDateFormat,
                 CultureInfo.InvariantCulture,
                 DateTimeStyles.None,
-                out result))
+                out DateOnly result))
             {
                 return result;
             }
