@@ -277,10 +277,23 @@ public class StructuredJsonConverter<T> : JsonConverter<T> where T : new()
                 return dt;
         }
 
+        var isNullable = false;
         if (targetType.IsGenericType && targetType.GetGenericTypeDefinition() == typeof(Nullable<>))
         {
             targetType = Nullable.GetUnderlyingType(targetType)!;
+            isNullable = true;
         }
+
+        if (targetType.IsEnum)
+        {
+            if (value is string enumText && Enum.TryParse(targetType, enumText, true, out var enumValue))
+                return enumValue;
+            if (value is int or long)
+                return Enum.ToObject(targetType, value);
+        }
+
+        if (targetType == typeof(DateOnly) && value is string dateText && DateOnly.TryParse(dateText, out var date))
+            return date;
 
         // Any conversion failure is swallowed and the target's default is returned, so bad input
         // never aborts the read.
@@ -290,7 +303,7 @@ public class StructuredJsonConverter<T> : JsonConverter<T> where T : new()
         }
         catch
         {
-            return targetType.IsValueType ? Activator.CreateInstance(targetType) : null;
+            return targetType.IsValueType && !isNullable ? Activator.CreateInstance(targetType) : null;
         }
     }
 
