@@ -15,6 +15,7 @@ public class TcpHost : IHost
 {
     private bool _isDisposed;
     private readonly TcpProxy _tcpProxy;
+    private Task? _proxyTask;
     public ILogger Logger { get; }
     public TcpProxySettings ProxySettings { get; }
 
@@ -47,8 +48,10 @@ public class TcpHost : IHost
         Logger.LogInformation("Starting TCP Host with listen address {ListenAddress} and listen port {ListenPort}",
             ListenAddress ?? "Any",
             ListenPort);
-        // The returned task covers the whole accept loop and completes only after the proxy stops.
-        return _tcpProxy.Start(ProxySettings, cancellationToken);
+        // The proxy runs up to its first accept before this returns, so the listener is bound and
+        // StopAsync can cancel it; the accept loop keeps running in the background.
+        _proxyTask = _tcpProxy.Start(ProxySettings, cancellationToken);
+        return Task.CompletedTask;
     }
 
     public async Task StopAsync(CancellationToken cancellationToken = default)
