@@ -105,7 +105,15 @@ public class TcpProxy : IProxy, IDisposable
                                 // added back, including ones that already ended on their own.
                                 if ((conn.LastActivity + OperationTimeout) < Environment.TickCount64)
                                 {
-                                    conn.Stop();
+                                    try
+                                    {
+                                        conn.Stop();
+                                    }
+                                    catch (Exception stopEx)
+                                    {
+                                        Logger.LogError(stopEx,
+                                            "An exception occurred while stopping idle connection in TcpProxy monitoring task");
+                                    }
                                 }
                                 else
                                 {
