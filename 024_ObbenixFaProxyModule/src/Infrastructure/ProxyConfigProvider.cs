@@ -93,7 +93,7 @@ internal class ProxyConfigProvider : IProxyConfigProvider
                 ClusterId = "uiCluster",
                 HttpClient = new HttpClientConfig()
                 {
-                    DangerousAcceptAnyServerCertificate = true,
+                    DangerousAcceptAnyServerCertificate = false,
                 },
                 Destinations = new Dictionary<string, DestinationConfig>
                 {
@@ -105,7 +105,7 @@ internal class ProxyConfigProvider : IProxyConfigProvider
                 ClusterId = "legacyApiCluster",
                 HttpClient = new HttpClientConfig()
                 {
-                    DangerousAcceptAnyServerCertificate = true,
+                    DangerousAcceptAnyServerCertificate = false,
                 },
                 Destinations = new Dictionary<string, DestinationConfig>
                 {
