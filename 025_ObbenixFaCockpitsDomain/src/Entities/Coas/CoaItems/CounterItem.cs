@@ -45,7 +45,7 @@ public class CounterItem : CoaItemBase
 
     private Amount GetSignedAmountInternal(ColumnId columnId, HashSet<CoaItemBase> visited)
     {
-        // A counter reached again in the same evaluation, through a cycle or a shared path,
+        // A counter reached again on the current path, through a cycle,
         // contributes zero.
         if (visited.Contains(this))
         {
@@ -55,6 +55,7 @@ public class CounterItem : CoaItemBase
         visited.Add(this);
         var plusAmount = GetSumAmount(_plusItems, columnId, visited);
         var minusAmount = GetSumAmount(_minusItems, columnId, visited);
+        visited.Remove(this);
 
         return plusAmount - minusAmount;
     }
