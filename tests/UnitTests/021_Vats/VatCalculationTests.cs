@@ -39,6 +39,15 @@ public class VatCalculationTests
         Assert.Equal(CurrencyAmount.Empty, result.DifferenceAmount);
     }
 
+    [Fact]
+    public void Simplified_amount_at_a_zero_rate_has_no_vat()
+    {
+        var amount = VatReportAmountCalculator.GetAmountForSimplified(Chf2(1000m, 0m), 0m);
+
+        Assert.Equal(1000m, amount.NetAmount.Value);
+        Assert.Equal(0m, amount.VatAmount.Value);
+    }
+
     [Theory]
     [InlineData(1.025, 1.05)]
     [InlineData(1.024, 1.00)]

@@ -30,8 +30,8 @@ public static class VatReportAmountCalculator
 
 	private static CurrencyAmount CalculateVat(CurrencyAmount amount, decimal rate)
 	{
-		// With a zero rate the VAT equals the input amount, not zero.
-		return rate == decimal.Zero ? Clone(amount) : (amount * rate / 100m);
+		// With a zero rate the VAT is zero.
+		return rate == decimal.Zero ? (amount * decimal.Zero) : (amount * rate / 100m);
 	}
 
 	private static CurrencyAmount Clone(CurrencyAmount amount)
