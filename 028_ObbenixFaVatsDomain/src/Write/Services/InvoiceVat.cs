@@ -134,7 +134,7 @@ namespace Obbenix.Fa.Vats.Domain.Write.Services
             var invoicePosting = InvoicePosting.FromInputPosting(inputInvoicePosting);
 
             addedVatPostings.Add(BuildInvoiceVatPosting(invoicePosting, inputInvoicePosting.PostingType));
-            if (inputInvoicePosting.PostingType == PostingType.Invoice)
+            if (inputInvoicePosting.PostingType == PostingType.Invoice && invoicePosting.VatSummaryReference.Vat != VatId.Empty)
             {
                 AddInvoicePostingIntoDictionary(invoicePosting);
                 foreach (var paymentPosting in _paymentPostings.GetValueOrDefault(invoicePosting.InvoiceId) ?? [])
@@ -153,7 +153,7 @@ namespace Obbenix.Fa.Vats.Domain.Write.Services
             var invoicePosting = InvoicePosting.FromInputPosting(inputInvoicePosting);
 
             deletedVatPostings.Add(BuildInvoiceVatPosting(invoicePosting, inputInvoicePosting.PostingType));
-            if (inputInvoicePosting.PostingType == PostingType.Invoice)
+            if (inputInvoicePosting.PostingType == PostingType.Invoice && invoicePosting.VatSummaryReference.Vat != VatId.Empty)
             {
                 RemoveInvoicePostingFromDictionary(invoicePosting);
                 foreach (var paymentPosting in _paymentPostings.GetValueOrDefault(invoicePosting.InvoiceId) ?? [])
