@@ -492,18 +492,18 @@ public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
                     v.Import(row);
                     var currClientGUID = v[TzVATPeriodFrnFilter.currClientGUID].GuidValue;
                     var currClientFID = v[TzVATPeriodFilter.currClientFID].IntValue;
-                    // A VAT period with client FID -1 is assigned to the client that was current
-                    // before this reload and the value is written back into the row, so later
-                    // lookups by currClientFID find an owner.
+                    // A VAT period with client FID -1 is assigned to the client named in this
+                    // load's data and the value is written back into the row, so later lookups by
+                    // currClientFID find an owner; without such a client the period is not attached.
                     if (currClientFID == -1)
                     {
-                        currClientFID = client.ID;
+                        currClientFID = _isVirtualID ? dictGuidClients[currClientGUID].ID : clientFID;
                         v[TzVATPeriodFilter.currClientFID].Value = currClientFID;
                     }
 
                     if (_isVirtualID)
                         dictGuidClients[currClientGUID].VatPeriods.Add(v);
-                    else
+                    else if (currClientFID != -1)
                         dictIdClients[currClientFID].VatPeriods.Add(v);
                 }
             }
