@@ -216,7 +216,7 @@ namespace Obbenix.Core.Application.Commands.AccountSynchronization.Synchronize
             var totalAmount = transactionPostings.Sum(p => p.IsDebit ? p.Amount : -p.Amount);
             // If every foreign amount is null the sum is null and the foreign amount falls back to
             // the local total.
-            var fcAmount = transactionPostings.Sum(p => p.IsDebit ? p.FcAmount : -p.FcAmount);
+            var fcAmount = transactionPostings.Any(p => p.FcAmount.HasValue) ? transactionPostings.Sum(p => p.IsDebit ? p.FcAmount : -p.FcAmount) : null;
             var firstPosting = transactionPostings.First();
             var totalPostingAmount = PostingAmountBuilder.Create()
                 .WithAmount(Math.Abs(totalAmount))
