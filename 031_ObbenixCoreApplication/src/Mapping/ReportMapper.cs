@@ -17,10 +17,9 @@ public partial class ReportMapper : IReportMapper
 
 
     /// <summary>
-    /// ClientManaged on the DTO is written to ClientDependent on the service report; Version is not
-    /// set by this mapping.
+    /// ClientDependent and ClientManaged on the DTO are written to the same-named properties of the
+    /// service report; Version is not set by this mapping.
     /// </summary>
-    [MapProperty(nameof(Report.ClientManaged), nameof(Report.ClientDependent))]
     [MapperIgnoreTarget(nameof(Report.Version))]
     public partial Report ToServiceReport(Common.DTO.Reports.Report source);
 
