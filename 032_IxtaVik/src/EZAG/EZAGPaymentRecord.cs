@@ -167,9 +167,9 @@ namespace EZAG
             string tmpString;
             if (isRightJustified)
             {
-                // Pad length is the gap between input and target; when the input is longer, the
-                // prefix is cut off again by the final Substring.
-                tmpString = GetStrFixLen(stringToFill, Math.Abs(inputString.Length - lenght));
+                // Pad length is the gap between input and target; when the input is longer, no
+                // fill is added and the final Substring cuts the input.
+                tmpString = GetStrFixLen(stringToFill, Math.Max(0, lenght - inputString.Length));
                 tmpString += inputString;
             }
             else
@@ -196,9 +196,9 @@ namespace EZAG
         {
 
             // Rounding to two places keeps trailing digits consistent, for example 12.5 prints as
-            // "1250" but 12 prints as "12".
+            // "1250" and 12 prints as "1200".
             decimal roundedAmount = Decimal.Round(amount, 2);
-            string inputString = roundedAmount.ToString();
+            string inputString = roundedAmount.ToString("F2");
 
 
             string validChars = "0123456789";

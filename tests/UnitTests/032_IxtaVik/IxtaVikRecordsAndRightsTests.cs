@@ -39,6 +39,14 @@ public class PaymentFileRecordTests
     }
 
     [Fact]
+    public void An_EZAG_total_in_whole_francs_is_written_in_hundredths()
+    {
+        var total = new EZAG.CurrencyUnit { IsoCode = "CHF", NumberOfTransactions = "2", Amount = "200" };
+
+        Assert.Equal("CHF" + "000002" + "0000000020000", total.ToString());
+    }
+
+    [Fact]
     public void A_direct_debit_order_numbers_its_records_and_totals_them_in_the_closing_record()
     {
         var order = new TzDirectDebitPaymentOrder(new DateTime(2024, 6, 28), 3, "12345");
