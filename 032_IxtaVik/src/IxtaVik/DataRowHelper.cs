@@ -45,10 +45,9 @@ namespace IxtaVik
             if (string.IsNullOrEmpty(columnName))
                 throw new ArgumentException($"'{nameof(columnName)}' cannot be null or empty.",nameof(columnName));
 
-            // Writes only to a column that exists and already holds a value. DBNull cells are
-            // never changed.
-            if (row.Table.Columns.Contains(columnName) &&
-                !row.IsNull(columnName))
+            // Writes only to a column that exists. DBNull cells are
+            // written like any other.
+            if (row.Table.Columns.Contains(columnName))
             {
                 row[columnName] = value ?? (object)DBNull.Value;
             }
