@@ -54,9 +54,8 @@ namespace IxtaVik
             if (table == null || rowIndex >= table.Rows.Count || !table.Columns.Contains(columnName))
                 return default(T);
 
-            // rowIndex is checked against the row count but never used for the read: row 0 is
-            // always read.
-            return ds.Tables[tableName].GetObject<T>(settings);
+            // rowIndex is checked against the row count and selects the row that is read.
+            return JsonConvert.DeserializeObject<T>(table.Rows[rowIndex][columnName].ToString(), settings);
         }
         public static T GetObject<T>(this DataTable dt, JsonSerializerSettings settings = null)
         {
