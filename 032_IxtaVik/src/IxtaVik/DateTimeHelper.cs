@@ -21,9 +21,9 @@ namespace IxtaVik
 			// A long range gets one leading catch-all column. For example, 2023-01-01 to
 			// 2024-12-15 gives 2023-01-01..2024-01-31, then February to December 2024, with the
 			// last column ending on the 15th.
-			if (MonthDifference(dateFrom, dateUntil) > monthCount)
+			if (MonthDifference(dateFrom, dateUntil) >= monthCount)
 			{
-				var start = dateUntil.AddMonths(-10);
+				var start = dateUntil.AddMonths(-(monthCount - 2));
 				var firstDayNextMonth = new DateTime(start.Year, start.Month, 1);
 				var lastDayBeforeStart = firstDayNextMonth.AddDays(-1);
 				colRanges.Add(new DateTime[] { dateFrom, lastDayBeforeStart });
