@@ -166,9 +166,10 @@ internal class DTAGenerator : AbstractDTALSVGenerator
         resultString.Append("03");
         resultString.Append("/C/");
         resultString.Append(Util.getFormattedField(record.AccountTo.AccountNumber, 27, ' ', leftalign: true));
-        // The recipient's first address line takes a 48-character slot. That keeps segment 03 at 2
-        // + 3 + 27 + 48 + 24 + 24 = 128.
-        resultString.Append(Util.getFormattedField(record.AccountTo.AddressLine1, 48, ' ', leftalign: true));
+        // The recipient's four address lines take 24-character slots each. That keeps segment 03 at 2
+        // + 3 + 27 + 24 + 24 + 24 + 24 = 128.
+        resultString.Append(Util.getFormattedField(record.AccountTo.AddressLine1, 24, ' ', leftalign: true));
+        resultString.Append(Util.getFormattedField(record.AccountTo.AddressLine2, 24, ' ', leftalign: true));
         resultString.Append(Util.getFormattedField(record.AccountTo.AddressLine3, 24, ' ', leftalign: true));
         resultString.Append(Util.getFormattedField(record.AccountTo.AddressLine4, 24, ' ', leftalign: true));
 
