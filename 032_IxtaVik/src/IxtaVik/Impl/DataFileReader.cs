@@ -65,6 +65,15 @@ public class DataFileReader
         int blockContentLength = 2;
         byte[] ibuf = new byte[2];
         int n = inStream.Read(ibuf, 0, ibuf.Length);
+        if (n == 1)
+        {
+            n += inStream.Read(ibuf, 1, 1);
+            // a lone trailing line break ends the file
+            if (n == 1 && char.GetUnicodeCategory((char)ibuf[0]) == UnicodeCategory.Control)
+            {
+                n = 0;
+            }
+        }
 
         // end of file
         if (n == 0)
