@@ -136,7 +136,7 @@ public class Util : Constants
     {
         StringBuilder bankAndAccountNumber = new StringBuilder();
         bankAndAccountNumber.Append(getFormattedField(account.ClearingNumber, 5, '0', false));
-        bankAndAccountNumber.Append(getFormattedField(account.AccountNumber, 12, ' ', true));
+        bankAndAccountNumber.Append(getFormattedField(account.AccountNumber, 12, '0', false));
         bankAndAccountNumber.Append("CH");
         bankAndAccountNumber.Append("00");
         String IBANCheckDigit = calculateIBANCheckDigit(convertAlphaCharacters(bankAndAccountNumber.ToString()));
@@ -144,7 +144,7 @@ public class Util : Constants
         IBAN.Append("CH");
         IBAN.Append(getFormattedField(IBANCheckDigit, 2, '0', false));
         IBAN.Append(getFormattedField(account.ClearingNumber, 5, '0', false));
-        IBAN.Append(getFormattedField(account.AccountNumber, 12, ' ', true));
+        IBAN.Append(getFormattedField(account.AccountNumber, 12, '0', false));
 
         return IBAN.ToString();
     }
