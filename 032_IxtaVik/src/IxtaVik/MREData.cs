@@ -13,7 +13,21 @@ namespace IxtaVik
 
 		public Task<T> GetTask<T>(T data, CancellationToken token)
 		{
-			return this.mre.AsTask<T>(data);
+			var task = this.mre.AsTask<T>(data);
+			if (!token.CanBeCanceled)
+			{
+				return task;
+			}
+			var tcs = new TaskCompletionSource<T>();
+			var registration = token.Register(() => tcs.TrySetCanceled());
+			task.ContinueWith(t =>
+			{
+				registration.Dispose();
+				if (t.IsFaulted) tcs.TrySetException(t.Exception.InnerExceptions);
+				else if (t.IsCanceled) tcs.TrySetCanceled();
+				else tcs.TrySetResult(t.Result);
+			}, TaskContinuationOptions.ExecuteSynchronously);
+			return tcs.Task;
 		}
 
 		/// <summary>
