@@ -11,7 +11,7 @@ public class ObbenixException : Exception
         // The loop reaches the innermost exception, so its message becomes this exception's
         // message.
         while (ex.InnerException != null)
-            ex = ex.GetBaseException();
+            ex = ex.InnerException;
         return new ObbenixException(ex);
     }
 
