@@ -18,6 +18,7 @@ namespace IxtaVik
 			// The process id in the pipe name gives each running process its own pipe.
 			_pipeName = "ObbenixPipe" + Process.GetCurrentProcess().Id;
 			_cts = new CancellationTokenSource();
+			if (exitHandler != null) OnExit += () => exitHandler();
 		}
 		public void Listen()
 		{
@@ -35,10 +36,11 @@ namespace IxtaVik
 			{
 				// Each pass serves one client on a new pipe instance, disposes it, and then waits
 				// again.
-				using (NamedPipeServerStream pipeServer = new NamedPipeServerStream(_pipeName, PipeDirection.InOut))
+				using (NamedPipeServerStream pipeServer = new NamedPipeServerStream(_pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous))
 				{
-					// Cancellation is checked only before each wait, never while blocked here.
-					pipeServer.WaitForConnection();
+					// Cancellation is also observed while waiting for a client here.
+					try { pipeServer.WaitForConnectionAsync(_cts.Token).GetAwaiter().GetResult(); }
+					catch (OperationCanceledException) { break; }
 					StreamReader sr = new StreamReader(pipeServer);
 					StreamWriter sw = new StreamWriter(pipeServer);
 					string data = sr.ReadLine();
