@@ -43,11 +43,14 @@ public class TaskManager : IDisposable
         // never blocks the tasks queued after it.
         var tcs = new TaskCompletionSource<object>();
         Task previousTask = null;
-        if (_mainTasks.ContainsKey(taskName))
-            previousTask = _mainTasks[taskName];
-        // Registering this task before it starts makes the next call with the same name wait for
-        // it, so tasks sharing a name run one after another.
-        _mainTasks[taskName] = tcs.Task;
+        lock (_syncObj)
+        {
+            if (_mainTasks.ContainsKey(taskName))
+                previousTask = _mainTasks[taskName];
+            // Registering this task before it starts makes the next call with the same name
+            // wait for it, so tasks sharing a name run one after another.
+            _mainTasks[taskName] = tcs.Task;
+        }
         return Task.Factory.StartNew(async () =>
         {
             try
