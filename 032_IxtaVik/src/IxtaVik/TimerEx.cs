@@ -28,10 +28,13 @@ public class TimerEx : IDisposable
         this.state = state;
         this.syncContext = syncContext;
         this.async = async;
-        // With a zero due time the callback runs at once on the constructing thread. No timer is
-        // created then, so Change returns false and OnTimer returns at once.
+        // With a zero due time the callback runs at once on the constructing thread. A stopped
+        // timer is created first, so Change succeeds and OnTimer runs the callback.
         if (dueTime == 0)
+        {
+            timer = new Timer(OnTimer, this, -1, -1);
             OnTimer(this);
+        }
         else
             timer = new Timer(OnTimer, this, dueTime, period);
     }
@@ -84,7 +87,7 @@ public class TimerEx : IDisposable
             // A positive period re-arms the timer after each callback; any other period makes the
             // timer fire once and then dispose itself.
             if (period > 0)
-                Change(dueTime, period);
+                Change(dueTime > 0 ? dueTime : period, period);
             else
                 Dispose();
         }
