@@ -25,7 +25,7 @@ public class TzDBSettings : TzSettings{
 	/// </summary>
 	public static string SettingsToXML(TzDBSettings dbSettings, params TzSettingsKey[] keys)
 	{
-		if(dbSettings.Count == 0 && dbSettings.MasterDb == null)
+		if(dbSettings.Servers.Count == 0 && dbSettings.MasterDb == null)
 			return string.Empty;
 		XmlAttributeOverrides overrides = new XmlAttributeOverrides();
 		dbSettings.SetXMLOverrides(overrides, keys);
