@@ -312,10 +312,10 @@ namespace IxtaVik {
         prepayedBalance,
 
         /// <summary>
-        /// The name string here differs from the member name, unlike every other field in this
+        /// The name string here matches the member name, like most other fields in this
         /// enum.
         /// </summary>
-        [TzField("invoice_PrepayedBalance", TzFieldType.Decimal0, TzCriteriaFilter.invoice_PrepayedBalanceFC)]
+        [TzField("prepayedBalanceFC", TzFieldType.Decimal0, TzCriteriaFilter.invoice_PrepayedBalanceFC)]
         prepayedBalanceFC,
 
         [TzField("currentReminder", TzFieldType.Integer0, TzCriteriaFilter.invoice_ReminderLevel)]
