@@ -175,9 +175,8 @@ namespace IxtaVik
 			TzLocalizationInfo localization = GetLocalization(id);
 			if (newRoot)
 				OnRegisteredString(localization);
-			// root is null when a new chain was started, and otherwise the former tail, not the
-			// added object.
-			OnRegisteredObject(root);
+			// Raised with the added object, whether it started a new chain or was appended.
+			OnRegisteredObject(localizationString);
 			return true;
 		}
 
