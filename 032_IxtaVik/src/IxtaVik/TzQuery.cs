@@ -61,7 +61,7 @@ namespace IxtaVik
     {
       get { return headerBytes; }
     }
-    public byte Version { get; set; }
+    public byte Version { get { return version; } set { version = value; } }
     public bool IsVersion01 { get { return version == 0 || version == 1; } }
 
     public int FileHeaderSize
@@ -1419,6 +1419,8 @@ namespace IxtaVik
         if (description != null)
           errorMessageTable.Columns.Add("description", typeof(string));
       }
+      if (description != null && !errorMessageTable.Columns.Contains("description"))
+        errorMessageTable.Columns.Add("description", typeof(string));
       var newRow = errorMessageTable.NewRow();
       newRow["message"] = msg;
       if (description != null)
@@ -1586,8 +1588,10 @@ namespace IxtaVik
 				allowablesTable = DS.Tables.Add("Errors");
 			if (!allowablesTable.Columns.Contains("allowable"))
 				allowablesTable.Columns.Add("allowable", typeof(int));
-			while (allowablesTable.Rows.Count != errors.Count)
+			while (allowablesTable.Rows.Count < errors.Count)
 				allowablesTable.Rows.Add(allowablesTable.NewRow());
+			while (allowablesTable.Rows.Count > errors.Count)
+				allowablesTable.Rows.RemoveAt(allowablesTable.Rows.Count - 1);
 
 			for (int i = 0; i < errors.Count; i++)
 			{

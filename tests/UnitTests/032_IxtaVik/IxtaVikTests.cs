@@ -35,6 +35,20 @@ public class TzQueryWireTests
         Assert.Equal(42, read.DS.Tables["Account"].Rows[0]["accountID"]);
         Assert.Equal("Bank", read.DS.Tables["Account"].Rows[0]["name"]);
     }
+
+    [Fact]
+    public void A_query_set_to_an_older_version_is_written_and_read_back_in_that_version()
+    {
+        var sent = new TzQuery(TzCommand.CMD_ERROR, new DataSet("DS")) { Version = 1 };
+
+        using var stream = new MemoryStream();
+        Assert.True(sent.Send(stream));
+        stream.Position = 0;
+        var read = new TzQuery();
+        Assert.True(read.Read(stream));
+        Assert.Equal(1, read.Version);
+        Assert.Equal(sent.CmdGUID, read.CmdGUID);
+    }
 }
 
 public class PaymentCheckDigitTests
