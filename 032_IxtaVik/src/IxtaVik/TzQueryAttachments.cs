@@ -19,7 +19,7 @@ namespace IxtaVik
 		}
 
 		/// <summary>
-		/// Count is a byte, so Add caps the list at 256 entries.
+		/// Count is a byte, so Add caps the list at 255 entries.
 		/// </summary>
 		public byte Count => (byte)this.list.Count;
 
@@ -56,9 +56,9 @@ namespace IxtaVik
 		{
 			// Duplicate names, missing files or a full list all throw; nothing is added in that
 			// case.
-			if (Count > 255 || hash.ContainsKey(attachment.name) || !File.Exists(attachment.filePath))
+			if (this.list.Count >= 255 || hash.ContainsKey(attachment.name) || !File.Exists(attachment.filePath))
 				throw new Exception("Add QueryAttachment Exception");
-			int index = Count;
+			int index = this.list.Count;
 			this.list.Add(attachment);
 			this.hash.Add(attachment.name, index);
 			FileInfo fileInfo = new FileInfo(attachment.filePath);
