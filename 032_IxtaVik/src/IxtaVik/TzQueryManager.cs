@@ -68,18 +68,20 @@ namespace IxtaVik
 				return taskItem;
 			}
 
-			// The item is queued before its task starts because QueryHandler takes the next item
-			// from this queue, not from the task state.
+			// The item is queued before its task starts; QueryHandler takes one entry from this
+			// queue and gets its own item from the task state.
 			_queue.Enqueue(taskItem);
 
 			// The task is tied to the token, so cancelling it before Start leaves the task
 			// cancelled and it never runs.
-			Task queryTask = new Task(QueryHandler, method, taskItemRem.Token);
+			Task queryTask = new Task(QueryHandler, Tuple.Create(method, taskItem), taskItemRem.Token);
 			lock (_syncLastTask)
 			{
 				if (queryTask.IsCanceled)
 				{
 					TzTypesSettings.LogMessage((string)null, $"1. Task cancelled: CMD: {query.Cmd}");
+					this._queue.TryDequeue(out _);
+					this._dictTasks.TryRemove(query.CmdGUID, out _);
 					taskItem.OnCancelledOrError();
 					return null;
 				}
@@ -99,6 +101,8 @@ namespace IxtaVik
 							if (queryTask.IsCanceled)
 							{
 								TzTypesSettings.LogMessage((string)null, $"2. Task cancelled: CMD: {query.Cmd}");
+								this._queue.TryDequeue(out _);
+								this._dictTasks.TryRemove(query.CmdGUID, out _);
 								taskItem.OnCancelledOrError();
 								return;
 							}
@@ -130,8 +134,10 @@ namespace IxtaVik
 
 			try
 			{
-				var method = state as Func<TzQueryItem, Task>;
-				this._queue.TryDequeue(out taskItem);
+				var pair = (Tuple<Func<TzQueryItem, Task>, TzQueryItem>)state;
+				var method = pair.Item1;
+				taskItem = pair.Item2;
+				this._queue.TryDequeue(out _);
 				var cancellationToken = taskItem.Token;
 				cmdGuid = taskItem.ReadQuery.CmdGUID;
 				cmd = taskItem.ReadQuery.Cmd;
@@ -142,9 +148,9 @@ namespace IxtaVik
 				// sends.
 				taskItem.WaitStart();
 
-				// Wait wraps failures in AggregateException, so the general catch takes the base
-				// exception for logging.
-				method(taskItem).Wait();
+				// GetResult rethrows the original exception, so cancellation reaches the cancel
+				// catch; the general catch takes the base exception for logging.
+				method(taskItem).GetAwaiter().GetResult();
 			}
 			catch (OperationCanceledException)
 			{
