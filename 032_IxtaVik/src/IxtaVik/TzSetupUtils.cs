@@ -2,11 +2,63 @@ using System;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
 
 namespace IxtaVik
 {    
  public static class TzSetupUtils
  {
+  [DllImport("wintrust.dll", ExactSpelling = true, CharSet = CharSet.Unicode)]
+  private static extern int WinVerifyTrust(IntPtr hwnd, [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionID, IntPtr pWVTData);
+
+  [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+  private class WinTrustFileInfo
+  {
+   public uint cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustFileInfo));
+   public string pcwszFilePath;
+   public IntPtr hFile = IntPtr.Zero;
+   public IntPtr pgKnownSubject = IntPtr.Zero;
+  }
+
+  [StructLayout(LayoutKind.Sequential)]
+  private class WinTrustData
+  {
+   public uint cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustData));
+   public IntPtr pPolicyCallbackData = IntPtr.Zero;
+   public IntPtr pSIPClientData = IntPtr.Zero;
+   public uint dwUIChoice = 2;          // WTD_UI_NONE
+   public uint fdwRevocationChecks = 0; // WTD_REVOKE_NONE
+   public uint dwUnionChoice = 1;       // WTD_CHOICE_FILE
+   public IntPtr pFile = IntPtr.Zero;
+   public uint dwStateAction = 0;
+   public IntPtr hWVTStateData = IntPtr.Zero;
+   public IntPtr pwszURLReference = IntPtr.Zero;
+   public uint dwProvFlags = 0;
+   public uint dwUIContext = 0;
+  }
+
+  private static readonly Guid WinTrustActionGenericVerifyV2 = new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE");
+
+  private static bool VerifyFileSignature(string filePath)
+  {
+   IntPtr pFile = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinTrustFileInfo)));
+   IntPtr pData = IntPtr.Zero;
+   bool fileStored = false;
+   try
+   {
+    Marshal.StructureToPtr(new WinTrustFileInfo { pcwszFilePath = filePath }, pFile, false);
+    fileStored = true;
+    pData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinTrustData)));
+    Marshal.StructureToPtr(new WinTrustData { pFile = pFile }, pData, false);
+    return WinVerifyTrust(IntPtr.Zero, WinTrustActionGenericVerifyV2, pData) == 0;
+   }
+   finally
+   {
+    if (pData != IntPtr.Zero) Marshal.FreeHGlobal(pData);
+    if (fileStored) Marshal.DestroyStructure(pFile, typeof(WinTrustFileInfo));
+    Marshal.FreeHGlobal(pFile);
+   }
+  }
   public static ObbenixErrors CheckSetupFile(string filePath, out FileVersionInfo info)
   {
    info = null;
@@ -38,6 +90,11 @@ namespace IxtaVik
      string logText = "Invalid setup file. Digital signature not found";
      TzTypesSettings.LogMessage("CheckSetupFile", logText);
      TzTypesSettings.LogException("CheckSetupFile", ex);
+     return ObbenixErrors.FILE_CERTIFICATE_NOT_FOUND;
+    }
+    if (!VerifyFileSignature(filePath))
+    {
+     TzTypesSettings.LogMessage("CheckSetupFile", "Invalid setup file. Digital signature not valid");
      return ObbenixErrors.FILE_CERTIFICATE_NOT_FOUND;
     }
     X509Chain chain = new X509Chain();
