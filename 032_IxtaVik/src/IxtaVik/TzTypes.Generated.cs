@@ -468,11 +468,11 @@ namespace IxtaVik {
         [TzDescription("Name of linked user", TzRequieredState.optional)]
         userName,
         /// <summary>
-        /// creatorName follows userFID, not creatorFID, so it currently returns the same name as
-        /// userName.
+        /// creatorName follows creatorFID, so it returns the name of the user who created the
+        /// transaction rather than the last editor.
         /// </summary>
         [TzValidationField]
-        [TzReference("creatorName", TzTransactionFilter.userFID, TzUserAccountFilter.name)]
+        [TzReference("creatorName", TzTransactionFilter.creatorFID, TzUserAccountFilter.name)]
         [TzDescription("Name of user who created transaction", TzRequieredState.optional)]
         creatorName,
         [TzReference("numRangeFID", TzTransactionFilter.fiscalYearFID, TzFiscalYearFilter.defDocumentNumberFID)]
