@@ -230,7 +230,7 @@ namespace IxtaVik
             CheckRowID(validationRow); // exeptions = all
 
             // The state is set before the joins run; on the first failing join the method returns
-            // with the row still NowProcessed.
+            // with the row reset to NotValidated.
             TzPreValidator.SetValidationState(validationRow, TzValidationState.NowProcessed);
 
             // loop all JOINS
@@ -240,7 +240,10 @@ namespace IxtaVik
 
                 retVal = m_validator.Validate(validationInfo);
                 if (retVal != TzCommandError.OK)
+                {
+                    TzPreValidator.SetValidationState(validationRow, TzValidationState.NotValidated);
                     return retVal;
+                }
 
                 // A join is committed only after its validation passed, and earlier joins stay
                 // committed if a later one fails.
