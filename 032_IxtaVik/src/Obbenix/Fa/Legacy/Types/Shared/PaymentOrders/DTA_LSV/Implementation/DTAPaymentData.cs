@@ -21,13 +21,13 @@ namespace Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.DTA_LSV.Implementation
 		}
 
 		/// <summary>
-		/// Reports PAYMENT_DATA_TYPE.LSV, even though this container is built for DTA generation.
+		/// Reports PAYMENT_DATA_TYPE.DTA, as this container is built for DTA generation.
 		/// </summary>
 		public override PAYMENT_DATA_TYPE Type
 		{
 			get
 			{
-				return PAYMENT_DATA_TYPE.LSV;
+				return PAYMENT_DATA_TYPE.DTA;
 			}
 		}
 	}

@@ -21,13 +21,13 @@ namespace Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.DTA_LSV.Implementation
 		}
 
 		/// <summary>
-		/// Reports PAYMENT_DATA_TYPE.DTA, even though this container is built for LSV generation.
+		/// Reports PAYMENT_DATA_TYPE.LSV, as this container is built for LSV generation.
 		/// </summary>
 		public override PAYMENT_DATA_TYPE Type
 		{
 			get
 			{
-				return PAYMENT_DATA_TYPE.DTA;
+				return PAYMENT_DATA_TYPE.LSV;
 			}
 		}
 	}
