@@ -70,7 +70,9 @@ namespace TelbeNix
             DMSProviderItem provider = Providers.Where(p => p.Type == type).SingleOrDefault();
             if (provider == null)
             {
-                provider = DMSProviderItem.GetByType(dmsType);
+                provider = DMSProviderItem.GetByType(type);
+                if (provider == null)
+                    return;
                 Providers.Add(provider);
             }
             if (settings != null)
@@ -90,7 +92,9 @@ namespace TelbeNix
             DMSProviderItem provider = Providers.Where(p => p.Type == type).SingleOrDefault();
             if (provider == null)
             {
-                provider = DMSProviderItem.GetByType(dmsType);
+                provider = DMSProviderItem.GetByType(type);
+                if (provider == null)
+                    return;
                 Providers.Add(provider);
             }
             if (settings != null)
