@@ -76,6 +76,10 @@ namespace Obbenix.BaseProxy.Hosting
                     Console.WriteLine($"Available Port: {AppSettings.Port}");
                     isRetry = true;
                 }
+                catch (OperationCanceledException) when (_cancellationToken.IsCancellationRequested)
+                {
+                    // Cancel was called, so the loop ends without a retry.
+                }
                 catch (Exception ex)
                 {
                     error = ex;
