@@ -474,7 +474,7 @@ public class ObbenixAppHostBuilder
                 settings.ServerPort         = _serverPort;
                 settings.RestApiPort        = _restPort;
                 settings.CertThumbprint     = LegacyServer.Settings.Current.CertThumbprint;
-                settings.IsRestHttps        = !string.IsNullOrEmpty(LegacyServer.Settings.Current.RestCertThumbprint);
+                settings.IsRestHttps        = _protectRestApi;
                 settings.LegacyRestApiAddress = LegacyServer.Settings.Current.RestAddress;
                 settings.LegacyRestApiPort    = LegacyServer.Settings.Current.RestApiPort;
                 settings.CheckCertRevocation = LegacyServer.Settings.Current.CheckCertRevocation;
