@@ -27,9 +27,15 @@ namespace Obbenix.Modules.Api.Services.Legacy
             }
 
             var user = _userAccountService.GetUser(userId);
+            var isSysLogin = StringComparer.OrdinalIgnoreCase.Compare(_instanceSettings.SysLogin, userId) == 0;
+            if (user?.userGroupName == null && !isSysLogin)
+            {
+                return new InvalidAuthenticationResult();
+            }
 
             // The token carries one role, the user's group name, falling back to "Administrator"
-            // when the user or group name is null. The expiry is passed back to the caller; the
+            // only for the instance's system login; any other user without a record or group name
+            // gets an invalid result above. The expiry is passed back to the caller; the
             // third tuple value is dropped.
             var (accessToken, expirationTimeUtc, _) = new TokenHelper().GenerateToken(_instanceSettings, userId, [user?.userGroupName?? "Administrator"], appId);
 
