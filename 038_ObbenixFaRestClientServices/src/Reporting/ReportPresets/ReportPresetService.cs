@@ -99,7 +99,7 @@ public class ReportPresetService : IReportPresetService
 
     public async Task<ReportPresetDto> GetLocalizedPresetValueDictionary(Guid presetId, DateTime date, CancellationToken cancellationToken = default)
     {
-        var preset = await _restClient.GetAsync<ReportPresetDto>($"{ObbenixRoutes.Reporting.Presets.ValueLocalized.Client(presetId, date.ToString("yyyy-MM-dd"))}?isFlat={false}", cancellationToken);
+        var preset = await _restClient.GetAsync<ReportPresetDto>($"{ObbenixRoutes.Reporting.Presets.ValueLocalized.Client(presetId, date.ToString("yyyy-MM-dd"))}?isFlat={true}", cancellationToken);
         // Converts the response values like the other dictionary methods.
         var converted = (IDictionary<string, object>)JsonConvertService.ConvertJsonElementToObject(preset.Values.ToDictionary(kvp => kvp.Key, kvp => (JsonElement?)kvp.Value!));
 
