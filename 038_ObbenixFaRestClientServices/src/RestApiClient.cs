@@ -207,10 +207,11 @@ internal class RestApiClient : IDisposable
         // measures time since the last server contact.
         _ = Interlocked.Exchange(ref _lastActivity, Environment.TickCount64);
 
-        if (Array.Exists(_unauthorizedCodes, code => code == response.StatusCode) && !string.IsNullOrWhiteSpace(_apiContext.Login) && _apiContext.Password != null)
+        if (Array.Exists(_unauthorizedCodes, code => code == response.StatusCode) && !string.IsNullOrWhiteSpace(_apiContext.Login) && _apiContext.Password != null
+            && request.RequestUri != GetRequestUri("connect/token"))
         {
             // Recursive call through SendRequestAsync. If connect/token itself answers 401 or 203,
-            // it tries to log in again with the same credentials.
+            // no further login is tried and the error is raised.
             var tokenInfo = await PostWithResultAsync<UserLoginDto, System.Text.Json.JsonElement>("connect/token", new UserLoginDto(_apiContext.Login, _apiContext.Password), ct);
             var newToken = tokenInfo.GetProperty("access_token").GetString();
             // ApiContext is a record. The new token is kept for all later requests on this client.

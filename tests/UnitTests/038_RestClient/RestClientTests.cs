@@ -119,6 +119,20 @@ public class RestClientTests
     }
 
     [Fact]
+    public async Task Refused_login_raises_the_error_after_one_try()
+    {
+        using var server = new LoopbackServer(_ => (HttpStatusCode.Unauthorized, ""));
+        var service = ServiceBuilder.Create(server.ApiBase, CancellationToken.None)
+            .WithToken("expired").WithCredentials("anna", "wrong")
+            .CreateReminderTextsService();
+
+        await Assert.ThrowsAnyAsync<HttpRequestException>(
+            () => service.Save(new SaveReminderTextsDto([], [], true, false), CancellationToken.None).WaitAsync(TimeSpan.FromSeconds(10)));
+
+        Assert.Equal(new[] { "/api/finance/v1/reminder-texts", "/api/finance/v1/connect/token" }, server.Requests.Select(r => r.PathAndQuery));
+    }
+
+    [Fact]
     public async Task Error_answer_with_a_problem_body_throws_its_title_and_detail()
     {
         using var server = new LoopbackServer(_ => (HttpStatusCode.BadRequest, """{"title":"Invalid","detail":"Level 4 is unknown"}"""));
