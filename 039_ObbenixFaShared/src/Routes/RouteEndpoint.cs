@@ -34,7 +34,15 @@ public class RouteEndpoint
     /// client's culture.
     /// </summary>
     protected string Render(params object[] args) =>
-        string.Format(System.Globalization.CultureInfo.InvariantCulture, ClientTemplate, args);
+        string.Format(System.Globalization.CultureInfo.InvariantCulture, ClientTemplate,
+            Array.ConvertAll<object, object>(args, EscapeSegment));
+
+    private static object EscapeSegment(object arg) => Uri.EscapeDataString(arg switch
+    {
+        DateTime d => d.ToString("o", System.Globalization.CultureInfo.InvariantCulture),
+        DateTimeOffset d => d.ToString("o", System.Globalization.CultureInfo.InvariantCulture),
+        _ => Convert.ToString(arg, System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty
+    });
 
     private static string ToClientTemplate(string server)
     {
