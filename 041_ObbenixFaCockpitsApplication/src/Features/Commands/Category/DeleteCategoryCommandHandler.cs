@@ -32,11 +32,11 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Category
             }
 
             // Move all cockpits of that category to default category
-            await _dbContext.Cockpits.Where(x => x.CategoryId == request.Id).ExecuteUpdateAsync(s => s.SetProperty(e => e.CategoryId, e => defaultCategory.Id), cancellationToken);
+            await _dbContext.Cockpits.Where(x => x.CategoryId == request.Id && _dbContext.Categories.Any(c => c.Id == request.Id && c.TenantId == _executionContextAccessor.TenantId)).ExecuteUpdateAsync(s => s.SetProperty(e => e.CategoryId, e => defaultCategory.Id), cancellationToken);
 
             // Runs after the bulk update, which goes straight to the database, while the Remove is
             // only tracked here and takes effect when the context is saved.
-            var category = await _dbContext.Categories.SingleOrDefaultAsync(x => x.Id == request.Id, cancellationToken);
+            var category = await _dbContext.Categories.SingleOrDefaultAsync(x => x.Id == request.Id && x.TenantId == _executionContextAccessor.TenantId, cancellationToken);
             Throw.IfEntityNull(category);
             _dbContext.Remove(category);
         }
