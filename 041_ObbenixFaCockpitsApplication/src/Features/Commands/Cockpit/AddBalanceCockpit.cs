@@ -63,6 +63,9 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
                 // missing ones get a fresh id.
                 if (x.ColumnId == Guid.Empty)
                     x.ColumnId = Guid.NewGuid();
+            });
+            customColumns.ForEach(x =>
+            {
                 // Formulas are rewritten against the full column list, so a formula may reference
                 // any custom column regardless of its position; an empty or null formula is stored
                 // as an empty string.
