@@ -19,6 +19,6 @@ public class AssignBalanceCockpitToTenantCommandValidator : AbstractValidator<As
         RuleFor(command => command.TenantIds)
             .NotNull().WithMessage(x => localizer["TenantIds is required."])
             .NotEmpty().WithMessage(x => localizer["TenantIds is required."])
-            .Must(tenantIds => tenantIds.All(id => id != Guid.Empty)).WithMessage(x => localizer["All tenantIds must be valid GUID's."]);
+            .Must(tenantIds => tenantIds == null || tenantIds.All(id => id != Guid.Empty)).WithMessage(x => localizer["All tenantIds must be valid GUID's."]);
     }
 }

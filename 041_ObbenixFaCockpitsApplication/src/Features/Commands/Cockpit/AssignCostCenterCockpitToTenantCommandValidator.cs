@@ -15,12 +15,12 @@ public class AssignCostCenterCockpitToTenantCommandValidator : AbstractValidator
                 .NotEmpty()
                     .WithMessage(localizer["CockpitId is required."]);
 
-        // NotNull runs before Must, so the All check never sees a null list and a null list
-        // reports the required message.
+        // NotNull reports the required message for a null list, and the All check passes a
+        // null list through so only that message is given.
         RuleFor(command => command.TenantIds)
                 .NotNull().WithMessage(localizer["TenantIds is required."])
                 .NotEmpty().WithMessage(localizer["TenantIds is required."])
-            .Must(tenantIds => tenantIds.All(id => id != Guid.Empty))
+            .Must(tenantIds => tenantIds == null || tenantIds.All(id => id != Guid.Empty))
                 .WithMessage(localizer["All tenantIds must be valid GUID's."]);
     }
 }
