@@ -92,6 +92,18 @@ public class CockpitJobsTests(CockpitHost host) : IClassFixture<CockpitHost>
     }
 
     [Fact]
+    public async Task Reordered_columns_are_checked_by_the_column_validator()
+    {
+        var request = new HttpRequestMessage(HttpMethod.Post, $"/api/finance/v1/custom-columns/{Id}")
+        {
+            Content = new StringContent("[" + Column.Replace("{id}", Id.ToString()).Replace("\"fr\":\"Résultat\"", "\"fr\":\"\"") + "]", System.Text.Encoding.UTF8, "application/json")
+        };
+
+        var error = await Assert.ThrowsAsync<ValidationException>(() => host.Client.SendAsync(request));
+        Assert.Equal(["CustomColumn[0].Name.Fr"], error.Errors.Keys);
+    }
+
+    [Fact]
     public async Task Default_columns_of_a_cockpit_come_from_the_tenants_latest_fiscal_year()
     {
         var columns = await host.Client.GetFromJsonAsync<List<CustomColumnDto>>($"/api/finance/v1/custom-columns/default/{Id}");

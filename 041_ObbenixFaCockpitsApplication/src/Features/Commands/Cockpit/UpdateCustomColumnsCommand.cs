@@ -11,11 +11,11 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit;
 
 public sealed record UpdateCustomColumnsCommand(Guid cockpitId,List<CustomColumnDto> CustomColumn) : ICommandRequest;
 
-public class UpdateCustomColumnsCommandValidator : AbstractValidator<UpdateCustomColumnCommand>
+public class UpdateCustomColumnsCommandValidator : AbstractValidator<UpdateCustomColumnsCommand>
 {
     public UpdateCustomColumnsCommandValidator(IStringLocalizer<UpdateCustomColumnCommandValidator> localizer)
     {
-        RuleFor(x => x.CustomColumn).SetValidator(new UpdateCustomColumnValidator(localizer));
+        RuleForEach(x => x.CustomColumn).SetValidator(new UpdateCustomColumnValidator(localizer));
     }
 }
 
