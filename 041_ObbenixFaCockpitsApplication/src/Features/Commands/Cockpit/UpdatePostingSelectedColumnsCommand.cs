@@ -127,6 +127,8 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
                     }
 
                     // to update the selected column
+                    foreach (var postingColumn in DBPostingColumns)
+                        postingColumn.IsSelected = request.SelectedColumns.SelectedColumns.FirstOrDefault(a => a.SelectedNameId == postingColumn.NameId)?.IsSelected ?? postingColumn.IsSelected;
                     _context.PostingColumns.UpdateRange(DBPostingColumns);
                     // to add the new column
                     if (newSelectedColumn.Any())
@@ -145,7 +147,7 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit
 
                         await _context.PostingColumns.AddRangeAsync(DBPostingColumns, cancellationToken);
                     }
-                    else     // to delete removed columns
+                    // to delete removed columns
                     {
                         _context.PostingColumns.RemoveRange(removedColumns);
                     }
