@@ -64,8 +64,7 @@ public class CockpitCellService : ICockpitCellService
                 else if (column.ColumnType == ColumnTypes.Budget)
                 {
                     // budgetId is passed by ref and is shared across columns and accounts. A
-                    // non-static budget column whose fiscal year is not found keeps the id set by
-                    // an earlier column, or Empty if none was set.
+                    // non-static budget column whose fiscal year is not found uses Empty.
                     var budgetCells = CreateBudgetCell(account, column, accountLedger, tenantInfo, currentFiscalYear, columnId, ref budgetId);
                     if (budgetCells != null)
                     {
@@ -179,6 +178,10 @@ public class CockpitCellService : ICockpitCellService
             if(fiscalYear != null)
             {
                 budgetId = BudgetId.Of(fiscalYear.DefaultBudgetId);
+            }
+            else
+            {
+                budgetId = BudgetId.Empty;
             }
         }
         else
