@@ -178,10 +178,11 @@ public class CockpitDataService(ISqlConnectionFactory sqlConnectionFactory) : IC
     {
       var first = dynamicColumns.OrderBy(x => x.FiscalYear).First();
       var last = dynamicColumns.OrderBy(x => x.FiscalYear).Last();
-      // Only the month and day of FromDate are kept, and the year comes from the offset. A 29
+      // For the first column only the month and day of FromDate are kept, and the year comes from
+      // the offset; the last column's ToDate is shifted by the same number of years. A 29
       // February FromDate throws here when the target year is not a leap year.
       var firstColumnDate = new DateTime(currentFiscalYear + first.FiscalYear.Value, first.FromDate.Value.Month, first.FromDate.Value.Day);
-      var lastColumnDate = new DateTime(currentFiscalYear + last.FiscalYear.Value, last.FromDate.Value.Month, last.FromDate.Value.Day);
+      var lastColumnDate = last.ToDate.Value.AddYears(currentFiscalYear + last.FiscalYear.Value - last.FromDate.Value.Year);
 
       // The relative columns can only widen the range from the absolute column dates, never narrow
       // it.
