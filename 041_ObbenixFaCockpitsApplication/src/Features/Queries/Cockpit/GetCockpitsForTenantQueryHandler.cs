@@ -16,20 +16,23 @@ public class GetCockpitsForTenantQueryHandler : IRequestHandler<GetCockpitsForCa
 {
     ISqlConnectionFactory _sqlConnectionFactory;
     ILocalizationService _localizationService;
+    IExecutionContextAccessor _executionContextAccessor;
     public GetCockpitsForTenantQueryHandler(
         ISqlConnectionFactory sqlConnectionFactory,
-        ILocalizationService localizationService
+        ILocalizationService localizationService,
+        IExecutionContextAccessor executionContextAccessor
         )
     {
         _sqlConnectionFactory = sqlConnectionFactory;
         _localizationService = localizationService;
+        _executionContextAccessor = executionContextAccessor;
     }
 
     public async Task<IReadOnlyList<CockpitInfoDto>> Handle(GetCockpitsForCategory request, CancellationToken cancellationToken)
     {
         using var connection = _sqlConnectionFactory.GetOpenConnection();
 
-        var parameters = new DynamicParameters(new { categoryId = request.categoryId});
+        var parameters = new DynamicParameters(new { categoryId = request.categoryId, userId = _executionContextAccessor.UserId });
 
         // CONVERT to BIT lets IsFavourite map to a bool. EXISTS keeps one row per cockpit, even
         // when several favourite rows match.
