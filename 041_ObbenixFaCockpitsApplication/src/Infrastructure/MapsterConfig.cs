@@ -71,8 +71,8 @@ public static class MapsterConfig
         // here rather than copied member by member.
         TypeAdapterConfig<BalanceCockpit, BalanceCockpitDto>.NewConfig()
             .Map(dest => dest.Title, src => LocalizedStringDto.Of(src.Title))
-            .Map(dest => dest.Title, src => LocalizedStringDto.Of(src.SubTitle))
-            .Map(dest => dest.Title, src => LocalizedStringDto.Of(src.Description));
+            .Map(dest => dest.SubTitle, src => LocalizedStringDto.Of(src.SubTitle))
+            .Map(dest => dest.Description, src => LocalizedStringDto.Of(src.Description));
 
         // Only Name needs an explicit rule; the other members map by matching names.
         TypeAdapterConfig<CustomColumn, CustomColumnDto>.NewConfig()
