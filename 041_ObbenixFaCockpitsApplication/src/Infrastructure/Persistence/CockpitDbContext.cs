@@ -23,6 +23,7 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence
         private const int SqlServerViolationOfUniqueIndex = 2601;
         private const int SqlServerViolationOfUniqueConstraint = 2627;
         private readonly IExecutionContextAccessor? _currentUserService;
+        private readonly HashSet<object> _visitedEntities = new HashSet<object>(ReferenceEqualityComparer.Instance);
 
         public DbSet<Category> Categories { get; set; } = null!;
         public DbSet<Domain.Entities.Cockpit> Cockpits { get; set; } = null!;
@@ -95,7 +96,7 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence
             // being enumerated.
             foreach (var entity in ChangeTracker.Entries().Where(t => t.State == EntityState.Added).Select(t => t.Entity).ToArray())
             {
-                if (entity is IAuditableEntity trackableEntity)
+                if (entity is IAuditableEntity trackableEntity && _currentUserService != null)
                 {
                     trackableEntity.TrackCreatedEntity(_currentUserService.UserId);
                 }
@@ -111,7 +112,7 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence
             {
                 // Added entities count as changed too, so they get both the created and the
                 // updated stamps.
-                if (entry.Entity is IAuditableEntity entity && IsChanged(entity))
+                if (entry.Entity is IAuditableEntity entity && _currentUserService != null && IsChanged(entity))
                 {
                     entity.TrackUpdatedEntity(_currentUserService.UserId);
                 }
@@ -136,6 +137,7 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence
 
         private bool IsChanged<T>(T entity) where T : class
         {
+            _visitedEntities.Clear();
             return IsChanged(entity, null);
         }
 
@@ -148,6 +150,7 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence
         {
             var entry = Entry(entity);
             if (entry.State != EntityState.Unchanged) return true;
+            if (!_visitedEntities.Add(entity)) return false;
 
             var children = entry.Navigations
                 .OfType<CollectionEntry>()
