@@ -51,9 +51,8 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence
 
         public static string GetStringFromIntList(IList<int> args)
         {
-            // Writes objects, e.g. [5] becomes [{"value":5}], which is not the plain array
-            // GetIntList reads.
-            return JsonSerializer.Serialize(args.Select(a => new { value = a }));
+            // Writes a plain array, e.g. [5], which is the format GetIntList reads.
+            return JsonSerializer.Serialize(args);
         }
     }
 }
