@@ -524,6 +524,11 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence.Migrations
                 table: "CustomColumn");
 
             migrationBuilder.DropColumn(
+                name: "ColumnId",
+                schema: "cockpit",
+                table: "CustomColumn");
+
+            migrationBuilder.DropColumn(
                 name: "CostCenterId",
                 schema: "cockpit",
                 table: "CustomColumn");
