@@ -36,6 +36,7 @@ public class CockpitRulesTests
     [InlineData("Tax([Umsatz], 8)", 16)]
     [InlineData("Discount([Umsatz], 10)", 180)]
     [InlineData("[Umsatz] / ([Aufwand] - 50)", 0)]
+    [InlineData("[Umsatz] /0.5", 400)]
     public void Formulas_are_evaluated_over_the_named_amounts(string formula, decimal expected)
     {
         Assert.Equal(expected, Evaluator.Evaluate(formula, Values(("Umsatz", 200), ("Aufwand", 50))).Value);

@@ -35,7 +35,7 @@ namespace Obbenix.Fa.Cockpits.Application.Infrastructure.Services.Formula
 
                 // Only a literal "/0" in the rewritten text is caught here; a divisor that
                 // evaluates to zero is handled by the DivideByZeroException catch below.
-                if (replaced.Contains("/0")) return Amount.Empty;
+                if (Regex.IsMatch(replaced, @"/0(?![.\d])")) return Amount.Empty;
                 return Amount.Of(Convert.ToDecimal(formula.Evaluate()));
             }
             catch (DivideByZeroException)
