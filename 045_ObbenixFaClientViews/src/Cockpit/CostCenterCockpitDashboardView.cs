@@ -88,7 +88,7 @@ public class CostCenterCockpitDashboardView: XtraUserControl, IViewFor<CostCente
                 // from repainting.
                 this.gridControl.EndUpdate();
             })
-            .DisposeWith(ViewModel.Disposables);
+            .DisposeWith(disposables);
         
         ViewModel.WhenAnyValue(x => x.CostCenterOptionsViewModel)
             .WhereNotNull()
