@@ -44,19 +44,19 @@ public partial class AssignTenantsToCockpitView : XtraUserControl, IViewFor<Assi
             // Focus goes to the search box so typing filters the tenant grid at once.
             searchTenantsConrol.Focus();
 
-            this.Bind(ViewModel, x => x.SubTitle, x => x.lbl_SettingSubTitle.Text);
+            this.Bind(ViewModel, x => x.SubTitle, x => x.lbl_SettingSubTitle.Text).DisposeWith(disposables);
 
             // The grid's check boxes are driven by each row's Assigned field, so checking a row
             // updates the bound tenant.
-            this.Bind(ViewModel, x => x.CockpitTenants, x => x.gridTenants.DataSource);
+            this.Bind(ViewModel, x => x.CockpitTenants, x => x.gridTenants.DataSource).DisposeWith(disposables);
 
-            this.Bind(ViewModel, x => x.AssignedTenants, x => x.lbSelectedTenants.DataSource);
+            this.Bind(ViewModel, x => x.AssignedTenants, x => x.lbSelectedTenants.DataSource).DisposeWith(disposables);
 
-            this.Bind(ViewModel, x => x.AssignedForAllTenants, x => x.ce_ForAllTenants.Checked);
+            this.Bind(ViewModel, x => x.AssignedForAllTenants, x => x.ce_ForAllTenants.Checked).DisposeWith(disposables);
 
-            btn_Ok.BindCommand(ViewModel.OkCommand);
+            btn_Ok.BindCommand(ViewModel.OkCommand).DisposeWith(disposables);
 
-            btn_Close.BindCommand(ViewModel.CloseCommand);
+            btn_Close.BindCommand(ViewModel.CloseCommand).DisposeWith(disposables);
         });
     }
     #endregion    
