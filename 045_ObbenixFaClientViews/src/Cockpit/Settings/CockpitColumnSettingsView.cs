@@ -233,7 +233,7 @@ public partial class CockpitColumnSettingsView : XtraUserControl, IViewFor<Cockp
         disposables.Add(Disposable.Create(() => pillsControl.PillClicked -= pillClickedHandler));
         // Read from the item check states instead of EditValue, so the view model always receives
         // a list of int ids.
-        this.checkedComboBudget.EditValueChanged += (s, e) =>
+        EventHandler budgetChangedHandler = (s, e) =>
         {
             // Collect the ids of the checked budgets
             var selectedIds = checkedComboBudget.Properties.Items
@@ -244,6 +244,8 @@ public partial class CockpitColumnSettingsView : XtraUserControl, IViewFor<Cockp
 
             ViewModel.SelectedBudgetIds = selectedIds;
         };
+        this.checkedComboBudget.EditValueChanged += budgetChangedHandler;
+        disposables.Add(Disposable.Create(() => checkedComboBudget.EditValueChanged -= budgetChangedHandler));
 
         // Only direct children are hooked, so a click inside a panel closes the list only if that
         // panel itself raises MouseDown.
@@ -256,6 +258,19 @@ public partial class CockpitColumnSettingsView : XtraUserControl, IViewFor<Cockp
         tb_Formula.TextChanged += tb_Formula_TextChanged;
         tb_Formula.KeyDown += tb_Formula_KeyDown;
         tb_Formula.PreviewKeyDown += tb_Formula_PreviewKeyDown;
+
+        disposables.Add(Disposable.Create(() =>
+        {
+            foreach (Control control in this.Controls)
+            {
+                control.MouseDown -= OnControlMouseDown;
+            }
+            this.MouseDown -= OnControlMouseDown;
+
+            tb_Formula.TextChanged -= tb_Formula_TextChanged;
+            tb_Formula.KeyDown -= tb_Formula_KeyDown;
+            tb_Formula.PreviewKeyDown -= tb_Formula_PreviewKeyDown;
+        }));
     }
 
     private void tb_Formula_TextChanged(object sender, EventArgs e)
@@ -281,7 +296,7 @@ public partial class CockpitColumnSettingsView : XtraUserControl, IViewFor<Cockp
         var lastToken = GetLastToken(tb_Formula.Text, tb_Formula.SelectionStart);
 
         // Step 1: Show available columns when empty or after operator
-        if (string.IsNullOrWhiteSpace(lastToken))
+        if (string.IsNullOrWhiteSpace(lastToken) && string.IsNullOrEmpty(currentWord))
         {
             var availableColumns = ViewModel.ColumnsForIntellisense
                 .Select(c => c.Title)
@@ -610,12 +625,18 @@ public partial class CockpitColumnSettingsView : XtraUserControl, IViewFor<Cockp
 
         // Get the current word and its position
         var currentWord = GetCurrentWord(tb_Formula.Text, tb_Formula.SelectionStart);
-        // Start of the partial word; the suggestion replaces exactly that span, and when there is
-        // no word it is inserted at the caret.
+        // Start of the partial word; the suggestion replaces that span together with an opening
+        // '[' typed just before it, and when there is neither it is inserted at the caret.
         var startPosition = tb_Formula.SelectionStart - currentWord.Length;
+        var replaceLength = currentWord.Length;
+        if (startPosition > 0 && tb_Formula.Text[startPosition - 1] == '[')
+        {
+            startPosition--;
+            replaceLength++;
+        }
 
         // Select the current word
-        tb_Formula.Select(startPosition, currentWord.Length);
+        tb_Formula.Select(startPosition, replaceLength);
 
         // Replace the current word with the selected suggestion
         tb_Formula.SelectedText = suggestionListBox.SelectedItem.ToString();
@@ -716,15 +737,18 @@ public partial class CockpitColumnSettingsView : XtraUserControl, IViewFor<Cockp
             // Lowercased with the current culture on both sides, so comparisons follow the user's
             // locale.
             string text = gridLookUp_CostCenters.Text?.Trim().ToLower() ?? "";
-            if (string.IsNullOrEmpty(text))
+            if (string.IsNullOrEmpty(text) ||
+                (gridLookUp_CostCenters.EditValue is CostCenter selected &&
+                 text == (selected.Code + " - " + selected.Name).Trim().ToLower()))
             {
                 e.Visible = true;
                 e.Handled = true;
                 return;
             }
 
-            string code = view.GetRowCellDisplayText(e.ListSourceRow, "Code")?.ToLower() ?? "";
-            string name = view.GetRowCellDisplayText(e.ListSourceRow, "Name")?.ToLower() ?? "";
+            var costCenter = (gridLookUp_CostCenters.Properties.DataSource as IList<CostCenter>)?[e.ListSourceRow];
+            string code = costCenter?.Code?.ToString().ToLower() ?? "";
+            string name = costCenter?.Name?.ToString().ToLower() ?? "";
 
             e.Visible = code.Contains(text) || name.Contains(text);
             e.Handled = true;
