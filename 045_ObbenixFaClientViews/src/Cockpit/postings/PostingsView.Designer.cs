@@ -146,7 +146,7 @@ public partial class PostingsView
     this.standaloneBarDockControlMassMutationVat.Border = BarDockControlBorder.Bottom;
     this.standaloneBarDockControlMassMutationVat.CausesValidation = false;
     this.standaloneBarDockControlMassMutationVat.Location = new System.Drawing.Point(24, 0);
-    this.standaloneBarDockControlMassMutationVat.Manager = barManagerMassMutation;
+    this.standaloneBarDockControlMassMutationVat.Manager = barManagerMassMutationVat;
     this.standaloneBarDockControlMassMutationVat.MinimumSize = new System.Drawing.Size(0, 30);
     this.standaloneBarDockControlMassMutationVat.Name = "standaloneBarDockControlMassMutationVat";
     this.standaloneBarDockControlMassMutationVat.Size = new System.Drawing.Size(1245, 33);
@@ -166,7 +166,7 @@ public partial class PostingsView
     this.standaloneBarDockControlMassMutationDate.Border = BarDockControlBorder.Bottom;
     this.standaloneBarDockControlMassMutationDate.CausesValidation = false;
     this.standaloneBarDockControlMassMutationDate.Location = new System.Drawing.Point(24, 0);
-    this.standaloneBarDockControlMassMutationDate.Manager = barManagerMassMutation;
+    this.standaloneBarDockControlMassMutationDate.Manager = barManagerMassMutationDate;
     this.standaloneBarDockControlMassMutationDate.MinimumSize = new System.Drawing.Size(0, 30);
     this.standaloneBarDockControlMassMutationDate.Name = "standaloneBarDockControlMassMutationDate";
     this.standaloneBarDockControlMassMutationDate.Size = new System.Drawing.Size(1245, 33);
@@ -210,7 +210,7 @@ public partial class PostingsView
     barManagerMassMutationVat.DockControls.Add(barDockControlRightVat);
     barManagerMassMutationVat.DockControls.Add(this.standaloneBarDockControlMassMutationVat);
     barManagerMassMutationVat.Form = this;
-    barManagerMassMutation.Items.AddRange(new DevExpress.XtraBars.BarItem[]
+    barManagerMassMutationVat.Items.AddRange(new DevExpress.XtraBars.BarItem[]
     {
       cmEditReplaceMassMutationVat,
       cmEditFindMassMutation,
@@ -341,6 +341,7 @@ public partial class PostingsView
     this.barManager.Form = this;
     this.barManager.Items.AddRange(new BarItem[]
     {
+      this.barButtonAdd,
       this.barButtonSettings,
       this.barButtonExport,
       this.barButtonClone,
@@ -818,6 +819,7 @@ public partial class PostingsView
     this.Controls.Add(this.barDockControlTop);
     this.Name = "PostingsView";
     this.Size = new System.Drawing.Size(1296, 589);
+    ((System.ComponentModel.ISupportInitialize)(this.repositoryItemFind)).EndInit();
     ((System.ComponentModel.ISupportInitialize)barManager).EndInit();
     ((System.ComponentModel.ISupportInitialize)barManagerMassMutation).EndInit();
     ((System.ComponentModel.ISupportInitialize)barManagerMassMutationVat).EndInit();
