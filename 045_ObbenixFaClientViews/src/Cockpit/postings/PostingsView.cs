@@ -96,7 +96,7 @@ public partial class PostingsView : XtraUserControl, IViewFor<PostingsViewModel>
           gridView.EndUpdate();
         }
       })
-      .DisposeWith(ViewModel.Disposables);
+      .DisposeWith(disposables);
 
     ViewModel
     .WhenAnyValue(x => x.Postings)
@@ -107,7 +107,7 @@ public partial class PostingsView : XtraUserControl, IViewFor<PostingsViewModel>
 
       gridControl.DataSource = records.Postings;
     })
-    .DisposeWith(ViewModel.Disposables);
+    .DisposeWith(disposables);
 
     ViewModel
       .WhenAnyValue(x => x.Vats)
@@ -194,9 +194,13 @@ public partial class PostingsView : XtraUserControl, IViewFor<PostingsViewModel>
       }
     }).DisposeWith(disposables);
 
+    repositoryItemFind.EditValueChanging -= CmEditFindMassMutation_EditValueChanged;
     repositoryItemFind.EditValueChanging += CmEditFindMassMutation_EditValueChanged;
+    repositoryItemFindDate.EditValueChanging -= CmEditFindMassMutationDate_EditValueChanged;
     repositoryItemFindDate.EditValueChanging += CmEditFindMassMutationDate_EditValueChanged;
+    comboBox.EditValueChanging -= ComboBox_EditValueChanging;
     comboBox.EditValueChanging += ComboBox_EditValueChanging;
+    this.gridView.RowCellStyle -= this.gridView_RowCellStyle;
     this.gridView.RowCellStyle += this.gridView_RowCellStyle;
 
     barButtonExport.BindCommand(ViewModel.ExportCommand).DisposeWith(disposables);
