@@ -86,9 +86,10 @@ public class
 
     private void HandleMouseWheel(int delta)
     {
-        // Integer division runs first, so a delta below 120 (high-resolution wheels) gives a step
-        // of 0. Example: delta 120 with 3 lines gives -(1*3)*60 = -180 pixels, which scrolls up.
-        int step = -(delta / WheelDelta * SystemInformation.MouseWheelScrollLines) * ScrollLinePixels;
+        // Multiplication runs before the division, so a delta below 120 (high-resolution wheels)
+        // still gives a proportional step. Example: delta 120 with 3 lines gives
+        // -(120*3*60/120) = -180 pixels, which scrolls up.
+        int step = -(delta * SystemInformation.MouseWheelScrollLines * ScrollLinePixels / WheelDelta);
         System.Drawing.Point current = AutoScrollPosition;
         // The getter returns negative offsets and the setter takes positive ones, so both are
         // negated. A wheel step that goes past either end is clamped by the setter.
