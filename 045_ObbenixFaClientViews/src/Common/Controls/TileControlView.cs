@@ -556,6 +556,7 @@ namespace Obbenix.Fa.Client.Views.Common.Controls {
                     if(_suppressArrowNavigation) {
                         x.Handled = true;
                         x.SuppressKeyPress = true;
+                        _suppressArrowNavigation = false;
                     }
                 })
                 .DisposeWith(disposables);
@@ -701,9 +702,10 @@ namespace Obbenix.Fa.Client.Views.Common.Controls {
 
         private void FillContextButtons() {
             // These buttons are added in addition to the designer's ctxKeyword button. Each
-            // activation adds the same instances again.
+            // button is added only once, even across repeated activations.
             foreach(ContextItem ctxButton in ContextButtons) {
-                tileView.ContextButtons.Add(ctxButton);
+                if(!tileView.ContextButtons.Contains(ctxButton))
+                    tileView.ContextButtons.Add(ctxButton);
             }
         }
 
