@@ -118,7 +118,7 @@ public class VatReportTileControlView : XtraUserControl, IViewFor<VatReportTileC
 
         // If either row is not a VatReportTileItem, the event stays unhandled and the grid falls
         // back to its default ordering for that pair.
-        if (tileView.GetRow(e.ListSourceRowIndex1) is not VatReportTileItem a || tileView.GetRow(e.ListSourceRowIndex2) is not VatReportTileItem b) {
+        if (e.RowObject1 is not VatReportTileItem a || e.RowObject2 is not VatReportTileItem b) {
             return;
         }
 
@@ -179,7 +179,13 @@ public class VatReportTileControlView : XtraUserControl, IViewFor<VatReportTileC
     [Browsable(false)]
     [EditorBrowsable(EditorBrowsableState.Never)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public VatReportTileControlViewModel? ViewModel { get; set; }
+    public VatReportTileControlViewModel? ViewModel
+    {
+        get => viewModelSubject.Value;
+        set => viewModelSubject.OnNext(value);
+    }
+
+    private readonly BehaviorSubject<VatReportTileControlViewModel?> viewModelSubject = new(null);
 
     #endregion
 
@@ -388,7 +394,10 @@ public class VatReportTileControlView : XtraUserControl, IViewFor<VatReportTileC
 
         // Each new Items value replaces the whole tile list. Null values are skipped, and the work
         // is moved to the UI thread because it touches the grid.
-        ViewModel.WhenAnyValue(m => m.Items)
+        viewModelSubject
+            .WhereNotNull()
+            .Select(vm => vm.WhenAnyValue(m => m.Items))
+            .Switch()
             .WhereNotNull()
             .ObserveOn(RxApp.MainThreadScheduler)
             .Subscribe(vatReports =>
