@@ -57,15 +57,15 @@ namespace Obbenix.Fa.Client.Views.Common.CostCenters
         };
 
         this.ViewModel.SubscribeToInitialize(this.grid, null, 0, -1, initializedAction);
-        this.Bind(this.ViewModel, vm => vm.SubTitle, v => v.lblSubTitle.Text)
+        this.OneWayBind(this.ViewModel, vm => vm.SubTitle, v => v.lblSubTitle.Text)
           .DisposeWith(disposables);
         this.Bind(this.ViewModel, vm => vm.Items, v => v.grid.DataSource)
           .DisposeWith(disposables);
         this.Bind(this.ViewModel, vm => vm.SelectedItems, v => v.lbSelectedItems.DataSource)
           .DisposeWith(disposables);
-        // This overwrites lblSubTitle.Text with a row count on every Items change, even though
-        // SubTitle is also bound to the same label, so whichever fires last wins.
-        this.ViewModel.WhenAnyValue(x => x.Items).Subscribe(x => this.lblSubTitle.Text = string.Format(CommonLocalization.RowsCount, x.Length)).DisposeWith(disposables);
+        // This shows a row count in lblSubTitle on Items changes only while SubTitle is empty, so
+        // the bound subtitle is not replaced.
+        this.ViewModel.WhenAnyValue(x => x.Items).Where(_ => string.IsNullOrEmpty(this.ViewModel?.SubTitle)).Subscribe(x => this.lblSubTitle.Text = string.Format(CommonLocalization.RowsCount, x.Length)).DisposeWith(disposables);
         this.ViewModel.Refreshed.Subscribe(x => this.grid.RefreshDataSource()).DisposeWith(disposables);
 
         this.btn_OK.BindCommand(this.ViewModel.OkCommand).DisposeWith(disposables);

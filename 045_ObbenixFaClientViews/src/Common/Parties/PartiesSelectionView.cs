@@ -125,7 +125,7 @@ public class PartiesSelectionView : XtraUserControl, IViewFor<PartiesSelectionVi
             ControlHelper.SubscribeToInitialize(ViewModel, gridParties, callback: FocusGrid);
 
             // Items
-            this.Bind(ViewModel,
+            this.OneWayBind(ViewModel,
                 x => x.SubTitle,
                 x => x.lblSubTitle.Text)
                 .DisposeWith(disposables);
@@ -157,9 +157,11 @@ public class PartiesSelectionView : XtraUserControl, IViewFor<PartiesSelectionVi
                 .DisposeWith(disposables);
 
             // The subtitle shows the total item count, not the filtered count; an empty array
-            // shows zero.
+            // shows zero. It is shown only while SubTitle is empty, so the bound subtitle is not
+            // replaced.
             ViewModel
                 .WhenAnyValue(x => x.Items)
+                .Where(_ => string.IsNullOrEmpty(ViewModel?.SubTitle))
                 .Subscribe(x => { lblSubTitle.Text = string.Format(CommonLocalization.RowsCount, x.Length); })
                 .DisposeWith(disposables);
 

@@ -56,7 +56,7 @@ public partial class ProjectSelectionView : XtraUserControl, IViewFor<ProjectSel
             };
 
             ControlHelper.SubscribeToInitialize(ViewModel, grid, null, callback: postInitializeAction);
-            this.Bind(ViewModel, x => x.SubTitle, x => x.lblSubTitle.Text)
+            this.OneWayBind(ViewModel, x => x.SubTitle, x => x.lblSubTitle.Text)
                 .DisposeWith(disposables);
             
             this.Bind(ViewModel, x => x.SelectedItems, x => x.lbSelectedItems.DataSource)
@@ -82,7 +82,10 @@ public partial class ProjectSelectionView : XtraUserControl, IViewFor<ProjectSel
                 })
                 .DisposeWith(disposables);
 
+            // The row count is shown only while SubTitle is empty, so the bound subtitle is not
+            // replaced.
             ViewModel.WhenAnyValue(x => x.Items)
+                .Where(_ => string.IsNullOrEmpty(ViewModel?.SubTitle))
                 .Subscribe(x => { lblSubTitle.Text = string.Format(CommonLocalization.RowsCount, x.Length); })
                 .DisposeWith(disposables);
             
