@@ -292,9 +292,10 @@ public sealed partial class SelectAccountsView : XtraUserControl, IViewFor<Selec
         }
 
         var ancestorNodes = new List<AccountTreeItemModel>();
-        // This filters the list currently shown rather than the full list. Successive searches
-        // therefore narrow results, and only clearing the search resets them. The match is a
+        // The full list is restored through SearchClearedCommand before each search, so the
+        // search always filters the complete list rather than the previous result. The match is a
         // case-insensitive substring match on Label.
+        ViewModel!.SearchClearedCommand.Execute().Subscribe();
         ancestorNodes.AddRange(ViewModel!.FilteredAccounts.Where(x => x.Label.Contains(searchText, StringComparison.OrdinalIgnoreCase)));
         ViewModel.FilteredAccounts = ancestorNodes;
     }

@@ -264,9 +264,9 @@ public sealed partial class SelectCostCentersView : XtraUserControl, IViewFor<Se
         }
 
         var resultlist = new List<CostCenterTreeItemModel>();
-        // The search narrows the list that is already filtered, so each extra character filters
-        // the previous result further. Restoring the full list only happens through
-        // SearchClearedCommand on empty or whitespace text.
+        // The full list is restored through SearchClearedCommand before each search, so the
+        // search always filters the complete list rather than the previous result.
+        this.ViewModel!.SearchClearedCommand.Execute().Subscribe();
         resultlist.AddRange(this.ViewModel!.FilteredCostCenters.Where(x => x.Label.Contains(searchText, System.StringComparison.OrdinalIgnoreCase)));
 
         this.ViewModel!.FilteredCostCenters = resultlist;
