@@ -71,6 +71,18 @@ public class ClientViewJobsTests
         }
     }
 
+    [Fact]
+    public void AReportsOptionChecksKeepTheirCaptionsWhenTheViewIsLocalized()
+    {
+        using (new StartedClient())
+        using (var form = Show(new ReportClientsOptions()))
+        {
+            var withFrames = Find<OptionCheckEdit>(form, "withFrames");
+            Assert.NotEmpty(withFrames.OptionName);
+            Assert.Equal(withFrames.OptionName, withFrames.CheckEdit.Properties.Caption);
+        }
+    }
+
     /// <summary>Shows the view the client module makes for the view model in a window of its own.</summary>
     private static Form Show(ReactiveUI.IActivatableViewModel viewModel)
     {

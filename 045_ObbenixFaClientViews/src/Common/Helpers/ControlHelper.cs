@@ -64,9 +64,9 @@ namespace Obbenix.Fa.Client.Views.Common.Helpers
                 }
             }
             if (control is CheckEdit checkEdit) {
-                // Unlike other controls, the caption is assigned even when the key is missing,
-                // which leaves it null.
-                checkEdit.Properties.Caption = resources.GetString(checkEdit.Name + ".Properties.Caption");
+                // The caption is read from its own key and kept when the key is missing.
+                var checkCaption = resources.GetString(checkEdit.Name + ".Properties.Caption");
+                if (checkCaption != null) { checkEdit.Properties.Caption = checkCaption; }
             }
             else if (control is TextBoxMaskBox) { 
                 // Returning here also skips this control's children.
