@@ -54,7 +54,9 @@ namespace Obbenix.Fa.Client.Views.Common.Helpers
             // run a second time while hiding.
             Action onClose_FlyoutPanelOnBeforeHide = () => {
                 flyoutPanel.BeforeHide -= OnFlyoutPanelOnBeforeHide;
-                flyoutPanel.HidePopup(true);
+                if (!flyoutPanel.IsDisposed) {
+                    flyoutPanel.HidePopup(true);
+                }
                 onClose?.Invoke();
                 // The null check together with clearing view makes repeated closing dispose only
                 // once.
@@ -65,6 +67,8 @@ namespace Obbenix.Fa.Client.Views.Common.Helpers
                 }
 
                 flyoutPanelControl.Controls.Clear();
+                flyoutPanelControl.Dispose();
+                flyoutPanel.Dispose();
             };
             // Callers get the close action and the disposables, so their subscriptions end
             // together with the view.
@@ -124,6 +128,17 @@ namespace Obbenix.Fa.Client.Views.Common.Helpers
                 }
 
                 flyoutPanelControl.Controls.Clear();
+                // The panel is still hiding here, so it is disposed once the hide has finished.
+                if (flyoutPanel.IsHandleCreated) {
+                    flyoutPanel.BeginInvoke(new Action(() => {
+                        flyoutPanelControl.Dispose();
+                        flyoutPanel.Dispose();
+                    }));
+                }
+                else {
+                    flyoutPanelControl.Dispose();
+                    flyoutPanel.Dispose();
+                }
             }
 
             void setButtons()
