@@ -11,6 +11,7 @@ public class DocumentNavigationService : NavigationServiceBase, IDisposable
     private IDictionary<Type, BaseDocument> _documentsDict = new Dictionary<Type, BaseDocument>();
     private readonly CompositeDisposable _disposables;
     private IDictionary<Type, CompositeDisposable> _documentDisposables = new Dictionary<Type, CompositeDisposable>();
+    private IDictionary<BaseDocument, DocumentCancelEventHandler> _closingHandlers = new Dictionary<BaseDocument, DocumentCancelEventHandler>();
     private bool _activateTabWhenExists;
 
     #endregion
@@ -60,8 +61,13 @@ public class DocumentNavigationService : NavigationServiceBase, IDisposable
         _documentDisposables.Clear();
         _documentManager?.View.Documents.Clear();
         // Clear disposes every tracked view and view-model, and also the CloseMessage
-        // subscription.
+        // subscription, so that subscription is made again.
         _disposables.Clear();
+
+        MessageBus.Current
+                  .Listen<CloseMessage>()
+                  .Subscribe(HandleMessage)
+                  .DisposeWith(_disposables);
     }
 
     protected override void ShowViewModel(NavigatableViewModel viewModel)
@@ -75,7 +81,7 @@ public class DocumentNavigationService : NavigationServiceBase, IDisposable
         _documentsDict.TryGetValue(viewModelType, out BaseDocument document);
 
         // Document 'exists'
-        if (document != null)
+        if (_activateTabWhenExists && document != null)
         {
             // A document without a Control has lost its view, so the stale entry is dropped and a
             // new tab is created below.
@@ -124,6 +130,7 @@ public class DocumentNavigationService : NavigationServiceBase, IDisposable
                                                           // It unsubscribes before the nested Close so that
                                                           // call does not re-enter this handler.
                                                           _documentManager.View.DocumentClosing -= handler;
+                                                          _closingHandlers.Remove(document);
                                                           _documentManager.View.Controller.Close(e.Document);
                                                           viewModel.OnClose();
                                                           document.Tag = null;
@@ -150,6 +157,11 @@ public class DocumentNavigationService : NavigationServiceBase, IDisposable
                 }
             }
         };
+        if (_closingHandlers.TryGetValue(document, out var prevHandler))
+        {
+            _documentManager.View.DocumentClosing -= prevHandler;
+        }
+        _closingHandlers[document] = handler;
         _documentManager.View.DocumentClosing += handler;
 
         // Activate document
