@@ -56,8 +56,16 @@ public class ModuleNavigationService : NavigationServiceBase
 
         view.Size = _navigationFrame.ClientSize;
         view.Dock = DockStyle.Fill;
-        // AddPage runs on every show, reuse included. The Tag lets OnViewModelDisposed find the
-        // page.
+        // A page already tagged with this view-model is reselected; otherwise AddPage creates one.
+        // The Tag lets OnViewModelDisposed find the page.
+        var existingPage = _navigationFrame.Pages.OfType<NavigationPage>()
+                                           .FirstOrDefault(p => p.Tag == viewModel);
+        if (existingPage != null)
+        {
+            _navigationFrame.SelectedPage = existingPage;
+            return;
+        }
+
         if (_navigationFrame.AddPage(view) is NavigationPage page)
         {
             page.Tag = viewModel;
