@@ -153,6 +153,10 @@ public class PartiesSelectionView : XtraUserControl, IViewFor<PartiesSelectionVi
                         // If no inactive party is selected, then show only active parties
                         gridView.Columns["IsActive"].FilterInfo = new ColumnFilterInfo("[IsActive] = True");
                     }
+                    else
+                    {
+                        gridView.Columns["IsActive"].FilterInfo = new ColumnFilterInfo();
+                    }
                 })
                 .DisposeWith(disposables);
 

@@ -72,12 +72,15 @@ public partial class ProjectSelectionView : XtraUserControl, IViewFor<ProjectSel
                     gridView.OptionsView.ShowFilterPanelMode = ShowFilterPanelMode.Never;
 
                     // The IsActive filter is applied only when no selected item is inactive, so an
-                    // inactive project that is already chosen stays visible in the grid. Once
-                    // applied, the filter is not cleared here when a later Items value contains
-                    // such an item.
+                    // inactive project that is already chosen stays visible in the grid; a later
+                    // Items value that contains such an item clears it again.
                     if (!items.Any(x => !x.IsActive && x.Selected.GetValueOrDefault()))
                     {
                         gridView.Columns["IsActive"].FilterInfo = new ColumnFilterInfo("[IsActive] = True");
+                    }
+                    else
+                    {
+                        gridView.Columns["IsActive"].FilterInfo = new ColumnFilterInfo();
                     }
                 })
                 .DisposeWith(disposables);
