@@ -28,12 +28,18 @@ public static class GridControlStateManagerExtensions
 
     public static void RestoreGridLayout(this IStateManager stateManager, GridView gridView, string? gridId = null)
     {
+        var visibleIndices = new Dictionary<GridColumn, int>();
         foreach (GridColumn column in gridView.Columns)
         {
-            // Columns are restored one by one in collection order under the same keys used when
-            // saving.
+            // Columns are loaded one by one in collection order under the same keys used when
+            // saving; the display order is applied afterwards in ascending index order.
             stateManager.LoadProperties(GetColumnId(gridId, gridView, column), column, propertyExpressions);
+            visibleIndices[column] = column.VisibleIndex;
+        }
 
+        foreach (var pair in visibleIndices.Where(p => p.Value >= 0).OrderBy(p => p.Value))
+        {
+            pair.Key.VisibleIndex = pair.Value;
         }
     }
 
