@@ -172,20 +172,23 @@ namespace Obbenix.Fa.Client.Views.Common.Translate
       // later binding in OnWhenActivated uses them.
       if (ViewModel?.EditorMode == TranslateEditorMode.MemoEdit)
       {
+        if (activeDE is not LabelMemoEdit)
+        {
         activeDE = ReplaceLabelTextEditWithMemo(textEditDE);
         activeEN = ReplaceLabelTextEditWithMemo(textEditEN);
         activeFR = ReplaceLabelTextEditWithMemo(textEditFR);
         activeIT = ReplaceLabelTextEditWithMemo(textEditIT);
 
         // Memo editors are created here rather than in InitializeComponent, so they are not in
-        // components; they are disposed explicitly when the activation scope ends.
-        Disposable.Create(() =>
+        // components; they are disposed explicitly when the control is disposed.
+        Disposed += (_, _) =>
         {
           activeDE.Dispose();
           activeEN.Dispose();
           activeFR.Dispose();
           activeIT.Dispose();
-        }).DisposeWith(disposables);
+        };
+        }
       }
       else
       {
