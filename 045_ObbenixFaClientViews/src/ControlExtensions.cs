@@ -141,6 +141,10 @@ namespace Obbenix.Fa.Client.Views
             }
             // Adding a second binding for the same control property throws in WinForms, so a
             // mismatched existing binding must be cleared first.
+            if (binding != null)
+            {
+                control.DataBindings.Remove(binding);
+            }
             binding = control.DataBindings.Add(controlProperty, source, sourceProperty, false, DataSourceUpdateMode.OnPropertyChanged, nullValue);
             // Removal is tied to the disposables, so the binding lives until that scope is
             // disposed.

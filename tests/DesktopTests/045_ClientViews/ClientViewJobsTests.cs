@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System.Threading;
 using System.Windows.Forms;
 using Obbenix.Fa.Client.Framework.DI;
@@ -82,6 +83,21 @@ public class ClientViewJobsTests
             Assert.Equal(withFrames.OptionName, withFrames.CheckEdit.Properties.Caption);
         }
     }
+
+    [Fact]
+    public void AControlsPropertyBoundAgainToAnotherViewModelFollowsTheNewOne()
+    {
+        using (var edit = new TextBox())
+        {
+            var first = new Named { Name = "first" };
+            var second = new Named { Name = "second" };
+            edit.Bind(first, "Text", nameof(Named.Name), new CompositeDisposable());
+            edit.Bind(second, "Text", nameof(Named.Name), new CompositeDisposable());
+            Assert.Same(second, edit.DataBindings["Text"].DataSource);
+        }
+    }
+
+    public class Named { public string Name { get; set; } }
 
     /// <summary>Shows the view the client module makes for the view model in a window of its own.</summary>
     private static Form Show(ReactiveUI.IActivatableViewModel viewModel)
