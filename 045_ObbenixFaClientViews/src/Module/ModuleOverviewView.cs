@@ -159,6 +159,8 @@ public class ModuleOverviewView : XtraUserControl, IViewFor<Framework.Presentati
         this.panelEmptyRight.BackColor = bgColor;
         this.standaloneBarDockControl.Appearance.BackColor = bgColor;
         this.standaloneBarDockControl.Appearance.BorderColor = bgColor;
+        this.mainBar.BarAppearance.Normal.BackColor = bgColor;
+        this.mainBar.BarAppearance.Normal.BorderColor = bgColor;
     }
 
     #endregion
