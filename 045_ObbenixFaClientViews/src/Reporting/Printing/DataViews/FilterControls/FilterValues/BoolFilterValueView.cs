@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using ReactiveUI;
 using System.ComponentModel;
+using System.Reactive.Disposables;
 using Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;
 using R = Obbenix.Fa.Client.Views.Properties.Resources;
 
@@ -23,7 +24,8 @@ public partial class BoolFilterValueView : XtraUserControl, IViewFor<BoolFilterV
            
             this.Bind(ViewModel,
                  x => x.SingleValue,
-                 x => x.lookUpEdit1.EditValue);
+                 x => x.lookUpEdit1.EditValue)
+                .DisposeWith(disposables);
         });
     }
 
