@@ -34,6 +34,9 @@ public partial class RangeFilterValueView : XtraUserControl, IViewFor
             fromtem.Control = fromContro;
             toItem.Control = toControl;
             layoutControl1.EndInit();
+            singleValueControl?.DisposeWith(disposables);
+            fromContro?.DisposeWith(disposables);
+            toControl?.DisposeWith(disposables);
 
             // SingleValueVisible picks one group: true shows the single editor and false shows the
             // from/to group. These two bindings must stay exact opposites.
@@ -41,26 +44,30 @@ public partial class RangeFilterValueView : XtraUserControl, IViewFor
                    ViewModel as RangeFilterValueViewModel,
                   x => x.SingleValueVisible,
                    x => x.singleValueGoup.Visibility,
-                   value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
+                   value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never)
+                .DisposeWith(disposables);
 
             this.OneWayBind(
                ViewModel as RangeFilterValueViewModel,
               x => x.SingleValueVisible,
                x => x.rangeValueGroup.Visibility,
-               value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Never : DevExpress.XtraLayout.Utils.LayoutVisibility.Always);
+               value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Never : DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
+                .DisposeWith(disposables);
 
             // Inside the range group, each end can be hidden on its own.
             this.OneWayBind(
                 ViewModel as RangeFilterValueViewModel,
                 x => x.FromValueVisible,
                 x => x.fromtem.Visibility,
-                value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
+                value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never)
+                .DisposeWith(disposables);
 
             this.OneWayBind(
                 ViewModel as RangeFilterValueViewModel,
                 x => x.ToValueVisible,
                 x => x.toItem.Visibility,
-                value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
+                value => value ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never)
+                .DisposeWith(disposables);
 
 
 
