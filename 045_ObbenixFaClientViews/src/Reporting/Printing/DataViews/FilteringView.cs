@@ -70,8 +70,9 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.DataViews
 
         /// <summary>
         /// Reconciles the rows in filtersGroup with the filter list by position: more filters
-        /// append rows for the extra entries, fewer filters drop rows whose view model no longer
-        /// matches its index, and equal counts rebind each row in place.
+        /// rebind the existing rows and append rows for the extra entries, fewer filters drop rows
+        /// whose view model no longer matches its index and then reconcile again, and equal counts
+        /// rebind each row in place.
         /// </summary>
         private void UpdateUsedFilters(IReadOnlyList<FilterViewModel> filters)
         {
@@ -88,6 +89,11 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.DataViews
             {
                 if (filtersCount < filters.Count)
                 {
+                    for (var i = 0; i < filtersCount; i++)
+                    {
+                        ((FilterView)((LayoutControlItem)filtersGroup.Items[i]).Control).ViewModel = filters[i];
+                    }
+
                     var location = new Point(13, buttonBack.Bottom + filtersGroup.Padding.Top);
                     var itemLocation = new Point(0, 0);
                     for (var i = filtersCount; i < filters.Count; i++)
@@ -131,6 +137,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.DataViews
                     }
                 }
 
+                UpdateUsedFilters(filters);
                 return;
             }
 
