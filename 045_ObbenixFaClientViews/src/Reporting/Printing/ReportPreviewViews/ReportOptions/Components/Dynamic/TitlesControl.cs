@@ -30,7 +30,7 @@ public partial class TitlesControl : SectionControl
     /// when the control deactivates. A null view model throws only at activation, not at this call.
     /// </summary>
     public void AssignTitles(BaseAmountViewModel viewModel, CompositeDisposable disposables) =>
-        this.WhenActivated(_ =>
+        disposables.Add(this.WhenActivated(_ =>
          {
              ArgumentNullException.ThrowIfNull(viewModel);
 
@@ -40,7 +40,7 @@ public partial class TitlesControl : SectionControl
              // BalanceTitle.
              editIncomeStateTitle.BindString(viewModel.PLTitle, _);
              editBalanceTitle.BindString(viewModel.BalanceTitle, _);
-         });
+         }));
 
     /// <summary>
     /// Only the designer container is released here. The title bindings end with activation.
