@@ -36,18 +36,18 @@ public partial class FilterSelectionView : XtraUserControl, IViewFor<FilterSelec
             if (this.ViewModel is null)
                 return;
             
-            this.Bind(this.ViewModel, x => x.CurrentDataViewInfo, x => x.lookUpEditFilter.EditValue);
+            disposables(this.Bind(this.ViewModel, x => x.CurrentDataViewInfo, x => x.lookUpEditFilter.EditValue));
 
-            this.ViewModel
+            disposables(this.ViewModel
                 .WhenAnyValue(x => x.DataViews)
                 .Subscribe(x =>
                 {
                     this.lookUpEditFilter.Properties.DataSource = x;
                     // nameof gives just "Name", which matches the lookup's only column.
                     this.lookUpEditFilter.Properties.DisplayMember = nameof(FilterSelectionViewModel.CurrentDataViewInfo.Name);
-                });
+                }));
 
-            this.filterSimpleButton.BindCommand(this.ViewModel.ShowDataView);
+            disposables(this.filterSimpleButton.BindCommand(this.ViewModel.ShowDataView));
         });
         
         // Attached once in the constructor, outside activation, so the button never grows larger
