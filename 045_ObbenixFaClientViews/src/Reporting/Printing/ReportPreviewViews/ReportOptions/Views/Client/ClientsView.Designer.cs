@@ -26,7 +26,7 @@ public class ClientsView : ClientsViewBase
     {
         ArgumentNullException.ThrowIfNull(ViewModel);
 
-        baseOptionsControl.Bind(vm, disposables);
+        baseOptionsControl.Bind(ViewModel, disposables);
         titleOptionsControl.Bind(ViewModel, disposables);
         
         base.OnWhenActivated(disposables);
