@@ -243,6 +243,18 @@ namespace JalraRex
                                 Guid transactionId = Guid.Empty;
                                 int splitCount = 0;
                                 int transactionType = 0;
+                                // Marks the current transaction collective when it is of type 1 and has more
+                                // than one split or more than two other postings; run at each group's end.
+                                TzCommandError MarkCollective()
+                                {
+                                    if (transactionType != 1 || !(splitCount > 1 || position - 1 - splitCount > 2))
+                                        return TzCommandError.tzceNone;
+                                    tzDbManager.Table = (Enum)TzTable.Transaction;
+                                    tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = (object)TzTransactionType.ttCollective;
+                                    tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
+                                    tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
+                                    return tzDbManager.dbUpdate();
+                                }
                                 foreach (DataRow posting in postings.Rows)
                                 {
                                     TzDataRow postingRow = new TzDataRow(posting);
@@ -251,18 +263,8 @@ namespace JalraRex
                                     // again one by one from the rows already in memory.
                                     if (postingRow[TzPostingFilter.transactionFID].GuidValue != transactionId)
                                     {
-                                        if (transactionType == 1)
-                                        {
-                                            if (splitCount > 1 || position - 1 - splitCount > 2)
-                                            {
-                                                tzDbManager.Table = (Enum)TzTable.Transaction;
-                                                tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = (object)TzTransactionType.ttCollective;
-                                                tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
-                                                tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
-                                                if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
-                                                    return err;
-                                            }
-                                        }
+                                        if ((err = MarkCollective()) != TzCommandError.tzceNone)
+                                            return err;
                                         // The counters start again for every transaction.
                                         splitCount = 0;
                                         position = 1;
@@ -334,15 +336,8 @@ namespace JalraRex
                                         }
                                     }
                                 }
-                                if (transactionType == 1 && (splitCount > 1 || position - 1 - splitCount > 2))
-                                {
-                                    tzDbManager.Table = (Enum)TzTable.Transaction;
-                                    tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = (object)TzTransactionType.ttCollective;
-                                    tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
-                                    tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
-                                    if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
-                                        return err;
-                                }
+                                if ((err = MarkCollective()) != TzCommandError.tzceNone)
+                                    return err;
                                 break;
                             }
                         case "9.0.100.0":

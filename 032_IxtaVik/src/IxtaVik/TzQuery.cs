@@ -1416,8 +1416,6 @@ namespace IxtaVik
       {
         errorMessageTable = DS.Tables.Add("ErrorMessage");
         errorMessageTable.Columns.Add("message", typeof(string));
-        if (description != null)
-          errorMessageTable.Columns.Add("description", typeof(string));
       }
       if (description != null && !errorMessageTable.Columns.Contains("description"))
         errorMessageTable.Columns.Add("description", typeof(string));

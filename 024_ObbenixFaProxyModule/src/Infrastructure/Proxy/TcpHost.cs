@@ -15,7 +15,6 @@ public class TcpHost : IHost
 {
     private bool _isDisposed;
     private readonly TcpProxy _tcpProxy;
-    private Task? _proxyTask;
     public ILogger Logger { get; }
     public TcpProxySettings ProxySettings { get; }
 
@@ -50,7 +49,7 @@ public class TcpHost : IHost
             ListenPort);
         // The proxy runs up to its first accept before this returns, so the listener is bound and
         // StopAsync can cancel it; the accept loop keeps running in the background.
-        _proxyTask = _tcpProxy.Start(ProxySettings, cancellationToken);
+        _ = _tcpProxy.Start(ProxySettings, cancellationToken);
         return Task.CompletedTask;
     }
 

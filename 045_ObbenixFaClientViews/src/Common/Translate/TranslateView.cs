@@ -174,20 +174,20 @@ namespace Obbenix.Fa.Client.Views.Common.Translate
       {
         if (activeDE is not LabelMemoEdit)
         {
-        activeDE = ReplaceLabelTextEditWithMemo(textEditDE);
-        activeEN = ReplaceLabelTextEditWithMemo(textEditEN);
-        activeFR = ReplaceLabelTextEditWithMemo(textEditFR);
-        activeIT = ReplaceLabelTextEditWithMemo(textEditIT);
+          activeDE = ReplaceLabelTextEditWithMemo(textEditDE);
+          activeEN = ReplaceLabelTextEditWithMemo(textEditEN);
+          activeFR = ReplaceLabelTextEditWithMemo(textEditFR);
+          activeIT = ReplaceLabelTextEditWithMemo(textEditIT);
 
-        // Memo editors are created here rather than in InitializeComponent, so they are not in
-        // components; they are disposed explicitly when the control is disposed.
-        Disposed += (_, _) =>
-        {
-          activeDE.Dispose();
-          activeEN.Dispose();
-          activeFR.Dispose();
-          activeIT.Dispose();
-        };
+          // Memo editors are created here rather than in InitializeComponent, so they are not in
+          // components; they are disposed explicitly when the control is disposed.
+          Disposed += (_, _) =>
+          {
+            activeDE.Dispose();
+            activeEN.Dispose();
+            activeFR.Dispose();
+            activeIT.Dispose();
+          };
         }
       }
       else
