@@ -121,6 +121,10 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
         Disposable.Create(() => tileControl.GridControl.SizeChanged -= OnGridSizeChanged)
             .DisposeWith(disposables);
 
+        // Pages dropped on a previous deactivation are put back before the tab binding selects one.
+        if (!mainNavigationFrame.Pages.Contains(navPageCompose)) mainNavigationFrame.Pages.Add(navPageCompose);
+        if (!mainNavigationFrame.Pages.Contains(navPagePreview)) mainNavigationFrame.Pages.Add(navPagePreview);
+
         // Runs after the palette and size handlers are attached and before the bindings below.
         Obbenix.Fa.Client.Views.Common.Helpers.ControlHelper.SubscribeToInitialize(ViewModel, this);
 
@@ -298,10 +302,10 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
             .ObserveOn(RxApp.MainThreadScheduler)
             .Subscribe(_ => HandleResize()).DisposeWith(disposables);
 
-        // On deactivation both frames drop their pages. previewHost.Tag is not reset here.
+        // On deactivation both frames drop their pages. previewHost.Tag is reset so pages are rebuilt.
         Disposable.Create(() => mainNavigationFrame.Pages.Clear())
             .DisposeWith(disposables);
-        Disposable.Create(() => previewHost.Pages.Clear())
+        Disposable.Create(() => { previewHost.Pages.Clear(); previewHost.Tag = null; })
             .DisposeWith(disposables);
     }
 
@@ -401,9 +405,6 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
             // Update the Tag to reflect the new set of items
             previewHost.Tag = items;
 
-            // Force the handling of this branch on next step.
-            rji = null;
-
             // Gather current pages tied to ReportJobItem
             var existingMap = previewHost.Pages
                 .Select(x => (x.Tag as ReportJobItem))
@@ -448,6 +449,10 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
                     previewHost.Pages.Remove(removePage!);
                 }
             }
+
+            // Drop the current selection and child toolbar so the next step selects and merges afresh.
+            mainBar.UnMerge();
+            previewHost.SelectedPage = null;
         }
 
 
@@ -459,7 +464,7 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
         // If Routine 1 changed pages or we need to switch to a new page
         if (!Equals(newPage, previewHost.SelectedPage))
         {
-            // Items changed, or nothing is active: clear the selection and unmerge the child
+            // Nothing is active: clear the selection and unmerge the child
             // toolbar so no stale buttons from a removed item stay in the main bar.
             if (rji == null)
             {
