@@ -57,9 +57,9 @@ public partial class AssignTenantsView : XtraUserControl, IViewFor<BaseAssignTen
             
             searchTenantsConrol.Focus();
 
-            this.Bind(ViewModel, x => x.SubTitle, x => x.lblSubTitle.Text);
-            this.Bind(ViewModel, x => x.Tenants, x => x.gridTenants.DataSource);
-            this.Bind(ViewModel, x => x.AssignedTenants, x => x.lbSelectedTenants.DataSource);
+            this.Bind(ViewModel, x => x.SubTitle, x => x.lblSubTitle.Text).DisposeWith(disposables);
+            this.Bind(ViewModel, x => x.Tenants, x => x.gridTenants.DataSource).DisposeWith(disposables);
+            this.Bind(ViewModel, x => x.AssignedTenants, x => x.lbSelectedTenants.DataSource).DisposeWith(disposables);
             
             // Throttle lets a burst of changes settle for 100 ms and passes on only the last
             // value. Throttle emits on a timer thread, so ObserveOn returns to the UI thread
@@ -78,8 +78,8 @@ public partial class AssignTenantsView : XtraUserControl, IViewFor<BaseAssignTen
                 .DisposeWith(disposables);
 
             // Each command's ability to execute also drives whether its button is enabled.
-            btnOK.BindCommand(ViewModel.AssignCommand);
-            btn_Close.BindCommand(ViewModel.CancelCommand);
+            btnOK.BindCommand(ViewModel.AssignCommand).DisposeWith(disposables);
+            btn_Close.BindCommand(ViewModel.CancelCommand).DisposeWith(disposables);
         });
     }
 
