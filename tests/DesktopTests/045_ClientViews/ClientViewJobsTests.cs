@@ -1,3 +1,4 @@
+using System.Reactive;
 using System.Reactive.Disposables;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,6 +12,9 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.Functions.CreateReport;
 using Obbenix.Fa.Client.Views;
 using Obbenix.Fa.Rest.Client.Services.Reporting.Reports;
 using Obbenix.Fa.Client.Views.Common.Style;
+using Obbenix.Fa.Client.Views.Services.FileDragDrop;
+using Obbenix.Fa.Client.Framework.Framework.Services.DragDrop;
+using ReactiveUI;
 using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions;
 using Obbenix.Fa.Legacy.Client.Services;
 using Obbenix.Fa.Shared.LogHelpers;
@@ -94,6 +98,25 @@ public class ClientViewJobsTests
             edit.Bind(first, "Text", nameof(Named.Name), new CompositeDisposable());
             edit.Bind(second, "Text", nameof(Named.Name), new CompositeDisposable());
             Assert.Same(second, edit.DataBindings["Text"].DataSource);
+        }
+    }
+
+    [Fact]
+    public void FilesDroppedOnOneOfTwoControlsGoToThatControlsCommand()
+    {
+        using (new StartedClient())
+        using (var first = new Panel())
+        using (var second = new Panel())
+        {
+            string[] droppedOnFirst = null, droppedOnSecond = null;
+            first.RegisterFileDragDrop(new[] { ".pdf" }, ReactiveCommand.Create<string[], Unit>(x => { droppedOnFirst = x; return Unit.Default; }));
+            second.RegisterFileDragDrop(new[] { ".pdf" }, ReactiveCommand.Create<string[], Unit>(x => { droppedOnSecond = x; return Unit.Default; }));
+
+            var registry = ServiceProviderExtentions.GetRequiredService<IDragDropHandlerRegistry>(null);
+            Assert.True(registry.TryHandle<Control>(first, new[] { "invoice.pdf" }));
+
+            Assert.Equal(new[] { "invoice.pdf" }, droppedOnFirst);
+            Assert.Null(droppedOnSecond);
         }
     }
 

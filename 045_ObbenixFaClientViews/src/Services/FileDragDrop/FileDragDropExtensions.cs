@@ -43,7 +43,7 @@ namespace Obbenix.Fa.Client.Views.Services.FileDragDrop
             // called.
             var dragDropRegistry = ServiceProviderExtentions.GetRequiredService<IDragDropHandlerRegistry>(null);
             
-            var handler = new ReactiveCommandDragDropHandler(canAcceptFiles, handleFiles);
+            var handler = new ReactiveCommandDragDropHandler(canAcceptFiles, handleFiles) { TargetControl = control };
             var compositeDisposable = new CompositeDisposable();
             // Registration lives as long as the returned disposable, and that disposable is
             // disposed when the control is disposed.
@@ -66,6 +66,8 @@ namespace Obbenix.Fa.Client.Views.Services.FileDragDrop
             private readonly Func<object, string[], bool> _canAcceptFiles;
             private readonly ReactiveCommand<string[], System.Reactive.Unit> _handleFiles;
 
+            public Control? TargetControl { get; set; }
+
             public ReactiveCommandDragDropHandler(
                 Func<object, string[], bool> canAcceptFiles,
                 ReactiveCommand<string[], System.Reactive.Unit> handleFiles)
@@ -75,11 +77,12 @@ namespace Obbenix.Fa.Client.Views.Services.FileDragDrop
             }
 
             /// <summary>
-            /// Claims every drop; filtering is done in CanAcceptDrop.
+            /// Claims drops on the registered control or its children; filtering is done in CanAcceptDrop.
             /// </summary>
             public bool CanHandle(Control control, string[] files)
             {
-                return true;
+                return TargetControl != null && control != null
+                    && (ReferenceEquals(control, TargetControl) || TargetControl.Contains(control));
             }
 
             public bool CanAcceptDrop(Control control, string[] files)
