@@ -71,7 +71,7 @@ public class CustomWindowsManagerForm : XtraForm
         HideOkButtonWhenCloseOnly();
         ConfigureWindowChrome();
         EnableDragOnMouseDown();
-        // ConfigureButtonsAndText reads horizontalLine.Visible later, so this and
+        // ConfigureButtonsAndText reads layoutItem_Line's visibility later, so this and
         // HideButtonRowWhenNoButtons decide whether the line can appear at all.
         ConfigureSeparatorLine();
         ApplyButtonCaptions();
@@ -99,7 +99,7 @@ public class CustomWindowsManagerForm : XtraForm
         // Command bindings and subscriptions live exactly as long as the form.
         Disposed += (s, e) => compositeDisposable.Dispose();
 
-        // This must come before CreateView, which checks panelButtons.Visible to decide whether to
+        // This must come before CreateView, which checks layoutItem_Buttons' visibility to decide whether to
         // adopt the view's own buttons.
         ConfigureButtonsAndText(dialogButtons, title, description);
 
@@ -252,7 +252,7 @@ public class CustomWindowsManagerForm : XtraForm
         SetItemVisibility(layoutItem_Buttons, dialogButtons.HasValue);
 
         // The line needs both: still enabled by the options and a button row present.
-        var showLine = horizontalLine.Visible && dialogButtons.HasValue;
+        var showLine = layoutItem_Line.Visibility == LayoutVisibility.Always && dialogButtons.HasValue;
         horizontalLine.Visible = showLine;
         SetItemVisibility(layoutItem_Line, showLine);
 
@@ -284,7 +284,7 @@ public class CustomWindowsManagerForm : XtraForm
             return CreateViewNotFoundLabel(viewModel);
         }
 
-        if (!panelButtons.Visible)
+        if (layoutItem_Buttons.Visibility != LayoutVisibility.Always)
         {
             AdoptDialogButtonsFromView(view);
         }
