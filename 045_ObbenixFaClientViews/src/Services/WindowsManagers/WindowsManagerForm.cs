@@ -136,7 +136,7 @@ namespace Obbenix.Fa.Client.Views.Services.WindowsManagers
             panelButtons.Visible = dialogButtons is not null;
             // Keeps a separator the options turned off hidden; it is also hidden whenever there
             // are no buttons.
-            horizontalLine.Visible = horizontalLine.Visible && dialogButtons is not null;
+            horizontalLine.Visible = options.ShowButtonSeparators && options.Buttons != DialogButtons.None && dialogButtons is not null;
             Text = title;
             lbl_Description.Text = description;
             lbl_Description.Visible = !string.IsNullOrEmpty(description);
@@ -154,7 +154,7 @@ namespace Obbenix.Fa.Client.Views.Services.WindowsManagers
                     ForeColor = System.Drawing.Color.Red
                 };
             }
-            else if (!panelButtons.Visible)
+            else if (dialogButtons is null)
             {
                 // With the form's own buttons hidden, the view's buttons that carry an OK or
                 // Cancel DialogResult take over Enter and Esc; the first match of each is used.
