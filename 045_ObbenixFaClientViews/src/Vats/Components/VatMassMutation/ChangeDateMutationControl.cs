@@ -68,12 +68,12 @@ namespace Obbenix.Fa.Client.Views.Vats.Components.VatMassMutation
             if (ViewModel != null)
             {
                 // To the editor the date becomes midnight of that day (2024-03-15 becomes
-                // 2024-03-15 00:00); back from it the time part is dropped. The cast throws if the
-                // edit value is cleared to null.
+                // 2024-03-15 00:00); back from it the time part is dropped. A cleared edit value
+                // keeps the current date.
                 this.Bind(ViewModel, x => x.Date, 
                     x => x.editDocDate.EditValue,
                     x => x.ToDateTime(TimeOnly.MinValue),
-                    x => DateOnly.FromDateTime((DateTime)x))
+                    x => x is DateTime d ? DateOnly.FromDateTime(d) : ViewModel.Date)
                 .DisposeWith(_disposables);
             }
         }
