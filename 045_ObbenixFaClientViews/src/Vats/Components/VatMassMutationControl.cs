@@ -108,7 +108,13 @@ namespace Obbenix.Fa.Client.Views.Vats.Components
                         // Both panels are hidden before the old editor is removed, so a mutation
                         // without its own view model shows neither an editor nor the Apply button.
                         panelApply.Visible = false;
+                        Control[] previousControls = new Control[panelMutationControls.Controls.Count];
+                        panelMutationControls.Controls.CopyTo(previousControls, 0);
                         panelMutationControls.Controls.Clear();
+                        foreach (Control previousControl in previousControls)
+                        {
+                            previousControl.Dispose();
+                        }
                        
                         // Apply new content:
 
