@@ -86,6 +86,8 @@ public class VatGridControl : UserControl
     /// ClearGlyphCache disposes them when the control is disposed.
     /// </summary>
     private readonly Dictionary<(SvgImage svgImage, int size, SvgPalette palette), Bitmap> _glyphCache = new();
+    private readonly SvgImage _chevronDownGlyph = Resources.ChevronDown;
+    private readonly SvgImage _chevronRightGlyph = Resources.ChevronRight;
 
     #endregion
 
@@ -661,7 +663,7 @@ public class VatGridControl : UserControl
             // again.
             _nodeRects[e.Node] = expandButtonRect;
 
-            byte[] glyph = e.Node.Expanded ? Resources.ChevronDown : Resources.ChevronRight;
+            SvgImage glyph = e.Node.Expanded ? _chevronDownGlyph : _chevronRightGlyph;
             var glyphPalette = (AppStyle.PaletteManager.GetPaletteProvider() as PaletteProvider).Palette;
 
             // Rendered at 12 px and inset by 3 px inside the larger hit rectangle, so the
@@ -1274,7 +1276,8 @@ public class VatGridControl : UserControl
     private void TreeListVat_MouseMove(object sender, MouseEventArgs e)
     {
         // Uses the rectangles from the last paint to show the hand cursor over the detail icons.
-        bool isOverGlyph = _nodeGlyphRects.Values.Any(r => r.Contains(e.Location));
+        TreeListNode hitNode = treeListVat.CalcHitInfo(e.Location).Node;
+        bool isOverGlyph = _nodeGlyphRects.Any(kvp => kvp.Key == hitNode && kvp.Value.Contains(e.Location));
         treeListVat.Cursor = isOverGlyph ? Cursors.Hand : Cursors.Default;
     }
 
@@ -1282,12 +1285,13 @@ public class VatGridControl : UserControl
     {
         // Left-clicking a detail icon raises NodeDoubleClick, as a double click would. It then
         // returns, so the same click never also toggles expansion.
+        TreeListNode hitNode = treeListVat.CalcHitInfo(e.Location).Node;
         if (e.Button == MouseButtons.Left)
         {
             // Check if click was on a caption glyph
             foreach (KeyValuePair<TreeListNode, Rectangle> kvp in _nodeGlyphRects)
             {
-                if (kvp.Value.Contains(e.Location))
+                if (kvp.Key == hitNode && kvp.Value.Contains(e.Location))
                 {
                     TreeListNode node = kvp.Key;
                     if (node.Tag is VatTreeNodeDataBase nodeData)
@@ -1300,7 +1304,7 @@ public class VatGridControl : UserControl
         // Check if click was on a node expand/collapse button
         foreach (KeyValuePair<TreeListNode, Rectangle> kvp in _nodeRects)
         {
-            if (kvp.Value.Contains(e.Location))
+            if (kvp.Key == hitNode && kvp.Value.Contains(e.Location))
             {
                 // Only the first matching chevron is toggled. Toggling raises AfterExpand or
                 // AfterCollapse, which updates the shared set of expanded codes.
