@@ -15,6 +15,7 @@ namespace Obbenix.Fa.Client.Views.Vats;
 public partial class LinksTileControl : XtraUserControl, IViewFor<LinksTileControlViewModel>
 {
     private LinksTileControlViewModel? _modelView;
+    private bool _handlersAttached;
 
     public LinksTileControl()
     {
@@ -25,6 +26,13 @@ public partial class LinksTileControl : XtraUserControl, IViewFor<LinksTileContr
 
     private void AttachHandlers()
     {
+        if (_handlersAttached)
+        {
+            return;
+        }
+
+        _handlersAttached = true;
+
         tileView.ItemClick += (s, e) =>
         {
             try
