@@ -318,7 +318,14 @@ public partial class VatControlView : XtraUserControl, IViewFor<VatControlViewMo
                         break;
                 }
 
-                await ViewModel.ShowPostingsCommand.Execute();
+                try
+                {
+                    await ViewModel.ShowPostingsCommand.Execute();
+                }
+                catch (Exception)
+                {
+                    // The command reports its failures through ThrownExceptions.
+                }
             })
             .DisposeWith(disposables);
     }
