@@ -253,7 +253,7 @@ public partial class VatPostingListView : DevExpress.XtraEditors.XtraUserControl
             })
             .DisposeWith(disposables);
 
-        pillsControl.PillClicked += (s, e) =>
+        PillClickedEventHandler onPillClicked = (s, e) =>
         {
             if (ViewModel is null)
             {
@@ -300,6 +300,9 @@ public partial class VatPostingListView : DevExpress.XtraEditors.XtraUserControl
                     () => Observable.Start(() => { ViewModel.VatChecksSelectionViewModel.CloseCommand.Execute().Subscribe(); }, RxApp.MainThreadScheduler));
             }
         };
+        pillsControl.PillClicked += onPillClicked;
+        Disposable.Create(() => pillsControl.PillClicked -= onPillClicked)
+            .DisposeWith(disposables);
     }
 
     /// <summary>
