@@ -12,6 +12,7 @@ using System.Drawing;
 using System.IO;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Obbenix.Fa.Client.Framework.Common;
 using Obbenix.Fa.Client.Framework.DI;
@@ -48,6 +49,8 @@ public class VatReportView
     /// a disposed WebView2 control.
     /// </summary>
     private EventHandler<CoreWebView2NavigationCompletedEventArgs>? _webViewNavigationCompletedHandler;
+
+    private Task<CoreWebView2Environment>? _webViewEnvironmentTask;
 
     private IContainer? components;
     private Bar mainBar;
@@ -138,10 +141,10 @@ public class VatReportView
                     webView.NavigationCompleted -= _webViewNavigationCompletedHandler!;
                 }
 
-                // Each HtmlVatReport change reaches this point again, so the environment is
-                // requested anew every time; the user data folder under the temp path is shared
+                // Each HtmlVatReport change reaches this point again, but the environment is
+                // created only once and reused; the user data folder under the temp path is shared
                 // with any other WebView2 that uses the same folder name.
-                var env = await CoreWebView2Environment.CreateAsync(null, Path.Combine(Path.GetTempPath(), "EasyBank_WebView2"));
+                var env = await (_webViewEnvironmentTask ??= CoreWebView2Environment.CreateAsync(null, Path.Combine(Path.GetTempPath(), "EasyBank_WebView2")));
                 await webView.EnsureCoreWebView2Async(env);
 
                 // The handler is stored in a field so the detach calls can find it; each new
