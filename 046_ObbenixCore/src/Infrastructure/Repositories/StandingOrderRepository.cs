@@ -183,6 +183,7 @@ namespace Obbenix.Core.Infrastructure.Repositories
 
             // Matches on both id and client, so an order of another client is never changed.
             var so = await _context.StandingOrders
+                .Include(s => s.StandingOrderInvoices)
                 .SingleOrDefaultAsync(s => s.StandingOrderID == standingOrder.Id && s.ClientFID == _clientContext.ClientId, cancellationToken);
 
             // Removes all existing invoice links, then re-adds them from the domain order, so the
