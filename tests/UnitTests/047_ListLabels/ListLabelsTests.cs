@@ -85,8 +85,11 @@ public class ListLabelsTests : IDisposable
         Assert.Equal(["Getting the report data", "Preparing the report data of one report", "Printing the report"],
             notifications.Sent.Select(n => n.Message));
         Assert.All(notifications.Sent, n => Assert.Null(n.StepCount));
-        // The project file was prepared before the engine was called: frames are switched off.
-        Assert.Equal("bFrame=0 Line=False", File.ReadAllText(data.FileName, Encoding.Unicode));
+        // The project file was prepared before the engine was called: frames are switched off in
+        // the copy the engine got, while the designed project file stays as it was.
+        var copy = Assert.Single(Directory.GetFiles(_dir, "report.lst", SearchOption.AllDirectories), f => f != data.FileName);
+        Assert.Equal("bFrame=0 Line=False", File.ReadAllText(copy, Encoding.Unicode));
+        Assert.Equal("bFrame=1 Line=True", File.ReadAllText(data.FileName, Encoding.Unicode));
     }
 
     [Fact]

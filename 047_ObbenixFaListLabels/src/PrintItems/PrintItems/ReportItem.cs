@@ -31,6 +31,8 @@ internal class ReportItem : IPrintItem
 
     private LlProject _projectType;
 
+    private string _preparedProjectFile = string.Empty;
+
     protected Dictionary<string, object> Variables { get; } = [];
 
     static int _designerLanguageLCIDde = new CultureInfo("de-CH").LCID;
@@ -77,8 +79,8 @@ internal class ReportItem : IPrintItem
     public async Task<string> Export(ListLabel ll, LlExportTarget exportTarget, CancellationToken cancellationToken)
     {
         this.Bind(false, ll);
-        // PrepareReportBody may rewrite the project file itself, so it has to run before the copy
-        // below picks the file up.
+        // PrepareReportBody may write a rewritten copy of the project file, so it has to run before
+        // the copy below picks the file up.
         await this.PrepareReportBody(null, cancellationToken);
         cancellationToken.ThrowIfCancellationRequested();
 
@@ -89,13 +91,13 @@ internal class ReportItem : IPrintItem
         var tempFilePath = Path.Combine(tempDir, fileName);
         // Skips the copy when the temp path equals the source, since File.Copy onto itself would
         // fail.
-        if (string.CompareOrdinal(_reportData.ProjectFile, tempFilePath) != 0)
+        if (string.CompareOrdinal(_preparedProjectFile, tempFilePath) != 0)
         {
             cancellationToken.ThrowIfCancellationRequested();
             Log($"Copy project file to from {_reportData.ProjectFile} to : {tempFilePath}");
             try
             {
-                File.Copy(_reportData.ProjectFile, tempFilePath, true);
+                File.Copy(_preparedProjectFile, tempFilePath, true);
             }
             catch (FileNotFoundException ex) when (cancellationToken.IsCancellationRequested)
             {
@@ -225,9 +227,9 @@ internal class ReportItem : IPrintItem
 
         try
         {
-            // Prints the original project file in place, so any frame or page-offset rewrite made
-            // by PrepareReportBody persists on disk.
-            ll.Print(null, _projectType, _reportData.ProjectFile, false, LlPrintMode.PrintAllPages | LlPrintMode.ShowProgress, LlBoxType.None, nint.Zero, "Please Wait ...", false, null);
+            // Prints the project file prepared by PrepareReportBody, which is a temp copy whenever
+            // a frame or page-offset rewrite was needed.
+            ll.Print(null, _projectType, _preparedProjectFile, false, LlPrintMode.PrintAllPages | LlPrintMode.ShowProgress, LlBoxType.None, nint.Zero, "Please Wait ...", false, null);
         }
         catch
         {
@@ -249,13 +251,14 @@ internal class ReportItem : IPrintItem
     private async Task PrepareReportBody(PagesInfo? pagesInfo, CancellationToken cancellationToken)
     {
         var withFrames = true;
+        _preparedProjectFile = _reportData.ProjectFile;
         if (_reportData.ReportOptions.TryGetValue("withFrames", out var wf))
         {
             // Throws InvalidCastException if the option is present but not a bool.
             withFrames = (bool)wf;
         }
-        // The project file is read and rewritten only when a change is needed; it is UTF-16, so
-        // both read and write use Encoding.Unicode.
+        // The project file is read and written to a temp copy only when a change is needed; it is
+        // UTF-16, so both read and write use Encoding.Unicode.
         if (!withFrames || pagesInfo is not null)
         {
             var reportBody = await File.ReadAllTextAsync(_reportData.ProjectFile, Encoding.Unicode, cancellationToken);
@@ -275,8 +278,9 @@ internal class ReportItem : IPrintItem
             }
             if (pagesInfo is not null)
                 reportBody = ReportBodyReplacer.GetReplacedOffset(reportBody, pagesInfo.StartPage, pagesInfo.TotalPages);
-            this.Log($"Report body prepared for {_reportData.Title}. File {_reportData.ProjectFile}");
-            await File.WriteAllTextAsync(_reportData.ProjectFile, reportBody, Encoding.Unicode, cancellationToken);
+            _preparedProjectFile = this.GetTempFilePath(Path.GetExtension(_reportData.ProjectFile).TrimStart('.'));
+            this.Log($"Report body prepared for {_reportData.Title}. File {_preparedProjectFile}");
+            await File.WriteAllTextAsync(_preparedProjectFile, reportBody, Encoding.Unicode, cancellationToken);
         }
 
     }
