@@ -318,7 +318,9 @@ public class SelectAccountsViewModel : ViewModel
 
         return filterType switch
         {
-            AccountTypeFilterType.Group => accountsToFilter.ToList(),
+            AccountTypeFilterType.Group => accountsToFilter
+                .Where(x => x.Type == CoaTreeItemType.Group)
+                .ToList(),
 
             AccountTypeFilterType.Counter => accountsToFilter
                 .Where(x => x.Type == CoaTreeItemType.Counter)
