@@ -9,6 +9,7 @@ namespace Obbenix.Fa.Client.Framework.Common;
 /// </summary>
 public class TempLogger : ILogger
 {
+    private static readonly object WriteLock = new object();
 
     public IDisposable? BeginScope<TState>(TState state) where TState : notnull
     {
@@ -26,8 +27,21 @@ public class TempLogger : ILogger
                             Exception?                      exception,
                             Func<TState, Exception?, string> formatter)
     {
-        // The file is opened and appended on each call with no locking, and the exception is
+        // The file is opened and appended on each call under a shared lock, and the exception is
         // included only if the formatter adds it.
-        File.AppendAllText(@"D:\temp.log", formatter(state, exception) + Environment.NewLine);
+        string line = formatter(state, exception) + Environment.NewLine;
+        lock (WriteLock)
+        {
+            try
+            {
+                File.AppendAllText(@"D:\temp.log", line);
+            }
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+        }
     }
 }
