@@ -48,6 +48,7 @@ public static class ObjectExtentions
     public static T? GetValue<T>(this object obj, PropertyInfo prop, T? defValue)
     {
         var value = prop.GetValue(obj);
+        if (value == null) return defValue;
         return (T?)value;
     }
 
@@ -56,8 +57,8 @@ public static class ObjectExtentions
     /// </summary>
     public static bool EqualsValue<T>(this object obj, PropertyInfo prop, T value)
     {
-        // default(T) is passed but GetValue does not use defValue, so a null property value
-        // compares as null.
+        // default(T) is passed as defValue, so a null property value
+        // compares as default(T).
         var current = GetValue(obj, prop, default(T));
         return Equals(current, value);
     }
