@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Reactive;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 
@@ -25,6 +26,7 @@ public static class ReactiveCommandExtentions
         // default exception handler.
         cmd.ThrownExceptions.Subscribe(ex =>
         {
+            Trace.TraceError("Command {0} failed: {1}", name, ex);
         });
 
         return cmd;
@@ -38,6 +40,7 @@ public static class ReactiveCommandExtentions
         // not end in an unhandled exception.
         command.ThrownExceptions.Subscribe(ex =>
         {
+            Trace.TraceError("Command {0} failed: {1}", name, ex);
         });
         return command;
     }
@@ -54,6 +57,7 @@ public static class CommandFactory
         // rethrown.
         cmd.ThrownExceptions.Subscribe(ex =>
         {
+            Trace.TraceError("Command {0} failed: {1}", name, ex);
         });
 
         return cmd;
