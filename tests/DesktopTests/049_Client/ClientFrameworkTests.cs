@@ -310,6 +310,38 @@ public class ClientFrameworkTests
         }
     }
 
+    [Fact]
+    public void Failed_init_command_is_reported_once_and_a_later_load_still_initializes_the_model()
+    {
+        using var viewModel = new CountingInitModel();
+        var offline = true;
+        var load = ReactiveCommand.Create(() => { if (offline) throw new InvalidOperationException("offline"); });
+        viewModel.HandleExceptions(load, showErrors: false);
+
+        viewModel.ExecInitCommand(load);
+        Assert.Equal(1, viewModel.Reported);
+
+        offline = false;
+        viewModel.ExecInitCommand(load);
+        Assert.True(viewModel.Initialized);
+    }
+
+    [Fact]
+    public void Back_after_returning_to_an_earlier_screen_shows_the_screen_before_it_and_keeps_it_alive()
+    {
+        var navigation = new ShowingNavigation();
+        using var first = new Page();
+        using var second = new Page();
+        navigation.NavigateTo(first);
+        navigation.NavigateTo(second);
+        navigation.NavigateTo(first);
+
+        navigation.Back();
+
+        Assert.Same(second, navigation.Shown.Last());
+        Assert.False(first.IsDisposed);
+    }
+
     private static readonly FiscalYear Year2024 = new(24, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), -1);
 
     /// <summary>A VAT control as the VAT server answers it: one sales section, two quarters, two currencies.</summary>
@@ -347,5 +379,30 @@ public class ClientFrameworkTests
                 new Tenant(North, "1", "North", "8400", "Winterthur"),
                 new Tenant(South, "2", "South", "6900", "Lugano"),
             });
+    }
+
+    /// <summary>An initialized view model that counts the errors it is handed.</summary>
+    private sealed class CountingInitModel : InitializedViewModel
+    {
+        public int Reported { get; private set; }
+
+        protected override void HandleException(Exception ex, bool showErrors = true)
+        {
+            Reported++;
+            base.HandleException(ex, showErrors);
+        }
+    }
+
+    private sealed class Page : NavigatableViewModel
+    {
+        protected override string GetCaption() => "Page";
+    }
+
+    /// <summary>A navigation host that records the screens it is asked to show.</summary>
+    private sealed class ShowingNavigation : NavigationServiceBase
+    {
+        public List<NavigatableViewModel> Shown { get; } = new();
+        protected override void ShowViewModel(NavigatableViewModel viewModel) => Shown.Add(viewModel);
+        protected override void ResetViewModel() { }
     }
 }

@@ -27,12 +27,15 @@ public abstract class NavigationServiceBase : INavigationService
         if (_viewHistory.Count > 1)
         {
             var current = _viewHistory[^1];
-            _viewHistory.Remove(current);
+            _viewHistory.RemoveAt(_viewHistory.Count - 1);
             OnNavigate(_viewHistory.Last());
 
             // The left screen is disposed only after the previous one is shown, so the display
             // never refers to a disposed view model.
-            current.Dispose();
+            if (!_viewHistory.Contains(current))
+            {
+                current.Dispose();
+            }
         }
     }
 
