@@ -342,6 +342,19 @@ public class ClientFrameworkTests
         Assert.False(first.IsDisposed);
     }
 
+    [Fact]
+    public void Saved_state_with_an_empty_nullable_number_loads_back_as_empty()
+    {
+        var manager = new StateManager(new InMemoryStateRepository());
+        var properties = new[] { typeof(PageState).GetProperty(nameof(PageState.PageSize)) };
+        manager.SaveProperties("grid", new PageState { PageSize = null }, properties);
+        var loaded = new PageState { PageSize = 50 };
+
+        manager.LoadProperties("grid", loaded, properties);
+
+        Assert.Null(loaded.PageSize);
+    }
+
     private static readonly FiscalYear Year2024 = new(24, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), -1);
 
     /// <summary>A VAT control as the VAT server answers it: one sales section, two quarters, two currencies.</summary>
@@ -404,5 +417,10 @@ public class ClientFrameworkTests
         public List<NavigatableViewModel> Shown { get; } = new();
         protected override void ShowViewModel(NavigatableViewModel viewModel) => Shown.Add(viewModel);
         protected override void ResetViewModel() { }
+    }
+
+    private sealed class PageState
+    {
+        public int? PageSize { get; set; }
     }
 }

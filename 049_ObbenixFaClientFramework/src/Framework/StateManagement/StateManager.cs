@@ -45,13 +45,13 @@ public class StateManager : IStateManager
             if (!values.TryGetValue(prop.Name, out var value))
                 continue;
 
-            // A stored null is converted against the declared type, while a value targets the
+            // A stored null is assigned as is, while a value targets the
             // underlying type of a nullable property, since Convert.ChangeType cannot produce
             // Nullable<T>; for an int? property a stored 5 converts to int.
             var targetType = value == null
                 ? prop.PropertyType
                 : Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
-            var converted = Convert.ChangeType(value, targetType);
+            var converted = value == null ? null : Convert.ChangeType(value, targetType);
             prop.SetValue(obj, converted, null);
         }
     }
