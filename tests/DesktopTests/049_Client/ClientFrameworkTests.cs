@@ -33,6 +33,9 @@ using Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl;
 using ContextTenant = Obbenix.Fa.Client.Framework.Framework.Context.Tenant;
 using Obbenix.Fa.Rest.Client;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Cockpit;
+using Obbenix.Fa.Client.Framework.Models.Cockpit;
+using Obbenix.Fa.Rest.Client.Services.Cockpits.Column;
+using Obbenix.Fa.Rest.Client.Common;
 using ReactiveUI;
 
 namespace DesktopTests.Client;
@@ -353,6 +356,18 @@ public class ClientFrameworkTests
         manager.LoadProperties("grid", loaded, properties);
 
         Assert.Null(loaded.PageSize);
+    }
+
+    [Fact]
+    public void Relative_column_stored_from_29_february_loads_into_a_common_year_from_28_february()
+    {
+        var dto = new CustomColumnDto(Guid.NewGuid(), Guid.NewGuid(), "Year to date", new LocalizedStringDto("YTD", "YTD", "YTD", "YTD"),
+            default, false, 1, -1, false, new DateTime(2024, 2, 29), new DateTime(2024, 12, 31), null, null, null, true, Guid.NewGuid());
+
+        var column = CustomColumn.FromDto(dto, 2024);
+
+        Assert.Equal(new DateTime(2023, 2, 28), column.DateFrom);
+        Assert.Equal(new DateTime(2023, 12, 31), column.DateTo);
     }
 
     private static readonly FiscalYear Year2024 = new(24, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), -1);

@@ -82,9 +82,9 @@ namespace Obbenix.Fa.Client.Framework.Models.Cockpit
                 if (dto.FromDate != null)
                 {
                     // Only month and day are kept from the stored date; the year always comes from
-                    // the computed fiscal year. A stored 29 February would throw here if that year
-                    // is not a leap year, since only DateTo is guarded against it.
-                    column.DateFrom = new DateTime(column.FiscalYear.Value, dto.FromDate.Value.Month, dto.FromDate.Value.Day);
+                    // the computed fiscal year. A stored 29 February becomes the last day of February
+                    // in the target year, as DateTo does.
+                    column.DateFrom = new DateTime(column.FiscalYear.Value, dto.FromDate.Value.Month, Math.Min(dto.FromDate.Value.Day, DateTime.DaysInMonth(column.FiscalYear.Value, dto.FromDate.Value.Month)));
                 }
 
                 if (dto.ToDate != null)
