@@ -20,28 +20,24 @@ public class CustomDateRangeViewModel : ViewModel
     public event EventHandler? ApplyClicked;
     public event EventHandler? CancelClicked;
 
-    [Reactive]
     public DateOnly DateFrom
     {
         get => dateFrom;
         set => this.RaiseAndSetIfChanged(ref dateFrom, value);
     }
 
-    [Reactive]
     public DateOnly DateTo
     {
         get => dateTo;
         set => this.RaiseAndSetIfChanged(ref dateTo, value);
     }
 
-    [Reactive]
     public DateOnly MinDate
     {
         get => minDate;
         set => this.RaiseAndSetIfChanged(ref minDate, value);
     }
 
-    [Reactive]
     public DateOnly MaxDate
     {
         get => maxDate;
