@@ -116,6 +116,16 @@ public class InitializedViewModel : ValidationViewModel, IInitializedViewModel
                        {
                            CheckOnInitializated();
                        }, RxApp.MainThreadScheduler);
+                   }, ex =>
+                   {
+                       // The command's ThrownExceptions already reports the error (HandleExceptions);
+                       // here only the count is settled.
+                       Logger.LogInformation($"{source} ExecInitCommand", $"Error {command}");
+                       _executedCommands--;
+                       Observable.Start(() =>
+                       {
+                           CheckOnInitializated();
+                       }, RxApp.MainThreadScheduler);
                    });
         }
         else
