@@ -23,7 +23,7 @@ public partial class LocalizedString : ReactiveObject, IComparable, IComparable<
         PropertyNameCaseInsensitive = true
     };
 
-    public static implicit operator string(LocalizedString? value) => value.ToString();
+    public static implicit operator string(LocalizedString? value) => value?.ToString()!;
 
 
     /// <summary>
