@@ -15,6 +15,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module
     public class SideSettingsViewModel : ViewModelBase
     {
         private readonly Subject<ViewModelBase> _modalRequested = new();
+        private readonly SerialDisposable _listeners = new();
         [Reactive]
         public ViewModelBase[] ContentViewModels { get; set; }
         public IObservable<ViewModelBase> ModalRequested => _modalRequested;
@@ -26,11 +27,16 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module
             // Disposing the view model completes the subject, ending ModalRequested for
             // subscribers.
             _modalRequested.DisposeWith(_disposables);
+            _listeners.DisposeWith(_disposables);
         }
 
         //This method is called from module after activation
         public void ListenEvents()
         {
+            // Replacing the holder releases the subscriptions of an earlier activation.
+            var listeners = new CompositeDisposable();
+            _listeners.Disposable = listeners;
+
             //get new message once something raises SettingsMessage.
             MessageBus.Current.Listen<SideSettingsMessage>(MessageContract)
                 .Subscribe(msg =>
@@ -46,17 +52,17 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Module
                     // A new array is assigned instead of mutating, so the Reactive setter raises a
                     // change notification.
                     ContentViewModels = ContentViewModels.Append(msg.SettingsViewModel).ToArray();
-                }).DisposeWith(_disposables);
+                }).DisposeWith(listeners);
 
             // Listening is per MessageContract; only messages sent under this contract reach the
             // panel.
             MessageBus.Current.Listen<CloseMessage>(MessageContract)
                 .Subscribe(x => CloseView(x.SenderId))
-                .DisposeWith(_disposables);
+                .DisposeWith(listeners);
 
             MessageBus.Current.Listen<AddMessage>(MessageContract)
                 .Subscribe(msg => { ContentViewModels = ContentViewModels.Append(msg.AddViewModel).ToArray(); })
-                .DisposeWith(_disposables);
+                .DisposeWith(listeners);
         }
 
         /// <summary>
