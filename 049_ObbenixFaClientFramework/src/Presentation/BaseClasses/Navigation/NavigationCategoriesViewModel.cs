@@ -24,13 +24,17 @@ public class NavigationCategoriesViewModel : ViewModelBase
         
         this.WhenAnyValue(x => x.Categories).WhereNotNull().Subscribe((categories) =>
         {
-            // A new category list keeps the selection when an item with the same Id exists, taking
-            // the new list's instance.
+            // A new category list keeps the selection when an item with the same Id exists, and marks
+            // that item in the new list as selected.
             var previousSelection = this.SelectedCategory;
 
             if(previousSelection != null && categories.Any(c => c.Id == previousSelection.Id))
             {
                 SelectedCategory = categories.FirstOrDefault(c => c.Id == previousSelection.Id) ?? CategoryItem.All;
+                foreach (var item in categories)
+                {
+                    item.Selected = item.Id == previousSelection.Id;
+                }
             }
             else
             {
