@@ -91,6 +91,13 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses.Navigation
 		/// </summary>
 		public void NotifyTabsChanged()
 		{
+			var currTab = SelectedTab;
+
+			SelectedTab = "";
+
+			if (Tabs.Any())
+				SelectedTab = Tabs.Any(x => x.Name == currTab) ? currTab : Tabs.First().Name;
+
 			this.RaisePropertyChanged(nameof(Tabs));
 		}
 	}
