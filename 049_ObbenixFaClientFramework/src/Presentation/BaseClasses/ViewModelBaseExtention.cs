@@ -69,8 +69,8 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses
         }
 
         /// <summary>
-        /// Completes with true on OK and false on Cancel; a settings screen that is not a dialog
-        /// completes false only when it is disposed.
+        /// Completes with true on OK and false on Cancel; a settings screen disposed before either
+        /// completes false (one that is not a dialog only then).
         /// </summary>
         private static async Task<bool> ShowSettings(ViewModelBase vm, ViewModelBase vmSettings, SettingsPresentationMode mode)
         {
@@ -105,6 +105,14 @@ namespace Obbenix.Fa.Client.Framework.Presentation.BaseClasses
                         }
                     })
                     .DisposeWith(vmSettings.Disposables);
+
+                vmSettings.OnDisposed += (s, e) =>
+                {
+                    if (!tcs.Task.IsCompleted)
+                    {
+                        tcs.SetResult(false);
+                    }
+                };
             }
             else
             {
