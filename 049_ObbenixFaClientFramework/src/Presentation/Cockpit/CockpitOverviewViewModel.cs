@@ -288,16 +288,12 @@ public class CockpitOverviewViewModel : ModuleOverviewViewModel
         // Reloads cockpits whenever the current tenant changes.
         this.WhenAnyValue(x => x.CurrentContextAcessor)
             .WhereNotNull()
-            .Subscribe(c =>
-            {
-                c.WhenAnyValue(w => w.AppContext)
-                    .Subscribe(s =>
-                    {
-                        s.WhenAnyValue(w => w.CurrentTenant)
-                            .Subscribe(x => { Refresh(); });
-                    })
-                    .DisposeWith(disposables);
-            });
+            .Select(c => c.WhenAnyValue(w => w.AppContext))
+            .Switch()
+            .Select(s => s.WhenAnyValue(w => w.CurrentTenant))
+            .Switch()
+            .Subscribe(x => { Refresh(); })
+            .DisposeWith(disposables);
 
         // Opening a tile, for example by double-click, is routed to the dashboard navigation.
         TileControlViewModel.OpenCommand
