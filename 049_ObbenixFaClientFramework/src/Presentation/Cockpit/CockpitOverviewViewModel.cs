@@ -425,7 +425,7 @@ public class CockpitOverviewViewModel : ModuleOverviewViewModel
     {
         this.RefreshCommand
             .Execute()
-            .Subscribe()
+            .Subscribe(_ => { }, _ => { })
             .DisposeWith(_disposables);
     }
 

@@ -353,7 +353,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
         public override void Refresh()
         {
             // Fire and forget; errors go through the command's HandleExceptions.
-            LoadCommand.Execute().Subscribe();
+            LoadCommand.Execute().Subscribe(_ => { }, _ => { });
         }
 
         public async Task SaveTreelistItemState(int coaTreeItemId, bool isExpanded)
@@ -611,7 +611,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Dashboard
 
             // Loads on every activation. The subscription is disposed on deactivation, which does
             // not cancel a load that is already running.
-            LoadCommand.Execute().Subscribe().DisposeWith(disposables);
+            LoadCommand.Execute().Subscribe(_ => { }, _ => { }).DisposeWith(disposables);
             
             MessageBus.Current.Listen<CultureChangedMessage>()
                 .Subscribe(async (msg) => {

@@ -68,7 +68,7 @@ public class CostCenterCockpitDashboardViewModel : NavigatedViewModel
         Title = costCenter.Title;
         Subtitle = costCenter.Description;
         ImageName = "Image";
-        LoadCommand = ReactiveCommand.CreateFromTask(async () => { await LoadGridData(); });
+        LoadCommand = ReactiveCommand.CreateFromTask(async () => { await LoadGridData(); }).HandleExceptions(this);
         SettingsCommand = ReactiveCommand.Create(OpenSettings).HandleExceptions(this);
         OpenPostingsCommand = ReactiveCommand.Create(() =>
         {
@@ -90,7 +90,7 @@ public class CostCenterCockpitDashboardViewModel : NavigatedViewModel
         ExportCommand = ReactiveCommand.Create(OpenExport).HandleExceptions(this);
         CreateCostCenterOptionsViewModelCommand = ReactiveCommand.Create(() => CreateCostCenterOptionsViewModel(costCenter, false)).HandleExceptions(this);
         costCenterOptionsViewModel = CreateCostCenterOptionsViewModelCommand.ToProperty(this, x => x.CostCenterOptionsViewModel);
-        RefreshCommand = ReactiveCommand.CreateFromTask(async () => { await LoadGridData(); });
+        RefreshCommand = ReactiveCommand.CreateFromTask(async () => { await LoadGridData(); }).HandleExceptions(this);
     }
 
     protected override void OnWhenActivated(CompositeDisposable disposables)
@@ -152,7 +152,7 @@ public class CostCenterCockpitDashboardViewModel : NavigatedViewModel
         // The initial load runs on every activation, and its subscription is tied to the
         // activation lifetime.
         LoadCommand.Execute()
-            .Subscribe()
+            .Subscribe(_ => { }, _ => { })
             .DisposeWith(disposables);
 
         CreateCostCenterOptionsViewModelCommand.Execute()
@@ -250,7 +250,7 @@ public class CostCenterCockpitDashboardViewModel : NavigatedViewModel
         // Unlike activation, this subscription is not disposed, so the load runs to completion
         // even if the view is deactivated.
         LoadCommand.Execute()
-            .Subscribe();
+            .Subscribe(_ => { }, _ => { });
     }
 
     private void OpenSettings()

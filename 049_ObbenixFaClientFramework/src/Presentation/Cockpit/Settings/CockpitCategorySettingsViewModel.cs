@@ -88,7 +88,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings
         protected override void OnWhenActivated(CompositeDisposable disposables)
         {
             base.OnWhenActivated(disposables);
-            LoadCommand.Execute().Subscribe().DisposeWith(disposables);
+            LoadCommand.Execute().Subscribe(_ => { }, _ => { }).DisposeWith(disposables);
 
             // Every result of AddCommand is piped into LoadCommand, so a reload runs once the add
             // dialog has closed.

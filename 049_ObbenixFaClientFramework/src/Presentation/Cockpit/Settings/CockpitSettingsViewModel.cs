@@ -384,7 +384,7 @@ public class CockpitSettingsViewModel : ViewModel
     base.OnWhenActivated(disposables);
     // Loading starts each time the view is activated. The subscription is disposed on
     // deactivation.
-    this.LoadCommand.Execute().Subscribe().DisposeWith(disposables);
+    this.LoadCommand.Execute().Subscribe(_ => { }, _ => { }).DisposeWith(disposables);
 
     MessageBus.Current.Listen<CustomColumnChagedMessage>(this.MessageContract).Subscribe(cc =>
     {

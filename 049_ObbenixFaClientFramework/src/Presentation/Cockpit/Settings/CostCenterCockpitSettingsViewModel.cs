@@ -212,10 +212,10 @@ public class CostCenterCockpitSettingsViewModel : ViewModel
         // LoadCommand and RefreshCommand are started together, so their awaits can interleave. For
         // a new cockpit only LoadCommand sets the title. For an existing one only RefreshCommand
         // does, because LoadCommand does nothing when there is an id.
-        LoadCommand.Execute().Subscribe().DisposeWith(disposables);
+        LoadCommand.Execute().Subscribe(_ => { }, _ => { }).DisposeWith(disposables);
         // This subscription and the two below are tied to _disposables rather than the
         // activation's disposables, so they are not released when the view deactivates.
-        RefreshCommand.Execute().Subscribe().DisposeWith(_disposables);
+        RefreshCommand.Execute().Subscribe(_ => { }, _ => { }).DisposeWith(_disposables);
 
         this.WhenAnyValue(x => x.AccountsIds).Subscribe(x => SelectedAccountsText = string.Format(SelectedAccountsTextTemplate, AccountsIds.Count)).DisposeWith(_disposables);
         this.WhenAnyValue(x => x.CostCentersIds).Subscribe(x => SelectedCostCentersText = string.Format(SelectedCostCentersTextTemplate, CostCentersIds.Count)).DisposeWith(_disposables);
