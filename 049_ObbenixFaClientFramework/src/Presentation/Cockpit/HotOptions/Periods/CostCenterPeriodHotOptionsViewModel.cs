@@ -73,9 +73,9 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.HotOptions.Periods
             var dateFrom = DateFrom;
             var dateUntil = DateUntil;
 
-            // Throws if two ranges share the same dates, e.g. a fiscal year that is exactly one
-            // calendar quarter.
-            var range = Ranges?.SingleOrDefault(x => x.DateFrom == dateFrom && x.DateUntil == dateUntil);
+            // Takes the first match if two ranges share the same dates, e.g. a fiscal year that is
+            // exactly one calendar quarter.
+            var range = Ranges?.FirstOrDefault(x => x.DateFrom == dateFrom && x.DateUntil == dateUntil);
             if (range != null)
             {
                 return range.Name;
