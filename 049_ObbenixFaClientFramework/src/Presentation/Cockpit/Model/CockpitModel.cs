@@ -11,7 +11,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Model;
 /// Holds one cockpit entry; all fields except IsFavourite, Expanded and Selected are fixed at
 /// construction.
 /// </summary>
-public class CockpitModel
+public class CockpitModel : ReactiveObject
 {
     public Guid Id { get; }
     public string Title { get; }
