@@ -151,7 +151,7 @@ public class PostingsViewModel : NavigatedViewModel
             {
                 // Replaces the whole list rather than editing it, so bindings that watch the
                 // SelectedColumns property see the new settings.
-                SelectedColumns = message.selectedColumns;
+                SelectedColumns = message.selectedColumns.ToList();
             })
             .DisposeWith(disposables);
 
