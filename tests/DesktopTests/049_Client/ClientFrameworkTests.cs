@@ -20,6 +20,8 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.Functions.AssignTenants
 using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Postings;
+using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings.AssignTenants;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Client.Framework.Framework;
 using Obbenix.Fa.Client.Framework.Framework.Navigations;
 using Obbenix.Fa.Client.Framework.Framework.StateManagement;
@@ -32,6 +34,7 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.
 using Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl;
 using ContextTenant = Obbenix.Fa.Client.Framework.Framework.Context.Tenant;
 using Obbenix.Fa.Rest.Client;
+using Obbenix.Fa.Rest.Client.Services.Authentication;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Cockpit;
 using Obbenix.Fa.Client.Framework.Models.Cockpit;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Column;
@@ -75,6 +78,9 @@ public class ClientFrameworkTests
         services.AddTransient(_ => _cockpitService);
         services.AddSingleton<ITenantService>(new SessionTenants());
         services.AddSingleton<INavigationService>(Navigation);
+        // The program's token is a signed JWT with the user's roles; "token-1" is none, so the
+        // administrator role is granted here as the framework does outside runtime mode.
+        services.AddSingleton<ITokenService>(new FakeTokenService());
     }
 
     /// <summary>The desktop host's document navigation (045 registers its own the same way).</summary>
@@ -171,6 +177,23 @@ public class ClientFrameworkTests
         Assert.True(await viewModel.AssignCommand.Execute());
         Assert.Equal(new[] { SessionTenants.South }, saved);
         Assert.Single(closed);
+    }
+
+    [Fact]
+    public async Task Unticking_one_tenant_after_ticking_all_keeps_the_other_tenants_ticked()
+    {
+        using var viewModel = new AssignTenantsToCockpitViewModel(Guid.NewGuid(), CockpitTypes.Balance);
+        using var activation = viewModel.Activator.Activate();
+        await viewModel.LoadCommand.Execute();
+
+        viewModel.AssignedForAllTenants = true;
+        Assert.Equal(new[] { "North", "South" }, viewModel.AssignedTenants.Select(t => t.Name));
+
+        viewModel.CockpitTenants[0].Assigned = false;
+
+        Assert.Equal(new[] { "South" }, viewModel.AssignedTenants.Select(t => t.Name));
+        Assert.True(viewModel.CockpitTenants[1].Assigned);
+        Assert.False(viewModel.AssignedForAllTenants);
     }
 
     [Fact]

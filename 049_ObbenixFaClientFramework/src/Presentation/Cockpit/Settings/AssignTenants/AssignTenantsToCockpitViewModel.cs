@@ -50,6 +50,10 @@ public class AssignTenantsToCockpitViewModel : ViewModel
         CockpitTenants = [];
         AssignedTenants = [];
 
+        _canAssignTenants = this.WhenAnyValue(x => x.CockpitTenants)
+            .Select(tenants => tenants != null)
+            .ToProperty(this, x => x.CanAssignTenants);
+
         // The close message is sent, but construction carries on so that the commands still exist.
         if (!IsAdmin)
         {
@@ -77,6 +81,7 @@ public class AssignTenantsToCockpitViewModel : ViewModel
             .DisposeWith(disposables);
 
         this.WhenAnyValue(x => x.AssignedForAllTenants)
+            .Where(_ => !_assignLocked)
             .Subscribe(allAssigned =>
             {
                 // The lock stops each tenant's Assigned change below from running its per-tenant
@@ -196,8 +201,8 @@ public class AssignTenantsToCockpitViewModel : ViewModel
                 .Subscribe(_ =>
                 {
                     // Set before updating the selection so that the "select all" subscription,
-                    // which this assignment can trigger, sees the lock; its own tenant loop then
-                    // does not re-enter this handler through CanAssigned.
+                    // which this assignment can trigger, sees the lock and leaves the tenant rows
+                    // as they are.
                     _assignLocked = true;
                     this.AssignedTenants = GetSelectedTenants();
                     // Keeps the "select all" box in step with single selections: it is true only
