@@ -142,7 +142,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings
             vm.LocalizedString.CopyFrom(category.Name);
             vm.Title = "Edit category";
             vm.Expanded = true;
-            vm.OkCommand.Subscribe(async x =>
+            var updateCommand = ReactiveCommand.CreateFromTask(async () =>
             {
                 var name = vm.LocalizedString;
                 await _cockpitCategoryService.UpdateCockpitCategory(id, name.ToDto(), CancellationToken);
@@ -153,7 +153,8 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings
 
                 var categoryModel = new CockpitCategory(id, (string)name);
                 this.SendMessage(new CockpitCategoryChangedMessage(ViewModelId, categoryModel));
-            });
+            }).HandleExceptions(this);
+            vm.OkCommand.Select(_ => Unit.Default).InvokeCommand(updateCommand);
             await vm.ShowSideSettings();
         }
 
@@ -199,7 +200,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings
             vm.Title = "New category";
             vm.Expanded = true;
             vm.Bind(this, x => x.NewCategoryName, Disposables);
-            vm.OkCommand.Subscribe(async _ =>
+            var createCommand = ReactiveCommand.CreateFromTask(async () =>
             {
 
                 // The category is created only when the dialog's OK is pressed. The new item is
@@ -208,7 +209,8 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings
                 var category = new CockpitCategory(id, (string)NewCategoryName);
                 Categories.Add(category);
                 this.SendMessage(new CockpitCategoryChangedMessage(ViewModelId, category));
-            }).DisposeWith(Disposables);
+            }).HandleExceptions(this);
+            vm.OkCommand.Select(_ => Unit.Default).InvokeCommand(createCommand).DisposeWith(Disposables);
             await vm.ShowSideSettings();
         }
 
