@@ -478,7 +478,7 @@ public class CockpitColumnSettingsViewModel : ViewModel
                 SelectedBudget = Budgets.FirstOrDefault(x => x.Id == SelectedCustomColumn.BudgetId.Value);
             }
 
-            if (SelectedBudget is null)
+            if (SelectedBudget is null || !Budgets.Any(x => x.Id == SelectedBudget.Id))
             {
                 SelectedBudget = Budgets.FirstOrDefault(x => x.Id == fiscalYear.DefaultBudgetId);
             }
