@@ -30,7 +30,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Common.Controls.Pills
         [Reactive] public StatusEnumeration Status { get; private set; }
 
         public string PillLayoutCssClass =>
-            $"pill pill-{(IsSelectable ? "static" : "normal")}-{Status.ToString().ToLower()} {(_parent.WrapPills ? _parent.IsSmall ? "wrappill-small" : "wrappill" : string.Empty)} {(IsDisabled ? "pill-disabled" : string.Empty)}";
+            $"pill pill-{(IsSelectable ? "normal" : "static")}-{Status.ToString().ToLower()} {(_parent.WrapPills ? _parent.IsSmall ? "wrappill-small" : "wrappill" : string.Empty)} {(IsDisabled ? "pill-disabled" : string.Empty)}";
 
         public string Id { get; }
         public object Tag { get; }
