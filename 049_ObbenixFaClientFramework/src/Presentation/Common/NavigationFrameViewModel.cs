@@ -78,7 +78,10 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Common
                     HeaderSubtitle = page.HeaderSubtitle;
                     HeaderDescription = page.HeaderDescription;
                     HeaderImageName = page.HeaderImageName;
-                    IsAccessed = page.IsAccessed;
+                    if (string.IsNullOrEmpty(PermissionKey))
+                    {
+                        IsAccessed = page.IsAccessed;
+                    }
                 })
                 .DisposeWith(_disposables);
         }
