@@ -106,10 +106,10 @@ public class FilterSelectionViewModel : InitializedViewModel
                     .Execute(x ?? Guid.Empty)
                     .Subscribe(_ =>
                     {
-                        // This runs only when the command yields a result, so a failed creation
-                        // leaves the lock set and later view picks are ignored.
+                        // The lock is released when the command yields a result or fails, so a
+                        // failed creation does not leave it set.
                         _locked = false;
-                    });
+                    }, _ => _locked = false);
             });
 
         this
