@@ -64,9 +64,8 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Main
                 Where(x => AppModes != null).
                 Subscribe(x =>
                 {
-                    // Reloads only when the number of visible modes changes; a tenant with a
-                    // different set of the same size keeps the old list.
-                    if (GetAppModes().Length != AppModes.Count)
+                    // Reloads only when the visible modes differ from the displayed list.
+                    if (!GetAppModes().SequenceEqual(AppModes))
                     {
                         GetModesCommand.Execute().Subscribe().DisposeWith(disposable);
                     }
