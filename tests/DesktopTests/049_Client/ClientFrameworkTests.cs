@@ -21,6 +21,7 @@ using Obbenix.Fa.Client.Framework.Framework.Messages;
 using Obbenix.Fa.Client.Framework.Presentation.BaseClasses;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Postings;
 using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Settings.AssignTenants;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.Common;
 using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Obbenix.Fa.Client.Framework.Framework;
 using Obbenix.Fa.Client.Framework.Framework.Navigations;
@@ -391,6 +392,51 @@ public class ClientFrameworkTests
 
         Assert.Equal(new DateTime(2023, 2, 28), column.DateFrom);
         Assert.Equal(new DateTime(2023, 12, 31), column.DateTo);
+    }
+
+    [Fact]
+    public async Task A_failing_preview_refresh_flags_the_error_and_frees_the_commands()
+    {
+        using var preview = new FilePreview(() => Task.FromException<string>(new InvalidOperationException("Report server unreachable")));
+
+        Assert.Equal(string.Empty, await preview.RefreshCommand.Execute());
+
+        Assert.True(preview.HasException);
+        Assert.True(preview.Initialized);
+    }
+
+    [Fact]
+    public async Task Saving_as_pdf_without_a_preview_writes_the_file_and_keeps_no_moved_preview()
+    {
+        var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+        using var preview = new FilePreview(() =>
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "%PDF-1.4");
+            return Task.FromResult(file);
+        });
+
+        Assert.Equal(target, await preview.SaveReportCommand.Execute(new SaveDialog(target)));
+
+        Assert.True(File.Exists(target));
+        Assert.Equal(string.Empty, preview.PdfFile);
+        File.Delete(target);
+    }
+
+    /// <summary>A report preview whose export is the given task.</summary>
+    private sealed class FilePreview : BaseReportPreviewViewModel
+    {
+        private readonly Func<Task<string>> _export;
+        public FilePreview(Func<Task<string>> export) { _export = export; Initialized = true; }
+        protected override Task<string> OnExportReport(ExportTarget target) => _export();
+    }
+
+    /// <summary>The save dialog the desktop host shows, here picking a PDF file at a fixed path.</summary>
+    private sealed class SaveDialog : ISaveReportFileDialogService
+    {
+        private readonly string _path;
+        public SaveDialog(string path) => _path = path;
+        public SaveReportFileResult PickSaveFile(string defaultFileName) => new(_path, ExportTarget.Pdf);
     }
 
     private static readonly FiscalYear Year2024 = new(24, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), -1);

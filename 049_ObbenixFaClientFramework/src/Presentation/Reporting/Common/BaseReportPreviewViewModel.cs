@@ -89,7 +89,14 @@ public abstract class BaseReportPreviewViewModel : NavigatedViewModel
                     return saveTarget.FilePath;
                 }
 
-                var reportPath = await ExportReport(saveTarget.Format);
+                var reportPath = await ExportReport(saveTarget.Format, defaultDeleteFileHandling:false);
+
+                // A failed export (flagged through HasException) or a cancelled one returns no
+                // path, so there is no file to move.
+                if (string.IsNullOrEmpty(reportPath))
+                {
+                    return string.Empty;
+                }
 
                 // Non-preview exports are temporary files, so they are moved into place.
                 File.Move(reportPath, saveTarget.FilePath, overwrite:true);
@@ -122,7 +129,7 @@ public abstract class BaseReportPreviewViewModel : NavigatedViewModel
 
             // inlineErrorState false makes export failures rethrow into HandleExceptions rather
             // than being swallowed.
-            var reportPath = await ExportReport(x.Target, inlineErrorState:false);
+            var reportPath = await ExportReport(x.Target, defaultDeleteFileHandling:false, inlineErrorState:false);
 
             File.Move(reportPath, filePath, overwrite:true);
 
@@ -212,10 +219,15 @@ public abstract class BaseReportPreviewViewModel : NavigatedViewModel
             Initialized = true;
             throw;
         }
+        catch
+        {
+            HasException = true;
+            filePath = string.Empty;
+        }
 
-        // Only PDF exports replace the preview; other formats return a path the caller must move
-        // or delete.
-        if (isPreview)
+        // Only PDF exports with default delete handling replace the preview; other exports return
+        // a path the caller must move or delete.
+        if (isPreview && defaultDeleteFileHandling)
         {
             PdfFile = filePath;
         }
