@@ -107,9 +107,8 @@ public class CreateReportViewModel : BaseBladeContentViewModel
 
             // A new Guid is generated on every confirm, so two confirms create two reports.
             var createReport = new CreateReportDto(Guid.NewGuid(), Title.ToDto(), SubTitle.ToDto(), Description.ToDto(), CategoryInfo?.Category ?? LocalizedStringDto.Empty, ReportType.Type);
-            // ReportItem.IsDefault picks the endpoint; this view model's own IsDefault property is
-            // not consulted.
-            if (ReportItem.IsDefault)
+            // This view model's own IsDefault property, set by the caller, picks the endpoint.
+            if (IsDefault)
             {
                 await _reportService.CreateDefaultReport(createReport, CancellationToken);
             }
