@@ -22,6 +22,7 @@ public class EditReportLocalizationViewModel : NavigatedViewModel
 {
     private bool _canHasChanges = true;
     private ReportLocalizationStringViewModel[]? _originalStrings = [];
+    private ReportItemViewModel? _loadedReportItem;
     private readonly ObservableAsPropertyHelper<bool> _canLocalize;
 
     private IReportService? _reportService => this.GetRequiredService<IReportService>();
@@ -145,9 +146,12 @@ public class EditReportLocalizationViewModel : NavigatedViewModel
         base.OnWhenActivated(disposables);
 
         // Reloads each time a non-null ReportItem is assigned while the page is active. This
-        // replaces both the snapshot and the edited strings.
+        // replaces both the snapshot and the edited strings. A new activation with the same item
+        // keeps its unsaved edits.
         this.WhenAnyValue(x => x.ReportItem)
             .WhereNotNull()
+            .Where(x => !ReferenceEquals(x, _loadedReportItem) || !HasChanges)
+            .Do(x => _loadedReportItem = x)
             .Select(_ => Unit.Default)
             .InvokeCommand(LoadCommand)
             .DisposeWith(disposables);
