@@ -103,7 +103,7 @@ public sealed class ImportProgressDialogViewModel : ReactiveObject, IDialogViewM
             Result = await _import(_cts.Token);
             CloseDialog();
         }
-        catch (OperationCanceledException)
+        catch (OperationCanceledException) when (_cts.IsCancellationRequested)
         {
         }
         catch (Exception ex)
