@@ -173,17 +173,24 @@ public class ReportPresetsAdministrationViewModel : InitializedViewModel
         // Confirming renames the preset on the server and then sends a changed message, which
         // makes LoadCommand reload the list. The subscription lives only as long as the translate
         // view model.
-        vm.OkCommand?
-            .Subscribe(async x =>
+        ReportItemViewModel report = Report;
+        ReactiveCommand<Unit, Unit> renameCommand = ReactiveCommand
+            .CreateFromTask(async () =>
             {
                 LocalizedString source = vm.LocalizedString;
                 LocalizedStringDto nameDto = new(source.De, source.En, source.Fr, source.It);
-                await reportPresetService.RenameReportPreset(Report.Id, presetId, nameDto, CancellationToken);
+                await reportPresetService.RenameReportPreset(report.Id, presetId, nameDto, CancellationToken);
 
                 ReportPresetModel preset = new(presetId, nameDto.ToString(), false);
                 ReportPresetChangedMessage message = new(ViewModelId, preset);
                 this.SendMessage(message);
             })
+            .HandleExceptions(this);
+        renameCommand.DisposeWith(vm.Disposables);
+
+        vm.OkCommand?
+            .Select(static _ => Unit.Default)
+            .InvokeCommand(renameCommand)
             .DisposeWith(vm.Disposables);
 
         return vm;
