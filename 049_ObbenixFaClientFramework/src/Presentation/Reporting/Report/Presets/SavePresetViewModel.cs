@@ -65,8 +65,9 @@ public class SavePresetViewModel : ViewModel, IDialogViewModel
                 // The id is generated on the client and sent with the create call. It stays set
                 // after a successful create, so running the command again saves to that preset
                 // instead of creating a second one.
-                _presetId = Guid.NewGuid();
-                await ReportPresetService.CreateReportPreset(reportId, Context.CurrentFiscalYear.DateFrom, new Obbenix.Fa.Rest.Client.Services.Reporting.ReportPresets.Dto.CreateReportPresetDto(_presetId, new LocalizedStringDto(locName.De, locName.En, locName.Fr, locName.It), values), CancellationToken);
+                var newPresetId = Guid.NewGuid();
+                await ReportPresetService.CreateReportPreset(reportId, Context.CurrentFiscalYear.DateFrom, new Obbenix.Fa.Rest.Client.Services.Reporting.ReportPresets.Dto.CreateReportPresetDto(newPresetId, new LocalizedStringDto(locName.De, locName.En, locName.Fr, locName.It), values), CancellationToken);
+                _presetId = newPresetId;
                 SendMessage(new ReportPresetAddedMessage(ViewModelId, new ReportPresetModel(_presetId, locName, false)));
             }
             else
