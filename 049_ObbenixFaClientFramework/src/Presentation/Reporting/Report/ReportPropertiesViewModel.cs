@@ -84,8 +84,12 @@ public class ReportPropertiesViewModel : BaseBladeContentViewModel
         {
             // Cancelling re-broadcasts the loaded title, subtitle and description to undo the live
             // preview; the category sent is the current one.
-            var titleChangingMessage = new ReportSettingsDto(OriginalTitle.ToDto(), OriginalSubTitle.ToDto(), OriginalDescription.ToDto(), Category.ToDto());
-            this.SendMessage(new ReportSettingsChangingMessage(ViewModelId, reportId, titleChangingMessage));
+            if (OriginalTitle is not null && OriginalSubTitle is not null && OriginalDescription is not null)
+            {
+                var titleChangingMessage = new ReportSettingsDto(OriginalTitle.ToDto(), OriginalSubTitle.ToDto(), OriginalDescription.ToDto(), Category.ToDto());
+                this.SendMessage(new ReportSettingsChangingMessage(ViewModelId, reportId, titleChangingMessage));
+            }
+
             this.CloseViewModel();
         }
 
