@@ -31,6 +31,7 @@ using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Services.
 using Obbenix.Fa.Client.Framework.Presentation.Vats;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.Localization;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Base;
+using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.ControlViewModels;
 using Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBased.DynamicReport.Amounts;
 using Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl;
 using ContextTenant = Obbenix.Fa.Client.Framework.Framework.Context.Tenant;
@@ -437,6 +438,59 @@ public class ClientFrameworkTests
         private readonly string _path;
         public SaveDialog(string path) => _path = path;
         public SaveReportFileResult PickSaveFile(string defaultFileName) => new(_path, ExportTarget.Pdf);
+    }
+
+    [Fact]
+    public void Option_observable_subscribed_twice_reports_a_change_to_both_subscribers()
+    {
+        var options = new DynamicOptionsViewModel();
+        options["level"] = 1;
+        var changes = options.WhenAnyValue<int>("level");
+        var first = new List<int>();
+        var second = new List<int>();
+        using var a = changes.Subscribe(first.Add);
+        using var b = changes.Subscribe(second.Add);
+
+        options["level"] = 2;
+
+        Assert.Equal(new[] { 2 }, first);
+        Assert.Equal(new[] { 2 }, second);
+    }
+
+    [Fact]
+    public void Option_observable_reads_a_stored_object_array_as_a_string_array()
+    {
+        var options = new DynamicOptionsViewModel();
+        options["accounts"] = new object[] { "1000", "1020" };
+        var seen = new List<string[]>();
+
+        using var subscription = options.WhenAnyValue<string[]>("accounts", true).Subscribe(seen.Add);
+
+        Assert.Equal(new[] { "1000", "1020" }, seen.Single());
+    }
+
+    [Fact]
+    public void Quarter_in_the_first_part_of_a_previous_fiscal_year_spanning_two_calendar_years_stays_in_that_year()
+    {
+        var previous = new FiscalYear(22, "2022/23", new DateTime(2022, 7, 1), new DateTime(2023, 6, 30), -1);
+        var current = new FiscalYear(23, "2023/24", new DateTime(2023, 7, 1), new DateTime(2024, 6, 30), -1);
+        var context = ServiceProviderExtentions.GetRequiredService<ContextManager>();
+        context.SetCurrentTenant(new ContextTenant(Guid.NewGuid(), "4", "Split years", new FiscalYearCollection(new[] { previous, current }), false, false, false, new(false, false, false, false)));
+        context.SetCurrentFiscalYear(current);
+        try
+        {
+            using var options = new BaseReportOptionsViewModel();
+            var range = new DateRangeWithPreviousYearViewModel(options);
+
+            range.SelectDataRange.Execute(range.Ranges[3]).Subscribe();
+
+            Assert.Equal((new DateTime(2022, 7, 1), new DateTime(2022, 9, 30)), ((DateTime)options.Options["prevDateFrom"], (DateTime)options.Options["prevDateUntil"]));
+        }
+        finally
+        {
+            context.SetCurrentTenant(ContextTenant.None);
+            context.SetCurrentFiscalYear(FiscalYear.None);
+        }
     }
 
     private static readonly FiscalYear Year2024 = new(24, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), -1);

@@ -162,16 +162,18 @@ public class DynamicOptionsViewModel : DynamicObject, ICustomTypeDescriptor, INo
                 {
                     oldValue = dictionary[name];
                 }
+            }
 
-                // This is a reference comparison, so boxed equal values such as two separate boxed
-                // 5s still raise PropertyChanging while PropertyChanged below is suppressed.
-                if (oldValue != value)
-                {
-                    // Handlers run while the lock is held; a handler that uses the indexer on
-                    // another thread will block until the set completes.
-                    OnPropertyChanging(name);
-                }
+            // This is a reference comparison, so boxed equal values such as two separate boxed
+            // 5s still raise PropertyChanging while PropertyChanged below is suppressed.
+            if (oldValue != value)
+            {
+                // Handlers run outside the lock, so they may use the indexer from any thread.
+                OnPropertyChanging(name);
+            }
 
+            lock (thisLock)
+            {
                 dictionary[name] = value;
             }
 
@@ -198,26 +200,30 @@ public class DynamicOptionsViewModel : DynamicObject, ICustomTypeDescriptor, INo
             // guard.
             propertyValue = SafeCast<T>(this[propertyName]);
         }
-        var result = Observable.FromEventPattern<PropertyChangedEventHandler, PropertyChangedEventArgs>(
-               handler => propertyChanged.PropertyChanged += handler,   // subscribe
-               handler => propertyChanged.PropertyChanged -= handler)   // unsubscribe
-            .Where(args => args.EventArgs.PropertyName == propertyName)  // filter event
-            .Select(_ =>
-            {
-                var current = this[propertyName];
-                var v = current != DBNull.Value ? SafeCast<T>(current) : default;
-
-                if (!Equals(propertyValue, v))
+        var result = Observable.Defer(() =>
+        {
+            var lastValue = propertyValue;
+            return Observable.FromEventPattern<PropertyChangedEventHandler, PropertyChangedEventArgs>(
+                   handler => propertyChanged.PropertyChanged += handler,   // subscribe
+                   handler => propertyChanged.PropertyChanged -= handler)   // unsubscribe
+                .Where(args => args.EventArgs.PropertyName == propertyName)  // filter event
+                .Select(_ =>
                 {
-                    propertyValue = v;
-                    return v;
-                }
+                    var current = this[propertyName];
+                    var v = current != DBNull.Value ? SafeCast<T>(current) : default;
 
-                // Returned default is dropped by the following filter, but only for reference and
-                // nullable types; for value types a repeated default(T) such as 0 passes through.
-                return default;
-            }) //promote to T
-            .Where(value => value != null);  // don't return empty events
+                    if (!Equals(lastValue, v))
+                    {
+                        lastValue = v;
+                        return v;
+                    }
+
+                    // Returned default is dropped by the following filter, but only for reference and
+                    // nullable types; for value types a repeated default(T) such as 0 passes through.
+                    return default;
+                }) //promote to T
+                .Where(value => value != null);  // don't return empty events
+        });
 
         if (initPublish)
             return result.Publish(propertyValue ?? default).Merge(result);
@@ -262,6 +268,9 @@ public class DynamicOptionsViewModel : DynamicObject, ICustomTypeDescriptor, INo
                     .Select(x => (int)x)
                     .ToArray();
             }
+
+            if (TryConvertToTargetType(value, out T converted))
+                return converted;
         }
 
         // fallback
