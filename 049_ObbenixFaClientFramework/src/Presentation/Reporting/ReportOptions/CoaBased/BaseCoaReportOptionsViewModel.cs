@@ -118,6 +118,7 @@ public abstract class BaseCoaReportOptionsViewModel : BaseReportOptionsViewModel
         // back, so coaFID always names CurrentCoa or is -1.
         this
             .WhenAnyValue<int>("coaFID", false)
+            .Where(_ => Coas?.Count > 0)
             .Select(id => Coas?.SingleOrDefault(x => x.Id == id) ?? Coas?.FirstOrDefault(x => x.IsMaster))
             .Subscribe(x =>
             {
@@ -129,12 +130,15 @@ public abstract class BaseCoaReportOptionsViewModel : BaseReportOptionsViewModel
         this
             .WhenAnyValue(x => x.Coas)
             .WhereNotNull()
+            .Where(x => x.Any())
             .Subscribe(x =>
             {
-                // Only an unset chart is replaced by the master chart, so a chart chosen before
-                // loading is kept.
-                if ((int)Options["coaFID"] == -1)
-                    Options["coaFID"] = x.FirstOrDefault(a => a.IsMaster)?.Id ?? -1;
+                // Only an unset or unknown chart is replaced by the master chart, so a chart chosen
+                // before loading is kept.
+                var coaFID = (int)Options["coaFID"];
+                var coa = x.SingleOrDefault(a => a.Id == coaFID) ?? x.FirstOrDefault(a => a.IsMaster);
+                CurrentCoa = coa;
+                Options["coaFID"] = coa?.Id ?? -1;
             })
             .DisposeWith(Disposables);
 
