@@ -53,9 +53,10 @@ public class InterestViewModel : BaseReportOptionsViewModel
             .ToProperty(this, x => x.Accounts)
             .DisposeWith(_disposables);
 
-        // Values arriving before the accounts are loaded are dropped by the null check, so the
-        // selection depends on a later accountFID change after loading.
-        Options.WhenAnyValue<int>("accountFID", false)
+        // The selection is re-evaluated whenever accountFID or the loaded account list changes;
+        // values arriving before the accounts are loaded are dropped by the null check.
+        Options.WhenAnyValue<int>("accountFID", true)
+            .CombineLatest(this.WhenAnyValue(x => x.Accounts), (id, _) => id)
             .Where(_ => Accounts != null)
             .Select(id =>
             {
