@@ -161,9 +161,27 @@ public class DateRangeWithPreviousYearViewModel
     protected override void OnRangeSelected(RangeMask range)
     {
         base.OnRangeSelected(range);
-        // The year is the previous fiscal year's start year. new DateTime throws if the day does
-        // not exist in that year.
-        ReportOptions[DatePreviousYearFromOptionName] = new DateTime(PreviousFiscalYear.DateFrom.Year, range.DayMonthFrom.Month, range.DayMonthFrom.Day);
-        ReportOptions[DatePreviousYearUntilOptionName] = new DateTime(PreviousFiscalYear.DateUntil.Year, range.DayMonthUntil.Month, range.DayMonthUntil.Day);
+        // The year is the one in which the day and month fall inside the previous fiscal year. A day
+        // that does not exist in that month is clamped to the month's last day.
+        var from = DateInFiscalYear(PreviousFiscalYear, range.DayMonthFrom.Month, range.DayMonthFrom.Day);
+        var until = DateInFiscalYear(PreviousFiscalYear, range.DayMonthUntil.Month, range.DayMonthUntil.Day);
+        // A range whose end falls before its start, such as the whole-year entry in a fiscal year
+        // that spans two calendar years, covers the whole previous fiscal year.
+        if(until < from)
+            (from, until) = (PreviousFiscalYear.DateFrom, PreviousFiscalYear.DateUntil);
+        ReportOptions[DatePreviousYearFromOptionName] = from;
+        ReportOptions[DatePreviousYearUntilOptionName] = until;
+    }
+
+    private static DateTime DateInFiscalYear(FiscalYear fiscalYear, int month, int day)
+    {
+        var year = fiscalYear.DateFrom.Year;
+        var date = new DateTime(year, month, Math.Min(day, DateTime.DaysInMonth(year, month)));
+        if(date < fiscalYear.DateFrom.Date)
+        {
+            year = fiscalYear.DateUntil.Year;
+            date = new DateTime(year, month, Math.Min(day, DateTime.DaysInMonth(year, month)));
+        }
+        return date;
     }
 }
