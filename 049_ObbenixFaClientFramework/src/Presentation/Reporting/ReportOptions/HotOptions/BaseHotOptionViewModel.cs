@@ -79,7 +79,7 @@ public abstract class BaseHotOptionViewModel : ViewModel
         // only after the options were confirmed.
         var tcs = new TaskCompletionSource<object>();
         var subscription = ReportOptions.OkCommand.Execute()
-            .Subscribe(_ => tcs.SetResult(true));
+            .Subscribe(_ => tcs.SetResult(true), ex => tcs.TrySetException(ex));
         try
         {
             // Never completes if OkCommand emits nothing, since only a value sets the result.
@@ -98,7 +98,7 @@ public abstract class BaseHotOptionViewModel : ViewModel
         // Remove currently runs the same OkCommand confirmation as apply.
         var tcs = new TaskCompletionSource<object>();
         var subscription = ReportOptions.OkCommand.Execute()
-            .Subscribe(_ => tcs.SetResult(true));
+            .Subscribe(_ => tcs.SetResult(true), ex => tcs.TrySetException(ex));
         try
         {
             await tcs.Task;
