@@ -188,6 +188,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.HotOp
                 _fromValue = null;
                 _toValue = null;
                 _equalsValue = false;
+                _isActive = false;
 
                 Subtitle = GetSubtitle();
                 _restoreValues = false;
@@ -239,7 +240,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.HotOp
         /// </summary>
         public void Deactivate()
         {
-            foreach (var key in ReportOptions.ToDictionary().Keys.Where(x => x.StartsWith(GetFieldOptionPrefix())))
+            foreach (var key in ReportOptions.ToDictionary().Keys.Where(x => x.StartsWith(GetFieldOptionPrefix() + "_")))
                 ReportOptions.Options.RemoveOption(key);
 
             _field.FilterValue.SingleValue = null;
