@@ -153,8 +153,8 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
 
             // openStatus and inclInvoiceInPaymentRun drive each other; the loop stops because
             // writing the same value does not raise a change again. Only ConfirmedOpen maps to
-            // true, so any other status flips back to NotConfirmedOpen through the subscription
-            // below.
+            // true; clearing the flag moves only ConfirmedOpen to NotConfirmedOpen, and any other
+            // status is kept.
             Options.WhenAnyValue<int>("openStatus", true)
                 .Subscribe(x =>
                 {
@@ -170,7 +170,10 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
                     Logger.LogInformation("WhenAnyValue.inclInvoiceInPaymentRun {0}",
                         $"inclInvoiceInPaymentRun: {x}");
 
-                    Options["openStatus"] = x ? InvoiceSelectEnum.ConfirmedOpen.Id : InvoiceSelectEnum.NotConfirmedOpen.Id;
+                    if (x || (int)Options["openStatus"] == InvoiceSelectEnum.ConfirmedOpen.Id)
+                    {
+                        Options["openStatus"] = x ? InvoiceSelectEnum.ConfirmedOpen.Id : InvoiceSelectEnum.NotConfirmedOpen.Id;
+                    }
                 })
                 .DisposeWith(_disposables);
 
