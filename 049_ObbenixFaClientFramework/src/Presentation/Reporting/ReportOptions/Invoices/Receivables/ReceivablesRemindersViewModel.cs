@@ -206,6 +206,12 @@ public class ReceivablesRemindersViewModel : BaseReportOptionsViewModel
         // These assignments trigger the selection subscription, so the caches must already be
         // filled at this point.
         CurrentLevel      = ReminderLevels.Count == 0 ? 0 : ReminderLevels[0].Level;
+
+        CurrentReminderLevel = CurrentLevel == 0
+                                   ? null
+                                   : ReminderLevels.SingleOrDefault(x => x.Level == CurrentLevel);
+        CurrentTexts  = CurrentLevel == 0 ? null : TextsFor(CurrentLanguageId, CurrentLevel);
+        CurrentTitles = TitlesFor(CurrentLanguageId);
     }
 
     private ReminderLanguageDto FindUiLanguage()
