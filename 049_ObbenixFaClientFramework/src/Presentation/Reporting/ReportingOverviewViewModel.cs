@@ -321,7 +321,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting
                             await ItemsViewModel.Adapter.ThrottleRefreshCommand.Execute(entityId);
                         }
                     })
-                    .DisposeWith(Disposables);
+                    .DisposeWith(disposables);
         }
 
         protected override void OnDisposing()
