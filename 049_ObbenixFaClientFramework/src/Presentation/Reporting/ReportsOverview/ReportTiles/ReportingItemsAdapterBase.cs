@@ -132,13 +132,12 @@ public abstract class ReportingItemsAdapterBase : InitializedViewModel
         var items = Items ?? Array.Empty<ReportingTileItemBaseViewModel>();
         // OrderBy uses the default comparer of CategoryItem, so the sort follows that type's
         // comparison.
-        var distinctCategoryValues = items.Select(i => i.Category).Distinct().OrderBy(name => name);
+        var distinctCategoryValues = items.Select(i => i.Category).Where(c => c != CategoryItem.Empty).Distinct().OrderBy(name => name);
 
         // Build list with 'All' and 'Empty' items
         IEnumerable<CategoryItem> categories = new[] { CategoryItem.All }.Concat(distinctCategoryValues);
         // Empty is appended after the sorted categories only when some tile uses it; All always
-        // comes first. With tiles in B, A and Empty, the list is All, A, B, Empty, plus Empty
-        // again if Distinct kept it.
+        // comes first. With tiles in B, A and Empty, the list is All, A, B, Empty.
         if (items.Any(i => i.Category == CategoryItem.Empty))
         {
             categories = categories.Append(CategoryItem.Empty);
@@ -204,6 +203,7 @@ public abstract class ReportingItemsAdapterBase : InitializedViewModel
             // A failed load leaves an empty list rather than the stale tiles, because the old
             // tiles are disposed in the finally block below.
             Items = Array.Empty<ReportingTileItemBaseViewModel>();
+            ActiveItem = null;
             errorMessage = e.Message;
         }
         finally
