@@ -130,8 +130,10 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportsOverview.Rep
         private async Task CreateReport(CancellationToken cancellationToken)
         {
             // The active item is cast to a generic tile type; when it is something else the cast
-            // yields null.
+            // yields null and no dialog opens, because the create dialog needs the report item.
             var viewModel = ActiveItem as ReportingTileItemBaseViewModel<Report.ReportItemViewModel>;
+            if (viewModel is null)
+                return;
             await SideBladePropertiesHelper.OpenCreateReportProperties(this, viewModel.ViewModel, IsDefaultView);
         }
     }
