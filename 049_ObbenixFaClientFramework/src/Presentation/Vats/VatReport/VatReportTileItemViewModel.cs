@@ -279,18 +279,18 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatReport
 
 
         [Reactive]
-        public bool CanLock { get; private set; }
+        public bool CanLock { get; set; }
 
 
         [Reactive]
-        public bool CanUnlock { get; private set; }
+        public bool CanUnlock { get; set; }
 
         [Reactive]
-        public bool CanExport { get; private set; }
+        public bool CanExport { get; set; }
 
 
         [Reactive]
-        public bool CanDelete { get; private set; }
+        public bool CanDelete { get; set; }
 
 
         [Reactive]

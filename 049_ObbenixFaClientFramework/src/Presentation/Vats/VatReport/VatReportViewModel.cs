@@ -149,6 +149,10 @@ public class VatReportViewModel : NavigationFramePageViewModel
 
             // These are written back so the tile agrees with the server without loading again.
             _tileItem.IsLocked = vatReportDto.IsLocked;
+            _tileItem.CanLock = vatReportDto.CanLock;
+            _tileItem.CanUnlock = vatReportDto.CanUnlock;
+            _tileItem.CanExport = vatReportDto.CanExport;
+            _tileItem.CanDelete = vatReportDto.CanDelete;
             _tileItem.TransactionId = vatReportDto.TransactionId;
             _tileItem.SubtractPreviousVatReports = vatReportDto.SubtractPreviousVatReports;
 
