@@ -44,7 +44,7 @@ internal sealed class GetBudgetQueryHandler : IRequestHandler<GetBudgetQuery, IR
     }
     else
     {
-      // Any other id filters by fiscal year alone, so the tenant id is not checked here.
+      // Any other id filters by fiscal year, matched to the tenant through client GUID.
       wherelogic = """
         SELECT 
         B.BudgetId,
@@ -53,12 +53,13 @@ internal sealed class GetBudgetQueryHandler : IRequestHandler<GetBudgetQuery, IR
         CAST((CASE WHEN B.budgetID = F.defBudgetFID THEN 1 ELSE 0 END) as BIT) as IsDefault 
         FROM [dbo].Budget AS B 
         LEFT JOIN [dbo].FiscalYear F ON F.fiscalYearID = B.fiscalYearFID
-        WHERE B.fiscalYearFID = @fiscalYearId
+        LEFT JOIN [dbo].Client C ON C.clientID = F.ClientFID
+        WHERE B.fiscalYearFID = @fiscalYearId AND C.GUID = @tenantId
         ORDER BY IsDefault DESC, B.Name ASC
         """;
     }
 
-    // Both parameters are always passed; each query text uses only the one it names.
+    // Both parameters are always passed; each query text uses the ones it names.
     var query =
       new CommandDefinition(
        wherelogic,
