@@ -45,8 +45,8 @@ internal sealed class DeleteVatReportLinkedTransactionCommandHandler : IRequestH
 		// Only the first link row is used; any further links to the same report are left in place.
 		var transactionId = reportTransactions.Rows[0][TzReportTransactionFilter.TransactionFID].GuidValue;
 		dbManager.Table = TzTable.Transaction;
-		// Selection filter and table are reset before reuse; the criteria list is only added to,
-		// keeping the report filter from the first query.
+		// Setting the table resets the selection filter and the criteria, so the report filter
+		// from the first query does not carry over.
 		dbManager.SelFlt = dbManager.SelFlt.Empty | TzTransactionFilter.TransactionType;
 		dbManager.Criteria.Add(TzTransactionFilter.TransactionID, TzSQLOperator.Equals, transactionId);
 		dbManager.Criteria.Add(TzTransactionFrnFilter.FRN, TzSQLOperator.Equals, _netClient.ClientID);
