@@ -69,7 +69,10 @@ ORDER BY [Outbox].[occurredOn]", new { minProcessedDate = SqlDateTime.MinValue.V
                     _logger.LogError("Can't map message of type: " + message.Type);
                     continue;
                 }
-                if (JsonSerializer.Deserialize(message.Data, type!) is not IDomainEventNotification @event)
+                IDomainEventNotification? @event;
+                try { @event = JsonSerializer.Deserialize(message.Data, type!) as IDomainEventNotification; }
+                catch (JsonException) { @event = null; }
+                if (@event is null)
                 {
                     _logger.LogError($"Can't deserialize message {message.Data} of type: {type}");
                     continue;
