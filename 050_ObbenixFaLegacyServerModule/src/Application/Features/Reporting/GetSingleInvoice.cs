@@ -24,8 +24,8 @@ public sealed class GetSingleInvoiceOptionsCommandCommandHandler : IRequestHandl
 
 	public Task<SingleInvoiceOptions> Handle(GetSingleInvoiceOptionsQuery request, CancellationToken cancellationToken)
 	{
-		// One manager serves both selects, so the criteria added for the client table sit in front
-		// of the template select too.
+		// One manager serves both selects; setting the table again clears the criteria added for
+		// the client table.
 		var dbManger = new TzDBManager(_netClient);
 		var client = _netClient.sqlHelper.ClientCache.FindClient(request.TenantId);
 
