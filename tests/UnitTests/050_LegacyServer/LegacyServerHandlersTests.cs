@@ -10,6 +10,7 @@ using Obbenix.Fa.BuildingBlocks.Application.Domain;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.LegacyServer.Module.Application.Common.Interfaces;
 using Obbenix.Fa.LegacyServer.Module.Application.Features.Outbox;
+using Obbenix.Fa.LegacyServer.Module.Application.Features.Tenant;
 
 namespace UnitTests.LegacyServer;
 
@@ -36,6 +37,33 @@ public class LegacyServerHandlersTests
             .Handle(new ProcessOutboxCommand("db"), default);
 
         mediator.Verify(m => m.Publish(It.IsAny<IDomainEventNotification>(), It.IsAny<CancellationToken>()), Times.Once);
+    }
+
+    [Fact]
+    public async Task A_tenant_without_a_fiscal_year_gets_its_info_with_no_fiscal_years()
+    {
+        // The client row with its LEFT JOINed fiscal year columns all null.
+        var client = new DataTable();
+        foreach (var name in "Name Zip City Street VatNumber CurrencyCode FiscalYearName".Split(' '))
+            client.Columns.Add(name);
+        foreach (var name in "VatSimplified VatPaymentBased VatSwissRounded SubtractPreviousVatReports UseDebtorFreePartyNumber UseDebtorFreeInvoiceNumber UseCreditorFreePartyNumber UseCreditorFreeInvoiceNumber".Split(' '))
+            client.Columns.Add(name, typeof(bool)).DefaultValue = false;
+        foreach (var name in "CurrencyId FiscalYearId ResultAccountId DefaultBudgetId".Split(' '))
+            client.Columns.Add(name, typeof(int));
+        client.Columns.Add("DateFrom", typeof(DateTime));
+        client.Columns.Add("DateUntil", typeof(DateTime));
+        var row = client.NewRow();
+        row["Name"] = "Muster AG";
+        row["CurrencyId"] = 1;
+        row["CurrencyCode"] = "CHF";
+        client.Rows.Add(row);
+        var registry = Mock.Of<ITenantDbRegistry>(r => r.GetTenantRegistration(It.IsAny<Guid>()).DbInfo.ConnectionString == "tenant");
+
+        var info = await Handler<GetTenantInfoQuery, TenantInfoDto>("Tenant.GetTenantInfoQueryQueryHandler", registry, new TenantDatabase(client))
+            .Handle(new GetTenantInfoQuery(Guid.NewGuid()), default);
+
+        Assert.Equal(("Muster AG", "CHF"), (info.Name, info.CurrencyCode));
+        Assert.Empty(info.FiscalYears);
     }
 
     /// <summary>The module's handlers are internal: each is made from its name and its services.</summary>

@@ -87,7 +87,8 @@ ORDER BY F.dateFrom";
                 );
             }
 
-            fiscalYears.Add(new FiscalYear(row.FiscalYearId, row.FiscalYearName, DateOnly.FromDateTime(row.DateFrom), DateOnly.FromDateTime(row.DateUntil), row.ResultAccountId, row.DefaultBudgetId));
+            if (row.FiscalYearId != null)
+                fiscalYears.Add(new FiscalYear(row.FiscalYearId, row.FiscalYearName, DateOnly.FromDateTime(row.DateFrom), DateOnly.FromDateTime(row.DateUntil), row.ResultAccountId, row.DefaultBudgetId));
         }
 
         // Stays null when no Client row matches the GUID, despite the non-nullable return type.
