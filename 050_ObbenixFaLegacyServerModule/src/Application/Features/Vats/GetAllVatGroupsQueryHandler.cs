@@ -40,8 +40,8 @@ internal sealed class GetAllVatGroupsQueryHandler : IRequestHandler<GetAllVatGro
         {
             dateUntil = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
         }
-        // Without a start date the range collapses to the single period in force at DateUntil.
-        var dateFrom = (request.DateFrom ?? request.DateUntil).ToDateTime(TimeOnly.MinValue);
+        // Without a start date there is no lower bound, so every period up to DateUntil is returned.
+        var dateFrom = (request.DateFrom ?? DateOnly.MinValue).ToDateTime(TimeOnly.MinValue);
         if (dateFrom < System.Data.SqlTypes.SqlDateTime.MinValue.Value)
         {
             dateFrom = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
