@@ -8,7 +8,7 @@ namespace LORRADEX
 {
 	/// <summary>
 	/// Client side of the proxy: every call goes through ExchangeProxyService, and returned objects
-	/// are bound to it.
+	/// are bound to this client.
 	/// </summary>
 	[SupportedOSPlatform("windows")]
 	public class AlibabaProxyClient : IAlibabaProxy, IDisposable
@@ -127,7 +127,7 @@ namespace LORRADEX
 			if (!objects.Contains(obj))
 			{
 				objects.Add(obj);
-				obj.SetProxy(_proxy);
+				obj.SetProxy(this);
 			}
 		}
 
