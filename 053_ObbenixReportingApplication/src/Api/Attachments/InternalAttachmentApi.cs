@@ -99,8 +99,8 @@ public class InternalAttachmentApi : ILegacyApi
     /// <param name="cancellationToken">
     ///     A cancellation token that can be used to cancel the operation.
     /// </param>
-    /// <returns>The attachment response if it exists; otherwise, null.</returns>
-    public async Task<ActionResult<AttachmentsResult>> GetAttachment(
+    /// <returns>One response per requested id that has an attachment body.</returns>
+    public async Task<ActionResult<List<AttachmentsResult>>> GetAttachment(
         AttachmentsRequest attachmentsRequest,
         CancellationToken cancellationToken)
     {
