@@ -40,11 +40,11 @@ public class DateMappingService
     }
 
     /// <summary>
-    /// The current culture is used here, not the invariant one. In a culture with a non-Gregorian
-    /// calendar the year can differ from what Parse expects.
+    /// The invariant culture is used here, not the current one, so the year is written in the
+    /// Gregorian form that Parse expects.
     /// </summary>
     public static string ToString(DateTime date)
     {
-        return date.ToString(DATE_FORMAT);
+        return date.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
     }
 }

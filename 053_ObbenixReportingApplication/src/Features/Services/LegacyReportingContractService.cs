@@ -1,3 +1,4 @@
+using System.Globalization;
 using Obbenix.Fa.Reporting.Contracts.Interfaces;
 using Obbenix.Fa.Reporting.Contracts.Models;
 using Obbenix.Reporting.Application.Contracts;
@@ -34,7 +35,7 @@ internal class LegacyReportingContractService : ILegacyReportingService, API.IIn
     public async Task<string> GetLegacyReportOptions(Guid tenantId, Guid reportId, DateOnly validFromDate, CancellationToken cancellationToken)
     {
         // Dates go to the query as ISO "yyyy-MM-dd" text, so 2024-03-01 is sent as "2024-03-01".
-        var query = new GetDefaultPresetValueQuery(tenantId, reportId, validFromDate.ToString("yyyy-MM-dd"), false, true);
+        var query = new GetDefaultPresetValueQuery(tenantId, reportId, validFromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), false, true);
         // This overload passes the tenant id alongside the query, unlike the plain Send calls used
         // elsewhere here.
         var result = await _module.Send(query, tenantId, cancellationToken);
@@ -67,7 +68,7 @@ internal class LegacyReportingContractService : ILegacyReportingService, API.IIn
         // Legacy option text is mapped to a dictionary first and then serialized, so the command
         // receives a JSON element rather than the raw string.
         var valuesJson = System.Text.Json.JsonSerializer.SerializeToElement(PresetsMapper.MapFromString(options));
-        var command = new SavePresetValueCommand(tenantId, reportId, null, validFromDate.ToString("yyyy-MM-dd"), valuesJson, false);
+        var command = new SavePresetValueCommand(tenantId, reportId, null, validFromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), valuesJson, false);
         await _module.Send(command, cancellationToken);
     }
 
@@ -86,7 +87,7 @@ internal class LegacyReportingContractService : ILegacyReportingService, API.IIn
 
     public async Task<IReadOnlyList<LegacyReportJobItemDto>> GetLegacyReportJobDetails(Guid tenantId, Guid reportJobId, DateOnly validFromDate, string localizationLanguage, CancellationToken cancellationToken)
     {
-        var query = new GetLegacyReportJobDetailQuery(tenantId, reportJobId, validFromDate.ToString("yyyy-MM-dd"), localizationLanguage);
+        var query = new GetLegacyReportJobDetailQuery(tenantId, reportJobId, validFromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), localizationLanguage);
         var result = await _module.Send(query, tenantId, cancellationToken);
 
         return result.Select(x => new LegacyReportJobItemDto(x.ReportId, x.ItemId, x.Title, x.ReportType, x.Preset, x.AttavhmentId, x.TemplateId, x.Availability)).ToList();
