@@ -1,5 +1,10 @@
 using System.Globalization;
+using System.Reflection;
+using Obbenix.Fa.BuildingBlocks.Application.Localization;
+using Obbenix.Reporting.Application.Domain.Common.ValueObjects;
 using Obbenix.Reporting.Application.Domain.Presets;
+using Obbenix.Reporting.Application.Domain.Presets.ValueObjects;
+using Obbenix.Reporting.Application.Domain.Reports.ValueObjects;
 
 namespace UnitTests.Reporting;
 
@@ -33,5 +38,22 @@ public class ReportingPresetRulesTests
         {
             CultureInfo.CurrentCulture = culture;
         }
+    }
+
+    [Fact]
+    public void SinglePreset_HoldingSeveralImportedValues_KeepsTheNewlySavedValue()
+    {
+        var tenantId = TenantId.Of(1);
+        var reportId = ReportId.Of(Guid.NewGuid());
+        PresetValue Value(string date, string footer) =>
+            PresetValue.Create(tenantId, reportId, PresetDate.Of(date), PresetsBag.Create($"{{\"footer\":\"{footer}\"}}"));
+
+        var preset = ReportJobPreset.RehydrateForImport(PresetId.Of(Guid.NewGuid()), LocalizedString.Empty,
+            [Value("2023-01-01", "old"), Value("2024-01-01", "older")]);
+
+        preset.SavePresetValue(reportId, tenantId, ReportType.Gl_Transaction_List, Value("2025-01-01", "new"));
+
+        var values = (List<PresetValue>)typeof(Preset).GetField("_presetValues", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(preset)!;
+        Assert.Equal("2025-01-01", Assert.Single(values).ValidFromDate.GetStringValue());
     }
 }

@@ -123,8 +123,8 @@ public abstract class Preset
             // single-value invariant if the list ever held more.
             if (_presetValues.Count > 1)
             {
-                // Remove all values except the first one
-                _presetValues.RemoveRange(1, _presetValues.Count - 1);
+                // Remove all values except the last one
+                _presetValues.RemoveRange(0, _presetValues.Count - 1);
             }
         }
     }
