@@ -78,10 +78,10 @@ public class PresetsBag
     {
         if (a == b) return true;
 
-        // Two strings count as equal here only if both are null or empty; any other pair of
-        // strings falls through to Equals.
+        // Two strings count as equal here if both are null or empty; any other pair of strings
+        // is compared with Equals.
         if (a is string sa && b is string sb)
-            return (string.IsNullOrEmpty(sa) && string.IsNullOrEmpty(sb));
+            return (string.IsNullOrEmpty(sa) && string.IsNullOrEmpty(sb)) || string.Equals(sa, sb);
 
         return Equals(a, b);
     }
