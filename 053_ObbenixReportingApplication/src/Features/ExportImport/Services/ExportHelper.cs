@@ -89,15 +89,27 @@ internal class ExportHelper
         if (visibleReportIds is not null)
         {
             sql.Append(" AND Reports.Id IN @visibleReportIds");
-
-            queryParameters.Add("visibleReportIds", visibleReportIds);
         }
 
-        var result = await connection.QueryAsync(
+        // Visible ids go in batches of 2000 to stay under the 2100-parameter limit; a null set
+        // runs a single unrestricted query and an empty set runs none.
+        IEnumerable<Guid[]?> chunks = visibleReportIds is null ? new Guid[]?[] { null } : visibleReportIds.Chunk(2000);
+
+        List<dynamic> result = [];
+
+        foreach (var chunk in chunks)
+        {
+            if (chunk is not null)
+            {
+                queryParameters.Add("visibleReportIds", chunk);
+            }
+
+            result.AddRange(await connection.QueryAsync(
                 new CommandDefinition(
                     sql.ToString(),
                     queryParameters,
-                    cancellationToken: cancellationToken));
+                    cancellationToken: cancellationToken)));
+        }
 
         // The category filter runs in memory after the query, so every report matching the SQL
         // filters is fetched and deserialized first. The match is a substring test on the category
