@@ -64,7 +64,7 @@ public sealed class CloneReportJobCommandHandler : IRequestHandler<CloneReportJo
         // items as well as its fields.
         var sourceReportJob = await _context.ReportJobs
             .Include("_items")
-            .FirstOrDefaultAsync(x => x.Id == ReportJobId.Of(command.SourceReportJobId), cancellationToken);
+            .FirstOrDefaultAsync(x => x.Id == ReportJobId.Of(command.SourceReportJobId) && x.TenantId == tenantId, cancellationToken);
 
         if (sourceReportJob == null) throw new NotFoundException($"Can't find report with id {command.SourceReportJobId}");
 
