@@ -28,7 +28,8 @@ internal sealed partial class GetReportJobHandler
                                           SELECT 
                                               ReportJobs.Title,
                                               ReportJobs.SubTitle,
-                                              ReportJobs.Description
+                                              ReportJobs.Description,
+                                              ReportJobs.Category
                                           FROM [tenant_reporting].ReportJobs AS ReportJobs 
                                           WHERE ReportJobs.Id = @ReportJobId
                                           """;
@@ -295,8 +296,8 @@ internal sealed partial class GetReportJobHandler
             }
         }
 
-        // Category is read from the job row, but the job query selects only Title, SubTitle and
-        // Description.
+        // Category is read from the job row, which the job query selects along with Title,
+        // SubTitle and Description.
         return new ReportJobDetailDto(request.ReportJobId,
             LocalizedStringSerializer.DeserializeDto(reportJob.Title),
             LocalizedStringSerializer.DeserializeDto(reportJob.SubTitle),
