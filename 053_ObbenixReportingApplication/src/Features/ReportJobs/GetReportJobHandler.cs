@@ -132,7 +132,7 @@ internal sealed partial class GetReportJobHandler : IRequestHandler<GetReportJob
                 (string)job.VariantTitleResourceKey ?? string.Empty,
                 (string)job.VariantDescriptionResourceKey ?? string.Empty,
                 cancellationToken)
-            : Task.FromResult<((string Name, string DownloadFileName)? Variant, string? CustomName, string LocalizedVariantTitle, string LocalizedVariantDescription, string Tables, string Horizon)?>(null);
+            : Task.FromResult<((string Name, string DownloadFileName)? Variant, string? CustomName, string LocalizedVariantTitle, string LocalizedVariantDescription, string Tables, string Horizon, bool AllowsMultipleReports)?>(null);
 
         // The claim check and the metadata lookup run concurrently. Both are awaited here so
         // neither task is left running when the claim check fails and the request is rejected.
@@ -149,7 +149,7 @@ internal sealed partial class GetReportJobHandler : IRequestHandler<GetReportJob
         // Without a system id the metadata task yields null. The fallback tuple then keeps only
         // the localized variant title and description from the job row, with no variant name,
         // custom name, tables or horizon.
-        var (variant, customName, localizedVariantTitle, localizedVariantDescription, tables, horizon) = await metadataTask ?? (null, null, _localizationService.Translate((string)job.VariantTitleResourceKey), _localizationService.Translate((string)job.VariantDescriptionResourceKey), string.Empty, string.Empty);
+        var (variant, customName, localizedVariantTitle, localizedVariantDescription, tables, horizon, allowsMultipleReports) = await metadataTask ?? (null, null, _localizationService.Translate((string)job.VariantTitleResourceKey), _localizationService.Translate((string)job.VariantDescriptionResourceKey), string.Empty, string.Empty, false);
 
         using var tenantDbConnection = await _tenantSqlConnectionFactory.CreateTenantDbConnectionAsync(
             (string)tenant.TenantIdentifier,
@@ -206,7 +206,7 @@ internal sealed partial class GetReportJobHandler : IRequestHandler<GetReportJob
             [.. logs],
             tables,
             horizon,
-            job.VariantAllowsMultipleReports is not null,
+            allowsMultipleReports,
             null);
 
         return detail;
@@ -218,7 +218,7 @@ internal sealed partial class GetReportJobHandler : IRequestHandler<GetReportJob
     /// matching the system, report and key, it falls back to translating the job's own resource
     /// keys and uses empty tables and horizon.
     /// </summary>
-    private async Task<((string Name, string DownloadFileName)? Variant, string? CustomName, string LocalizedVariantTitle, string LocalizedVariantDescription, string Tables, string Horizon)?> LoadReportMetadataAsync(
+    private async Task<((string Name, string DownloadFileName)? Variant, string? CustomName, string LocalizedVariantTitle, string LocalizedVariantDescription, string Tables, string Horizon, bool AllowsMultipleReports)?> LoadReportMetadataAsync(
         IDbConnection systemDbConnection,
         Guid tenantId,
         Guid reportId,
@@ -255,7 +255,7 @@ internal sealed partial class GetReportJobHandler : IRequestHandler<GetReportJob
 
         if (variantRow is null)
         {
-            return (null, null, _localizationService.Translate(variantTitleResourceKey), _localizationService.Translate(variantDescriptionResourceKey), string.Empty, string.Empty);
+            return (null, null, _localizationService.Translate(variantTitleResourceKey), _localizationService.Translate(variantDescriptionResourceKey), string.Empty, string.Empty, false);
         }
 
         // A null resource key on the variant row is translated as an empty string instead of
@@ -267,7 +267,7 @@ internal sealed partial class GetReportJobHandler : IRequestHandler<GetReportJob
 
         // DownloadFileName falls back to Name. For example, Name "Sales" with a null
         // DownloadFileName gives "Sales" for both values.
-        return (((string)variantRow.Name, (string)(variantRow.DownloadFileName ?? variantRow.Name)), (string?)variantRow.CustomName, localizedTitle, localizedDescription, tables, horizon);
+        return (((string)variantRow.Name, (string)(variantRow.DownloadFileName ?? variantRow.Name)), (string?)variantRow.CustomName, localizedTitle, localizedDescription, tables, horizon, (bool?)variantRow.AllowsMultipleReports == true);
     }
 
     private static bool TryGetGuid(string? raw, out Guid value)
