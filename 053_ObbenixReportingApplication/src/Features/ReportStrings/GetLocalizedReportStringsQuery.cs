@@ -40,9 +40,12 @@ internal sealed class GetLocalizedReportStringsQueryHandler : IRequestHandler<Ge
            """;
     var sqlParameters = new { request.ReportId };
 
-    // QuerySingleAsync throws when no row exists, so a report without saved labels fails here
-    // instead of returning an empty dictionary.
-    var reportString = await connection.QuerySingleAsync<string>(new CommandDefinition(sqlCommand, sqlParameters, cancellationToken: cancellationToken));
+    // A report without saved labels yields no row, which returns an empty dictionary.
+    var reportString = await connection.QuerySingleOrDefaultAsync<string>(new CommandDefinition(sqlCommand, sqlParameters, cancellationToken: cancellationToken));
+    if (reportString is null)
+    {
+      return new Dictionary<string, string>();
+    }
     // Each stored entry carries four language values, which the localization service reduces to
     // one string.
     var result = JsonSerializer.Deserialize<Dictionary<string, LocalizedStringDto>>(reportString)!
