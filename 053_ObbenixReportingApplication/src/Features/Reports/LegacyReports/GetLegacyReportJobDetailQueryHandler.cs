@@ -63,7 +63,7 @@ ORDER BY RJV.OrderNumber";
         var jobReports = await tenantConnection.QueryAsync<dynamic>(new CommandDefinition(sqlJobReports, sqlJobReportsParams, cancellationToken: cancellationToken));
 
         // The LEFT JOIN can return several rows per job item when a preset has more than one dated
-        // value, so the same item may appear more than once in the result.
+        // value, so the rows are grouped per item before building the result.
         var ids = jobReports.Where(x => x.ReportId != null);
         // Distinct keeps the IN list short when several job rows point at the same report.
         var reportIds = ids.Select(x => (Guid)x.ReportId).Distinct().ToArray();
@@ -114,8 +114,9 @@ WHERE a.Id IN @attachmentIds";
 
         // A row with no report id is treated as an attachment; a row with neither id would fail on
         // the Guid cast below.
-        foreach (var item in jobReports)
+        foreach (var itemRows in jobReports.GroupBy(x => (Guid)x.Id))
         {
+            var item = itemRows.First();
             if (item.ReportId != null)
             {
                 var reportId = (Guid)item.ReportId;
@@ -139,15 +140,12 @@ WHERE a.Id IN @attachmentIds";
                     continue;
                 }
 
-                // The preset is resolved from this single job row's value, so a report gets only
-                // the preset joined to its own job entry; a row without a preset passes null date
-                // and value.
+                // The preset is resolved from all dated values joined to this job item, so a report
+                // gets only the preset of its own job entry; an item without a preset passes null
+                // date and value.
                 IDictionary<string, object> dic = await PresetService.GetPresetForDate(
                     request.ValidFromDate,
-                    new List<PresetValueDto>
-                    {
-                            new PresetValueDto(item.ValidFromDate, item.Value)
-                    },
+                    itemRows.Select(x => new PresetValueDto(x.ValidFromDate, x.Value)).ToList(),
                     request.TenantId,
                     report.ReportType,
                     dateTime,
