@@ -56,9 +56,9 @@ public class UserReportPreferencesService : IUserReportPreferencesService
         var preferences = await _context.UserReportPreferences.FirstOrDefaultAsync(x => x.ReportId == reportId && x.UserId == userId && x.TenantId == tenantId, cancellationToken);
         if (preferences is null)
         {
-            // A new record starts as favourite and without auto-refresh; the setter called next
-            // then overwrites the one flag being changed, so removing a favourite on first use
-            // still stores false.
+            // A new record starts with auto-refresh and not as favourite (Of takes autoRefresh
+            // before isFavorite); the setter called next then overwrites the one flag being
+            // changed, so removing a favourite on first use still stores false.
             preferences = UserReportPreferences.Of(reportId, userId, tenantId, true, false);
             // Added only to the change tracker; a second call in the same context before saving
             // will not see it through FirstOrDefaultAsync and would add a duplicate.
