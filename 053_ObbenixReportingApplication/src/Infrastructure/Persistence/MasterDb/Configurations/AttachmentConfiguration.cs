@@ -55,7 +55,8 @@ internal class AttachmentConfiguration : IEntityTypeConfiguration<Attachment>
         // New rows get true in the database when no value is supplied for IsEmpty.
         builder.Property(x => x.IsEmpty)
             .HasColumnName("IsEmpty")
-            .HasDefaultValue(true);
+            .HasDefaultValue(true)
+            .ValueGeneratedNever();
 
         // Ignore domain events
         builder.Ignore(x => x.DomainEvents);
