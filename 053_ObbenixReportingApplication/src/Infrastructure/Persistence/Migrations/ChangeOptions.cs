@@ -89,13 +89,6 @@ namespace Obbenix.Reporting.Application.Infrastructure.Persistence.Migrations
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            // This key is removed first so that the Options table can be dropped without a
-            // reference blocking it.
-            migrationBuilder.DropForeignKey(
-                name: "FK_OptionValues_Options_OptionId",
-                table: "OptionValues",
-                schema: "reporting");
-
             // Dropping Options loses every option row. A rollback restores the old tables'
             // structure only, not their contents.
             migrationBuilder.DropTable(
