@@ -61,6 +61,10 @@ namespace Obbenix.Reporting.Application.Migrations
                 defaultValue: "",
                 schema: "tenant_reporting");
 
+            // Rows written before this migration always had a collection, so they are report
+            // presets.
+            migrationBuilder.Sql("UPDATE [tenant_reporting].[ReportPresets] SET [PresetType] = 'Report';");
+
             // Existing rows take 0. Because the table was emptied above, only newly written rows
             // carry a real value.
             migrationBuilder.AddColumn<int>(
