@@ -175,7 +175,6 @@ namespace DrabeRelCode
             return input.Replace(FNC1, '_')
                        .Replace(GS, '_')
                        .Replace(US, '_')
-                       .Replace("f_", string.Empty)
                        .Trim();
         }
 
