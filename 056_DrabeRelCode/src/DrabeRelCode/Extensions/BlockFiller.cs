@@ -12,7 +12,7 @@ namespace DrabeRelCode.Extensions
             while (offset < length)
             {
                 byte[] block = source.mdqmib();
-                int count = Math.Min(buffer.Length, length - offset);
+                int count = Math.Min(block.Length, length - offset);
                 Array.Copy(block, upnrho.qvqupb(3), buffer, offset, count);
                 // Count never exceeds the space left, so offset stops exactly at length.
                 offset += count;
