@@ -149,9 +149,9 @@ namespace DrabeRelCode.Extensions
                 activeParser = context.Parser;
             if ((activeParser == null ? 1 : 0) != 0)
                 throw CompilerErrors.ParserNotFound.CreateException(null);
-            // From here on the Parser property holds context.Parser. A parser the caller set is
-            // replaced on every call that gets this far, and may become null.
-            this.parser = context.Parser;
+            // From here on the Parser property holds the active parser. A parser the caller set is
+            // kept, and the property is never set to null here.
+            this.parser = activeParser;
             SourceEncoder encoder = new SourceEncoder();
             byte[] encodedSource = encoder.Encode(source);
             CompilationHelper.EnsureSupported(activeParser, targetType);
