@@ -63,7 +63,7 @@ namespace DrabeRelCode.Extensions
 
             for (var i = 0; i < frameCount; i++)
             {
-                using var ms = new System.IO.MemoryStream();
+                var ms = new System.IO.MemoryStream();
                 
                 // Set the active frame of the image
                 if (usePageDimension)
@@ -77,7 +77,7 @@ namespace DrabeRelCode.Extensions
 
                 bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
 
-                // Copy the active frame and free the temp memory 
+                // The page image reads from this stream for its lifetime, so it stays open.
                 images.Add(System.Drawing.Image.FromStream(ms, true, true));
             }
 

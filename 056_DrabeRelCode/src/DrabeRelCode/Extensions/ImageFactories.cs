@@ -174,6 +174,8 @@ namespace DrabeRelCode.Extensions
                     // per index.
                     bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
                     pages.Add(System.Drawing.Image.FromStream(stream, true, true));
+                    // The page image reads from this stream for its lifetime, so it stays open.
+                    stream = null;
                 }
 
                 finally
