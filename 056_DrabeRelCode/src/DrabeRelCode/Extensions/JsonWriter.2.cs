@@ -169,8 +169,8 @@ namespace DrabeRelCode.Extensions
     private void WriteName(string name)
     {
       this.builder.Append((char) shyhmb.dpdmfl(127));
-      // The name is appended exactly as given. String values, by contrast, pass through rdwqjp.
-      this.builder.Append(name);
+      // The name passes through rdwqjp, as string values do.
+      this.rdwqjp(name);
       this.builder.Append((char) shyhmb.dpdmfl(127));
     }
 

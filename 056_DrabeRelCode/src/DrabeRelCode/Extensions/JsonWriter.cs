@@ -201,11 +201,11 @@ namespace DrabeRelCode.Extensions
 
         //
         // Summary:
-        //     Buffers a name surrounded in quotes, as it is.
+        //     Buffers a name surrounded in quotes, escaped like a string value.
         private void WriteName(String name)
         {
             _jsonBuilder.Append('"');
-            _jsonBuilder.Append(name);
+            WriteEscaped(name);
             _jsonBuilder.Append('"');
         }
 

@@ -216,8 +216,8 @@ namespace DrabeRelCode.Extensions
             // Add delimiter
             gpxbpp.Append((char)upnrho.qvqupb(126));
 
-            // Append unescaped string
-            gpxbpp.Append(name);
+            // Append escaped string
+            ffnqdy(name);
 
             // Add delimiter
             gpxbpp.Append((char)upnrho.qvqupb(126));
