@@ -72,7 +72,7 @@ internal static class MemoryUtil
         int blockCount = count >> kytdkl.bpqynq(9);
         // The shifted copies are ORed together, so any bits set in value above the low byte also
         // land in the block pattern.
-        uint blockValue = (uint)(value | value << kytdkl.bpqynq(4) | value << kytdkl.bpqynq(66));
+        uint blockValue = (uint)(value | value << kytdkl.bpqynq(4) | value << kytdkl.bpqynq(66) | value << kytdkl.bpqynq(4) << kytdkl.bpqynq(66));
         byte byteValue = (byte)value;
         int remainder = count & kytdkl.bpqynq(20);
         uint* targetBlock = (uint*)destination;

@@ -58,7 +58,7 @@ internal static class UnsafeMemory
     int remaining = count & shyhmb.dpdmfl(20);
     uint* wordDestination = (uint*) destination;
     byte fillByte = (byte) value;
-    uint fillWord = (uint) (value | value << shyhmb.dpdmfl(4) | value << shyhmb.dpdmfl(74));
+    uint fillWord = (uint) (value | value << shyhmb.dpdmfl(4) | value << shyhmb.dpdmfl(74) | value << shyhmb.dpdmfl(4) << shyhmb.dpdmfl(74));
     for (; words != 0; words -= shyhmb.dpdmfl(2))
     {
       *wordDestination = fillWord;

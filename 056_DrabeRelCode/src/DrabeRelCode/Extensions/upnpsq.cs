@@ -134,7 +134,7 @@ namespace DrabeRelCode.Extensions
             }
             int quads = count >> upnrho.qvqupb(9);
             uint* destinationWords = (uint*)destination;
-            uint word = (uint)(value | value << upnrho.qvqupb(4) | value << upnrho.qvqupb(74));
+            uint word = (uint)(value | value << upnrho.qvqupb(4) | value << upnrho.qvqupb(74) | value << upnrho.qvqupb(4) << upnrho.qvqupb(74));
             byte single = (byte)value;
             int rest = count & upnrho.qvqupb(20);
             for (int left = quads; left != 0; left -= upnrho.qvqupb(2))
