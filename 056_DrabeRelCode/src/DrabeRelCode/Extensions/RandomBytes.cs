@@ -33,7 +33,17 @@ namespace DrabeRelCode.Extensions
             byte[] buffer = new byte[count];
             while (true)
             {
-                generator.hvdbvq(buffer);
+                if (generator != null)
+                {
+                    generator.hvdbvq(buffer);
+                }
+                else
+                {
+                    using (var rng = RandomNumberGenerator.Create())
+                    {
+                        rng.GetBytes(buffer);
+                    }
+                }
                 return buffer;
             }
 
