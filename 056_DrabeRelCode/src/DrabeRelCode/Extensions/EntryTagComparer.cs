@@ -12,7 +12,7 @@ namespace DrabeRelCode.Extensions
 			{
 				return (int)first.Tag - (int)second.Tag;
 			}
-			if ((short)first.gkqlmr != 0)
+			if ((short)first.gkqlmr != (short)second.gkqlmr)
 			{
 				return (short)second.gkqlmr - (short)first.gkqlmr;
 			}

@@ -9,7 +9,7 @@ namespace DrabeRelCode.Extensions
             if (first.Tag != second.Tag) {
                 // The tag difference orders items by tag, ascending.
                 return (int)first.Tag - (int)second.Tag;
-            } else if ((short)first.nhpkwv != 0) {
+            } else if ((short)first.nhpkwv != (short)second.nhpkwv) {
                 // Operands are swapped so that items with equal tags sort by nhpkwv, descending.
                 return (short)second.nhpkwv - (short)first.nhpkwv;
             }
