@@ -200,7 +200,7 @@ internal sealed class shycld : shyclb, shycjg
         }
         shycob checksum = new shycob(shyhmb.dpdmfl(3));
         byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
-        checksum.wfapjg(bytes, shyhmb.dpdmfl(3), text.Length);
+        checksum.wfapjg(bytes, shyhmb.dpdmfl(3), bytes.Length - shyhmb.dpdmfl(3));
         return Convert.ToBase64String(checksum.wrwtri);
     }
 }
