@@ -46,13 +46,13 @@ namespace DrabeRelCode.Extensions
                 // The value is rebuilt from the swapped bytes; masking each byte before shifting
                 // keeps sign extension from leaking into the upper bits.
                 values[offset] = dest[shyhmb.dpdmfl(3)] & shyhmb.dpdmfl(27);
-                values[offset] += (dest[shyhmb.dpdmfl(29)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(4);
-                values[offset] += (dest[shyhmb.dpdmfl(73)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(74);
-                values[offset] += (dest[shyhmb.dpdmfl(2)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(4);
-                values[offset] += (dest[shyhmb.dpdmfl(9)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(74);
-                values[offset] += (dest[shyhmb.dpdmfl(20)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(105);
-                values[offset] += dest[shyhmb.dpdmfl(10)] & shyhmb.dpdmfl(27);
-                values[offset] += dest[shyhmb.dpdmfl(48)] << shyhmb.dpdmfl(105);
+                values[offset] += (long) (dest[shyhmb.dpdmfl(2)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(4);
+                values[offset] += (long) (dest[shyhmb.dpdmfl(9)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(74);
+                values[offset] += (long) (dest[shyhmb.dpdmfl(20)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(105);
+                values[offset] += (long) (dest[shyhmb.dpdmfl(10)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(75);
+                values[offset] += (long) (dest[shyhmb.dpdmfl(73)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(34);
+                values[offset] += (long) (dest[shyhmb.dpdmfl(29)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(31);
+                values[offset] += (long) (dest[shyhmb.dpdmfl(48)] & shyhmb.dpdmfl(27)) << shyhmb.dpdmfl(159);
 
                 i += shyhmb.dpdmfl(2);
                 offset += shyhmb.dpdmfl(2);
