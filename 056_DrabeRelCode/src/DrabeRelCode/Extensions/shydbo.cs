@@ -126,7 +126,7 @@ namespace DrabeRelCode.Extensions
             byte[] buffer = BitConverter.GetBytes(value);
             int[] words = new int[shyhmb.dpdmfl(9)];
             words[shyhmb.dpdmfl(3)] = BitConverter.ToInt32(buffer, shyhmb.dpdmfl(3));
-            words[shyhmb.dpdmfl(3)] = BitConverter.ToInt32(buffer, shyhmb.dpdmfl(10));
+            words[shyhmb.dpdmfl(2)] = BitConverter.ToInt32(buffer, shyhmb.dpdmfl(10));
             iuduvu(words, shyhmb.dpdmfl(9));
             swap = words[shyhmb.dpdmfl(3)];
             words[shyhmb.dpdmfl(3)] = words[shyhmb.dpdmfl(2)];
