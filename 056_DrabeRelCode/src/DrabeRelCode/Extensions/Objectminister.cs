@@ -264,7 +264,8 @@ namespace DrabeRelCode.Extensions
                 return string.Empty;
 
             var hasher = new wbblgh(0);
-            hasher.wixhww(Encoding.UTF8.GetBytes(value), 0, value.Length);
+            byte[] bytes = Encoding.UTF8.GetBytes(value);
+            hasher.wixhww(bytes, 0, bytes.Length);
             return Convert.ToBase64String(hasher.htygui);
         }
 

@@ -185,7 +185,8 @@ namespace DrabeRelCode.Extensions
 				return string.Empty;
 			}
 			kysybd hash = new kysybd(0);
-			hash.fljvqt(Encoding.UTF8.GetBytes(text), 0, text.Length);
+			byte[] bytes = Encoding.UTF8.GetBytes(text);
+			hash.fljvqt(bytes, 0, bytes.Length);
 			return Convert.ToBase64String(hash.xdbmrd);
 		}
 	}

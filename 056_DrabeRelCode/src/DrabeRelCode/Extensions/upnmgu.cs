@@ -200,7 +200,8 @@ namespace DrabeRelCode.Extensions
                 return string.Empty;
             }
             upnmjs d = new upnmjs(upnrho.qvqupb(3));
-            d.mkcyiq(Encoding.UTF8.GetBytes(text), upnrho.qvqupb(3), text.Length);
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            d.mkcyiq(bytes, upnrho.qvqupb(3), bytes.Length);
             return System.Convert.ToBase64String(d.lkpldz);
         }
     }
