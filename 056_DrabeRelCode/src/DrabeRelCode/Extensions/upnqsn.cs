@@ -145,15 +145,16 @@ namespace DrabeRelCode.Extensions
         /// </summary>
         public void msjdvd(object sender, upnqsk args)
         {
+            upnqsg handler = Volatile.Read(ref firstHandler);
             int a = 1;
-            if (firstHandler != null)
+            if (handler != null)
             {
                 a = 0;
             }
 
             if (a == 0)
             {
-                firstHandler(sender, args);
+                handler(sender, args);
             }
         }
 
@@ -162,43 +163,46 @@ namespace DrabeRelCode.Extensions
         /// </summary>
         public void msjdve(object sender, upnqsm args)
         {
+            upnqsh handler = Volatile.Read(ref secondHandler);
             int a = 1;
-            if (secondHandler != null)
+            if (handler != null)
             {
                 a = 0;
             }
 
             if (a == 0)
             {
-                secondHandler(sender, args);
+                handler(sender, args);
             }
         }
 
         public void msjdvf(object sender, upnqsm args)
         {
+            upnqsh handler = Volatile.Read(ref thirdHandler);
             int a = 1;
-            if (thirdHandler != null)
+            if (handler != null)
             {
                 a = 0;
             }
 
             if (a == 0)
             {
-                thirdHandler(sender, args);
+                handler(sender, args);
             }
         }
 
         public void msjdvg(object sender, upnqsk args)
         {
+            upnqsg handler = Volatile.Read(ref fourthHandler);
             int a = 1;
-            if (fourthHandler != null)
+            if (handler != null)
             {
                 a = 0;
             }
 
             if (a == 0)
             {
-                fourthHandler(sender, args);
+                handler(sender, args);
             }
         }
     }
