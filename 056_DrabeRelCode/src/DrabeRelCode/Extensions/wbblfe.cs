@@ -214,9 +214,8 @@ namespace DrabeRelCode.Extensions
 		private void enletl(string sy)
 		{
 			mjbaor.Append((char)34);
-			// Names are appended as they are, without the escaping that enletn applies to string
-			// values.
-			mjbaor.Append(sy);
+			// Names get the same escaping that enletn applies to string values.
+			enletn(sy);
 			mjbaor.Append((char)34);
 			return;
 		}
