@@ -136,7 +136,7 @@ namespace DrabeRelCode.Extensions
         public void molbit(int y, int cb, int cr, out int red, out int green, out int blue)
         {
             // Each input is capped to the table range before it is used as an index.
-            y = Min(y, shyhmb.dpdmfl(27));
+            y = Clamp(y, shyhmb.dpdmfl(3), shyhmb.dpdmfl(27));
             cb = Clamp(cb, shyhmb.dpdmfl(3), shyhmb.dpdmfl(27));
             cr = Clamp(cr, shyhmb.dpdmfl(3), shyhmb.dpdmfl(27));
             // The fixed offset moves the sum into the rangeLimit layout so out-of-range results

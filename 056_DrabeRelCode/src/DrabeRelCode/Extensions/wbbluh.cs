@@ -86,8 +86,8 @@ namespace DrabeRelCode.Extensions {
         /// </summary>
         public void smaxef(int luma, int cb, int cr, out int red, out int green, out int blue)
         {
-            // Luma gets only an upper bound, so a negative luma indexes outside lumaTable.
-            luma = Min(luma, wbbqdx.ivdtqr(27));
+            // Luma is bounded on both sides so it always indexes inside lumaTable.
+            luma = Clamp(luma, wbbqdx.ivdtqr(3), wbbqdx.ivdtqr(27));
             cb = Clamp(cb, wbbqdx.ivdtqr(3), wbbqdx.ivdtqr(27));
             cr = Clamp(cr, wbbqdx.ivdtqr(3), wbbqdx.ivdtqr(27));
 
