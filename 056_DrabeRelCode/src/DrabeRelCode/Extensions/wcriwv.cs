@@ -64,8 +64,8 @@ namespace DrabeRelCode.Extensions
             if (!context.mnxekj)
                 context.mnxenf.ptwmbj();
 
-            // Advances by 2 on every call, whichever layout is active.
-            position += 2;
+            // Advances by 9 when wide, 2 otherwise, matching the range span.
+            position += isWide ? 9 : 2;
         }
 
         public bool fkxolj() => isWide;
