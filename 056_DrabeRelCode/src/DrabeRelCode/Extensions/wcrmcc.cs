@@ -160,7 +160,7 @@ namespace DrabeRelCode.Extensions
             }
             catch (System.Exception)
             {
-                return buffer;
+                throw;
             }
 
             // udsnbh returns the number of bytes it really wrote. When that is short of the
