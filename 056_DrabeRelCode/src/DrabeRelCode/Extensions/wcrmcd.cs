@@ -541,7 +541,16 @@ namespace DrabeRelCode.Extensions
                 output.Write(processed, wcrmye.sqfrgc(3), processed.Length);
             }
 
-            byte[] remainder = Finish();
+            byte[] remainder;
+            try
+            {
+                remainder = Finish();
+            }
+            finally
+            {
+                // The next message starts with its own vector, also after a failed finish.
+                if (ready) Reset();
+            }
 
             if (remainder != null)
             {
