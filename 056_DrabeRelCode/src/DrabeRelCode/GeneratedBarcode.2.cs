@@ -56,7 +56,7 @@ namespace DrabeRelCode
         {
             MethodCallLogger.LogCall(MethodBase.GetCurrentMethod(), new object[] { htmlFilePath });
 
-            var fileOutput = string.Format("<h1>{0}</h1><div>{1}</div>", Value, ToHtmlTag());
+            var fileOutput = string.Format("<h1>{0}</h1><div>{1}</div>", System.Net.WebUtility.HtmlEncode(Value), ToHtmlTag());
 
             File.WriteAllText(htmlFilePath, fileOutput);
 
