@@ -454,7 +454,7 @@ namespace DrabeRelCode
                 {
                     Brush topBrush = Brushes.Solid((IColor)ygaqwp.topAnnotation.fontColor);
                     annotationPaddingTop =
-                        (int)Math.Round(10.0 * topAnnotationProperties.FontHeight);
+                        (int)Math.Round(topAnnotationProperties.FontHeight / 10.0);
                     topAnnotationProperties.TextOptions.Origin = new Vector2(
                         xPos,
                         (int)(ygaqwp.marginTop + topAnnotationMarginTop - annotationPaddingTop));
@@ -469,7 +469,7 @@ namespace DrabeRelCode
                 {
                     Brush bottomBrush = Brushes.Solid((IColor)ygaqwp.bottomAnnotation.fontColor);
                     annotationPaddingBottom =
-                        (int)Math.Round(10.0 * bottomAnnotationProperties.FontHeight);
+                        (int)Math.Round(bottomAnnotationProperties.FontHeight / 10.0);
                     bottomAnnotationProperties.TextOptions.Origin = new Vector2(
                         xPos,
                         (int)(newHeight - bottomAnnotationMarginBottom - bottomAnnotationProperties.FontHeight -
