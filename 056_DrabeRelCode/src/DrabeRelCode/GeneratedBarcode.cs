@@ -111,12 +111,12 @@ namespace DrabeRelCode
         }
         internal SImage GetRenderedImage()
         {
-            // The cached image is returned only when the stored key is blank or differs from the
-            // current render key. A matching key falls through and renders again, and so does the
-            // first call, because cachedImage is still null then.
-            if (string.IsNullOrWhiteSpace(cachedImageKey) || GetRenderKey() != cachedImageKey)
+            // The cached image is returned only when the stored key is set and matches the
+            // current render key. Otherwise the image is rendered again, and so is the first
+            // call, because cachedImage is still null then.
+            if (!string.IsNullOrWhiteSpace(cachedImageKey) && GetRenderKey() == cachedImageKey)
                 if (cachedImage != null)
-                    return ImageClone;
+                    return (SImage)cachedImage;
             // Rendering and storing the key happen together, so the cached image and
             // cachedImageKey always come from the same call. The render key is the string form of
             // barcodeData.
@@ -310,11 +310,10 @@ namespace DrabeRelCode
             if (readPng != null)
             {
                 // A blank or whitespace expected value is ignored, and the check falls back to
-                // comparing with this barcode's own value. A mismatch with a non-blank expected
-                // value still returns true if the read matches Value.
+                // comparing with this barcode's own value. A non-blank expected value decides
+                // the result on its own.
                 if (!string.IsNullOrWhiteSpace(expected))
-                    if (readPng.Value == expected)
-                        return true;
+                    return readPng.Value == expected;
                 // The byte arrays are compared by reference, not by content, so in practice a
                 // match comes from the string comparison.
                 if (readPng.Value == Value || readPng.BinaryValue == BinaryValue)
@@ -395,10 +394,10 @@ namespace DrabeRelCode
             {
                 int Width = bitmap.Width;
                 // Each BMP pixel row is padded to a multiple of 4 bytes, and one bit per pixel
-                // needs ceil(Width / 8) bytes. Rounding up to 16 pixels and multiplying by 4 gives
-                // twice that per row, so every row fits with spare room. For example, Width 100
-                // gives ((100 + 15) / 16) * 4 = 28 bytes, where 13 would be needed.
-                int Stride = ((Width + 15) / 16) * 4;
+                // needs ceil(Width / 8) bytes. Rounding up to 32 pixels and multiplying by 4 gives
+                // exactly that padded size per row. For example, Width 100
+                // gives ((100 + 31) / 32) * 4 = 16 bytes, where 13 would be needed.
+                int Stride = ((Width + 31) / 32) * 4;
                 int imgsize = Stride * bitmap.Height;
 
                 using (var ms = new MemoryStream())
@@ -448,9 +447,9 @@ namespace DrabeRelCode
 
                     //Write pixel rows
                     byte[] imgbytes = new byte[imgsize];
-                    // The image is reduced to black and white first, but the loop below sets a bit
-                    // from the alpha channel and not from the colour. Any pixel with alpha above
-                    // zero becomes palette index 1, whatever its colour after this step.
+                    // The image is reduced to black and white first, and the loop below sets a bit
+                    // for pixels with alpha above zero and a dark colour. Such pixels become
+                    // palette index 1.
                     bitmap.Mutate(b => b.BlackWhite());
 
                     bitmap.ProcessPixelRows(accessor =>
@@ -466,13 +465,13 @@ namespace DrabeRelCode
                             for (int x = 0; x < accessor.Width; x++)
                             {
                                 var p = pixelRow[x];
-                                if (p.A > 0) imgbytes[bufferPos + dstIdx] |= (byte)bitmask;
+                                if (p.A > 0 && p.R < 128) imgbytes[bufferPos + dstIdx] |= (byte)bitmask;
                                 // With bitmask starting at 0x80, shifting right walks through 0x40
                                 // down to 0x01. Shifting 0x01 right gives 0 and shifting it left
                                 // by 7 gives 0x80, so the mask wraps back to 0x80 after eight
                                 // pixels. Once it returns to 0x80 the next byte in the row is
                                 // used.
-                                bitmask = (bitmask >> 1) | (bitmask << 7); //ror
+                                bitmask = ((bitmask >> 1) | (bitmask << 7)) & 0xFF; //ror
                                 if (bitmask == 0x80) dstIdx++;
                             }
                         }
