@@ -113,8 +113,8 @@ namespace DrabeRelCode.ReaderInternals
         internal ReaderClient_GR[] DecodeBarcodes(Image input, bool[] originalBoolOptions, bool getROI, int minScanLines,
             BarcodeEncoding expectedEncodings = BarcodeEncoding.All)
         {
-            // The converted image is disposed at the end of this block. If the input was already
-            // Rgb24, that is the caller's own image.
+            // The converted image is disposed at the end of this block. It is always a copy, so
+            // the caller's own image stays usable.
             using (Image<Rgb24> bmp = ConvertTo24bpp(input))
             {
                 // make unmanageable context resources manageable
@@ -405,47 +405,52 @@ namespace DrabeRelCode.ReaderInternals
                     // Filters run in collection order, each on the previous filter's output.
                     foreach (var filter in filters)
                     {
+                        // Each Apply method frees the buffer it is given, also when it fails, so
+                        // intPtrData is cleared first and the finally block does not free it again.
+                        var current = intPtrData;
+                        intPtrData = IntPtr.Zero;
                         switch (filter)
                         {
                             case AdaptiveThresholdFilter f:
-                                intPtrData = ApplyAdaptiveThresholdFilter(intPtrData, metadata, f.Threshold, f.Upper, f.Lower, f.Rectangle);
+                                intPtrData = ApplyAdaptiveThresholdFilter(current, metadata, f.Threshold, f.Upper, f.Lower, f.Rectangle);
                                 break;
                             case BinaryThresholdFilter f:
-                                intPtrData = ApplyBinaryThresholdFilter(intPtrData, metadata, f.Threshold, f.Upper, f.Lower, f.Rectangle, f.BinarizationMethod);
+                                intPtrData = ApplyBinaryThresholdFilter(current, metadata, f.Threshold, f.Upper, f.Lower, f.Rectangle, f.BinarizationMethod);
                                 break;
                             case BrightnessFilter f:
-                                intPtrData = ApplyBrightnessFilter(intPtrData, metadata, f.Amount);
+                                intPtrData = ApplyBrightnessFilter(current, metadata, f.Amount);
                                 break;
                             case ContrastFilter f:
-                                intPtrData = ApplyContrastFilter(intPtrData, metadata, f.Amount);
+                                intPtrData = ApplyContrastFilter(current, metadata, f.Amount);
                                 break;
                             case InvertFilter f:
-                                intPtrData = ApplyInvertFilter(intPtrData, metadata, f.Rectangle);
+                                intPtrData = ApplyInvertFilter(current, metadata, f.Rectangle);
                                 break;
                             case SharpenFilter f:
-                                intPtrData = ApplySharpenFilter(intPtrData, metadata, f.Sigma);
+                                intPtrData = ApplySharpenFilter(current, metadata, f.Sigma);
                                 break;
                             case GaussianBlurFilter f:
-                                intPtrData = ApplyGaussianBlurFilter(intPtrData, metadata, f.KernelWidth, f.KernelHeight, f.Sigma);
+                                intPtrData = ApplyGaussianBlurFilter(current, metadata, f.KernelWidth, f.KernelHeight, f.Sigma);
                                 break;
                             case MedianBlurFilter f:
-                                intPtrData = ApplyMedianBlurFilter(intPtrData, metadata, f.KernelSize);
+                                intPtrData = ApplyMedianBlurFilter(current, metadata, f.KernelSize);
                                 break;
                             case BilateralFilter f:
-                                intPtrData = ApplyBilateralFilter(intPtrData, metadata, f.NeighborhoodDiameter, f.SigmaColor, f.SigmaSpace);
+                                intPtrData = ApplyBilateralFilter(current, metadata, f.NeighborhoodDiameter, f.SigmaColor, f.SigmaSpace);
                                 break;
                             case HistogramEqualizationFilter _:
-                                intPtrData = ApplyHistogramEqualizationFilter(intPtrData, metadata);
+                                intPtrData = ApplyHistogramEqualizationFilter(current, metadata);
                                 break;
                             case ErodeFilter f:
-                                intPtrData = ApplyErodeFilter(intPtrData, metadata, f.KernelSize);
+                                intPtrData = ApplyErodeFilter(current, metadata, f.KernelSize);
                                 break;
                             case DilateFilter f:
-                                intPtrData = ApplyDilateFilter(intPtrData, metadata, f.KernelSize);
+                                intPtrData = ApplyDilateFilter(current, metadata, f.KernelSize);
                                 break;
                             default:
                                 // Reached for any filter type not listed above. The current buffer
                                 // is still freed in the finally block.
+                                intPtrData = current;
                                 throw new DrabeRelCodeException("Selected filter is not recognized.");
                         }
 
@@ -879,8 +884,8 @@ namespace DrabeRelCode.ReaderInternals
             // so later reads of that image see the white background too.
             bitmap.Mutate(x => x.BackgroundColor(SixLabors.ImageSharp.Color.White)); // ensure that transparent pixels will be converted to white pixels
 
-			// An image already in Rgb24 is returned as the same object, not a copy. Disposing the
-			// result therefore disposes the caller's image.
+			// An image already in Rgb24 is returned as a copy too, so disposing the result leaves
+			// the caller's image intact.
 			if (bitmap as Image<Rgb24> == null)
             {
                 var converted = bitmap.CloneAs<Rgb24>();
@@ -888,7 +893,7 @@ namespace DrabeRelCode.ReaderInternals
                 return converted;
             }
 
-            return (Image<Rgb24>)bitmap;
+            return ((Image<Rgb24>)bitmap).Clone();
         }
 
         private Image<Rgba32> ConvertDataBackToImage(IntPtr data, ImageMetadata metadata)
