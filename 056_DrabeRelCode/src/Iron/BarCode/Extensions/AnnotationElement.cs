@@ -62,9 +62,9 @@ namespace Iron.BarCode.Extensions
             FontColor = NativeColorConverter.ToColor(annotation.FontColor);
             Name = IronSoftware.Pdfium.StringMarshaler.PointerToString(annotation.NamePointer);
             Contents = IronSoftware.Pdfium.StringMarshaler.PointerToString(annotation.ContentsPointer);
-            // Flags are compared as unsigned, so a negative flag value counts as greater and marks
-            // the field hidden.
-            IsHidden = (uint)annotation.Flags > (uint)ConstantTable.GetInt32(1);
+            // Flags are a bit set; only the PDF Hidden annotation flag (value 2) is compared, so
+            // other flags such as Print leave the field visible.
+            IsHidden = ((uint)annotation.Flags & 2u) > (uint)ConstantTable.GetInt32(1);
         }
 
         /// <summary>
