@@ -93,7 +93,7 @@ namespace Iron.BarCode.Extensions
         {
             // The PDF object is removed before the DocumentId is cleared, because the engine call
             // still needs the annotation's object number.
-            _PdfDocument.RemoveTextObject(_DocumentId, annotation);
+            _PdfDocument?.RemoveTextObject(_DocumentId, annotation);
             annotation.DocumentId = null;
             // Object numbers above the removed one move down by one, so the numbers stay
             // contiguous. For example, after removing 2 from 1,2,3,4, the item 3 becomes 2 and 4

@@ -137,7 +137,7 @@ namespace Iron.BarCode.Extensions
 
 			// Removes from the document first and detaches the item, so its later setters no
 			// longer write back.
-			_pdfDocument.RemoveTextObject(_documentId, pdfObject);
+			_pdfDocument?.RemoveTextObject(_documentId, pdfObject);
 			pdfObject.DocumentId = null;
 			//update objNums of each item.
 			foreach (var item in this)

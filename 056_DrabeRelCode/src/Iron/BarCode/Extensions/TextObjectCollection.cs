@@ -287,7 +287,7 @@ namespace Iron.BarCode.Extensions
         {
             // The element is removed from the document first, then detached so later edits to it
             // no longer push anywhere.
-            parentDocument.RemoveTextObject(documentId, item);
+            parentDocument?.RemoveTextObject(documentId, item);
             item.DocumentId = null;
 
             // Object numbers above the removed one are shifted down to keep the remaining items
