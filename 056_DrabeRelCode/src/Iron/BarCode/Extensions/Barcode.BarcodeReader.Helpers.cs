@@ -88,18 +88,11 @@ namespace Iron.BarCode.Extensions
                 }
 
 
-                // The corners form an axis-aligned box from the first two result points, e.g.
-                // points (10,20) and (50,60) give TL (10,20), TR (50,20), BR (50,60), BL (10,60).
-                // The code indexes RP[0] and RP[1] directly, so a result with fewer than two
-                // points throws.
+                // The corners form an axis-aligned box around all result points, e.g.
+                // points (10,20), (50,20) and (10,60) give TL (10,20), TR (50,20), BR (50,60), BL (10,60).
+                // Null result points are skipped.
                 var RP = singleBarcodeResult.ResultPoints;
-                var corners = new IronSoftware.Drawing.PointF[]
-                    {
-                                    new IronSoftware.Drawing.PointF(RP[0].X,RP[0].Y),//TL
-                                    new IronSoftware.Drawing.PointF(RP[1].X,RP[0].Y),//TR
-                                    new IronSoftware.Drawing.PointF(RP[1].X,RP[1].Y),//BR
-                                    new IronSoftware.Drawing.PointF(RP[0].X,RP[1].Y) //BL
-                    };
+                var corners = CornersFromPoints(RP);
 
                 return new[] { new BarcodeResultRMS(singleBarcodeResult.Text, barcodeEncoding, pdf417MetaDateCorrection, corners) }; ;
 
@@ -186,16 +179,10 @@ namespace Iron.BarCode.Extensions
                     }
 
 
-                    // The corner box is built the same way as in Read, from the first two points
-                    // only.
+                    // The corner box is built the same way as in Read, around all result
+                    // points.
                     var RP = singleBarcodeResult.ResultPoints;
-                    var corners = new IronSoftware.Drawing.PointF[]
-                        {
-                                    new IronSoftware.Drawing.PointF(RP[0].X,RP[0].Y),//TL
-                                    new IronSoftware.Drawing.PointF(RP[1].X,RP[0].Y),//TR
-                                    new IronSoftware.Drawing.PointF(RP[1].X,RP[1].Y),//BR
-                                    new IronSoftware.Drawing.PointF(RP[0].X,RP[1].Y) //BL
-                        };
+                    var corners = CornersFromPoints(RP);
 
                     parsedResults[i] = new BarcodeResultRMS(singleBarcodeResult.Text, barcodeEncoding, pdf417MetaDateCorrection, corners);
                 }
@@ -208,6 +195,26 @@ namespace Iron.BarCode.Extensions
                 // check.
                 return Array.Empty<BarcodeResultRMS>();
             }
+        }
+
+        private static IronSoftware.Drawing.PointF[] CornersFromPoints(ZXing.ResultPoint[] RP)
+        {
+            float minX = float.MaxValue, minY = float.MaxValue, maxX = float.MinValue, maxY = float.MinValue;
+            foreach (var p in RP)
+            {
+                if (p == null) continue;
+                minX = Math.Min(minX, p.X);
+                minY = Math.Min(minY, p.Y);
+                maxX = Math.Max(maxX, p.X);
+                maxY = Math.Max(maxY, p.Y);
+            }
+            return new IronSoftware.Drawing.PointF[]
+            {
+                new IronSoftware.Drawing.PointF(minX, minY),//TL
+                new IronSoftware.Drawing.PointF(maxX, minY),//TR
+                new IronSoftware.Drawing.PointF(maxX, maxY),//BR
+                new IronSoftware.Drawing.PointF(minX, maxY) //BL
+            };
         }
     }
 }
