@@ -112,7 +112,8 @@ namespace Iron.BarCode.Extensions
                 float? toUpright = null;
                 // The upright angle is set only when ZXing stored the orientation as an int.
                 // Otherwise it stays null.
-                var value = zxResult.ResultMetadata[ResultMetadataType.ORIENTATION];
+                object value = null;
+                zxResult.ResultMetadata?.TryGetValue(ResultMetadataType.ORIENTATION, out value);
                 if (value is int)
                 {
                     int val = (int)value;
@@ -186,7 +187,8 @@ namespace Iron.BarCode.Extensions
                         singleType = BarcodeEncoding.IntelligentMail;
 
                     float? toUpright = null;
-                    var value = result.ResultMetadata[ResultMetadataType.ORIENTATION];
+                    object value = null;
+                    result.ResultMetadata?.TryGetValue(ResultMetadataType.ORIENTATION, out value);
                     if (value is int)
                     {
                         int val = (int)value;

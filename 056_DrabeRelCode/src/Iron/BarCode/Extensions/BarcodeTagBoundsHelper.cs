@@ -323,7 +323,7 @@ namespace Iron.BarCode.Extensions
         {
 
 
-            if(result.ResultMetadata.Keys.Contains(ResultMetadataType.ORIENTATION))
+            if(result.ResultMetadata != null && result.ResultMetadata.Keys.Contains(ResultMetadataType.ORIENTATION))
             {
                 var orientation = result.ResultMetadata[ResultMetadataType.ORIENTATION];
                 if(orientation is int)

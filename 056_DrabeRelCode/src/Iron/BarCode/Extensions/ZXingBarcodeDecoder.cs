@@ -71,9 +71,11 @@ namespace Iron.BarCode.Extensions
                 int rotationValue;
                 // The orientation entry is read only when it is a boxed int. Otherwise the
                 // rotation stays null rather than being cast.
-                if (zxingResult.ResultMetadata[ResultMetadataType.ORIENTATION] is int)
+                object value = null;
+                zxingResult.ResultMetadata?.TryGetValue(ResultMetadataType.ORIENTATION, out value);
+                if (value is int)
                 {
-                    rotationValue = (int)zxingResult.ResultMetadata[ResultMetadataType.ORIENTATION];
+                    rotationValue = (int)value;
                     rotation = rotationValue;
                 }
 
@@ -153,9 +155,11 @@ namespace Iron.BarCode.Extensions
 
                     float? rotation = null;
                     int rotationValue;
-                    if (zxingResult.ResultMetadata[ResultMetadataType.ORIENTATION] is int)
+                    object value = null;
+                    zxingResult.ResultMetadata?.TryGetValue(ResultMetadataType.ORIENTATION, out value);
+                    if (value is int)
                     {
-                        rotationValue = (int)zxingResult.ResultMetadata[ResultMetadataType.ORIENTATION];
+                        rotationValue = (int)value;
                         rotation = rotationValue;
                     }
 
