@@ -138,10 +138,11 @@ internal static class BarcodeEncodingConversions
                 return ZXing.BarcodeFormat.EAN_13;
             case BarcodeEncoding.ITF:
                 return ZXing.BarcodeFormat.ITF;
-            // Code2of5 returns the same format as Code128, so the decoder is asked for Code128
-            // when this encoding is requested.
+            // Code2of5 has no matching format in the decoder, so it is reported as unsupported
+            // rather than being read as another symbology.
             case BarcodeEncoding.Code2of5:
-                return ZXing.BarcodeFormat.CODE_128;
+                throw new DrabeRelCodeException(
+                    FailureMessages.UnsupportedBarcodeFormat);
             // DataBar corresponds to RSS_14 and the expanded form to RSS_EXPANDED in the decoder's
             // naming.
             case BarcodeEncoding.DataBar:
