@@ -781,12 +781,15 @@ namespace Iron.BarCode.Extensions
                             {
                                 List<DrabeRelCode.BarcodeResult> passResults;
 
-                                // The previous image is replaced without being disposed.
-                                image = ReadAndMaskBarcodes(image, out passResults, tryAlternate, 0).Clone();
+                                // The previous image is disposed once the masked image replaces it.
+                                ImageSharp.Image<ImageSharp.PixelFormats.Rgba32> masked = ReadAndMaskBarcodes(image, out passResults, tryAlternate, 0);
+                                image.Dispose();
+                                image = masked;
                                 found = passResults.Count();
                                 list.AddRange(passResults);
                             }
                             while (found > 0);
+                            image.Dispose();
                             return list;
                         }
                     case DrabeRelCode.ReadingSpeed.Detailed:
@@ -877,13 +880,13 @@ namespace Iron.BarCode.Extensions
                         // Each field is rounded up with Ceiling. For example, X = 10.2 gives 11,
                         // which can move the crop by one pixel and make it one pixel larger than
                         // the region.
-                        p.Crop(new ImageSharp.Rectangle
+                        p.Crop(ImageSharp.Rectangle.Intersect(new ImageSharp.Rectangle
                         {
                             X = (int)Math.Ceiling((double)region.Value.X),
                             Y = (int)Math.Ceiling((double)region.Value.Y),
                             Width = (int)Math.Ceiling((double)region.Value.Width),
                             Height = (int)Math.Ceiling((double)region.Value.Height)
-                        });
+                        }, new ImageSharp.Rectangle(0, 0, image.Width, image.Height)));
                     });
                     if (Options != null && Options.AutoRotate)
                     {
