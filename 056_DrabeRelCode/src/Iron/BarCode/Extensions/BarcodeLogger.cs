@@ -209,7 +209,7 @@ internal class BarcodeLogger : IDisposable
         {
             metadata.Category = null;
             metadata.LicenseKey = null;
-            metadata.CustomData?.Clear();
+            metadata.CustomData = null;
             metadata.Timestamp = default(DateTime);
             return metadata;
         }
