@@ -774,9 +774,9 @@ namespace Iron.BarCode.Extensions
                             ImageSharp.Image<ImageSharp.PixelFormats.Rgba32> image = source.Clone();
                             int found = 0;
                             // The loop reads, masks what it found, and reads again until a pass
-                            // finds nothing. It stops only because masking removes each found
-                            // code, so a decoder that kept reporting a code in a masked area would
-                            // never end.
+                            // finds nothing or nothing it can mask. It stops because masking
+                            // removes each found code, so a decoder that kept reporting a code in
+                            // a masked area would never end.
                             do
                             {
                                 List<DrabeRelCode.BarcodeResult> passResults;
@@ -787,6 +787,10 @@ namespace Iron.BarCode.Extensions
                                 image = masked;
                                 found = passResults.Count();
                                 list.AddRange(passResults);
+                                // A pass whose codes all lack four points masks nothing, so the
+                                // next pass would find the same codes again.
+                                if (!passResults.Any(r => r.Points != null && r.Points.Length == 4))
+                                    break;
                             }
                             while (found > 0);
                             image.Dispose();

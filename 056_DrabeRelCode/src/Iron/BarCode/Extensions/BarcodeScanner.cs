@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using AnyBitmap = IronSoftware.Drawing.AnyBitmap;
 using PointF = IronSoftware.Drawing.PointF;
@@ -26,9 +27,9 @@ namespace Iron.BarCode.Extensions
 
             private BarcodeReaderOptions options;
 
-            private int sourceWidth;
+            private readonly ThreadLocal<int> sourceWidth = new ThreadLocal<int>();
 
-            private int sourceHeight;
+            private readonly ThreadLocal<int> sourceHeight = new ThreadLocal<int>();
 
             private BarcodeReaderOptions Options
             {
@@ -196,12 +197,12 @@ namespace Iron.BarCode.Extensions
             {
                   get
                   {
-                        return sourceWidth;
+                        return sourceWidth.Value;
                   }
 
                   set
                   {
-                        sourceWidth = value;
+                        sourceWidth.Value = value;
                   }
             }
 
@@ -209,12 +210,12 @@ namespace Iron.BarCode.Extensions
             {
                   get
                   {
-                        return sourceHeight;
+                        return sourceHeight.Value;
                   }
 
                   set
                   {
-                        sourceHeight = value;
+                        sourceHeight.Value = value;
                   }
             }
 
@@ -676,9 +677,9 @@ namespace Iron.BarCode.Extensions
 
                         int y = (bounds.ContainsKey("MIN_Y") ? bounds["MIN_Y"] : 0);
 
-                        int width = (bounds.ContainsKey("MAX_X") ? bounds["MAX_X"] : 0);
+                        int width = (bounds.ContainsKey("MAX_X") ? bounds["MAX_X"] : 0) - x;
 
-                        int height = (bounds.ContainsKey("MAX_Y") ? bounds["MAX_Y"] : 0);
+                        int height = (bounds.ContainsKey("MAX_Y") ? bounds["MAX_Y"] : 0) - y;
 
                         return new Rectangle(x, y, width, height);
                   }
@@ -1028,18 +1029,21 @@ namespace Iron.BarCode.Extensions
 
                               while (true)
                               {
-                                    remaining = ReadAndMaskBarcodes(remaining, out List<BarcodeResult> found, 0).Clone();
+                                    Image<Rgba32> masked = ReadAndMaskBarcodes(remaining, out List<BarcodeResult> found, 0);
+                                    remaining.Dispose();
+                                    remaining = masked;
 
                                     int foundCount = found.Count();
 
                                     allResults.AddRange(found);
 
-                                    if (foundCount <= 0)
+                                    if (foundCount <= 0 || !found.Any((BarcodeResult r) => r.Points != null && r.Points.Length == 4))
                                     {
                                           break;
                                     }
                               }
 
+                              remaining.Dispose();
                               list = allResults;
                         }
 
