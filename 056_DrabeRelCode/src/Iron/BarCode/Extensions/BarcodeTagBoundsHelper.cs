@@ -82,8 +82,8 @@ namespace Iron.BarCode.Extensions
                     // The helper must get the unwidened X range. Both variables are overwritten
                     // with the widened left and right edges only after this call.
                     int[] canvasedBounds = SystemDrawingImageHelper.GetHorizontalBarcodeBounds(image, BarCodeY, EstimatedHeight, EstimatedWidth);
-                    EstimatedHeight = (int)result.ResultPoints[0].X - HorizElevation;
-                    EstimatedWidth = (int)result.ResultPoints[1].X + HorizElevation;
+                    EstimatedHeight = EstimatedHeight - HorizElevation;
+                    EstimatedWidth = EstimatedWidth + HorizElevation;
                     int YBound1 = canvasedBounds[0] - 50;
                     int YBound2 = canvasedBounds[1] + 50;
 
@@ -224,7 +224,7 @@ namespace Iron.BarCode.Extensions
                         if (image.Width - point.Y > tmpbounds.Right)
                         {
                             tmpbounds = new Rectangle(tmpbounds.X, tmpbounds.Y,
-                            (tmpbounds.Width + (image.Width - (int)point.Y)) - tmpbounds.X, tmpbounds.Height);
+                            (image.Width - (int)point.Y) - tmpbounds.X, tmpbounds.Height);
                         }
                         if (point.X < tmpbounds.Top)
                         {
@@ -234,7 +234,7 @@ namespace Iron.BarCode.Extensions
                         if (point.X > tmpbounds.Bottom)
                         {
                             tmpbounds = new Rectangle(tmpbounds.X, tmpbounds.Y, tmpbounds.Width,
-                            tmpbounds.Height + ((int)point.X - tmpbounds.Y));
+                            (int)point.X - tmpbounds.Y);
                         }
 
                     }
@@ -246,7 +246,7 @@ namespace Iron.BarCode.Extensions
                         }
                         if (point.X > tmpbounds.Right)
                         {
-                            tmpbounds = new Rectangle(tmpbounds.X, tmpbounds.Y, tmpbounds.Width + ((int)point.X - tmpbounds.X), tmpbounds.Height);
+                            tmpbounds = new Rectangle(tmpbounds.X, tmpbounds.Y, (int)point.X - tmpbounds.X, tmpbounds.Height);
                         }
                         if (point.Y < tmpbounds.Top)
                         {
@@ -254,7 +254,7 @@ namespace Iron.BarCode.Extensions
                         }
                         if (point.Y > tmpbounds.Bottom)
                         {
-                            tmpbounds = new Rectangle(tmpbounds.X, tmpbounds.Y, tmpbounds.Width, tmpbounds.Height + ((int)point.Y - tmpbounds.Y));
+                            tmpbounds = new Rectangle(tmpbounds.X, tmpbounds.Y, tmpbounds.Width, (int)point.Y - tmpbounds.Y);
                         }
                     }
                 }
