@@ -70,7 +70,8 @@ namespace Iron.BarCode.Extensions
         internal static byte[] GetAlphaValues(this Image<Rgba32> image)
         {
             var alphaValues = new List<byte>(((Image) image).Width * ((Image) image).Height);
-            using (var rgbaImage = (image as Image<Rgba32>) ?? ((Image)image).CloneAs<Rgba32>())
+            var rgbaImage = (image as Image<Rgba32>) ?? ((Image)image).CloneAs<Rgba32>();
+            using (ReferenceEquals(rgbaImage, image) ? null : rgbaImage)
             {
                 rgbaImage.ProcessPixelRows(accessor =>
                 {

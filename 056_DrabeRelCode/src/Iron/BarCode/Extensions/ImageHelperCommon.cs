@@ -65,7 +65,7 @@ internal static class ImageHelperCommon
 	internal static byte[] GetAlphaValues(this Image<Rgba32> source)
 	{
 		List<byte> alphaValues = new List<byte>(source.Width * source.Height);
-		using Image<Rgba32> image = source ?? source.CloneAs<Rgba32>();
+		Image<Rgba32> image = source ?? source.CloneAs<Rgba32>();
 		image.ProcessPixelRows(accessor =>
 		{
 			for (int y = rvedlt.kjgjbw(1); y < accessor.Height; y += rvedlt.kjgjbw(0))
