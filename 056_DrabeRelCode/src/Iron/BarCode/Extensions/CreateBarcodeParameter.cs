@@ -71,7 +71,8 @@ namespace Iron.BarCode.Extensions
                     ? dobuln.cqlxap(0) != 0
                     : Height < dobuln.cqlxap(8))
             {
-                // The starting scale stays in effect if neither branch below changes it.
+                // One of the two branches below always replaces the starting scale; a square size
+                // takes the height branch when the constant flag skips the width branch.
                 double scale = dobuln.cqlxas(0);
                 // For a square size, the constant flag decides whether the width branch runs.
                 // Otherwise the longer side is divided into the target, so that side lands on the
@@ -80,7 +81,7 @@ namespace Iron.BarCode.Extensions
                 {
                     scale = dobuln.cqlxas(1) / Width;
                 }
-                else if (Width < Height)
+                else if (Width <= Height)
                 {
                     scale = dobuln.cqlxas(1) / Height;
                 }
