@@ -465,10 +465,10 @@ namespace Iron.BarCode.Extensions
 
         public bool Remove(PdfPath path)
         {
-            // Tells the open document to drop the path before anything local changes; this needs a
-            // documentation API, and with none set this line fails before the ObjNums or the list
-            // are touched.
-            _documentationApi.RemovePathObject(_documentId, path);
+            // Tells the open document to drop the path before anything local changes; with no
+            // documentation API set, this step is skipped and only the local list and ObjNums
+            // change.
+            _documentationApi?.RemovePathObject(_documentId, path);
 
             // Clearing DocumentId stops every later setter on the removed path from pushing edits
             // back to the document it no longer belongs to.

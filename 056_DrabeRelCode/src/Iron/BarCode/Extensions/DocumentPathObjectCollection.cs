@@ -137,7 +137,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public new bool Remove(cntidk item)
         {
-            pdfClient.RemovePathObject(documentId, item);
+            pdfClient?.RemovePathObject(documentId, item);
             item.DocumentId = null;
             foreach (cntidk other in this)
             {

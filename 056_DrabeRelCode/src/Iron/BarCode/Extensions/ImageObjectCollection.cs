@@ -170,7 +170,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public bool Remove(dobugw image)
         {
-            _assembler.RemoveImageObject(_documentId, image);
+            _assembler?.RemoveImageObject(_documentId, image);
             // Clearing the id detaches the image, so any later edits to it no longer refer to this
             // document.
             image.DocumentId = null;

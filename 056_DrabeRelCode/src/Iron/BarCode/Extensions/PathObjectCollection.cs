@@ -144,7 +144,7 @@ namespace Iron.BarCode.Extensions
         {
             // The native removal runs before the managed list changes; later object numbers are
             // then moved down one so they keep lining up with native indices.
-            _assembler.RemovePathObject(_documentId, pathObject);
+            _assembler?.RemovePathObject(_documentId, pathObject);
             // Detaching stops this path's setters from updating the document after removal.
             pathObject.DocumentId = null;
             foreach (PathObject item in this)

@@ -135,7 +135,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public new bool Remove(lkfrxb item)
         {
-            engine.RemoveImageObject(documentId, item);
+            engine?.RemoveImageObject(documentId, item);
             item.DocumentId = null;
             foreach (lkfrxb item2 in this)
             {

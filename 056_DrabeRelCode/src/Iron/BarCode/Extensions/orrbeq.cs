@@ -144,7 +144,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public new bool Remove(orrbep image)
         {
-            documentClient.RemoveImageObject(documentId, image);
+            documentClient?.RemoveImageObject(documentId, image);
             image.DocumentId = null;
             foreach (orrbep item in this)
             {
