@@ -43,7 +43,7 @@ public class ReportJobItemSettingsViewModel : BaseBladeContentViewModel
 		// changes Description.Text in place.
 		OriginalDescription = LocalizedString.CreateFrom(itemDescription);
 
-		Description = LocalizedString.CreateFrom(itemDescription);
+		Description = itemDescription;
 
 		OkCommand = ReactiveCommand.Create(() =>
 		{

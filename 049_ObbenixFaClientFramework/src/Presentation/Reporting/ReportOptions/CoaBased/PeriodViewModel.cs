@@ -138,7 +138,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.CoaBa
             // An unknown fiscal year id falls back to the first fiscal year. Nothing happens until
             // the list of years has loaded.
             baseReportOptions.Options.WhenAnyValue<int>(fiscalYearFidPropertyName)
-                .Where(_ => _fiscalYears != null && FiscalYears != null)
+                .Where(_ => FiscalYears != null)
                 .Select(id => FiscalYears.SingleOrDefault(x => x.Id == id) ?? FiscalYears.First())
                 .Subscribe(x =>
                 {
