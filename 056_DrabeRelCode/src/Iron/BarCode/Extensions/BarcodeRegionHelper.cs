@@ -46,8 +46,8 @@ namespace Iron.BarCode.Extensions
                     // For a vertical barcode the axes are swapped. The scan column is the image
                     // width minus the corner's Y, which mirrors Y onto the X axis.
                     int column = image.Width - (int)barcode.Corners[NumberTable.Int(1)].Y;
-                    int top = BarcodeRegionHelper.GetMinY(barcode);
-                    int bottom = BarcodeRegionHelper.GetMaxY(barcode);
+                    int top = BarcodeRegionHelper.GetMinX(barcode);
+                    int bottom = BarcodeRegionHelper.GetMaxX(barcode);
                     // The edges found across the bars become the left and right sides, widened by
                     // a fixed margin. The top and bottom come from the corner extents, padded by a
                     // fraction of the image height.
@@ -157,7 +157,7 @@ namespace Iron.BarCode.Extensions
                         }
                         if (image.Width - point.Y > (float)box.Right)
                         {
-                            box = new Rectangle(box.X, box.Y, box.Width + (image.Width - (int)point.Y) - box.X, box.Height);
+                            box = new Rectangle(box.X, box.Y, (image.Width - (int)point.Y) - box.X, box.Height);
                         }
                         if (point.X < (float)box.Top)
                         {
@@ -165,7 +165,7 @@ namespace Iron.BarCode.Extensions
                         }
                         if (point.X > (float)box.Bottom)
                         {
-                            box = new Rectangle(box.X, box.Y, box.Width, box.Height + (int)point.X - box.Y);
+                            box = new Rectangle(box.X, box.Y, box.Width, (int)point.X - box.Y);
                         }
                     }
                     else
@@ -178,7 +178,7 @@ namespace Iron.BarCode.Extensions
                         }
                         if (point.X > (float)box.Right)
                         {
-                            box = new Rectangle(box.X, box.Y, box.Width + (int)point.X - box.X, box.Height);
+                            box = new Rectangle(box.X, box.Y, (int)point.X - box.X, box.Height);
                         }
                         if (point.Y < (float)box.Top)
                         {
@@ -186,7 +186,7 @@ namespace Iron.BarCode.Extensions
                         }
                         if (point.Y > (float)box.Bottom)
                         {
-                            box = new Rectangle(box.X, box.Y, box.Width, box.Height + (int)point.Y - box.Y);
+                            box = new Rectangle(box.X, box.Y, box.Width, (int)point.Y - box.Y);
                         }
                     }
                 }

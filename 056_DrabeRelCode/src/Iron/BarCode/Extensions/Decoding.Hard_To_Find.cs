@@ -46,8 +46,8 @@ internal class Decoding
 				// barcode, so larger images get wider padding.
 				int num4 = (int)(num * (double)((Image)inputImage).Height);
 				int x = ((Image)inputImage).Width - (int)barcodeResult.ResultPoints[NumberTable.GetInt32(1)].Y;
-				int num5 = GetPixelFloodStartY(barcodeResult);
-				int endY = GetPixelFloodEndY(barcodeResult);
+				int num5 = GetPixelFloodStartX(barcodeResult);
+				int endY = GetPixelFloodEndX(barcodeResult);
 				int[] tBFromCenter = PixelFlood.GetTBFromCenter(inputImage, x, num5, endY);
 				// The flood result is widened by a fixed pixel count on each side before clamping.
 				int num6 = tBFromCenter[NumberTable.GetInt32(1)] - NumberTable.GetInt32(82);
@@ -212,7 +212,7 @@ internal class Decoding
 					}
 					if ((float)((Image)inputImage).Width - p.Y > (float)value.Right)
 					{
-						value = new Rectangle(value.X, value.Y, value.Width + (((Image)inputImage).Width - (int)p.Y) - value.X, value.Height);
+						value = new Rectangle(value.X, value.Y, (((Image)inputImage).Width - (int)p.Y) - value.X, value.Height);
 					}
 					if (p.X < (float)value.Top)
 					{
@@ -220,7 +220,7 @@ internal class Decoding
 					}
 					if (p.X > (float)value.Bottom)
 					{
-						value = new Rectangle(value.X, value.Y, value.Width, value.Height + (int)p.X - value.Y);
+						value = new Rectangle(value.X, value.Y, value.Width, (int)p.X - value.Y);
 					}
 				}
 				else
@@ -231,7 +231,7 @@ internal class Decoding
 					}
 					if (p.X > (float)value.Right)
 					{
-						value = new Rectangle(value.X, value.Y, value.Width + (int)p.X - value.X, value.Height);
+						value = new Rectangle(value.X, value.Y, (int)p.X - value.X, value.Height);
 					}
 					if (p.Y < (float)value.Top)
 					{
@@ -239,7 +239,7 @@ internal class Decoding
 					}
 					if (p.Y > (float)value.Bottom)
 					{
-						value = new Rectangle(value.X, value.Y, value.Width, value.Height + (int)p.Y - value.Y);
+						value = new Rectangle(value.X, value.Y, value.Width, (int)p.Y - value.Y);
 					}
 				}
 			}
