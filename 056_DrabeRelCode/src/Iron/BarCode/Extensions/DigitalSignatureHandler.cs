@@ -716,6 +716,10 @@ internal class DigitalSignatureHandler
         catch (Exception ex)
         {
             IronSoftware.Logger.Log("[Revision Check Failed] " + ex.Message, ConsoleColor.DarkYellow);
+            for (int i = 0; i < signatures.Count - 1; i++)
+            {
+                modified[i] = true;
+            }
         }
 
         return modified;
@@ -833,7 +837,7 @@ internal class DigitalSignatureHandler
         {
             if (text[i] == '/')
             {
-                var remainder = text.AsSpan(i);
+                var remainder = text.AsSpan(i + 1);
                 foreach (var filter in KnownSignatureFilters)
                 {
                     if (remainder.StartsWith(filter.AsSpan()))
