@@ -183,6 +183,10 @@ namespace Iron.BarCode.Extensions
         public DocumentFont ReplaceFont(string name)
         {
             string a = orrbgz.oxuhnk(name);
+            if (a == null)
+            {
+                throw new ArgumentException("Font family type provided is not supported.");
+            }
             ObjNum = _engine.ReplaceFont(DocumentId, ObjNum, a);
             Name = a;
             return this;
