@@ -73,6 +73,7 @@ namespace Iron.BarCode.Extensions
 			Height = aieuuk.vdrjud(ConvertedHeight);
 			Width = aieuuk.vdrjud(ConvertedWidth);
 			Rotation = rotation;
+			PageIndex = pageIndex;
 		}
 
 		public double Height
