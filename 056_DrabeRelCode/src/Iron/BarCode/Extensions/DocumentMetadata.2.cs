@@ -39,6 +39,7 @@ namespace Iron.BarCode.Extensions
             set
             {
                 this.metadataEngine = value;
+                this.metadata.MetadataEngine = value;
             }
         }
 
@@ -54,8 +55,8 @@ namespace Iron.BarCode.Extensions
             }
 
             this.documentId = DocumentId;
-            // The nested dictionary is created with new, so its own MetadataEngine is not set by
-            // this constructor and has to be assigned separately.
+            // The nested dictionary is created with new and receives its MetadataEngine whenever
+            // this object's MetadataEngine is set.
             this.metadata = new MetadataDictionary(DocumentId);
         }
 

@@ -30,7 +30,7 @@ namespace Iron.BarCode.Extensions
         [Bindable(false)]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Ninject.ffz]
-        public dobujd Backend { get => backend; set => backend = value; }
+        public dobujd Backend { get => backend; set { backend = value; customProperties.Backend = value; } }
 
         private dobujd backend;
 

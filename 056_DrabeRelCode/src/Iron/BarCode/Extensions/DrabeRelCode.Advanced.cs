@@ -228,6 +228,7 @@ namespace Iron.BarCode.Extensions {
             }
             set {
                 client = value;
+                customProperties.Client = value;
             }
         }
         private readonly PdfDateConverter dateConverter = new PdfDateConverter();

@@ -259,7 +259,11 @@ internal class DocumentMetadataAccessor
     public pssccp MetadataProvider
     {
         get { return metadataProvider; }
-        set { metadataProvider = value; }
+        set
+        {
+            metadataProvider = value;
+            customProperties.MetadataProvider = value;
+        }
     }
 
     private readonly pssccn dateConverter = new pssccn();
@@ -274,8 +278,8 @@ internal class DocumentMetadataAccessor
             throw new ArgumentNullException("document", "document cannot be null.");
         }
         documentId = document;
-        // The custom view shares the same document id but gets its own provider only through its
-        // own injection.
+        // The custom view shares the same document id and receives its provider whenever this
+        // accessor's MetadataProvider is set.
         customProperties = new CustomMetadata(document);
     }
 
