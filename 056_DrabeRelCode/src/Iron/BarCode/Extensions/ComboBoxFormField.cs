@@ -364,7 +364,7 @@ namespace Iron.BarCode.Extensions
         {
             // Each colour channel is divided by the same constant before it is written into the
             // appearance string, so 0 stays 0 and larger channel values grow with the channel.
-            DefaultAppearance = $"{StringTable.Get(4294)}{fontName}{StringTable.Get(4306)}{fontSize}{StringTable.Get(4259)}{color.R / ConstantTable.Float(21)}{StringTable.Get(4306)}{color.G / ConstantTable.Float(21)}{StringTable.Get(4306)}{color.B / ConstantTable.Float(21)}{StringTable.Get(4233)}";
+            DefaultAppearance = FormattableString.Invariant($"{StringTable.Get(4294)}{fontName}{StringTable.Get(4306)}{fontSize}{StringTable.Get(4259)}{color.R / ConstantTable.Float(21)}{StringTable.Get(4306)}{color.G / ConstantTable.Float(21)}{StringTable.Get(4306)}{color.B / ConstantTable.Float(21)}{StringTable.Get(4233)}");
         }
 
         internal ComboBoxFormField(IFormField source)

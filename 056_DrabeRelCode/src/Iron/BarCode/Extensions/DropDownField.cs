@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using IronSoftware.Abstractions;
 using IronSoftware.Abstractions.Pdf;
@@ -119,8 +120,8 @@ namespace Iron.BarCode.Extensions
             get
             {
                 // Matching ignores case and surrounding spaces. The result is -1 when the stored
-                // state is not an option, and a null stored state throws.
-                return states.Select(s => s.Trim().ToLower()).ToList().IndexOf(value_must_match_one_state.Trim().ToLower());
+                // state is not an option or is null.
+                return states.Select(s => s.Trim().ToLower()).ToList().IndexOf(value_must_match_one_state?.Trim().ToLower());
             }
             set
             {
@@ -240,7 +241,7 @@ namespace Iron.BarCode.Extensions
             var strCmd = "/{0} {1} Tw {2} {3} {4} RG";
             // The colour is written as a content-stream fragment into value. Each channel is
             // scaled to 0–1, so R 255 gives 1 and R 128 gives about 0.502.
-            value = string.Format(strCmd, s, width, c.R / 255.0, c.G / 255.0, c.B / 255.0);
+            value = string.Format(CultureInfo.InvariantCulture, strCmd, s, width, c.R / 255.0, c.G / 255.0, c.B / 255.0);
         }
 
         internal DropDownField(IFormField source)
@@ -325,9 +326,9 @@ namespace Iron.BarCode.Extensions
 
         public void ClearSelection()
         {
-            // An empty value is not in the "off"/"null" exemption, so this throws unless an option
-            // is itself empty or blank.
-            value_must_match_one_state = DeselectedValue;
+            // An empty value is not an option, so this stores it directly and tells the manager.
+            _value_must_match_one_state = DeselectedValue;
+            if (DocumentId != null) formMgmt?.SetFormFieldValue(DocumentId, this, DeselectedValue);
         }
 
         private WidgetAnnotation CopyWidget(WidgetData widget)
