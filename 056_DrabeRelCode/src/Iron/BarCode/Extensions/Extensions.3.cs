@@ -288,8 +288,8 @@ namespace Iron.BarCode.Extensions
                     // For a vertical barcode, the first point's Y is measured back from the right
                     // edge of the image to get the column used as the scan reference.
                     var xRef = (image.Width - (int)result.ResultPoints[0].Y);
-                    int startY = BarcodeStartY(result);
-                    int endY = BarcodeEndY(result);
+                    int startY = BarcodeStart(result);
+                    int endY = BarcodeEnd(result);
 
                     var resultX = BarcodeCenterCalculation.ColumnGetBarcodeCendrePt(image, xRef, startY, endY);
 
@@ -509,7 +509,7 @@ namespace Iron.BarCode.Extensions
 
                         if (image.Width - resultPt.Y > barcodeBorder.Right)
                         {
-                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, barcodeBorder.Width + (image.Width - (int)resultPt.Y) - barcodeBorder.X, barcodeBorder.Height);
+                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, (image.Width - (int)resultPt.Y) - barcodeBorder.X, barcodeBorder.Height);
                         }
 
                         if (resultPt.X < barcodeBorder.Top)
@@ -519,7 +519,7 @@ namespace Iron.BarCode.Extensions
 
                         if (resultPt.X > barcodeBorder.Bottom)
                         {
-                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, barcodeBorder.Width, barcodeBorder.Height + (int)resultPt.X - barcodeBorder.Y);
+                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, barcodeBorder.Width, (int)resultPt.X - barcodeBorder.Y);
                         }
                     }
                     else
@@ -532,7 +532,7 @@ namespace Iron.BarCode.Extensions
 
                         if (resultPt.X > barcodeBorder.Right)
                         {
-                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, barcodeBorder.Width + (int)resultPt.X - barcodeBorder.X, barcodeBorder.Height);
+                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, (int)resultPt.X - barcodeBorder.X, barcodeBorder.Height);
                         }
 
                         if (resultPt.Y < barcodeBorder.Top)
@@ -542,7 +542,7 @@ namespace Iron.BarCode.Extensions
 
                         if (resultPt.Y > barcodeBorder.Bottom)
                         {
-                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, barcodeBorder.Width, barcodeBorder.Height + (int)resultPt.Y - barcodeBorder.Y);
+                            barcodeBorder = new Rectangle(barcodeBorder.X, barcodeBorder.Y, barcodeBorder.Width, (int)resultPt.Y - barcodeBorder.Y);
                         }
                     }
                     
