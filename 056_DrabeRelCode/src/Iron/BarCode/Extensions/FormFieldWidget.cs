@@ -19,6 +19,11 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         private IntPtr _pointer = IntPtr.Zero;
 
+        /// <summary>
+        /// True when GetPointer allocated the block at _pointer itself
+        /// </summary>
+        private bool _ownsPointer;
+
         // Properties
         public List<string> Choices { get; internal set; } = new List<string>();
         public string Value  { get; set; }
@@ -161,6 +166,7 @@ namespace Iron.BarCode.Extensions
             _structure = settings;
             // When a caller supplies a pointer, such as a slot inside a parent's widget array, the
             // struct is written there and no new block is allocated.
+            _ownsPointer = pointer == null;
             if (pointer == null)
                 // Get a void pointer, and pass in the structure
                 pointer = Marshal.AllocHGlobal(Marshal.SizeOf(settings));
@@ -181,7 +187,15 @@ namespace Iron.BarCode.Extensions
             if (_pointer != IntPtr.Zero)
             {
                 if (_structure.ChoiceValues != IntPtr.Zero)
+                {
+                    for (Int32 i = 0; i < _structure.ChoiceCount; i += 1)
+                    {
+                        var choicePointer = Marshal.ReadIntPtr(_structure.ChoiceValues, i * IntPtr.Size);
+                        if (choicePointer != IntPtr.Zero)
+                            Marshal.FreeHGlobal(choicePointer);
+                    }
                     Marshal.FreeHGlobal(_structure.ChoiceValues);
+                }
                 if (_structure.ChoiceLengths != IntPtr.Zero)
                     Marshal.FreeHGlobal(_structure.ChoiceLengths);
                 if (_structure.ValuePointer != IntPtr.Zero)
@@ -190,10 +204,13 @@ namespace Iron.BarCode.Extensions
                     Marshal.FreeHGlobal(_structure.AppearanceStatePointer);
                 if (_structure.ExportValuePointer != IntPtr.Zero)
                     Marshal.FreeHGlobal(_structure.ExportValuePointer);
+                if (_ownsPointer)
+                    Marshal.FreeHGlobal(_pointer);
             }
 
             // Wipe out unmanaged pointers
             _pointer = IntPtr.Zero;
+            _ownsPointer = false;
             // Clearing the stored pointers keeps a later call from freeing the same memory twice.
             _structure.ChoiceValues = IntPtr.Zero;
             _structure.ChoiceLengths = IntPtr.Zero;
