@@ -110,6 +110,12 @@ namespace Iron.BarCode.Extensions
 
         public void DeletePointer()
         {
+            FreeValues();
+            if (marshalledPointer != IntPtr.Zero && !pointerOwner)
+            {
+                Marshal.FreeHGlobal(marshalledPointer);
+            }
+            marshalledPointer = IntPtr.Zero;
         }
 
         internal void FreeValues()

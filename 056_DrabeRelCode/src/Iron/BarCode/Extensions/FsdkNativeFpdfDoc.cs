@@ -92,6 +92,19 @@ internal class FsdkNativeFpdfDoc : dobuhy, IMarshalableStruct, IDisposable
 
 	public void DeletePointer()
 	{
+		if (nativeStruct.wmnfwg != IntPtr.Zero)
+		{
+			Marshal.FreeHGlobal(nativeStruct.wmnfwg);
+			nativeStruct.wmnfwg = IntPtr.Zero;
+		}
+		if (pointer != IntPtr.Zero)
+		{
+			if (!isExternalPointer)
+			{
+				Marshal.FreeHGlobal(pointer);
+			}
+			pointer = IntPtr.Zero;
+		}
 	}
 
 	internal void ReleaseNativeSizes()

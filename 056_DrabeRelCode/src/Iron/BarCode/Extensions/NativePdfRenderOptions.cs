@@ -98,7 +98,10 @@ namespace Iron.BarCode.Extensions
 
         public void DeletePointer()
         {
-            
+            FreeNativeData();
+            if (pointer != System.IntPtr.Zero && !hasExternalPointer)
+                Marshal.FreeHGlobal(pointer);
+            pointer = System.IntPtr.Zero;
         }
 
         /// <summary>

@@ -137,7 +137,12 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public void DeletePointer()
         {
-            return;
+            FreeNativeMemory();
+            if (pointer != IntPtr.Zero && !pointerProvided)
+            {
+                Marshal.FreeHGlobal(pointer);
+            }
+            pointer = IntPtr.Zero;
         }
 
         internal void FreeNativeMemory()
