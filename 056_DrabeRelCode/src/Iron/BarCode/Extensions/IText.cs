@@ -282,6 +282,7 @@ namespace Iron.BarCode.Extensions
             _Value = source.wydtwf;
             _Flags = source.wydtwg;
             _Name = source.Name;
+            _MaxLen = source.wydtwj;
             ObjNum = source.ObjNum;
             _DocId = source.DocumentId;
             wydtwi = source.wydtwi;
@@ -764,7 +765,7 @@ namespace Iron.BarCode.Extensions
             args[psscfa.kwbmit(3)] = color.B / psscfa.kwbmiv(20);
             // The result goes through the value setter, so an attached document is told about the
             // new value.
-            wydtwf = string.Format(format, args);
+            wydtwf = string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args);
         }
 
         /// <summary>

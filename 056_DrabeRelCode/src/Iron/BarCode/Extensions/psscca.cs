@@ -341,7 +341,7 @@ namespace Iron.BarCode.Extensions
             arguments[psscfa.kwbmit(3)] = c.B / psscfa.kwbmiv(20);
             // Goes through the wydtwf setter, so an attached editor is told of the new appearance
             // text.
-            this.wydtwf = String.Format(format, arguments);
+            this.wydtwf = String.Format(System.Globalization.CultureInfo.InvariantCulture, format, arguments);
         }
 
         internal psscca(psscbt pdfFormField)
