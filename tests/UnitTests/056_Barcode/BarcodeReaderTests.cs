@@ -124,6 +124,17 @@ public class BarcodeReaderTests
     }
 
     [Fact]
+    public void BinaryThreshold_WithoutUpperAndLower_ComparesEachPixelWithTheThreshold()
+    {
+        using var image = new Image<Rgba32>(64, 64, new Rgba32(100, 100, 100));
+        var filters = new ImageFilterCollection { new BinaryThresholdFilter(0.5f) { Upper = null, Lower = null } };
+
+        using var filtered = Iron.BarCode.Extensions.ImageExtensions.HandleFilters(image, new BarcodeReaderOptions { ImageFilters = filters });
+
+        Assert.Equal(new Rgba32(0, 0, 0, 255), filtered[32, 32]);
+    }
+
+    [Fact]
     public void ExpectedEncodings_MapToTheDecodersFormats_AndBack()
     {
         Assert.Equal(new[] { BarcodeFormat.QR_CODE }, BarcodeFormatMapper.ToZXing(BarcodeEncoding.QRCode));

@@ -575,7 +575,7 @@ namespace Iron.BarCode.Extensions
                             }
                             else
                             {
-                                clonedImage.Mutate(x => x.AdaptiveThreshold(binaryThreshold.Threshold));
+                                clonedImage.Mutate(x => x.BinaryThreshold(binaryThreshold.Threshold));
                             }
                         }
                         else if (currentFilter is DrabeRelCode.InvertFilter invertFilter)
