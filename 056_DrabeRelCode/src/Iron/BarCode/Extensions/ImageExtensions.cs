@@ -212,7 +212,7 @@ namespace Iron.BarCode.Extensions
                 // Positions are drawn with replacement and stored by column, so a repeat
                 // overwrites its entry. There are at most endX - startX draws, and the early exits
                 // stop once one class exceeds 200 and the other exceeds 100.
-                int x = random.Next(startX, endX);
+                int x = random.Next(startX, Math.Min(endX, image.Width));
                 Rgba32 pixel = image[x, row];
                 float luminance = (float)Color.FromArgb(pixel.R, pixel.G, pixel.B).GetLuminance() / 100f;
                 if (luminance < 0.3)

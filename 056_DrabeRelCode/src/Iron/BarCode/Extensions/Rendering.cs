@@ -201,7 +201,7 @@ internal static class Rendering
         for (var i = x1; i < x2 && i < bmp.Width; i++)
         {
             var row = y;
-            var column = random.Next(x1, x2);
+            var column = random.Next(x1, Math.Min(x2, bmp.Width));
             var rgba = bmp[column, row];
             var luminance = (float)Color.FromArgb(rgba.R, rgba.G, rgba.B).GetLuminance() / 255f;
             if (luminance < 0.15f)

@@ -78,10 +78,10 @@ namespace Iron.BarCode.Extensions
             {
                 int y = horizontalLine;
                 // Samples random columns in [start, end) rather than scanning in order, so a run
-                // of pixels cannot dominate; end must not exceed the image width or the index goes
-                // out of range. The loop runs at most end - start times, and the same column may
+                // of pixels cannot dominate; columns past the image width are never drawn. The
+                // loop runs at most end - start times, and the same column may
                 // be drawn more than once, overwriting its entry.
-                int x = rnd.Next(start, end);
+                int x = rnd.Next(start, Math.Min(end, image.Width));
                 var point = image[x, y];
 
                 var pixelBrightness = (float)Color.FromArgb(point.R, point.G, point.B).GetLuminance() / 255;
