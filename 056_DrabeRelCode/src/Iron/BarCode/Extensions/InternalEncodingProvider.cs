@@ -45,6 +45,7 @@ internal sealed class InternalEncodingProvider
 	{
 		// Legacy code pages such as 1252 resolve only after registration. Touching Instance first
 		// ensures the registering initializer has run.
+		_ = Instance;
 		return Encoding.GetEncoding(codePage);
 	}
 
@@ -55,6 +56,7 @@ internal sealed class InternalEncodingProvider
 	/// <returns></returns>
 	public static Encoding GetEncoding(string name)
 	{
+		_ = Instance;
 		return Encoding.GetEncoding(name);
 	}
 }
