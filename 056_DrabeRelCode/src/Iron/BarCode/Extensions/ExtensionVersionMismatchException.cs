@@ -13,13 +13,17 @@ namespace Iron.BarCode.Extensions
 		private readonly aieugb package;
 
 		/// <summary>
-		/// Always built from the four fields. A message given to the string constructors is never
-		/// returned here, and those constructors leave the fields null.
+		/// Built from the four fields when they are set. The string constructors leave the fields
+		/// null, and their message is returned here.
 		/// </summary>
 		public override string Message
 		{
 			get
 			{
+				if (assemblyName == null)
+				{
+					return base.Message;
+				}
 				string prefix = "";
 				// Argument order matters: {1} is the current version and {2} the required version.
 				string versionText = string.Format("This solution has these unsupported references to IC-09101 (Nullable references for databases): {0} requires at least {2} but is using {1}", assemblyName, currentVersion, requiredVersion);

@@ -59,12 +59,16 @@ namespace Iron.BarCode.Extensions
 
 		/// <summary>
 		/// When the detail constructor was used this text replaces the base message; with the
-		/// message-only constructors the fields are null and the text starts with two spaces.
+		/// message-only constructors the fields are null and the supplied message is returned.
 		/// </summary>
 		public override string Message
 		{
 			get
 			{
+				if (packageName == null && requiredVersion == null && foundVersion == null && environment == null)
+				{
+					return base.Message;
+				}
 				string a = "";
 				string b = string.Format("{0} {1} {2}", packageName, requiredVersion, foundVersion);
 				string c = "\tYou can obtain a product support key by visiting https://licensing.example/";
