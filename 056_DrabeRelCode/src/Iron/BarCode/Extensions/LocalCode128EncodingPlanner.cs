@@ -216,8 +216,8 @@ internal static class LocalCode128EncodingPlanner
             // Set A can't hold these characters, so end the segment there.
             if (charSet == Code128CharacterSet.CodeA)
             {
-                // In set A the segment also ends on the characters 0x75 and 0x76.
-                if (currentChar >= 0x75 && currentChar <= 0x76)
+                // In set A the segment also ends on the characters 0x60 to 0x7F, which only set B holds.
+                if (currentChar >= 0x60 && currentChar <= 0x7F)
                 {
                     break;
                 }
