@@ -17,9 +17,9 @@ internal class LocalTimeInfo
 		// Only values of that Kind are converted to local time before formatting; the others are
 		// written as they stand.
 		DateTime dateTime = ((value.Kind == (DateTimeKind)rvedlt.kjgjbw(0)) ? value.ToLocalTime() : value);
-		// Uses the base offset, so daylight saving is never reflected in the written suffix.
-		TimeSpan timeSpan = GetUtcOffset();
-		string text = dateTime.ToString(rvedls.kjgjbt(7696));
+		// Adds the daylight saving shift in effect on that date to the base offset.
+		TimeSpan timeSpan = GetUtcOffset() + (TimeZoneInfo.Local.GetUtcOffset(dateTime) - TimeZoneInfo.Local.BaseUtcOffset);
+		string text = dateTime.ToString(rvedls.kjgjbt(7696), CultureInfo.InvariantCulture);
 		string text2;
 		// A zero offset gets a fixed suffix instead of a signed hours and minutes pair.
 		if (timeSpan.TotalMinutes == rvedlt.kjgjbz(8))
@@ -53,21 +53,22 @@ internal class LocalTimeInfo
 		{
 			throw new FormatException(rvedls.kjgjbt(165) + value + rvedls.kjgjbt(129));
 		}
-		// TryParse leaves month and day at zero when empty, which makes the DateTime constructor
-		// throw.
+		// TryParse leaves month and day at zero when empty, so they are raised to one below.
 		int year = int.Parse(match.Groups[rvedls.kjgjbt(147)].Value);
 		int.TryParse(match.Groups[rvedls.kjgjbt(253)].Value, out var month);
 		int.TryParse(match.Groups[rvedls.kjgjbt(221)].Value, out var day);
+		month = Math.Max(month, 1);
+		day = Math.Max(day, 1);
 		int.TryParse(match.Groups[rvedls.kjgjbt(37)].Value, out var hour);
 		int.TryParse(match.Groups[rvedls.kjgjbt(8)].Value, out var minute);
 		int.TryParse(match.Groups[rvedls.kjgjbt(18)].Value, out var second);
 		int.TryParse(match.Groups[rvedls.kjgjbt(96)].Value, out var offsetHours);
 		int.TryParse(match.Groups[rvedls.kjgjbt(73)].Value, out var offsetMinutes);
 		string text = match.Groups[rvedls.kjgjbt(439)].Value;
-		DateTime dateTime = new DateTime(year, month, day, hour, minute, second, CultureInfo.CurrentCulture.Calendar);
-		// Depending on the relation group, the offset is added as parsed, negated, or ignored; the
-		// result keeps an unspecified Kind.
+		DateTime dateTime = new DateTime(year, month, day, hour, minute, second, CultureInfo.InvariantCulture.Calendar);
+		// Depending on the relation group, the offset is taken as parsed, negated, or ignored, and
+		// subtracted, so the result is UTC with an unspecified Kind.
 		TimeSpan timeSpan = ((!(text == rvedls.kjgjbt(386))) ? ((!(text == rvedls.kjgjbt(403))) ? TimeSpan.Zero : new TimeSpan(offsetHours, offsetMinutes, rvedlt.kjgjbw(1))) : new TimeSpan(offsetHours * -1, offsetMinutes * -1, rvedlt.kjgjbw(1)));
-		return dateTime + timeSpan;
+		return dateTime - timeSpan;
 	}
 }
