@@ -166,12 +166,11 @@ namespace Iron.BarCode.Extensions
 				return false;
 			}
 
-			// Only lines starting with VERSION or # pass the filter, so an ID= line never reaches
-			// the name branch and name stays null; the method then returns false even when
-			// VERSION_ID parsed.
+			// Only lines starting with ID=, VERSION or # pass the filter; the method returns false
+			// unless both an ID= line and a parseable VERSION_ID line are found.
 			string[] allLines = File.ReadAllLines(releaseFilePath);
 			bool isVersionIdParsed = false;
-			foreach (string line in allLines.Where(x => x.StartsWith("VERSION", System.StringComparison.OrdinalIgnoreCase) || x.StartsWith("#", System.StringComparison.OrdinalIgnoreCase)))
+			foreach (string line in allLines.Where(x => x.StartsWith("ID=", System.StringComparison.OrdinalIgnoreCase) || x.StartsWith("VERSION", System.StringComparison.OrdinalIgnoreCase) || x.StartsWith("#", System.StringComparison.OrdinalIgnoreCase)))
 			{
 				if (line.StartsWith("ID=", System.StringComparison.OrdinalIgnoreCase))
 				{
