@@ -41,10 +41,10 @@ namespace Iron.BarCode.Extensions
             }
 
             // The end is the start plus the length of the last pair. At or past it the method
-            // returns -1, and callers that loop while the count is above 0 stop on either -1 or 0.
+            // returns 0, which marks the end of the stream.
             if (position >= (ranges[ranges.Length - 2] + ranges[ranges.Length - 1]))
             {
-                return -1;
+                return 0;
             }
 
             // Each call returns at most the rest of one segment, so a read never spans a gap.
@@ -71,7 +71,7 @@ namespace Iron.BarCode.Extensions
                 }
             }
 
-            return -1;
+            return 0;
         }
         public override int ReadByte()
         {

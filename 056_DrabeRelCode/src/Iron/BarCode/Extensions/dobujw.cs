@@ -41,7 +41,7 @@ namespace Iron.BarCode.Extensions
 
             //if we are past the end of our range list? we won't read anymore in the real stream
             if (this.position >= this.ranges[this.ranges.Length - dobuln.cqlxap(2)] + ranges[this.ranges.Length -dobuln.cqlxap(0)])
-                return -1;
+                return 0;
 
             // Pairs are walked in order. A position before a pair's start is moved up to that
             // start, and this is how the gap after the previous range gets skipped.
@@ -70,7 +70,7 @@ namespace Iron.BarCode.Extensions
             }
 
             //if we get here, our position was not in any of the ranges, just return nothing
-            return -1;
+            return 0;
         }
 
         /// <summary>
