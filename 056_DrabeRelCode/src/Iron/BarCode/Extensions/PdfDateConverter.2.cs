@@ -27,8 +27,9 @@ namespace Iron.BarCode.Extensions
             // Only one DateTimeKind is converted to local time; others are formatted as given.
             var localTime = (int) dateTime.Kind == psscfa.kwbmit(0) ? dateTime.ToLocalTime() : dateTime;
 
-            var utcOffset = GetUtcOffset();
-            var dateText = localTime.ToString(psscez.kwbmiq(61244));
+            var utcOffset = GetUtcOffset()
+                            + (TimeZoneInfo.Local.GetUtcOffset(localTime) - TimeZoneInfo.Local.BaseUtcOffset);
+            var dateText = localTime.ToString(psscez.kwbmiq(61244), CultureInfo.InvariantCulture);
 
             string offsetText;
             // A zero offset gets its own suffix instead of a signed hours and minutes pair.
@@ -52,8 +53,7 @@ namespace Iron.BarCode.Extensions
         }
 
         /// <summary>
-        /// Missing month, day or time parts parse to zero, so a year-only string fails in the
-        /// DateTime constructor, since month and day must be at least 1.
+        /// Missing month, day or time parts parse to zero; month and day are then raised to 1.
         /// </summary>
         public DateTime ParsePdfDate(string text)
         {
@@ -75,14 +75,13 @@ namespace Iron.BarCode.Extensions
             int.TryParse(match.Groups[psscez.kwbmiq(60731)].Value, out var offsetHours);
             int.TryParse(match.Groups[psscez.kwbmiq(60722)].Value, out var offsetMinutes);
             var relation = match.Groups[psscez.kwbmiq(60714)].Value;
-            var date = new DateTime(year, month, day, hour, minute, second, CultureInfo.CurrentCulture.Calendar);
+            var date = new DateTime(year, Math.Max(month, 1), Math.Max(day, 1), hour, minute, second, CultureInfo.InvariantCulture.Calendar);
 
             TimeSpan offset;
-            // Offset minutes keep their sign while hours are negated, so the minutes are not
-            // subtracted in the negative case.
+            // Offset hours and minutes are both negated in the negative case.
             if (relation == psscez.kwbmiq(60705))
             {
-                offset = new TimeSpan(offsetHours * -1, offsetMinutes, psscfa.kwbmit(1));
+                offset = new TimeSpan(offsetHours * -1, offsetMinutes * -1, psscfa.kwbmit(1));
             }
             else if (relation == psscez.kwbmiq(62175))
             {
@@ -93,8 +92,9 @@ namespace Iron.BarCode.Extensions
                 offset = TimeSpan.Zero;
             }
             
-            // The offset is added to the stated time and the result keeps an unspecified kind.
-            var result = date + offset;
+            // The offset is subtracted from the stated time, so the result is UTC with an
+            // unspecified kind.
+            var result = date - offset;
             return result;
         }
     }

@@ -78,7 +78,7 @@ public DateTime Parse(string value)
     string relation = match.Groups[orrbkm.jcomod(11859)].Value;
 
     // The DateTime constructor throws ArgumentOutOfRangeException for out-of-range components.
-    var dateTime = new DateTime(year, month, day, hour, minute, second);
+    var dateTime = new DateTime(year, Math.Max(month, 1), Math.Max(day, 1), hour, minute, second);
 
     TimeSpan offset;
     if (relation == orrbkm.jcomod(11816))
@@ -88,8 +88,8 @@ public DateTime Parse(string value)
     else
         offset = TimeSpan.Zero;
 
-    // The Kind is set on the adjusted value without any further conversion.
-    var result = DateTime.SpecifyKind(dateTime + offset, (DateTimeKind)orrbkn.jcomog(2));
+    // The offset is subtracted, so the value is UTC; the Kind is set without any further conversion.
+    var result = DateTime.SpecifyKind(dateTime - offset, (DateTimeKind)orrbkn.jcomog(2));
 
     return result;
 }
