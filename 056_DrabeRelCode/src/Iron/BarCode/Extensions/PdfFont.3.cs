@@ -256,15 +256,18 @@ namespace Iron.BarCode.Extensions
             // all three are empty, FontFileData stays null.
             if (data.FontFileLength > 0 && data.FontFile != IntPtr.Zero)
             {
-                FontFileData = ByteArrayMarshaler.PointerToByteArray(data.FontFile);
+                FontFileData = new byte[data.FontFileLength];
+                Marshal.Copy(data.FontFile, FontFileData, 0, data.FontFileLength);
             }
             else if (data.FontFile2Length > 0 && data.FontFile2 != IntPtr.Zero)
             {
-                FontFileData = ByteArrayMarshaler.PointerToByteArray(data.FontFile2);
+                FontFileData = new byte[data.FontFile2Length];
+                Marshal.Copy(data.FontFile2, FontFileData, 0, data.FontFile2Length);
             }
             else if (data.FontFile3Length > 0 && data.FontFile3 != IntPtr.Zero)
             {
-                FontFileData = ByteArrayMarshaler.PointerToByteArray(data.FontFile3);
+                FontFileData = new byte[data.FontFile3Length];
+                Marshal.Copy(data.FontFile3, FontFileData, 0, data.FontFile3Length);
             }
 
             EncodingName = StringMarshaler.PointerToString(data.EncodingName);
