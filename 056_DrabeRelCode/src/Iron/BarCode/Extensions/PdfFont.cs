@@ -482,7 +482,7 @@ namespace Iron.BarCode.Extensions
 
         public IReadOnlyList<IPdfFont> DescendantFonts { get; protected set; } = new List<IPdfFont>();
 
-        [JsonProperty]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<PdfFont> DescendantFontList
         {
             get
@@ -499,7 +499,7 @@ namespace Iron.BarCode.Extensions
 
         public IReadOnlyList<IPdfFontResource> Resources { get; protected set; } = new List<IPdfFontResource>();
 
-        [JsonProperty]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<PdfFontResource> ResourceList
         {
             get
