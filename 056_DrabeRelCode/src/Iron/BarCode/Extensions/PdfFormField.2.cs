@@ -266,16 +266,16 @@ internal class PdfTextField : IPdfFormField, IPdfFormFieldBuilder, IRenderable, 
         // Widgets are copied from the builder and each copy's Field is set to this field, so the
         // builder's own widget objects are never changed.
         Widgets = builder.Widgets.Select(CreateWidget).Cast<IPdfFormFieldWidget>().ToList();
-        // The backing field is assigned directly, so the copied widgets do not get this modifier
-        // here, unlike PdfMultilineTextField, which goes through the property setter.
-        documentModifier = builder.DocumentModifier;
+        // Goes through the property setter after Widgets is assigned, so the copied widgets get
+        // this modifier too.
+        DocumentModifier = builder.DocumentModifier;
         appearance = builder.Appearance;
         flags = builder.Flags;
         name = builder.Name;
         ObjNum = builder.ObjNum;
-        // Only the field gets the document id here; the widget copies keep whatever DocumentId the
-        // builder's widgets carried. MaxLength is not taken from the builder and stays 0.
-        documentId = builder.DocumentId;
+        maxLength = builder.MaxLength;
+        // The property setter passes the document id to every copied widget as well.
+        DocumentId = builder.DocumentId;
         SpanName = builder.SpanName;
         value = builder.Value;
     }
@@ -642,7 +642,7 @@ internal class PdfMultilineTextField : IPdfFormField, IPdfFormFieldBuilder, IRen
     private List<string> choices = new List<string>();
 
     /// <summary>
-    /// Unlike the PdfTextField builder constructor, this copies MaxLength and pushes
+    /// Like the PdfTextField builder constructor, this copies MaxLength and pushes
     /// DocumentModifier and DocumentId down to every copied widget through the property setters.
     /// </summary>
     internal PdfMultilineTextField(IPdfFormFieldBuilder builder)
