@@ -29,9 +29,9 @@ internal static class PdfPrinterExtensions
 	internal static string ReplaceMergeFields(this string text, int pageIndex, int firstPageNumber, int totalPages, string url, string htmlTitle, string pdfTitle)
 	{
 		string result = text.Replace(rvedls.kjgjbt(1171), string.Format(rvedls.kjgjbt(1253), pageIndex + firstPageNumber - rvedlt.kjgjbw(0)));
-		// The total is offset by firstPageNumber without the minus one used for the page, so 10
-		// pages starting at 1 print as 11.
-		result = result.Replace(rvedls.kjgjbt(1249), string.Format(rvedls.kjgjbt(1253), totalPages + firstPageNumber));
+		// The total is offset by firstPageNumber the same way as the page, so 10
+		// pages starting at 1 print as 10.
+		result = result.Replace(rvedls.kjgjbt(1249), string.Format(rvedls.kjgjbt(1253), totalPages + firstPageNumber - rvedlt.kjgjbw(0)));
 		// A null replacement removes the token rather than throwing.
 		result = result.Replace(rvedls.kjgjbt(1272), pdfTitle);
 		result = result.Replace(rvedls.kjgjbt(1228), htmlTitle);
@@ -51,14 +51,19 @@ internal static class PdfPrinterExtensions
 		// A null color selects a fixed divider string instead of a CSS color.
 		string text = ((headerDividerColor == null) ? rvedls.kjgjbt(1056) : (rvedls.kjgjbt(1069) + headerDividerColor.ToHtmlCssColorCode()));
 		string text2 = ((footerDividerColor == null) ? rvedls.kjgjbt(1056) : (rvedls.kjgjbt(1069) + footerDividerColor.ToHtmlCssColorCode()));
-		// Header and footer HTML are inserted into single-quoted srcdoc attributes, so a single
-		// quote in them ends the attribute early. width is formatted with the current culture, so
-		// a comma decimal separator would break the mm value.
-		return rvedls.kjgjbt(1085).Replace(rvedls.kjgjbt(3354), headerHtml).Replace(rvedls.kjgjbt(3347), footerHtml)
-			.Replace(rvedls.kjgjbt(3448), width.ToString())
+		// Header and footer HTML are inserted into single-quoted srcdoc attributes, so single
+		// quotes in them are written as character references. width is formatted with the
+		// invariant culture so the mm value always uses a dot.
+		return rvedls.kjgjbt(1085).Replace(rvedls.kjgjbt(3354), EscapeSingleQuotes(headerHtml)).Replace(rvedls.kjgjbt(3347), EscapeSingleQuotes(footerHtml))
+			.Replace(rvedls.kjgjbt(3448), width.ToString(CultureInfo.InvariantCulture))
 			.Replace(rvedls.kjgjbt(3440), headerHeight.ToString())
 			.Replace(rvedls.kjgjbt(3392), footerHeight.ToString())
 			.Replace(rvedls.kjgjbt(3408), text)
 			.Replace(rvedls.kjgjbt(3745), text2);
+	}
+
+	private static string EscapeSingleQuotes(string html)
+	{
+		return html?.Replace("'", "&#39;");
 	}
 }
