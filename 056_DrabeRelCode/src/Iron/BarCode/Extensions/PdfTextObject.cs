@@ -212,6 +212,9 @@ namespace Iron.BarCode.Extensions
 			Matrix = po.Matrix;
 			_font = new PdfFontObject((PdfFontHandle)po.Font);
 			_fontSize = po.FontSize;
+			_isBold = po.IsBold;
+			_isItalic = po.IsItalic;
+			_renderMode = po.RenderMode;
 		}
 
 		/// <summary>
@@ -232,6 +235,9 @@ namespace Iron.BarCode.Extensions
 			Matrix = dto.Matrix;
 			var f = dto.Font;
 			_font = new PdfFontObject(f);
+			_isBold = dto.IsBold;
+			_isItalic = dto.IsItalic;
+			_renderMode = dto.RenderMode;
 			FontSize = dto.FontSize;
 		}
 		/// <summary>
