@@ -282,12 +282,12 @@ namespace Iron.BarCode.Extensions
         public string SetInternalSelection(int value = -1)
         {
             // A negative value means the default of 1. Anything above 1 is rejected, since Options
-            // has only two entries: 0 gives "Disabled" and 1 gives "ReadOnly".
+            // has only two entries: 0 clears the value, which reads as editable, and 1 gives "ReadOnly".
             if (value < 0) value = 1;
             if (value > 1) throw new Exception("Editable accepts only 0 or 1");
             // Setting Value here sends the chosen option text to the PDF when the field is
             // connected.
-            Value = Options[value];
+            Value = value == 0 ? string.Empty : Options[value];
             return Value;
         }
         /// <summary>
