@@ -958,6 +958,10 @@ namespace Iron.BarCode.Extensions
             catch (Exception ex)
             {
                 IronSoftware.Logger.Log(string.Concat(pstRevisionCheckErrorLog, ex.Message), ConsoleColor.DarkYellow);
+                for (int i = 0; i < signers.Count - 1; i++)
+                {
+                    modified[i] = true;
+                }
             }
             return modified;
         }
