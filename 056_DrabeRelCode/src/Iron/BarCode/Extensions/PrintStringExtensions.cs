@@ -97,10 +97,10 @@ namespace Iron.BarCode.Extensions {
         internal static string ApplyPlaceholders(this string value, int pageIndex, int pageNumberOffset, int pageCount, string url, string htmlTitle, string pdfTitle) {
             var now = DateTime.Now;
             // The page shown is pageIndex + pageNumberOffset - 1, so with an offset of 1 a
-            // pageIndex of 3 prints as 3, while the total is pageCount + pageNumberOffset, so 10
-            // pages print as 11. Date and time use the current culture's short patterns and local
+            // pageIndex of 3 prints as 3, while the total is pageCount + pageNumberOffset - 1, so 10
+            // pages print as 10. Date and time use the current culture's short patterns and local
             // time, read once so both agree.
-            return value.Replace(PagePlaceholder, $"{pageIndex + pageNumberOffset - 1}").Replace(TotalPagesPlaceholder, $"{pageCount + pageNumberOffset}").Replace(PdfTitlePlaceholder, pdfTitle).Replace(HtmlTitlePlaceholder, htmlTitle).Replace(UrlPlaceholder, url).Replace(DatePlaceholder, now.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern)).Replace(TimePlaceholder, now.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern));
+            return value.Replace(PagePlaceholder, $"{pageIndex + pageNumberOffset - 1}").Replace(TotalPagesPlaceholder, $"{pageCount + pageNumberOffset - 1}").Replace(PdfTitlePlaceholder, pdfTitle).Replace(HtmlTitlePlaceholder, htmlTitle).Replace(UrlPlaceholder, url).Replace(DatePlaceholder, now.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern)).Replace(TimePlaceholder, now.ToString(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern));
         }
         /// <summary>
         /// Builds the HTML page that hosts the header and footer frames.
@@ -119,11 +119,11 @@ namespace Iron.BarCode.Extensions {
             var HeaderDivider = headerDivider == null ? "none" : $"solid {headerDivider.ToHtmlCssColorCode()}";
             var FooterDivider = footerDivider == null ? "none" : $"solid {footerDivider.ToHtmlCssColorCode()}";
             var content = HeaderFooterTemplate;
-            // Template markers are replaced in order. Header and footer text go straight into
-            // single-quoted srcdoc attributes, so a single quote in them ends the attribute. The
-            // width uses the current culture's number format, so a comma decimal separator yields
-            // a CSS width like 210,5mm.
-            return content.Replace("^HEADER^", headerCSS).Replace("^FOOTER^", footerCSS).Replace("^WIDTH^", webViewSize.ToString()).Replace("^HEADER_HEIGHT^", headerHeight.ToString()).Replace("^FOOTER_HEIGHT^", footerHeight.ToString()).Replace("^HEADER_DIVIDER^", HeaderDivider).Replace("^FOOTER_DIVIDER^", FooterDivider);
+            // Template markers are replaced in order. Header and footer text go into
+            // single-quoted srcdoc attributes with single quotes written as character references. The
+            // width uses the invariant number format, so the decimal separator is always a point,
+            // giving a CSS width like 210.5mm.
+            return content.Replace("^HEADER^", headerCSS?.Replace("'", "&#39;")).Replace("^FOOTER^", footerCSS?.Replace("'", "&#39;")).Replace("^WIDTH^", webViewSize.ToString(System.Globalization.CultureInfo.InvariantCulture)).Replace("^HEADER_HEIGHT^", headerHeight.ToString()).Replace("^FOOTER_HEIGHT^", footerHeight.ToString()).Replace("^HEADER_DIVIDER^", HeaderDivider).Replace("^FOOTER_DIVIDER^", FooterDivider);
         }
     }
 }
