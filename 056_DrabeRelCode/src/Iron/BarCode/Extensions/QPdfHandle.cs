@@ -18,6 +18,8 @@ internal class QPdfHandle : SafeHandle
 {
     private const int ExitCodeErrors = 2;
     private const int ExitCodeWarnings = 3;
+    // Pin on the buffer last passed to ReadMemory; native code keeps reading it until cleanup.
+    private GCHandle pinnedInput;
     /// <summary>
     /// The constructor is private, so instances come only from Create, which attaches the native
     /// instance.
@@ -52,18 +54,24 @@ internal class QPdfHandle : SafeHandle
         // The array is pinned so the garbage collector cannot move it while native code reads from
         // its address.
         GCHandle pinnedData = GCHandle.Alloc(data, GCHandleType.Pinned);
+        bool keepPin = false;
         try
         {
             IntPtr memoryPtr = pinnedData.AddrOfPinnedObject();
             // The size passed is the full array length; a null password is passed through to the
             // native reader.
-            return QPdfInterop.qpdf_read_memory(handle, orrbkm.jcomod(11820), memoryPtr, (ulong)data.Length, password);
+            int result = QPdfInterop.qpdf_read_memory(handle, orrbkm.jcomod(11820), memoryPtr, (ulong)data.Length, password);
+            if (pinnedInput.IsAllocated)
+                pinnedInput.Free();
+            pinnedInput = pinnedData;
+            keepPin = true;
+            return result;
         }
         finally
         {
-            // The pin is released in finally, so the array becomes movable again even if the
-            // native read throws.
-            if (pinnedData.IsAllocated)
+            // If the native read throws, the pin is released here; otherwise it is kept until the
+            // native instance is cleaned up.
+            if (!keepPin && pinnedData.IsAllocated)
                 pinnedData.Free();
         }
     }
@@ -346,6 +354,8 @@ internal class QPdfHandle : SafeHandle
         // The handle is copied to a local because qpdf_cleanup takes it by ref.
         IntPtr qpdf = handle;
         QPdfInterop.qpdf_cleanup(ref qpdf);
+        if (pinnedInput.IsAllocated)
+            pinnedInput.Free();
         // Zeroing the handle makes IsInvalid true, so the instance reads as released from then on.
         handle = IntPtr.Zero;
         return orrbkn.jcomog(2) != 0;

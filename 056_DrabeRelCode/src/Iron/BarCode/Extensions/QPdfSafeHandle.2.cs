@@ -6,6 +6,9 @@ namespace Iron.BarCode.Extensions
 {
     internal class QPdfSafeHandle : SafeHandle
     {
+        // Pin on the buffer last passed to ReadMemory; native code keeps reading it until cleanup.
+        private GCHandle pinnedInput;
+
         public override bool IsInvalid
         {
             get { return handle == IntPtr.Zero; }
@@ -29,17 +32,26 @@ namespace Iron.BarCode.Extensions
         public int ReadMemory(byte[] buffer, string password)
         {
             // Pinning stops the GC from moving the array while native code reads it through the
-            // raw address, and the finally block always unpins it, even when the native call
+            // raw address. The pin is kept until the handle is released, because native code
+            // keeps reading the buffer; the finally block unpins it only when the native call
             // throws.
             GCHandle pinnedBuffer = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            bool keepPin = false;
             try
             {
                 var bufferAddress = pinnedBuffer.AddrOfPinnedObject();
-                return QPdfInterop.qpdf_read_memory(handle, lkfscb.gvpate(55239), bufferAddress, (UInt64)buffer.Length, password);
+                int result = QPdfInterop.qpdf_read_memory(handle, lkfscb.gvpate(55239), bufferAddress, (UInt64)buffer.Length, password);
+                if (pinnedInput.IsAllocated)
+                {
+                    pinnedInput.Free();
+                }
+                pinnedInput = pinnedBuffer;
+                keepPin = true;
+                return result;
             }
             finally
             {
-                if (pinnedBuffer.IsAllocated)
+                if (!keepPin && pinnedBuffer.IsAllocated)
                 {
                     pinnedBuffer.Free();
                 }
@@ -101,6 +113,10 @@ namespace Iron.BarCode.Extensions
             // qpdf_cleanup takes the pointer by reference. Zeroing the field afterwards makes
             // IsInvalid true, so the instance is never freed twice.
             QPdfInterop.qpdf_cleanup(ref nativeHandle);
+            if (pinnedInput.IsAllocated)
+            {
+                pinnedInput.Free();
+            }
             this.handle = IntPtr.Zero;
             return true;
         }

@@ -9,6 +9,9 @@ namespace Iron.BarCode.Extensions
     /// </summary>
     internal class QPdfSafeHandle : SafeHandle
     {
+        // Pin on the buffer last passed to ReadMemory; native code keeps reading it until cleanup.
+        private GCHandle pinnedInput;
+
         private QPdfSafeHandle() : base(IntPtr.Zero, true)
         {
         }
@@ -28,16 +31,24 @@ namespace Iron.BarCode.Extensions
         public int ReadMemory(byte[] data, string password) 
         {
             // Pinned so the garbage collector cannot move the array while native code reads it;
-            // the pin is freed after the call returns.
+            // the pin is kept until the handle is released, or freed here if the call throws.
             var pinHandle = GCHandle.Alloc(data, GCHandleType.Pinned);
+            var keepPin = false;
             try
             {
                 var pointer = pinHandle.AddrOfPinnedObject();
-                return QPdfInterop.qpdf_read_memory(handle, "", pointer, (ulong)data.Length, password);
+                var result = QPdfInterop.qpdf_read_memory(handle, "", pointer, (ulong)data.Length, password);
+                if (pinnedInput.IsAllocated)
+                {
+                    pinnedInput.Free();
+                }
+                pinnedInput = pinHandle;
+                keepPin = true;
+                return result;
             }
             finally
             {
-                if (pinHandle.IsAllocated)
+                if (!keepPin && pinHandle.IsAllocated)
                 {
                     pinHandle.Free();
                 }
@@ -75,6 +86,10 @@ namespace Iron.BarCode.Extensions
             // is cleared afterwards, leaving IsInvalid true once released.
             var local = handle;
             QPdfInterop.qpdf_cleanup(ref local);
+            if (pinnedInput.IsAllocated)
+            {
+                pinnedInput.Free();
+            }
             handle = IntPtr.Zero;
             return true;
         }

@@ -14,6 +14,9 @@ namespace Iron.BarCode.Extensions
     /// </summary>
     internal class QPdfSafeHandle : SafeHandle
     {
+        // Pin on the buffer last passed to ReadMemory; native code keeps reading it until cleanup.
+        private GCHandle pinnedInput;
+
         /// <summary>
         /// The handle starts as zero, which IsInvalid treats as invalid, so ReleaseHandle runs only
         /// after SetHandle stores a non-zero pointer. ownsHandle is true, so the runtime releases
@@ -53,18 +56,25 @@ namespace Iron.BarCode.Extensions
             // The array is pinned so the GC cannot move it while the native reader uses its
             // address. A null array makes Alloc throw before anything is pinned.
             var pinnedArray = GCHandle.Alloc(data, GCHandleType.Pinned);
+            var keepPin = false;
             try
             {
                 var dataPtr = pinnedArray.AddrOfPinnedObject();
-                // The pin is freed as soon as this call returns, so the data must be fully read by
-                // qpdf_read_memory itself and not kept for later calls.
-                return QPdfInterop.qpdf_read_memory(handle, "memory_input", dataPtr, (ulong)data.Length, password);
+                // The native instance keeps reading the buffer after this call, so the pin is kept
+                // until the handle is released.
+                var result = QPdfInterop.qpdf_read_memory(handle, "memory_input", dataPtr, (ulong)data.Length, password);
+                if (pinnedInput.IsAllocated)
+                {
+                    pinnedInput.Free();
+                }
+                pinnedInput = pinnedArray;
+                keepPin = true;
+                return result;
             }
             finally
             {
-                // Alloc either succeeds or throws before the try, so this check only guards
-                // against freeing twice.
-                if (pinnedArray.IsAllocated)
+                // The pin is released here only if the native read throws.
+                if (!keepPin && pinnedArray.IsAllocated)
                 {
                     pinnedArray.Free();
                 }
@@ -347,6 +357,10 @@ namespace Iron.BarCode.Extensions
             // field is then cleared to zero, which makes IsInvalid true.
             var handle = this.handle;
             QPdfInterop.qpdf_cleanup(ref handle);
+            if (pinnedInput.IsAllocated)
+            {
+                pinnedInput.Free();
+            }
             this.handle = IntPtr.Zero;
             return true;
         }
