@@ -37,6 +37,10 @@ namespace Iron.BarCode.Extensions
         {
             get
             {
+                if (libraryName == null)
+                {
+                    return base.Message;
+                }
                 string text = "";
                 string versionLine = string.Format(orrbkm.jcomod(45528), libraryName, expectedVersion, actualVersion);
                 string hintLine = orrbkm.jcomod(45465);

@@ -34,13 +34,17 @@ internal class RequiredProductMissingException : BarcodeRequestException
     }
         
     /// <summary>
-    /// Message is always built from the fields, so text passed to the message constructors is not
-    /// returned here.
+    /// Message is built from the fields when they are set; otherwise the text passed to the
+    /// message constructors is returned here.
     /// </summary>
     public override string Message
     {
         get
         {
+            if (this.productName == null)
+            {
+                return base.Message;
+            }
             var extendedMessage = "";
             var productVersion =
                 $"The requested operation requires '{this.productName}' of version {this.requiredVersion} or higher. The current version is {this.currentVersion}.";
