@@ -112,8 +112,8 @@ internal partial class RotateBarcodeHelper
 
                 // Calculate corner points
                 var column = sourceImage.Width - (int)barcode.CornerPoints[0].Y; // xMax - corner.Down.y
-                var yMin = GetTopFromCropOutput(barcode);
-                var yMax = GetBottomFromCropOutput(barcode);
+                var yMin = GetLeftFromCropOutput(barcode);
+                var yMax = GetRightFromCropOutput(barcode);
                 var bounds = ImageBoundsHelper.GetHorizontalBounds(sourceImage, column, yMin, yMax);
                 // The bounds found across the barcode are widened by 84 pixels on each side, and
                 // the result is clamped to 0..maxRight further down.
@@ -231,7 +231,7 @@ internal partial class RotateBarcodeHelper
 
                     if (sourceImage.Width - point.Y > area.Right)
                     {
-                        area = new CropRectangle(area.X, area.Y, area.Width + (sourceImage.Width - (int)point.Y) - area.X, area.Height);
+                        area = new CropRectangle(area.X, area.Y, (sourceImage.Width - (int)point.Y) - area.X, area.Height);
                     }
 
                     if (point.X < area.Top)
@@ -241,7 +241,7 @@ internal partial class RotateBarcodeHelper
 
                     if (point.X > area.Bottom)
                     {
-                        area = new CropRectangle(area.X, area.Y, area.Width, area.Height + (int)point.X - area.Y);
+                        area = new CropRectangle(area.X, area.Y, area.Width, (int)point.X - area.Y);
                     }
                 }
                 else
@@ -253,7 +253,7 @@ internal partial class RotateBarcodeHelper
 
                     if (point.X > area.Right)
                     {
-                        area = new CropRectangle(area.X, area.Y, area.Width + (int)point.X - area.X, area.Height);
+                        area = new CropRectangle(area.X, area.Y, (int)point.X - area.X, area.Height);
                     }
 
                     if (point.Y < area.Top)
@@ -263,7 +263,7 @@ internal partial class RotateBarcodeHelper
 
                     if (point.Y > area.Bottom)
                     {
-                        area = new CropRectangle(area.X, area.Y, area.Width, area.Height + (int)point.Y - area.Y);
+                        area = new CropRectangle(area.X, area.Y, area.Width, (int)point.Y - area.Y);
                     }
                 }
             }
