@@ -129,12 +129,12 @@ namespace Iron.BarCode.Extensions
 
 			// Yields from most to least specific, e.g. 6.2.9200.5 gives "6.2.9200.5", "6.2", then
 			// "" from ToString(0).
-			if (oSDescription.Version.Revision > 1)
+			if (oSDescription.Version.Revision >= 0)
 			{
 				yield return string.Concat(oSDescription.Version.ToString(4));
 			}
 
-			if (oSDescription.Version.Minor > 1)
+			if (oSDescription.Version.Minor >= 0)
 			{
 				yield return string.Concat(oSDescription.Version.ToString(2));
 			}
