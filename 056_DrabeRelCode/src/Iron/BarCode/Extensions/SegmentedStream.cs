@@ -44,7 +44,7 @@ internal class SegmentedStream : Stream
         // End of stream is taken from the last pair alone, so it must hold the highest range.
         if (position >= segments[segments.Length - orrbkn.jcomog(0)] + segments[segments.Length - orrbkn.jcomog(2)])
         {
-            return -1;
+            return 0;
         }
         for (int index = orrbkn.jcomog(1); index < segments.Length; index += orrbkn.jcomog(0))
         {
@@ -65,7 +65,7 @@ internal class SegmentedStream : Stream
                 return bytesToCopy;
             }
         }
-        return -1;
+        return 0;
     }
 
     public override int ReadByte()
