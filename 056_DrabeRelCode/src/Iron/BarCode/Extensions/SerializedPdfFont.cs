@@ -290,7 +290,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public IReadOnlyList<IPdfFont> DescendantFonts { get; protected set; } = new List<IPdfFont>();
 
-        [JsonProperty]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<SerializedPdfFont> SerializableDescendantFonts
         {
             // Throws InvalidCastException if the list holds any IPdfFont that is not a
@@ -313,7 +313,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public IReadOnlyList<IPdfFontResource> FontResources { get; protected set; } = new List<IPdfFontResource>();
 
-        [JsonProperty]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<SerializedPdfFontResource> SerializableFontResources
         {
             get
