@@ -27,8 +27,9 @@ namespace Iron.BarCode.Extensions
         internal SerializedPdfTextObject(ITextObject text)
         {
             // Assigns backing fields rather than properties, so copying never calls
-            // Document.UpdateTextObject. RenderMode is not copied and keeps its default value.
+            // Document.UpdateTextObject.
             DocumentId = text.DocumentId;
+            PageIndex = text.PageIndex;
             ObjNum = text.ObjNum;
             Document = text.Document;
             BoundingBox = text.BoundingBox;
@@ -42,6 +43,7 @@ namespace Iron.BarCode.Extensions
             // IPdfFont, and text.Font being null also fails inside the font copy constructor.
             _font = new SerializedPdfFont((IPdfFont)text.Font);
             _fontSize = text.FontSize;
+            _renderMode = text.RenderMode;
         }
 
         /// <summary>
