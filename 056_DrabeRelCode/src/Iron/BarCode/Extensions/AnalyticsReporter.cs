@@ -204,7 +204,7 @@ internal partial class AnalyticsReporter : IDisposable
 		string separator = "";
 		// Keys join each argument as name==summary with no separator, so two calls share a counter
 		// only when their method name and every argument summary match.
-		string text = string.Join(separator, arguments.Select((KeyValuePair<string, object> kvp) => $"{kvp.Key}=={Summarize(kvp.Value)}"));
+		string text = string.Join(separator, arguments.Select((KeyValuePair<string, object> kvp) => $"{kvp.Key}=={(kvp.Value is string ? kvp.Value : Summarize(kvp.Value))}"));
 		return methodName + separator + text;
 	}
 

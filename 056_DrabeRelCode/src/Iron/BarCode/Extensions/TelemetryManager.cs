@@ -203,7 +203,7 @@ namespace Iron.BarCode.Extensions
                 return methodName;
 
             string separator = "|";
-            string parameterText = string.Join(separator, parameters.Select(p => string.Format("{0}={1}", p.Key, SanitizeValue(p.Value))));
+            string parameterText = string.Join(separator, parameters.Select(p => string.Format("{0}={1}", p.Key, p.Value)));
             return methodName + "|" + parameterText;
         }
 

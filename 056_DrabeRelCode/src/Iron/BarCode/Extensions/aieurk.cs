@@ -234,9 +234,9 @@ internal class aieurk : IDisposable
             return name;
         }
         // Example: Read(path "a.png", options null) gives "Ns.C.Read|path=True". The null argument
-        // was dropped earlier, and values are reduced again by wgphim before joining.
+        // was dropped earlier; enum names, already reduced, are kept as they are.
         return name + "|" + string.Join("|", from kvp in parameters
-            select $"{kvp.Key}={wgphim(kvp.Value)}");
+            select $"{kvp.Key}={(kvp.Value is string ? kvp.Value : wgphim(kvp.Value))}");
     }
 
     public int wgphif(string name, Dictionary<string, object> parameters = null)
