@@ -37,10 +37,10 @@ internal static class TextHeaderFooter
 	/// a later key is replaced too. A null url, pdfName or htmlName removes its placeholder rather
 	/// than failing.
 	/// </summary>
-	internal static string ReplaceHeaderFooterPlaceholders(this string s, int page, int pages, int digitOffset, string url, string pdfName, string htmlName)
+	internal static string ReplaceHeaderFooterPlaceholders(this string s, int page, int digitOffset, int pages, string url, string pdfName, string htmlName)
 	{
-		s = s.Replace(dobulm.cqlxam(65030), string.Format(dobulm.cqlxam(65044), page + pages - dobuln.cqlxap(0)));
-		s = s.Replace(dobulm.cqlxam(65048), string.Format(dobulm.cqlxam(65044), digitOffset + pages));
+		s = s.Replace(dobulm.cqlxam(65030), string.Format(dobulm.cqlxam(65044), page + digitOffset - dobuln.cqlxap(0)));
+		s = s.Replace(dobulm.cqlxam(65048), string.Format(dobulm.cqlxam(65044), digitOffset + pages - dobuln.cqlxap(0)));
 		s = s.Replace(dobulm.cqlxam(65121), htmlName);
 		s = s.Replace(dobulm.cqlxam(65133), pdfName);
 		s = s.Replace(dobulm.cqlxam(65144), url);
@@ -59,8 +59,11 @@ internal static class TextHeaderFooter
 		string value = ((headerDivider == null) ? dobulm.cqlxam(65195) : (dobulm.cqlxam(65105) + headerDivider.ToHtmlCssColorCode()));
 		string value2 = ((footerDivider == null) ? dobulm.cqlxam(65195) : (dobulm.cqlxam(65105) + footerDivider.ToHtmlCssColorCode()));
 		// The fragment goes in first, so any later key that appears inside it is replaced as well.
-		return dobulm.cqlxam(65203).Replace(dobulm.cqlxam(451), htmlFragment).Replace(dobulm.cqlxam(458), backgroundColor)
-			.Replace(dobulm.cqlxam(470), height.ToString())
+		// The two texts fill single-quoted srcdoc attributes, so their single quotes are written as
+		// character references, and height is written with the invariant culture so its decimal
+		// separator is a point.
+		return dobulm.cqlxam(65203).Replace(dobulm.cqlxam(451), htmlFragment?.Replace("'", "&#39;")).Replace(dobulm.cqlxam(458), backgroundColor?.Replace("'", "&#39;"))
+			.Replace(dobulm.cqlxam(470), height.ToString(CultureInfo.InvariantCulture))
 			.Replace(dobulm.cqlxam(35), dpiWidth.ToString())
 			.Replace(dobulm.cqlxam(52), dpi.ToString())
 			.Replace(dobulm.cqlxam(9), value)

@@ -37,8 +37,8 @@ internal static class mkourx
 	internal static string xheglf(this string cache, int filePageIndex, int inputPageCount, int outputPageCount, string title, string url, string html)
 	{
 		// The shown page is filePageIndex + inputPageCount - 1 (1 and 3 give 3). The total is
-		// outputPageCount + inputPageCount.
-		string invariant = cache.Replace(mkoutv.njytvz(18298), string.Format(mkoutv.njytvz(18177), filePageIndex + inputPageCount - 1)).Replace(mkoutv.njytvz(18203), string.Format(mkoutv.njytvz(18177), outputPageCount + inputPageCount)).Replace(mkoutv.njytvz(18204), html)
+		// outputPageCount + inputPageCount - 1, the last page's number.
+		string invariant = cache.Replace(mkoutv.njytvz(18298), string.Format(mkoutv.njytvz(18177), filePageIndex + inputPageCount - 1)).Replace(mkoutv.njytvz(18203), string.Format(mkoutv.njytvz(18177), outputPageCount + inputPageCount - 1)).Replace(mkoutv.njytvz(18204), html)
 			.Replace(mkoutv.njytvz(18136), url)
 			.Replace(mkoutv.njytvz(18159), title);
 		// The clock is read once so the date and time come from the same moment. Both use the
@@ -52,8 +52,10 @@ internal static class mkourx
 		// A null colour gives the fixed fallback text instead of a CSS colour code.
 		string input = ((backgroundColor == null) ? mkoutv.njytvz(18109) : (mkoutv.njytvz(18061) + backgroundColor.ToHtmlCssColorCode()));
 		string input2 = ((fontColor == null) ? mkoutv.njytvz(18109) : (mkoutv.njytvz(18061) + fontColor.ToHtmlCssColorCode()));
-		return mkoutv.njytvz(17994).Replace(mkoutv.njytvz(23866), pageNumberText).Replace(mkoutv.njytvz(23857), pageTotalText)
-			.Replace(mkoutv.njytvz(23764), pageOffet.ToString())
+		// The two texts fill single-quoted srcdoc attributes, so their single quotes are written as
+		// character references, and pageOffet is written with the invariant culture.
+		return mkoutv.njytvz(17994).Replace(mkoutv.njytvz(23866), pageNumberText?.Replace("'", "&#39;")).Replace(mkoutv.njytvz(23857), pageTotalText?.Replace("'", "&#39;"))
+			.Replace(mkoutv.njytvz(23764), pageOffet.ToString(CultureInfo.InvariantCulture))
 			.Replace(mkoutv.njytvz(23688), startPage.ToString())
 			.Replace(mkoutv.njytvz(23712), endPage.ToString())
 			.Replace(mkoutv.njytvz(23728), input)
