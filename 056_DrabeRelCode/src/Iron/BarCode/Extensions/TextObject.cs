@@ -168,6 +168,9 @@ namespace Iron.BarCode.Extensions
             // holds another kind of font.
             fontObject = new FontObject((INativeFont)obj.Font);
             fontSize = obj.FontSize;
+            isBold = obj.IsBold;
+            isItalic = obj.IsItalic;
+            renderMode = obj.RenderMode;
             // The layer index is copied too, so GetLayer on the copy finds the same group as the
             // source.
             OptionalContentIndex = obj.OptionalContentIndex;
@@ -194,6 +197,9 @@ namespace Iron.BarCode.Extensions
             Matrix = ((ITransformable)obj).Matrix;
             fontObject = new FontObject(obj.Font);
             fontSize = obj.FontSize;
+            isBold = obj.IsBold;
+            isItalic = obj.IsItalic;
+            renderMode = obj.RenderMode;
         }
 
         #region Properties
