@@ -19,6 +19,7 @@ internal partial class AnalyticsReporter : IDisposable
 	private readonly Dictionary<string, lkfrwp> metrics = new Dictionary<string, lkfrwp>();
 	private Timer sendTimer;
 	private Timer flushTimer;
+	private int sending;
 	private string clientId;
 	private lkfrld product;
 	private int sendIntervalMs = 1000;
@@ -411,20 +412,31 @@ internal partial class AnalyticsReporter : IDisposable
 
 	private async Task SendPendingAsync()
 	{
-		List<lkfrvd> pending = lkfrww<lkfrvd>.mxfcoi();
-		if (pending.Count == 0)
+		if (Interlocked.CompareExchange(ref sending, 1, 0) != 0)
 		{
 			return;
 		}
-		IronSoftware.Logger.Log("Sending pending analytics data");
-		foreach (lkfrvd snapshot in pending.Where((lkfrvd m) => m.eoklar != null))
+		try
 		{
-			// A batch is removed from storage only after a successful post; failed batches stay
-			// for the next tick.
-			if (await SendAsync(snapshot).ConfigureAwait(false))
+			List<lkfrvd> pending = lkfrww<lkfrvd>.mxfcoi();
+			if (pending.Count == 0)
 			{
-				snapshot.mxfcos();
+				return;
 			}
+			IronSoftware.Logger.Log("Sending pending analytics data");
+			foreach (lkfrvd snapshot in pending.Where((lkfrvd m) => m.eoklar != null))
+			{
+				// A batch is removed from storage only after a successful post; failed batches stay
+				// for the next tick.
+				if (await SendAsync(snapshot).ConfigureAwait(false))
+				{
+					snapshot.mxfcos();
+				}
+			}
+		}
+		finally
+		{
+			Interlocked.Exchange(ref sending, 0);
 		}
 	}
 

@@ -28,6 +28,7 @@ namespace Iron.BarCode.Extensions
         private TimeSpan _httpTimeout = TimeSpan.FromSeconds(16);
         private Timer _flushTimer;
         private Timer _maxTimer;
+        private int _sending;
         private string _ownerName;
         private rnfefz _config;
 
@@ -136,7 +137,7 @@ namespace Iron.BarCode.Extensions
         /// differ only in concrete values therefore share one counter.
         /// </summary>
         public string BuildKey(string method, Dictionary<string, object> parameters)
-        => (parameters != null && parameters.Count > 0) ? method + " | " + string.Join(" | ", parameters.Select(kv => string.Format("{0}={1}", kv.Key, EasyTypeChecking(kv.Value)))) : method;
+        => (parameters != null && parameters.Count > 0) ? method + " | " + string.Join(" | ", parameters.Select(kv => string.Format("{0}={1}", kv.Key, kv.Value is string ? kv.Value : EasyTypeChecking(kv.Value)))) : method;
 
         /// <summary>
         /// Return pending attempted API calls 
@@ -297,6 +298,9 @@ namespace Iron.BarCode.Extensions
 
         private async Task SendPendingAsync()
         {
+            if (Interlocked.CompareExchange(ref _sending, 1, 0) != 0) return;
+            try
+            {
             var pending = rnfern<rnfepy>.cpmgqn();
             if (pending.Count == 0) return;
             Logger.Log("[ADOBE-API] Sending Adobe API-Calls report", ConsoleColor.DarkGreen);
@@ -308,6 +312,11 @@ namespace Iron.BarCode.Extensions
                     report.cpmgqx();
             }
             Logger.Log("[ADOBE-API] Adobe API-Calls send completed", ConsoleColor.DarkGreen);
+            }
+            finally
+            {
+                Interlocked.Exchange(ref _sending, 0);
+            }
         }
 
         private async Task<bool> SendReportAsync(rnfepy report)
