@@ -202,7 +202,7 @@ namespace Iron.BarCode.Extensions
                 return methodName;
             }
             // method name & serialized params
-            return methodName + rvedls.kjgjbt(61048) + string.Join(rvedls.kjgjbt(61048), parameterValues.Select(kvp => string.Format(rvedls.kjgjbt(5167), kvp.Key, UsageStatistics.ToSafeValue(kvp.Value))));
+            return methodName + rvedls.kjgjbt(61048) + string.Join(rvedls.kjgjbt(61048), parameterValues.Select(kvp => string.Format(rvedls.kjgjbt(5167), kvp.Key, kvp.Value is string ? kvp.Value : UsageStatistics.ToSafeValue(kvp.Value))));
         }
 
         /// <summary>

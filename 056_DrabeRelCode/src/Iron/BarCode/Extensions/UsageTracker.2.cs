@@ -183,7 +183,7 @@ namespace Iron.BarCode.Extensions
             // The pair order follows the insertion order of the dictionary, which follows
             // parameter order in GetArguments. Calls with equal reduced values therefore share one
             // key and one count.
-            var joined = string.Join(psscez.kwbmiq(755), values.Select(pair => string.Format(psscez.kwbmiq(259), pair.Key, ToValue(pair.Value))));
+            var joined = string.Join(psscez.kwbmiq(755), values.Select(pair => string.Format(psscez.kwbmiq(259), pair.Key, pair.Value is string ? pair.Value : ToValue(pair.Value))));
             return methodName + psscez.kwbmiq(755) + joined;
         }
 

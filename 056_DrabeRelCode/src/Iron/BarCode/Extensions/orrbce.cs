@@ -219,7 +219,7 @@ internal partial class orrbce : IDisposable
 
     /// <summary>
     /// With no parameters the key is the bare method name. Otherwise each key/value pair is
-    /// appended, with values first reduced by pwdrro.
+    /// appended; enum names, already reduced, are kept and other values are reduced by pwdrro.
     /// </summary>
     public string pwdrrg(string name, Dictionary<string, object> parameters)
     {
@@ -229,7 +229,7 @@ internal partial class orrbce : IDisposable
         }
 
         string str = orrbkm.jcomod(63583);
-        var str2 = string.Join(str, parameters.Select(it => string.Format(orrbkm.jcomod(64097), (object)it.Key, orrbce.pwdrro(it.Value))));
+        var str2 = string.Join(str, parameters.Select(it => string.Format(orrbkm.jcomod(64097), (object)it.Key, it.Value is string ? it.Value : orrbce.pwdrro(it.Value))));
         return name + orrbkm.jcomod(63583) + str2;
     }
 
