@@ -220,7 +220,8 @@ namespace Iron.BarCode.Extensions
             if (parameters == null || parameters.Count == 0) return methodName;
             string joined = string.Join(dobulm.cqlxam(53355),
                 from parameter in parameters
-                select string.Format(dobulm.cqlxam(53957), parameter.Key, Summarize(parameter.Value)));
+                select string.Format(dobulm.cqlxam(53957), parameter.Key,
+                    parameter.Value is string ? parameter.Value : Summarize(parameter.Value)));
             return methodName + dobulm.cqlxam(53355) + joined;
         }
 

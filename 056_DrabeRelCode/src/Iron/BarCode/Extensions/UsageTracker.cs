@@ -201,7 +201,7 @@ namespace Iron.BarCode.Extensions
             // which enum member was used, creates a separate entry. Parameter order follows the
             // dictionary's insertion order, so the same parameters added in a different order give
             // a different key.
-            string joined = string.Join(StringTable.Get(61834), parameters.Select(pair => string.Format(StringTable.Get(62796), pair.Key, Summarize(pair.Value))));
+            string joined = string.Join(StringTable.Get(61834), parameters.Select(pair => string.Format(StringTable.Get(62796), pair.Key, pair.Value is string ? pair.Value : Summarize(pair.Value))));
             return name + StringTable.Get(61834) + joined;
         }
         public int GetCount(string name, Dictionary<string, object> parameters = null)
