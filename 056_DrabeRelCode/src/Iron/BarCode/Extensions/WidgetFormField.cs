@@ -10,8 +10,8 @@ namespace Iron.BarCode.Extensions
     internal class WidgetFormField : ITextFormField, IFormField, IFormMgmtObject, IPdfDocumentObject, IDocumentObject, IBoundedObject
     {
         /// <summary>
-        /// Script text for a button that imports an icon; the constructors here set actionScript to
-        /// an empty string instead.
+        /// Script text for a button that imports an icon; the public constructor sets it as the
+        /// action script of the new widget.
         /// </summary>
         private const string ImportIconScript = "event.target.buttonImportIcon();";
 
@@ -239,8 +239,8 @@ namespace Iron.BarCode.Extensions
             _value = "";
             _name = name;
             originalName = name;
-            // A new field starts with a single push-button widget that has an empty action script
-            // and no document id, so changes notify no manager until DocumentId is set.
+            // A new field starts with a single push-button widget that runs the icon-import script
+            // and has no document id, so changes notify no manager until DocumentId is set.
             var widget = new WidgetAnnotation
             {
                 PageIndex = pageIndex,
@@ -248,7 +248,7 @@ namespace Iron.BarCode.Extensions
                 Bottom = bottom,
                 Width = width,
                 Height = height,
-                actionScript = "",
+                actionScript = ImportIconScript,
                 kind = WidgetKind.PushButton
             };
             widget.parentField = this;
