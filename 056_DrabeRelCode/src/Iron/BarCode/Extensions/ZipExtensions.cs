@@ -42,7 +42,7 @@ internal static class ZipExtensions
             try
             {
 
-                using (FileStream fs = new FileStream(filePath, FileMode.Open))
+                using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (var zip = new ZipArchive(fs, ZipArchiveMode.Read, true))
                     {

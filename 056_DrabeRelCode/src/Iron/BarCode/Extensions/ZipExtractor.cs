@@ -16,7 +16,7 @@ internal class ZipExtractor
 		{
 			try
 			{
-				using FileStream stream = new FileStream(zipPath, FileMode.Open);
+				using FileStream stream = new FileStream(zipPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 				using ZipArchive zipArchive = new ZipArchive(stream, ZipArchiveMode.Read, leaveOpen: false);
 				ReadOnlyCollection<ZipArchiveEntry> readOnlyCollection = zipArchive.Entries;
 				foreach (ZipArchiveEntry item in readOnlyCollection)

@@ -19,7 +19,7 @@ namespace Iron.BarCode.Extensions
             {
                 try
                 {
-                    using (var fileStream = new FileStream(zipPath, FileMode.Open))
+                    using (var fileStream = new FileStream(zipPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         using (var archive = new ZipArchive(fileStream, ZipArchiveMode.Read, leaveOpen: false))
                         {
