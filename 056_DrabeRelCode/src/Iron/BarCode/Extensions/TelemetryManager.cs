@@ -121,9 +121,9 @@ namespace Iron.BarCode.Extensions
             {
                 if (string.IsNullOrWhiteSpace(value))
                     throw new ArgumentException("Blocked assemblies cannot be null or empty.");
-                // Only letters, digits, commas and whitespace pass, so a name containing a dot or
+                // Only letters, digits, dots, commas and whitespace pass, so a name containing
                 // other punctuation is rejected.
-                if (value.Any(c => !char.IsLetterOrDigit(c) && c != ',' && !char.IsWhiteSpace(c)))
+                if (value.Any(c => !char.IsLetterOrDigit(c) && c != ',' && c != '.' && !char.IsWhiteSpace(c)))
                     throw new ArgumentException("Blocked assemblies contain invalid characters.");
 
                 var names = value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)

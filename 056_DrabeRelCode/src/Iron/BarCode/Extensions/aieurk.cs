@@ -149,9 +149,9 @@ internal class aieurk : IDisposable
             {
                 throw new ArgumentException("Namespaces cannot be empty.");
             }
-            // Only letters, digits, whitespace and commas are accepted. Entries are trimmed and
+            // Only letters, digits, dots, whitespace and commas are accepted. Entries are trimmed and
             // merged into the shared static set, and none are ever removed.
-            if (value.Any((char c) => !char.IsLetterOrDigit(c) && c != ',' && !char.IsWhiteSpace(c)))
+            if (value.Any((char c) => !char.IsLetterOrDigit(c) && c != ',' && c != '.' && !char.IsWhiteSpace(c)))
             {
                 throw new ArgumentException("Namespaces must be valid C# namespaces separated with commas.");
             }
