@@ -25,6 +25,11 @@ internal class aieusf : aieute, aieutd, aieurz, IDocumentObject, IMarshalableStr
     /// </summary>
     private IntPtr ptrPdfAttachmentStruct = IntPtr.Zero;
 
+    /// <summary>
+    ///     True when GetPointer allocated the block at <see cref="ptrPdfAttachmentStruct" /> itself.
+    /// </summary>
+    private bool ownsPdfAttachmentStruct;
+
     #endregion
 
     /// <summary>
@@ -353,6 +358,16 @@ internal class aieusf : aieute, aieutd, aieurz, IDocumentObject, IMarshalableStr
         {
             if (pdfAttachmentStruct.AssoicatedFiles != IntPtr.Zero)
             {
+                var filePtrs = new IntPtr[pdfAttachmentStruct.AssoicatedFilesCount];
+                Marshal.Copy(pdfAttachmentStruct.AssoicatedFiles, filePtrs, 0, filePtrs.Length);
+                foreach (var filePtr in filePtrs)
+                {
+                    if (filePtr != IntPtr.Zero)
+                    {
+                        Marshal.FreeHGlobal(filePtr);
+                    }
+                }
+
                 Marshal.FreeHGlobal(pdfAttachmentStruct.AssoicatedFiles);
             }
 
@@ -375,11 +390,17 @@ internal class aieusf : aieute, aieutd, aieurz, IDocumentObject, IMarshalableStr
             {
                 Marshal.FreeHGlobal(pdfAttachmentStruct.Description);
             }
+
+            if (ownsPdfAttachmentStruct)
+            {
+                Marshal.FreeHGlobal(ptrPdfAttachmentStruct);
+            }
         }
 
         // The fields are reset even when nothing was freed, so a second call, such as Dispose
         // after DeletePointer, never frees the same buffer twice.
         ptrPdfAttachmentStruct = IntPtr.Zero;
+        ownsPdfAttachmentStruct = false;
         pdfAttachmentStruct.AssoicatedFiles = IntPtr.Zero;
         pdfAttachmentStruct.AssoicatedFilesLens = IntPtr.Zero;
         pdfAttachmentStruct.DisplayUnicodeStr = IntPtr.Zero;
@@ -473,6 +494,7 @@ internal class aieusf : aieute, aieutd, aieurz, IDocumentObject, IMarshalableStr
         // A caller-supplied ptr is written in place; aieusg does this for each slot of its
         // contiguous array. Without one, a new block is allocated. Passing false to StructureToPtr
         // means whatever the target held before is not released.
+        ownsPdfAttachmentStruct = ptr == null;
         ptr ??= Marshal.AllocHGlobal(Marshal.SizeOf(attachmentStruct));
         ptrPdfAttachmentStruct = ptr.Value;
         Marshal.StructureToPtr(attachmentStruct, ptr.Value, false);
