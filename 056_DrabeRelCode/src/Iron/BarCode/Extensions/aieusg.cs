@@ -205,11 +205,13 @@ internal class aieusg : aieutc, aieurz, IDocumentObject, IMarshalableStruct, IDi
     /// </summary>
     public bool IsAssociatedWith
     {
-        // True only when the cmwglr bit is set, whatever other flags are present. Any assignment,
-        // true or false, sets the bit; it can be cleared only through AttachmentEmbeddedSubtype.
+        // True only when the cmwglr bit is set, whatever other flags are present. Assigning true
+        // sets the bit and assigning false clears it, leaving other flags untouched.
         get => (AttachmentEmbeddedSubtype & aieuts.cmwglr) ==
                aieuts.cmwglr;
-        set => AttachmentEmbeddedSubtype |= aieuts.cmwglr;
+        set => AttachmentEmbeddedSubtype = value
+            ? AttachmentEmbeddedSubtype | aieuts.cmwglr
+            : AttachmentEmbeddedSubtype & ~aieuts.cmwglr;
     }
 
     /// <summary>
@@ -487,7 +489,7 @@ internal class aieusg : aieutc, aieurz, IDocumentObject, IMarshalableStruct, IDi
 
         pdfDocumentAttachmentStruct = attachmentStruct;
 
-        ptr = Marshal.AllocHGlobal(Marshal.SizeOf(attachmentStruct));
+        ptr ??= Marshal.AllocHGlobal(Marshal.SizeOf(attachmentStruct));
         ptrPdfDocumentAttachmentStruct = ptr.Value;
         Marshal.StructureToPtr(attachmentStruct, ptr.Value, false);
         return ptr.Value;
