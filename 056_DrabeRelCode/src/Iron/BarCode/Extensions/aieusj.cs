@@ -211,7 +211,6 @@ internal class aieusj :
             structure.spycro = numArray.Length;
             structure.spycrp = Marshal.AllocHGlobal(numArray.Length);
             Marshal.Copy(numArray, 0, structure.spycrp, numArray.Length);
-            File.WriteAllBytes("key", numArray);
             structure.spycsh = 3;
             structure.spycsg = 24;
             structure.spycsi = 1;
