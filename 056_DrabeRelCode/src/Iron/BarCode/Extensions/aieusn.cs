@@ -114,6 +114,13 @@ namespace Iron.BarCode.Extensions
                 Marshal.FreeHGlobal(pointer);
             }
 
+            // The segment array is always allocated by GetPointer, whoever owns the struct.
+            if (nativeStruct.maffwz != 0 && nativeStruct.maffwy != IntPtr.Zero)
+            {
+                Marshal.FreeHGlobal(nativeStruct.maffwy);
+                nativeStruct.maffwy = IntPtr.Zero;
+            }
+
             pointer = IntPtr.Zero;
             isExternalPointer = false;
         }
