@@ -135,6 +135,15 @@ public class BarcodeReaderTests
     }
 
     [Fact]
+    public void AlphaValues_LeaveTheCallersImageUsable()
+    {
+        using var image = new Image<Rgba32>(2, 1, new Rgba32(0, 0, 0, 128));
+
+        Assert.Equal(new byte[] { 128, 128 }, aieutv.fuhhdu(image));
+        Assert.Equal(128, image[1, 0].A);
+    }
+
+    [Fact]
     public void ExpectedEncodings_MapToTheDecodersFormats_AndBack()
     {
         Assert.Equal(new[] { BarcodeFormat.QR_CODE }, BarcodeFormatMapper.ToZXing(BarcodeEncoding.QRCode));

@@ -62,13 +62,13 @@ namespace Iron.BarCode.Extensions
         }
         
         /// <summary>
-        /// Returns one alpha byte per pixel, in row order from top to bottom. For any non-null
-        /// image, source is the caller's image, so the using block disposes it.
+        /// Returns one alpha byte per pixel, in row order from top to bottom. Source is a copy of
+        /// the caller's image, so the using block disposes only the copy.
         /// </summary>
         internal static byte[] fuhhdu(this Image<Rgba32> image)
         {
             var pixels = new List<byte>(image.Width * image.Height);
-            using (var source = image ?? image.CloneAs<Rgba32>())
+            using (var source = image.CloneAs<Rgba32>())
             {
                 source.ProcessPixelRows(accessor =>
                 {
