@@ -66,14 +66,14 @@ namespace Iron.BarCode.Extensions
 
         /// <summary>
         /// The page number is pageIndex + firstPageNumber - 1, so pageIndex 3 with firstPageNumber
-        /// 10 gives 12. The total is pageCount + firstPageNumber, so 5 pages with firstPageNumber
-        /// 10 gives 15.
+        /// 10 gives 12. The total is pageCount + firstPageNumber - 1, so 5 pages with firstPageNumber
+        /// 10 gives 14.
         /// </summary>
         internal static string mldnoj(this string html, int pageIndex, int firstPageNumber, int pageCount, string pdfTitle, string htmlTitle, string url)
         {
             //Replacing the page and total values
             var htmlOutput = html.Replace(PagePlaceholder, string.Format(aieuwh.lnhjeq(3862), pageIndex + firstPageNumber - 1));
-            htmlOutput = htmlOutput.Replace(TotalPagesPlaceholder, string.Format(aieuwh.lnhjeq(3862), pageCount + firstPageNumber));
+            htmlOutput = htmlOutput.Replace(TotalPagesPlaceholder, string.Format(aieuwh.lnhjeq(3862), pageCount + firstPageNumber - 1));
             // A null url or title removes its placeholder, because string.Replace treats a null
             // replacement as empty. The date and time replacements run after these, so a title or
             // url containing {date} or {time} is expanded too.
@@ -99,11 +99,12 @@ namespace Iron.BarCode.Extensions
             var footerDividerString = footerDividerColor == null ? aieuwh.lnhjeq(3923) : aieuwh.lnhjeq(3950) + footerDividerColor.ToHtmlCssColorCode();
 
             // Header and footer are inserted first, so any ^WIDTH^, ^HEADER_HEIGHT^ or similar
-            // token inside their content is substituted by the later replacements.
+            // token inside their content is substituted by the later replacements. They sit in
+            // single-quoted srcdoc attributes, so their single quotes are written as character references.
             var ret = HeaderFooterTemplate
-                .Replace(aieuwh.lnhjeq(62701), header)
-                .Replace(aieuwh.lnhjeq(62952), footer)
-                .Replace(aieuwh.lnhjeq(62943), width.ToString())
+                .Replace(aieuwh.lnhjeq(62701), header?.Replace("'", "&#39;"))
+                .Replace(aieuwh.lnhjeq(62952), footer?.Replace("'", "&#39;"))
+                .Replace(aieuwh.lnhjeq(62943), width.ToString(System.Globalization.CultureInfo.InvariantCulture))
                 .Replace(aieuwh.lnhjeq(62919), headerHeight.ToString())
                 .Replace(aieuwh.lnhjeq(62007), footerHeight.ToString())
                 .Replace(aieuwh.lnhjeq(61991), headerDividerString)
