@@ -248,6 +248,12 @@ namespace Iron.BarCode.Extensions
         }
         public void DeletePointer()
         {
+            asygjn();
+            if (pointer != IntPtr.Zero && !isExternalPointer)
+            {
+                Marshal.FreeHGlobal(pointer);
+            }
+            pointer = IntPtr.Zero;
         }
 
         internal void asygjn()
