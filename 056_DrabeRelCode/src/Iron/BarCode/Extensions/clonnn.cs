@@ -193,7 +193,7 @@ namespace Iron.BarCode.Extensions
         /// stored through yhvjbe, so it is pushed to the document at once.
         /// </summary>
         public void ukmpkl(string fontName, int fontSize, Color color) =>
-            yhvjbe = $"{orrbkm.jcomod(5300)}{fontName}{orrbkm.jcomod(5255)}{fontSize}{orrbkm.jcomod(5268)}{color.R / orrbkn.jcomoi(21)}{orrbkm.jcomod(5255)}{color.G / orrbkn.jcomoi(21)}{orrbkm.jcomod(5255)}{color.B / orrbkn.jcomoi(21)}{orrbkm.jcomod(5479)}";
+            yhvjbe = FormattableString.Invariant($"{orrbkm.jcomod(5300)}{fontName}{orrbkm.jcomod(5255)}{fontSize}{orrbkm.jcomod(5268)}{color.R / orrbkn.jcomoi(21)}{orrbkm.jcomod(5255)}{color.G / orrbkn.jcomoi(21)}{orrbkm.jcomod(5255)}{color.B / orrbkn.jcomoi(21)}{orrbkm.jcomod(5479)}");
 
         internal orrbge(orrbgh source)
         {
@@ -408,13 +408,13 @@ namespace Iron.BarCode.Extensions
         }
 
         /// <summary>
-        /// Unlike the other geometry properties, this one has no empty-list guard. First() throws
+        /// Like the other geometry properties, this one returns a default and ignores the value
         /// when there are no annotations.
         /// </summary>
-        public double yhvjbb { get => yhvjbc.First().yhvjbb; set => yhvjbc.First().yhvjbb = value; }
+        public double yhvjbb { get => yhvjbc.Count == 0 ? orrbkn.jcomoj(23) : yhvjbc.First().yhvjbb; set { if (yhvjbc.Count != 0) yhvjbc.First().yhvjbb = value; } }
 
         public void ukmpkl(string fontName, int fontSize, Color color) =>
-            yhvjbe = $"{orrbkm.jcomod(5617)}{fontName}{orrbkm.jcomod(5594)}{fontSize}{orrbkm.jcomod(5592)}{color.R / orrbkn.jcomoi(21)}{orrbkm.jcomod(5594)}{color.G / orrbkn.jcomoi(21)}{orrbkm.jcomod(5594)}{color.B / orrbkn.jcomoi(21)}{orrbkm.jcomod(5589)}";
+            yhvjbe = FormattableString.Invariant($"{orrbkm.jcomod(5617)}{fontName}{orrbkm.jcomod(5594)}{fontSize}{orrbkm.jcomod(5592)}{color.R / orrbkn.jcomoi(21)}{orrbkm.jcomod(5594)}{color.G / orrbkn.jcomoi(21)}{orrbkm.jcomod(5594)}{color.B / orrbkn.jcomoi(21)}{orrbkm.jcomod(5589)}");
 
         public string Name
         {

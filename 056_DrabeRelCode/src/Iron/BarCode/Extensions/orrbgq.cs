@@ -143,7 +143,7 @@ namespace Iron.BarCode.Extensions
             // Builds the appearance string from font name, size and colour; each channel is scaled
             // from 0–255 to 0–1, so R = 255 gives 1 and R = 51 gives 0.2. Assigning yhvjbe pushes
             // the change when attached.
-            yhvjbe = $"{orrbkm.jcomod(4742)}{fontName}{orrbkm.jcomod(4752)}{fontSize}{orrbkm.jcomod(4960)}{(float)color.R / 255}{orrbkm.jcomod(4752)}{(float)color.G / 255}{orrbkm.jcomod(4752)}{(float)color.B / 255}{orrbkm.jcomod(4936)}";
+            yhvjbe = FormattableString.Invariant($"{orrbkm.jcomod(4742)}{fontName}{orrbkm.jcomod(4752)}{fontSize}{orrbkm.jcomod(4960)}{(float)color.R / 255}{orrbkm.jcomod(4752)}{(float)color.G / 255}{orrbkm.jcomod(4752)}{(float)color.B / 255}{orrbkm.jcomod(4936)}");
         }
 
         /// <summary>
