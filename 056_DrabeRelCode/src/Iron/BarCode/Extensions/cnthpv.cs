@@ -57,7 +57,7 @@ namespace Iron.BarCode.Extensions
                 // Columns are drawn at random within [start, end) rather than walked in order. The
                 // dictionaries are keyed by column, so a repeated draw overwrites its earlier
                 // entry and the counts only grow on distinct columns.
-                int x = random.Next(start, end);
+                int x = random.Next(start, Math.Min(end, image.Width));
                 Rgba32 pixel = image[x, y];
                 float luminance = (float)Color.FromArgb(pixel.R, pixel.G, pixel.B).GetLuminance() / cntiik.hvdwhk(1);
                 if (luminance < cntiik.hvdwhl(2))
