@@ -24,7 +24,7 @@ namespace Iron.BarCode.Extensions
 					// A trailing separator makes the prefix check reject sibling folders, such as
 					// "out2" next to "out".
 					string root = Path.GetFullPath(outDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
-					using (FileStream fileStream = new FileStream(file, FileMode.Open))
+					using (FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
 						using (ZipArchive zipArchive = new ZipArchive(fileStream, ZipArchiveMode.Read, false))
 						{
