@@ -259,7 +259,7 @@ namespace Iron.BarCode.Extensions
             args[cntiik.hvdwhi(2)] = color.R / cntiik.hvdwhk(21);
             args[cntiik.hvdwhi(4)] = color.G / cntiik.hvdwhk(21);
             args[cntiik.hvdwhi(3)] = color.B / cntiik.hvdwhk(21);
-            wsxnbc = string.Format(value, args);
+            wsxnbc = string.Format(System.Globalization.CultureInfo.InvariantCulture, value, args);
         }
 
         public string Name

@@ -420,7 +420,7 @@ namespace Iron.BarCode.Extensions
 			// example, font "/Helv", size 12 and red (255,0,0) produce "/Rect [12 0 0 0]" and "/DA
 			// (/Helv 0 Tf 1 0 0 rg)". Assigning through wsxnbc notifies the manager when it is
 			// attached.
-			wsxnbc = $"<<\n/Rect [{size} 0 0 0]\n/Q 0\n/DA ({font} 0 Tf {color.R / 255f} {color.G / 255f} {color.B / 255f} rg)>>";
+			wsxnbc = FormattableString.Invariant($"<<\n/Rect [{size} 0 0 0]\n/Q 0\n/DA ({font} 0 Tf {color.R / 255f} {color.G / 255f} {color.B / 255f} rg)>>");
 		}
 
 		internal cntiey(cntiep source)
