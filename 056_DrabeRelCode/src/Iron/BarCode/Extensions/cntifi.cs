@@ -60,7 +60,7 @@ namespace Iron.BarCode.Extensions
         {
             // One alpha byte per pixel in row-major order; capacity avoids regrowth.
             List<byte> alphaValues = new List<byte>(image.Width * image.Height);
-            using Image<Rgba32> source = image ?? image.CloneAs<Rgba32>();
+            using Image<Rgba32> source = image.CloneAs<Rgba32>();
             source.ProcessPixelRows(delegate(PixelAccessor<Rgba32> accessor)
             {
                 for (int i = cntiik.hvdwhi(1); i < accessor.Height; i += cntiik.hvdwhi(0))
