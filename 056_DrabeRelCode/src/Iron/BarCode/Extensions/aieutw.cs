@@ -18,8 +18,8 @@ namespace Iron.BarCode.Extensions
 
         /// <summary>
         /// UTC input is converted to local time first, so the written time and the appended offset
-        /// describe the same clock. The offset is the zone's base offset, which leaves out daylight
-        /// saving.
+        /// describe the same clock. The offset is the zone's base offset plus any daylight saving
+        /// shift in effect on that date.
         /// </summary>
         public string ihouup(DateTime dateTime)
         {
@@ -27,9 +27,9 @@ namespace Iron.BarCode.Extensions
             var local = (dateTime.Kind == DateTimeKind.Utc) ? dateTime.ToLocalTime() : dateTime;
 
             // Value for the Offset that follows the local date and time
-            var timezoneOffset = this.ihouur();
+            var timezoneOffset = this.ihouur() + (TimeZoneInfo.Local.GetUtcOffset(local) - TimeZoneInfo.Local.BaseUtcOffset);
 
-            var value = local.ToString(aieuwh.lnhjeq(771));
+            var value = local.ToString(aieuwh.lnhjeq(771), CultureInfo.InvariantCulture);
 
             string sign = string.Empty;
 
@@ -52,8 +52,7 @@ namespace Iron.BarCode.Extensions
 
         /// <summary>
         /// Only the year is required. Any group that is empty or missing parses as 0 through
-        /// TryParse, and a month or day of 0 makes the DateTime constructor throw
-        /// ArgumentOutOfRangeException.
+        /// TryParse; a month or day of 0 is raised to 1.
         /// </summary>
         public DateTime ihouuq(string value)
         {
@@ -103,14 +102,14 @@ namespace Iron.BarCode.Extensions
 
             string sign = match.Groups[aieuwh.lnhjeq(240)].Value;
 
-            // The result carries no offset and has Kind Unspecified. The offset is folded into the
-            // value itself.
-            var date = new DateTime(year, month, day, hour, minute, second, CultureInfo.CurrentCulture.Calendar);
+            // The result carries no offset and has Kind Unspecified. The offset is subtracted, so the
+            // value is UTC.
+            var date = new DateTime(year, Math.Max(month, 1), Math.Max(day, 1), hour, minute, second, CultureInfo.InvariantCulture.Calendar);
             var offset = sign == aieuwh.lnhjeq(231)
-                ? new TimeSpan(offsetHours*-1, offsetMinutes, 0)
+                ? new TimeSpan(offsetHours*-1, offsetMinutes*-1, 0)
                 : sign == aieuwh.lnhjeq(229) ? new TimeSpan(offsetHours, offsetMinutes, 0) : TimeSpan.Zero;
 
-            return date + offset;
+            return date - offset;
         }
     }
 

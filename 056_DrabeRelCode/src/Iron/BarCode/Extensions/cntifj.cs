@@ -18,9 +18,9 @@ namespace Iron.BarCode.Extensions
             // UTC values are converted to local time so the digits agree with the local offset
             // appended after them.
             DateTime dateTime = ((value.Kind != DateTimeKind.Utc) ? value : value.ToLocalTime());
-            // Uses the base offset only, so daylight saving time is not reflected in the suffix.
-            TimeSpan timeSpan = mxaute();
-            string text = dateTime.ToString(cntiij.hvdwhf(10608));
+            // Base offset plus any daylight saving adjustment in effect at this date.
+            TimeSpan timeSpan = mxaute() + (TimeZoneInfo.Local.GetUtcOffset(dateTime) - TimeZoneInfo.Local.BaseUtcOffset);
+            string text = dateTime.ToString(cntiij.hvdwhf(10608), CultureInfo.InvariantCulture);
             string text2;
             if (timeSpan.TotalMinutes == cntiik.hvdwhl(8))
             {
@@ -56,12 +56,11 @@ namespace Iron.BarCode.Extensions
             int.TryParse(match.Groups[cntiij.hvdwhf(10415)].Value, out var result6);
             int.TryParse(match.Groups[cntiij.hvdwhf(10427)].Value, out var result7);
             string value = match.Groups[cntiij.hvdwhf(10373)].Value;
-            // Missing month or day parse as 0, which DateTime rejects with
-            // ArgumentOutOfRangeException, so callers must supply at least year, month and day.
-            DateTime dateTime = new DateTime(year, result, result2, result3, result4, result5, CultureInfo.CurrentCulture.Calendar);
-            // The offset is only added, never subtracted, so the result is not normalised to UTC.
-            TimeSpan value2 = ((value == cntiij.hvdwhf(10385)) ? new TimeSpan(result6 * -1, result7, cntiik.hvdwhi(1)) : ((!(value == cntiij.hvdwhf(10389))) ? TimeSpan.Zero : new TimeSpan(result6, result7, cntiik.hvdwhi(1))));
-            return dateTime + value2;
+            // Missing month or day parse as 0 and default to the first.
+            DateTime dateTime = new DateTime(year, Math.Max(result, 1), Math.Max(result2, 1), result3, result4, result5, CultureInfo.InvariantCulture.Calendar);
+            // The offset is subtracted, so the result is normalised to UTC.
+            TimeSpan value2 = ((value == cntiij.hvdwhf(10385)) ? new TimeSpan(result6 * -1, result7 * -1, cntiik.hvdwhi(1)) : ((!(value == cntiij.hvdwhf(10389))) ? TimeSpan.Zero : new TimeSpan(result6, result7, cntiik.hvdwhi(1))));
+            return dateTime - value2;
         }
     }
 }
