@@ -48,8 +48,8 @@ namespace Iron.BarCode.Extensions
             // Page numbers shown are offset from the zero-based index: index 0 with offset 0
             // prints 1.
             string result = text.Replace(cntiij.hvdwhf(6538), string.Format(cntiij.hvdwhf(6247), pageIndex + pageOffset - cntiik.hvdwhi(0)));
-            // Total is shifted by the same offset: 10 pages with offset 2 prints 12.
-            result = result.Replace(cntiij.hvdwhf(6268), string.Format(cntiij.hvdwhf(6247), pageCount + pageOffset));
+            // Total is shifted the same way as the page, so it equals the last page's number.
+            result = result.Replace(cntiij.hvdwhf(6268), string.Format(cntiij.hvdwhf(6247), pageCount + pageOffset - cntiik.hvdwhi(0)));
             // A null title or url makes Replace remove the placeholder rather than throw.
             result = result.Replace(cntiij.hvdwhf(6226), pdfTitle);
             result = result.Replace(cntiij.hvdwhf(6189), htmlTitle);
@@ -66,10 +66,10 @@ namespace Iron.BarCode.Extensions
             // A null colour selects a fixed alternative string instead of a colour code.
             string text = ((headerDivider == null) ? cntiij.hvdwhf(6322) : (cntiij.hvdwhf(6364) + headerDivider.ToHtmlCssColorCode()));
             string text2 = ((footerDivider == null) ? cntiij.hvdwhf(6322) : (cntiij.hvdwhf(6364) + footerDivider.ToHtmlCssColorCode()));
-            // header and footer go into single-quoted srcdoc attributes unescaped, so an
-            // apostrophe inside them ends the attribute early.
-            string text3 = cntiij.hvdwhf(6281).Replace(cntiij.hvdwhf(4688), header).Replace(cntiij.hvdwhf(4651), footer)
-                .Replace(cntiij.hvdwhf(4616), width.ToString())
+            // header and footer go into single-quoted srcdoc attributes, so apostrophes
+            // inside them are written as character references.
+            string text3 = cntiij.hvdwhf(6281).Replace(cntiij.hvdwhf(4688), header?.Replace("'", "&#39;")).Replace(cntiij.hvdwhf(4651), footer?.Replace("'", "&#39;"))
+                .Replace(cntiij.hvdwhf(4616), width.ToString(CultureInfo.InvariantCulture))
                 .Replace(cntiij.hvdwhf(4834), headerHeight.ToString())
                 .Replace(cntiij.hvdwhf(4803), footerHeight.ToString())
                 .Replace(cntiij.hvdwhf(4774), text)
