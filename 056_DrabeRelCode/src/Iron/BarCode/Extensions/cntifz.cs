@@ -93,9 +93,18 @@ namespace Iron.BarCode.Extensions
             {
                 huuowb.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE)
             };
+            byte[] keyId = huuowe.GetAttributeValue(huuowf, new List<CKA>(1) { CKA.CKA_ID })[0].GetValueAsByteArray();
+            if (keyId != null && keyId.Length > 0)
+            {
+                certificateFilters.Add(huuowb.ObjectAttributeFactory.Create(CKA.CKA_ID, keyId));
+            }
             var certHandles = huuowe.FindAllObjects(certificateFilters);
-            // The last certificate found is taken, with no check that it belongs to the chosen
-            // key; an empty result gives a null handle to the attribute read.
+            if (certHandles.Count == 0 && certificateFilters.Count > 1)
+            {
+                certHandles = huuowe.FindAllObjects(certificateFilters.Take(1).ToList());
+            }
+            // The last certificate found is taken, limited to those sharing the chosen key's ID
+            // when any does; an empty result gives a null handle to the attribute read.
             var certHandle = certHandles.LastOrDefault();
             var certAttributes = huuowe.GetAttributeValue(certHandle, new List<CKA>(1) { CKA.CKA_VALUE });
             byte[] certData = certAttributes[0].GetValueAsByteArray();
