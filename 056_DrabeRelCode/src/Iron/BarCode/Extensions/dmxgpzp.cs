@@ -524,7 +524,7 @@ internal static class ImageExtensions
         {
             Alpha = new(image.Width * image.Height)
         };
-        using (var source = image is { } ? image : image.CloneAs<SixLabors.ImageSharp.PixelFormats.Rgba32>())
+        using (var source = image.CloneAs<SixLabors.ImageSharp.PixelFormats.Rgba32>())
         {
             source.ProcessPixelRows(new SixLabors.ImageSharp.PixelAccessorAction<SixLabors.ImageSharp.PixelFormats.Rgba32>(collector.Collect));
             return collector.Alpha.ToArray();
@@ -567,7 +567,7 @@ internal class PdfDateConverter
 
     public virtual System.TimeSpan GetUtcOffset()
     {
-        // BaseUtcOffset leaves daylight saving out, so summer dates still get the standard offset.
+        // BaseUtcOffset leaves daylight saving out; ToPdfDate adds it for the date it formats.
         return System.TimeZoneInfo.Local.BaseUtcOffset;
     }
 
@@ -576,10 +576,10 @@ internal class PdfDateConverter
         // Only the DateTimeKind tested here is converted with ToLocalTime. Other kinds are
         // formatted exactly as they are.
         var local = (int)value.Kind == ConstantTable.Int32(0) ? value.ToLocalTime() : value;
-        // The offset comes from the overridable method, not from the value being formatted, so it
-        // need not match the value's own zone.
-        var offset = GetUtcOffset();
-        var datePart = local.ToString("yyyyMMddHHmmss");
+        // The offset comes from the overridable method, plus any daylight saving adjustment in
+        // effect at the value being formatted.
+        var offset = GetUtcOffset() + (System.TimeZoneInfo.Local.GetUtcOffset(local) - System.TimeZoneInfo.Local.BaseUtcOffset);
+        var datePart = local.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
         // For example, an offset of +5:30 yields "+05'30'", and an offset of zero yields "Z". The
         // hours and minutes are printed as absolute values after the sign.
         var offsetPart = offset.TotalMinutes == ConstantTable.Double(11) ? "Z" : (offset.TotalMinutes >= ConstantTable.Double(11) ? "+" : "-") + Math.Abs(offset.Hours).ToString("D2") + "'" + Math.Abs(offset.Minutes).ToString("D2") + "'";
@@ -607,14 +607,14 @@ internal class PdfDateConverter
         int.TryParse(match.Groups["off_hour"].Value, out var offsetHour);
         int.TryParse(match.Groups["off_min"].Value, out var offsetMinute);
         var relation = match.Groups["relation"].Value;
-        // The numbers are read in the current culture's calendar, so a non-Gregorian culture
-        // shifts the result. A month, day or time value out of range throws
+        // The numbers are read in the Gregorian calendar whatever the current culture. A month,
+        // day or time value out of range throws
         // ArgumentOutOfRangeException.
-        var date = new System.DateTime(year, Math.Max(month, 1), Math.Max(day, 1), hour, minute, second, System.Globalization.CultureInfo.CurrentCulture.Calendar);
+        var date = new System.DateTime(year, Math.Max(month, 1), Math.Max(day, 1), hour, minute, second, System.Globalization.CultureInfo.InvariantCulture.Calendar);
 
-        // The sign group picks how the parsed offset is added. A "Z" or the end of the text gives
-        // no offset. The result has DateTimeKind.Unspecified.
-        return date + (relation switch
+        // The sign group picks the parsed offset, which is subtracted, so the result is UTC. A "Z"
+        // or the end of the text gives no offset. The result has DateTimeKind.Unspecified.
+        return date - (relation switch
         {
             "-" => new System.TimeSpan(offsetHour * -1, offsetMinute * -1, ConstantTable.Int32(1)),
             "+" => new System.TimeSpan(offsetHour, offsetMinute, ConstantTable.Int32(1)),
