@@ -263,6 +263,11 @@ internal class dobuht : dobuhb, dobuhf, hpf, hpl, hvt, hvu, hpx, hpq, IMarshalab
 		{
 			Marshal.FreeHGlobal(pointer);
 		}
+		if (nativeStruct.ufwcjt != 0 && (IntPtr)nativeStruct.ufwcjs != IntPtr.Zero)
+		{
+			Marshal.FreeHGlobal((IntPtr)nativeStruct.ufwcjs);
+			nativeStruct.ufwcjs = IntPtr.Zero;
+		}
 		pointer = IntPtr.Zero;
 		isExternalPointer = dobuln.cqlxap(1) != 0;
 	}
@@ -313,7 +318,7 @@ internal class dobuht : dobuhb, dobuhf, hpf, hpl, hvt, hvu, hpx, hpq, IMarshalab
 		{
 			int pointSize = Marshal.SizeOf<dobuhq>();
 			// The point buffer is allocated separately from the struct itself, and DeletePointer
-			// does not free it.
+			// frees it as well.
 			native.ufwcjs = Marshal.AllocHGlobal(pointSize * Points.Count);
 			hpw[] pointArray = Points.ToArray();
 			for (int index = dobuln.cqlxap(1); index < Points.Count; index += dobuln.cqlxap(0))
