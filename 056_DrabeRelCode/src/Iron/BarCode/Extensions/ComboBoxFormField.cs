@@ -171,8 +171,8 @@ namespace Iron.BarCode.Extensions
             get
             {
                 // Matching ignores case and surrounding spaces; a value not among the options
-                // gives -1, and a null value throws.
-                return Options.Select(option => option.Trim().ToLower()).ToList().IndexOf(Value.Trim().ToLower());
+                // or a null value gives -1.
+                return Options.Select(option => option.Trim().ToLower()).ToList().IndexOf(Value?.Trim().ToLower());
             }
             set
             {

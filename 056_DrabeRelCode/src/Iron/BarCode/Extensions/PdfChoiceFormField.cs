@@ -147,7 +147,7 @@ namespace Iron.BarCode.Extensions
                 // Matching is case-insensitive and ignores surrounding whitespace. The first match
                 // wins, and -1 means the current value is not among the options. Example: options
                 // " Red ", "blue" with value "BLUE" give 1.
-                return options.Select(curOption => curOption.Trim().ToLower()).ToList().IndexOf(this.xcepwq.Trim().ToLower());
+                return options.Select(curOption => curOption.Trim().ToLower()).ToList().IndexOf(this.xcepwq?.Trim().ToLower());
             }
             set
             {

@@ -135,11 +135,11 @@ namespace Iron.BarCode.Extensions
         public int uctvze
         {
             // The match ignores case and surrounding spaces. It returns -1 when the selection is
-            // not among the options, and it throws when nothing is selected yet.
+            // not among the options, or when nothing is selected yet.
             get => wndmsu
                 .Select(option => option.Trim().ToLower())
                 .ToList()
-                .IndexOf(wndmtd.Trim().ToLower());
+                .IndexOf(wndmtd?.Trim().ToLower());
             // The setter runs uqataw, so its range checks apply and any exception reaches the
             // caller.
             set => uqataw(value);

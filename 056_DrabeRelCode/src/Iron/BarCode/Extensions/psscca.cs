@@ -150,7 +150,7 @@ namespace Iron.BarCode.Extensions
         public int ljtilu
         {
             set { this.sggivs(value); }
-            get { return this.wydtwe.Select(option => option.Trim().ToLower()).ToList().IndexOf(this.wydtwn.Trim().ToLower()); }
+            get { return this.wydtwe.Select(option => option.Trim().ToLower()).ToList().IndexOf(this.wydtwn?.Trim().ToLower()); }
         }
 
         public psscck Type
