@@ -180,7 +180,6 @@ namespace Iron.BarCode.Extensions
                 native.ImageLength = imageBytes.Length;
                 native.ImageData = Marshal.AllocHGlobal(imageBytes.Length);
                 Marshal.Copy(imageBytes, 0, native.ImageData, imageBytes.Length);
-                File.WriteAllBytes(dobulm.cqlxam(59103), imageBytes);
                 native.Components = dobuln.cqlxap(4);
                 native.PixelFormat = dobuln.cqlxap(21);
                 native.ImageKind = dobuln.cqlxap(0);

@@ -395,7 +395,6 @@ namespace Iron.BarCode.Extensions
                                      orrbkn.jcomog(1),
                                      data.wsqxnc,
                                      bytes.Length);
-                File.WriteAllBytes(orrbkm.jcomod(7141), bytes);
                 data.wsqxnv     = orrbkn.jcomog(3);
                 data.wsqxnu = orrbkn
                                    .jcomog(22);
