@@ -155,8 +155,8 @@ namespace Iron.BarCode.Extensions
     }
 
     /// <summary>
-    /// A reused event has its fields reset, but its old dictionary is only cleared. That dictionary
-    /// may already be back in DictionaryPool on its own.
+    /// A reused event has its fields reset, and its old dictionary reference is dropped, since that
+    /// dictionary may already be back in DictionaryPool on its own.
     /// </summary>
     private static lkfrwt RentEvent()
     {
@@ -164,7 +164,7 @@ namespace Iron.BarCode.Extensions
       {
         pooledEvent.tvxusq = null;
         pooledEvent.tvxusr = null;
-        pooledEvent.tvxuss?.Clear();
+        pooledEvent.tvxuss = null;
         pooledEvent.tvxust = default;
         return pooledEvent;
       }
