@@ -41,8 +41,8 @@ namespace Iron.BarCode.Extensions
                     // In this orientation the axes are swapped, so the scan line is taken as the
                     // image width minus the point's Y, measured from the right edge.
                     int scanLine = image.Width - (int)result.brafuu[orrbkn.jcomog(1)].Y;
-                    int top = GetMinY(result);
-                    int bottom = GetMaxY(result);
+                    int top = GetMinX(result);
+                    int bottom = GetMaxX(result);
                     int[] edges = orraqx.yailyc(image, scanLine, top, bottom);
                     // Only the other axis comes from the detected edges here. It is widened by a
                     // fixed amount before clamping, and the padding is applied to the top and
@@ -158,22 +158,22 @@ namespace Iron.BarCode.Extensions
                         if (image.Width - point.Y < bounds.Left)
                             bounds = new Rectangle(image.Width - (int)point.Y, bounds.Y, bounds.Width + bounds.X - (image.Width - (int)point.Y), bounds.Height);
                         if (image.Width - point.Y > bounds.Right)
-                            bounds = new Rectangle(bounds.X, bounds.Y, bounds.Width + (image.Width - (int)point.Y) - bounds.X, bounds.Height);
+                            bounds = new Rectangle(bounds.X, bounds.Y, (image.Width - (int)point.Y) - bounds.X, bounds.Height);
                         if (point.X < bounds.Top)
                             bounds = new Rectangle(bounds.X, (int)point.X, bounds.Width, bounds.Height + bounds.Y - (int)point.X);
                         if (point.X > bounds.Bottom)
-                            bounds = new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height + (int)point.X - bounds.Y);
+                            bounds = new Rectangle(bounds.X, bounds.Y, bounds.Width, (int)point.X - bounds.Y);
                     }
                     else
                     {
                         if (point.X < bounds.Left)
                             bounds = new Rectangle((int)point.X, bounds.Y, bounds.Width + bounds.X - (int)point.X, bounds.Height);
                         if (point.X > bounds.Right)
-                            bounds = new Rectangle(bounds.X, bounds.Y, bounds.Width + (int)point.X - bounds.X, bounds.Height);
+                            bounds = new Rectangle(bounds.X, bounds.Y, (int)point.X - bounds.X, bounds.Height);
                         if (point.Y < bounds.Top)
                             bounds = new Rectangle(bounds.X, (int)point.Y, bounds.Width, bounds.Height + bounds.Y - (int)point.Y);
                         if (point.Y > bounds.Bottom)
-                            bounds = new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height + (int)point.Y - bounds.Y);
+                            bounds = new Rectangle(bounds.X, bounds.Y, bounds.Width, (int)point.Y - bounds.Y);
                     }
                 }
                 return bounds;
