@@ -15,6 +15,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         public static implicit operator nint(orrbfi settings) => settings.GetPointer();
         private IntPtr ptr = IntPtr.Zero;
+        private bool ownsPtr;
         private orrbfg marshaled;
         private string engineId;
         private orrbgw objectType;
@@ -145,6 +146,10 @@ namespace Iron.BarCode.Extensions
             {
                 if (marshaled.enhadh != IntPtr.Zero)
                 {
+                    for (int i = 0; i < marshaled.enhadf; i++)
+                    {
+                        Marshal.FreeHGlobal(Marshal.ReadIntPtr(marshaled.enhadh, i * IntPtr.Size));
+                    }
                     Marshal.FreeHGlobal(marshaled.enhadh);
                 }
                 if (marshaled.enhadg != IntPtr.Zero)
@@ -163,10 +168,15 @@ namespace Iron.BarCode.Extensions
                 {
                     Marshal.FreeHGlobal(marshaled.enhadl);
                 }
+                if (ownsPtr)
+                {
+                    Marshal.FreeHGlobal(ptr);
+                }
             }
             // Every pointer is cleared on each call, so a repeated call or a following GetPointer
             // never frees stale memory.
             ptr = IntPtr.Zero;
+            ownsPtr = false;
             marshaled.enhadh = IntPtr.Zero;
             marshaled.enhadg = IntPtr.Zero;
             marshaled.enhada = IntPtr.Zero;
@@ -243,6 +253,7 @@ namespace Iron.BarCode.Extensions
             if (!ptr.HasValue)
             {
                 ptr = Marshal.AllocHGlobal(Marshal.SizeOf(settings));
+                ownsPtr = true;
             }
             this.ptr = ptr.Value;
             Marshal.StructureToPtr(settings, ptr.Value, fDeleteOld: orrbkn.jcomog(1) != 0);
