@@ -570,8 +570,8 @@ Scale = new PointF((float)self.gitnxo, (float)self.gitnxp);
 Translate = new PointF((float)self.gitnxq, (float)self.gitnxr);
 Rotation = orrbkn.jcomoj(8);
 // The native box stores edges, with top above bottom in PDF space where zero is bottom-left.
-// Height is top minus bottom, so top 700 and bottom 650 give a height of 50.
-BoundingBox = new RectangleF((float)self.gitnxk, (float)self.gitnxm, (float)self.gitnxl - (float)self.gitnxk, (float)self.gitnxm - (float)self.gitnxn);
+// Height is bottom minus top, so top 700 and bottom 650 give a height of -50 and Bottom reads 650.
+BoundingBox = new RectangleF((float)self.gitnxk, (float)self.gitnxm, (float)self.gitnxl - (float)self.gitnxk, (float)self.gitnxn - (float)self.gitnxm);
 FillMode = (PathFillModes)self.gitnyc;
 IsStroked = (uint)self.gitnyh > (uint)orrbkn.jcomog(1);
 Matrix = new MatrixStruct { A = self.gitnxs, B = self.gitnxt, C = self.gitnxu, D = self.gitnxv, E = self.gitnxw, F = self.gitnxx };
@@ -621,9 +621,20 @@ yvenvd = self.gitnyr;
         public void DeletePointer() {
             // Frees only a block this object allocated itself: not caller-owned memory, and not
             // one lacking the managed-allocation flag. The point and dash buffers inside the
-            // struct are not freed here.
+            // struct are freed whenever this object allocated them.
             if (allocatedPointer != IntPtr.Zero && nativeStruct.gitnyk != 0 && !pointerIsExternal) {
                 Marshal.FreeHGlobal(allocatedPointer);
+            }
+
+            if (nativeStruct.gitnyk != 0) {
+                if (nativeStruct.gitnyj != IntPtr.Zero) {
+                    Marshal.FreeHGlobal(nativeStruct.gitnyj);
+                }
+                if (nativeStruct.gitnyq != IntPtr.Zero) {
+                    Marshal.FreeHGlobal(nativeStruct.gitnyq);
+                }
+                nativeStruct.gitnyj = IntPtr.Zero;
+                nativeStruct.gitnyq = IntPtr.Zero;
             }
 
             // Reset in every case so a second call, or Dispose after DeletePointer, never frees
