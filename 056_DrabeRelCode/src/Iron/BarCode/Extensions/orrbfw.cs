@@ -524,7 +524,7 @@ namespace Iron.BarCode.Extensions
 			}
 		}
 
-		[JsonProperty]
+		[JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
 		public List<orrbfw> ssufyk
 		{
 			get
@@ -557,7 +557,7 @@ namespace Iron.BarCode.Extensions
 			}
 		}
 
-		[JsonProperty]
+		[JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
 		public List<orrbfv> ssufyl
 		{
 			get
