@@ -242,17 +242,19 @@ namespace Iron.BarCode.Extensions
             ssufzb = StringMarshaler.PointerToString(native.awoujd);
             if (native.awouje > orrbkn.jcomog(1) && native.awoujf != IntPtr.Zero)
             {
-                // This constructor reads the buffer through ByteArrayMarshaler from the pointer
-                // alone. The declared count only gates whether the buffer is read at all.
-                ssufzc = ByteArrayMarshaler.PointerToByteArray(native.awoujf);
+                // This constructor copies exactly the declared byte count from the buffer.
+                ssufzc = new byte[native.awouje];
+                Marshal.Copy(native.awoujf, ssufzc, orrbkn.jcomog(1), native.awouje);
             }
             else if (native.awoujg > orrbkn.jcomog(1) && native.awoujh != IntPtr.Zero)
             {
-                ssufzc = ByteArrayMarshaler.PointerToByteArray(native.awoujh);
+                ssufzc = new byte[native.awoujg];
+                Marshal.Copy(native.awoujh, ssufzc, orrbkn.jcomog(1), native.awoujg);
             }
             else if (native.awouji > orrbkn.jcomog(1) && native.awoujj != IntPtr.Zero)
             {
-                ssufzc = ByteArrayMarshaler.PointerToByteArray(native.awoujj);
+                ssufzc = new byte[native.awouji];
+                Marshal.Copy(native.awoujj, ssufzc, orrbkn.jcomog(1), native.awouji);
             }
             ssufzd = StringMarshaler.PointerToString(native.awoujl);
             ssufze = StringMarshaler.PointerToString(native.awoujn);
