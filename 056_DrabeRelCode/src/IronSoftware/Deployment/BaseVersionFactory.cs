@@ -26,7 +26,7 @@ namespace IronSoftware.Deployment
 			if (string.IsNullOrWhiteSpace(versionCore)) throw new Iron.BarCode.Extensions.orrasp("Unable to determine version from NuGet package!");
 
 			var parts = versionCore
-						.Split('-');
+						.Split('.');
 			if (parts.Length < 3) throw new Iron.BarCode.Extensions.orrasp("Unable to determine semantic version from NuGet package!");
 
 			// Assign the version values to the major, minor, and patch variables
