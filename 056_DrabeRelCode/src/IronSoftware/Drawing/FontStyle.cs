@@ -31,6 +31,6 @@ namespace IronSoftware.Drawing
         /// <summary>
         /// Bold and Italic.
         /// </summary> 
-        BoldItalic = 0x00000010,
+        BoldItalic = Bold | Italic,
     }
 }
