@@ -33,7 +33,7 @@ namespace IronSoftware.Pdfium.Deployment
             Assembly deploymentAssembly = deploymentExtensions.LoadNativeLibrary(AssemblyName, path);
             // Interop must receive the loaded library before any qpdf call is made through it.
             QPdfInterop.Initialize(deploymentAssembly);
-            Logger.Log(
+            global::IronSoftware.Logger.RaygunMiddleware.LoggerExtension.Log(
                 $"Successfully loaded '{AssemblyName}' '{path}'", ConsoleColor.DarkYellow);
         }
 
