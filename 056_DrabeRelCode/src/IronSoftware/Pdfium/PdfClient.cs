@@ -2642,14 +2642,13 @@ namespace IronSoftware.Pdfium
 			}
 
 			var (width, height) = CalculateWidthAndHeightByDPI(maxWidthPx, maxHeightPx, dpi, left, right, top, bottom);
-			result_width = (int)width;
-			result_height = (int)height;
-
 			var rot = GetPageRotation(id, page_index);
 			if (rot == PdfPageRotation.Rotate90 || rot == PdfPageRotation.Rotate270)
 			{
 				(height, width) = (width, height);
 			}
+			result_width = (int)width;
+			result_height = (int)height;
 			
 			// The page rotation is passed to the native renderer only for pix conversion. Every
 			// other render is requested unrotated.
@@ -2734,7 +2733,7 @@ namespace IronSoftware.Pdfium
 
 				var (width, height) = CalculateWidthAndHeightByDPI(maxWidthPx, maxHeightPx, dpi, left, right, top, bottom);
 
-				var rot = GetPageRotation(id, page_index);
+				var rot = GetPageRotation(doc_id, page_index);
 				if (rot == PdfPageRotation.Rotate90 || rot == PdfPageRotation.Rotate270)
 				{
 					(height, width) = (width, height);
