@@ -661,8 +661,8 @@ namespace IronSoftware.Pdfium
                 if (success < 0)
                     RetrieveNativeErrorAndThrow("Error while retrieving bounds for page " + i + " of document " + id);
                 var rotation = GetPageRotation(id, i);
-                double actualWidth = Math.Abs(maxWidth - maxHeight);
-                double actualHeight = Math.Abs(height - width);
+                double actualWidth = Math.Abs(height - width);
+                double actualHeight = Math.Abs(maxWidth - maxHeight);
                 PdfPageInfo info = new PdfPageInfo(actualWidth, actualHeight, rotation);
                 resv.Add(info);
             }
