@@ -502,10 +502,9 @@ namespace IronSoftware.Pdfium
 
 
             /// <summary>
-            /// The JSON job settings are marshalled as a null-terminated ANSI string, the same way
-            /// as the file name and password arguments.
+            /// The JSON job settings are marshalled as a null-terminated UTF-8 string.
             /// </summary>
-            internal delegate int qpdfjob_run_from_json([MarshalAs(UnmanagedType.LPStr)] string json);
+            internal delegate int qpdfjob_run_from_json([MarshalAs(UnmanagedType.LPUTF8Str)] string json);
 
 
             /// <summary>
