@@ -214,7 +214,12 @@ public partial class BlobManagerPanelUserControl : XtraUserControl
         else
         {
             // Validate for duplicate type ID
-            int selectedTypeId = Convert.ToInt32(typeId);
+            if (!int.TryParse(typeId, out int selectedTypeId))
+            {
+                ShowToast("Type ID '" + typeId + "' is not a valid number.", "Validation Error", ToastType.Error);
+                txtTypeId.Focus();
+                return default;
+            }
 
             // Uniqueness is checked only against the rows currently in the grid, including unsaved
             // ones.
@@ -388,9 +393,18 @@ public partial class BlobManagerPanelUserControl : XtraUserControl
 
         if (confirmResult == DialogResult.Yes)
         {
-            await RestoreDefaultCollection();
+            try
+            {
+                await RestoreDefaultCollection();
 
-            ShowToast("Default values have been restored.", "Defaults applied.", ToastType.Info, false, 5000);
+                ShowToast("Default values have been restored.", "Defaults applied.", ToastType.Info, false, 5000);
+            }
+            catch (Exception ex)
+            {
+                _loggerHelper.LogError(ex, "Exception occurred trying to restore default blob type data. Exception in BtnRestoreDefault_Click method.");
+
+                ShowToast("An error occurred while restoring default blob types.", "Error", ToastType.Error);
+            }
         }
     }
 

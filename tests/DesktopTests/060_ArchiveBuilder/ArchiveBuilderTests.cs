@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -8,9 +9,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
 using Fusion.Inscribe.ArchiveBuilder.Common;
 using Fusion.Inscribe.ArchiveBuilder.Forms;
 using Fusion.Inscribe.ArchiveBuilder.Helpers;
+using Fusion.Inscribe.ArchiveBuilder.Models.BlobConfiguration;
 using Fusion.Inscribe.ArchiveBuilder.Models.DataHelper;
 using Fusion.Inscribe.ArchiveBuilder.Models.General;
 using Fusion.Inscribe.ArchiveBuilder.Models.Reporting;
@@ -160,6 +163,24 @@ public class ArchiveBuilderTests
         Assert.True(ValidationHelper.ValidateFields(Fields(), errors, form, "Invalid"));
         Assert.Equal("", errors.GetError(extension));
         Assert.Equal("", errors.GetError(mimeType));
+    }
+
+    [Fact]
+    public void AddingATypeIdThatIsNoNumberAddsNoRow()
+    {
+        using var form = new Form();
+        var panel = new BlobManagerPanelUserControl();
+        form.Controls.Add(panel);
+        form.Show();
+        var items = new BindingList<BlobTypeItem>();
+        ControlHelper.FindControlRecursive<GridControl>(panel, "gridControl").DataSource = items;
+        ControlHelper.FindControlRecursive<TextEdit>(panel, "txtTypeId").Text = "abc";
+        ControlHelper.FindControlRecursive<TextEdit>(panel, "txtExtension").Text = "Pdf";
+        ControlHelper.FindControlRecursive<TextEdit>(panel, "txtMimeType").Text = "application/pdf";
+
+        ControlHelper.FindControlRecursive<Button>(panel, "btnAddNewType").PerformClick();
+
+        Assert.Empty(items);
     }
 
     [Fact]
