@@ -251,7 +251,7 @@ namespace Fusion.Inscribe.ArchiveBuilder.Forms
 
                 await migrationPanel.RunMigration();
 
-                // These steps run only when RunMigration completes without throwing.
+                // The catch below also re-enables the toggle and releases the lock.
                 ToggleRibbonMigrationButtons(true);
                 ToggleOpenMigrationPanelButton(true);
                 ToggleIsProcessLocked(false);
@@ -260,6 +260,9 @@ namespace Fusion.Inscribe.ArchiveBuilder.Forms
             }
             catch (Exception ex)
             {
+                ToggleOpenMigrationPanelButton(true);
+                ToggleIsProcessLocked(false);
+
                 // requireDismiss is true, so the error toast stays until Dismiss is pressed
                 // instead of closing after the timer.
                 ShowAppToast($"Error running migration: {ex.Message}",
