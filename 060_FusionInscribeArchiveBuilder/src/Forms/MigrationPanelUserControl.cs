@@ -892,6 +892,7 @@ namespace Fusion.Inscribe.ArchiveBuilder.Forms
 
             // Define a filter for the target document type
             var filter = Builders<BsonDocument>.Filter.Eq("DocumentType", targetDocType);
+            filter &= Builders<BsonDocument>.Filter.Eq("Folder", cboFolder.SelectedItem.ToString()); // Add the folder as an additional filter
 
             // Fetch the fields array from the document
             var document = await inscribeDataHelper.GetDocumentTypeAsync(filter);
