@@ -127,7 +127,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
                         var docCollection = em.GetCollection<InscribeFileMetaData>("filemetadatas");
 
                         // When no hierarchy record matches, nothing is uploaded or inserted, and
-                        // the method still returns Success = true.
+                        // the method returns Success = false.
                         if (docType != null)
                         {
                             // The parent type is the docType of the first parentDocTypes entry,
@@ -218,6 +218,10 @@ namespace Fusion.Inscribe.ArchiveBuilder
 
                             await docCollection.InsertOneAsync(metaData);
 
+                        }
+                        else
+                        {
+                            return new ProcessPageResult { ErrorMessage = "No document type hierarchy found for the attachment.", Success = false };
                         }
                     }
                     else
