@@ -117,7 +117,7 @@ namespace Fusion.Inscribe.Printing.API
 
         private void _webSocketClients_OnDataReceived(object sender, MessageEventArgs e)
         {
-            Task.Factory.StartNew(() => processMessage(e));
+            Task.Factory.StartNew(() => { lock (obj) { processMessage(e); } });
         }
 
         private void processMessage(MessageEventArgs e)
@@ -225,6 +225,8 @@ namespace Fusion.Inscribe.Printing.API
                     if (printType == "File")
                     {
                         pdfViewer.LoadDocument(documentData);
+                        pdfViewer.Print(new PdfPrinterSettings(new System.Drawing.Printing.PrinterSettings { PrinterName = printerName, PrintFileName = fileName, Copies = (short)copies }) { EnableLegacyPrinting = true });
+                        pdfViewer.Dispose();
                     }
                     else if (printType == "BarCode")
                     {
@@ -267,6 +269,7 @@ namespace Fusion.Inscribe.Printing.API
                                 if (!RawPrinterHelper.SendStringToPrinter(printerName, cmd, out dwError, out errorMessage))
                                 {
                                     LogWriter.Instance.WriteToLog(string.Format("Error on print of raw barcode {0}", errorMessage));
+                                    return false;
                                 }
                             }
                             else

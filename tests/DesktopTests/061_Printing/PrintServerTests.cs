@@ -114,6 +114,25 @@ public class PrintServerTests : IClassFixture<PrintServerFixture>
     }
 
     [Fact]
+    public void FileRequest_IsPrinted()
+    {
+        var letter = new PdfSharp.Pdf.PdfDocument();
+        letter.AddPage();
+        string path = Path.GetFullPath(Path.Combine("test-print", "letter.pdf"));
+        letter.Save(path);
+        // The CUPS printer "PDF" writes each printed job into ~/PDF.
+        string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+        Func<int> jobs = () => Directory.Exists(printed) ? Directory.GetFiles(printed).Length : 0;
+        int before = jobs();
+
+        JObject response = _server.Print("File", "letter.pdf", path);
+
+        Assert.True((string)response["Type"] == "Success", (string)response["Message"]);
+        for (int i = 0; i < 300 && jobs() == before; i++) Thread.Sleep(100);
+        Assert.True(jobs() > before);
+    }
+
+    [Fact]
     public void PdfThatIsNoPdf_IsAnsweredFailureWithTheReason()
     {
         JObject response = _server.Print("PDF", "broken.pdf", Convert.ToBase64String(Encoding.ASCII.GetBytes("not a pdf")));
