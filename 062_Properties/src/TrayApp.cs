@@ -28,6 +28,10 @@ class TrayApp : IDisposable
     private Timer tmrCheckServiceStatus;
 
     bool bWorking = false;
+
+    // Menu status chosen by the last web check, and the status the current menu was built for.
+    private string menuStatus;
+    private string shownMenuStatus;
     public TrayApp()
     {
         notifyIcon = new NotifyIcon();
@@ -59,6 +63,17 @@ class TrayApp : IDisposable
     private void syncManager_workcompleted(Object sender, RunWorkerCompletedEventArgs e)
     {
         bWorking = false;
+
+        if (menuStatus != null && menuStatus != shownMenuStatus)
+        {
+            var oldMenu = notifyIcon.ContextMenuStrip;
+            notifyIcon.ContextMenuStrip = new TrayMenu().CreateContextMenu(menuStatus);
+            shownMenuStatus = menuStatus;
+            if (oldMenu != null)
+            {
+                oldMenu.Dispose();
+            }
+        }
 
         System.Windows.Forms.Application.DoEvents();
     }
@@ -143,13 +158,13 @@ class TrayApp : IDisposable
 
                 if (t.Status == "Connected")
                 {
-                    notifyIcon.ContextMenuStrip = new TrayMenu().CreateContextMenu("Connected");
+                    menuStatus = "Connected";
 
                     notifyIcon.Icon = Fusion.Inscribe.Printing.Console.Properties.Resources.NotificationStatusIcon;
                 }
                 else if (t.Status == "Disconnected")
                 {
-                    notifyIcon.ContextMenuStrip = new TrayMenu().CreateContextMenu("Disconnected");
+                    menuStatus = "Disconnected";
 
                     notifyIcon.Icon = Fusion.Inscribe.Printing.Console.Properties.Resources.PrinterErrorStatusIcon;
                 }
@@ -171,7 +186,7 @@ class TrayApp : IDisposable
 
             // Any failure, including an unreachable endpoint or an unreadable body, is shown as
             // disconnected.
-            notifyIcon.ContextMenuStrip = new TrayMenu().CreateContextMenu("Disconnected");
+            menuStatus = "Disconnected";
         }
     }
 
