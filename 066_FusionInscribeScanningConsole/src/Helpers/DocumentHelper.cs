@@ -78,14 +78,16 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
                     database.Insert(record);
                 }
 
-                // Any exception above, including a failed image encode, leaves HistoryId and
-                // pageCount as they were for the previous document.
+                // Any exception above, including a failed image encode, still switches HistoryId
+                // and pageCount to the new document in the catch below.
                 this.HistoryId = _historyId;
                 this.pageCount = 1;
             }
             catch (Exception)
             {
-                //if this fails do nothing does not have to be fatal to the document
+                //if this fails carry on, it does not have to be fatal to the document
+                this.HistoryId = _historyId;
+                this.pageCount = 1;
             }
         }
         public void AddPageToDocument(Image image)
