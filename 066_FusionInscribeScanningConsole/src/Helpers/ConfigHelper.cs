@@ -195,8 +195,8 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
                 if (cs == null)
                     cs = new ConfigSettingsRecord();
                 cs.AutoUpload = autoUpload;
-                // This goes through InsertOrUpdate, so the key type rule applies. userDefaults is
-                // not refreshed, so GetConfig shows the old AutoUpload until another setter runs.
+                // userDefaults is not refreshed, so GetConfig shows the old AutoUpload until
+                // another setter runs.
                 database.InsertOrUpdate<ConfigSettingsRecord>(cs);
             }
         }

@@ -150,13 +150,18 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
 
         /// <summary>
         /// The primary key is found by reflection, and the row is updated if it exists or inserted
-        /// if it doesn't. The key must be a long, because the unboxing cast throws for any other
-        /// type, such as int. A type with no primary key looks up -1, so it always inserts.
+        /// if it doesn't. The key value is converted to long, so integer keys such as int work too.
+        /// A type with no primary key always inserts.
         /// </summary>
         public int InsertOrUpdate<T>(T data)
         {
 
             TableMapping m = conn_config.GetMapping<T>();
+
+            if (m.PK == null)
+            {
+                return Insert<T>(data);
+            }
 
             string query = m.GetByPrimaryKeySql;
 
@@ -207,7 +212,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
                     {
                         if (attr.AttributeType == typeof(PrimaryKeyAttribute))
                         {
-                            return (long)pi.GetValue(data);
+                            return Convert.ToInt64(pi.GetValue(data));
                         }
                     }
                 }

@@ -214,6 +214,15 @@ public class ScanningConsoleTests : IClassFixture<ScanningStoreFixture>
         Assert.InRange(_store.Config.GetConfig.NextClearance, DateTime.Now.AddDays(3).AddMinutes(-5), DateTime.Now.AddDays(3));
     }
 
+    [Fact]
+    public void AutoUpload_IsSavedInTheSettingsRow()
+    {
+        _store.Config.SetAutoUpload(true);
+
+        Assert.True(_store.Database.GetTableDataItem<ConfigSettingsRecord>("SELECT * FROM ConfigSettingsRecord").AutoUpload);
+        _store.Config.SetAutoUpload(false);
+    }
+
     private static void SetField(object target, string name, object value) =>
         typeof(ScannerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 }
