@@ -260,7 +260,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
         }
 
         /// <summary>
-        /// The task completes when the next Validate reply arrives, whatever its ID. If none
+        /// The task completes when the Validate reply carrying this request's ID arrives. If none
         /// arrives, the task never completes, because there is no timeout.
         /// </summary>
         public System.Threading.Tasks.Task<ValidationResponse> ValidateDocumentAsync(string documentRef, string documentType)
@@ -280,11 +280,13 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
                 if (_webSocketServer != null && _webSocketServer.IsAlive)
                 {
                     // A new handler is added on every call and never removed. Each later
-                    // ValidationComplete also fires the handlers of earlier calls, whose
-                    // TrySetResult does nothing because their task has already completed.
+                    // ValidationComplete also fires the handlers of earlier calls, which ignore
+                    // replies whose ID does not match their own request.
                     ValidationComplete += (a, b) =>
                     {
-                        tcs.TrySetResult(validationResponse);
+                        var args = b as ValidationCompleteEventArgs;
+                        if (args != null && args.ID == resp.ID)
+                            tcs.TrySetResult(validationResponse);
                     };
 
                     _webSocketServer.Send(JsonConvert.SerializeObject(resp));

@@ -223,6 +223,42 @@ public class ScanningConsoleTests : IClassFixture<ScanningStoreFixture>
         _store.Config.SetAutoUpload(false);
     }
 
+    [Fact]
+    public async Task TwoValidations_EachCompleteWithTheReplyToTheirOwnRequest()
+    {
+        var server = new WebSocketSharp.Server.WebSocketServer(IPAddress.Loopback, 9005);
+        server.AddWebSocketService<ValidateRepliesInReverse>("/Scan");
+        server.Start();
+        try
+        {
+            var api = new WebAPI("ws://127.0.0.1:9005/Scan");
+            Task<ValidationResponse> first = api.ValidateDocumentAsync("5005", "INV");
+            Task<ValidationResponse> second = api.ValidateDocumentAsync("5006", "INV");
+
+            Assert.True((await first).isValid);
+            Assert.False((await second).isValid);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    /// <summary>Holds the first Validate request and answers the second one first: the first valid, the second not.</summary>
+    private class ValidateRepliesInReverse : WebSocketSharp.Server.WebSocketBehavior
+    {
+        private string _held;
+
+        protected override void OnMessage(WebSocketSharp.MessageEventArgs e)
+        {
+            var request = Newtonsoft.Json.JsonConvert.DeserializeObject<PrintResponse>(e.Data);
+            if (request.Type != "Validate") return;
+            if (_held == null) { _held = request.ID; return; }
+            Send(Newtonsoft.Json.JsonConvert.SerializeObject(new PrintResponse { Type = "Validate", ID = request.ID, Valid = false }));
+            Send(Newtonsoft.Json.JsonConvert.SerializeObject(new PrintResponse { Type = "Validate", ID = _held, Valid = true }));
+        }
+    }
+
     private static void SetField(object target, string name, object value) =>
         typeof(ScannerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 }
