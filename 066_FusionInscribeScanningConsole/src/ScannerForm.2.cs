@@ -50,7 +50,8 @@ namespace Fusion.Inscribe.Scanning.Console
                         if (barcodeResults != null && barcodeResults.Count > 0)
                         {
                             int i = 0;
-                            // Every result read from one image goes through this loop. The counter
+                            // Results read from one image go through this loop until one with text
+                            // is found, and the image is added once. The counter
                             // i numbers the barcodes within the image, not the images.
                             foreach (var barcodeResult in barcodeResults)
                             {
@@ -61,6 +62,11 @@ namespace Fusion.Inscribe.Scanning.Console
                                     LogDebug(string.Format(" Barcode text found on image number - {0}", i));
                                     AddNewFirstPage(image, barcodeResult.Text);
                                     LogDebug("Document first page added to hisotry");
+                                    break;
+                                }
+                                else if (i < barcodeResults.Count)
+                                {
+                                    continue;
                                 }
                                 else if (documentHelper.HistoryId.HasValue)
                                 {
@@ -488,10 +494,10 @@ namespace Fusion.Inscribe.Scanning.Console
             catch (Exception ex)
             {
                 LogError(ex, "Exception occured whilst uploading document. Exception in _documentUploadThread_DoWork method.");
+                throw;
             }
 
-            // The result is set even after an exception. The counts then reflect the progress made
-            // before the failure, and the message is still "Complete".
+            // The result is set only when every record was built, and the message is "Complete".
             e.Result = new DocumentWorkerThreadResponse() { DocumentsUploaded = foldersExported, PagesUploaded = pagesExported, Message = "Complete" };
         }
 
@@ -503,7 +509,12 @@ namespace Fusion.Inscribe.Scanning.Console
         {
             //Process results from uploading
             UploadControl _control = new UploadControl();
-            if (e.Cancelled)
+            if (e.Error != null)
+            {
+                _control.SetPageText(string.Format("Error on upload ({0})", e.Error.Message));
+                _ = XtraDialog.Show(_control, "Upload Error", MessageBoxButtons.OK);
+            }
+            else if (e.Cancelled)
             {
                 // On the cancelled path e.Result is expected to be a ThreadError.
                 ThreadError result = (ThreadError)e.Result;

@@ -106,10 +106,8 @@ namespace Fusion.Inscribe.Scanning.Console
                             {
                                 var barcode_Count = 0;
 
-                                // Each barcode on one image is handled separately, so an image
-                                // carrying two non-empty barcodes is added as the first page of
-                                // two new documents, and an empty barcode alongside a non-empty
-                                // one also adds the same image as a page.
+                                // The barcodes of one image are read until one has text, and
+                                // the image is added once.
                                 foreach (var barcode_result in barcode_results)
                                 {
                                     barcode_Count += 1;
@@ -121,6 +119,11 @@ namespace Fusion.Inscribe.Scanning.Console
                                         AddNewFirstPage(scanned_image, barcode_result.Text);
 
                                         LogDebug("Document first page added to hisotry");
+                                        break;
+                                    }
+                                    else if (barcode_Count < barcode_results.Count)
+                                    {
+                                        continue;
                                     }
                                     else
                                     {
