@@ -319,10 +319,10 @@ namespace Fusion.Inscribe.Scanning.Console
                                 }
                             }
 
-                            // Every document-type page replaces the displayed image, so the last
-                            // such page in the list is the one left showing, not necessarily page
-                            // 1.
-                            pictureEdit1.Image = bmp;
+                            // A document-type page is shown only when it is page 1, so the view
+                            // matches the caption and the page index.
+                            if (images.Count == 0)
+                                pictureEdit1.Image = bmp;
                             images.Add(bmp);
                             // Initialize the list of page number to 1;
                             barListItemPageNumber.ItemIndex = 1;
