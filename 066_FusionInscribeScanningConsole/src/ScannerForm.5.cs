@@ -178,8 +178,7 @@ namespace Fusion.Inscribe.Scanning.Console
                     else
                     {
                         // A null scan list at state 4 is reported as an exception so the shared
-                        // catch block logs it and shows the message, leaving the progress form
-                        // open.
+                        // catch block logs it, shows the message and closes the progress form.
                         throw new Exception(string.Format("Scanner Cap UI is not supported. State: ({0})", state));
                     }
                 }
@@ -192,6 +191,10 @@ namespace Fusion.Inscribe.Scanning.Console
             //Trap exceptions, log and show error.
             catch (Exception exception)
             {
+                if (_uploadImagesProgress != null && !_uploadImagesProgress.IsDisposed)
+                    _uploadImagesProgress.Close();
+                _uploadImagesProgress = null;
+
                 LogError(exception, "Exception occured whilst trying to scan. Exception in barButtonScan_ItemClick method.");
 
                 XtraMessageBox.Show(exception.Message, "Failed to scan", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -374,11 +377,18 @@ namespace Fusion.Inscribe.Scanning.Console
             // by list index.
             var dpi = barListItemDPI.Strings[e.Index];
 
-            // This handler has no try block, so an exception from the pipe client is not logged or
-            // shown here.
-            await _twainPipeClient.SetDPISettings(dpi);
+            // An exception from the pipe client is logged and shown here.
+            try
+            {
+                await _twainPipeClient.SetDPISettings(dpi);
 
-            configHelper.SetScannerSettings(ScannerSettingType.Dpi, dpi);
+                configHelper.SetScannerSettings(ScannerSettingType.Dpi, dpi);
+            }
+            catch (Exception exception)
+            {
+                LogError(exception, "Exception occurred setting DPI. Exception in barListItemDPI_ItemClick method.");
+                XtraMessageBox.Show("Error setting DPI.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
@@ -392,9 +402,17 @@ namespace Fusion.Inscribe.Scanning.Console
 
             // The scanner receives the list index while the config stores the displayed text, so
             // the list order must match the order the scanner expects.
-            await _twainPipeClient.SetPaperSizes(e.Index);
+            try
+            {
+                await _twainPipeClient.SetPaperSizes(e.Index);
 
-            configHelper.SetScannerSettings(ScannerSettingType.PaperSize, paperSize);
+                configHelper.SetScannerSettings(ScannerSettingType.PaperSize, paperSize);
+            }
+            catch (Exception exception)
+            {
+                LogError(exception, "Exception occurred setting paper size. Exception in barListItemPaperSize_ItemClick method.");
+                XtraMessageBox.Show("Error setting paper size.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
@@ -408,9 +426,17 @@ namespace Fusion.Inscribe.Scanning.Console
 
             // Depth is sent by index and saved by text, so the list order must match the scanner's
             // depth order.
-            await _twainPipeClient.SetDepthSettings(e.Index);
+            try
+            {
+                await _twainPipeClient.SetDepthSettings(e.Index);
 
-            configHelper.SetScannerSettings(ScannerSettingType.Scale, depth);
+                configHelper.SetScannerSettings(ScannerSettingType.Scale, depth);
+            }
+            catch (Exception exception)
+            {
+                LogError(exception, "Exception occurred setting depth. Exception in barListItemScale_ItemClick method.");
+                XtraMessageBox.Show("Error setting depth.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         #endregion Private Methodss.
