@@ -221,7 +221,7 @@ namespace Fusion.Inscribe.Scanning.Console
                 await Task.Run(() => SetupConnectivityThreads());
                 // The clean-up worker starts at once. Its DoWork reads loggerHelper, which is only
                 // assigned a few lines below, so it may see null.
-                await Task.Run(() => SetupClearHistoryThreads());
+                SetupClearHistoryThreads();
 
                 loggerHelper = LoggerHelper.Instance();
                 historyHelper = HistoryHelper.Instance(database, loggerHelper);
@@ -452,6 +452,8 @@ namespace Fusion.Inscribe.Scanning.Console
             _cleanup_thread = new BackgroundWorker();
             _cleanup_thread.DoWork += _thread_ClearHistoryDoWork;
             _cleanup_thread.RunWorkerCompleted += _thread_ClearHistoryCompleted;
+            barItemClearHistoryStatus.Caption = "Running Document Clean Up";
+            barItemClearHistoryStatus.ImageUri = new DevExpress.Utils.DxImageUri("TIME");
             _cleanup_thread.RunWorkerAsync();
         }
 
@@ -474,13 +476,13 @@ namespace Fusion.Inscribe.Scanning.Console
         }
 
         /// <summary>
-        /// A cancelled result carries a ThreadError from DoWork. Any failure while showing it is
+        /// A ThreadError result from DoWork is shown as an error. Any failure while showing it is
         /// swallowed. Otherwise a null response or any status other than "Connected" marks the
         /// server as disconnected and shows the status text as the caption.
         /// </summary>
         private void _thread_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            if (e.Cancelled || e.Result is ThreadError)
             {
                 try
                 {
@@ -541,9 +543,8 @@ namespace Fusion.Inscribe.Scanning.Console
             catch (Exception ex)
             {
                 e.Result = new ThreadError() { Message = ex.Message };
-                // Setting Cancel is how a failure is signalled to the completed handler, which
-                // reads Cancelled instead of Error.
-                e.Cancel = true;
+                // The ThreadError result is how a failure is signalled to the completed handler,
+                // which reads Result instead of Error.
             }
         }
 
@@ -554,9 +555,6 @@ namespace Fusion.Inscribe.Scanning.Console
                 // Get the database url.
                 var database_url = ConfigurationManager.AppSettings.Get("DATABASE_DIR");
 
-                // Runs on the worker thread but writes to ribbon items directly.
-                barItemClearHistoryStatus.Caption = "Running Document Clean Up";
-                barItemClearHistoryStatus.ImageUri = new DevExpress.Utils.DxImageUri("TIME");
                 var success = ClearHistoryHelper.ClearDownScheduleCheck(database, loggerHelper);
 
                 e.Result = success;
