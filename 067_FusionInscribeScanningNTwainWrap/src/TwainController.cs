@@ -375,7 +375,7 @@ namespace Fusion.Inscribe.Scanning.NTwainWrapper {
         /// <summary>
         /// This method enables the open source without its user interface, which triggers the scan
         /// </summary>
-        /// <returns>True if scanning was triggered, false if no source is open</returns>
+        /// <returns>True if scanning was triggered, false if no source is open or it could not be enabled</returns>
         private bool IsUIActive() {
             if (TwainSession.CurrentSource == null || !TwainSession.CurrentSource.IsOpen) {
                 TwainService.LogDebug("No TWAIN source selected or source is not open.");
@@ -384,7 +384,11 @@ namespace Fusion.Inscribe.Scanning.NTwainWrapper {
             }
 
             // Scanning triggered
-            TwainSession.CurrentSource.Enable(SourceEnableMode.NoUI, false, IntPtr.Zero);
+            var enableResult = TwainSession.CurrentSource.Enable(SourceEnableMode.NoUI, false, IntPtr.Zero);
+            if (enableResult != ReturnCode.Success) {
+                TwainService.LogDebug($"Enable source result: {enableResult}");
+                return false;
+            }
             return true;
         }
         #endregion General Methods
@@ -601,6 +605,15 @@ namespace Fusion.Inscribe.Scanning.NTwainWrapper {
         protected virtual void Dispose(bool disposing) {
             if (!_disposed) {
                 if (disposing) {
+                    if (_staThread != null) {
+                        _staThread.Invoke(() => CloseSessionInternal());
+                    }
+                    else if (Application.Current?.Dispatcher != null) {
+                        Application.Current.Dispatcher.InvokeAsync(CloseSessionInternal);
+                    }
+                    else {
+                        CloseSessionInternal();
+                    }
                     // Only a thread this controller created is disposed. A supplied thread is left
                     // to its owner.
                     if (_ownsThread && _staThread != null) {
@@ -609,6 +622,13 @@ namespace Fusion.Inscribe.Scanning.NTwainWrapper {
                 }
                 _disposed = true;
             }
+        }
+
+        private void CloseSessionInternal() {
+            TwainSession.TransferReady -= ADF_TransferReady;
+            TwainSession.DataTransferred -= ADF_DataTransferred;
+            TwainSession.StateChanged -= ADF_StateChanged;
+            TwainSession.ForceStepDown(2);
         }
 
         public void Dispose() {

@@ -55,6 +55,20 @@ namespace NTwain
 
         public IEnumerable<DataSource> GetSources() => _sources.AsReadOnly();
 
+        /// <summary>Steps the session down to the given state: the open source is closed, then the session.</summary>
+        public void ForceStepDown(int targetState)
+        {
+            if (targetState < 4 && CurrentSource != null && CurrentSource.IsOpen)
+            {
+                CurrentSource.Close();
+            }
+            if (targetState < 3 && State == 3)
+            {
+                _sources.Clear();
+                ChangeState(2);
+            }
+        }
+
         public IEnumerator<DataSource> GetEnumerator() => GetSources().GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -108,6 +108,16 @@ public class TwainControllerTests : IDisposable
         Assert.Equal(300, page.Width);
     }
 
+    [Fact]
+    public async Task DisposeClosesTheSourceAndTheSession()
+    {
+        await _controller.ConnectToSource("Test Scanner");
+
+        _controller.Dispose();
+
+        Assert.Equal(2, _controller.TwainSession.State);
+    }
+
     private static void SavePage(string name, int width, int height, Color color)
     {
         using (var page = new Bitmap(width, height))
