@@ -89,9 +89,10 @@ namespace Fusion.Inscribe.Scanning.NTwainWrapper
                     outBufferSize: BufferSize,
                     pipeSecurity: security);
 
+                ManualResetEventSlim mutexRelease = null;
                 try
                 {
-                    _namedPipeMutex.WaitOne();
+                    mutexRelease = AcquireNamedPipeMutex();
                     LogDebug("Named pipe server waiting for connection...");
                     await pipeServer.WaitForConnectionAsync(cancellationToken).ConfigureAwait(false);
                     LogDebug("Client connected.");
@@ -205,13 +206,42 @@ namespace Fusion.Inscribe.Scanning.NTwainWrapper
                 }
                 finally
                 {
-                    _namedPipeMutex.ReleaseMutex();
+                    mutexRelease?.Set();
                     pipeServer?.Dispose();
                 }
             }
 
             twainController.Dispose();
             LogDebug("Named pipe server stopped.");
+        }
+
+        /// <summary>
+        /// Takes the mutex on a dedicated thread that also releases it once the returned event is set,
+        /// so the release does not depend on which thread the async method resumes on.
+        /// </summary>
+        private static ManualResetEventSlim AcquireNamedPipeMutex()
+        {
+            var acquired = new ManualResetEventSlim(false);
+            var release = new ManualResetEventSlim(false);
+            var owner = new Thread(() =>
+            {
+                try
+                {
+                    _namedPipeMutex.WaitOne();
+                }
+                catch (AbandonedMutexException)
+                {
+                    // Ownership is still granted when the previous owner was abandoned.
+                }
+                acquired.Set();
+                release.Wait();
+                _namedPipeMutex.ReleaseMutex();
+                release.Dispose();
+            }) { IsBackground = true };
+            owner.Start();
+            acquired.Wait();
+            acquired.Dispose();
+            return release;
         }
 
         /// <summary>
