@@ -81,9 +81,11 @@ namespace Iron.BarCode.Extensions
                 float? pdf417MetaDateCorrection = null;
                 // The level is kept only when ZXing stored it as a boxed int; any other type
                 // leaves it null.
-                if (singleBarcodeResult.ResultMetadata[ZXing.ResultMetadataType.ERROR_CORRECTION_LEVEL] is int)
+                object level = null;
+                singleBarcodeResult.ResultMetadata?.TryGetValue(ZXing.ResultMetadataType.ERROR_CORRECTION_LEVEL, out level);
+                if (level is int)
                 {
-                    var cl = (int)singleBarcodeResult.ResultMetadata[ZXing.ResultMetadataType.ERROR_CORRECTION_LEVEL];
+                    var cl = (int)level;
                     pdf417MetaDateCorrection = cl;
                 }
 
@@ -172,9 +174,11 @@ namespace Iron.BarCode.Extensions
                         barcodeEncoding = BarcodeEncoding.PDF417;
                     }
                     float? pdf417MetaDateCorrection = null;
-                    if (singleBarcodeResult.ResultMetadata[ZXing.ResultMetadataType.ERROR_CORRECTION_LEVEL] is int)
+                    object level = null;
+                    singleBarcodeResult.ResultMetadata?.TryGetValue(ZXing.ResultMetadataType.ERROR_CORRECTION_LEVEL, out level);
+                    if (level is int)
                     {
-                        var cl = (int)singleBarcodeResult.ResultMetadata[ZXing.ResultMetadataType.ERROR_CORRECTION_LEVEL];
+                        var cl = (int)level;
                         pdf417MetaDateCorrection = cl;
                     }
 
