@@ -18,8 +18,8 @@ public static class IHostApplicationLifetimeExtention
         var startedSource = new TaskCompletionSource();
         var cancelledSource = new TaskCompletionSource();
         
-        using var reg1 = host.ApplicationStarted.Register(() => startedSource.SetResult());
-        using var reg3 = stoppingToken.Register(() => cancelledSource.SetResult());
+        using var startedRegistration = host.ApplicationStarted.Register(() => startedSource.SetResult());
+        using var cancelledRegistration = stoppingToken.Register(() => cancelledSource.SetResult());
         // A token already cancelled runs its callback inside Register, so this returns false at
         // once.
         var completedTask = await Task.WhenAny(startedSource.Task, cancelledSource.Task).ConfigureAwait(false);
@@ -32,13 +32,13 @@ public static class IHostApplicationLifetimeExtention
     public static async Task<bool> WaitForAppShutdown(
         this IHostApplicationLifetime host, CancellationToken stoppingToken)
     {
-        var startedSource = new TaskCompletionSource();
+        var stoppingSource = new TaskCompletionSource();
         var cancelledSource = new TaskCompletionSource();
         
-        using var reg1 = host.ApplicationStopping.Register(() => startedSource.SetResult());
-        using var reg2 = stoppingToken.Register(() => cancelledSource.SetResult());
-        var completedTask = await Task.WhenAny(startedSource.Task, cancelledSource.Task).ConfigureAwait(false);
-        var result = completedTask == startedSource.Task;
+        using var stoppingRegistration = host.ApplicationStopping.Register(() => stoppingSource.SetResult());
+        using var cancelledRegistration = stoppingToken.Register(() => cancelledSource.SetResult());
+        var completedTask = await Task.WhenAny(stoppingSource.Task, cancelledSource.Task).ConfigureAwait(false);
+        var result = completedTask == stoppingSource.Task;
         return result;
     }
 }
