@@ -117,8 +117,7 @@ public readonly record struct PermissionKey
             throw new ArgumentException("Permission key cannot be empty.", nameof(value));
         }
 
-        var normalized = value.Trim().ToLowerInvariant();
-        return normalized;
+        return value.Trim().ToLowerInvariant();
     }
 
     public override string ToString() => Value;

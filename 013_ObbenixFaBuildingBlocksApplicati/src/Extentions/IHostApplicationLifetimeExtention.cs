@@ -23,8 +23,7 @@ public static class IHostApplicationLifetimeExtention
         // A token already cancelled runs its callback inside Register, so this returns false at
         // once.
         var completedTask = await Task.WhenAny(startedSource.Task, cancelledSource.Task).ConfigureAwait(false);
-        var result = completedTask == startedSource.Task;
-        return result;
+        return completedTask == startedSource.Task;
     }
     /// <summary>
     /// Returns true when the host begins stopping, false if the token is cancelled first.
@@ -38,7 +37,6 @@ public static class IHostApplicationLifetimeExtention
         using var stoppingRegistration = host.ApplicationStopping.Register(() => stoppingSource.SetResult());
         using var cancelledRegistration = stoppingToken.Register(() => cancelledSource.SetResult());
         var completedTask = await Task.WhenAny(stoppingSource.Task, cancelledSource.Task).ConfigureAwait(false);
-        var result = completedTask == stoppingSource.Task;
-        return result;
+        return completedTask == stoppingSource.Task;
     }
 }

@@ -52,15 +52,13 @@ public class CockpitController : ApiControllerBase
     [HttpGet("/api/finance/v1/cockpit/cost-center/{cockpitId:guid}")]
     public async Task<ActionResult<CostCenterCockpitDto>> Get([FromRoute] Guid cockpitId, CancellationToken cancellationToken)
     {
-        var result = await Module.Send(new GetCostCenterCockpitQuery(cockpitId), cancellationToken);
-        return result;
+        return await Module.Send(new GetCostCenterCockpitQuery(cockpitId), cancellationToken);
     }
 
     [HttpPost("/api/finance/v1/cockpit/cost-center")]
     public async Task<ActionResult<Guid>> Create(CostCenterCockpitDto cockpit, CancellationToken cancellationToken)
     {
-        var result = await Module.Send(new AddCostCenterCockpitCommand(cockpit), cancellationToken);
-        return result;
+        return await Module.Send(new AddCostCenterCockpitCommand(cockpit), cancellationToken);
     }
 
     [HttpPut("/api/finance/v1/cockpit/cost-center")]
@@ -108,8 +106,7 @@ public class CockpitController : ApiControllerBase
         }
         // The loaded cockpit itself is passed on, so the balance query needs no second lookup by
         // id.
-        var result = await Module.Send(new GetCCCockpitQuery(coa, dateFrom, dateUntil), cancellationToken);
-        return result;
+        return await Module.Send(new GetCCCockpitQuery(coa, dateFrom, dateUntil), cancellationToken);
     }
     #endregion
 }

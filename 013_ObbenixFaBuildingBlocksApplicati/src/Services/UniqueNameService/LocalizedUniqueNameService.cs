@@ -44,9 +44,7 @@ public class LocalizedUniqueNameService(IUniqueNameService uniqueNameService) : 
 
         // The constructor takes German first; the arguments follow that order and not the order of
         // the calls above.
-        var localizedName = new LocalizedString(deUniqueName, enUniqueName, frUniqueName, itUniqueName);
-
-        return localizedName;
+        return new LocalizedString(deUniqueName, enUniqueName, frUniqueName, itUniqueName);
     }
 
     /// <summary>

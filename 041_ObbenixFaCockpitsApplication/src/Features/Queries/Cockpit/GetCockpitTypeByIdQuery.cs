@@ -44,9 +44,7 @@ WHERE id = @cockpitId AND tenantId = @tenantId";
                     cancellationToken: cancellationToken);
           // With no matching row this yields default(CockpitTypes), the enum's zero value, not
           // null. If more than one row matches, Dapper throws.
-          var type =  await connection.QuerySingleOrDefaultAsync<CockpitTypes>(cmd);
-
-            return type;
+          return await connection.QuerySingleOrDefaultAsync<CockpitTypes>(cmd);
         }
     }
 }

@@ -84,8 +84,7 @@ public class CockpitDataService(ISqlConnectionFactory sqlConnectionFactory) : IC
     var budgets = (await budgetClient.GetAll(tenantId, DEFAULT_ID, cancellationToken)).Select(b => b.BudgetId).ToList();
     var budgetAmounts = (await budgetClient.GetBudgetsDetails(tenantId, budgets, accountIds, cancellationToken)).Periods.Select(p => new Domain.Entities.Balances.BudgetPeriod(new AccountBalanceKey(new AccountId(p.AccountId), new CostCenterId(DEFAULT_ID)), new BudgetId(p.BudgetId), new Date(DateOnly.FromDateTime(p.Date)), new Domain.Entities.Common.Amount((decimal)p.Amount))).ToList();
 
-    var accountLedger = AccountLedger.Create([], accounts, dailyBalances, annualBalances, budgetAmounts);
-    return accountLedger;
+    return AccountLedger.Create([], accounts, dailyBalances, annualBalances, budgetAmounts);
   }
 
   /// <summary>
@@ -153,8 +152,7 @@ public class CockpitDataService(ISqlConnectionFactory sqlConnectionFactory) : IC
       }
     }
 
-    var accountLedger = AccountLedger.Create([], accounts, dailyBalances, annualBalances, []);
-    return accountLedger;
+    return AccountLedger.Create([], accounts, dailyBalances, annualBalances, []);
   }
 
   /// <summary>
