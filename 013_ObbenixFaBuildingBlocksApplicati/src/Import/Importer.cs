@@ -27,7 +27,7 @@ public class Importer : IImporter
                 // Waiting for the database is capped at 30 seconds; past that WaitAsync throws a
                 // TimeoutException and that module's import is not run.
                 await dbInfo.WaitUntilAvailableAsync(cancellationToken)
-                    .WaitAsync(TimeSpan.FromSeconds(30), cancellationToken);
+                    .WaitAsync(TimeSpan.FromSeconds(Const.WAIT_DB_READY_SEC), cancellationToken);
 
                 // Module imports run concurrently and share one ids dictionary, so its
                 // dictionaries must tolerate parallel use.

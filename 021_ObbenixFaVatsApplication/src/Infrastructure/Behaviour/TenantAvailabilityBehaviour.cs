@@ -21,7 +21,7 @@ internal sealed class TenantAvailabilityBehaviour<TRequest, TResponse> : IPipeli
 		_tenantDbRegistry = tenantDbRegistry;
 	}
 
-	private static readonly TimeSpan DefaultTimeout = TimeSpan.FromSeconds(60);
+	private static readonly TimeSpan DefaultTimeout = TimeSpan.FromSeconds(BuildingBlocks.Application.Const.WAIT_TENANT_READY_SEC);
 
 	public async Task<TResponse> Handle(
 		TRequest request,

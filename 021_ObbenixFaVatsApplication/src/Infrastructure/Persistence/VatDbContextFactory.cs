@@ -18,7 +18,7 @@ internal static class VatDbContextFactory
 
         optionsBuilder.UseSqlServer(connectionString, b =>
         {
-            b.EnableRetryOnFailure(maxRetryCount: 5, maxRetryDelay: BuildingBlocks.Application.Const.SQL_MAX_RETRY_DELAY, errorNumbersToAdd: null);
+            b.EnableRetryOnFailure(maxRetryCount: BuildingBlocks.Application.Const.SQL_MAX_RETRY_COUNT, maxRetryDelay: BuildingBlocks.Application.Const.SQL_MAX_RETRY_DELAY, errorNumbersToAdd: null);
             b.CommandTimeout(60);
             b.MigrationsAssembly(typeof(VatDbContext).Assembly.FullName);
             // The migrations history is kept in the vat schema, next to the module's own tables.

@@ -12,7 +12,7 @@ internal sealed class TenantAvailabilityBehaviour<TRequest, TResponse>(
     IExecutionContextAccessor executionContextAccessor,
     ITenantDbRegistry tenantDbRegistry) : IPipelineBehavior<TRequest, TResponse>
 {
-    private static readonly TimeSpan DefaultTimeout = TimeSpan.FromSeconds(60);
+    private static readonly TimeSpan DefaultTimeout = TimeSpan.FromSeconds(BuildingBlocks.Application.Const.WAIT_TENANT_READY_SEC);
 
     public async Task<TResponse> Handle(TRequest request, RequestHandlerDelegate<TResponse> next, CancellationToken cancellationToken)
     {
