@@ -32,10 +32,10 @@ public class UnhandledExceptionBehaviourBase<TRequest, TResponse> : IPipelineBeh
             var innerLogTraceNeeded = _logger.IsEnabled(LogLevel.Trace);
             // Known application exceptions are logged by message only, without the stack trace, to
             // keep the log short.
-            if (e is ObbenixBaseException e1 && !innerLogTraceNeeded)
+            if (e is ObbenixBaseException obbenixException && !innerLogTraceNeeded)
             {
                 _logger.LogError(message);
-                _logger.LogError(e1.Message);
+                _logger.LogError(obbenixException.Message);
             }
             else
             {
