@@ -161,11 +161,11 @@ public class TcpProxy : IProxy, IDisposable
                             localServer.Stop();
                             localServer.Dispose();
                         }
-                        catch (Exception exx)
+                        catch (Exception cleanupEx)
                         {
-                            Logger.LogError(exx, "An exception occurred while cleaning up in TcpPro/xy monitoring task");
+                            Logger.LogError(cleanupEx, "An exception occurred while cleaning up in TcpPro/xy monitoring task");
                             Console.ForegroundColor = ConsoleColor.Red;
-                            Console.WriteLine($"An exception occurred while cleaning up in TcpProxy monitoring task: {exx}");
+                            Console.WriteLine($"An exception occurred while cleaning up in TcpProxy monitoring task: {cleanupEx}");
                             Console.ResetColor();
                         }
                         finally
