@@ -514,8 +514,7 @@ namespace JalraRex
             // The result contains every currency of the current client, ordered by code.
             DB.Order.Add(TzCurrencyFilter.Code);
 
-            TzCommandError error = DB.dbSelect(out dtCurrency);
-            return error;
+            return DB.dbSelect(out dtCurrency);
         }
 
         internal static TzCommandError GetCurrencyRate(

@@ -397,8 +397,7 @@ namespace JalraRex
                                 WHERE  Client.clientID = {TZ_CI.ClientID} AND Posting.vatFID != -1 AND Posting.vatPercent = 0 AND (Client.vatSimplefied = 1 OR Client.vatRequired = 0))";
 
 
-            TzCommandError err = dbm.dbExec();
-            return err;
+            return dbm.dbExec();
         }
         /// <summary>
         /// Returns the client's accounts for the current fiscal year, each with its previous-year
