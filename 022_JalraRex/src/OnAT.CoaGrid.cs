@@ -362,7 +362,7 @@ namespace JalraRex
                             string errVariable = string.Empty;
                             // dictColValues must contain this column ID; it is filled only while
                             // the column loop above runs.
-                            decimal tempAmount = (decimal)scriptManager.GetAmount(row,
+                            decimal tempAmount = scriptManager.GetAmount(row,
                                 dictColValues[currentColumn.ID], ref errVariable);
                             if (errVariable == string.Empty)
                                 row[colName] = tempAmount;
