@@ -112,7 +112,7 @@ namespace JalraRex
 				// and write-off use the opposite side because they are contra postings.
 				invoicePosting["isDebit"] = IsDebit(settledAmount, personRole);
 				invoicePosting["fcAmount"] = System.Math.Abs(decimal.Round(settledAmountFC, 2, MidpointRounding.AwayFromZero));
-				invoicePosting["postingTypeFID"] = 3;
+				invoicePosting["postingTypeFID"] = (int)TzPostingType.Payment;
 
 				dtPosting.Rows.Add(invoicePosting);
 			}
@@ -215,7 +215,7 @@ namespace JalraRex
 						discountPosting["vatAmount"] = decimal.Round(System.Math.Abs(discountVat), 2, MidpointRounding.AwayFromZero);
 					}
 				}
-				discountPosting["postingTypeFID"] = 5;
+				discountPosting["postingTypeFID"] = (int)TzPostingType.Discount;
 				// If the account shares the invoice's foreign currency and has no VAT, the
 				// original foreign discount is used. Otherwise the foreign amount is derived, for
 				// example 50.00 / 1.25 = 40.00.
@@ -323,7 +323,7 @@ namespace JalraRex
 						writeOffPosting["vatAmount"] = decimal.Round(System.Math.Abs(writeOffVat), 2, MidpointRounding.AwayFromZero);
 					}
 				}
-				writeOffPosting["postingTypeFID"] = 4;
+				writeOffPosting["postingTypeFID"] = (int)TzPostingType.WriteOff;
 				// The original foreign write-off is used only for a same-currency account without
 				// VAT. Otherwise the foreign amount is derived from the local amount divided by
 				// the rate.
@@ -383,7 +383,7 @@ namespace JalraRex
 				exchangePosting["text"] = defaultTextManager.GetString(TzPaymentPostingTextTypes.Exchange, drInvoice);
 				exchangePosting["amount"] = System.Math.Abs(exchangeDifference);
 				exchangePosting["isDebit"] = exchangeDifference > decimal.Zero;
-				exchangePosting["postingTypeFID"] = 7;
+				exchangePosting["postingTypeFID"] = (int)TzPostingType.Difference;
 				// The foreign amount of the exchange posting is derived from the current currency
 				// rate.
 				exchangePosting["fcAmount"] = decimal.Round((decimal)exchangePosting["amount"] / (decimal)exchangePosting["exchangeRate"], 2, MidpointRounding.AwayFromZero);
