@@ -29,16 +29,16 @@ if ((ushort)(tzCommandError = SQLTransaction.CheckInputValues(TZ_CI.ds_in, "Paym
 return tzCommandError;
 }
 TzPersonRole tzPersonRole = (TzPersonRole)(int)TZ_CI.ds_in.Tables["Payment"].Rows[0]["personRoleFID"];
-bool flag = (bool)TZ_CI.ds_in.Tables["Payment"].Rows[0]["withFiscalYear"];
-DateTime dateTime = (DateTime)TZ_CI.ds_in.Tables["Payment"].Rows[0]["dateFrom"];
-DateTime dateTime2 = (DateTime)TZ_CI.ds_in.Tables["Payment"].Rows[0]["dateUntil"];
-bool flag2 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
-bool flag3 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
-bool flag4 = TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead);
-bool flag5 = TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead);
-bool flag6 = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
+bool withFiscalYear = (bool)TZ_CI.ds_in.Tables["Payment"].Rows[0]["withFiscalYear"];
+DateTime dateFrom = (DateTime)TZ_CI.ds_in.Tables["Payment"].Rows[0]["dateFrom"];
+DateTime dateUntil = (DateTime)TZ_CI.ds_in.Tables["Payment"].Rows[0]["dateUntil"];
+bool canReadMoneyTransactionType1 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
+bool canReadMoneyTransactionType3 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
+bool canReadSalesPaymentOrders = TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead);
+bool canReadPurchaseManualPayments = TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead);
+bool canReadSalesManualPayments = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
 // The caller needs at least one of the five payment read rights, or nothing is loaded.
-if (!flag2 && !flag3 && !flag4 && !flag5 && !flag6)
+if (!canReadMoneyTransactionType1 && !canReadMoneyTransactionType3 && !canReadSalesPaymentOrders && !canReadPurchaseManualPayments && !canReadSalesManualPayments)
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -53,42 +53,42 @@ tzDBManager.Criteria.Add(TzPaymentFilter.pfPersonRoleFID, TzSQLOperator.soEQ, (i
 tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffClientFID, TzSQLOperator.soEQ, TZ_CI.ClientID);
 // Both bounds are inclusive (soGE and soLE). A dateFrom later than dateUntil yields an empty
 // table.
-tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffPaymentDate, TzSQLOperator.soGE, dateTime);
-tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffPaymentDate, TzSQLOperator.soLE, dateTime2);
+tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffPaymentDate, TzSQLOperator.soGE, dateFrom);
+tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffPaymentDate, TzSQLOperator.soLE, dateUntil);
 // Each missing right adds another soNE criterion on top of the filters already set, so the set of
 // visible rows only gets smaller.
-if (!flag2 || !flag3 || !flag4)
+if (!canReadMoneyTransactionType1 || !canReadMoneyTransactionType3 || !canReadSalesPaymentOrders)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfPersonRoleFID, TzSQLOperator.soNE, 2);
-if (!flag2)
+if (!canReadMoneyTransactionType1)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfTransactionTypeFID, TzSQLOperator.soNE, 1);
 }
-if (!flag3)
+if (!canReadMoneyTransactionType3)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfTransactionTypeFID, TzSQLOperator.soNE, 3);
 }
-if (!flag4)
+if (!canReadSalesPaymentOrders)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfTransactionTypeFID, TzSQLOperator.soNE, 2);
 }
 }
 // Same pattern for the fee creditor and fee debtor rights, applied to person role 3.
-if (!flag5 || !flag6)
+if (!canReadPurchaseManualPayments || !canReadSalesManualPayments)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfPersonRoleFID, TzSQLOperator.soNE, 3);
-if (!flag5)
+if (!canReadPurchaseManualPayments)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfTransactionTypeFID, TzSQLOperator.soNE, 1);
 }
-if (!flag6)
+if (!canReadSalesManualPayments)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfTransactionTypeFID, TzSQLOperator.soNE, 3);
 }
 }
 // withFiscalYear limits the result to the session's fiscal year. Without it, every year of the
 // client within the date range is returned.
-if (flag)
+if (withFiscalYear)
 {
 tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffFiscalYearFID, TzSQLOperator.soEQ, TZ_CI.FiscalYearID);
 }
@@ -107,23 +107,23 @@ return tzCommandError;
 if (TZ_CI.ds_in.Tables["Payment"].Columns.Contains("withPostings") && (bool)TZ_CI.ds_in.Tables["Payment"].Rows[0]["withPostings"])
 {
 // Postings are matched to payments through the payment GUIDs collected from the table just loaded.
-ArrayList arrayList = SQLTransaction.TableColumnToArray(table, TzPaymentFilter.pfGuid);
+ArrayList paymentIds = SQLTransaction.TableColumnToArray(table, TzPaymentFilter.pfGuid);
 // The same manager is reused for the posting query, so the criteria added for payments are still
 // present.
 tzDBManager.Table = TzTable.tbPosting;
 tzDBManager.SelFlt = tzDBManager.SelFlt.Empty | TzPostingFilter.psPaymentFID | TzPostingFilter.psGuid | TzPostingFilter.psFromCurrencyFID | TzPostingFilter.psToCurrencyFID | TzPostingFilter.psTransactionDate | TzPostingFilter.psFromAmount | TzPostingFilter.psToAmount | TzPostingFilter.psExchangeRate;
 tzDBManager.FrnFlt |= TzPostingFrnFilter.ppfIsActivated;
-tzDBManager.Criteria.Add(TzPostingFilter.psPaymentFID, TzSQLOperator.soIN, arrayList);
-TzDataTable table2 = null;
+tzDBManager.Criteria.Add(TzPostingFilter.psPaymentFID, TzSQLOperator.soIN, paymentIds);
+TzDataTable postings = null;
 // The query is split across the GUID list, and no total record count is requested.
-tzCommandError = tzDBManager.dbSelectSplit(out table2, arrayList);
+tzCommandError = tzDBManager.dbSelectSplit(out postings, paymentIds);
 if ((ushort)tzCommandError != 0)
 {
 return tzCommandError;
 }
 // The postings table is added before the payments table, so the output order depends on whether
 // postings were requested.
-TZ_CI.AddOutTable(table2);
+TZ_CI.AddOutTable(postings);
 }
 TZ_CI.AddOutTable(table);
 return tzCommandError;
@@ -142,21 +142,21 @@ return tzCommandError;
 }
 TzPaymentTransactionType tzPaymentTransactionType = (TzPaymentTransactionType)(int)TZ_CI.ds_in.Tables["Payment"].Rows[0]["paymentTransactionTypeFID"];
 TzPersonRole tzPersonRole = (TzPersonRole)(int)TZ_CI.ds_in.Tables["Payment"].Rows[0]["personRoleFID"];
-bool? flag = null;
-// isConfirmed is optional. If the check fails, flag stays null and no confirmation filter is
+bool? isConfirmed = null;
+// isConfirmed is optional. If the check fails, isConfirmed stays null and no confirmation filter is
 // applied.
 if ((ushort)SQLTransaction.CheckInputValues(TZ_CI.ds_in, "Payment", 1, new TzParameter("isConfirmed", typeof(bool))) == 0)
 {
 object obj = TZ_CI.ds_in.Tables["Payment"].Rows[0]["isConfirmed"];
-flag = (bool?)obj;
+isConfirmed = (bool?)obj;
 }
-bool flag2;
+bool canRead;
 switch (tzPaymentTransactionType)
 {
 case TzPaymentTransactionType.pttPONRequest:
 {
-flag2 = TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead);
-if (!flag2)
+canRead = TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead);
+if (!canRead)
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -169,8 +169,8 @@ switch (tzPersonRole)
 {
 case TzPersonRole.prClient:
 {
-flag2 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
-if (!flag2)
+canRead = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
+if (!canRead)
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -178,8 +178,8 @@ break;
 }
 case TzPersonRole.prFund:
 {
-flag2 = TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead);
-if (!flag2)
+canRead = TZ_CI.Access(TzAccessArea.PURCHASE_MANUAL_PAYMENTS, TzAccessMethod.amRead);
+if (!canRead)
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -194,8 +194,8 @@ switch (tzPersonRole)
 {
 case TzPersonRole.prClient:
 {
-flag2 = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
-if (!flag2)
+canRead = TZ_CI.Access(TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.amRead);
+if (!canRead)
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -203,8 +203,8 @@ break;
 }
 case TzPersonRole.prFund:
 {
-flag2 = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
-if (!flag2)
+canRead = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
+if (!canRead)
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -217,8 +217,8 @@ break;
 // Any other type, including pttUnknown, needs the general payment read right.
 default:
 {
-flag2 = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
-if (!flag2)
+canRead = TZ_CI.Access(TzAccessArea.SALES_MANUAL_PAYMENTS, TzAccessMethod.amRead);
+if (!canRead)
 {
 return TzCommandError.errUnauthorizedModify;
 }
@@ -239,9 +239,9 @@ if (tzPersonRole != TzPersonRole.prNone)
 {
 tzDBManager.Criteria.Add(TzPaymentFilter.pfPersonRoleFID, TzSQLOperator.soEQ, (int)tzPersonRole);
 }
-if (flag.HasValue)
+if (isConfirmed.HasValue)
 {
-tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffIsConfirmed, TzSQLOperator.soEQ, flag);
+tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffIsConfirmed, TzSQLOperator.soEQ, isConfirmed);
 }
 tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffIsDeleted, TzSQLOperator.soEQ, false);
 tzCommandError = tzDBManager.dbSelect(out table);
