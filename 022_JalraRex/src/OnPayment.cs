@@ -147,8 +147,7 @@ bool? isConfirmed = null;
 // applied.
 if ((ushort)SQLTransaction.CheckInputValues(TZ_CI.ds_in, "Payment", 1, new TzParameter("isConfirmed", typeof(bool))) == 0)
 {
-object obj = TZ_CI.ds_in.Tables["Payment"].Rows[0]["isConfirmed"];
-isConfirmed = (bool?)obj;
+isConfirmed = (bool?)TZ_CI.ds_in.Tables["Payment"].Rows[0]["isConfirmed"];
 }
 bool canRead;
 switch (tzPaymentTransactionType)
