@@ -340,16 +340,16 @@ internal static TzCommandError Get(TzNetClient TZ_CI, IxtaVik.TzDataRow dr_Trans
 {
 TzCommandError tzCommandError = TzCommandError.errOK;
 Guid guid = dr_Transaction.Guid;
-bool boolValue = dr_Transaction[TzTransactionFrnFilter.tfChangeTypeAsAmortization].BooleanValue;
+bool changeTypeAsAmortization = dr_Transaction[TzTransactionFrnFilter.tfChangeTypeAsAmortization].BooleanValue;
 // This is the default single-row payment table, used when the input has no "Payment" table.
-DataTable dataTable = new IxtaVik.TzDataRow(TzTable.tbPayment).ExportToDataTable();
+DataTable dtPayment = new IxtaVik.TzDataRow(TzTable.tbPayment).ExportToDataTable();
 TzPaymentTransactionType tzPaymentTransactionType = TzPaymentTransactionType.pttNone;
 TzPersonRole tzPersonRole = TzPersonRole.prNone;
 if ((ushort)(tzCommandError = SQLTransaction.CheckOnOptionalInputValues(TZ_CI.ds_in, "Payment", 1, "paymentTransactionTypeFID", "System.Int32", "personRoleFID", "System.Int32")) == 0)
 {
-dataTable = TZ_CI.ds_in.Tables["Payment"];
-tzPaymentTransactionType = (TzPaymentTransactionType)(int)dataTable.Rows[0]["paymentTransactionTypeFID"];
-tzPersonRole = (TzPersonRole)(int)dataTable.Rows[0]["personRoleFID"];
+dtPayment = TZ_CI.ds_in.Tables["Payment"];
+tzPaymentTransactionType = (TzPaymentTransactionType)(int)dtPayment.Rows[0]["paymentTransactionTypeFID"];
+tzPersonRole = (TzPersonRole)(int)dtPayment.Rows[0]["personRoleFID"];
 }
 else if (guid == Guid.Empty)
 {
@@ -358,26 +358,26 @@ return tzCommandError;
 TzDBManager tzDBManager = new TzDBManager(TZ_CI, false, null);
 if (guid != Guid.Empty)
 {
-TzDataTable table = null;
+TzDataTable storedPayment = null;
 tzDBManager.Table = TzTable.tbPayment;
 tzDBManager.SelFlt = tzDBManager.SelFlt.Empty | TzPaymentFilter.pfPersonRoleFID | TzPaymentFilter.pfTransactionTypeFID;
 tzDBManager.Criteria.Add(TzPaymentFilter.pfGuid, TzSQLOperator.soEQ, guid);
-tzCommandError = tzDBManager.dbSelect(out table);
+tzCommandError = tzDBManager.dbSelect(out storedPayment);
 if ((ushort)tzCommandError != 0)
 {
 return tzCommandError;
 }
 // A GUID that matches no payment is reported as errUnknownTransaction.
-if (table.Rows.Count == 0)
+if (storedPayment.Rows.Count == 0)
 {
 return TzCommandError.errUnknownTransaction;
 }
-tzPersonRole = (TzPersonRole)table.Rows[0][TzPaymentFilter.pfPersonRoleFID].IntValue;
-// The stored role and type overwrite the row in dataTable. When the input table was supplied, that
+tzPersonRole = (TzPersonRole)storedPayment.Rows[0][TzPaymentFilter.pfPersonRoleFID].IntValue;
+// The stored role and type overwrite the row in dtPayment. When the input table was supplied, that
 // row is the input's own row.
-dataTable.Rows[0]["personRoleFID"] = (int)tzPersonRole;
-dataTable.Rows[0]["paymentTransactionTypeFID"] = table.Rows[0][TzPaymentFilter.pfTransactionTypeFID].IntValue;
-tzPaymentTransactionType = (TzPaymentTransactionType)table.Rows[0][TzPaymentFilter.pfTransactionTypeFID].IntValue;
+dtPayment.Rows[0]["personRoleFID"] = (int)tzPersonRole;
+dtPayment.Rows[0]["paymentTransactionTypeFID"] = storedPayment.Rows[0][TzPaymentFilter.pfTransactionTypeFID].IntValue;
+tzPaymentTransactionType = (TzPaymentTransactionType)storedPayment.Rows[0][TzPaymentFilter.pfTransactionTypeFID].IntValue;
 }
 switch (tzPaymentTransactionType)
 {
@@ -387,7 +387,7 @@ if (!TZ_CI.Access(TzAccessArea.SALES_PAYMENT_ORDERS, TzAccessMethod.amRead))
 {
 return TzCommandError.errUnauthorizedModify;
 }
-DataTable table2 = null;
+DataTable reportLayouts = null;
 tzDBManager.Table = TzTable.tbReportLayout;
 tzDBManager.SelFlt = tzDBManager.SelFlt.All;
 tzDBManager.FrnFlt = tzDBManager.FrnFlt.Empty | TzReportFrnFilter.rlfReportFlows;
@@ -395,12 +395,12 @@ tzDBManager.Criteria.Add(TzReportFrnFilter.rlfLanguageFID, TzSQLOperator.soEQ, T
 // Only layouts of report type 61 in the user's report language are returned, together with their
 // report flows.
 tzDBManager.Criteria.Add(TzReportFilter.rlReportTypeFID, TzSQLOperator.soIN, new int[1] { 61 });
-tzCommandError = tzDBManager.dbSelect(out table2);
+tzCommandError = tzDBManager.dbSelect(out reportLayouts);
 if ((ushort)tzCommandError != 0)
 {
 return tzCommandError;
 }
-TZ_CI.AddOutTable(table2);
+TZ_CI.AddOutTable(reportLayouts);
 break;
 }
 case TzPaymentTransactionType.pttFeeCollection:
@@ -459,7 +459,7 @@ break;
 }
 }
 // Rights are checked before this select, so an unauthorized caller never reaches the payment data.
-tzCommandError = SelectPayment(TZ_CI, dataTable, guid, boolValue);
+tzCommandError = SelectPayment(TZ_CI, dtPayment, guid, changeTypeAsAmortization);
 if ((ushort)tzCommandError != 0)
 {
 return tzCommandError;
@@ -481,9 +481,9 @@ TZ_CI.AddOutTable(teShare);
 }
 else
 {
-// An ADO.NET DataTable can belong to only one DataSet. dataTable may already belong to the input
+// An ADO.NET DataTable can belong to only one DataSet. dtPayment may already belong to the input
 // set, so a copy is added instead.
-TZ_CI.AddOutTable(dataTable.Copy());
+TZ_CI.AddOutTable(dtPayment.Copy());
 }
 if (precAllocationCr_virtual_deleted != null)
 {
