@@ -118,12 +118,12 @@ using System.Collections;
 			string strTextGiro			= string.Empty;
 			string strTextSalesPayment	= string.Empty;
 	
-			foreach (DataRow dr2 in dtblText.Rows) {
-				if ((int)dr2["textIndex"] == 1)
-					strTextGiro			= dr2["text"].ToString();
+			foreach (DataRow drInvoice in dtblText.Rows) {
+				if ((int)drInvoice["textIndex"] == 1)
+					strTextGiro			= drInvoice["text"].ToString();
 
-				if ((int)dr2["textIndex"] == 2)
-					strTextSalesPayment	= dr2["text"].ToString();
+				if ((int)drInvoice["textIndex"] == 2)
+					strTextSalesPayment	= drInvoice["text"].ToString();
 			}
 	
 			DataTable dtblInvoiceClone= null;
@@ -256,34 +256,34 @@ using System.Collections;
 							}
 						}
 
-						DataRow dr1;
+						DataRow drDetail;
 						if (drInvoices.Length == 0) {
-							dr1 = dtblPaymentDetail.NewRow();
-							error = GetDetailByInvoice(dbm,null, dr1, dtblParty, record, bolUseReferenceNum, bolUseInvoiceFreeNum, bolUsePartyFreeNum, intPartyNumLength, intInvoiceNumLength, ref intPostingNumber, ref invStatus);
+							drDetail = dtblPaymentDetail.NewRow();
+							error = GetDetailByInvoice(dbm,null, drDetail, dtblParty, record, bolUseReferenceNum, bolUseInvoiceFreeNum, bolUsePartyFreeNum, intPartyNumLength, intInvoiceNumLength, ref intPostingNumber, ref invStatus);
 
 							if (error != 0) return error;
-							dtblPaymentDetail.Rows.Add(dr1);
+							dtblPaymentDetail.Rows.Add(drDetail);
 						} else {
 							decimal	decRestToPay = record.Amount;
 							for (int iLoop = 0; iLoop < drInvoices.Length;iLoop++) {
-								DataRow dr2 = drInvoices[iLoop];
+								DataRow drInvoice = drInvoices[iLoop];
 								// With an invoice-number match every candidate row gets a detail;
 								// otherwise zero-balance invoices are skipped except the last one,
 								// so a payment matching only settled invoices still produces a
 								// row.
-								if ((!bolUseReferenceNum && intInvoiceNumLength != 0) || ((decimal)dr2["balance"] != decimal.Zero || iLoop >= drInvoices.Length -1)) {
-									dr1 = dtblPaymentDetail.NewRow();
-									error = GetDetailByInvoice(dbm, dr2, dr1, dtblParty, record, bolUseReferenceNum, bolUseInvoiceFreeNum, bolUsePartyFreeNum, intPartyNumLength, intInvoiceNumLength, ref intPostingNumber, ref invStatus);
+								if ((!bolUseReferenceNum && intInvoiceNumLength != 0) || ((decimal)drInvoice["balance"] != decimal.Zero || iLoop >= drInvoices.Length -1)) {
+									drDetail = dtblPaymentDetail.NewRow();
+									error = GetDetailByInvoice(dbm, drInvoice, drDetail, dtblParty, record, bolUseReferenceNum, bolUseInvoiceFreeNum, bolUsePartyFreeNum, intPartyNumLength, intInvoiceNumLength, ref intPostingNumber, ref invStatus);
 
 									if (error != 0) return error;
 									if (invStatus == TzInvoiceStatus.OK) {
-										dtblInvoiceClone.ImportRow(dr2);
-										dr1["invoiceFID"]	= dr2["invoiceID"];
-										dr1["text"]			= TzJokerManager.GetString(strTextSalesPayment, typeof(TzESRJokers), dr2);
+										dtblInvoiceClone.ImportRow(drInvoice);
+										drDetail["invoiceFID"]	= drInvoice["invoiceID"];
+										drDetail["text"]			= TzJokerManager.GetString(strTextSalesPayment, typeof(TzESRJokers), drInvoice);
 										// The hashtable keeps each invoice id once even if several
 										// records pay it.
-										if (!htblInvoices.ContainsKey(dr1["invoiceFID"])) {
-											htblInvoices.Add(dr1["invoiceFID"], dr1["invoiceFID"]);
+										if (!htblInvoices.ContainsKey(drDetail["invoiceFID"])) {
+											htblInvoices.Add(drDetail["invoiceFID"], drDetail["invoiceFID"]);
 										}
 										// The amount is spread only when several invoices can
 										// match one record (reference or party matching). Example:
@@ -295,24 +295,24 @@ using System.Collections;
 											// Rows.Add below.
 											if (decRestToPay == decimal.Zero) break;
 											if (iLoop < drInvoices.Length -1) {
-												decimal decDue = (decimal) dr2["balance"];
+												decimal decDue = (decimal) drInvoice["balance"];
 												if (decDue <= decRestToPay) {
-													dr1["toPay"] = decDue;
+													drDetail["toPay"] = decDue;
 													decRestToPay -= decDue;
 												} else {
-													dr1["toPay"] = decRestToPay;
+													drDetail["toPay"] = decRestToPay;
 													decRestToPay = 0;
 												}
 											} else {
 												// The last candidate takes whatever is left, even
 												// above its balance, so the whole record amount is
 												// always assigned.
-												dr1["toPay"] = decRestToPay;
+												drDetail["toPay"] = decRestToPay;
 												decRestToPay = 0;
 											}
 										}
 									}
-									dtblPaymentDetail.Rows.Add(dr1);
+									dtblPaymentDetail.Rows.Add(drDetail);
 								}
 							}
 						}
