@@ -258,14 +258,14 @@ return TzCommandError.errOK;
 internal static TzCommandError GetPaymentList(TzNetClient TZ_CI)
 {
 TzCommandError tzCommandError = TzCommandError.errInternal;
-TzDBDataViewManager instance = null;
-tzCommandError = TzDBDataViewManager.GetInstance(TZ_CI, ref instance);
+TzDBDataViewManager dataViewManager = null;
+tzCommandError = TzDBDataViewManager.GetInstance(TZ_CI, ref dataViewManager);
 if ((ushort)tzCommandError != 0)
 {
 return tzCommandError;
 }
 // Views not listed here get no extra rights check in this method.
-switch (instance.DataViewEnum)
+switch (dataViewManager.DataViewEnum)
 {
 case TzDataViewEnum.dvPaymentsClient:
 {
@@ -309,7 +309,7 @@ break;
 }
 }
 TzDBManager tzDBManager = new TzDBManager(TZ_CI, TzTable.tbPayment);
-TzPaymentDVManager tzPaymentDVManager = instance as TzPaymentDVManager;
+TzPaymentDVManager tzPaymentDVManager = dataViewManager as TzPaymentDVManager;
 // Confirmed views are limited to the session's fiscal year, and other views to the session's
 // client. Both filters are never applied together.
 if (tzPaymentDVManager.IsConfirmed)
@@ -322,8 +322,8 @@ tzDBManager.Criteria.Add(TzPaymentFrnFilter.pffClientFID, TzSQLOperator.soEQ, TZ
 }
 DataTable table = null;
 // The view adds its own criteria to the manager before the table is filled.
-instance.FillDBManager(tzDBManager);
-tzCommandError = instance.FillDBTable(tzDBManager, ref table);
+dataViewManager.FillDBManager(tzDBManager);
+tzCommandError = dataViewManager.FillDBTable(tzDBManager, ref table);
 if ((ushort)tzCommandError != 0)
 {
 return tzCommandError;
