@@ -131,7 +131,7 @@ public static class ClientModule
         services.AddTransient((_) => legacyServiceBuilder.CreateTempFilesManager());
         services.AddTransient<IPrintPdfService, PrintPdfService>()
             .AddSingleton<TNavigation>(navigationService)
-            .AddSingleton<INavigationService>((TNavigation)navigationService)
+            .AddSingleton<INavigationService>(navigationService)
             .AddTransient<WindowsManager>()
             .AddTransient<MessageBoxService>()
             .AddTransient<ReportDesignerService>()

@@ -53,7 +53,7 @@ namespace Obbenix.Fa.Client.Views
                             };
                             navigationFrame.Pages.Add(page);
 
-                            var view = (Control)ClientModule.CreateViewByModel(currentPage);
+                            var view = ClientModule.CreateViewByModel(currentPage);
                             // Sized to the page before docking so the view's first layout pass
                             // starts from the page size.
                             view.Size = page.ClientSize;

@@ -53,7 +53,7 @@ public class NavigationView : DevExpress.XtraEditors.XtraUserControl, IViewFor<N
 
 	object IViewFor.ViewModel
 	{
-		get => (object)this.ViewModel;
+		get => this.ViewModel;
 		set => this.ViewModel = value as NavigationViewModel;
 	}
 

@@ -228,7 +228,7 @@ public class AttachmentConfigureView : XtraUserControl, IViewFor<AttachmentConfi
         attachmentPreview.Dock = DockStyle.Fill;
         this.panelContent.Controls.Add(attachmentPreview);
 
-        ((IBarView)this).MergeBars(attachmentPreview, this);
+        this.MergeBars(attachmentPreview, this);
     }
 
     private void RestoreContentPanel()

@@ -56,7 +56,7 @@ public class PaymentRunSelectionViewModel
 		// this view model instead of the command's error stream.
 		ShowDialogCommand = ReactiveCommand.CreateFromTask(() =>
 		{
-			((IDialogViewModel)this).ShowDialog("Select payment run", ReportingLocalization.PaymentRun);
+			this.ShowDialog("Select payment run", ReportingLocalization.PaymentRun);
 			return System.Threading.Tasks.Task.FromResult(System.Reactive.Unit.Default);
 		})
 			.HandleExceptions(this);

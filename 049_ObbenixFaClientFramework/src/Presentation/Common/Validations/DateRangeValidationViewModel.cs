@@ -23,6 +23,6 @@ public class DateRangeValidationViewModel<TViewModel> : ValidationViewModel
     {
         // Tied to the owning view model's disposables, so this validation is released together
         // with it.
-        this.DisposeWith((ViewModelBase)viewModel);
+        this.DisposeWith(viewModel);
     }
 }

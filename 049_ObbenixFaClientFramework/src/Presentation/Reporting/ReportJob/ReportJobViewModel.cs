@@ -426,7 +426,7 @@ public class ReportJobViewModel : NavigatedViewModel
         // 100 ms produce a single ReplaceItems call.
         _saveDetailsRequired
             .Throttle(TimeSpan.FromMilliseconds(100))
-            .InvokeCommand((ReactiveCommandBase<Unit, Unit>)SaveCommand)
+            .InvokeCommand(SaveCommand)
             .DisposeWith(Disposables);
 
         ClearCommand = ReactiveCommand.CreateFromTask(async () =>
@@ -558,7 +558,7 @@ public class ReportJobViewModel : NavigatedViewModel
         }, canMoveDown).HandleExceptions(this);
 
         //redefine some commands
-        TileViewModel.DeleteCommand.InvokeCommand((ReactiveCommandBase<Unit, Unit>)DeleteCommand)
+        TileViewModel.DeleteCommand.InvokeCommand(DeleteCommand)
             .DisposeWith(Disposables);
 
         // A tile refresh reloads from the server and keeps the current selection.
@@ -976,7 +976,7 @@ public class ReportJobViewModel : NavigatedViewModel
                 }
             }
 
-            return (TileControlItemViewModel)item;
+            return item;
         }).ToList();
 
         // If we do not have active Item, try to get it from the INDEX

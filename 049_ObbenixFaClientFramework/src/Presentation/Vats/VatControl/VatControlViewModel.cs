@@ -462,7 +462,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Vats.VatControl
             // The option values are used as a mutable string-keyed dictionary. These keys
             // overwrite the stored report options with the page's current period, currency and
             // language, so the printed report matches the screen.
-            var values = (IDictionary<string, object>)optionData.ReportOptions.Values;
+            var values = optionData.ReportOptions.Values;
             values["fiscalYearDateFrom"] = parameters.FiscalYearDateFrom;
             values["fiscalYearDateUntil"] = parameters.FiscalYearDateUntil;
             values["dateFrom"] = parameters.DateFrom;

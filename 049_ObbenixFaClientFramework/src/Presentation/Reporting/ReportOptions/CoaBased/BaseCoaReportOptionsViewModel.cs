@@ -108,7 +108,7 @@ public abstract class BaseCoaReportOptionsViewModel : BaseReportOptionsViewModel
         //Set view list depends on the current coa
         _coaViews = this
             .WhenAnyValue(x => x.CurrentCoa)
-            .Select(x => (IReadOnlyList<CoaView>)(x?.Views ?? Enumerable.Empty<CoaView>().ToList()))
+            .Select(x => x?.Views ?? Enumerable.Empty<CoaView>().ToList())
             .ToProperty(this, x => x.CoaViews)
             .DisposeWith(Disposables);
 

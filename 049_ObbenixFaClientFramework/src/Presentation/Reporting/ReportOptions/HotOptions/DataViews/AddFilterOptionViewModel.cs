@@ -28,7 +28,7 @@ public class AddFilterOptionViewModel : BaseHotOptionViewModel
         // Re-sorts by title whenever the collection replaces its AvailableFilters list.
         _availableFilters = optionsCollection
             .WhenAnyValue(x => x.AvailableFilters)
-            .Select(x => x.OrderBy((Func<DataViewFilterViewModel, string>)(a => a.Title)).ToList().AsReadOnly())
+            .Select(x => x.OrderBy(a => a.Title).ToList().AsReadOnly())
             .ToProperty(this, x => x.AvailableFilters)
             .DisposeWith(Disposables);
 

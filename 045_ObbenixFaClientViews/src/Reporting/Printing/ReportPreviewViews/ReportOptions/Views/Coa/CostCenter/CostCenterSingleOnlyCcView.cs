@@ -16,7 +16,7 @@ public partial class CostCenterSingleOnlyCcView : Reporting.ReportOptions.Views.
         // BaseCostCentersViewModel for the date range fails on any other view model type.
         ArgumentNullException.ThrowIfNull(ViewModel, nameof(ViewModel));
 
-        dateRangeControl.AssignDateRange(((BaseCostCentersViewModel)ViewModel).DateRange, disposables);
+        dateRangeControl.AssignDateRange(ViewModel.DateRange, disposables);
         coaSelectionControl.Bind(ViewModel, disposables);
         coaGroupHeaderControl.Bind(ViewModel, disposables);
         baseOptionsControl.Bind(ViewModel, disposables);

@@ -23,7 +23,7 @@ public partial class CostCenterSingleWithPyNdBudgetView
 
         // The view model is cast to BaseCostCentersViewModel to reach its DateRange; the budget
         // control below gets the separate BudgetDateRange.
-        dateRangeControl.AssignDateRange(((BaseCostCentersViewModel)ViewModel).DateRange, disposables);
+        dateRangeControl.AssignDateRange(ViewModel.DateRange, disposables);
 
         coaSelectionControl.Bind(ViewModel, disposables);
 

@@ -20,7 +20,7 @@ public partial class CostCentersView : CostCentersViewBase
 
         // The date range lives only on the cost center view model, so the cast fails if another
         // view model type is assigned.
-        dateRangeControl.AssignDateRange(((BaseCostCentersViewModel)ViewModel).DateRange, disposables);
+        dateRangeControl.AssignDateRange(ViewModel.DateRange, disposables);
         coaSelectionControl.Bind(ViewModel, disposables);
         coaGroupHeaderControl.Bind(ViewModel, disposables);
         baseOptionsControl.Bind(ViewModel, disposables);

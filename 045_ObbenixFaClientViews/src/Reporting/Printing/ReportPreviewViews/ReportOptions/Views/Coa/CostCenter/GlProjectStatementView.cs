@@ -18,7 +18,7 @@ public partial class GlProjectStatementView : GlProjectStatementViewBase, IViewF
 
         // The cast reads DateRange as declared on BaseGlStatementViewModel; the null check above
         // guarantees ViewModel is set, so the null-forgiving operator only silences the compiler.
-        dateRangeControl.AssignDateRange(((BaseGlStatementViewModel)ViewModel!).DateRange, disposables);
+        dateRangeControl.AssignDateRange(ViewModel!.DateRange, disposables);
         baseOptionsControl.Bind(ViewModel, disposables);
         titleOptionsControl.Bind(ViewModel, disposables);
         projectRangeControl.Assign(ViewModel.ProjectSelectionViewModel, disposables);

@@ -25,7 +25,7 @@ public partial class PayablesPaymentRunView : PayablesPaymentRunViewBase, IViewF
 		titleOptionsControl.Bind(ViewModel, disposables);
 		// The direct cast throws InvalidCastException unless the view model is a
 		// PaymentRunViewModel.
-		paymentRunControl.AssignPaymentRun(((PaymentRunViewModel)ViewModel).PaymentRunWindowViewModel, disposables);
+		paymentRunControl.AssignPaymentRun(ViewModel.PaymentRunWindowViewModel, disposables);
 		base.OnWhenActivated(disposables);
 	}
 }
