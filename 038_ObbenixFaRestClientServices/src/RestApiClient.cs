@@ -187,8 +187,7 @@ internal class RestApiClient : IDisposable
         // The response is not disposed here. The returned stream depends on it and the caller must
         // dispose the stream.
         var response = await SendRequestAsync(request, ct);
-        var stream = await response.Content.ReadAsStreamAsync(ct);
-        return stream;
+        return await response.Content.ReadAsStreamAsync(ct);
     }
 
     private async Task SendAsync(HttpRequestMessage request, CancellationToken ct)

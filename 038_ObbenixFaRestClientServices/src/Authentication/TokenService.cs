@@ -20,9 +20,7 @@ public class TokenService : ITokenService
         var tokenHandler = new JwtSecurityTokenHandler();
         // Only decodes the token; the signature is not checked, and a malformed token throws here.
         var token = tokenHandler.ReadJwtToken(accessToken);
-        var roles = token.Claims.Where(i => i.Type == "role").Select(i => i.Value).ToList();
-
-        return roles;
+        return token.Claims.Where(i => i.Type == "role").Select(i => i.Value).ToList();
     }
 
     /// <summary>

@@ -28,8 +28,6 @@ public static class ConstructorHelper
 
         Expression<ConstructorDelegate> lambda = Expression.Lambda<ConstructorDelegate>(body, paramExpr);
 
-        ConstructorDelegate compiled = lambda.Compile();
-
-        return compiled;
+        return lambda.Compile();
     }
 }

@@ -289,9 +289,7 @@ public class SelectAccountsViewModel : ViewModel
     private IList<AccountTreeItemModel> FilterAccounts(AccountCategoryFilterType filterCategoryType, AccountTypeFilterType filterAccountType)
     {
         var filteredByCategoryResult = FilterAccountsByCategory(filterCategoryType, Accounts);
-        var filteredByTypeResult = FilterAccountsByType(filterAccountType, filteredByCategoryResult);
-
-        return filteredByTypeResult;
+        return FilterAccountsByType(filterAccountType, filteredByCategoryResult);
     }
 
     private IList<AccountTreeItemModel> FilterAccountsByCategory(AccountCategoryFilterType filterType, IEnumerable<AccountTreeItemModel> accountsToFilter)

@@ -39,9 +39,7 @@ namespace Obbenix.Fa.Client.Views.Reporting.Printing.DataViews
         {            
             var vt = vm.GetType();
 
-            var view = ClientModule.CreateViewControl(vt);
-
-            return view;
+            return ClientModule.CreateViewControl(vt);
         }
 
         

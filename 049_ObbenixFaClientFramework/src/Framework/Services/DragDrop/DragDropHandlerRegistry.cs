@@ -155,8 +155,7 @@ public class DragDropHandlerRegistry : IDragDropHandlerRegistry
                 if (!handler.CanAcceptDrop(control, files)) return true;
 
                 // Handle with this handler
-                var handled = handler.HandleDrop(control, files);
-                return handled;
+                return handler.HandleDrop(control, files);
             }
             catch
             {

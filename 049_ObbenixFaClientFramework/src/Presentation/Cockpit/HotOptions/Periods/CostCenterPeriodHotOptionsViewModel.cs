@@ -31,9 +31,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Cockpit.HotOptions.Periods
                 .WhenAnyValue(x => x.CurrentFiscalYear)
                 .Select(x =>
                 {
-                    var ranges = GetRanges(x.DateFrom, x.DateUntil);
-
-                    return ranges;
+                    return GetRanges(x.DateFrom, x.DateUntil);
                 })
                 .ToProperty(this, x => x.Ranges);
 

@@ -73,9 +73,7 @@ public class ReportJobsItemsAdapter : ReportingItemsAdapterBase
         var reportJobService = this.GetRequiredService<IReportJobService>();
         var reportJobs = await reportJobService.GetReportJobs(cancellationToken: cancellation);
 
-        var singleReports = MapperHelper.MapReportJobs(this, reportJobs);
-
-        return singleReports;
+        return MapperHelper.MapReportJobs(this, reportJobs);
     }
 
     private async Task CreateReportJob(CancellationToken cancellationToken)
