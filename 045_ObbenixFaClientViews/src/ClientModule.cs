@@ -62,15 +62,15 @@ public static class ClientModule
         ?? throw new Exception("ClientModule not initialized");
 
 
-    private static void RegisterGeneric(IServiceCollection services, IEnumerable<TypeInfo> allTypes, Type lvds)
+    private static void RegisterGeneric(IServiceCollection services, IEnumerable<TypeInfo> allTypes, Type genericViewInterface)
     {
         // Registers every concrete type implementing IViewFor<T> as transient and records the view
         // type for T.
-        foreach (var t in allTypes.Where(t => t.ImplementedInterfaces.Any(ii => ii.IsGenericType && ii.GetGenericTypeDefinition() == lvds)))
+        foreach (var t in allTypes.Where(t => t.ImplementedInterfaces.Any(ii => ii.IsGenericType && ii.GetGenericTypeDefinition() == genericViewInterface)))
         {
             // Last matching interface wins when a type implements IViewFor for several view
             // models.
-            Type serviceType = t.ImplementedInterfaces.Last(ii => ii.IsGenericType && ii.GetGenericTypeDefinition() == lvds);            
+            Type serviceType = t.ImplementedInterfaces.Last(ii => ii.IsGenericType && ii.GetGenericTypeDefinition() == genericViewInterface);            
             services.AddTransient(serviceType, t);
 
             // A later type for the same view model overwrites an earlier one, so only one view per
