@@ -273,9 +273,9 @@ public class SideSettingsView : DevExpress.Utils.FlyoutPanel, IViewFor<SideSetti
                 var vms = vm.ViewModel as ViewModel;
                 if (vms != null)
                 {
-                    bool avoTri = vms?.GetProperty("AutoSettingsWidth", ViewSettings.AutoSettingsWidth) ?? false;
+                    bool autoSettingsWidth = vms?.GetProperty("AutoSettingsWidth", ViewSettings.AutoSettingsWidth) ?? false;
                     int width = _view.MinimumSize.Width > 0 ? _view.MinimumSize.Width : _view.Width;
-                    if (avoTri && width < MIN_WIDTH)
+                    if (autoSettingsWidth && width < MIN_WIDTH)
                     {
                         width = MIN_WIDTH;
                     }
