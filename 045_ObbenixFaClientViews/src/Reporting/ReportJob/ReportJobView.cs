@@ -416,15 +416,15 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
             {
                 // A tile whose Object is not a ReportJobItem ends the whole pass. Pages for later
                 // tiles are not added, and leftover pages are not removed.
-                if (tileVm?.Object is not ReportJobItem rjix) return;
+                if (tileVm?.Object is not ReportJobItem tileItem) return;
 
                 // If a page already exists for this ReportJobItem, remove it from 'existingMap'
                 if (previewHost.Pages
-                        .FirstOrDefault(x => Equals(x.Tag as ReportJobItem, rjix)) is NavigationPage)
+                        .FirstOrDefault(x => Equals(x.Tag as ReportJobItem, tileItem)) is NavigationPage)
                 {
                     // Whatever remains in existingMap after this loop has no matching tile. The
                     // loop below removes its page.
-                    existingMap.Remove(rjix);
+                    existingMap.Remove(tileItem);
                 }
                 else
                 {
@@ -432,7 +432,7 @@ public partial class ReportJobView : XtraUserControl, IViewFor<ReportJobViewMode
                     var page = new NavigationPage
                     {
                         BackColor = System.Drawing.Color.White,
-                        Tag = rjix
+                        Tag = tileItem
                     };
                     previewHost.Pages.Add(page);
                 }
