@@ -110,9 +110,8 @@ internal class ReportItem : IPrintItem
         cancellationToken.ThrowIfCancellationRequested();
         var exportFileExt = LlExportTargetHelper.GetFileExtension(exportTarget);
         var mainExportedFile = Path.ChangeExtension(tempFilePath, exportFileExt);
-        // Despite the name, this is true for PDF as well as JSON and XML, so the indent option is
-        // also passed for PDF.
-        var isJson = exportTarget is LlExportTarget.Pdf or LlExportTarget.Json or LlExportTarget.Xml;
+        // True for PDF as well as JSON and XML, so the indent option is also passed for PDF.
+        var passIndentOption = exportTarget is LlExportTarget.Pdf or LlExportTarget.Json or LlExportTarget.Xml;
         // Pdf and Pdfium are swapped on purpose, and the extension of the expected output file
         // follows the swapped target.
         if (exportTarget is LlExportTarget.Pdf)
@@ -127,7 +126,7 @@ internal class ReportItem : IPrintItem
         }
         var exportConfig = new ExportConfiguration(exportTarget, mainExportedFile, tempFilePath);
 
-        if (isJson)
+        if (passIndentOption)
         {
             // Pretty print Json and Xml
             exportConfig.ExportOptions.Add(LlExportOption.XML_Exporter_Indent, "1");
