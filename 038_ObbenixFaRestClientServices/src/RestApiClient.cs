@@ -327,7 +327,7 @@ internal class RestApiClient : IDisposable
 
         foreach (KeyValuePair<string, object?> option in request.Options)
         {
-            ((IDictionary<string, object?>)clone.Options).TryAdd(option.Key, option.Value);
+            clone.Options.TryAdd(option.Key, option.Value);
         }
 
         foreach (KeyValuePair<string, System.Collections.Generic.IEnumerable<string>> header in request.Headers)
