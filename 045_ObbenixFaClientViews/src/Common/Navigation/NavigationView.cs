@@ -26,7 +26,7 @@ public class NavigationView : DevExpress.XtraEditors.XtraUserControl, IViewFor<N
 	private readonly static int h = 12;
 	private readonly static int h2 = NavigationView.h / 2;
 	private readonly static int minWidth = 46;
-	private readonly static int minWidth2 = 200;
+	private readonly static int resizeMinWidth = 200;
 	private readonly static int maxWidth = 600;
 	private MouseMessageFilter _mouseFilter;
 	private bool _showResizeBorder;
@@ -322,7 +322,7 @@ public class NavigationView : DevExpress.XtraEditors.XtraUserControl, IViewFor<N
 			{
 				// While the pointer is in the resize zone the panel cannot be dragged below 200
 				// pixels; otherwise the floor is 46.
-				this.sidePanel.MinimumSize = new System.Drawing.Size(NavigationView.minWidth2, 0);
+				this.sidePanel.MinimumSize = new System.Drawing.Size(NavigationView.resizeMinWidth, 0);
 				this.sidePanel.Appearance.BorderColor = AppColors.NeutralStroke2.Color;
 
 				if (this._mouseFilter is not null)
