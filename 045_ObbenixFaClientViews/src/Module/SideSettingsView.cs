@@ -267,13 +267,13 @@ public class SideSettingsView : DevExpress.Utils.FlyoutPanel, IViewFor<SideSetti
     {
         if (this.Parent != null && this.OwnerControl != null && _view != null)
         {
-            var vm = _view as IViewFor;
-            if (vm != null)
+            var viewFor = _view as IViewFor;
+            if (viewFor != null)
             {
-                var vms = vm.ViewModel as ViewModel;
-                if (vms != null)
+                var viewModel = viewFor.ViewModel as ViewModel;
+                if (viewModel != null)
                 {
-                    bool autoSettingsWidth = vms?.GetProperty("AutoSettingsWidth", ViewSettings.AutoSettingsWidth) ?? false;
+                    bool autoSettingsWidth = viewModel?.GetProperty("AutoSettingsWidth", ViewSettings.AutoSettingsWidth) ?? false;
                     int width = _view.MinimumSize.Width > 0 ? _view.MinimumSize.Width : _view.Width;
                     if (autoSettingsWidth && width < MIN_WIDTH)
                     {
