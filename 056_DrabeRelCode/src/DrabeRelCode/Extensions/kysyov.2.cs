@@ -1,6 +1,0 @@
-namespace DrabeRelCode.Extensions
-{
-    internal sealed partial class kysyov : kysyoj
-    {
-    }
-}
