@@ -41,7 +41,7 @@ namespace DrabeRelCode.Extensions
                 else if (token[0] == '%')
                 {
                     //Get the constant number
-                    double result = (double)constants[int.Parse(token.Substring(1))];
+                    double result = constants[int.Parse(token.Substring(1))];
 
                     //Push this constant value to the stack
                     stack.Push(result);

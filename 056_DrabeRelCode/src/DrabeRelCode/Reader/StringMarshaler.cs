@@ -50,7 +50,7 @@ namespace DrabeRelCode.Reader
 
         public static System.IntPtr StringToPointer(string text)
         {
-            return (System.IntPtr)Instance.MarshalManagedToNative(text);
+            return Instance.MarshalManagedToNative(text);
         }
 
         public static ICustomMarshaler GetInstance(string cookie)

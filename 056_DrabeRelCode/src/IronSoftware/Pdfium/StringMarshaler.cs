@@ -134,7 +134,7 @@ namespace IronSoftware.Pdfium
         /// </summary>
         public object MarshalNativeToManaged(IntPtr pNativeData)
         {
-            var bytes = (byte[])ByteArrayMarshaler.PointerToByteArray(pNativeData);
+            var bytes = ByteArrayMarshaler.PointerToByteArray(pNativeData);
             if (bytes == null)
             {
                 return null;

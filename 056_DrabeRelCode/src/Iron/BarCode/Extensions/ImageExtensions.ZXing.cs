@@ -299,8 +299,8 @@ namespace Iron.BarCode.Extensions
             {
                 X = (int)left,
                 Y = (int)top,
-                Width = (int)Math.Max(1, (int)right - (int)left),
-                Height = (int)Math.Max(1, (int)(bottom - top))
+                Width = Math.Max(1, (int)right - (int)left),
+                Height = Math.Max(1, (int)(bottom - top))
             };
 
             return TrimRectangleToImageBoundries(img, resultRectangle);
@@ -697,10 +697,10 @@ namespace Iron.BarCode.Extensions
         {
             int width = image.Width;
             int height = image.Height;
-            int rectXValue = (int)((rect.X > 0) ? rect.X : 0);
-            int rectYValue = (int)((rect.Y > 0) ? rect.Y : 0);
-            int rectWidthValue = (int)((rect.Width > 0) ? rect.Width : image.Width);
-            int rectHeightValue = (int)((rect.Height > 0) ? rect.Height : image.Height);
+            int rectXValue = (rect.X > 0) ? rect.X : 0;
+            int rectYValue = (rect.Y > 0) ? rect.Y : 0;
+            int rectWidthValue = (rect.Width > 0) ? rect.Width : image.Width;
+            int rectHeightValue = (rect.Height > 0) ? rect.Height : image.Height;
 
             var rightMost = rectXValue + rectWidthValue;
             var bottommost = rectYValue + rectHeightValue;
