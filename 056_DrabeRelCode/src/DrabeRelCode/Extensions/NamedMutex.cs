@@ -11,8 +11,7 @@ namespace DrabeRelCode.Extensions
         {
             try
             {
-                Mutex mutex = Mutex.OpenExisting(name);
-                return mutex;
+                return Mutex.OpenExisting(name);
             }
             catch (WaitHandleCannotBeOpenedException)
             {

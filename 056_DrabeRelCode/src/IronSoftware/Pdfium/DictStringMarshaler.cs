@@ -92,11 +92,9 @@ namespace IronSoftware.Pdfium
 
             // A segment without KEY_VALUE_SEP throws IndexOutOfRangeException at x[1]. Text after
             // a second KEY_VALUE_SEP is dropped, and a repeated key makes ToDictionary throw.
-            var dict = keyValues
+            return keyValues
                 .Select(elem => elem.Split(new[] { KEY_VALUE_SEP }, System.StringSplitOptions.None))
                 .ToDictionary(x => x[0], x => x[1]);
-
-            return dict;
         }
     }
 }

@@ -113,8 +113,7 @@ namespace IronSoftware.Pdfium
         {
             var text = $"{managedObj}{'\0'}";
             byte[] bytes = Encoding.UTF8.GetBytes(text);
-            var ptr = ByteArrayMarshaler.ByteArrayToPointer(bytes);
-            return ptr;
+            return ByteArrayMarshaler.ByteArrayToPointer(bytes);
         }
 
         /// <summary>
@@ -125,8 +124,7 @@ namespace IronSoftware.Pdfium
             var text = $"{managedObj}{'\0'}";
             byte[] bytes = Encoding.UTF8.GetBytes(text);
             byte_count = bytes.Length;
-            var ptr = ByteArrayMarshaler.ByteArrayToPointer(bytes);
-            return ptr;
+            return ByteArrayMarshaler.ByteArrayToPointer(bytes);
         }
 
         /// <summary>
@@ -140,8 +138,7 @@ namespace IronSoftware.Pdfium
                 return null;
             }
 
-            var s = Encoding.UTF8.GetString(bytes);
-            return s;
+            return Encoding.UTF8.GetString(bytes);
         }
 
         /// <summary>
@@ -154,8 +151,7 @@ namespace IronSoftware.Pdfium
                 return null;
             }
 
-            var s = Encoding.UTF8.GetString(bytes);
-            return s;
+            return Encoding.UTF8.GetString(bytes);
         }
 
         /// <summary>
@@ -179,8 +175,7 @@ namespace IronSoftware.Pdfium
             }
 
             // terminating null char may be included
-            var s = rawString.TrimEnd('\0');
-            return s;
+            return rawString.TrimEnd('\0');
         }
     }
 }

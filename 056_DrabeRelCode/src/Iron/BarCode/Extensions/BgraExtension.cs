@@ -77,9 +77,7 @@ internal static class BgraExtension
             }
         });
 
-        byte[]? alphaData = alphaChannelData.ToArray();
-
-        return alphaData;
+        return alphaChannelData.ToArray();
     }
 
     internal static byte[] ImageSharpBitMapSaver(this Image<Rgba32> image)

@@ -751,8 +751,7 @@ namespace Iron.BarCode.Extensions
         /// </summary>
         internal static Image<Rgba32> LoadPixelData(byte[] imageBytes, int width, int height)
         {
-            var image = Image.LoadPixelData<Rgba32>(imageBytes, width, height);
-            return image;
+            return Image.LoadPixelData<Rgba32>(imageBytes, width, height);
         }
 
         /// <summary>

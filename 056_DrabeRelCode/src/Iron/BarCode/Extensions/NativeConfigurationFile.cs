@@ -17,8 +17,7 @@ internal class NativeConfigurationFile
             throw new Exception("Unable to import configuration \"" + path + "\". Resource not found. Does the file exist at the correct file location?");
         }
         string json = File.ReadAllText(path);
-        NativeConfigurationFile configurationFile = JsonConvert.DeserializeObject<NativeConfigurationFile>(json);
-        return configurationFile;
+        return JsonConvert.DeserializeObject<NativeConfigurationFile>(json);
     }
 
     [JsonProperty("configurations")]

@@ -13,8 +13,7 @@ namespace Iron.BarCode.Extensions
                 throw new Exception("We couldn't locate runtime.json in the " + path + " folder.");
             }
             var json = File.ReadAllText(path);
-            var runtime = JsonConvert.DeserializeObject<RuntimeConfiguration>(json);
-            return runtime;
+            return JsonConvert.DeserializeObject<RuntimeConfiguration>(json);
         }
 
         [JsonProperty("configurations")]
