@@ -70,67 +70,67 @@ namespace DrabeRelCode.Extensions
         {
             switch (code)
             {
-                case (byte)0:
+                case None:
                     return "None";
-                case (byte)10:
+                case Periodic:
                     return "Periodic";
-                case (byte)20:
+                case Aperiodic:
                     return "Aperiodic";
-                case (byte)21:
+                case Continuous:
                     return "Continuous";
-                case (byte)22:
+                case Mixed:
                     return "Mixed";
-                case (byte)30:
+                case Application:
                     return "Application";
-                case (byte)40:
+                case TypeA:
                     return "A";
-                case (byte)41:
+                case TypeB:
                     return "B";
-                case (byte)42:
+                case TypeC:
                     return "C";
-                case (byte)43:
+                case TypeD:
                     return "D";
-                case (byte)44:
+                case TypeE:
                     return "E";
-                case (byte)45:
+                case TypeH:
                     return "H";
-                case (byte)46:
+                case TypeI:
                     return "I";
-                case (byte)47:
+                case TypeJ:
                     return "J";
-                case (byte)48:
+                case TypeL:
                     return "L";
-                case (byte)49:
+                case TypeN:
                     return "N";
-                case (byte)50:
+                case TypeO:
                     return "O";
-                case (byte)51:
+                case TypeP:
                     return "P";
-                case (byte)60:
+                case Uid:
                     return "Uid";
-                case (byte)70:
+                case Primary:
                     return "Primary";
-                case (byte)71:
+                case Random:
                     return "Random";
-                case (byte)80:
+                case Auxiliary:
                     return "Auxiliary";
-                case (byte)86:
+                case Code86:
                     return "Type 86";
-                case (byte)90:
+                case Duplicate:
                     return "Duplicate";
-                case (byte)100:
+                case Code100:
                     return "Type 100";
-                case (byte)110:
+                case Implantable:
                     return "Implantable";
-                case (byte)111:
+                case Carton:
                     return "Carton";
-                case (byte)112:
+                case Unit:
                     return "Unit";
-                case (byte)113:
+                case Kit:
                     return "Kit";
-                case (byte)114:
+                case Reusable:
                     return "Reusable";
-                case (byte)115:
+                case Case:
                     return "Case";
             }
             return "Unknown";
