@@ -9,7 +9,7 @@ namespace DrabeRelCode.Extensions
         public static string GetName(byte code)
         {
             byte b = code;
-            if (b != 2)
+            if (b != Mini)
             {
                 if (b == 9)
                 {
