@@ -11,8 +11,8 @@ namespace DrabeRelCode
         /// </summary>
         public float Threshold
 		{
-			get { return qoeqmj; }
-			set { qoeqmj = value; }
+			get { return _threshold; }
+			set { _threshold = value; }
 		}
 
         /// <summary>
@@ -20,8 +20,8 @@ namespace DrabeRelCode
         /// </summary>
         public IronSoftware.Drawing.Color Upper
 		{
-			get { return qoeqmk; }
-			set { qoeqmk = value; }
+			get { return _upper; }
+			set { _upper = value; }
 		}
 
         /// <summary>
@@ -29,8 +29,8 @@ namespace DrabeRelCode
         /// </summary>
         public IronSoftware.Drawing.Color Lower
 		{
-			get { return qoeqml; }
-			set { qoeqml = value; }
+			get { return _lower; }
+			set { _lower = value; }
 		}
 
         /// <summary>
@@ -38,21 +38,21 @@ namespace DrabeRelCode
         /// </summary>
         public IronSoftware.Drawing.Rectangle Rectangle
 		{
-			get { return qoeqmm; }
-			set { qoeqmm = value; }
+			get { return _rectangle; }
+			set { _rectangle = value; }
 		}
 
         /// <summary>
         /// Default threshold 1, with white as the upper and black as the lower color.
         /// </summary>
-        private float qoeqmj = 1f;
-		private IronSoftware.Drawing.Color qoeqmk = IronSoftware.Drawing.Color.White;
-		private IronSoftware.Drawing.Color qoeqml = IronSoftware.Drawing.Color.Black;
+        private float _threshold = 1f;
+		private IronSoftware.Drawing.Color _upper = IronSoftware.Drawing.Color.White;
+		private IronSoftware.Drawing.Color _lower = IronSoftware.Drawing.Color.Black;
 		/// <summary>
 		/// Left at its default unless a constructor or the setter assigns it; the Rectangle summary
 		/// calls the region optional.
 		/// </summary>
-		private IronSoftware.Drawing.Rectangle qoeqmm;
+		private IronSoftware.Drawing.Rectangle _rectangle;
 
 		/// <summary>
 		/// Create an Adaptive Threshold Filter
@@ -122,8 +122,8 @@ namespace DrabeRelCode
         /// </summary>
         public float Threshold
 		{
-			get { return cilbuc; }
-			set { cilbuc = value; }
+			get { return _threshold; }
+			set { _threshold = value; }
 		}
 
         /// <summary>
@@ -131,8 +131,8 @@ namespace DrabeRelCode
         /// </summary>
         public IronSoftware.Drawing.Color Upper
 		{
-			get { return cilbud; }
-			set { cilbud = value; }
+			get { return _upper; }
+			set { _upper = value; }
 		}
 
         /// <summary>
@@ -140,8 +140,8 @@ namespace DrabeRelCode
         /// </summary>
         public IronSoftware.Drawing.Color Lower
 		{
-			get { return cilbue; }
-			set { cilbue = value; }
+			get { return _lower; }
+			set { _lower = value; }
 		}
 
         /// <summary>
@@ -149,8 +149,8 @@ namespace DrabeRelCode
         /// </summary>
         public IronSoftware.Drawing.Rectangle Rectangle
 		{
-			get { return cilbuf; }
-			set { cilbuf = value; }
+			get { return _rectangle; }
+			set { _rectangle = value; }
 		}
 
         /// <summary>
@@ -158,23 +158,23 @@ namespace DrabeRelCode
         /// </summary>
         public Internals.BinarizationMethod BinarizationMethod
         {
-            get { return cilbug; }
-            set { cilbug = value; }
+            get { return _binarizationMethod; }
+            set { _binarizationMethod = value; }
         }
 
         /// <summary>
         /// Defaults are a threshold of 0.85, white upper and black lower colors, and the Otsu
         /// method.
         /// </summary>
-        private float cilbuc = 0.85f;
-		private IronSoftware.Drawing.Color cilbud = IronSoftware.Drawing.Color.White;
-		private IronSoftware.Drawing.Color cilbue = IronSoftware.Drawing.Color.Black;
-		private IronSoftware.Drawing.Rectangle cilbuf;
+        private float _threshold = 0.85f;
+		private IronSoftware.Drawing.Color _upper = IronSoftware.Drawing.Color.White;
+		private IronSoftware.Drawing.Color _lower = IronSoftware.Drawing.Color.Black;
+		private IronSoftware.Drawing.Rectangle _rectangle;
 		/// <summary>
 		/// Constructors that take no method keep Otsu, so only the overloads with a
 		/// binarizationMethod argument change it.
 		/// </summary>
-		private Internals.BinarizationMethod cilbug = Internals.BinarizationMethod.Otsu;
+		private Internals.BinarizationMethod _binarizationMethod = Internals.BinarizationMethod.Otsu;
 
 		/// <summary>
 		/// Create a Binary Threshold Filter
@@ -284,15 +284,15 @@ namespace DrabeRelCode
 		/// </summary>
 		public float Amount
         {
-			get { return vflodu; }
-			set { vflodu = value; }
+			get { return _amount; }
+			set { _amount = value; }
 		}
 
         /// <summary>
         /// Defaults to 0; the constructor summary gives 0-100 as the range, and nothing here checks
         /// it.
         /// </summary>
-        private float vflodu = 0.0f;
+        private float _amount = 0.0f;
 
         /// <summary>
         /// Create a Brightness Filter
@@ -320,14 +320,14 @@ namespace DrabeRelCode
         /// </summary>
 		public float Amount
 		{
-			get { return ofhasb; }
-			set { ofhasb = value; }
+			get { return _amount; }
+			set { _amount = value; }
 		}
 
         /// <summary>
         /// Defaults to 1.9, which is what the parameterless constructor leaves in place.
         /// </summary>
-        private float ofhasb = 1.9f;
+        private float _amount = 1.9f;
 
 		/// <summary>
 		/// Create a Contrast Filter
@@ -356,14 +356,14 @@ namespace DrabeRelCode
         /// </summary>
         public IronSoftware.Drawing.Rectangle Rectangle
 		{
-			get { return djpili; }
-			set { djpili = value; }
+			get { return _rectangle; }
+			set { _rectangle = value; }
 		}
 
         /// <summary>
         /// Stays at its default when the parameterless constructor is used.
         /// </summary>
-        private IronSoftware.Drawing.Rectangle djpili;
+        private IronSoftware.Drawing.Rectangle _rectangle;
 
 		/// <summary>
 		/// Create a Invert Filter
@@ -392,14 +392,14 @@ namespace DrabeRelCode
 		/// </summary>
 		public float Sigma
         {
-			get { return ybxtxm; }
-			set { ybxtxm = value; }
+			get { return _sigma; }
+			set { _sigma = value; }
 		}
 
         /// <summary>
         /// Defaults to 1.9 unless a sigma is passed in.
         /// </summary>
-        private float ybxtxm = 1.9f;
+        private float _sigma = 1.9f;
 
 		/// <summary>
 		/// Create a Sharpen Filter
@@ -427,8 +427,8 @@ namespace DrabeRelCode
 		/// </summary>
 		public int KernelWidth
 		{
-			get { return kkjibb; }
-			set { kkjibb = value; }
+			get { return _kernelWidth; }
+			set { _kernelWidth = value; }
 		}
 
 		/// <summary>
@@ -436,8 +436,8 @@ namespace DrabeRelCode
 		/// </summary>
 		public int KernelHeight
 		{
-			get { return kkjibc; }
-			set { kkjibc = value; }
+			get { return _kernelHeight; }
+			set { _kernelHeight = value; }
 		}
 
 		/// <summary>
@@ -445,17 +445,17 @@ namespace DrabeRelCode
 		/// </summary>
 		public float Sigma
         {
-			get { return kkjibd; }
-			set { kkjibd = value; }
+			get { return _sigma; }
+			set { _sigma = value; }
 		}
 
         /// <summary>
         /// Defaults are a 3 by 3 kernel and sigma 1.9. Kernel width and height are stored without
         /// checks on sign, zero or oddness.
         /// </summary>
-        private int kkjibb = 3;
-		private int kkjibc = 3;
-		private float kkjibd = 1.9f;
+        private int _kernelWidth = 3;
+		private int _kernelHeight = 3;
+		private float _sigma = 1.9f;
 
 		/// <summary>
 		/// Create a Gaussian Blur Filter
