@@ -422,12 +422,12 @@ namespace Iron.BarCode.Extensions
             var dict = new Dictionary<int, float>();
             var dict2 = new Dictionary<int, float>();
 
-            for (int x = top; x < bottom; x++)
+            for (int y = top; y < bottom; y++)
             {
-                int y = xCoord;
+                int x = xCoord;
                 int rand = rnd.Next(top, bottom);
 
-                var pixelColour = img[y, rand];
+                var pixelColour = img[x, rand];
                 var color1 = Color.FromArgb(pixelColour.R, pixelColour.G, pixelColour.B);
                 float luminance = (float)color1.GetLuminance() / 100;  //Can use this handy property to get the luminance value of a color
                                                                   //Return values will range between 0.0 and 1.0
