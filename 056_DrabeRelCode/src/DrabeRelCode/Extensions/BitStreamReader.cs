@@ -183,14 +183,14 @@ namespace DrabeRelCode.Extensions
 
 			if (_bitPos == 0)
 			{
-				uint num = (uint)(_buffer[7]
+				uint low = (uint)(_buffer[7]
 					| (_buffer[6] << 8)
 					| (_buffer[5] << 16)
 					| (_buffer[4] << 24));
 				return ((long)(_buffer[3]
 					| (_buffer[2] << 8)
 					| (_buffer[1] << 16)
-					| (_buffer[0] << 24)) << 32) | num;
+					| (_buffer[0] << 24)) << 32) | low;
 			}
 			else
 			{
@@ -228,19 +228,19 @@ namespace DrabeRelCode.Extensions
 
 		public DateTime ReadDate()
 		{
-			ushort num = ReadUInt16();
-			int day = num & 0x1F;
-			int month = (num >> 5) & 0xF;
-			return new DateTime((num >> 9) + 1980, month, day);
+			ushort packedDate = ReadUInt16();
+			int day = packedDate & 0x1F;
+			int month = (packedDate >> 5) & 0xF;
+			return new DateTime((packedDate >> 9) + 1980, month, day);
 		}
 
 		public DateTime ReadDateWithYear()
 		{
-			uint num = ReadUInt32();
-			ushort num2 = ReadUInt16();
-			int day = num2 & 0x1F;
-			int month = (num2 >> 5) & 0xF;
-			return new DateTime((int)num, month, day);
+			uint year = ReadUInt32();
+			ushort packedDate = ReadUInt16();
+			int day = packedDate & 0x1F;
+			int month = (packedDate >> 5) & 0xF;
+			return new DateTime((int)year, month, day);
 		}
 
 		public uint ReadUInt32()
@@ -303,8 +303,8 @@ namespace DrabeRelCode.Extensions
 			}
 
 			int missingBits = desiredBits - available;
-			int num = missingBits / 8 + (missingBits % 8 != 0 ? 1 : 0);
-			if (ReadFromInput(_buffer, hasPartialByte ? 1 : 0, num) != num)
+			int byteCount = missingBits / 8 + (missingBits % 8 != 0 ? 1 : 0);
+			if (ReadFromInput(_buffer, hasPartialByte ? 1 : 0, byteCount) != byteCount)
 			{
 				ThrowEOF();
 			}
