@@ -314,8 +314,8 @@ namespace Iron.BarCode.Extensions
         internal static int[] GetEndPoints(Image<Rgba32> img, int yCoord, int left, int right)
         {
             Random rnd = new Random();
-            var dict = new Dictionary<int, float>();
-            var dict2 = new Dictionary<int, float>();
+            var darkSamples = new Dictionary<int, float>();
+            var lightSamples = new Dictionary<int, float>();
 
             // Takes at most right - left samples, also capped by the image width.
             // Random.Next(left, right) needs left <= right and returns left when they are equal.
@@ -333,26 +333,26 @@ namespace Iron.BarCode.Extensions
                     // Samples are keyed by column, so a repeated pick overwrites instead of
                     // adding. Sampling stops early once one class has over 200 columns and the
                     // other over 100.
-                    dict[rand] = luminance;
-                    if (dict.Count() > 200 && dict2.Count() > 100)
+                    darkSamples[rand] = luminance;
+                    if (darkSamples.Count() > 200 && lightSamples.Count() > 100)
                         break;
                 }
                 if (luminance > 0.7)
                 {
-                    dict2[rand] = luminance;
-                    if (dict2.Count() > 200 && dict.Count() > 100)
+                    lightSamples[rand] = luminance;
+                    if (lightSamples.Count() > 200 && darkSamples.Count() > 100)
                         break;
                 }
             }
 
             // Keeps up to 30 darkest and 30 lightest columns; equal luminances are shuffled by
             // Guid.
-            var min = dict.OrderBy(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
-            var max = dict2.OrderByDescending(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
-            List<int> values1 = new List<int>();
-            List<int> values2 = new List<int>();
+            var min = darkSamples.OrderBy(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
+            var max = lightSamples.OrderByDescending(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
+            List<int> downHits = new List<int>();
+            List<int> upHits = new List<int>();
             // Dark columns walk down from yCoord and up from yCoord - 1 until a pixel brighter
-            // than 0.4. Downward hits go to values1, upward hits to values2.
+            // than 0.4. Downward hits go to downHits, upward hits to upHits.
             foreach (var pos in min)
             {
                 for (int i = yCoord; i < img.Height; i++)
@@ -362,7 +362,7 @@ namespace Iron.BarCode.Extensions
                     float luminance = (float)color1.GetLuminance() / 100;
                     if (luminance > 0.4)
                     {
-                        values1.Add(i);
+                        downHits.Add(i);
                         break;
                     }
                 }
@@ -373,7 +373,7 @@ namespace Iron.BarCode.Extensions
                     float luminance = (float)color1.GetLuminance() / 100;
                     if (luminance > 0.4)
                     {
-                        values2.Add(i);
+                        upHits.Add(i);
                         break;
                     }
                 }
@@ -388,7 +388,7 @@ namespace Iron.BarCode.Extensions
                     float luminance = (float)color1.GetLuminance() / 100;
                     if (luminance < 0.6)
                     {
-                        values1.Add(i);
+                        downHits.Add(i);
                         break;
                     }
                 }
@@ -399,7 +399,7 @@ namespace Iron.BarCode.Extensions
                     float luminance = (float)color1.GetLuminance() / 100;
                     if (luminance < 0.6)
                     {
-                        values2.Add(i);
+                        upHits.Add(i);
                         break;
                     }
                 }
@@ -407,8 +407,8 @@ namespace Iron.BarCode.Extensions
             // top is the median of the downward hits and bottom the median of the upward hits. A
             // side with no hits falls back to yCoord. The array is { upward, downward }, which the
             // caller reads as top, bottom.
-            var top = values1.Count() == 0 ? yCoord : values1.FindMiddleValue();
-            var bottom = values2.Count() == 0 ? yCoord : values2.FindMiddleValue();
+            var top = downHits.Count() == 0 ? yCoord : downHits.FindMiddleValue();
+            var bottom = upHits.Count() == 0 ? yCoord : upHits.FindMiddleValue();
             return new int[2] { bottom, top };
         }
 
@@ -419,8 +419,8 @@ namespace Iron.BarCode.Extensions
         internal static int[] GetStartPoints(Image<Rgba32> img, int xCoord, int top, int bottom)
         {
             Random rnd = new Random();
-            var dict = new Dictionary<int, float>();
-            var dict2 = new Dictionary<int, float>();
+            var darkSamples = new Dictionary<int, float>();
+            var lightSamples = new Dictionary<int, float>();
 
             for (int y = top; y < bottom; y++)
             {
@@ -433,22 +433,22 @@ namespace Iron.BarCode.Extensions
                                                                   //Return values will range between 0.0 and 1.0
                 if (luminance < 0.3)
                 {
-                    dict[rand] = luminance;
-                    if (dict.Count() > 200 && dict2.Count() > 100)
+                    darkSamples[rand] = luminance;
+                    if (darkSamples.Count() > 200 && lightSamples.Count() > 100)
                         break;
                 }
                 if (luminance > 0.7)
                 {
-                    dict2[rand] = luminance;
-                    if (dict2.Count() > 200 && dict.Count() > 100)
+                    lightSamples[rand] = luminance;
+                    if (lightSamples.Count() > 200 && darkSamples.Count() > 100)
                         break;
                 }
             }
 
-            var min = dict.OrderBy(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
-            var max = dict2.OrderByDescending(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
-            List<int> values1 = new List<int>();
-            List<int> values2 = new List<int>();
+            var min = darkSamples.OrderBy(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
+            var max = lightSamples.OrderByDescending(x => x.Value).ThenBy(x => Guid.NewGuid()).Take(30).Select(x => x.Key);
+            List<int> rightHits = new List<int>();
+            List<int> leftHits = new List<int>();
             foreach (var pos in min)
             {
                 for (int i = xCoord; i < img.Width; i++)
@@ -459,7 +459,7 @@ namespace Iron.BarCode.Extensions
                                                                       //Return values will range between 0.0 and 1.0
                     if (luminance > 0.4)
                     {
-                        values1.Add(i);
+                        rightHits.Add(i);
                         break;
                     }
                 }
@@ -471,7 +471,7 @@ namespace Iron.BarCode.Extensions
                                                                       //Return values will range between 0.0 and 1.0
                     if (luminance > 0.4)
                     {
-                        values2.Add(i);
+                        leftHits.Add(i);
                         break;
                     }
                 }
@@ -486,7 +486,7 @@ namespace Iron.BarCode.Extensions
                                                                       //Return values will range between 0.0 and 1.0
                     if (luminance < 0.6)
                     {
-                        values1.Add(i);
+                        rightHits.Add(i);
                         break;
                     }
                 }
@@ -498,13 +498,13 @@ namespace Iron.BarCode.Extensions
                                                                       //Return values will range between 0.0 and 1.0
                     if (luminance < 0.6)
                     {
-                        values2.Add(i);
+                        leftHits.Add(i);
                         break;
                     }
                 }
             }
-            var right = values1.Count() == 0 ? xCoord : values1.FindMiddleValue();
-            var left = values2.Count() == 0 ? xCoord : values2.FindMiddleValue();
+            var right = rightHits.Count() == 0 ? xCoord : rightHits.FindMiddleValue();
+            var left = leftHits.Count() == 0 ? xCoord : leftHits.FindMiddleValue();
             return new int[2] { left, right };
         }
 
