@@ -5,7 +5,7 @@ using Obbenix.Reporting.Application.Common.Interfaces;
 namespace Obbenix.Reporting.Application.Features.ReportJobs;
 
 /// <summary>
-/// The detail of one report job as GetReportJobHandler.2.cs builds it: the job's texts and its items.
+/// The detail of one report job as GetReportJobHandler.Handle.cs builds it: the job's texts and its items.
 /// </summary>
 public record ReportJobDetailDto(
     Guid Id,
@@ -16,7 +16,7 @@ public record ReportJobDetailDto(
     List<ReportJobValueDto> Values);
 
 /// <summary>
-/// The connections and services that the handler's Handle (GetReportJobHandler.2.cs) reads from.
+/// The connections and services that the handler's Handle (GetReportJobHandler.Handle.cs) reads from.
 /// </summary>
 internal sealed partial class GetReportJobHandler
 {
