@@ -12,21 +12,21 @@ internal sealed class GetAttachmentCategoriesQueryHandler(
     ILocalizationService LocalizationService,
     ICurrentTenantIdentityAccessor Accessor) : IRequestHandler<GetAttachmentCategoriesQuery, IReadOnlyList<AttachmentCategoryInfoDto>>
 {
-    private readonly ISqlConnectionFactory scf = SqlConnectionFactory;
-    private readonly ITenantDbSqlConnectionFactory tscf = TenantSqlConnectionFactory;
-    private readonly ILocalizationService locService = LocalizationService;
-    private readonly ICurrentTenantIdentityAccessor tia = Accessor;
+    private readonly ISqlConnectionFactory _sqlConnectionFactory = SqlConnectionFactory;
+    private readonly ITenantDbSqlConnectionFactory _tenantSqlConnectionFactory = TenantSqlConnectionFactory;
+    private readonly ILocalizationService _localizationService = LocalizationService;
+    private readonly ICurrentTenantIdentityAccessor _tenantIdentityAccessor = Accessor;
 
     public async Task<IReadOnlyList<AttachmentCategoryInfoDto>> Handle(GetAttachmentCategoriesQuery request, CancellationToken cancellationToken)
     {
-        int tenantId = tia.TenantIdentity.InternalId;
+        int tenantId = _tenantIdentityAccessor.TenantIdentity.InternalId;
 
-        IEnumerable<dynamic> categoryRows = await scf.GetOpenConnection().QueryAsync<dynamic>(
+        IEnumerable<dynamic> categoryRows = await _sqlConnectionFactory.GetOpenConnection().QueryAsync<dynamic>(
             new CommandDefinition("SELECT a.Id, a.Category\nFROM [reporting].Attachments a",
                 new { },
                 cancellationToken: cancellationToken));
 
-        IEnumerable<Guid> visibleIds = await tscf.GetOpenConnection().QueryAsync<Guid>(
+        IEnumerable<Guid> visibleIds = await _tenantSqlConnectionFactory.GetOpenConnection().QueryAsync<Guid>(
             new CommandDefinition("SELECT AttachmentId\nFROM [tenant_reporting].VisibleAttachments\nWHERE TenantId = @TenantId",
                 new { TenantId = tenantId },
                 cancellationToken: cancellationToken));
@@ -40,7 +40,7 @@ internal sealed class GetAttachmentCategoriesQueryHandler(
         var results = categoryRows
             .Where(x => x != null && visibleAttachmentIds.Contains((Guid)x.Id))
             .Distinct()
-            .Select(x => new { Name = locService.LocalizeFromJson(x.Category), CategoryJson = x.Category })
+            .Select(x => new { Name = _localizationService.LocalizeFromJson(x.Category), CategoryJson = x.Category })
             .Where(x => !string.IsNullOrEmpty(x.Name))
             .GroupBy(x => x.Name)
             .Select(g => g.First())

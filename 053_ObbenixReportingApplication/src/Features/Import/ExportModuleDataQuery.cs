@@ -28,51 +28,51 @@ internal sealed class ExportModuleDataQueryHandler(ITenantDbSqlConnectionFactory
         // One open connection serves all reads in turn; each reader is disposed before the next
         // query runs.
         using var connection = tenantDbConnectionFactory.GetOpenConnection();
-        var rdr1 = await connection.ExecuteReaderAsync("SELECT ReportId, Title, SubTitle, Description FROM [tenant_reporting].[VisibleReports] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId });
-        using (rdr1)
+        var visibleReportsReader = await connection.ExecuteReaderAsync("SELECT ReportId, Title, SubTitle, Description FROM [tenant_reporting].[VisibleReports] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId });
+        using (visibleReportsReader)
         {
             // Each table name passed to Load becomes the DataTable name, so importers find tables
             // by these names.
-            ds.Load(rdr1, LoadOption.OverwriteChanges, "VisibleReports");
+            ds.Load(visibleReportsReader, LoadOption.OverwriteChanges, "VisibleReports");
         }
 
-        using (var rdr2 = await connection.ExecuteReaderAsync("SELECT AttachmentId, Title, SubTitle, Description FROM [tenant_reporting].[VisibleAttachments] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId }))
+        using (var visibleAttachmentsReader = await connection.ExecuteReaderAsync("SELECT AttachmentId, Title, SubTitle, Description FROM [tenant_reporting].[VisibleAttachments] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId }))
         {
-            ds.Load(rdr2, LoadOption.OverwriteChanges, "VisibleAttachments");
+            ds.Load(visibleAttachmentsReader, LoadOption.OverwriteChanges, "VisibleAttachments");
         }
 
-        using (var rdr3 = await connection.ExecuteReaderAsync("SELECT AttachmentId, UserId, IsFavorite, AutoRefresh FROM [tenant_reporting].[UserAttachmentPreferences] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId }))
+        using (var attachmentPreferencesReader = await connection.ExecuteReaderAsync("SELECT AttachmentId, UserId, IsFavorite, AutoRefresh FROM [tenant_reporting].[UserAttachmentPreferences] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId }))
         {
-            ds.Load(rdr3, LoadOption.OverwriteChanges, "UserAttachmentPreferences");
+            ds.Load(attachmentPreferencesReader, LoadOption.OverwriteChanges, "UserAttachmentPreferences");
         }
 
-        using (var rdr4 = await connection.ExecuteReaderAsync("SELECT Id, Title, SubTitle, Description, Category FROM [tenant_reporting].[ReportJobs] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId }))
+        using (var reportJobsReader = await connection.ExecuteReaderAsync("SELECT Id, Title, SubTitle, Description, Category FROM [tenant_reporting].[ReportJobs] WHERE TenantId = @TenantId;", new { TenantId = tenantInternalId }))
         {
-            ds.Load(rdr4, LoadOption.OverwriteChanges, "ReportJobs");
+            ds.Load(reportJobsReader, LoadOption.OverwriteChanges, "ReportJobs");
         }
 
         // Job values have no TenantId column of their own and are scoped through their parent job.
-        using (var rdr5 = await connection.ExecuteReaderAsync("SELECT v.Id, v.ReportJobId, v.OrderNumber, v.Description, v.IsCustomDescription, v.ItemType, v.ReportId, v.ReportType, v.PresetId, v.AttachmentId, v.AutoRefresh FROM [tenant_reporting].[ReportJobValues] v INNER JOIN [tenant_reporting].[ReportJobs] j ON v.ReportJobId = j.Id WHERE j.TenantId = @TenantId;", new { TenantId = tenantInternalId }))
+        using (var reportJobValuesReader = await connection.ExecuteReaderAsync("SELECT v.Id, v.ReportJobId, v.OrderNumber, v.Description, v.IsCustomDescription, v.ItemType, v.ReportId, v.ReportType, v.PresetId, v.AttachmentId, v.AutoRefresh FROM [tenant_reporting].[ReportJobValues] v INNER JOIN [tenant_reporting].[ReportJobs] j ON v.ReportJobId = j.Id WHERE j.TenantId = @TenantId;", new { TenantId = tenantInternalId }))
         {
-            ds.Load(rdr5, LoadOption.OverwriteChanges, "ReportJobValues");
+            ds.Load(reportJobValuesReader, LoadOption.OverwriteChanges, "ReportJobValues");
         }
 
         // Only presets referenced by this tenant's job values are exported, and only those of type
         // Job. A preset used by several values appears once because IN removes duplicates.
-        const string S2 =
+        const string reportJobPresetsSql =
             "SELECT PresetId, PresetName FROM [tenant_reporting].[ReportPresets] WHERE PresetType = 'Job' AND PresetId IN (SELECT v.PresetId FROM [tenant_reporting].[ReportJobValues] v INNER JOIN [tenant_reporting].[ReportJobs] j ON v.ReportJobId = j.Id WHERE j.TenantId = @TenantId AND v.PresetId IS NOT NULL);";
-        using (var rdr6 = await connection.ExecuteReaderAsync(S2, new { TenantId = tenantInternalId }))
+        using (var reportJobPresetsReader = await connection.ExecuteReaderAsync(reportJobPresetsSql, new { TenantId = tenantInternalId }))
         {
-            ds.Load(rdr6, LoadOption.OverwriteChanges, "ReportJobPresets");
+            ds.Load(reportJobPresetsReader, LoadOption.OverwriteChanges, "ReportJobPresets");
         }
 
         // Preset values are not filtered by preset type, so they can include values whose preset
         // row is missing from ReportJobPresets.
-        const string S3 =
+        const string reportJobPresetValuesSql =
             "SELECT PresetId, ValidFromDate, Value FROM [tenant_reporting].[ReportPresetValues] WHERE PresetId IN (SELECT v.PresetId FROM [tenant_reporting].[ReportJobValues] v INNER JOIN [tenant_reporting].[ReportJobs] j ON v.ReportJobId = j.Id WHERE j.TenantId = @TenantId AND v.PresetId IS NOT NULL);";
-        using (var rdr6 = await connection.ExecuteReaderAsync(S3, new { TenantId = tenantInternalId }))
+        using (var reportJobPresetValuesReader = await connection.ExecuteReaderAsync(reportJobPresetValuesSql, new { TenantId = tenantInternalId }))
         {
-            ds.Load(rdr6, LoadOption.OverwriteChanges, "ReportJobPresetValues");
+            ds.Load(reportJobPresetValuesReader, LoadOption.OverwriteChanges, "ReportJobPresetValues");
         }
         return ds;
     }

@@ -137,7 +137,7 @@ internal sealed partial class GetReportJobHandler
         // when there are no report ids, which avoids a round trip. Its presence also decides
         // visibility further down. Duplicate ReportId rows for a tenant would make ToDictionary
         // throw.
-        var rFn = reportIds.Length == 0
+        var visibleReportTexts = reportIds.Length == 0
             ? new Dictionary<Guid, (string?, string?, string?)>()
             : (await tenantConnection.QueryAsync(new CommandDefinition(
                     commandText: @"SELECT ReportId, Title, SubTitle, Description FROM [tenant_reporting].VisibleReports WHERE TenantId = @TenantId AND ReportId IN @ReportIds",
@@ -148,7 +148,7 @@ internal sealed partial class GetReportJobHandler
 
         // This is the same pattern as for reports: tenant-visible attachment texts, keyed by
         // AttachmentId, and skipped when there are no attachment ids.
-        var tFn = attachmentIds.Length == 0
+        var visibleAttachmentTexts = attachmentIds.Length == 0
             ? new Dictionary<Guid, (string?, string?, string?)>()
             : (await tenantConnection.QueryAsync(new CommandDefinition(
                     commandText: @"SELECT AttachmentId, Title, SubTitle, Description FROM [tenant_reporting].VisibleAttachments WHERE TenantId = @TenantId AND AttachmentId IN @AttachmentIds",
@@ -159,32 +159,32 @@ internal sealed partial class GetReportJobHandler
 
         var reportJobValueDtos = new List<ReportJobValueDto>();
 
-        foreach (var rJV in reportJobValues)
+        foreach (var reportJobValue in reportJobValues)
         {
             // The cast throws if the column is null. Every value row must therefore carry
             // IsCustomDescription.
-            bool isCustomDescription = (bool)rJV.IsCustomDescription;
+            bool isCustomDescription = (bool)reportJobValue.IsCustomDescription;
             LocalizedStringDto descriptionDto;
             string descriptionString;
 
             // Any ItemType other than Attachment is treated as a report. Such a row must carry a
             // non-null ReportId, or the Guid cast at the dictionary lookup throws.
-            if (rJV.ItemType == (int)ReportJobItemType.Attachment)
+            if (reportJobValue.ItemType == (int)ReportJobItemType.Attachment)
             {
-                attachmentDictionary.TryGetValue(rJV.AttachmentId, out dynamic? att);
+                attachmentDictionary.TryGetValue(reportJobValue.AttachmentId, out dynamic? att);
 
-                // A miss leaves atct as the default tuple, whose items are all null. The fallback
+                // A miss leaves visibleAttachmentText as the default tuple, whose items are all null. The fallback
                 // chains below then pass through to the next source.
-                tFn.TryGetValue((Guid)rJV.AttachmentId, out var atct);
+                visibleAttachmentTexts.TryGetValue((Guid)reportJobValue.AttachmentId, out var visibleAttachmentText);
 
                 // The name is taken first from the shared attachment, then from the tenant copy,
                 // then from the name stored on the job value. The subtitle and description have no
                 // job-level fallback.
-                string? itemName = (string?)att?.Title ?? atct.Item1 ?? (string?)rJV.ItemName;
+                string? itemName = (string?)att?.Title ?? visibleAttachmentText.Item1 ?? (string?)reportJobValue.ItemName;
 
-                string? itemSubTitle = (string?)att?.SubTitle ?? atct.Item2;
+                string? itemSubTitle = (string?)att?.SubTitle ?? visibleAttachmentText.Item2;
 
-                string? serializedDescription = (string?)att?.Description ?? atct.Item3;
+                string? serializedDescription = (string?)att?.Description ?? visibleAttachmentText.Item3;
 
                 var attachmentFileName = att?.FileName;
                 var templateId = att?.TemplateId;
@@ -203,9 +203,9 @@ internal sealed partial class GetReportJobHandler
                 // entirely.
                 if (isCustomDescription)
                 {
-                    descriptionDto = LocalizedStringSerializer.DeserializeDto(rJV.Description ?? string.Empty);
+                    descriptionDto = LocalizedStringSerializer.DeserializeDto(reportJobValue.Description ?? string.Empty);
                     descriptionString = _localizationService.Localize(
-                        LocalizedStringSerializer.Deserialize(rJV.Description ?? string.Empty));
+                        LocalizedStringSerializer.Deserialize(reportJobValue.Description ?? string.Empty));
                 }
                 else
                 {
@@ -219,29 +219,29 @@ internal sealed partial class GetReportJobHandler
                 // here, and -1 stands in for the report type. HasBody is false when the attachment
                 // row is missing. The item counts as hidden when the attachment no longer exists
                 // or the tenant has no visible entry for it.
-                reportJobValueDtos.Add(new ReportJobValueDto(rJV.ReportJobValueId, null, null,
-                    rJV.AttachmentId, templateId,
+                reportJobValueDtos.Add(new ReportJobValueDto(reportJobValue.ReportJobValueId, null, null,
+                    reportJobValue.AttachmentId, templateId,
                     ReportJobItemType.Attachment, itemNameString, itemSubTitleString, null,
                     descriptionString, itemNameDto, itemSubTitleDto, null, descriptionDto,
                     attachmentFileName ?? string.Empty, -1,
-                    rJV.IsFavorite,
+                    reportJobValue.IsFavorite,
                     att != null && (bool)att.HasBody,
-                    att == null || !tFn.ContainsKey((Guid)rJV.AttachmentId),
-                    IsAutoRefresh: (bool)rJV.ItemAutoRefresh));
+                    att == null || !visibleAttachmentTexts.ContainsKey((Guid)reportJobValue.AttachmentId),
+                    IsAutoRefresh: (bool)reportJobValue.ItemAutoRefresh));
             }
             else
             {
-                reportDictionary.TryGetValue(rJV.ReportId, out dynamic? repo);
+                reportDictionary.TryGetValue(reportJobValue.ReportId, out dynamic? report);
 
-                rFn.TryGetValue((Guid)rJV.ReportId, out var rpot);
+                visibleReportTexts.TryGetValue((Guid)reportJobValue.ReportId, out var visibleReportText);
 
                 // Fallback order matches the attachment branch: shared report, then the tenant
                 // copy, then the name stored on the job value.
-                string? itemName = (string?)repo?.Title ?? rpot.Item1 ?? (string?)rJV.ItemName;
+                string? itemName = (string?)report?.Title ?? visibleReportText.Item1 ?? (string?)reportJobValue.ItemName;
 
-                string? itemSubTitle = (string?)repo?.SubTitle ?? rpot.Item2;
+                string? itemSubTitle = (string?)report?.SubTitle ?? visibleReportText.Item2;
 
-                string? serializedDescription = (string?)repo?.Description ?? rpot.Item3;
+                string? serializedDescription = (string?)report?.Description ?? visibleReportText.Item3;
 
                 var itemNameString = _localizationService.Localize(LocalizedStringSerializer.Deserialize(itemName));
                 var itemSubTitleString =
@@ -249,20 +249,20 @@ internal sealed partial class GetReportJobHandler
 
                 // A value without a preset, or whose preset row is missing from the join, shows
                 // the literal "Default". Its DTO is built from an empty string.
-                var presetNameString = rJV.PresetName == null
+                var presetNameString = reportJobValue.PresetName == null
                     ? "Default"
-                    : _localizationService.Localize(LocalizedStringSerializer.Deserialize(rJV.PresetName));
+                    : _localizationService.Localize(LocalizedStringSerializer.Deserialize(reportJobValue.PresetName));
 
                 var itemNameDto = LocalizedStringSerializer.DeserializeDto(itemName ?? string.Empty);
                 var itemSubTitleDto = LocalizedStringSerializer.DeserializeDto(itemSubTitle ?? string.Empty);
 
-                var presetName = LocalizedStringSerializer.DeserializeDto(rJV.PresetName ?? string.Empty);
+                var presetName = LocalizedStringSerializer.DeserializeDto(reportJobValue.PresetName ?? string.Empty);
 
                 if (isCustomDescription)
                 {
-                    descriptionDto = LocalizedStringSerializer.DeserializeDto(rJV.Description ?? string.Empty);
+                    descriptionDto = LocalizedStringSerializer.DeserializeDto(reportJobValue.Description ?? string.Empty);
                     descriptionString = _localizationService.Localize(
-                        LocalizedStringSerializer.Deserialize(rJV.Description ?? string.Empty));
+                        LocalizedStringSerializer.Deserialize(reportJobValue.Description ?? string.Empty));
                 }
                 else
                 {
@@ -274,25 +274,25 @@ internal sealed partial class GetReportJobHandler
 
                 // An empty Guid is normalized to null, so callers see "no preset" the same way
                 // whether the column is null or zeroed.
-                var presetId = rJV.PresetId == Guid.Empty ? null : rJV.PresetId;
+                var presetId = reportJobValue.PresetId == Guid.Empty ? null : reportJobValue.PresetId;
 
-                var isDefault = repo != null && (bool)repo.IsDefault;
+                var isDefault = report != null && (bool)report.IsDefault;
 
                 // A default report is never hidden for a tenant that lacks a visibility entry. A
-                // report missing from the shared table is always hidden. For example, repo
-                // present, IsDefault false and no rFn entry gives hidden; repo present with
+                // report missing from the shared table is always hidden. For example, report
+                // present, IsDefault false and no visibleReportTexts entry gives hidden; report present with
                 // IsDefault true gives visible.
-                var isHidden = repo == null || (!isDefault && !rFn.ContainsKey((Guid)rJV.ReportId));
+                var isHidden = report == null || (!isDefault && !visibleReportTexts.ContainsKey((Guid)reportJobValue.ReportId));
 
                 // When the report row is missing, ReportType falls back to 0 and IsDefault is
                 // passed as null.
-                reportJobValueDtos.Add(new ReportJobValueDto(rJV.ReportJobValueId, rJV.ReportId, presetId,
+                reportJobValueDtos.Add(new ReportJobValueDto(reportJobValue.ReportJobValueId, reportJobValue.ReportId, presetId,
                     null, null,
                     ReportJobItemType.Report, itemNameString, itemSubTitleString, presetNameString,
                     descriptionString, itemNameDto, itemSubTitleDto, presetName, descriptionDto,
-                    null, repo?.ReportType ?? 0,
-                    rJV.IsFavorite, false, isHidden, repo?.IsDefault,
-                    (bool)rJV.ItemAutoRefresh));
+                    null, report?.ReportType ?? 0,
+                    reportJobValue.IsFavorite, false, isHidden, report?.IsDefault,
+                    (bool)reportJobValue.ItemAutoRefresh));
             }
         }
 

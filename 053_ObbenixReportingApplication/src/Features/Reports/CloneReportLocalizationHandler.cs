@@ -28,7 +28,7 @@ internal sealed class CloneReportLocalizationHandler(ReportingDbContext context)
 
             // Custom rows keyed by id, so each standard row below finds its existing copy with one
             // lookup.
-            var dc = res
+            var customValuesById = res
                 .Where(x => x.IsDefault == IsDefault.Custom)
                 .ToLookup(x => x.Id);
 
@@ -36,9 +36,9 @@ internal sealed class CloneReportLocalizationHandler(ReportingDbContext context)
             {
                 // A lookup returns an empty sequence for a missing key, so FirstOrDefault yields
                 // null instead of throwing.
-                var tc = dc[item.Id].FirstOrDefault();
+                var customCopy = customValuesById[item.Id].FirstOrDefault();
 
-                if (tc is null)
+                if (customCopy is null)
                 {
                     var newClonedReportLocalization = item.Clone();
                     context.ReportLocalizationStringValue.Add(newClonedReportLocalization);
@@ -46,7 +46,7 @@ internal sealed class CloneReportLocalizationHandler(ReportingDbContext context)
                 else
                 {
                     // Changes are only tracked here; nothing is saved in this handler.
-                    tc.UpdateFrom(item);
+                    customCopy.UpdateFrom(item);
                 }
             }
         }
