@@ -43,8 +43,8 @@ namespace Obbenix.BaseProxy.Hosting
             var udpList = properties.GetActiveUdpListeners()
                 .Where(n => n.Port >= startingPort)
                 .Select(n => (ushort)n.Port);
-            foreach (var udpL in udpList)
-                portArray.Add(udpL);
+            foreach (var udpPort in udpList)
+                portArray.Add(udpPort);
 
             // Runs netsh, which exists only on Windows; if the process cannot start, an exception
             // is thrown.

@@ -120,7 +120,7 @@ public class ImportTenantController : ApiControllerBase
             completion.TrySetException(new InvalidOperationException($"Import merge for tenant {targetTenantId} could not be queued ({result})."));
 
         // Waits for the merge itself; the request's cancellation token does not end this wait.
-        var info2 = await completion.Task;
-        return Ok(info2.TenantId);
+        var tenantInfo = await completion.Task;
+        return Ok(tenantInfo.TenantId);
     }
 }
