@@ -29,7 +29,7 @@ public class Attachment : AuditableEntity, IHasDomainEvent
     /// </summary>
     public static Attachment Create(Guid id, string titleJson, string subTitleJson, string descriptionJson, string categoryJson, Guid? templateId = null)
     {
-        var attachment = new Attachment
+        return new Attachment
         {
             Id = AttachmentId.Of(id),
             Title = titleJson,
@@ -40,8 +40,6 @@ public class Attachment : AuditableEntity, IHasDomainEvent
             TemplateId = templateId,
             IsEmpty = true,
         };
-
-        return attachment;
     }
 
     /// <summary>
@@ -86,7 +84,7 @@ public class Attachment : AuditableEntity, IHasDomainEvent
     /// </summary>
     public Attachment Clone(string newTitle)
     {
-        var clone = new Attachment
+        return new Attachment
         {
             Id = AttachmentId.Of(Guid.NewGuid()),
             Title = newTitle ?? Title,
@@ -97,8 +95,6 @@ public class Attachment : AuditableEntity, IHasDomainEvent
             TemplateId = TemplateId,
             IsEmpty = IsEmpty
         };
-
-        return clone;
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ internal sealed class GetAttachmentCategoriesQueryHandler(
         // Rows from the shared database are matched in memory against this tenant's visible ids; a
         // row whose Id is not a Guid makes the cast throw. The Distinct on dynamic rows compares
         // by reference, so duplicates are removed by the later grouping on localized name.
-        var results = categoryRows
+        return categoryRows
             .Where(x => x != null && visibleAttachmentIds.Contains((Guid)x.Id))
             .Distinct()
             .Select(x => new { Name = _localizationService.LocalizeFromJson(x.Category), CategoryJson = x.Category })
@@ -47,7 +47,5 @@ internal sealed class GetAttachmentCategoriesQueryHandler(
             .Select(x => new AttachmentCategoryInfoDto((string)x.Name,
                 LocalizedStringSerializer.DeserializeDto((string)x.CategoryJson)))
             .ToList();
-
-        return results;
     }
 }

@@ -86,8 +86,6 @@ FROM [reporting].Attachments as a";
         // Each row's Title column holds a serialized localized string and is turned back into a
         // localized DTO here, so every row yields one entry in the same order the query returns
         // them.
-        var titles = data.Select(x => new TitleAttachmentDto(LocalizedStringSerializer.DeserializeDto(x.Title))).ToList();
-
-        return titles;
+        return data.Select(x => new TitleAttachmentDto(LocalizedStringSerializer.DeserializeDto(x.Title))).ToList();
     }
 }

@@ -48,8 +48,7 @@ internal sealed class DownloadAttachmentQueryHandler(
 
         // Bodies are stored compressed and unpacked here, so the DTO always holds the unpacked
         // bytes.
-        var result = new AttachmentBodyDto(ByteZipArchive.Unzip(queryResult));
-        return result;
+        return new AttachmentBodyDto(ByteZipArchive.Unzip(queryResult));
     }
 
     private const string queryString = """

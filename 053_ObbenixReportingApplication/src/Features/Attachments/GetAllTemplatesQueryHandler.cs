@@ -26,8 +26,6 @@ internal sealed class GetAllTemplatesQueryHandler(
         // The title order from the query is what callers see, assuming GetReportsAsync keeps the
         // order of ReportIds. Hidden and visibility checks apply, and the web report whitelist
         // does not.
-        var reports = await reportsQuery.GetReportsAsync(new() { ReportIds = reportIds, CheckHiddenAndVisibility = true, AllowWebReportWhitelist = false }, cancellationToken);
-
-        return reports;
+        return await reportsQuery.GetReportsAsync(new() { ReportIds = reportIds, CheckHiddenAndVisibility = true, AllowWebReportWhitelist = false }, cancellationToken);
     }
 }

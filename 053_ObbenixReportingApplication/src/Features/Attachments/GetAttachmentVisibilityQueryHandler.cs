@@ -40,8 +40,7 @@ internal sealed class GetAttachmentVisibilityQueryHandler : IRequestHandler<GetA
         await EnsureAttachmentExistsAsync(request.AttachmentId, cancellationToken);
         // Visible tenants come from the cache, not the database; only the attachment row itself is
         // checked in SQL.
-        var visibility = new AttachmentVisibilityDto(request.AttachmentId, _visibilityCache.GetVisibleTenants(request.AttachmentId).ToList());
-        return visibility;
+        return new AttachmentVisibilityDto(request.AttachmentId, _visibilityCache.GetVisibleTenants(request.AttachmentId).ToList());
     }
 
     private async Task EnsureAttachmentExistsAsync(Guid attachmentId, CancellationToken cancellationToken)

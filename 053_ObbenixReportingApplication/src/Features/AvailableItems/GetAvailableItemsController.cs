@@ -24,7 +24,6 @@ public class GetAvailableItemsController : ApiControllerBase
     {
         // The query carries no tenant argument; which tenant is active is resolved further down
         // the pipeline.
-        var result = await Module.Send(new GetAvailableItemsQuery(), token);
-        return result;
+        return await Module.Send(new GetAvailableItemsQuery(), token);
     }
 }

@@ -48,11 +48,9 @@ internal sealed class GetLocalizedReportStringsQueryHandler : IRequestHandler<Ge
     }
     // Each stored entry carries four language values, which the localization service reduces to
     // one string.
-    var result = JsonSerializer.Deserialize<Dictionary<string, LocalizedStringDto>>(reportString)!
+    return JsonSerializer.Deserialize<Dictionary<string, LocalizedStringDto>>(reportString)!
       .ToDictionary(
         x => x.Key,
         x => _localizationService.Localize(new LocalizedString(x.Value.De, x.Value.En, x.Value.Fr, x.Value.It)));
-
-    return result;
   }
 }

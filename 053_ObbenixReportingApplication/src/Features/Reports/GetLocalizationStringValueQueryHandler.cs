@@ -49,9 +49,8 @@ WHERE L.ReportId = @reportId
 
         // A null Value falls back to the key itself, so a key with no stored text still gets a
         // value.
-        var r = results.Select(l => new ReportLocalizationStringDto(l.ReportLocalizationStringId,
+        return results.Select(l => new ReportLocalizationStringDto(l.ReportLocalizationStringId,
             l.Value is not null ? LocalizedStringSerializer.DeserializeDto(l.Value) : LocalizedStringDto.FromString(l.ReportLocalizationStringId))).ToList();
-        return r;
     }
 }
 

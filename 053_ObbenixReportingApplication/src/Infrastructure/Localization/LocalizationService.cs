@@ -41,9 +41,7 @@ public class LocalizationService : ILocalizationService
         result.AddRange(
             locStrings.Select(ls => ls.LocalizeDto(_forcedLanguageName ?? _executionContextAccessor.LocalizationLanguageName)));
         // Wrapped so callers cannot modify the returned list.
-        var readOnlyCollection = new ReadOnlyCollection<string>(result);
-
-        return readOnlyCollection;
+        return new ReadOnlyCollection<string>(result);
     }
 }
 
@@ -52,7 +50,7 @@ internal static class LocalizedStringExtensions
     public static string Localize(this LocalizedString locString, string languageCode)
     {
         // Any language other than these four falls back to the German value.
-        string localizedText = LocalizationLanguage.Of(languageCode).Name switch
+        return LocalizationLanguage.Of(languageCode).Name switch
         {
             "de" => locString.DeValue,
             "en" => locString.EnValue,
@@ -60,14 +58,12 @@ internal static class LocalizedStringExtensions
             "it" => locString.ItValue,
             _ => locString.DeValue,
         };
-
-        return localizedText;
     }
 
     public static string LocalizeDto(this LocalizedStringDto locString, string languageCode)
     {
         // Same fallback as Localize: unknown languages yield the German text.
-        string localizedText = LocalizationLanguage.Of(languageCode).Name switch
+        return LocalizationLanguage.Of(languageCode).Name switch
         {
             "de" => locString.De,
             "en" => locString.En,
@@ -75,7 +71,5 @@ internal static class LocalizedStringExtensions
             "it" => locString.It,
             _ => locString.De,
         };
-
-        return localizedText;
     }
 }

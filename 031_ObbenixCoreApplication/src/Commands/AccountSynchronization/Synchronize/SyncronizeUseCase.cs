@@ -333,9 +333,7 @@ namespace Obbenix.Core.Application.Commands.AccountSynchronization.Synchronize
                 }
 
                 // For a posting older than every rate, the oldest rate is used instead.
-                var vat = vats.FirstOrDefault(rate => rate.DateFrom <= posting.Date) ?? vats.LastOrDefault() ?? Vat.Undefined;
-
-                return vat;
+                return vats.FirstOrDefault(rate => rate.DateFrom <= posting.Date) ?? vats.LastOrDefault() ?? Vat.Undefined;
             }
 
             return Vat.Undefined;

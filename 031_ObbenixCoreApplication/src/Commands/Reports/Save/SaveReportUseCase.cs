@@ -24,7 +24,6 @@ public class SaveReportUseCase : ISaveReportUseCase
 	{
 		// The returned DTO reflects what the manager stored, not the input.
 		var serviceResult = await _reportManager.SaveReport(_mapper.ToServiceReport(report), cancellationToken);
-		var result = _mapper.ToDto(serviceResult);
-		return result;
+		return _mapper.ToDto(serviceResult);
 	}
 }

@@ -21,7 +21,7 @@ namespace Obbenix.Core.Application.Queries.StandingOrders.GetAll
     public async Task<System.Collections.Generic.IEnumerable<StandinOrderListItem>> Get(CancellationToken cancellationToken)
     {
       var standingOrders = await _standingOrderRepository.GetAll(cancellationToken);
-      var result = standingOrders.Select(s => new StandinOrderListItem
+      return standingOrders.Select(s => new StandinOrderListItem
       {
         Id = s.Id,
         Amount = s.Amount!.Value,
@@ -31,8 +31,6 @@ namespace Obbenix.Core.Application.Queries.StandingOrders.GetAll
         Periodicity = (Periodicity)s.Periodicity.Id,
         Recurrences = s.Recurrences.Count
       }).ToList();
-
-      return result;
     }
   }
 }

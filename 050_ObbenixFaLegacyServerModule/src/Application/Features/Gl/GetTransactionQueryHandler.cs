@@ -54,7 +54,7 @@ internal sealed class GetTransactionQueryHandler
         // postingIndex order, which the posting list keeps.
         var firstElement = data.First();
 
-        TransactionDto result = new TransactionDto(
+        return new TransactionDto(
             firstElement.Id,
             DateOnly.FromDateTime(firstElement.DocumentDate),
             firstElement.DocumentNumber,
@@ -67,7 +67,5 @@ internal sealed class GetTransactionQueryHandler
                 x.VatCode,
                 x.VatAmount,
                 x.Text)).ToList());
-
-        return result;
     }
 }

@@ -39,8 +39,7 @@ namespace Obbenix.Modules.Api.Services.Legacy
         {
             if (string.IsNullOrEmpty(userId)) return Array.Empty<string>();
             var user = _userAccountService.GetUser(userId, false, true);
-            string[] result = [user?.UserGroup?.name ?? throw new Exception($"Get user group failed for userId: '{userId}'")];
-            return result;
+            return [user?.UserGroup?.name ?? throw new Exception($"Get user group failed for userId: '{userId}'")];
         }
 
         /// <summary>
