@@ -75,8 +75,7 @@ internal sealed class GetExportXmlQueryHandler : IRequestHandler<GetExportXmlByt
         {
             // The writer encodes as UTF-8 and writes the XML declaration, so the bytes state their
             // own encoding.
-            var tz = Encoding.UTF8;
-            var xws = new XmlWriterSettings { Encoding = tz, Indent = false, OmitXmlDeclaration = false };
+            var xws = new XmlWriterSettings { Encoding = Encoding.UTF8, Indent = false, OmitXmlDeclaration = false };
 
             using (var xw = XmlWriter.Create(memory, xws))
             {
