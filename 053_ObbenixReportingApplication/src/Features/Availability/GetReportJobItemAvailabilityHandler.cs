@@ -5,6 +5,7 @@ using MediatR;
 using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Reporting.Contracts.Models;
 using Obbenix.Reporting.Application.Common.Interfaces;
+using Obbenix.Reporting.Application.Domain.ReportJobs;
 
 namespace Obbenix.Reporting.Application.Features.Availability;
 
@@ -43,7 +44,7 @@ internal sealed class GetReportJobItemAvailabilityHandler(
             return ItemAvailability.NotFound;
 
         // ItemType 1 is an attachment, anything else a report.
-        return ((int)row.ItemType == 1)
+        return ((int)row.ItemType == (int)ReportJobItemType.Attachment)
             ? await ItemAvailabilityReader.ReadAttachmentAsync(masterConnection, tenantConnection, internalId, (Guid)row.AttachmentId, cancellationToken)
             : await ItemAvailabilityReader.ReadReportAsync(masterConnection, tenantConnection, internalId, (Guid)row.ReportId, cancellationToken);
     }

@@ -62,9 +62,9 @@ namespace Obbenix.Reporting.Application.Features.ReportJobs.ExportImport
 
             // Ids are de-duplicated so the IN list expanded by Dapper holds each id once even if
             // several items point to the same report.
-            var reportIds = itemRows.Where(r => (int)r.ItemType == 0 && r.ReportId != null)
+            var reportIds = itemRows.Where(r => (int)r.ItemType == (int)ReportJobItemType.Report && r.ReportId != null)
                 .Select(r => (Guid)r.ReportId).Distinct().ToArray();
-            var attachmentIds = itemRows.Where(r => (int)r.ItemType == 1 && r.AttachmentId != null)
+            var attachmentIds = itemRows.Where(r => (int)r.ItemType == (int)ReportJobItemType.Attachment && r.AttachmentId != null)
                 .Select(r => (Guid)r.AttachmentId).Distinct().ToArray();
 
             var reportTitles = new Dictionary<Guid, string?>();
