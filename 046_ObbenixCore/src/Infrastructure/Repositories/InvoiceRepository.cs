@@ -85,13 +85,13 @@ namespace Obbenix.Core.Infrastructure.Repositories
                         .OfCurrency(i.CurrencyCode)
                         .WithExchangeRate(
                             i.ExchangeRate,
-                            (int)i.CurrencyUnit)
+                            i.CurrencyUnit)
                         .Build(),
                     AccountingAmountBuilder.Create()
                         .WithAmount(i.NotConfirmedBalance)
                         .WithForeignAmount(i.FcNotConfirmedBalance)
                         .OfCurrency(i.CurrencyCode)
-                        .WithExchangeRate(null, (int)i.CurrencyUnit)
+                        .WithExchangeRate(null, i.CurrencyUnit)
                         .Build(),
                     i.isDiscountSwissRounded,
                     new PaymentTerm(

@@ -98,10 +98,10 @@ public class PresetsBag
 
     public static PresetsBag Create(string presets)
     {
-        // The JSON must deserialize to an object; an array or scalar makes the cast throw.
+        // The JSON must deserialize to an object; an array or scalar makes the deserializer throw.
         return new PresetsBag(
-            ((IDictionary<string, object>)JsonObjectConverter
-                .DeserializeObject(presets))
+            JsonObjectConverter
+                .DeserializeObject(presets)
                 .ToDictionary(
                     x => x.Key,
                     x => x.Value,
