@@ -172,7 +172,7 @@ WHERE 1 = 1");
             connection = tenantSqlConnectionFactory.GetOpenConnection();
             // Only non-default presets are attached. RO.tenantId in the WHERE clause makes the
             // LEFT JOIN behave as an inner join.
-            var commandDefinition1 = new CommandDefinition(@"SELECT
+            var presetsCommand = new CommandDefinition(@"SELECT
     Presets.PresetId as PresetId,
     Presets.PresetName as PresetName,
     RO.ReportId as ReportId
@@ -181,7 +181,7 @@ FROM [tenant_reporting].[ReportPresets] AS [Presets]
     WHERE RO.ReportId IN @reportIds AND RO.tenantId = @tenantId AND Presets.isDefault = 0", new { tenantId = tenantIdentity.InternalId, reportIds = data.Select(x => x.Id).ToArray() }, cancellationToken: cancellationToken);
 
 
-            var presets = await connection.QueryAsync(commandDefinition1);
+            var presets = await connection.QueryAsync(presetsCommand);
             foreach (var id in presets)
             {
                 var presetNameDto = LocalizedStringSerializer.DeserializeDto(id.PresetName);

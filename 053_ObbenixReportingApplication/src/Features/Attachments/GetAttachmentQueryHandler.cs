@@ -103,7 +103,7 @@ WHERE AttachmentId = @AttachmentId AND TenantId = @TenantId";
         // Result rows are dynamic, so the casts and the Localize calls are resolved at runtime
         // through Microsoft.CSharp; a column type that does not match a cast fails here rather
         // than at compile time.
-        var result2 = new AttachmentDto(
+        var attachmentDto = new AttachmentDto(
             (Guid)result.Id,
             _localizationService.Localize(LocalizedStringSerializer.Deserialize(result.Title)),
             _localizationService.Localize(LocalizedStringSerializer.Deserialize(result.SubTitle)),
@@ -116,9 +116,9 @@ WHERE AttachmentId = @AttachmentId AND TenantId = @TenantId";
             result.FileName
         );
 
-        if (result2 == null)
+        if (attachmentDto == null)
             throw new NotFoundException($"Can't find Attachment Id {request.AttachmentId}");
 
-        return result2;
+        return attachmentDto;
     }
 }
