@@ -1,8 +1,8 @@
-// The older copies of ten ScannerForm members, moved here from ScannerForm.2.cs (the first eight) and
-// ScannerForm.3.cs (the last two). They were written for an earlier scanner pipe API (OpenDeviceAsync,
+// The older copies of ten ScannerForm members, moved here from ScannerForm.Upload.cs (the first eight) and
+// ScannerForm.History.cs (the last two). They were written for an earlier scanner pipe API (OpenDeviceAsync,
 // SetDuplexSettings, PipeMessage/HandleCommand, GetScanSettings) and for Settings.Default,
 // DocumentUploadWorker and UploadHistoryRecordsAsync, none of which exist. The current copies, written
-// for today's TwainPipeClient, are in ScannerForm.5.cs and ScannerForm.6.cs. This file stays out of the build.
+// for today's TwainPipeClient, are in ScannerForm.Toolbar.cs and ScannerForm.ScannerList.cs. This file stays out of the build.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
