@@ -53,7 +53,7 @@ namespace Fusion.Inscribe.Scanning.Console
                     // The rotated bitmap is stored in the list and also assigned to the
                     // PictureEdit below, so both refer to the same object. Disposing one disposes
                     // the other.
-                    images[_pageNumber] = (Image)rotatedImage;
+                    images[_pageNumber] = rotatedImage;
 
                     // Dispose the old image
                     tobeDisposed.Dispose();
@@ -68,7 +68,7 @@ namespace Fusion.Inscribe.Scanning.Console
                     }
                 }
                 // Show the rotated bitmap in the PictureEdit
-                pictureEdit.Image = (Image)rotatedImage;
+                pictureEdit.Image = rotatedImage;
             }
             else
             {
