@@ -571,12 +571,9 @@ namespace Fusion.Inscribe.Scanning.NTwainWrapper {
                 }
             }
 
-            var base64Strings1 = base64Strings.ToArray();
             // Base64 output never contains a comma, so the result can be split on ','. No images
             // gives an empty string.
-            string base64StringAll = string.Join(",", base64Strings1);
-
-            return base64StringAll;
+            return string.Join(",", base64Strings.ToArray());
         }
 
         /// <summary>

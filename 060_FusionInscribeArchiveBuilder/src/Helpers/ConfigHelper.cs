@@ -352,8 +352,7 @@ namespace Fusion.Inscribe.ArchiveBuilder.Helpers
                     string.Equals(kv.Value, targetKey, StringComparison.OrdinalIgnoreCase))
                 {
                     var valueKey = kv.Key.Substring(0, kv.Key.Length - ":key".Length) + ":value";
-                    var value = config[valueKey];
-                    return value;
+                    return config[valueKey];
                 }
             }
             return null;

@@ -88,8 +88,7 @@ namespace Fusion.Inscribe.ArchiveBuilder.Helpers
         {
             // Reports live under the application base directory, not under ProgramData.
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
-            var reportsFolder = Path.Combine(baseDir, "Reports");
-            return reportsFolder;
+            return Path.Combine(baseDir, "Reports");
         }
 
         private static string GetOutputFilePath(string filename)

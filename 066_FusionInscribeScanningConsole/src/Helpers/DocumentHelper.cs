@@ -123,8 +123,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
 
         public List<object> GetDocumentsForHistory(int? _historyId)
         {
-            List<object> documentRecords = database.GetTableData<DocumentRecord>("SELECT * FROM DocumentRecord Where HistoryId = ?", _historyId);
-            return documentRecords;
+            return database.GetTableData<DocumentRecord>("SELECT * FROM DocumentRecord Where HistoryId = ?", _historyId);
         }
         public void UpdateDocumentImage(int? historyId, int pageNumber, Image image)
         {

@@ -41,8 +41,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
 
         public List<Object> GetHistoryWithDateRange(DateTime startDate, DateTime endDate)
         {
-            List<object> historyRecords = database.GetTableData<HistoryRecord>("SELECT * FROM HistoryRecord Where UploadDateTime between ? and ?", startDate, endDate);
-            return historyRecords;
+            return database.GetTableData<HistoryRecord>("SELECT * FROM HistoryRecord Where UploadDateTime between ? and ?", startDate, endDate);
         }
 
         /// <summary>
@@ -76,8 +75,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
 
                 // SQLite-net fills the auto-increment Id on insert, which is then passed to
                 // DocumentHelper as the HistoryId.
-                int? id = record.Id;
-                return id;
+                return record.Id;
             }
             else return 0;
         }
@@ -94,8 +92,7 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
 
         public HistoryRecord GetRecordWithID(int? recordId)
         {
-            HistoryRecord record = database.GetTableDataItem<HistoryRecord>("SELECT * FROM HistoryRecord Where id = ?", recordId);
-            return record;
+            return database.GetTableDataItem<HistoryRecord>("SELECT * FROM HistoryRecord Where id = ?", recordId);
         }
 
         /// <summary>

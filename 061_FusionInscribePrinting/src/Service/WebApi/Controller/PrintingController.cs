@@ -47,9 +47,7 @@ namespace Fusion.Inscribe.Printing.Service.WebApi.Controller
 
                 if (value.Type == "Config")
                 {
-                    WebApiResponse webApiResponse = new WebApiResponse();
-
-                    return webApiResponse;
+                    return new WebApiResponse();
                 }
 
                 if (value.Type == "Upload")
