@@ -55,9 +55,7 @@ namespace EZPrint
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            var ttt = new EZPrintForm(install);
-
-            Application.Run(new ApplicationContext { MainForm = ttt });
+            Application.Run(new ApplicationContext { MainForm = new EZPrintForm(install) });
             // Runs once the message loop ends after the main form closes.
             SingleInstance.Stop();
         }
