@@ -13,7 +13,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
 {
     public class InscribeDataHelper
     {
-        private readonly Services.MongoConnectionService em = Services.MongoConnectionService.Instance;
+        private readonly Services.MongoConnectionService _mongoService = Services.MongoConnectionService.Instance;
 
         private static readonly LoggerHelper _logHelper = LoggerHelper.Instance();
 
@@ -34,7 +34,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
 
             try
             {
-                using (var session = await em.GetClient().StartSessionAsync())
+                using (var session = await _mongoService.GetClient().StartSessionAsync())
                 {
                     // A null key or stream throws below and is caught, so the caller sees Success
                     // = false with the message rather than an exception.
@@ -59,7 +59,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
                             fileName = attachment.Key;
                         }
 
-                        var bucket = em.GetBucket();
+                        var bucket = _mongoService.GetBucket();
 
                         // Upload the file and store its ID
                         var fileID = await bucket.UploadFromBytesAsync(fileName, attachment.Value.ToArray());
@@ -70,7 +70,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
                         var folderFilter = Builders<InscribeFileMetaData>.Filter.Eq("Folder", metaData.Folder);
                         var combinedFilter = Builders<InscribeFileMetaData>.Filter.And(documentTypeFilter, documentRefFilter, folderFilter);
 
-                        var docCollection = em.GetCollection<InscribeFileMetaData>("filemetadatas");
+                        var docCollection = _mongoService.GetCollection<InscribeFileMetaData>("filemetadatas");
 
                         // latest version first
                         var fileMetaData = docCollection.Find(combinedFilter).SortByDescending(file => file.Version).FirstOrDefault();
@@ -119,12 +119,12 @@ namespace Fusion.Inscribe.ArchiveBuilder
 
             try
             {
-                using (var session = await em.GetClient().StartSessionAsync())
+                using (var session = await _mongoService.GetClient().StartSessionAsync())
                 {
                     if (attachment.Key != null && attachment.Value != null)
                     {
                         var docType = await GetDocumentTypeHierarchiesAsync(documentType["_id"].AsObjectId);
-                        var docCollection = em.GetCollection<InscribeFileMetaData>("filemetadatas");
+                        var docCollection = _mongoService.GetCollection<InscribeFileMetaData>("filemetadatas");
 
                         // When no hierarchy record matches, nothing is uploaded or inserted, and
                         // the method returns Success = false.
@@ -196,7 +196,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
                             // UploadFromStreamAsync reads from the stream's current Position, so
                             // the MemoryStream must be at its start. InsertDocument uses ToArray
                             // instead, which copies the whole buffer whatever the Position.
-                            var bucket = em.GetBucket();
+                            var bucket = _mongoService.GetBucket();
 
                             // Upload the file and store its ID
                             var fileID = await bucket.UploadFromStreamAsync(fileName, attachment.Value);
@@ -251,9 +251,9 @@ namespace Fusion.Inscribe.ArchiveBuilder
         {
             try
             {
-                using (var session = em.GetClient().StartSession())
+                using (var session = _mongoService.GetClient().StartSession())
                 {
-                    await em.EnsureCollectionExistsAsync("ab_mappings");
+                    await _mongoService.EnsureCollectionExistsAsync("ab_mappings");
 
                     var bsonDoc = new MappingsData();
                     bsonDoc.Folder = folder;
@@ -264,7 +264,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
                     bsonDoc.Mappings = mappings;
 
 
-                    var collection = em.GetCollection<MappingsData>("ab_mappings");
+                    var collection = _mongoService.GetCollection<MappingsData>("ab_mappings");
                     var folderFilter = Builders<MappingsData>.Filter.Eq(m => m.Folder, folder);
                     var sourceDocFilter = Builders<MappingsData>.Filter.Eq(m => m.SourceDocument, sourceDocumentType);
                     var targetDocFilter = Builders<MappingsData>.Filter.Eq(m => m.TargetDocument, targetDocumentType);
@@ -310,14 +310,14 @@ namespace Fusion.Inscribe.ArchiveBuilder
         {
             try
             {
-                bool isConnected = await em.IsConnectedAsync();
+                bool isConnected = await _mongoService.IsConnectedAsync();
 
                 // willReconnect ends true only when the connection was down and TryConnectAsync
                 // failed as well.
                 bool willReconnect = !isConnected;
                 if (willReconnect)
                 {
-                    willReconnect = !await em.TryConnectAsync();
+                    willReconnect = !await _mongoService.TryConnectAsync();
                 }
 
                 if (willReconnect)
@@ -325,15 +325,15 @@ namespace Fusion.Inscribe.ArchiveBuilder
                     return new SaveSQLConfigResult { Success = false, Message = "Could not establish a connection to Mongo database. Please check your settings and try again." };
                 }
 
-                await em.EnsureCollectionExistsAsync("ab_config");
+                await _mongoService.EnsureCollectionExistsAsync("ab_config");
 
                 // Only the encrypted form is written, and the plain connection string is not
                 // stored.
                 var encryptionString = Fusion.Inscribe.ArchiveBuilder.Helpers.EncryptionHelper.EncryptString(connectionString);
-                var collection = em.GetCollection<ArchiveBuilderSQLConfigData>("ab_config");
+                var collection = _mongoService.GetCollection<ArchiveBuilderSQLConfigData>("ab_config");
                 // With no filter and no sort, whichever document is found first gets updated, so
                 // the collection is treated as holding one config record.
-                var existingConfig = await em.GetFirstOrDefaultAsync<ArchiveBuilderSQLConfigData>("ab_config", null, null);
+                var existingConfig = await _mongoService.GetFirstOrDefaultAsync<ArchiveBuilderSQLConfigData>("ab_config", null, null);
 
                 if (existingConfig != null)
                 {
@@ -368,7 +368,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
         /// </summary>
         public async Task<MappingsData?> GetMappingsData(string sourceDocumentTypeCode, string targetDocumentTypeCode, string folder)
         {
-            var collection = em.GetCollection<MappingsData>("ab_mappings");
+            var collection = _mongoService.GetCollection<MappingsData>("ab_mappings");
             var folderFilter = Builders<MappingsData>.Filter.Eq("Folder", folder);
             var sourceDocFilter = Builders<MappingsData>.Filter.Eq("SourceDocument", sourceDocumentTypeCode);
             var targetDocFilter = Builders<MappingsData>.Filter.Eq("TargetDocument", targetDocumentTypeCode);
@@ -382,8 +382,8 @@ namespace Fusion.Inscribe.ArchiveBuilder
             try
             {
 
-                var collection = em.GetCollection<BsonDocument>("filemetadatas");
-                var bucket = em.GetBucket();
+                var collection = _mongoService.GetCollection<BsonDocument>("filemetadatas");
+                var bucket = _mongoService.GetBucket();
 
 
                 // Both bounds are inclusive, and DocumentType and Folder must match exactly. A
@@ -450,7 +450,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
             var sort = Builders<InscribeFileMetaData>.Sort.Descending(x => x.Version); // latest version first
 
 
-            return await em.GetFirstOrDefaultAsync<InscribeFileMetaData>("filemetadatas", filter, sort);
+            return await _mongoService.GetFirstOrDefaultAsync<InscribeFileMetaData>("filemetadatas", filter, sort);
         }
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
         {
             var filter = Builders<BsonDocument>.Filter.Eq("docType", docTypeId);
 
-            return await em.GetFirstOrDefaultAsync<BsonDocument>("hierarchies", filter, null);
+            return await _mongoService.GetFirstOrDefaultAsync<BsonDocument>("hierarchies", filter, null);
         }
 
         /// <summary>
@@ -472,7 +472,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
         {
             var filter = Builders<BsonDocument>.Filter.Eq("Folder", folder);
 
-            var collection = em.GetCollection<BsonDocument>("documenttypeconfigs");
+            var collection = _mongoService.GetCollection<BsonDocument>("documenttypeconfigs");
             var documents = await collection.Find(filter).ToListAsync();
 
             return documents
@@ -483,7 +483,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
         public async Task<BsonDocument?> GetDocumentTypeAsync(FilterDefinition<BsonDocument> filter)
         {
 
-            return await em.GetFirstOrDefaultAsync<BsonDocument>("documenttypeconfigs", filter, null);
+            return await _mongoService.GetFirstOrDefaultAsync<BsonDocument>("documenttypeconfigs", filter, null);
         }
 
         /// <summary>
@@ -492,7 +492,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
         /// </summary>
         public async Task<List<string>> GetFoldersAsync()
         {
-            var collection = em.GetCollection<BsonDocument>("documenttypeconfigs");
+            var collection = _mongoService.GetCollection<BsonDocument>("documenttypeconfigs");
             var filter = Builders<BsonDocument>.Filter.Empty;
 
             var folders = await collection.Find(filter).ToListAsync();
@@ -506,7 +506,7 @@ namespace Fusion.Inscribe.ArchiveBuilder
 
         public async Task SaveOrUpdateAllMappingsAsync(IEnumerable<BlobTypeItem> mappings)
         {
-            var collection = em.GetCollection<BlobTypeItem>("AB_Blob_Mappings");
+            var collection = _mongoService.GetCollection<BlobTypeItem>("AB_Blob_Mappings");
 
             var mappingIds = mappings.Select(m => m.Id).ToList();
 
