@@ -11,9 +11,9 @@ namespace Fusion.Inscribe.Printing.Model
         /// <summary>
         /// Defaults to the enum's zero value until set, not to a meaningful status.
         /// </summary>
-        private ServiceControllerStatus intoThread;
+        private ServiceControllerStatus serviceStatus;
 
         public WebApiResponse WebApiResponse { get => webapiRes; set => webapiRes = value; }
-        public ServiceControllerStatus ServiceControllerStatus { get => intoThread; set => intoThread = value; }
+        public ServiceControllerStatus ServiceControllerStatus { get => serviceStatus; set => serviceStatus = value; }
     }
 }
