@@ -154,15 +154,15 @@ class TrayApp : IDisposable
                 // Blocks this worker thread until the status response has been read.
                 var response = client.GetAsync(ConfigurationManager.AppSettings.Get("WebApiURL")).Result.Content.ReadAsAsync<WebApiResponse>();
 
-                var t = response.Result;
+                var statusResponse = response.Result;
 
-                if (t.Status == "Connected")
+                if (statusResponse.Status == "Connected")
                 {
                     menuStatus = "Connected";
 
                     notifyIcon.Icon = Fusion.Inscribe.Printing.Console.Properties.Resources.NotificationStatusIcon;
                 }
-                else if (t.Status == "Disconnected")
+                else if (statusResponse.Status == "Disconnected")
                 {
                     menuStatus = "Disconnected";
 
