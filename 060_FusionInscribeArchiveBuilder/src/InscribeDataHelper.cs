@@ -312,15 +312,15 @@ namespace Fusion.Inscribe.ArchiveBuilder
             {
                 bool isConnected = await _mongoService.IsConnectedAsync();
 
-                // willReconnect ends true only when the connection was down and TryConnectAsync
+                // isDisconnected ends true only when the connection was down and TryConnectAsync
                 // failed as well.
-                bool willReconnect = !isConnected;
-                if (willReconnect)
+                bool isDisconnected = !isConnected;
+                if (isDisconnected)
                 {
-                    willReconnect = !await _mongoService.TryConnectAsync();
+                    isDisconnected = !await _mongoService.TryConnectAsync();
                 }
 
-                if (willReconnect)
+                if (isDisconnected)
                 {
                     return new SaveSQLConfigResult { Success = false, Message = "Could not establish a connection to Mongo database. Please check your settings and try again." };
                 }
