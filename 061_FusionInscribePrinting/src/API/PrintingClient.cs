@@ -28,8 +28,8 @@ namespace Fusion.Inscribe.Printing.API
         public static Timer _timer = null;
         private Image toPrintImage;
         private Model.Configuration _configuration;
-        private static Lazy<PrintingClient> _obj;
-        private static readonly object obj = new object();
+        private static Lazy<PrintingClient> _instance;
+        private static readonly object messageLock = new object();
         private string _printTextStream = string.Empty;
 
        
@@ -38,7 +38,7 @@ namespace Fusion.Inscribe.Printing.API
         {
             get
             {
-                return _obj.Value;
+                return _instance.Value;
             }
             
         }
@@ -103,21 +103,21 @@ namespace Fusion.Inscribe.Printing.API
 
         public static PrintingClient CreateSingletonObj(Model.Configuration configuration, bool force)
         {
-            if (_obj == null)
+            if (_instance == null)
             {
-                _obj = new Lazy<PrintingClient>(() => new PrintingClient(configuration));
+                _instance = new Lazy<PrintingClient>(() => new PrintingClient(configuration));
             }
             else if(force)
             {
-                _obj = new Lazy<PrintingClient>(() => new PrintingClient(configuration));
+                _instance = new Lazy<PrintingClient>(() => new PrintingClient(configuration));
             }
 
-            return _obj.Value;
+            return _instance.Value;
         }
 
         private void _webSocketClients_OnDataReceived(object sender, MessageEventArgs e)
         {
-            Task.Factory.StartNew(() => { lock (obj) { processMessage(e); } });
+            Task.Factory.StartNew(() => { lock (messageLock) { processMessage(e); } });
         }
 
         private void processMessage(MessageEventArgs e)
