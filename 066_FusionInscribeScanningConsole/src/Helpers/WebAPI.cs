@@ -386,34 +386,30 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
                         isAlive = _webSocketServer.IsAlive;
                     }
 
-                    WebApiResponse wAPIResp = new WebApiResponse()
+                    return new WebApiResponse()
                     {
                         Status = isAlive ? "Connected" : "Disconnected",
                     };
-                    return wAPIResp;
                 }
                 else
                 {
                     WebSocketConnect(url);
 
                     bool isAlive = _webSocketServer.IsAlive;
-                    WebApiResponse wAPIResp = new WebApiResponse()
+                    return new WebApiResponse()
                     {
                         Status = isAlive ? "Connected" : "Disconnected",
                     };
-
-                    return wAPIResp;
                 }
             }
             catch(Exception ex)
             {
                 LogError(ex, $"Exception when checking web socket connection. Exception in CheckWebSocketStatus method. URL: {url}, fromTimer: {fromTimer}, currentAddress: {currentAddress}");
 
-                WebApiResponse wAPIResp = new WebApiResponse()
+                return new WebApiResponse()
                 {
                     Status = "Connection Error",
                 };
-                return wAPIResp;
             }
         }
 

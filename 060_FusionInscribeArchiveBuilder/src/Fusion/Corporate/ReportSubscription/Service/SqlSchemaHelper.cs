@@ -14,10 +14,9 @@ namespace Fusion.Corporate.ReportSubscription.Service
         {
             // Column 2 is TABLE_NAME; "V1" matches case-sensitively anywhere in the name, and the
             // connection must already be open.
-            var tables = connection.GetSchema("Tables").AsEnumerable().Where(m =>
+            return connection.GetSchema("Tables").AsEnumerable().Where(m =>
                 m[2].ToString().Contains("V1") && m[2].ToString() != "V1_ArchiveUpdate").Select(s => s[2].ToString())
                 .ToArray();
-            return tables;
         }
     }
 }
