@@ -435,8 +435,8 @@ namespace Fusion.Inscribe.Scanning.Console
                 {
                     // .Result blocks the UI thread until the post and the read finish. The reply
                     // is read but not used.
-                    var responseTask = client.PostAsync(webAPIURL, request, new JsonMediaTypeFormatter()).Result;
-                    WebApiResponse responseTasl = responseTask.Content.ReadAsAsync<WebApiResponse>().Result;
+                    var httpResponse = client.PostAsync(webAPIURL, request, new JsonMediaTypeFormatter()).Result;
+                    WebApiResponse reply = httpResponse.Content.ReadAsAsync<WebApiResponse>().Result;
                 }
             }
             catch(Exception ex)
