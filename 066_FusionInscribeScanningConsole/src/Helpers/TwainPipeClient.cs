@@ -177,8 +177,8 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
                 // the server.
                 if (command.Equals("Shutdown", StringComparison.OrdinalIgnoreCase))  // Check if the command is to shut down the pipe
                 {
-                    var deviceInfo = Encoding.UTF8.GetBytes(command);  // Send the command
-                    await pipeClient.WriteAsync(deviceInfo, 0, deviceInfo.Length);  // Send asynchronously
+                    var commandBytes = Encoding.UTF8.GetBytes(command);  // Send the command
+                    await pipeClient.WriteAsync(commandBytes, 0, commandBytes.Length);  // Send asynchronously
                     await pipeClient.FlushAsync();
                     pipeClient.Close();
                     pipeClient.Dispose();
@@ -188,8 +188,8 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
                 }
                 else
                 {
-                    var deviceInfo = Encoding.UTF8.GetBytes(command);
-                    await pipeClient.WriteAsync(deviceInfo, 0, deviceInfo.Length);
+                    var commandBytes = Encoding.UTF8.GetBytes(command);
+                    await pipeClient.WriteAsync(commandBytes, 0, commandBytes.Length);
                     await pipeClient.FlushAsync();
                     // A reply longer than 1024 bytes arrives across several reads. The loop keeps
                     // appending until the server's message is complete.
@@ -248,8 +248,8 @@ namespace Fusion.Inscribe.Scanning.Console.Helpers
 
                 if (command.Equals("StartScan", StringComparison.OrdinalIgnoreCase))  // Check if the command is to start a scan
                 {
-                    var deviceInfo = Encoding.UTF8.GetBytes(command);  // Send the command
-                    await pipeClient.WriteAsync(deviceInfo, 0, deviceInfo.Length);  // Send asynchronously
+                    var commandBytes = Encoding.UTF8.GetBytes(command);  // Send the command
+                    await pipeClient.WriteAsync(commandBytes, 0, commandBytes.Length);  // Send asynchronously
                     await pipeClient.FlushAsync();
 
                     byte[] countBuffer = new byte[sizeof(int)];
