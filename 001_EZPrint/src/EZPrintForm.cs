@@ -194,7 +194,7 @@ namespace EZPrint
         /// </summary>
         private void SingleInstance_Requested(char request)
         {
-            BeginInvoke(request == SingleInstance.QuitRequest ? (Action)Quit : ShowWindow);
+            BeginInvoke(request == SingleInstance.QuitRequest ? Quit : ShowWindow);
         }
     }
 }

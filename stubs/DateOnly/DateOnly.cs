@@ -26,7 +26,7 @@ namespace System
         public static DateOnly FromDateTime(DateTime dateTime) => new(DayNumberOf(dateTime));
         public static DateOnly FromDayNumber(int dayNumber) => new(dayNumber);
 
-        public DateTime ToDateTime() => new DateTime((long)_dayNumber * TimeSpan.TicksPerDay);
+        public DateTime ToDateTime() => new DateTime(_dayNumber * TimeSpan.TicksPerDay);
         public DateTime ToDateTime(TimeSpan time) => ToDateTime().Add(time);
         public DateTime ToDateTime(TimeOnly time) => ToDateTime().Add(time.ToTimeSpan());
 

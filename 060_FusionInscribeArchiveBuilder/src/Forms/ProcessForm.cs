@@ -284,7 +284,7 @@ public partial class ProcessForm : XtraUserControl
                 });
 
                 // update overall progress
-                double overallProgress = ((double)current / (double)oracleCursorResult.Count) * 100;
+                double overallProgress = ((double)current / oracleCursorResult.Count) * 100;
                 // Progress<int> was created on the UI thread in ExecuteMigration, so
                 // UpdateProgress is posted back to that thread.
                 progress.Report((int)overallProgress);

@@ -460,7 +460,7 @@ namespace DevExpress.XtraEditors
         /// <summary>The date, or null while the editor is empty (a null or DBNull value leaves it empty).</summary>
         public object EditValue
         {
-            get => _empty ? null : (object)Value;
+            get => _empty ? null : Value;
             set { _empty = value == null || value is DBNull; if (!_empty) Value = Convert.ToDateTime(value); }
         }
 
