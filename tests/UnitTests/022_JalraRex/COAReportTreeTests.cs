@@ -82,7 +82,7 @@ public class COAReportTreeTests
         var tree = new TzDataTable(TzTable.COATreeView);
         foreach (var (id, code, group, previous, layout) in rows)
         {
-            var row = (TzDataRow)tree.NewRow();
+            var row = tree.NewRow();
             row.ID = id;
             row[TzCOATreeViewFilter.tvCode].Value = code;
             row[TzCOATreeViewFilter.tvFatherID].Value = group;

@@ -37,7 +37,7 @@ public class ClientCacheTests
         var periods = new TzDataTable(TzTable.VATPeriod);
         foreach (var (id, start) in new[] { (1, new DateTime(2024, 1, 1)), (2, new DateTime(2024, 4, 1)), (3, new DateTime(2024, 7, 1)) })
         {
-            var row = (TzDataRow)periods.NewRow();
+            var row = periods.NewRow();
             row.ID = id;
             row[TzVATPeriodFilter.dateFrom].Value = start;
             row[TzVATPeriodFrnFilter.ClientGUID].Value = alpha;

@@ -116,7 +116,7 @@ public class VatStatementTests
             """;
 
         var report = Assert.IsType<pain_002_001Manager>(XmlDocumentManager.CreateXmlDocumentManager(first));
-        Assert.Equal(("17-20240301", (TransactionStatusCode?)null), (report.GroupInformation.OrgnlMsgId, report.GroupInformation.GlobalGrpSts));
+        Assert.Equal(("17-20240301", null), (report.GroupInformation.OrgnlMsgId, report.GroupInformation.GlobalGrpSts));
         var payment = Assert.Single(report.PaymentsInformation);
         Assert.Equal("AC04", payment.TxInfAndSts.Single(t => t.TxSts == TransactionStatusCode.RJCT).StatusReason);
 

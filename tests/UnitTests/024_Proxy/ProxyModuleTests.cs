@@ -156,12 +156,12 @@ public class TrafficRecordingRulesTests
         {
             var frame = Frame(credential);
             var entry = Assert.Single(Feed(new LegacyFrameReader(), frame, 5));
-            Assert.Equal((LegacyFrameStatus.Redacted, (byte[]?)null, (long)frame.Length), (entry.Status, entry.Bytes, entry.Length));
+            Assert.Equal((LegacyFrameStatus.Redacted, null, (long)frame.Length), (entry.Status, entry.Bytes, entry.Length));
         }
 
         var large = Frame(TzCommand.GetDBInfo, new string('x', 2000));
         var oversized = Assert.Single(Feed(new LegacyFrameReader(maxCapturedFrameBytes: 1000), large, 300));
-        Assert.Equal((LegacyFrameStatus.Oversized, (byte[]?)null, (long)large.Length), (oversized.Status, oversized.Bytes, oversized.Length));
+        Assert.Equal((LegacyFrameStatus.Oversized, null, (long)large.Length), (oversized.Status, oversized.Bytes, oversized.Length));
 
         // Capture is decided when a frame's header starts: turned on mid-frame, it waits for the next one.
         var reader = new LegacyFrameReader();
@@ -176,7 +176,7 @@ public class TrafficRecordingRulesTests
         version1[29] = 1;
         var unsupportedReader = new LegacyFrameReader();
         var unsupported = Assert.Single(Feed(unsupportedReader, version1, 10));
-        Assert.Equal((LegacyFrameStatus.Unsupported, (byte[]?)null), (unsupported.Status, unsupported.Bytes));
+        Assert.Equal((LegacyFrameStatus.Unsupported, null), (unsupported.Status, unsupported.Bytes));
         Assert.Empty(Feed(unsupportedReader, query, query.Length));
     }
 

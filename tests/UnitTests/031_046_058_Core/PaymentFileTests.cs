@@ -48,7 +48,7 @@ public class PaymentFileTests
             manager.AddPayment(payment);
         }
 
-        var root = Read(((DocumentManager)manager).Serialize(), "urn:iso:std:iso:20022:tech:xsd:pain.001.001.09");
+        var root = Read(manager.Serialize(), "urn:iso:std:iso:20022:tech:xsd:pain.001.001.09");
 
         Assert.Equal(new[] { "2", "1", "1" }, Values(root, "NbOfTxs"));
         Assert.Equal(new[] { "200.50", "120.50", "80.00" }, Values(root, "CtrlSum"));
@@ -79,7 +79,7 @@ public class PaymentFileTests
             manager.AddPayment(payment);
         }
 
-        var root = Read(((DocumentManager)manager).Serialize(), "urn:iso:std:iso:20022:tech:xsd:pain.008.001.02");
+        var root = Read(manager.Serialize(), "urn:iso:std:iso:20022:tech:xsd:pain.008.001.02");
 
         Assert.Equal(new[] { "1045.10", "45.10", "1000.00" }, Values(root, "CtrlSum"));
         Assert.Equal(new[] { "45.10", "1000.00" }, Values(root, "InstdAmt"));
@@ -100,8 +100,8 @@ public class PaymentFileTests
         specification.SetCreditorReferenceInformationType(rf, "RF18 5390 0754 7034");
         specification.SetCreditorReferenceInformationType(qr, "210000000003139471430009017");
 
-        Assert.Equal(("SCOR", (string?)null), (rf.Cd, rf.Prtry));
-        Assert.Equal(((string?)null, "QRR"), (qr.Cd, qr.Prtry));
+        Assert.Equal(("SCOR", null), (rf.Cd, rf.Prtry));
+        Assert.Equal((null, "QRR"), (qr.Cd, qr.Prtry));
     }
 
     private static Invoice Invoice(int number, decimal outstanding, decimal discount = 0M, string reference = "", string party = "Kunde") =>
