@@ -80,8 +80,7 @@ public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
         {
             // Built on every read from the current VAT period start date; lookup errors are
             // discarded and the caller gets whatever list the lookup returns.
-            var ret = GetVatCodesByDate(VatPeriod.DateFrom, out TzCommandError _);
-            return ret;
+            return GetVatCodesByDate(VatPeriod.DateFrom, out TzCommandError _);
         }
     }
     public DataRowList<Party> Parties => partyList;

@@ -49,8 +49,7 @@ namespace RenvaVex
             chb_Override.Checked = _settings.OverrideExistTransactions;
 
 
-            var result = new Dictionary<string, Control> { { "AccountSynchronization", this } };
-            return result;
+            return new Dictionary<string, Control> { { "AccountSynchronization", this } };
         }
 
         /// <summary>

@@ -78,8 +78,7 @@ namespace TelbeNix
                 wizardSettings.CertThumbprint = manager.CertThumbprint;
             }
 
-            TzXMLWizardForm xmlWizard = new TzXMLWizardForm(wizardSettings, manager);
-            return xmlWizard;
+            return new TzXMLWizardForm(wizardSettings, manager);
         }
 
 

@@ -91,9 +91,7 @@ public abstract class SkinBasedSchema : UISchema
   /// </summary>
   UIColor GetColor(IPaletteProvider paletteProvider, string colorName)
   {
-    Color realColor = paletteProvider.GetColor(colorName);
-    UIColor color = new UIColor(realColor);
-    return color;
+    return new UIColor(paletteProvider.GetColor(colorName));
   }
 
   public override UIColor BackgroundColor { get; protected set; }

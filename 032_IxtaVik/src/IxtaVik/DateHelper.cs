@@ -8,15 +8,13 @@ namespace IxtaVik
         {
             // Gives milliseconds since 1970-01-01 UTC; the offset only changes how the same
             // instant is displayed, not the number.
-            var unixDate = new DateTimeOffset(date).ToLocalTime().ToUnixTimeMilliseconds();
-            return unixDate;
+            return new DateTimeOffset(date).ToLocalTime().ToUnixTimeMilliseconds();
         }
 
         public static DateTime ToDateTime(this long date)
         {
             // The time of day is dropped: returns local midnight of that instant.
-            var convertedDate = DateTimeOffset.FromUnixTimeMilliseconds(date).ToLocalTime().Date;
-            return convertedDate;
+            return DateTimeOffset.FromUnixTimeMilliseconds(date).ToLocalTime().Date;
         }
     }
 }

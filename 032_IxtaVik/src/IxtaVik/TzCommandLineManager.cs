@@ -95,8 +95,7 @@ namespace IxtaVik {
             System.Reflection.MemberInfo member = enumField.GetType().GetField(enumField.ToString());
 
             if (Attribute.IsDefined(member, attributType)) {
-                var attribute = (Attribute)Attribute.GetCustomAttribute(member, attributType);
-                return attribute;
+                return Attribute.GetCustomAttribute(member, attributType);
             }
             return null;
         }
