@@ -131,8 +131,8 @@ public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
     /// Falls back to a new empty object when the client has no fiscal year of this type, so callers
     /// never receive null.
     /// </summary>
-    public FiscalYear FiscalYear => client.FiscalYear as FiscalYear ?? new FiscalYear();
-    public VATPeriod VatPeriod => client.VATPeriod as VATPeriod ?? new VATPeriod();
+    public FiscalYear FiscalYear => client.FiscalYear ?? new FiscalYear();
+    public VATPeriod VatPeriod => client.VATPeriod ?? new VATPeriod();
 
     private readonly ParamManager pm = new();
     private readonly UserAccount userAccount = new();

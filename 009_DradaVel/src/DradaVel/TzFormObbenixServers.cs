@@ -95,8 +95,8 @@ namespace DradaVel
       }
 
       lv_Recent.Items.Clear();
-      lv_Recent.LargeImageList = this.imageList as ImageList;
-      ((Control)lv_Recent).Enabled = true;
+      lv_Recent.LargeImageList = this.imageList;
+      lv_Recent.Enabled = true;
 
 
       String[] ss = (this.manager != null) ? this.manager.Settings.GetServers() : new String[] { String.Empty };
@@ -129,7 +129,7 @@ namespace DradaVel
 
       lv_Servers.Items.Clear();
       lv_Servers.LargeImageList = null;
-      ((Control)lv_Servers).Enabled = false;
+      lv_Servers.Enabled = false;
 
 
     }
@@ -245,7 +245,7 @@ namespace DradaVel
                 var result = false;
                 try
                 {
-                  await s.ConnectAsync(item, (int)TzTypesSettings.ServerPort, token);
+                  await s.ConnectAsync(item, TzTypesSettings.ServerPort, token);
                   if (token.IsCancellationRequested)
                     return;
 
@@ -331,7 +331,7 @@ namespace DradaVel
     {
       lbl_RetrievingData.Visible = false;
       lv_Servers.Items.Clear();
-      ((Control)lv_Servers).Enabled = true;
+      lv_Servers.Enabled = true;
       lv_Servers.LargeImageList = this.imageList;
 
 

@@ -115,7 +115,7 @@ namespace PelvaTor
         private readonly ManualResetEvent receiveThreadEvent = new ManualResetEvent(false);
         private string connectMessage = string.Empty;
         private readonly ManualResetEvent syncProcessingEvent = new ManualResetEvent(false);
-        private readonly TzEventLocker exceptionLocker = new TzEventLocker(true, (string)null);
+        private readonly TzEventLocker exceptionLocker = new TzEventLocker(true, null);
         private readonly List<Guid> interruptCommands = new List<Guid>();
         private readonly List<ManualResetEvent> waitQueries = new List<ManualResetEvent>();
         private readonly TzQueryItems queryItems = new TzQueryItems();
@@ -123,7 +123,7 @@ namespace PelvaTor
         private CmdLockInfo lockInfo = new CmdLockInfo();
         private readonly object syncLog = new object();
         private readonly object syncAsyncLock = new object();
-        private readonly TzEventLocker asyncLocker = new TzEventLocker(true, (string)null);
+        private readonly TzEventLocker asyncLocker = new TzEventLocker(true, null);
         private readonly ManualResetEvent asyncEvent = new ManualResetEvent(true);
         private readonly TzQueryOutOfMemoryHandler _outOfMemoryHandler = new TzQueryOutOfMemoryHandler();
 
@@ -192,7 +192,7 @@ namespace PelvaTor
 
         protected virtual bool UseSyncContext { get; set; } = true;
 
-        public TzEventLocker UserLocker { get; private set; } = new TzEventLocker(true, (string)null);
+        public TzEventLocker UserLocker { get; private set; } = new TzEventLocker(true, null);
 
         public bool CanForceDisconnect { get; set; } = true;
 
@@ -497,7 +497,7 @@ namespace PelvaTor
                     {
                         if (formMessages != null)
                         {
-                            formMessages.SetOwner((Form)null);
+                            formMessages.SetOwner(null);
                         }
                         activeForm = null;
                     }
@@ -592,7 +592,7 @@ namespace PelvaTor
 
         private string CertificatesPath
         {
-            get { return Path.Combine(TzTypesSettings.GetAppDataDirectory((string)null, default(bool?)), "Certificates"); }
+            get { return Path.Combine(TzTypesSettings.GetAppDataDirectory(null, default(bool?)), "Certificates"); }
         }
 
         private bool IsConnectToLocalServer
@@ -926,7 +926,7 @@ namespace PelvaTor
 
         protected virtual TzClientManagerSettings OnCreateSettings()
         {
-            return TzSettings.LoadSettings<TzClientManagerSettings>(true, (string)null, false);
+            return TzSettings.LoadSettings<TzClientManagerSettings>(true, null, false);
         }
 
         protected virtual bool SaveSettings()
@@ -945,7 +945,7 @@ namespace PelvaTor
                         Settings.AddSLP(ServerAddress2, LoginName, PassKey, CertThumbprint, SavePassword, UseSSL, IsSysLogin, true);
                     }
                 }
-                return Settings.Save(false, (string)null);
+                return Settings.Save(false, null);
             }
             return false;
         }
@@ -1104,7 +1104,7 @@ namespace PelvaTor
                 foreach (TzQueryItem item in queryItems.Items.Where(i => !i.IsAborting).ToArray())
                 {
                     item.IsAborting = true;
-                    using (TzQuery abortQuery = new TzQuery((object)this, item.SendQuery.Cmd))
+                    using (TzQuery abortQuery = new TzQuery(this, item.SendQuery.Cmd))
                     {
                         abortQuery.CmdGUID = item.SendQuery.CmdGUID;
                         abortQuery.Abort();
@@ -1605,7 +1605,7 @@ namespace PelvaTor
                 // host typed by the user.
                 serverCertName = ServerIP;
             }
-            sslStream = new SslStream(networkStream, false, new RemoteCertificateValidationCallback(ValidateServerCertificate), (LocalCertificateSelectionCallback)null);
+            sslStream = new SslStream(networkStream, false, new RemoteCertificateValidationCallback(ValidateServerCertificate), null);
             if (clientCertificates == null)
             {
                 clientCertificates = TzTypesSettings.FindCertificate(CertThumbprint, StoreName.My, StoreLocation.CurrentUser);
@@ -2742,7 +2742,7 @@ namespace PelvaTor
             {
                 throw new NotSupportedException();
             }
-            return ((ICertificateManager)new ClientCertificateManager(ActiveForm)).SetCertificate(true, ref clientSettings.CertThumbprint);
+            return new ClientCertificateManager(ActiveForm).SetCertificate(true, ref clientSettings.CertThumbprint);
         }
 
         public void ShowMessages()
@@ -2976,7 +2976,7 @@ namespace PelvaTor
 
         public TzCommandError Query(TzQuery sendQuery)
         {
-            using (TzQuery readQuery = ProcessQuery(sendQuery, true, (NullEventHandler)null))
+            using (TzQuery readQuery = ProcessQuery(sendQuery, true, null))
             {
                 return readQuery.Result;
             }
@@ -2986,7 +2986,7 @@ namespace PelvaTor
         {
             return Task.Run(() =>
             {
-                using (TzQuery readQuery = ProcessQuery(sendQuery, true, (NullEventHandler)null))
+                using (TzQuery readQuery = ProcessQuery(sendQuery, true, null))
                 {
                     return readQuery.Result;
                 }
@@ -2995,12 +2995,12 @@ namespace PelvaTor
 
         public TzQuery ProcessQuery(TzQuery sendQuery)
         {
-            return ProcessQuery(sendQuery, true, (NullEventHandler)null);
+            return ProcessQuery(sendQuery, true, null);
         }
 
         public TzQuery ProcessQuery(TzQuery sendQuery, bool withEvents)
         {
-            return ProcessQuery(sendQuery, withEvents, (NullEventHandler)null);
+            return ProcessQuery(sendQuery, withEvents, null);
         }
 
         public TzQuery ProcessQuery(TzQuery sendQuery, bool withEvents, NullEventHandler handler)
@@ -3035,7 +3035,7 @@ namespace PelvaTor
                 {
                     TzQueryExecuteOptions options = new TzQueryExecuteOptions() { unregister = false, withDelay = false, isAsync = true };
                     Task<TzQuery> task = TaskQuery(sendQuery, options);
-                    return AsyncHelpers.RunSync<TzQuery>(() => task, (Action)null);
+                    return AsyncHelpers.RunSync<TzQuery>(() => task, null);
                 }
                 TzQueryItem item = null;
                 syncProcessingEvent.Set();
@@ -3226,7 +3226,7 @@ namespace PelvaTor
                 TzQueryItem item = queryItems.Items.Where(i => i.ID == cmdID).FirstOrDefault();
                 if (item != null)
                 {
-                    using (TzQuery abortQuery = new TzQuery((object)this, item.SendQuery.Cmd))
+                    using (TzQuery abortQuery = new TzQuery(this, item.SendQuery.Cmd))
                     {
                         abortQuery.CmdGUID = cmdID;
                         abortQuery.Abort();
@@ -3239,12 +3239,12 @@ namespace PelvaTor
 
         public bool Abort()
         {
-            return Abort((IWin32Window)null, true);
+            return Abort(null, true);
         }
 
         public bool AbortNow()
         {
-            return Abort((IWin32Window)null, false);
+            return Abort(null, false);
         }
 
         public bool Abort(IWin32Window owner)
@@ -3309,7 +3309,7 @@ namespace PelvaTor
 
         public void Query_COAAccountInfoGet(int accountID)
         {
-            using (TzQuery query = new TzQuery((object)this, TzCommand.COAAccountInfoGet))
+            using (TzQuery query = new TzQuery(this, TzCommand.COAAccountInfoGet))
             {
                 DataTable accountTable = query.DS.Tables.Add("AccountInfo");
                 accountTable.Columns.Add("accountID", typeof(int));
@@ -3362,7 +3362,7 @@ namespace PelvaTor
                 {
                     if (loginForm.IsLogined)
                     {
-                        clientSettings.Save(false, (string)null);
+                        clientSettings.Save(false, null);
                     }
                     lock (syncLoginForm)
                     {
@@ -3390,7 +3390,7 @@ namespace PelvaTor
                 }
                 OnBeforeLogin();
                 compatibleResult = 0;
-                using (TzQuery query = new TzQuery((object)this, TzCommand.Login))
+                using (TzQuery query = new TzQuery(this, TzCommand.Login))
                 {
                     query.UseCompression = true;
                     FillLoginData(query.DS, false);
@@ -3513,7 +3513,7 @@ namespace PelvaTor
 
         public TzCommandError Logout()
         {
-            using (TzQuery query = new TzQuery((object)this, TzCommand.Logout))
+            using (TzQuery query = new TzQuery(this, TzCommand.Logout))
             {
                 OnLogouted(query);
                 using (TzQuery resultQuery = ProcessQuery(query))
@@ -3642,7 +3642,7 @@ namespace PelvaTor
 
         public bool Abort(TzCommand cmd, Guid cmdGuid)
         {
-            TzQuery abortQuery = new TzQuery((object)this, cmd);
+            TzQuery abortQuery = new TzQuery(this, cmd);
             abortQuery.CmdGUID = cmdGuid;
             abortQuery.Abort();
             return SendQuery(abortQuery);

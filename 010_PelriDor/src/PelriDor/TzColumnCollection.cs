@@ -185,7 +185,7 @@ namespace PelriDor
         
 		public void Add(TzColumn value, int index = -1)
 		{
-			TzColumn col =  value as TzColumn;
+			TzColumn col =  value;
 			this.List.Add(col);
 			// The column is first placed last, then moved to the requested display position.
 			if(index != -1)

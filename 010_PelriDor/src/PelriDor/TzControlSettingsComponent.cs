@@ -291,7 +291,7 @@ namespace PelriDor {
                     continue;
                 if (ctrl is LinkLabel)
                     continue;
-                if (ctrl is TzTextBox && ((TzTextBox)(ctrl as TzTextBox)).ReadOnly)
+                if (ctrl is TzTextBox && (ctrl as TzTextBox).ReadOnly)
                     continue;
                 if (ctrl.Visible && ctrl.Enabled && ctrl.TabStop && ctrl.CanSelect) {
                     return ctrl;
@@ -307,7 +307,7 @@ namespace PelriDor {
                     continue;
                 if (ctrl is LinkLabel)
                     continue;
-                if (ctrl is TzTextBox && ((TzTextBox)(ctrl as TzTextBox)).ReadOnly)
+                if (ctrl is TzTextBox && (ctrl as TzTextBox).ReadOnly)
                     continue;
                 if (ctrl.Visible && ctrl.Enabled && ctrl.TabStop && ctrl.CanSelect) {
                     return ctrl;

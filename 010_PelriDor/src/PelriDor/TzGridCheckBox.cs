@@ -106,7 +106,7 @@ namespace PelriDor
         public object Value
         {
             // The getter returns a boxed bool, so callers must unbox it as bool.
-            get { return (bool)Checked; }
+            get { return Checked; }
             // IsCorrectValue throws on null or on any non-bool value, so the setter never stores
             // anything but a bool.
             set { Checked = (bool)IsCorrectValue(value); Invalidate(); }

@@ -549,7 +549,7 @@ namespace PelriDor
 				DataSource.RowFilter = id+ " ='"+EscapeFilterValue(value.ToString())+"'";
 				DataRowView findedRow = null;
 				if(DataSource.Count == 1)
-					findedRow = ((DataRowView)DataSource[0]);
+					findedRow = DataSource[0];
 				DataSource.RowFilter = temp;
 				int index = 0;
 				bool find = false;
@@ -1067,8 +1067,8 @@ namespace PelriDor
 				if(column.TextAlign==HorizontalAlignment.Right)
 					this.t_StrFormat.Alignment = StringAlignment.Far;
 				else if(column.TextAlign==HorizontalAlignment.Center || 
-					(column.EditControl as Control).GetType()==typeof(TzGridCheckBox) || 
-					(column.EditControl as Control).GetType()==typeof(TzGridRadioButton)
+					column.EditControl.GetType()==typeof(TzGridCheckBox) || 
+					column.EditControl.GetType()==typeof(TzGridRadioButton)
 					)
 					this.t_StrFormat.Alignment = StringAlignment.Center;
 				else
@@ -1232,9 +1232,9 @@ namespace PelriDor
 					rect.X = ht_ColumnsLeft[column.Name] + 2;
 					rect.Width = column.Width - 2;
 					#region  draw text
-					if( (column.EditControl as Control).GetType()==typeof(TzGridCheckBox) 
-						|| (column.EditControl as Control).GetType()==typeof(TzGridRadioButton) 
-						|| (column.EditControl as Control).GetType()==typeof(TzGridBooleanPictureButton)
+					if( column.EditControl.GetType()==typeof(TzGridCheckBox) 
+						|| column.EditControl.GetType()==typeof(TzGridRadioButton) 
+						|| column.EditControl.GetType()==typeof(TzGridBooleanPictureButton)
 						)
 						{
 						searchControl.Draw(g,rect, val, Font, foreColor, backColor, true );
@@ -1873,7 +1873,7 @@ namespace PelriDor
 		{
 			if(obj==null)
 				return null;
-			if( (column.EditControl as Control).GetType()==typeof(TzGridComboBox))
+			if( column.EditControl.GetType()==typeof(TzGridComboBox))
 			{
 				TzGridComboBox combo = (TzGridComboBox)column.EditControl;
 				// Enum combos store an index, so the item text is shown in the search row instead
@@ -1908,7 +1908,7 @@ namespace PelriDor
 					this.GetStringForFilterObject(column,value),
 					null, 
 					null, 
-					(column.EditControl as Control).GetType()==typeof(TzGridDatePicker),
+					column.EditControl.GetType()==typeof(TzGridDatePicker),
 					isEqual,isInvert,isEmpty);
 				(SearchControl as IControlsInfo).Value = info;
 			}
@@ -1936,7 +1936,7 @@ namespace PelriDor
 				TzSearchInfo info = new TzSearchInfo(null,
 					this.GetStringForFilterObject(column,minValue) ,
 					this.GetStringForFilterObject(column,maxValue) ,
-					(column.EditControl as Control).GetType()==typeof(TzGridDatePicker),
+					column.EditControl.GetType()==typeof(TzGridDatePicker),
 					isEqual,isInvert,isEmpty);
 				(SearchControl as IControlsInfo).Value = info;
 			}
@@ -2765,11 +2765,11 @@ namespace PelriDor
 			{
 				point = new Point(ht_ColumnsLeft[column.Name] +1 + bsize, 0 + bsize);
 				TzSearchType type = 
-					(column.EditControl as Control).GetType()==typeof(TzGridCheckBox)
-					||(column.EditControl as Control).GetType()==typeof(TzGridRadioButton)
-					||(column.EditControl as Control).GetType()==typeof(TzGridBooleanPictureButton)
+					column.EditControl.GetType()==typeof(TzGridCheckBox)
+					||column.EditControl.GetType()==typeof(TzGridRadioButton)
+					||column.EditControl.GetType()==typeof(TzGridBooleanPictureButton)
 					?TzSearchType.BooleanMask:
-						(column.EditControl as Control).GetType()==typeof(TzPersonRoleControl)?
+						column.EditControl.GetType()==typeof(TzPersonRoleControl)?
 						TzSearchType.EnumMask:TzSearchType.StringMask;
 				searchControl.SearchType = type;
 				searchControl.EditReadOnly = column.SearchEntryEnabled;

@@ -735,7 +735,7 @@ namespace TelbeNix
                             panel = new Panel();
                             panel.Size = PanelSize;
                             panel.Name = node.Name;
-                            panel.Tag = (object)true;
+                            panel.Tag = true;
                             AddPanel(panel);
                         }
                         SetPanel(panel);
@@ -907,7 +907,7 @@ namespace TelbeNix
                 foreach (var r in value)
                 {
                     // Each element must be a TzDataRow; anything else fails the cast.
-                    _clients.Add(new DradaVel.Client((IxtaVik.TzDataRow)r));
+                    _clients.Add(new DradaVel.Client(r));
                 }
 
                 int maxLen = 0;

@@ -749,7 +749,7 @@ namespace TelbeNix
 							// The request carries the install code, login kind, login name and
 							// password, and the export filter limits the sent table to exactly
 							// those four fields.
-							TzDataRow sendRow = new TzDataRow((Enum)TzTable.LoginAsUser);
+							TzDataRow sendRow = new TzDataRow(TzTable.LoginAsUser);
 							sendRow[TzGlobalLoginFilter.NativeInstallCode].Value = TzLicenseManager.LicenseInstance.NativeInstallCode;
 							sendRow[TzGlobalLoginFilter.IsSysLogin].Value = IsSysLogin;
 							sendRow[TzGlobalLoginFilter.LoginName].Value = Login;

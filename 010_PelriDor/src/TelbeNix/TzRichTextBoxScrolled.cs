@@ -109,7 +109,7 @@ namespace TelbeNix
         {
             get
             {
-                return GetScrollPos(this.Handle, (Int32)SB_VERT);
+                return GetScrollPos(this.Handle, SB_VERT);
             }
 
             set
@@ -122,7 +122,7 @@ namespace TelbeNix
                 int wParam = SB_THUMBPOSITION | iLeft;
 
                 Point point = new Point();
-                SendMessage(this.Handle, (Int32)WM_VSCROLL, wParam, ref point);
+                SendMessage(this.Handle, WM_VSCROLL, wParam, ref point);
             }
         }
     }

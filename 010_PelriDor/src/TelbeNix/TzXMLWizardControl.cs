@@ -277,7 +277,7 @@ namespace TelbeNix
 
                if (m_xmlWizard != null)
                {
-                    gridClients.Columns["process"].Caption          = TzLocalization.GetEnumText((Enum)m_xmlWizard.Type);
+                    gridClients.Columns["process"].Caption          = TzLocalization.GetEnumText(m_xmlWizard.Type);
                     chb_WithSubdirectory.Checked  = m_xmlWizard.UseDateSubFolder;
                     chb_Zip.Checked               = m_xmlWizard.Settings.UseZIPArchive;
                     tb_FilePath.Text              = m_xmlWizard.BackupPath;

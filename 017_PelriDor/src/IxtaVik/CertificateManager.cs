@@ -205,7 +205,7 @@ namespace IxtaVik
 			{
 				// Clearing happens only if the manager accepts a null certificate, and it leaves
 				// an empty string rather than null.
-				result = manager.SetCertificate((X509Certificate2?)null);
+				result = manager.SetCertificate(null);
 				if (result)
 				{
 					certThumbprint = string.Empty;

@@ -70,7 +70,7 @@ namespace IxtaVik
 
         public static DialogResult ShowMessage(String text, String caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            return ShowMessage((IWin32Window)null, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+            return ShowMessage(null, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
         }
 
         public static DialogResult ShowMessage(String text, String caption)

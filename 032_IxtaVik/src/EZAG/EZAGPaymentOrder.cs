@@ -47,7 +47,7 @@ namespace EZAG
 
             // Finds the running total for this currency; each distinct currency gets exactly one
             // total unit, in order of first appearance.
-            foreach (CurrencyUnit loopCur in m_totalRecord.CurrencyList as ArrayList)
+            foreach (CurrencyUnit loopCur in m_totalRecord.CurrencyList)
             {
                 if (loopCur.IsoCode == record.Currency)
                 {

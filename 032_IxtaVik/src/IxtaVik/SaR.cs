@@ -296,7 +296,7 @@ namespace IxtaVik
 
 			try
 			{
-				str = TzConfigManager.Serialize(this) as string;
+				str = TzConfigManager.Serialize(this);
 			}
 			catch (Exception)
 			{

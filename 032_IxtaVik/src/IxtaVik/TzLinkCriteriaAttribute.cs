@@ -58,7 +58,7 @@ namespace IxtaVik
                     sqlOperator = TzSQLOperator.EQUAL;
                 // -1 marks "no link", so true means "not equal to -1" and false means "equal to
                 // -1".
-                criteria.Add(ParentItem.TableEnum, sqlOperator, (object)(-1), true);
+                criteria.Add(ParentItem.TableEnum, sqlOperator, -1, true);
             }
             return Enabled;
         }

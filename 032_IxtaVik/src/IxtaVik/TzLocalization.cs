@@ -299,7 +299,7 @@ namespace IxtaVik
 			foreach (object value in values)
 			{
 				if (value is TzLocTextEnum)
-					valuesText.Add(GetEnumText((Enum)(TzLocTextEnum)value));
+					valuesText.Add(GetEnumText((TzLocTextEnum)value));
 				else
 					valuesText.Add(value);
 			}

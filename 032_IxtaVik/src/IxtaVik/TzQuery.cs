@@ -442,7 +442,7 @@ namespace IxtaVik
             if (bits.Get(i))
               bitValue = (byte)(bitValue + (byte)(1 << i));
           }
-          headerBytes[28] = (byte)bitValue;
+          headerBytes[28] = bitValue;
           break;
       }
       //В последние два байта записывается сумма чисел от 0 до 29 байта
@@ -659,7 +659,7 @@ namespace IxtaVik
       StringBuilder builder = new StringBuilder();
       foreach (var b in bytes)
       {
-        if (b == (byte)0)
+        if (b == 0)
           break;
         builder.Append((char)b);
       }

@@ -46,7 +46,7 @@ namespace IxtaVik
 								// loop from finishing.
 								long pos = length - position;
 								int sent = sourceStream.Read(chunk, 0, (pos < buffer ? (int)pos : buffer));
-								position += (long)sent;
+								position += sent;
 								destinationStream.Write(chunk, 0, sent);
 							}
 						}

@@ -229,8 +229,8 @@ namespace TelbeNix.DMS
           // The earlier report settings created by this wizard are removed before new ones are
           // created, so repeated calls leave only one in the profile. ReportSettings must be a
           // List for these casts.
-          if ((CurrentProfile.ReportSettings as List<IDMSReportFileSettings>).Contains(CurrentSettings as IDMSReportFileSettings))
-            (CurrentProfile.ReportSettings as List<IDMSReportFileSettings>).Remove(CurrentSettings as IDMSReportFileSettings);
+          if (CurrentProfile.ReportSettings.Contains(CurrentSettings as IDMSReportFileSettings))
+            CurrentProfile.ReportSettings.Remove(CurrentSettings as IDMSReportFileSettings);
           CurrentSettings = CurrentProfile.CreateReportSettings();
           // Reports count inactive and active settings plus one. For example, 1 inactive and 2
           // active give "Report Storage_4".
@@ -238,7 +238,7 @@ namespace TelbeNix.DMS
             + _manager.GetReportSettings().Count()
             + 1;
           CurrentSettings.Name = string.Format("{0}_{1}", "Report Storage".CreateText(312012), num);
-          (CurrentProfile.ReportSettings as List<IDMSReportFileSettings>).Add(CurrentSettings as IDMSReportFileSettings);
+          CurrentProfile.ReportSettings.Add(CurrentSettings as IDMSReportFileSettings);
           break;
         default:
           break;
@@ -476,7 +476,7 @@ namespace TelbeNix.DMS
           d.CheckFileExists = false;
           if (d.ShowDialog() != DialogResult.OK)
             return;
-          var text = Settings.Serialize<ISettings>((ISettings)this.CurrentSettings);
+          var text = Settings.Serialize<ISettings>(this.CurrentSettings);
           File.WriteAllText(d.FileName, text);
         }
       }

@@ -139,7 +139,7 @@ namespace TelbeNix.UserManagement
         private bool SetCertificate(bool set)
         {
             string thumbprint = _user.CertThumbprint;
-            bool retValue = ((ICertificateManager)new UserCertificateManager(this, _manager, (TzDataRow)_user.UserAccount.Clone())).SetCertificate(set, ref thumbprint);
+            bool retValue = new UserCertificateManager(this, _manager, _user.UserAccount.Clone()).SetCertificate(set, ref thumbprint);
             _user.CertThumbprint = thumbprint;
 
             return retValue;

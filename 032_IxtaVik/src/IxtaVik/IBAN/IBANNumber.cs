@@ -196,14 +196,14 @@ namespace IxtaVik.IBAN
 			char currentChar;
 			for(i=0; i<test.Length;i++) 
 			{
-				currentChar = (char)test[i];
+				currentChar = test[i];
 				if(alphaNumreicCharacters.IndexOf(currentChar.ToString().ToUpper())!=-1)
 				{
 					outputString += currentChar.ToString().ToUpper();
 				}
 			}
 
-			return (string)outputString; 
+			return outputString; 
 		} 
 
 		/// <summary>
@@ -219,13 +219,13 @@ namespace IxtaVik.IBAN
 			char currentChar;
 			for(i=0; i<test.Length ; i ++) 
 			{
-				currentChar = (char)test[i];
+				currentChar = test[i];
 				// Letters become their index in alphaNumreicCharacters, so A is 10 and Z is 35;
 				// digits stay the same.
 				outputString += alphaNumreicCharacters.IndexOf(currentChar).ToString();
 			}
 
-			return (string) outputString;
+			return outputString;
 		} 
 
 		/// <summary>

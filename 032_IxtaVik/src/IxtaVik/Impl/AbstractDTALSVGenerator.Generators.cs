@@ -382,7 +382,7 @@ internal class DTAGenerator : AbstractDTALSVGenerator
         resultString.Append(Util.getFormattedField(record.PurposeLine3, 35, ' ', leftalign: true));
         // The charges rule is the enum's numeric value in one column. The value must stay a single
         // digit or the segment overruns.
-        resultString.Append(Util.getFormattedField(((int)record.RulesForCharges).ToString(), 1, ' ', leftalign: true));
+        resultString.Append(Util.getFormattedField(record.RulesForCharges.ToString(), 1, ' ', leftalign: true));
         resultString.Append(Util.getSymbols(19, ' '));
 
         return resultString.ToString();
