@@ -69,7 +69,7 @@ namespace DradaVel
             TzWindowsLocalizationHelper.Localize (lbl_Code, "ID_DEVICE_CODE_REQUEST_VERIFICATION_CODE");
             TzWindowsLocalizationHelper.Localize (lbl_Url, "ID_DEVICE_CODE_REQUEST_VERIFICATION_LINK");
             TzWindowsLocalizationHelper.Localize (btn_Copy, "ID_DEVICE_CODE_REQUEST_COPY");
-            btn_Cancel.TextID   = 520001;
+            btn_Cancel.TextID   = TzLocStrings.BTN_CANCEL;
             }
         protected override void OnClosing(CancelEventArgs e)
             {

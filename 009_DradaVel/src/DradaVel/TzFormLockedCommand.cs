@@ -84,7 +84,7 @@ namespace DradaVel
         protected override void Localization ()
             {
             base.Localization();
-            this.btn_Cancel.TextID      = 520001;
+            this.btn_Cancel.TextID      = TzLocStrings.BTN_CANCEL;
 
             // The custom text is only drawn because DisplayStyle was set to TextAndPercentage in
             // InitForm.

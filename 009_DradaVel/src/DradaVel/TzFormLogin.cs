@@ -126,7 +126,7 @@ namespace DradaVel
             this.lbl_UserName.TextID = 252002;
             this.lbl_Password.TextID = 252003;
             this.chb_Password.TextID = 252004;
-            this.btn_OK.TextID = 520000;
+            this.btn_OK.TextID = TzLocStrings.BTN_OK;
             this.btn_Cancel.TextID = 520130;
             this.chb_UseSSL.TextID = 252015;
             this.chb_ClientSelectionOnLogin.TextID = 252017;
@@ -208,7 +208,7 @@ namespace DradaVel
                 this.DialogResult = DialogResult.None;
                 isLogined = false;
                 btn_OK.Enabled = false;
-                btn_Cancel.TextID = 520001;
+                btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
                 toolStripProgressBar.Visible = true;
 
                 // The setting is in seconds and the stopwatch in milliseconds, so a setting of 30

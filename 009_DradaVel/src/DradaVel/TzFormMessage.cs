@@ -162,8 +162,8 @@ namespace DradaVel
 
 			InitializeComponent();
 
-			btn_OK.TextID = 520000;
-			btn_Cancel.TextID = 520001;
+			btn_OK.TextID = TzLocStrings.BTN_OK;
+			btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
 		}
 
 		protected virtual void OnCancelled(TzFormMessageEventArgs args)

@@ -168,7 +168,7 @@ namespace IxtaVik
 
             gb_Path.TextID = 265002;
             chb_DefPath.TextID = 265003;
-            btn_Cancel.TextID = 520001;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
             gb_Options.TextID = 265118;
             chb_TemplateClients.TextID = 265119;
             chb_IsSetInactiveUsers.TextID = 265120;
@@ -206,7 +206,7 @@ namespace IxtaVik
             if (checkConnectionOnly)
             {
                 btn_Create.Text = "OK";
-                btn_Create.TextID = 520000;
+                btn_Create.TextID = TzLocStrings.BTN_OK;
                 ShowSections(false, false);
             }
             else if (isNew)

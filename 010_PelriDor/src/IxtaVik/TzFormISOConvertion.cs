@@ -94,8 +94,8 @@ namespace IxtaVik
 		protected override void Localization()
 		{
 			TextID = 301005;
-			btn_OK.TextID = 520000;
-			btn_Cancel.TextID = 520001;
+			btn_OK.TextID = TzLocStrings.BTN_OK;
+			btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
 
 			base.Localization();
 		}

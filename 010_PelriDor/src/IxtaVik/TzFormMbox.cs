@@ -50,8 +50,8 @@ namespace IxtaVik
 		{
 			base.Localization();
 			TextID = 0;
-			btn_OK.TextID = 520000;
-			btn_Cancel.TextID = 520001;
+			btn_OK.TextID = TzLocStrings.BTN_OK;
+			btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
 		}
 
 		protected override void OnShown(System.EventArgs e)

@@ -34,8 +34,8 @@ namespace IxtaVik
             base.Localization();
             TextID = 200163;
             lbl_NewPassword.TextID = 212003;
-            btn_OK.TextID = 520000;
-            btn_Cancel.TextID = 520001;
+            btn_OK.TextID = TzLocStrings.BTN_OK;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
         }
 
         private void Password_TextChanged(object sender, EventArgs e)

@@ -36,8 +36,8 @@ namespace IxtaVik
             lbl_PrivateEmail.TextID = 212014;
             lbl_BusinessPhone.TextID = 212015;
             lbl_MobilePhone.TextID = 212016;
-            btn_OK.TextID = 520000;
-            btn_Cancel.TextID = 520001;
+            btn_OK.TextID = TzLocStrings.BTN_OK;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
         }
 
         /// <summary>

@@ -302,9 +302,9 @@ namespace PelriDor
         protected override void Localization()
         {
             base.Localization();
-            btn_OK.TextID = 520000;
-            btn_Cancel.TextID = 520001;
-            lblFind.TextID = 520004;
+            btn_OK.TextID = TzLocStrings.BTN_OK;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
+            lblFind.TextID = TzLocStrings.BTN_FIND;
         }
 
         #endregion

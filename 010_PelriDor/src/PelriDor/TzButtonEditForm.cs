@@ -167,7 +167,7 @@ namespace PelriDor
 				((Control)(object)lblFind).Location = new Point(10, 10);
 				((Control)(object)lblFind).Size = new Size(60, 20);
 				((Control)(object)lblFind).Text = "Find";
-				lblFind.TextID = 520004;
+				lblFind.TextID = TzLocStrings.BTN_FIND;
 				tbFind = new TzTextBox();
 				((Control)(object)tbFind).Text = "tbFind";
 				((Control)(object)tbFind).Location = new Point(70, 10);
@@ -183,7 +183,7 @@ namespace PelriDor
 				((Control)(object)btnOK).Text = "OK";
 				((ButtonBase)(object)btnOK).FlatStyle = FlatStyle.System;
 				((Control)(object)btnOK).Anchor = (AnchorStyles.Top | AnchorStyles.Right);
-				btnOK.TextID = 520000;
+				btnOK.TextID = TzLocStrings.BTN_OK;
 				((Control)(object)btnOK).Click += btn_OK_Click;
 				btnCancel = new TzButton();
 				((Control)(object)btnCancel).Name = "btnCancel";
@@ -192,7 +192,7 @@ namespace PelriDor
 				((Control)(object)btnCancel).Text = "Cancel";
 				((ButtonBase)(object)btnCancel).FlatStyle = FlatStyle.System;
 				((Control)(object)btnCancel).Anchor = (AnchorStyles.Top | AnchorStyles.Right);
-				btnCancel.TextID = 520001;
+				btnCancel.TextID = TzLocStrings.BTN_CANCEL;
 				((Control)(object)btnCancel).Click += btn_Cancel_Click;
 				((Control)(object)panelButtons).Controls.Add((Control)(object)lblFind);
 				((Control)(object)panelButtons).Controls.Add((Control)(object)tbFind);

@@ -335,8 +335,8 @@ public class TzFormControlSettings : TzForm
 
         TextID = 520045;
 
-        btn_Cancel.TextID  = 520001;
-        btn_Save.TextID    = 520005;
+        btn_Cancel.TextID  = TzLocStrings.BTN_CANCEL;
+        btn_Save.TextID    = TzLocStrings.BTN_SAVE;
 
         chb_Tab.TextID     = 520051;
         chb_SimpleCCApproach.TextID     = 520103;

@@ -54,8 +54,8 @@ namespace PelriDor
 		{
 			base.Localization ();
 			this.TextID = 520025;
-			this.btn_Cancel.TextID = 520001;
-			this.btn_OK.TextID = 520000;
+			this.btn_Cancel.TextID = IxtaVik.TzLocStrings.BTN_CANCEL;
+			this.btn_OK.TextID = IxtaVik.TzLocStrings.BTN_OK;
 			this.btn_Disable.TextID =520024;
 		}
 

@@ -65,8 +65,8 @@ namespace RenvaVex
         {
             base.Localization();
 
-            this.btn_OK.TextID = 520000;
-            this.btnCancel.TextID = 520001;
+            this.btn_OK.TextID = TzLocStrings.BTN_OK;
+            this.btnCancel.TextID = TzLocStrings.BTN_CANCEL;
             this.lblFiscalYear.TextID = 307020;
             this.lbl_Name.TextID = 307022;
             this.lbl_frequency.TextID = 307023;

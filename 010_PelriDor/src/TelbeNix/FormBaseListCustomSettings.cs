@@ -320,8 +320,8 @@ namespace TelbeNix
             base.TextID = 312037;
             gb_Top.TextID = 312038;
             gb_Grid.TextID = 312039;
-            btn_OK.TextID = 520000;
-            btn_Cancel.TextID = 520001;
+            btn_OK.TextID = TzLocStrings.BTN_OK;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
         }
 
         private void UpdateEnabledFields()

@@ -235,8 +235,8 @@ namespace TelbeNix
 
 			this.TextID = 150362;
 
-			btn_Save.TextID = 520005;
-			btn_Cancel.TextID = 520001;
+			btn_Save.TextID = TzLocStrings.BTN_SAVE;
+			btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
 
 			lbl_RemoveFileMask.TextID = 150363;
 			lb_DeleteFileAge.TextID = 150364;

@@ -99,7 +99,7 @@ namespace TelbeNix
 
             TextID = 185000;
             btn_Backup.TextID = 185001;
-            btn_Cancel.TextID = 520001;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
             btn_ChoicePath.TextID = 185002;
 
             gb_BackupPath.TextID = 187001;

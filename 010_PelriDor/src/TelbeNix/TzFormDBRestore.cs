@@ -101,7 +101,7 @@ namespace TelbeNix
             TextID = 186000;
 
             btn_Restore.TextID = 186001;
-            btn_Cancel.TextID = 520001;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
             btn_ChoicePath.TextID = 186002;
 
             gb_BackupPath.TextID = 187001;

@@ -121,8 +121,8 @@ namespace TelbeNix
             base.Localization();
             TextID = 96814;
 
-            btn_OK.TextID = 520000;
-            btn_Cancel.TextID = 520001;
+            btn_OK.TextID = TzLocStrings.BTN_OK;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
         }
 
         private TzPanel pnl_Bottom;

@@ -9,7 +9,7 @@ namespace TelbeNix
             InitializeComponent();
             btn_Replace.TextID = 520079;
             btn_New.TextID = 520065;
-            btn_Cancel.TextID = 520001;
+            btn_Cancel.TextID = IxtaVik.TzLocStrings.BTN_CANCEL;
         }
         /// <summary>
         /// Returns Yes for Replace, No for New and Cancel for Cancel, as set on the designer

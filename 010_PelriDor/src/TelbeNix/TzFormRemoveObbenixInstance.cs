@@ -46,8 +46,8 @@ namespace TelbeNix
         protected override void Localization()
         {
             base.Localization();
-            btn_OK.TextID = 520000; // OK
-            btn_Cancel.TextID = 520001; // Cancel
+            btn_OK.TextID = TzLocStrings.BTN_OK; // OK
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL; // Cancel
         }
     }
 }

@@ -17,8 +17,8 @@ namespace IxtaVik
  			base.Localization();
             TextID = 316379;
             lbl_Password.TextID = 316380;
-			btn_OK.TextID = 520000;
-			btn_Cancel.TextID = 520001;
+			btn_OK.TextID = TzLocStrings.BTN_OK;
+			btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
 		}
 
 		public string Password

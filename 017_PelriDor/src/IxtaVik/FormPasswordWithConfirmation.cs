@@ -24,8 +24,8 @@ namespace IxtaVik
             TextID = 316379;
             lbl_Password.TextID = 316380;
 			IxtaVik.TzWindowsLocalizationHelper.Localize(lbl_Confirm, "ID_CONFIRM", null, false);
-			btn_OK.TextID = 520000;
-			btn_Cancel.TextID = 520001;
+			btn_OK.TextID = TzLocStrings.BTN_OK;
+			btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
 		}
 
 		public string Password

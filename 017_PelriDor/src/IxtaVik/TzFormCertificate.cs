@@ -121,8 +121,8 @@ namespace IxtaVik
             base.Localization();
 
             TextID = 308000;
-            btn_OK.TextID = 520000;
-            btn_Cancel.TextID = 520001;
+            btn_OK.TextID = TzLocStrings.BTN_OK;
+            btn_Cancel.TextID = TzLocStrings.BTN_CANCEL;
             btn_Import.TextID = 308001;
             chb_Compatible.TextID = 308002;
             chb_UseClientCertificate.TextID = 308015;

@@ -74,7 +74,7 @@ namespace TelbeNix.UserManagement
             base.Localization();
 
             TextID = 284381;
-            btn_Ok.TextID = 520000;
+            btn_Ok.TextID = TzLocStrings.BTN_OK;
             btn_Close.TextID = 520130;
         }
 

@@ -44,7 +44,7 @@ namespace TelbeNix.UserManagement
             TextID = 284380;
             lbl_Name.TextID = 284376;
             lbl_Description.TextID = 284377;
-            btn_Ok.TextID = 520000;
+            btn_Ok.TextID = TzLocStrings.BTN_OK;
             btn_Cancel.TextID = 520130;
         }
 
