@@ -381,18 +381,18 @@ namespace IxtaVik
         {
             // Reads the live window style, so Handle is created if needed, and only shown scroll
             // bars are reported.
-            int num = NativeWindowMethods.GetWindowLong(ctrl.Handle, GWL_STYLE);
-            bool flag =(num & WS_HSCROLL) != 0;
-            bool flag2 = (num & WS_VSCROLL) != 0;
-            if (flag)
+            int style = NativeWindowMethods.GetWindowLong(ctrl.Handle, GWL_STYLE);
+            bool hasHorizontal =(style & WS_HSCROLL) != 0;
+            bool hasVertical = (style & WS_VSCROLL) != 0;
+            if (hasHorizontal)
             {
-                if (!flag2)
+                if (!hasVertical)
                 {
                     return ScrollBars.Horizontal;
                 }
                 return ScrollBars.Both;
             }
-            if (!flag2)
+            if (!hasVertical)
             {
                 return ScrollBars.None;
             }
@@ -401,8 +401,8 @@ namespace IxtaVik
 
         public static bool VScrollVisible(this Control ctrl)
         {
-            int num = NativeWindowMethods.GetWindowLong(ctrl.Handle, GWL_STYLE);
-            return (num & WS_VSCROLL) != 0;
+            int style = NativeWindowMethods.GetWindowLong(ctrl.Handle, GWL_STYLE);
+            return (style & WS_VSCROLL) != 0;
         }
     }
 

@@ -175,28 +175,28 @@ public class TzReading : Control
 	/// </summary>
 	public void ResizeItems()
 	{
-		int num = 6;
-		int num2 = 0;
+		int x = 6;
+		int height = 0;
 		foreach (ReadingItem item in m_Items)
 		{
 			int y = 8;
 			item.Lock();
-			item.Location = new Point(num, y);
+			item.Location = new Point(x, y);
 			item.Unlock();
-			num += item.Width + 20;
+			x += item.Width + 20;
 			y += item.Height;
-			if (y > num2)
+			if (y > height)
 			{
-				num2 = y;
+				height = y;
 			}
 		}
-		int num3 = num;
-		if (base.Height != num2 || base.Width != num3)
+		int width = x;
+		if (base.Height != height || base.Width != width)
 		{
 			// The lock stops the size change from repainting until the layout is finished.
 			m_LockUpdate.Lock();
-			base.Height = num2;
-			base.Width = num3;
+			base.Height = height;
+			base.Width = width;
 			m_LockUpdate.Unlock();
 		}
 	}
@@ -228,27 +228,27 @@ public class TzReading : Control
 		{
 			m_Rect = new Rectangle(0, 0, base.Width, base.Height);
 			Bitmap bitmap = new Bitmap(base.Width, base.Height);
-			Graphics graphics2 = Graphics.FromImage(bitmap);
-			graphics2.FillRectangle(SystemBrushes.Window, m_Rect);
+			Graphics bufferGraphics = Graphics.FromImage(bitmap);
+			bufferGraphics.FillRectangle(SystemBrushes.Window, m_Rect);
 			foreach (ReadingItem item in m_Items)
 			{
-				item.Draw(graphics2);
-				graphics2.DrawLine(Pens.DarkGray, new Point(item.Location.X + item.Width + 10, item.Location.Y), new Point(item.Location.X + item.Width + 10, base.Height - 10));
+				item.Draw(bufferGraphics);
+				bufferGraphics.DrawLine(Pens.DarkGray, new Point(item.Location.X + item.Width + 10, item.Location.Y), new Point(item.Location.X + item.Width + 10, base.Height - 10));
 			}
 			graphics.DrawImage(bitmap, 0, 0);
-			graphics2.Dispose();
+			bufferGraphics.Dispose();
 			bitmap.Dispose();
 		}
 	}
 
 	private void ResizeItem(Point p)
 	{
-		int num = p.X - m_Point.X;
+		int deltaX = p.X - m_Point.X;
 		// Widths never go below 100 px; reaching that floor pins the width and ends the drag.
-		if (currItem.Width + num >= 100)
+		if (currItem.Width + deltaX >= 100)
 		{
 			currItem.Lock();
-			currItem.Width += num;
+			currItem.Width += deltaX;
 			currItem.Unlock();
 			UpdateControl();
 			m_Parent.OnSettingsChanged();
@@ -267,9 +267,9 @@ public class TzReading : Control
 		{
 			// The hit zone is within 2 px of the separator, which sits 10 px right of the item's
 			// edge.
-			int num = item.Location.X + item.Width + 10;
+			int separatorX = item.Location.X + item.Width + 10;
 			_ = item.Location.Y;
-			if (p.X > num - 2 && p.X < num + 2)
+			if (p.X > separatorX - 2 && p.X < separatorX + 2)
 			{
 				return item;
 			}

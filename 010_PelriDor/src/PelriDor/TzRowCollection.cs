@@ -53,45 +53,45 @@ public class TzRowCollection : CollectionBase
 			}
 			return;
 		}
-		ArrayList arrayList = new ArrayList();
+		ArrayList sortedValues = new ArrayList();
 		for (int i = 0; i < base.Count; i++)
 		{
-			arrayList.Add((List[i] as TzRow)[column].Value);
+			sortedValues.Add((List[i] as TzRow)[column].Value);
 		}
-		Comparer @default = Comparer.Default;
-		bool flag = true;
+		Comparer comparer = Comparer.Default;
+		bool comparesValues = true;
 		TzGridPictureButton tzGridPictureButton = column.EditControl as TzGridPictureButton;
 		if (tzGridPictureButton != null)
 		{
-			tzGridPictureButton.Sort(arrayList);
+			tzGridPictureButton.Sort(sortedValues);
 		}
 		else
 		{
 			TzGridPicture tzGridPicture = column.EditControl as TzGridPicture;
 			if (tzGridPicture != null)
 			{
-				tzGridPicture.Sort(arrayList);
+				tzGridPicture.Sort(sortedValues);
 			}
 			else
 			{
 				TzGridTreeNodeControl tzGridTreeNodeControl = column.EditControl as TzGridTreeNodeControl;
 				if (tzGridTreeNodeControl != null)
 				{
-					tzGridTreeNodeControl.Sort(arrayList);
+					tzGridTreeNodeControl.Sort(sortedValues);
 				}
 				else
 				{
 					// A null value, or values that cannot be compared with each other, makes the
 					// sort fall back to comparing the values' strings.
-					if (arrayList.Contains(null))
+					if (sortedValues.Contains(null))
 					{
-						flag = false;
+						comparesValues = false;
 					}
-					if (flag)
+					if (comparesValues)
 					{
 						try
 						{
-							arrayList.Sort(@default);
+							sortedValues.Sort(comparer);
 						}
 						catch (ThreadAbortException)
 						{
@@ -99,71 +99,71 @@ public class TzRowCollection : CollectionBase
 						}
 						catch (Exception)
 						{
-							flag = false;
+							comparesValues = false;
 						}
 					}
 				}
 			}
 		}
-		if (!flag)
+		if (!comparesValues)
 		{
-			arrayList.Clear();
+			sortedValues.Clear();
 			for (int j = 0; j < base.Count; j++)
 			{
-				object obj = (List[j] as TzRow)[column].Value;
-				if (obj == null)
+				object cellValue = (List[j] as TzRow)[column].Value;
+				if (cellValue == null)
 				{
-					obj = "";
+					cellValue = "";
 				}
-				arrayList.Add(obj.ToString());
+				sortedValues.Add(cellValue.ToString());
 			}
-			arrayList.Sort(@default);
+			sortedValues.Sort(comparer);
 		}
 		if (column.SortType == SortOrder.Descending)
 		{
-			ArrayList arrayList2 = new ArrayList();
-			for (int num = arrayList.Count - 1; num > -1; num--)
+			ArrayList reversed = new ArrayList();
+			for (int index = sortedValues.Count - 1; index > -1; index--)
 			{
-				arrayList2.Add(arrayList[num]);
+				reversed.Add(sortedValues[index]);
 			}
-			arrayList = arrayList2;
+			sortedValues = reversed;
 		}
 		hashIndex.Clear();
 		// Groups storage indexes by value, so rows with equal values are matched to sorted slots
 		// in their stored order.
-		Dictionary<object, List<int>> dictionary = new Dictionary<object, List<int>>();
+		Dictionary<object, List<int>> rowIndexesByKey = new Dictionary<object, List<int>>();
 		for (int k = 0; k < base.Count; k++)
 		{
-			object obj2 = (List[k] as TzRow)[column].Value;
+			object cellValue = (List[k] as TzRow)[column].Value;
 			// The keys must follow the same rule as the sorted values, meaning strings in fallback
 			// mode, or the lookup below will miss.
-			object obj3 = ((!flag || obj2 == null) ? ((obj2 != null) ? obj2.ToString() : "") : obj2);
-			if (!dictionary.ContainsKey(obj3))
+			object key = ((!comparesValues || cellValue == null) ? ((cellValue != null) ? cellValue.ToString() : "") : cellValue);
+			if (!rowIndexesByKey.ContainsKey(key))
 			{
-				dictionary.Add(obj3, new List<int>());
+				rowIndexesByKey.Add(key, new List<int>());
 			}
-			dictionary[obj3].Add(k);
+			rowIndexesByKey[key].Add(k);
 		}
-		Hashtable hashtable = new Hashtable();
-		for (int l = 0; l < arrayList.Count; l++)
+		Hashtable occurrences = new Hashtable();
+		for (int l = 0; l < sortedValues.Count; l++)
 		{
 			// A null sorted value is looked up as an empty string, which lines up with how nulls
 			// were keyed above.
-			object obj4 = ((arrayList[l] == null) ? string.Empty : arrayList[l]);
-			int num2 = 0;
+			object key = ((sortedValues[l] == null) ? string.Empty : sortedValues[l]);
+			int occurrence = 0;
 			// Counts repeat occurrences, so the n-th occurrence of a value takes the n-th row that
 			// holds it. For example, values [b,a,b] give display order 1,0,2.
-			if (hashtable.ContainsKey(obj4))
+			if (occurrences.ContainsKey(key))
 			{
-				num2 = (int)hashtable[obj4] + 1;
-				hashtable[obj4] = num2;
+				occurrence = (int)occurrences[key] + 1;
+				occurrences[key] = occurrence;
 			}
 			else
 			{
-				hashtable.Add(obj4, 0);
+				occurrences.Add(key, 0);
 			}
-			int value = dictionary[obj4][num2];
-			hashIndex.Add(l, value);
+			int rowIndex = rowIndexesByKey[key][occurrence];
+			hashIndex.Add(l, rowIndex);
 		}
 		if (Grid != null)
 		{
@@ -217,8 +217,8 @@ public class TzRowCollection : CollectionBase
 			return;
 		}
 		isSingleAdd = false;
-		TzRow[] array = new TzRow[listRows.Count];
-		int num = 0;
+		TzRow[] addedRows = new TzRow[listRows.Count];
+		int count = 0;
 		foreach (TzRow row in listRows)
 		{
 			if (row == listRows[listRows.Count - 1])
@@ -226,19 +226,19 @@ public class TzRowCollection : CollectionBase
 				isSingleAdd = true;
 			}
 			List.Add(row);
-			array[num++] = row;
+			addedRows[count++] = row;
 		}
 		if (grid != null)
 		{
-			grid.OnAddRows(array);
+			grid.OnAddRows(addedRows);
 		}
 	}
 
 	public void InsertAt(int index, IList listRows)
 	{
 		isSingleAdd = false;
-		TzRow[] array = new TzRow[listRows.Count];
-		int num = 0;
+		TzRow[] addedRows = new TzRow[listRows.Count];
+		int count = 0;
 		// An index past the end is clamped to append. Rows keep their list order, starting at that
 		// position.
 		if (index > base.Count)
@@ -255,14 +255,14 @@ public class TzRowCollection : CollectionBase
 				}
 				List.Insert(index, row);
 				index++;
-				array[num++] = row;
+				addedRows[count++] = row;
 			}
 		}
 		// The grid is notified even when the list is empty, in which case it receives an empty
 		// array.
 		if (grid != null)
 		{
-			grid.OnAddRows(array);
+			grid.OnAddRows(addedRows);
 		}
 	}
 
@@ -272,10 +272,10 @@ public class TzRowCollection : CollectionBase
 	/// </summary>
 	public int IndexOf(TzRow value)
 	{
-		int num = List.IndexOf(value);
+		int storageIndex = List.IndexOf(value);
 		for (int i = 0; i < base.Count; i++)
 		{
-			if (hashIndex[i] == num)
+			if (hashIndex[i] == storageIndex)
 			{
 				return i;
 			}
@@ -286,8 +286,8 @@ public class TzRowCollection : CollectionBase
 	public void Remove(IList listRows)
 	{
 		isSingleAdd = false;
-		TzRow[] array = new TzRow[listRows.Count];
-		int num = 0;
+		TzRow[] removedRows = new TzRow[listRows.Count];
+		int count = 0;
 		TzRow lastRow = null;
 		foreach (TzRow row in listRows)
 		{
@@ -308,12 +308,12 @@ public class TzRowCollection : CollectionBase
 			{
 				List.Remove(row);
 			}
-			array[num++] = row;
+			removedRows[count++] = row;
 		}
 		isSingleAdd = true;
 		if (grid != null)
 		{
-			grid.OnRemoveRows(array);
+			grid.OnRemoveRows(removedRows);
 		}
 	}
 
@@ -424,41 +424,41 @@ public class TzRowCollection : CollectionBase
 	/// </summary>
 	protected override void OnRemoveComplete(int index, object value)
 	{
-		TzRow tzGridRow = value as TzRow;
-		int num = -1;
+		TzRow removedRow = value as TzRow;
+		int removedSlot = -1;
 		foreach (int key in hashIndex.Keys)
 		{
 			if (hashIndex[key] == index)
 			{
-				num = key;
+				removedSlot = key;
 				break;
 			}
 		}
-		if (num == -1)
+		if (removedSlot == -1)
 		{
 			throw new Exception("Internal Exception, removing row from grid");
 		}
-		hashIndex.Remove(num);
-		Dictionary<int, int> dictionary = new Dictionary<int, int>();
-		foreach (int key2 in hashIndex.Keys)
+		hashIndex.Remove(removedSlot);
+		Dictionary<int, int> shiftedIndex = new Dictionary<int, int>();
+		foreach (int slot in hashIndex.Keys)
 		{
-			int num2 = hashIndex[key2];
-			if (num2 >= index)
+			int storageIndex = hashIndex[slot];
+			if (storageIndex >= index)
 			{
-				num2--;
+				storageIndex--;
 			}
-			if (key2 >= num)
+			if (slot >= removedSlot)
 			{
-				dictionary.Add(key2 - 1, num2);
+				shiftedIndex.Add(slot - 1, storageIndex);
 			}
 			else
 			{
-				dictionary.Add(key2, num2);
+				shiftedIndex.Add(slot, storageIndex);
 			}
 		}
-		hashIndex = dictionary;
+		hashIndex = shiftedIndex;
 		base.OnRemoveComplete(index, value);
-		if (tzGridRow == Grid.SelectedRow)
+		if (removedRow == Grid.SelectedRow)
 		{
 			Grid.SelectedRow = null;
 			toSelect = true;
@@ -468,9 +468,9 @@ public class TzRowCollection : CollectionBase
 		// it was at the end; in a batch this happens only after the final removal.
 		if (toSelect && isSingleAdd)
 		{
-			if (base.Count > num)
+			if (base.Count > removedSlot)
 			{
-				grid.SelectedRow = this[num];
+				grid.SelectedRow = this[removedSlot];
 			}
 			else if (base.Count > 0)
 			{

@@ -122,13 +122,13 @@ namespace PelriDor
 			// index is restored afterwards.
 			this.lockItems.Lock();
 			int selectedIndex = base.SelectedIndex;
-			ArrayList arrayList = new ArrayList(base.Items.Count);
+			ArrayList items = new ArrayList(base.Items.Count);
 			foreach (object obj in base.Items)
 			{
-				arrayList.Add(obj);
+				items.Add(obj);
 			}
 			base.Items.Clear();
-			foreach (object item in arrayList)
+			foreach (object item in items)
 			{
 				base.Items.Add(item);
 			}
@@ -156,7 +156,7 @@ namespace PelriDor
 			// Starts at 32 pixels. For each item the width grows one pixel at a time until the
 			// text fits in (width − 18) by ItemHeight. The width never shrinks between items and
 			// stops at half the working-area width, for example 960 on a 1920-pixel screen.
-			int i = 32;
+			int width = 32;
 			try
 			{
 				foreach (object obj in base.Items)
@@ -164,19 +164,19 @@ namespace PelriDor
 					string text = obj.ToString();
 					if (!string.IsNullOrEmpty(text))
 					{
-						int num = i;
+						int startWidth = width;
 						using (Graphics graphics = Graphics.FromHwnd(base.ComboBox.Handle))
 						{
-							while (i >= num && i <= SystemInformation.WorkingArea.Width >> 1)
+							while (width >= startWidth && width <= SystemInformation.WorkingArea.Width >> 1)
 							{
-								int num2;
-								int num3;
-								graphics.MeasureString(text, this.Font, new SizeF((float)(i - 18), (float)base.ComboBox.ItemHeight), StringFormat.GenericDefault, out num2, out num3);
-								if (num2 == text.Length)
+								int charactersFitted;
+								int linesFitted;
+								graphics.MeasureString(text, this.Font, new SizeF((float)(width - 18), (float)base.ComboBox.ItemHeight), StringFormat.GenericDefault, out charactersFitted, out linesFitted);
+								if (charactersFitted == text.Length)
 								{
 									break;
 								}
-								i++;
+								width++;
 							}
 						}
 					}
@@ -186,8 +186,8 @@ namespace PelriDor
 			{
 				// The width is applied in finally, so even if measuring throws, the widest fit
 				// found so far is kept.
-				base.Width = i;
-				base.DropDownWidth = i;
+				base.Width = width;
+				base.DropDownWidth = width;
 			}
 		}
 

@@ -74,27 +74,27 @@ namespace Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.ESR
                     throw new ESRException(TzCommandError.ESR_INVALID_PAYSLIP_CODE);
                 }
             }
-            // result1 holds the segments before each marker. result2 records whether each segment
+            // segments holds the parts before each marker. endsAtPlus records whether each segment
             // ended at '+' (true) or '>' (false).
-            var result1 = new List<string>();
-            var result2 = new List<bool>();
+            var segments = new List<string>();
+            var endsAtPlus = new List<bool>();
             while (payslip.IndexOf('>') != -1 || payslip.IndexOf('+') != -1)
             {
-                var i1 = payslip.IndexOf('+');
-                var i2 = payslip.IndexOf('>');
+                var plusIndex = payslip.IndexOf('+');
+                var closeIndex = payslip.IndexOf('>');
                 // Picks the nearest marker that exists; -1 means that marker is absent.
-                var i = Math.Min(i1, i2) == -1 ? Math.Max(i1, i2) : Math.Min(i1, i2);
+                var i = Math.Min(plusIndex, closeIndex) == -1 ? Math.Max(plusIndex, closeIndex) : Math.Min(plusIndex, closeIndex);
                 var substr = payslip.Substring(0, i);
-                result1.Add(substr);
-                result2.Add(i==i1);
+                segments.Add(substr);
+                endsAtPlus.Add(i==plusIndex);
                 payslip = payslip.Remove(0, i + 1);
             }
             // ESR pattern is "seg>seg+seg>". The middle segment needs at least 6 characters.
-            if (result1.Count == 3 && result2[0] == false && result2[1] == true && result2[2] == false)
+            if (segments.Count == 3 && endsAtPlus[0] == false && endsAtPlus[1] == true && endsAtPlus[2] == false)
             {
-                if(result1[1].Length < 6) throw new ESRException(TzCommandError.ESR_INVALID_PAYSLIP_CODE);
-                BankAccountNum = result1[2];
-                PayslipCode = result1[2] + result1[1].Substring(0, 6);
+                if(segments[1].Length < 6) throw new ESRException(TzCommandError.ESR_INVALID_PAYSLIP_CODE);
+                BankAccountNum = segments[2];
+                PayslipCode = segments[2] + segments[1].Substring(0, 6);
                 // Full ESRNumber validation runs on the original text, so check-digit failures
                 // throw here.
                 var esrNumber = new ESRNumber(intialPayslip, _ignoreAmountErrors);
@@ -103,17 +103,17 @@ namespace Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.ESR
                 if (PayslipCode == string.Empty) PayslipCode = esrNumber.ReferenceNum;
                 PaymentType = TzPaymentType.ESR;
             }
-            else if (result1.Count == 1 && result2[0] == false)
+            else if (segments.Count == 1 && endsAtPlus[0] == false)
             {
-                BankAccountNum = result1[0];
-                PayslipCode = result1[0];
+                BankAccountNum = segments[0];
+                PayslipCode = segments[0];
                 PaymentType = TzPaymentType.RoterESPost;
             }
-            else if (result1.Count == 2 && result2[0] == true && result2[1] == false)
+            else if (segments.Count == 2 && endsAtPlus[0] == true && endsAtPlus[1] == false)
             {
-                if(result1[1].Length<7)
+                if(segments[1].Length<7)
                     throw new ESRException(TzCommandError.ESR_INVALID_PAYSLIP_CODE);
-                PayslipCode = result1[1];
+                PayslipCode = segments[1];
                 PaymentType = TzPaymentType.RoterESBank;
 
                 BankNum = PayslipCode.Substring(2, 5);
