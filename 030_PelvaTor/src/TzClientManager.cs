@@ -335,8 +335,7 @@ public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
 
     protected override void OnSystemQuery(TzQuery query)
     {
-        var command = query.Cmd;
-        switch (command)
+        switch (query.Cmd)
         {
             // Client list changes from the server are applied only when automatic refresh is
             // allowed.

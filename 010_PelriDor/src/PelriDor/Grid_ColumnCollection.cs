@@ -650,14 +650,12 @@ namespace PelriDor
 		/// </summary>
 		internal int NotRealIndex(int index)
 		{
-			TzColumnReadOnly column = (TzColumnReadOnly)List[index];
-			return IndexOf(column);
+			return IndexOf((TzColumnReadOnly)List[index]);
 		}
 
 		public void Add(TzColumnReadOnly value)
 		{
-			TzColumnReadOnly column = value;
-			List.Add(column);
+			List.Add(value);
 		}
 		 
 		public TzColumnReadOnly Add(string name, string caption, int width)

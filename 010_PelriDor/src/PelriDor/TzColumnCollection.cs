@@ -175,8 +175,7 @@ namespace PelriDor
 		internal int NotRealIndex(int index)
 		{
 			// Converts a List index to a display position via the column's name.
-			TzColumn c = (TzColumn)List[index];
-			return IndexOf(c);
+			return IndexOf((TzColumn)List[index]);
 		}
 		
 		#endregion
@@ -185,8 +184,7 @@ namespace PelriDor
         
 		public void Add(TzColumn value, int index = -1)
 		{
-			TzColumn col =  value;
-			this.List.Add(col);
+			this.List.Add(value);
 			// The column is first placed last, then moved to the requested display position.
 			if(index != -1)
 				ChangePlace(Count - 1, index);

@@ -1660,8 +1660,7 @@ namespace PelriDor
 		}
 		private bool FindPreviousCell()
 		{
-			TzColumnReadOnly column = _EditingColumn;
-            int currColumnIndex = Columns.IndexOf(column);
+            int currColumnIndex = Columns.IndexOf(_EditingColumn);
 			int newColumnIndex = findCell(false, currColumnIndex);
 			if(newColumnIndex!=-1 && newColumnIndex!=currColumnIndex)
 			{
@@ -1675,8 +1674,7 @@ namespace PelriDor
 		}
 		private bool FindNextCell()
 		{
-			TzColumnReadOnly column = _EditingColumn;
-			int currColumnIndex = Columns.IndexOf(column);
+			int currColumnIndex = Columns.IndexOf(_EditingColumn);
 			int newColumnIndex = findCell(true, currColumnIndex);
 			if(newColumnIndex!=-1 && newColumnIndex!=currColumnIndex)
 			{

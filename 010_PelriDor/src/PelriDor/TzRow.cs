@@ -246,8 +246,7 @@ public class TzRow : IDisposable
 
 	private void rowBuilder_OnAddColumn(TzColumn column)
 	{
-		IControlsInfo iEditInfo = column.IEditInfo;
-		int index = cells.Add(iEditInfo.DefaultValue);
+		int index = cells.Add(column.IEditInfo.DefaultValue);
 		// In the search row, editability follows AllowFiltering; in every other row it follows
 		// AllowEdit.
 		cells[index].Editable = ((this == grid.RowSearch) ? column.AllowFiltering : column.AllowEdit);

@@ -193,8 +193,7 @@ public class TzRowCollection : CollectionBase
 		// isSingleAdd stays false until the last row, so the per-row count-change notification
 		// fires only once, when the final insert happens.
 		isSingleAdd = false;
-		TzRow[] array = rows;
-		foreach (TzRow value in array)
+		foreach (TzRow value in rows)
 		{
 			// Compared by reference; if the same row also appears earlier in the array, the flag
 			// turns true early.

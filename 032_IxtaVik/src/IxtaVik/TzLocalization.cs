@@ -122,8 +122,7 @@ namespace IxtaVik
 
 		public static LocalizationString LocalizeWithTooltip(this string s, string text = null)
 		{
-			var _text = text ?? s;
-			return m_obbenixLocalizer.LocalizeWithTooltip(s, _text);
+			return m_obbenixLocalizer.LocalizeWithTooltip(s, text ?? s);
 		}
 
 		/// <summary>
