@@ -84,11 +84,11 @@ namespace PelriDor
 		{
 			// With an item already chosen, the parent's text is copied in under the lock so it
 			// does not re-run the search; with none chosen, the copy triggers a search.
-			bool flag = m_Parent.SelectedItem != null;
+			bool hasSelection = m_Parent.SelectedItem != null;
 			// The finally releases the lock even if setting the text throws.
 			try
 			{
-				if (flag)
+				if (hasSelection)
 				{
 					m_LockEdit.Lock();
 				}
@@ -99,7 +99,7 @@ namespace PelriDor
 			}
 			finally
 			{
-				if (flag)
+				if (hasSelection)
 				{
 					m_LockEdit.Unlock();
 				}

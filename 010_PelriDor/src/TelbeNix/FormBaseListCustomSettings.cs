@@ -380,11 +380,11 @@ namespace TelbeNix
                 FieldValue fv = (FieldValue)row.Tag;
                 // Mapped fields are greyed and locked in the grid, since a field cannot be both a
                 // mandatory mapping and a custom value.
-                bool flag = GetHashMandatoryFieldsIDs.Contains(fv.FieldID);
-                row["field"].ForeColor = (flag ? Color.DarkGray : Color.Black);
-                row["value"].Editable = !flag;
-                row["filter"].Editable = !flag;
-                if (!flag)
+                bool isMapped = GetHashMandatoryFieldsIDs.Contains(fv.FieldID);
+                row["field"].ForeColor = (isMapped ? Color.DarkGray : Color.Black);
+                row["value"].Editable = !isMapped;
+                row["filter"].Editable = !isMapped;
+                if (!isMapped)
                 {
                     row["filter"].Editable = !string.IsNullOrWhiteSpace(row["value"].StringTrimValue);
                 }

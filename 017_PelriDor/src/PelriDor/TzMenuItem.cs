@@ -113,17 +113,17 @@ namespace PelriDor
 		{
 			// Items with no area or group, or whose area or group is zero, keep whatever Enabled
 			// state callers gave them.
-			bool flag = false;
+			bool checksAccess = false;
 			switch (this.accessKind)
 			{
 				case TzAccessKind.GROUP:
-					flag = (this.accessGroupArea != 0);
+					checksAccess = (this.accessGroupArea != 0);
 					break;
 				case TzAccessKind.ITEM:
-					flag = (this.accessArea != 0);
+					checksAccess = (this.accessArea != 0);
 					break;
 			}
-			if (flag)
+			if (checksAccess)
 			{
 				// Menu items are disabled rather than hidden when access is denied, unlike the
 				// toolbar buttons.
