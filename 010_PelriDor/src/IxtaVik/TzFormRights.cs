@@ -272,7 +272,7 @@ namespace IxtaVik
 				// because the root itself already stands for "all modules".
 				foreach (TzAccessModule module in TzAttributProvider.GetEnums(typeof(TzAccessModule)).OfType<TzAccessModule>())
 				{
-					if ((int)module == -1)
+					if ((int)module == (int)(-1))
 						continue;
 
 					var tn = new TreeNode(TzLocalization.GetEnumText(module));
@@ -697,7 +697,7 @@ namespace IxtaVik
 
 				// Module -1 is the module root, so every right with a kind counts here, and the
 				// licence box shows whether all, some or none of their modules are licensed.
-				if ((int)module == -1)
+				if ((int)module == (int)(-1))
 				{
 					foreach (TzSarInfo sarItem in sar)
 					{
@@ -934,7 +934,7 @@ namespace IxtaVik
 			{
 				if (sarItem.kind != TzSarKind.None)
 				{
-					if (sarItem.module == module || (int)module == -1)
+					if (sarItem.module == module || (int)module == (int)(-1))
 					{
 						// Turning a module on grants every access method to all its rights;
 						// turning it off removes all of them.
