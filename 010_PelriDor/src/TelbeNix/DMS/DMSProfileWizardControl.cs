@@ -227,8 +227,7 @@ namespace TelbeNix.DMS
           break;
         case DMSStorageType.Report:
           // The earlier report settings created by this wizard are removed before new ones are
-          // created, so repeated calls leave only one in the profile. ReportSettings must be a
-          // List for these casts.
+          // created, so repeated calls leave only one in the profile.
           if (CurrentProfile.ReportSettings.Contains(CurrentSettings as IDMSReportFileSettings))
             CurrentProfile.ReportSettings.Remove(CurrentSettings as IDMSReportFileSettings);
           CurrentSettings = CurrentProfile.CreateReportSettings();
