@@ -906,7 +906,6 @@ namespace TelbeNix
 
                 foreach (var r in value)
                 {
-                    // Each element must be a TzDataRow; anything else fails the cast.
                     _clients.Add(new DradaVel.Client(r));
                 }
 
