@@ -804,25 +804,25 @@ namespace IxtaVik
         public static bool InstanceActivate(string name)
         {
             // Get the current process.
-            Process proc1 = Process.GetCurrentProcess();
+            Process current = Process.GetCurrentProcess();
 
             // Get all the processes on local machine matching the current process name.
-            foreach (Process proc2 in Process.GetProcessesByName(name))
+            foreach (Process other in Process.GetProcessesByName(name))
             {
                 // The same process name alone is not enough: the executable path must match too.
                 // MainModule can throw for a process this one cannot inspect.
-                if (proc2.Id != proc1.Id)
-                    if (proc2.MainModule.FileName == proc1.MainModule.FileName)
+                if (other.Id != current.Id)
+                    if (other.MainModule.FileName == current.MainModule.FileName)
                 {
                     // If the other instance is minimised, restore it.
-                    if (IsIconic(proc2.MainWindowHandle))
+                    if (IsIconic(other.MainWindowHandle))
                     {
-                        ShowWindow(proc2.MainWindowHandle, SW_RESTORE);
+                        ShowWindow(other.MainWindowHandle, SW_RESTORE);
                     }
                     else
                     {
                         // Set this as the active window.
-                        SetForegroundWindow(proc2.MainWindowHandle);
+                        SetForegroundWindow(other.MainWindowHandle);
                     }
                     return true;
                 }

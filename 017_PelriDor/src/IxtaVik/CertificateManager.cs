@@ -64,26 +64,26 @@ namespace IxtaVik
 						}
 					}
 
-					var certCollection1 = new X509Certificate2Collection();
+					var certificates = new X509Certificate2Collection();
 
-					certCollection1.Import(filename, buf, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet);
+					certificates.Import(filename, buf, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet);
 
 					password = buf;
 
-					if (certCollection1.Count > 0)
+					if (certificates.Count > 0)
 					{
 						if (!withPrivateKey)
 						{
-							var tempCert = new X509Certificate2Collection();
+							var publicCertificates = new X509Certificate2Collection();
 
 							// i counts from -1 with a post-increment, so it runs 0 to Count-1. For
 							// 3 certificates j is 2 and i takes 0, 1, 2.
 							int i = -1;
-							int j = certCollection1.Count - 1;
+							int j = certificates.Count - 1;
 
 							while (i++ < j)
 							{
-								X509Certificate2 currCert = certCollection1[i];
+								X509Certificate2 currCert = certificates[i];
 
 								if (currCert.HasPrivateKey)
 								{
@@ -92,10 +92,10 @@ namespace IxtaVik
 									currCert = new X509Certificate2(currCert.RawData);
 								}
 
-								tempCert.Add(currCert);
+								publicCertificates.Add(currCert);
 							}
-							certCollection1.Clear();
-							certCollection1 = tempCert;
+							certificates.Clear();
+							certificates = publicCertificates;
 						}
 
 						if (saveToStore)
@@ -103,7 +103,7 @@ namespace IxtaVik
 							var x509Store = new X509Store(name, location);
 							x509Store.Open(OpenFlags.ReadWrite);
 
-							foreach (X509Certificate2 currCert in certCollection1)
+							foreach (X509Certificate2 currCert in certificates)
 							{
 								x509Store.Add(currCert);
 							}
@@ -113,7 +113,7 @@ namespace IxtaVik
 
 						// Only the first certificate is returned; any others from the file are
 						// only stored.
-						return certCollection1[0];
+						return certificates[0];
 					}
 
 				}

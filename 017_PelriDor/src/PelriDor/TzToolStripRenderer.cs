@@ -22,8 +22,8 @@ public class TzToolStripRenderer : ToolStripProfessionalRenderer
 		}
 		else
 		{
-			using Brush brush2 = new LinearGradientBrush(e.AffectedBounds, (Color)SchemaManager.Current.ToolStripBeginColor, (Color)SchemaManager.Current.ToolStripEndColor, LinearGradientMode.Vertical);
-			e.Graphics.FillRectangle(brush2, e.AffectedBounds);
+			using Brush gradientBrush = new LinearGradientBrush(e.AffectedBounds, (Color)SchemaManager.Current.ToolStripBeginColor, (Color)SchemaManager.Current.ToolStripEndColor, LinearGradientMode.Vertical);
+			e.Graphics.FillRectangle(gradientBrush, e.AffectedBounds);
 		}
 	}
 }

@@ -606,20 +606,20 @@ namespace IxtaVik
     {
       if (IsVersion01)
       {
-        byte[] buf = new byte[255];
-        Buffer.BlockCopy(bytes, 0, buf, 0, 255);
-        string fileName = ConvertBytesToString(buf);
-        byte[] buf2 = new byte[4];
-        Buffer.BlockCopy(bytes, 255, buf2, 0, 4);
-        int fileSize = ConvertHexToInt(buf2);
+        byte[] nameBytes = new byte[255];
+        Buffer.BlockCopy(bytes, 0, nameBytes, 0, 255);
+        string fileName = ConvertBytesToString(nameBytes);
+        byte[] sizeBytes = new byte[4];
+        Buffer.BlockCopy(bytes, 255, sizeBytes, 0, 4);
+        int fileSize = ConvertHexToInt(sizeBytes);
         return new TzQueryAttachment(fileName, TzTypesSettings.GetTempFileName(true), false, fileSize);
       }
       else
       {
         long fileSize = BitConverter.ToInt64(bytes, 0);
-        byte[] buf = new byte[16];
-        Buffer.BlockCopy(bytes, 8, buf, 0, 16);
-        string fileName = ConvertBytesToString(buf);
+        byte[] nameBytes = new byte[16];
+        Buffer.BlockCopy(bytes, 8, nameBytes, 0, 16);
+        string fileName = ConvertBytesToString(nameBytes);
         Int16 fileFilledSumm = BitConverter.ToInt16(bytes, bytes.Length - 2);
         var wrongCheckSumm = GetCheckSumm(bytes);
         if (fileFilledSumm != wrongCheckSumm)
