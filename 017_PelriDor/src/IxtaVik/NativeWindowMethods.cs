@@ -112,7 +112,7 @@ public class NativeWindowMethods
     public static void GenerateButtonClick(System.Drawing.Point p, IntPtr handle)
     {
         IntPtr lParam = new IntPtr((p.Y << 16) | (p.X & 0xFFFF));
-        SendMessage(handle, 0x0201, IntPtr.Zero, lParam);
+        SendMessage(handle, WM_LBUTTONDOWN, IntPtr.Zero, lParam);
     }
 
 

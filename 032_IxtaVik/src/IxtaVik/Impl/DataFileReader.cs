@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Globalization;
+using Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.DTA_LSV.Implementation;
 
 namespace IxtaVik.Impl;
 
@@ -112,7 +113,7 @@ public class DataFileReader
         }
 
         // read the rest of the block
-        byte[] buf = new byte[128 - blockContentLength];
+        byte[] buf = new byte[InternalConstants.RECORD_LENGTH - blockContentLength];
         n = inStream.Read(buf, 0, buf.Length);
 
         // end of file
