@@ -80,7 +80,7 @@ namespace IxtaVik
 			while (!WaitResult(this.m_waitDelay));
 
 			// With events on, a nonzero result is shown to the user.
-			if (withEvents && ReadQuery.Result != 0)
+			if (withEvents && ReadQuery.Result != TzCommandError.OK)
 			{
 				ServiceLocator.RuntimePlatform.ShowQueryMessage(ReadQuery);
 			}
