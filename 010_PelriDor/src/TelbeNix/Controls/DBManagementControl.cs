@@ -1081,18 +1081,18 @@ namespace TelbeNix.Controls
                 if (this.IsDisposed)
                     return;
 
-                string err1 = cmdErr.Message;
+                string errorMessage = cmdErr.Message;
                 instances = cmdErr.Instances;
 
                 EndProcess();
 
                 // On a search error, isOK is cleared, so IsDatabaseNew reports false until a later
                 // refresh succeeds.
-                if (!String.IsNullOrEmpty(err1))
+                if (!String.IsNullOrEmpty(errorMessage))
                 {
                     isLastErr = true;
                     isOK = false;
-                    Obbenix.Fa.Legacy.Types.Windows.TzWindowsUtils.ShowErrorMessage(this, TzLocTextEnum.ID_DBMANCONTROL_SEARCHINGINSTANCES, err1);
+                    Obbenix.Fa.Legacy.Types.Windows.TzWindowsUtils.ShowErrorMessage(this, TzLocTextEnum.ID_DBMANCONTROL_SEARCHINGINSTANCES, errorMessage);
                     return;
                 }
 
@@ -1145,14 +1145,14 @@ namespace TelbeNix.Controls
 
                 StartProcess(TzLocalization.GetEnumText(TzLocTextEnum.ID_DBMANCONTROL_SEARCHINGDATABASES));
                 var cmdErr = await EndProcessOnFault(() => manager.GetSqlDatabasesAsync(db, true, cancellationToken));
-                string err2 = cmdErr.Message;
+                string errorMessage = cmdErr.Message;
                 if (this.IsDisposed)
                     return false;
 
                 databases = cmdErr.Databases;
                 EndProcess();
 
-                if (String.IsNullOrEmpty(err2))
+                if (String.IsNullOrEmpty(errorMessage))
                 {
                     cb_Databases.Enabled = true;
                     // The current text is put back after the item list was cleared.
