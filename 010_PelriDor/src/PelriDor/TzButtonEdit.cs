@@ -507,10 +507,10 @@ namespace PelriDor
                         // without one are skipped.
                         if (c.Tag != null)
                         {
-                            List<FindItem> ht = c.Tag as List<FindItem>;
+                            List<FindItem> searchIndex = c.Tag as List<FindItem>;
 
                             FindItem f;
-                            if (Find(strInput, ht, out f))
+                            if (Find(strInput, searchIndex, out f))
                             {
                                 isFound = true;
                                 row = f.row;
@@ -815,14 +815,14 @@ namespace PelriDor
         {
             foreach (string name in searchNameColumns)
             {
-                List<FindItem> ht = new List<FindItem>();
+                List<FindItem> searchIndex = new List<FindItem>();
                 TzColumn col = Columns[name];
                 foreach (TzRow row in Items)
                 {
-                    ht.Add(new FindItem(row[name].StringTrimValue, row));
+                    searchIndex.Add(new FindItem(row[name].StringTrimValue, row));
                 }
-                ht.Sort();
-                col.Tag = ht;
+                searchIndex.Sort();
+                col.Tag = searchIndex;
             }
         }
 

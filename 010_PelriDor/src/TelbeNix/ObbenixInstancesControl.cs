@@ -402,10 +402,10 @@ namespace TelbeNix
 				return;
 			}
 
-			ObbenixInstance cac = row.Tag as ObbenixInstance;
-			string addresIP = TzTypesSettings.GetServerAddress(cac.ServerIP, cac.ServerPort);
-			string address = TzTypesSettings.GetServerAddress(cac);
-			this.tb_InstanceInfo.Text = IxtaVik.TzLocalization.CreateToolTipText((int)TzLocTextEnum.InstanceSettings_Info, "To connect to Instance '{0}' you need to enter address '{1}' or '{2}'", cac, addresIP, address);
+			ObbenixInstance instance = row.Tag as ObbenixInstance;
+			string addresIP = TzTypesSettings.GetServerAddress(instance.ServerIP, instance.ServerPort);
+			string address = TzTypesSettings.GetServerAddress(instance);
+			this.tb_InstanceInfo.Text = IxtaVik.TzLocalization.CreateToolTipText((int)TzLocTextEnum.InstanceSettings_Info, "To connect to Instance '{0}' you need to enter address '{1}' or '{2}'", instance, addresIP, address);
 		}
 		/// <summary>
 		/// Commits an edit to the manager before the grid accepts it; on error the edit is
