@@ -15,15 +15,15 @@ namespace JalraRex
   {
     internal override TzCommandError CreateFilter(TzNetClient TZ_CI)
     {
-      TzCommandError filter = base.CreateFilter(TZ_CI);
-      if (filter != 0)
-        return filter;
+      TzCommandError baseError = base.CreateFilter(TZ_CI);
+      if (baseError != 0)
+        return baseError;
       // Only the return code of GetDates is used here; the dates themselves are discarded.
-      DateTime d1 = DateTime.Now;
-      DateTime d2 = DateTime.Now;
-      TzCommandError dates = SQLTransaction.GetDates((INetClient) TZ_CI, ref d1, ref d2);
-      if (dates != 0)
-        return dates;
+      DateTime dateFrom = DateTime.Now;
+      DateTime dateUntil = DateTime.Now;
+      TzCommandError datesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref dateFrom, ref dateUntil);
+      if (datesError != 0)
+        return datesError;
       m_reportFilter.Columns.Add("depreciationFID", typeof (int));
       m_reportFilter.Columns.Add("isPlaned", typeof (bool));
       DataRow dataRow = m_reportFilter.Rows[0];
@@ -36,39 +36,39 @@ namespace JalraRex
 
     internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
     {
-      TzCommandError filter = base.GetFilter(TZ_CI, dtFilter);
-      if (filter != 0)
-        return filter;
+      TzCommandError baseError = base.GetFilter(TZ_CI, dtFilter);
+      if (baseError != 0)
+        return baseError;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
-      DataTable dataTable = (DataTable) null;
+      DataTable dtDepreciations = (DataTable) null;
       tzDbManager.Table = TzTable.Depreciation;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
       tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
-      TzCommandError error = tzDbManager.dbSelect(out dataTable);
+      TzCommandError error = tzDbManager.dbSelect(out dtDepreciations);
       if (error != 0)
         return error;
       // A stored setup ID that no longer exists for this client is reset to -1, so the report
       // falls back to all setups instead of selecting nothing.
       if ((int) FilterRow["depreciationFID"] != -1)
       {
-        if (dataTable.Select("depreciationID = " + FilterRow["depreciationFID"]?.ToString()).Length == 0)
+        if (dtDepreciations.Select("depreciationID = " + FilterRow["depreciationFID"]?.ToString()).Length == 0)
           FilterRow["depreciationFID"] = (object) -1;
       }
-      TzReportBase.AddOutReportFilterTable(TZ_CI, dataTable);
+      TzReportBase.AddOutReportFilterTable(TZ_CI, dtDepreciations);
       return error;
     }
 
     internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
     {
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
-      string str1 = TZ_CI.LocalizeString(LocLanguage, 96700, (string) null);
-      string str2 = TZ_CI.LocalizeString(LocLanguage, 96701, (string) null);
-      string str3 = TZ_CI.LocalizeString(LocLanguage, 96702, (string) null);
-      string str4 = TZ_CI.LocalizeString(LocLanguage, 96703, (string) null);
-      string str5 = TZ_CI.LocalizeString(LocLanguage, 96704, (string) null);
-      string str6 = TZ_CI.LocalizeString(LocLanguage, 96705, (string) null);
-      string str7 = TZ_CI.LocalizeString(LocLanguage, 96706, (string) null);
-      string str8 = TZ_CI.LocalizeString(LocLanguage, 96707, (string) null);
+      string balanceText = TZ_CI.LocalizeString(LocLanguage, 96700, (string) null);
+      string purchaseText = TZ_CI.LocalizeString(LocLanguage, 96701, (string) null);
+      string salesText = TZ_CI.LocalizeString(LocLanguage, 96702, (string) null);
+      string balanceBeforeDeprText = TZ_CI.LocalizeString(LocLanguage, 96703, (string) null);
+      string depreciationText = TZ_CI.LocalizeString(LocLanguage, 96704, (string) null);
+      string plannedText = TZ_CI.LocalizeString(LocLanguage, 96705, (string) null);
+      string balancePerText = TZ_CI.LocalizeString(LocLanguage, 96706, (string) null);
+      string togetherText = TZ_CI.LocalizeString(LocLanguage, 96707, (string) null);
       m_reportFilter.Columns.Add("balanceLoc", typeof (string));
       m_reportFilter.Columns.Add("purchaseLoc", typeof (string));
       m_reportFilter.Columns.Add("salesLoc", typeof (string));
@@ -77,100 +77,100 @@ namespace JalraRex
       m_reportFilter.Columns.Add("plannedLoc", typeof (string));
       m_reportFilter.Columns.Add("balancePerLoc", typeof (string));
       m_reportFilter.Columns.Add("togetherLoc", typeof (string));
-      FilterRow["balanceLoc"] = (object) str1;
-      FilterRow["purchaseLoc"] = (object) str2;
-      FilterRow["salesLoc"] = (object) str3;
-      FilterRow["balanceBeforeDeprLoc"] = (object) str4;
-      FilterRow["depreciationLoc"] = (object) str5;
-      FilterRow["plannedLoc"] = (object) str6;
-      FilterRow["balancePerLoc"] = (object) str7;
-      FilterRow["togetherLoc"] = (object) str8;
+      FilterRow["balanceLoc"] = (object) balanceText;
+      FilterRow["purchaseLoc"] = (object) purchaseText;
+      FilterRow["salesLoc"] = (object) salesText;
+      FilterRow["balanceBeforeDeprLoc"] = (object) balanceBeforeDeprText;
+      FilterRow["depreciationLoc"] = (object) depreciationText;
+      FilterRow["plannedLoc"] = (object) plannedText;
+      FilterRow["balancePerLoc"] = (object) balancePerText;
+      FilterRow["togetherLoc"] = (object) togetherText;
       // Depreciation setup chosen in the filter, or -1 for all setups of the client.
-      int filterRow = (int) FilterRow["depreciationFID"];
-      DateTime d1 = DateTime.Now;
-      DateTime d2 = DateTime.Now;
-      // d1..d2 span the previous fiscal year; its balances become the carried-forward figures of
+      int depreciationId = (int) FilterRow["depreciationFID"];
+      DateTime prevDateFrom = DateTime.Now;
+      DateTime prevDateUntil = DateTime.Now;
+      // prevDateFrom..prevDateUntil span the previous fiscal year; its balances become the carried-forward figures of
       // the current year.
-      TzCommandError dates1 = SQLTransaction.GetDates((INetClient) TZ_CI, ref d1, ref d2, TZ_CI.PreviousFiscalYearID);
-      if (dates1 != 0)
-        return dates1;
-      DateTime d3 = DateTime.Now;
-      DateTime d4 = DateTime.Now;
-      // d3..d4 span the year before the previous one, giving the carried-forward figures of the
+      TzCommandError prevYearDatesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
+      if (prevYearDatesError != 0)
+        return prevYearDatesError;
+      DateTime prePrevDateFrom = DateTime.Now;
+      DateTime prePrevDateUntil = DateTime.Now;
+      // prePrevDateFrom..prePrevDateUntil span the year before the previous one, giving the carried-forward figures of the
       // prior-year columns.
-      TzCommandError dates2 = SQLTransaction.GetDates((INetClient) TZ_CI, ref d3, ref d4, TZ_CI.PrePreviousFiscalYearID);
-      if (dates2 != 0)
-        return dates2;
-      TzDataTable dataTable1 = (TzDataTable) null;
+      TzCommandError prePrevYearDatesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prePrevDateFrom, ref prePrevDateUntil, TZ_CI.PrePreviousFiscalYearID);
+      if (prePrevYearDatesError != 0)
+        return prePrevYearDatesError;
+      TzDataTable dtDepreciations = (TzDataTable) null;
       tzDbManager.Table = TzTable.Depreciation;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
       tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
-      if (filterRow != -1)
-        tzDbManager.Criteria.Add(TzDepreciationFilter.DepreciationID, TzSQLOperator.Equal, (object) filterRow, true);
-      TzCommandError error1 = tzDbManager.dbSelect(out dataTable1);
-      if (error1 != 0)
-        return error1;
-      DataTable dataTable2 = (DataTable) null;
+      if (depreciationId != -1)
+        tzDbManager.Criteria.Add(TzDepreciationFilter.DepreciationID, TzSQLOperator.Equal, (object) depreciationId, true);
+      TzCommandError depreciationsError = tzDbManager.dbSelect(out dtDepreciations);
+      if (depreciationsError != 0)
+        return depreciationsError;
+      DataTable dtPlannedNodes = (DataTable) null;
       tzDbManager.Table = TzTable.COATreeView;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzCOATreeViewFilter.COATreeViewID;
       tzDbManager.FrnFlt = tzDbManager.FrnFlt.Empty;
       // With no setup selected, every tree node linked to any setup (DepreciationFID other than
       // -1) is taken.
-      if (filterRow == -1)
+      if (depreciationId == -1)
         tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.NotEqual, (object) -1, true);
       else
-        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, (object) filterRow, true);
+        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, (object) depreciationId, true);
       // Planned nodes feed the listed accounts; unplanned nodes are loaded separately below and
       // only serve to classify contra accounts.
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, (object) true, true);
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
-      TzCommandError error2 = tzDbManager.dbSelect(out dataTable2);
-      if (error2 != 0)
-        return error2;
-      DataTable dataTable3 = (DataTable) null;
+      TzCommandError plannedNodesError = tzDbManager.dbSelect(out dtPlannedNodes);
+      if (plannedNodesError != 0)
+        return plannedNodesError;
+      DataTable dtUnplannedNodes = (DataTable) null;
       tzDbManager.Table = TzTable.COATreeView;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzCOATreeViewFilter.COATreeViewID;
       tzDbManager.FrnFlt = tzDbManager.FrnFlt.Empty;
-      if (filterRow == -1)
+      if (depreciationId == -1)
         tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.NotEqual, (object) -1, true);
       else
-        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, (object) filterRow, true);
+        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, (object) depreciationId, true);
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, (object) false, true);
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
-      TzCommandError error3 = tzDbManager.dbSelect(out dataTable3);
-      if (error3 != 0)
-        return error3;
-      List<TzNetClient.COAAssignmentGroup> groups1 = new List<TzNetClient.COAAssignmentGroup>();
-      List<TzNetClient.COAAssignmentGroup> groups2 = new List<TzNetClient.COAAssignmentGroup>();
-      // Each setup gets one group in each list, keyed by its primary key, so groups1 holds planned
-      // accounts and groups2 unplanned ones for the same setup.
-      foreach (TzDataRow tzDataRow in dataTable1.Rows)
+      TzCommandError unplannedNodesError = tzDbManager.dbSelect(out dtUnplannedNodes);
+      if (unplannedNodesError != 0)
+        return unplannedNodesError;
+      List<TzNetClient.COAAssignmentGroup> plannedGroups = new List<TzNetClient.COAAssignmentGroup>();
+      List<TzNetClient.COAAssignmentGroup> unplannedGroups = new List<TzNetClient.COAAssignmentGroup>();
+      // Each setup gets one group in each list, keyed by its primary key, so plannedGroups holds planned
+      // accounts and unplannedGroups unplanned ones for the same setup.
+      foreach (TzDataRow tzDataRow in dtDepreciations.Rows)
       {
-        groups1.Add(new TzNetClient.DepreciationCOAGroup(tzDataRow.PKey.IntValue));
-        groups2.Add(new TzNetClient.DepreciationCOAGroup(tzDataRow.PKey.IntValue));
+        plannedGroups.Add(new TzNetClient.DepreciationCOAGroup(tzDataRow.PKey.IntValue));
+        unplannedGroups.Add(new TzNetClient.DepreciationCOAGroup(tzDataRow.PKey.IntValue));
       }
       ArrayList allAssignments = new ArrayList();
-      TzNetClient.COAItemManager coaItemManager1 = new TzNetClient.COAItemManager(TZ_CI);
-      TzCommandError assignmentItems1 = coaItemManager1.GetAssignmentItems(SQLTransaction.TableColumnToArray(dataTable2, TzCOATreeViewFilter.COATreeViewID), groups1, out allAssignments);
-      if (assignmentItems1 != 0)
-        return assignmentItems1;
-      ArrayList allAssignments2 = new ArrayList();
-      TzCommandError assignmentItems2 = coaItemManager1.GetAssignmentItems(SQLTransaction.TableColumnToArray(dataTable3, TzCOATreeViewFilter.COATreeViewID), groups2, out allAssignments2);
-      if (assignmentItems2 != 0)
-        return assignmentItems2;
-      DataTable dtBalances1 = (DataTable) null;
+      TzNetClient.COAItemManager coaItemManager = new TzNetClient.COAItemManager(TZ_CI);
+      TzCommandError plannedItemsError = coaItemManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtPlannedNodes, TzCOATreeViewFilter.COATreeViewID), plannedGroups, out allAssignments);
+      if (plannedItemsError != 0)
+        return plannedItemsError;
+      ArrayList allUnplannedAssignments = new ArrayList();
+      TzCommandError unplannedItemsError = coaItemManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtUnplannedNodes, TzCOATreeViewFilter.COATreeViewID), unplannedGroups, out allUnplannedAssignments);
+      if (unplannedItemsError != 0)
+        return unplannedItemsError;
+      DataTable dtBalancesCF = (DataTable) null;
       // In a first year the previous year equals the current one, so MinValue dates are passed and
       // no carried-forward balance is wanted.
       if (TZ_CI.PreviousFiscalYearID == TZ_CI.FiscalYearID)
       {
-        d1 = DateTime.MinValue;
-        d2 = DateTime.MinValue;
+        prevDateFrom = DateTime.MinValue;
+        prevDateUntil = DateTime.MinValue;
       }
-      // Balances are taken only for planned accounts (allAssignments); allAssignments2 just fills
-      // groups2.
-      TzCommandError accountsBalanceWithDataView = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, d1, d2, true, false, ref dtBalances1);
-      if (accountsBalanceWithDataView != 0)
-        return accountsBalanceWithDataView;
+      // Balances are taken only for planned accounts (allAssignments); allUnplannedAssignments just fills
+      // unplannedGroups.
+      TzCommandError balancesError = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, prevDateFrom, prevDateUntil, true, false, ref dtBalancesCF);
+      if (balancesError != 0)
+        return balancesError;
       DataTable dtPostings = (DataTable) null;
       tzDbManager.Table = TzTable.Posting;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzPostingFilter.AccountFID | TzPostingFilter.VatAccountFID | TzPostingFilter.VatAcquisitionAccountFID | TzPostingFilter.Amount | TzPostingFilter.VatAmount | TzPostingFilter.ContraAccountFID | TzPostingFilter.IsDebit;
@@ -187,22 +187,22 @@ namespace JalraRex
       tzDbManager.Criteria.Add(TzPostingFrnFilter.IsDeleted, TzSQLOperator.Equal, (object) false, true);
       // Postings of type 8 are left out of purchases and sales.
       tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, (object) 8, true);
-      TzCommandError error4 = tzDbManager.dbSelect(out dtPostings);
-      if (error4 != 0)
-        return error4;
-      DataTable dtBalances2 = (DataTable) null;
+      TzCommandError postingsError = tzDbManager.dbSelect(out dtPostings);
+      if (postingsError != 0)
+        return postingsError;
+      DataTable dtPrevBalancesCF = (DataTable) null;
       // When no pre-previous year exists, MinValue dates are passed as for the current-year
       // balance.
       if (TZ_CI.PreviousFiscalYearID == TZ_CI.PrePreviousFiscalYearID)
       {
-        d3 = DateTime.MinValue;
-        d4 = DateTime.MinValue;
+        prePrevDateFrom = DateTime.MinValue;
+        prePrevDateUntil = DateTime.MinValue;
       }
-      TzCommandError accountsBalanceWithDataView2 = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, d3, d4, true, false, ref dtBalances2);
-      if (accountsBalanceWithDataView2 != 0)
-        return accountsBalanceWithDataView2;
-      DataTable dtPostings2 = (DataTable) null;
-      // Without a distinct previous year dtPostings2 stays null and GetAmounts returns zeros for
+      TzCommandError prevBalancesError = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, prePrevDateFrom, prePrevDateUntil, true, false, ref dtPrevBalancesCF);
+      if (prevBalancesError != 0)
+        return prevBalancesError;
+      DataTable dtPrevPostings = (DataTable) null;
+      // Without a distinct previous year dtPrevPostings stays null and GetAmounts returns zeros for
       // all prior-year columns.
       if (TZ_CI.PreviousFiscalYearID != TZ_CI.FiscalYearID)
       {
@@ -218,68 +218,68 @@ namespace JalraRex
         tzDbManager.Criteria.Add(TzPostingFrnFilter.FiscalYearFID, TzSQLOperator.Equal, (object) TZ_CI.PreviousFiscalYearID, true);
         tzDbManager.Criteria.Add(TzPostingFrnFilter.IsDeleted, TzSQLOperator.Equal, (object) false, true);
         tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, (object) 8, true);
-        TzCommandError error5 = tzDbManager.dbSelect(out dtPostings2);
-        if (error5 != 0)
-          return error5;
+        TzCommandError prevPostingsError = tzDbManager.dbSelect(out dtPrevPostings);
+        if (prevPostingsError != 0)
+          return prevPostingsError;
       }
-      DataTable dataTable4 = new DataTable("DepreciationAccount");
-      dataTable4.Columns.Add("depreciationRel", typeof (int));
-      dataTable4.Columns.Add("code", typeof (string));
-      dataTable4.Columns.Add("name", typeof (string));
-      dataTable4.Columns.Add("balanceCF", typeof (Decimal));
-      dataTable4.Columns.Add("purchases", typeof (Decimal));
-      dataTable4.Columns.Add("purchasesDepreciation", typeof (Decimal));
-      dataTable4.Columns.Add("sales", typeof (Decimal));
-      dataTable4.Columns.Add("salesDepreciation", typeof (Decimal));
-      dataTable4.Columns.Add("prevBalanceCF", typeof (Decimal));
-      dataTable4.Columns.Add("prevPurchases", typeof (Decimal));
-      dataTable4.Columns.Add("prevPurchasesDepreciation", typeof (Decimal));
-      dataTable4.Columns.Add("prevSales", typeof (Decimal));
-      dataTable4.Columns.Add("prevSalesDepreciation", typeof (Decimal));
-      m_dataMember = dataTable1.Export();
+      DataTable dtAccounts = new DataTable("DepreciationAccount");
+      dtAccounts.Columns.Add("depreciationRel", typeof (int));
+      dtAccounts.Columns.Add("code", typeof (string));
+      dtAccounts.Columns.Add("name", typeof (string));
+      dtAccounts.Columns.Add("balanceCF", typeof (Decimal));
+      dtAccounts.Columns.Add("purchases", typeof (Decimal));
+      dtAccounts.Columns.Add("purchasesDepreciation", typeof (Decimal));
+      dtAccounts.Columns.Add("sales", typeof (Decimal));
+      dtAccounts.Columns.Add("salesDepreciation", typeof (Decimal));
+      dtAccounts.Columns.Add("prevBalanceCF", typeof (Decimal));
+      dtAccounts.Columns.Add("prevPurchases", typeof (Decimal));
+      dtAccounts.Columns.Add("prevPurchasesDepreciation", typeof (Decimal));
+      dtAccounts.Columns.Add("prevSales", typeof (Decimal));
+      dtAccounts.Columns.Add("prevSalesDepreciation", typeof (Decimal));
+      m_dataMember = dtDepreciations.Export();
       // Renamed so the master table and DepreciationAccount share the relation column name.
       m_dataMember.Columns["depreciationID"].ColumnName = "depreciationRel";
-      foreach (TzNetClient.DepreciationCOAGroup depreciationCoaGroup in groups1)
+      foreach (TzNetClient.DepreciationCOAGroup depreciationCoaGroup in plannedGroups)
       {
-        // Exactly one setup row matches each group, since both come from dataTable1.
-        DataRow row1 = m_dataMember.Select("depreciationRel = " + depreciationCoaGroup.GroupType.ToString())[0];
-        ArrayList assignmentItems3 = depreciationCoaGroup.GetAssignmentItems();
-        assignmentItems3.Sort();
-        foreach (TzNetClient.COAItem coaItem in assignmentItems3)
+        // Exactly one setup row matches each group, since both come from dtDepreciations.
+        DataRow depreciationRow = m_dataMember.Select("depreciationRel = " + depreciationCoaGroup.GroupType.ToString())[0];
+        ArrayList items = depreciationCoaGroup.GetAssignmentItems();
+        items.Sort();
+        foreach (TzNetClient.COAItem coaItem in items)
         {
-          DataRow row2 = dataTable4.NewRow();
-          dataTable4.Rows.Add(row2);
-          row2["depreciationRel"] = row1["depreciationRel"];
-          row2["code"] = (object) coaItem.Code;
-          row2["name"] = (object) coaItem.Name;
+          DataRow accountRow = dtAccounts.NewRow();
+          dtAccounts.Rows.Add(accountRow);
+          accountRow["depreciationRel"] = depreciationRow["depreciationRel"];
+          accountRow["code"] = (object) coaItem.Code;
+          accountRow["name"] = (object) coaItem.Name;
           // Indexing [0] assumes the balance query returns a row for every assigned account; a
           // missing account throws here.
-          Decimal num7 = (Decimal) dtBalances1.Select("accountID = " + coaItem.AccountID.ToString())[0]["balance"];
-          Decimal num8 = (Decimal) dtBalances2.Select("accountID = " + coaItem.AccountID.ToString())[0]["balance"];
-          row2["balanceCF"] = (object) num7;
-          row2["prevBalanceCF"] = (object) num8;
-          Decimal num1;
-          Decimal num2;
-          Decimal num3;
-          Decimal num4;
-          GetAmounts(coaItem, dtPostings, depreciationCoaGroup, groups1, groups2, out num1, out num2, out num3, out num4);
-          Decimal num9;
-          Decimal num10;
-          Decimal num11;
-          Decimal num12;
-          GetAmounts(coaItem, dtPostings2, depreciationCoaGroup, groups1, groups2, out num9, out num10, out num11, out num12);
-          row2["purchases"] = (object) num1;
-          row2["purchasesDepreciation"] = (object) num2;
-          row2["sales"] = (object) num3;
-          row2["salesDepreciation"] = (object) num4;
-          row2["prevPurchases"] = (object) num9;
-          row2["prevPurchasesDepreciation"] = (object) num10;
-          row2["prevSales"] = (object) num11;
-          row2["prevSalesDepreciation"] = (object) num12;
+          Decimal balanceCF = (Decimal) dtBalancesCF.Select("accountID = " + coaItem.AccountID.ToString())[0]["balance"];
+          Decimal prevBalanceCF = (Decimal) dtPrevBalancesCF.Select("accountID = " + coaItem.AccountID.ToString())[0]["balance"];
+          accountRow["balanceCF"] = (object) balanceCF;
+          accountRow["prevBalanceCF"] = (object) prevBalanceCF;
+          Decimal purchases;
+          Decimal purchasesDepreciation;
+          Decimal sales;
+          Decimal salesDepreciation;
+          GetAmounts(coaItem, dtPostings, depreciationCoaGroup, plannedGroups, unplannedGroups, out purchases, out purchasesDepreciation, out sales, out salesDepreciation);
+          Decimal prevPurchases;
+          Decimal prevPurchasesDepreciation;
+          Decimal prevSales;
+          Decimal prevSalesDepreciation;
+          GetAmounts(coaItem, dtPrevPostings, depreciationCoaGroup, plannedGroups, unplannedGroups, out prevPurchases, out prevPurchasesDepreciation, out prevSales, out prevSalesDepreciation);
+          accountRow["purchases"] = (object) purchases;
+          accountRow["purchasesDepreciation"] = (object) purchasesDepreciation;
+          accountRow["sales"] = (object) sales;
+          accountRow["salesDepreciation"] = (object) salesDepreciation;
+          accountRow["prevPurchases"] = (object) prevPurchases;
+          accountRow["prevPurchasesDepreciation"] = (object) prevPurchasesDepreciation;
+          accountRow["prevSales"] = (object) prevSales;
+          accountRow["prevSalesDepreciation"] = (object) prevSalesDepreciation;
         }
       }
-      AddRelation(m_dataMember.Columns["depreciationRel"], dataTable4.Columns["depreciationRel"]);
-      TzReportBase.AddOutReportTable(TZ_CI, dataTable4);
+      AddRelation(m_dataMember.Columns["depreciationRel"], dtAccounts.Columns["depreciationRel"]);
+      TzReportBase.AddOutReportTable(TZ_CI, dtAccounts);
       return TzCommandError.NoError;
     }
 
@@ -316,19 +316,19 @@ namespace JalraRex
       };
       foreach (DataRow dataRow in dataTable.Select(string.Concat(strArray)))
       {
-        Decimal num5 = 0M;
+        Decimal amount = 0M;
         // The posting amount is used when the account is the main account; for VAT or
         // acquisition-VAT matches the VAT amount is used instead.
         if ((int) dataRow["accountFID"] == item.AccountID)
-          num5 = (Decimal) dataRow["amount"];
+          amount = (Decimal) dataRow["amount"];
         else
-          num5 = (Decimal) dataRow["vatAmount"];
-        bool flag = (bool) dataRow["isDebit"];
+          amount = (Decimal) dataRow["vatAmount"];
+        bool isDebit = (bool) dataRow["isDebit"];
         // Acquisition VAT is booked on the opposite side, so the debit flag is inverted. Example:
         // a debit posting of 100 with acquisition VAT 20 on this account adds 20 to sales, not
         // purchases.
         if ((int) dataRow["vatAcquisitionAccountFID"] == item.AccountID)
-          flag = !flag;
+          isDebit = !isDebit;
         TzNetClient.COAItem coaItem = (TzNetClient.COAItem) null;
         // The contra account is looked up only among unplanned groups of all setups, not just the
         // current one.
@@ -342,15 +342,15 @@ namespace JalraRex
         // purchasesDepreciation, credit to salesDepreciation.
         if (coaItem != null)
         {
-          if (flag)
-            purchasesDepreciation = purchasesDepreciation + num5;
+          if (isDebit)
+            purchasesDepreciation = purchasesDepreciation + amount;
           else
-            salesDepreciation = salesDepreciation + num5;
+            salesDepreciation = salesDepreciation + amount;
         }
-        else if (flag)
-          purchases = purchases + num5;
+        else if (isDebit)
+          purchases = purchases + amount;
         else
-          sales = sales + num5;
+          sales = sales + amount;
       }
     }
 
