@@ -29,8 +29,8 @@ namespace JalraRex
       DataRow dataRow = m_reportFilter.Rows[0];
       // -1 means no single depreciation setup is selected, so every setup of the client is
       // reported.
-      dataRow["depreciationFID"] = (object) -1;
-      dataRow["isPlaned"] = (object) true;
+      dataRow["depreciationFID"] = -1;
+      dataRow["isPlaned"] = true;
       return TzCommandError.NoError;
     }
 
@@ -40,7 +40,7 @@ namespace JalraRex
       if (baseError != 0)
         return baseError;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
-      DataTable dtDepreciations = (DataTable) null;
+      DataTable dtDepreciations = null;
       tzDbManager.Table = TzTable.Depreciation;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
       tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
@@ -52,7 +52,7 @@ namespace JalraRex
       if ((int) FilterRow["depreciationFID"] != -1)
       {
         if (dtDepreciations.Select("depreciationID = " + FilterRow["depreciationFID"]?.ToString()).Length == 0)
-          FilterRow["depreciationFID"] = (object) -1;
+          FilterRow["depreciationFID"] = -1;
       }
       TzReportBase.AddOutReportFilterTable(TZ_CI, dtDepreciations);
       return error;
@@ -77,14 +77,14 @@ namespace JalraRex
       m_reportFilter.Columns.Add("plannedLoc", typeof (string));
       m_reportFilter.Columns.Add("balancePerLoc", typeof (string));
       m_reportFilter.Columns.Add("togetherLoc", typeof (string));
-      FilterRow["balanceLoc"] = (object) balanceText;
-      FilterRow["purchaseLoc"] = (object) purchaseText;
-      FilterRow["salesLoc"] = (object) salesText;
-      FilterRow["balanceBeforeDeprLoc"] = (object) balanceBeforeDeprText;
-      FilterRow["depreciationLoc"] = (object) depreciationText;
-      FilterRow["plannedLoc"] = (object) plannedText;
-      FilterRow["balancePerLoc"] = (object) balancePerText;
-      FilterRow["togetherLoc"] = (object) togetherText;
+      FilterRow["balanceLoc"] = balanceText;
+      FilterRow["purchaseLoc"] = purchaseText;
+      FilterRow["salesLoc"] = salesText;
+      FilterRow["balanceBeforeDeprLoc"] = balanceBeforeDeprText;
+      FilterRow["depreciationLoc"] = depreciationText;
+      FilterRow["plannedLoc"] = plannedText;
+      FilterRow["balancePerLoc"] = balancePerText;
+      FilterRow["togetherLoc"] = togetherText;
       // Depreciation setup chosen in the filter, or -1 for all setups of the client.
       int depreciationId = (int) FilterRow["depreciationFID"];
       DateTime prevDateFrom = DateTime.Now;
@@ -101,7 +101,7 @@ namespace JalraRex
       TzCommandError prePrevYearDatesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prePrevDateFrom, ref prePrevDateUntil, TZ_CI.PrePreviousFiscalYearID);
       if (prePrevYearDatesError != 0)
         return prePrevYearDatesError;
-      TzDataTable dtDepreciations = (TzDataTable) null;
+      TzDataTable dtDepreciations = null;
       tzDbManager.Table = TzTable.Depreciation;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
       tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
@@ -110,7 +110,7 @@ namespace JalraRex
       TzCommandError depreciationsError = tzDbManager.dbSelect(out dtDepreciations);
       if (depreciationsError != 0)
         return depreciationsError;
-      DataTable dtPlannedNodes = (DataTable) null;
+      DataTable dtPlannedNodes = null;
       tzDbManager.Table = TzTable.COATreeView;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzCOATreeViewFilter.COATreeViewID;
       tzDbManager.FrnFlt = tzDbManager.FrnFlt.Empty;
@@ -127,7 +127,7 @@ namespace JalraRex
       TzCommandError plannedNodesError = tzDbManager.dbSelect(out dtPlannedNodes);
       if (plannedNodesError != 0)
         return plannedNodesError;
-      DataTable dtUnplannedNodes = (DataTable) null;
+      DataTable dtUnplannedNodes = null;
       tzDbManager.Table = TzTable.COATreeView;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzCOATreeViewFilter.COATreeViewID;
       tzDbManager.FrnFlt = tzDbManager.FrnFlt.Empty;
@@ -158,7 +158,7 @@ namespace JalraRex
       TzCommandError unplannedItemsError = coaItemManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtUnplannedNodes, TzCOATreeViewFilter.COATreeViewID), unplannedGroups, out allUnplannedAssignments);
       if (unplannedItemsError != 0)
         return unplannedItemsError;
-      DataTable dtBalancesCF = (DataTable) null;
+      DataTable dtBalancesCF = null;
       // In a first year the previous year equals the current one, so MinValue dates are passed and
       // no carried-forward balance is wanted.
       if (TZ_CI.PreviousFiscalYearID == TZ_CI.FiscalYearID)
@@ -171,7 +171,7 @@ namespace JalraRex
       TzCommandError balancesError = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, prevDateFrom, prevDateUntil, true, false, ref dtBalancesCF);
       if (balancesError != 0)
         return balancesError;
-      DataTable dtPostings = (DataTable) null;
+      DataTable dtPostings = null;
       tzDbManager.Table = TzTable.Posting;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzPostingFilter.AccountFID | TzPostingFilter.VatAccountFID | TzPostingFilter.VatAcquisitionAccountFID | TzPostingFilter.Amount | TzPostingFilter.VatAmount | TzPostingFilter.ContraAccountFID | TzPostingFilter.IsDebit;
       tzDbManager.Criteria.BeginGroup();
@@ -190,7 +190,7 @@ namespace JalraRex
       TzCommandError postingsError = tzDbManager.dbSelect(out dtPostings);
       if (postingsError != 0)
         return postingsError;
-      DataTable dtPrevBalancesCF = (DataTable) null;
+      DataTable dtPrevBalancesCF = null;
       // When no pre-previous year exists, MinValue dates are passed as for the current-year
       // balance.
       if (TZ_CI.PreviousFiscalYearID == TZ_CI.PrePreviousFiscalYearID)
@@ -201,7 +201,7 @@ namespace JalraRex
       TzCommandError prevBalancesError = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, prePrevDateFrom, prePrevDateUntil, true, false, ref dtPrevBalancesCF);
       if (prevBalancesError != 0)
         return prevBalancesError;
-      DataTable dtPrevPostings = (DataTable) null;
+      DataTable dtPrevPostings = null;
       // Without a distinct previous year dtPrevPostings stays null and GetAmounts returns zeros for
       // all prior-year columns.
       if (TZ_CI.PreviousFiscalYearID != TZ_CI.FiscalYearID)
@@ -250,14 +250,14 @@ namespace JalraRex
           DataRow accountRow = dtAccounts.NewRow();
           dtAccounts.Rows.Add(accountRow);
           accountRow["depreciationRel"] = depreciationRow["depreciationRel"];
-          accountRow["code"] = (object) coaItem.Code;
-          accountRow["name"] = (object) coaItem.Name;
+          accountRow["code"] = coaItem.Code;
+          accountRow["name"] = coaItem.Name;
           // Indexing [0] assumes the balance query returns a row for every assigned account; a
           // missing account throws here.
           Decimal balanceCF = (Decimal) dtBalancesCF.Select("accountID = " + coaItem.AccountID.ToString())[0]["balance"];
           Decimal prevBalanceCF = (Decimal) dtPrevBalancesCF.Select("accountID = " + coaItem.AccountID.ToString())[0]["balance"];
-          accountRow["balanceCF"] = (object) balanceCF;
-          accountRow["prevBalanceCF"] = (object) prevBalanceCF;
+          accountRow["balanceCF"] = balanceCF;
+          accountRow["prevBalanceCF"] = prevBalanceCF;
           Decimal purchases;
           Decimal purchasesDepreciation;
           Decimal sales;
@@ -268,14 +268,14 @@ namespace JalraRex
           Decimal prevSales;
           Decimal prevSalesDepreciation;
           GetAmounts(coaItem, dtPrevPostings, depreciationCoaGroup, plannedGroups, unplannedGroups, out prevPurchases, out prevPurchasesDepreciation, out prevSales, out prevSalesDepreciation);
-          accountRow["purchases"] = (object) purchases;
-          accountRow["purchasesDepreciation"] = (object) purchasesDepreciation;
-          accountRow["sales"] = (object) sales;
-          accountRow["salesDepreciation"] = (object) salesDepreciation;
-          accountRow["prevPurchases"] = (object) prevPurchases;
-          accountRow["prevPurchasesDepreciation"] = (object) prevPurchasesDepreciation;
-          accountRow["prevSales"] = (object) prevSales;
-          accountRow["prevSalesDepreciation"] = (object) prevSalesDepreciation;
+          accountRow["purchases"] = purchases;
+          accountRow["purchasesDepreciation"] = purchasesDepreciation;
+          accountRow["sales"] = sales;
+          accountRow["salesDepreciation"] = salesDepreciation;
+          accountRow["prevPurchases"] = prevPurchases;
+          accountRow["prevPurchasesDepreciation"] = prevPurchasesDepreciation;
+          accountRow["prevSales"] = prevSales;
+          accountRow["prevSalesDepreciation"] = prevSalesDepreciation;
         }
       }
       AddRelation(m_dataMember.Columns["depreciationRel"], dtAccounts.Columns["depreciationRel"]);
@@ -329,7 +329,7 @@ namespace JalraRex
         // purchases.
         if ((int) dataRow["vatAcquisitionAccountFID"] == item.AccountID)
           isDebit = !isDebit;
-        TzNetClient.COAItem coaItem = (TzNetClient.COAItem) null;
+        TzNetClient.COAItem coaItem = null;
         // The contra account is looked up only among unplanned groups of all setups, not just the
         // current one.
         foreach (TzNetClient.COAAssignmentGroup current in nominalDepGroups)

@@ -36,16 +36,16 @@ namespace JalraRex
       TzCommandError previousYearError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
       if (previousYearError != 0)
         return previousYearError;
-      FilterRow["dateFrom"] = (object) dateFrom;
-      FilterRow["dateUntil"] = (object) dateUntil;
-      FilterRow["prevDateFrom"] = (object) prevDateFrom;
-      FilterRow["prevDateUntil"] = (object) prevDateUntil;
+      FilterRow["dateFrom"] = dateFrom;
+      FilterRow["dateUntil"] = dateUntil;
+      FilterRow["prevDateFrom"] = prevDateFrom;
+      FilterRow["prevDateUntil"] = prevDateUntil;
       // Called after the date columns are filled, since those values are written first.
       TzCommandError previousYearFilterError = SetPreviousYearFilter(TZ_CI);
       if (previousYearFilterError != 0)
         return previousYearFilterError;
       // -1 makes GetFilter pick the first tree by name once the trees are loaded.
-      FilterRow["frTreeFID"] = (object) -1;
+      FilterRow["frTreeFID"] = -1;
       return TzCommandError.NoError;
     }
 
@@ -55,7 +55,7 @@ namespace JalraRex
       if (baseError != 0)
         return baseError;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
-      DataTable dtPreviousFY = (DataTable) null;
+      DataTable dtPreviousFY = null;
       tzDbManager.Table = TzTable.FiscalYear;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzFiscalYearFilter.DateFrom | TzFiscalYearFilter.DateUntil | TzFiscalYearFilter.Name | TzFiscalYearFilter.Code;
       tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, (object) TZ_CI.PreviousFiscalYearID, true);
@@ -63,7 +63,7 @@ namespace JalraRex
       if (previousFYError != 0)
         return previousFYError;
       dtPreviousFY.TableName = "PreviousFY";
-      DataTable dtTrees = (DataTable) null;
+      DataTable dtTrees = null;
       tzDbManager.Table = TzTable.FRTree;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
       tzDbManager.Criteria.Add(TzFRTreeFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
@@ -82,7 +82,7 @@ namespace JalraRex
       tzDbManager.Table = TzTable.FiscalYear;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzFiscalYearFilter.Name | TzFiscalYearFilter.Code;
       tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, (object) TZ_CI.FiscalYearID, true);
-      DataTable dtFiscalYear = (DataTable) null;
+      DataTable dtFiscalYear = null;
       TzCommandError fiscalYearError = tzDbManager.dbSelect(out dtFiscalYear);
       if (fiscalYearError != 0)
         return fiscalYearError;
@@ -102,7 +102,7 @@ namespace JalraRex
       if (baseError != 0)
         return baseError;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
-      TzDataTable dtData = (TzDataTable) null;
+      TzDataTable dtData = null;
       tzDbManager.Table = TzTable.FRTreeView;
       this.OnDBManagerSelectFilter(tzDbManager);
       tzDbManager.Criteria.Add(TzFRTreeViewFilter.FRTreeFID, TzSQLOperator.Equal, (object) (int) FilterRow["frTreeFID"], true);
@@ -118,12 +118,12 @@ namespace JalraRex
       data.Columns.Add("groupIdentity", typeof (int));
       DateTime dateFrom = (DateTime) FilterRow["dateFrom"];
       DateTime dateUntil = (DateTime) FilterRow["dateUntil"];
-      DataTable dtBalances = (DataTable) null;
+      DataTable dtBalances = null;
       TzCommandError balancesError = TZ_CI.GetMonthlyAccountBalances(TZ_CI.ClientID, dateFrom, dateUntil, true, out dtBalances);
       if (balancesError != 0)
         return balancesError;
       TzScriptManagerPolish scriptManager = new TzScriptManagerPolish();
-      scriptManager.MethodsProvider = (IMethodsProvider) new MethodsProvider_FCR(dtBalances);
+      scriptManager.MethodsProvider = new MethodsProvider_FCR(dtBalances);
       TzCommandError previousYearFilterError = SetPreviousYearFilter(TZ_CI);
       if (previousYearFilterError != 0)
         return previousYearFilterError;
@@ -136,23 +136,23 @@ namespace JalraRex
         prevDateFrom = DateTime.MinValue;
         prevDateUntil = DateTime.MinValue;
       }
-      DataTable dtPrevBalances = (DataTable) null;
+      DataTable dtPrevBalances = null;
       TzCommandError prevBalancesError = TZ_CI.GetMonthlyAccountBalances(TZ_CI.ClientID, prevDateFrom, prevDateUntil, true, out dtPrevBalances);
       if (prevBalancesError != 0)
         return prevBalancesError;
       TzScriptManagerPolish prevScriptManager = new TzScriptManagerPolish();
-      prevScriptManager.MethodsProvider = (IMethodsProvider) new MethodsProvider_FCR(dtPrevBalances);
-      DataRow groupRow = (DataRow) null;
+      prevScriptManager.MethodsProvider = new MethodsProvider_FCR(dtPrevBalances);
+      DataRow groupRow = null;
       // Relies on tree order: each group row comes before its leaves, and a leaf adds into the
       // last group seen. Leaves before any group are evaluated but not totalled.
       foreach (DataRow row in data.Rows)
       {
-        row["errorString"] = (object) string.Empty;
-        row["withError"] = (object) false;
-        row["prevErrorString"] = (object) string.Empty;
-        row["prevWithError"] = (object) false;
-        row["result"] = (object) 0;
-        row["prevResult"] = (object) 0;
+        row["errorString"] = string.Empty;
+        row["withError"] = false;
+        row["prevErrorString"] = string.Empty;
+        row["prevWithError"] = false;
+        row["result"] = 0;
+        row["prevResult"] = 0;
         TzDataRow tzDataRow = new TzDataRow(row);
         // Node type 1 is a formula leaf; any other type starts a new group whose totals restart at
         // zero.
@@ -163,16 +163,16 @@ namespace JalraRex
           object converted = scriptManager.Convert(tzDataRow[TzFRTreeViewFrnFilter.Formula].StringTrimValue, ref error);
           if (error != string.Empty)
           {
-            row["errorString"] = (object) error;
-            row["withError"] = (object) true;
+            row["errorString"] = error;
+            row["withError"] = true;
           }
           else
           {
             object value = scriptManager.Execute(tzDataRow[TzFRTreeViewFrnFilter.Formula].StringTrimValue, ref error);
             if (error != string.Empty)
             {
-              row["errorString"] = (object) error;
-              row["withError"] = (object) true;
+              row["errorString"] = error;
+              row["withError"] = true;
             }
             // A null result counts as 0, and the result is still stored when Execute reports an
             // error.
@@ -184,16 +184,16 @@ namespace JalraRex
           object prevConverted = prevScriptManager.Convert(tzDataRow[TzFRTreeViewFrnFilter.Formula].StringTrimValue, ref prevError);
           if (prevError != string.Empty)
           {
-            row["prevErrorString"] = (object) prevError;
-            row["prevWithError"] = (object) true;
+            row["prevErrorString"] = prevError;
+            row["prevWithError"] = true;
           }
           else
           {
             object prevValue = prevScriptManager.Execute(tzDataRow[TzFRTreeViewFrnFilter.Formula].StringTrimValue, ref prevError);
             if (prevError != string.Empty)
             {
-              row["prevErrorString"] = (object) prevError;
-              row["prevWithError"] = (object) true;
+              row["prevErrorString"] = prevError;
+              row["prevWithError"] = true;
             }
             row["prevResult"] = prevValue == null ? (object) 0M : (object) Convert.ToDecimal(prevValue);
           }
@@ -202,16 +202,16 @@ namespace JalraRex
             row["groupIdentity"] = groupRow["frTreeviewID"];
             // Example: leaves with results 1.5 and 2.5 under one group leave 4.0 in the group's
             // result.
-            groupRow["result"] = (object) ((Decimal) groupRow["result"] + (Decimal) row["result"]);
-            groupRow["prevResult"] = (object) ((Decimal) groupRow["prevResult"] + (Decimal) row["prevResult"]);
+            groupRow["result"] = ((Decimal) groupRow["result"] + (Decimal) row["result"]);
+            groupRow["prevResult"] = ((Decimal) groupRow["prevResult"] + (Decimal) row["prevResult"]);
           }
         }
         else
         {
           groupRow = row;
           groupRow["groupIdentity"] = groupRow["frTreeviewID"];
-          groupRow["prevResult"] = (object) 0;
-          groupRow["result"] = (object) 0;
+          groupRow["prevResult"] = 0;
+          groupRow["result"] = 0;
         }
       }
       m_dataMember = data;
