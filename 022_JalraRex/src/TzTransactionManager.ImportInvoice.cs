@@ -34,12 +34,12 @@ namespace JalraRex
 			}
 			row_Invoice[TzInvoiceFrnFilter.OrigInvoiceNumber].Value = _invoiceNum;
 			string _freeCode = row_Invoice[TzInvoiceFilter.FreeNumber].StringTrimValue;
-			bool flag6 = !isNew && !parent.IsLocal;
+			bool isRemoteUpdate = !isNew && !parent.IsLocal;
 			// An expiry date before the document date is treated as invalid and is rebuilt from
 			// the payment terms further down.
-			bool flag4 = _expiryDate < _docDate;
+			bool rebuildExpiryDate = _expiryDate < _docDate;
 			int _currPostAccntFID = -1;
-			bool flag2 = (party_PersonRole == TzPersonRole.Debitor && incSalesInvFreeNumber) || (party_PersonRole == TzPersonRole.Creditor && incPurchaseInvFreeNumber);
+			bool incFreeNumber = (party_PersonRole == TzPersonRole.Debitor && incSalesInvFreeNumber) || (party_PersonRole == TzPersonRole.Creditor && incPurchaseInvFreeNumber);
 			int payMethodFID = row_Invoice[TzInvoiceFilter.PayMethodFID].IntValue;
 			int num = -1;
 			parent.FindID(TzTable.PayMethod, payMethodFID, ref num);
@@ -66,10 +66,10 @@ namespace JalraRex
 					{
 						return _result;
 					}
-					// Setting flag4 makes the expiry date get recomputed later as docDate plus the
+					// Setting rebuildExpiryDate makes the expiry date get recomputed later as docDate plus the
 					// term's days.
 					_docDate = (_expiryDate = _valuta);
-					flag4 = true;
+					rebuildExpiryDate = true;
 				}
 				// If the payment method's bank account is not the account of the first current
 				// posting, the posting's account is resolved now. The payment method checks below
@@ -105,21 +105,21 @@ namespace JalraRex
 			{
 				// The creating user is mapped to a local user ID. An unset or unknown user falls
 				// back to the current user.
-				int num4 = row_Invoice[TzInvoiceFilter.CreateUserFID].IntValue;
-				int num5 = -1;
-				if (num4 == -1)
+				int importedCreateUserID = row_Invoice[TzInvoiceFilter.CreateUserFID].IntValue;
+				int createUserID = -1;
+				if (importedCreateUserID == -1)
 				{
-					num5 = parent.userID;
+					createUserID = parent.userID;
 				}
 				else
 				{
-					parent.FindID(TzTable.User, num4, ref num5);
-					if (num5 == -1)
+					parent.FindID(TzTable.User, importedCreateUserID, ref createUserID);
+					if (createUserID == -1)
 					{
-						num5 = parent.userID;
+						createUserID = parent.userID;
 					}
 				}
-				row_Invoice[TzInvoiceFilter.CreateUserFID].Value = num5;
+				row_Invoice[TzInvoiceFilter.CreateUserFID].Value = createUserID;
 			}
 			if (parent.IsLocal)
 			{
@@ -129,21 +129,21 @@ namespace JalraRex
 			{
 				// The modifying user is mapped the same way as the creating user, with the same
 				// fallback to the current user.
-				int num6 = row_Invoice[TzInvoiceFilter.ModUserFID].IntValue;
-				int num7 = -1;
-				if (num6 == -1)
+				int importedModUserID = row_Invoice[TzInvoiceFilter.ModUserFID].IntValue;
+				int modUserID = -1;
+				if (importedModUserID == -1)
 				{
-					num7 = parent.userID;
+					modUserID = parent.userID;
 				}
 				else
 				{
-					parent.FindID(TzTable.User, num6, ref num7);
-					if (num7 == -1)
+					parent.FindID(TzTable.User, importedModUserID, ref modUserID);
+					if (modUserID == -1)
 					{
-						num7 = parent.userID;
+						modUserID = parent.userID;
 					}
 				}
-				row_Invoice[TzInvoiceFilter.ModUserFID].Value = num7;
+				row_Invoice[TzInvoiceFilter.ModUserFID].Value = modUserID;
 			}
 			TzNumberArray numbers = null;
 			TzCharacterNumberArray text_Numbers = null;
@@ -162,23 +162,23 @@ namespace JalraRex
 			}
 			// The party must exist and must hold a debtor or creditor record that matches the
 			// invoice role.
-			int num8 = row_Invoice[TzInvoiceFilter.PartyFID].IntValue;
-			int num9 = -1;
-			if (!parent.FindID(TzTable.Party, num8, ref num9))
+			int importedPartyID = row_Invoice[TzInvoiceFilter.PartyFID].IntValue;
+			int partyID = -1;
+			if (!parent.FindID(TzTable.Party, importedPartyID, ref partyID))
 			{
 				return TzCommandError.PARTY_NOT_FOUND;
 			}
-			TzDataRow party_row = parent.FindRow(TzTable.Party, TzPartyFilter.ID, num9);
+			TzDataRow party_row = parent.FindRow(TzTable.Party, TzPartyFilter.ID, partyID);
 			switch (party_PersonRole)
 			{
 			case TzPersonRole.Debitor:
-				if (parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, num9) == null)
+				if (parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, partyID) == null)
 				{
 					return TzCommandError.PARTY_IS_NOT_DEBITOR;
 				}
 				break;
 			case TzPersonRole.Creditor:
-				if (parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, num9) == null)
+				if (parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, partyID) == null)
 				{
 					return TzCommandError.PARTY_IS_NOT_CREDITOR;
 				}
@@ -186,7 +186,7 @@ namespace JalraRex
 			default:
 				return TzCommandError.PERSON_ROLE_NOT_SUPPORTED;
 			}
-			row_Invoice[TzInvoiceFilter.PartyFID].Value = num9;
+			row_Invoice[TzInvoiceFilter.PartyFID].Value = partyID;
 			row_Invoice[TzInvoiceFrnFilter.PartyIDNum].Value = party_row[TzPartyFilter.IDNum].Value;
 			row_Invoice[TzInvoiceFrnFilter.PartyShortName].Value = party_row[TzPartyFilter.ShortName].Value;
 			row_Invoice[TzInvoiceFrnFilter.PartyName].Value = party_row[TzPartyFilter.Name].Value;
@@ -195,7 +195,7 @@ namespace JalraRex
 			{
 				tzCommandError = TzCommandError.PAYMENTTYPE_ACCOUNT_BANK_NOT_FOUND;
 			}
-			else if (paymethod_row[TzPayMethodFilter.SecFID].IntValue != num9)
+			else if (paymethod_row[TzPayMethodFilter.SecFID].IntValue != partyID)
 			{
 				tzCommandError = TzCommandError.INVOICE_IS_IN_ANOTHER_SECFID;
 			}
@@ -222,18 +222,18 @@ namespace JalraRex
 				}
 				dbm.Table = TzTable.PayMethod;
 				dbm.SelFlt = dbm.SelFlt.Empty | TzPayMethodFilter.ID | TzPayMethodFilter.AccntBankFID | TzPayMethodFilter.PaymentTypeFID | TzPayMethodFilter.AccountNumber;
-				dbm.Criteria.Add(TzPayMethodFilter.SecFID, TzSQLOperator.Equal, num9);
+				dbm.Criteria.Add(TzPayMethodFilter.SecFID, TzSQLOperator.Equal, partyID);
 				dbm.Criteria.Add(TzPayMethodFilter.PersonRoleFID, TzSQLOperator.Equal, (int)party_PersonRole);
 				dbm.Criteria.Add(TzPayMethodFilter.AccntBankFID, TzSQLOperator.Equal, _currPostAccntFID);
-				TzDataTable data2 = null;
-				_result = dbm.dbSelect(out data2);
+				TzDataTable dtPayMethods = null;
+				_result = dbm.dbSelect(out dtPayMethods);
 				if (_result != 0)
 				{
 					return _result;
 				}
-				if (data2.Rows.Count > 0)
+				if (dtPayMethods.Rows.Count > 0)
 				{
-					paymethod_row = data2.Rows[0];
+					paymethod_row = dtPayMethods.Rows[0];
 					num = paymethod_row.ID;
 					// Each mismatch maps to its matching "found" warning. Any other code here is
 					// unexpected and aborts the import.
@@ -273,18 +273,18 @@ namespace JalraRex
 					TzPayMethodManager tzPayMethodManager = parent.GetManager(TzTable.PayMethod) as TzPayMethodManager;
 					dbm.Table = TzTable.PayMethod;
 					dbm.SelFlt = dbm.SelFlt.All;
-					dbm.DataRow[TzPayMethodFilter.SecFID].Value = num9;
+					dbm.DataRow[TzPayMethodFilter.SecFID].Value = partyID;
 					dbm.DataRow[TzPayMethodFilter.PaymentTypeFID].Value = paymentType;
 					dbm.DataRow[TzPayMethodFilter.AccntBankFID].Value = _currPostAccntFID;
 					dbm.DataRow[TzPayMethodFilter.PersonRoleFID].Value = (int)party_PersonRole;
 					dbm.DataRow[TzPayMethodFilter.Name].Value = tzPayMethodManager.CreateName(paymentType, _currPostAccntFID);
-					TzDataTable data4 = null;
-					_result = dbm.dbInsert(out data4);
+					TzDataTable dtInsertedPayMethod = null;
+					_result = dbm.dbInsert(out dtInsertedPayMethod);
 					if (_result != 0)
 					{
 						return _result;
 					}
-					paymethod_row = data4.Rows[0];
+					paymethod_row = dtInsertedPayMethod.Rows[0];
 					num = paymethod_row.ID;
 					tzCommandError = TzCommandError.PAYMENTMETHOD_CREATED;
 					AddError(invoiceErrors, new TzWarningItem(tzCommandError, row_Invoice));
@@ -314,15 +314,15 @@ namespace JalraRex
 			// A payment term given on the invoice must resolve to a local term. Without one, the
 			// term defaults from the party's debtor or creditor record.
 			int value = row_Invoice[TzInvoiceFilter.PayTermFID].IntValue;
-			int num10 = -1;
+			int payTermID = -1;
 			if (value != -1)
 			{
-				if (!parent.FindID(TzTable.Terms, value, ref num10))
+				if (!parent.FindID(TzTable.Terms, value, ref payTermID))
 				{
 					return TzCommandError.PAYTERMS_NOT_READY;
 				}
-				row_Invoice[TzInvoiceFilter.PayTermFID].Value = num10;
-				value = num10;
+				row_Invoice[TzInvoiceFilter.PayTermFID].Value = payTermID;
+				value = payTermID;
 			}
 			else
 			{
@@ -330,86 +330,86 @@ namespace JalraRex
 				{
 				case TzPersonRole.Debitor:
 				{
-					TzDataRow tzDataRow3 = parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, num9);
-					if (tzDataRow3 == null)
+					TzDataRow debtorRow = parent.FindRow(TzTable.Debtor, TzDebtorFilter.PartyFID, partyID);
+					if (debtorRow == null)
 					{
 						return TzCommandError.PARTY_IS_NOT_DEBITOR;
 					}
-					num10 = tzDataRow3[TzDebtorFilter.PayTermFID].IntValue;
+					payTermID = debtorRow[TzDebtorFilter.PayTermFID].IntValue;
 					break;
 				}
 				case TzPersonRole.Creditor:
 				{
-					TzDataRow tzDataRow2 = parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, num9);
-					if (tzDataRow2 == null)
+					TzDataRow creditorRow = parent.FindRow(TzTable.Creditor, TzCreditorFilter.PartyFID, partyID);
+					if (creditorRow == null)
 					{
 						return TzCommandError.PARTY_IS_NOT_CREDITOR;
 					}
-					num10 = tzDataRow2[TzCreditorFilter.PayTermFID].IntValue;
+					payTermID = creditorRow[TzCreditorFilter.PayTermFID].IntValue;
 					break;
 				}
 				default:
 					return TzCommandError.PERSON_ROLE_NOT_SUPPORTED;
 				}
-				row_Invoice[TzInvoiceFilter.PayTermFID].Value = num10;
-				value = num10;
+				row_Invoice[TzInvoiceFilter.PayTermFID].Value = payTermID;
+				value = payTermID;
 			}
 			// When a target transaction ID is supplied, any imported payment threshold is dropped.
 			if (_flag)
 			{
 				row_Invoice[TzInvoiceFilter.PayThresholdFID].Value = -1;
 			}
-			int value2 = row_Invoice[TzInvoiceFilter.PayThresholdFID].IntValue;
-			int num11 = -1;
-			if (value2 != -1)
+			int importedPayThresholdID = row_Invoice[TzInvoiceFilter.PayThresholdFID].IntValue;
+			int payThresholdID = -1;
+			if (importedPayThresholdID != -1)
 			{
-				if (!parent.FindID(TzTable.PayThreshold, value2, ref num11))
+				if (!parent.FindID(TzTable.PayThreshold, importedPayThresholdID, ref payThresholdID))
 				{
 					return TzCommandError.PAYTHRESHOLD_NOT_READY;
 				}
-				row_Invoice[TzInvoiceFilter.PayThresholdFID].Value = num11;
+				row_Invoice[TzInvoiceFilter.PayThresholdFID].Value = payThresholdID;
 			}
-			int num12 = row_Invoice[TzInvoiceFilter.ResponsibleFID].IntValue;
-			int num13 = -1;
+			int importedResponsibleID = row_Invoice[TzInvoiceFilter.ResponsibleFID].IntValue;
+			int responsibleID = -1;
 			// Only creditor invoices carry a responsible user. An unknown user falls back to the
 			// current login, and debitor invoices always get -1.
-			if (party_PersonRole == TzPersonRole.Creditor && num12 != -1)
+			if (party_PersonRole == TzPersonRole.Creditor && importedResponsibleID != -1)
 			{
-				parent.FindID(TzTable.User, num12, ref num13);
-				if (num13 == -1)
+				parent.FindID(TzTable.User, importedResponsibleID, ref responsibleID);
+				if (responsibleID == -1)
 				{
-					num13 = TZ_CI.UserID;
+					responsibleID = TZ_CI.UserID;
 				}
 			}
-			row_Invoice[TzInvoiceFilter.ResponsibleFID].Value = num13;
+			row_Invoice[TzInvoiceFilter.ResponsibleFID].Value = responsibleID;
 			row_Invoice[TzInvoiceFilter.SecFID].Value = parent.clientID;
-			int num15 = row_Invoice[TzInvoiceFilter.PrepayAccountFID].IntValue;
-			int num16 = -1;
-			if (num15 != -1)
+			int importedPrepayAccountID = row_Invoice[TzInvoiceFilter.PrepayAccountFID].IntValue;
+			int prepayAccountID = -1;
+			if (importedPrepayAccountID != -1)
 			{
-				if (parent.FindID(TzTable.Account, num15, ref num16))
+				if (parent.FindID(TzTable.Account, importedPrepayAccountID, ref prepayAccountID))
 				{
-					row_Invoice[TzInvoiceFilter.PrepayAccountFID].Value = num16;
+					row_Invoice[TzInvoiceFilter.PrepayAccountFID].Value = prepayAccountID;
 				}
 				else
 				{
 					return TzCommandError.PREPAY_ACCOUNT_NOT_FOUND;
 				}
 			}
-			if (flag4)
+			if (rebuildExpiryDate)
 			{
-				TzDataRow tzDataRow4 = parent.FindRow(TzTable.Terms, TzPayTermFilter.ID, num10);
-				if (tzDataRow4 == null)
+				TzDataRow payTermRow = parent.FindRow(TzTable.Terms, TzPayTermFilter.ID, payTermID);
+				if (payTermRow == null)
 				{
 					return TzCommandError.PAYTERMS_NOT_READY;
 				}
 				// Expiry date = document date + term days. For example, 1 March with 30 days gives
 				// 31 March.
-				DateTime value3 = _docDate.AddDays(tzDataRow4[TzPayTermFilter.Days].IntValue);
-				row_Invoice[TzInvoiceFilter.ExpiryDate].Value = value3;
+				DateTime expiryDate = _docDate.AddDays(payTermRow[TzPayTermFilter.Days].IntValue);
+				row_Invoice[TzInvoiceFilter.ExpiryDate].Value = expiryDate;
 			}
-			decimal value4 = row_Invoice[TzInvoiceFilter.TotalAmnt].DecimalValue;
-			decimal value5 = row_Invoice[TzInvoiceFilter.TotalAmntBase].DecimalValue;
+			decimal totalAmount = row_Invoice[TzInvoiceFilter.TotalAmnt].DecimalValue;
+			decimal totalAmountBase = row_Invoice[TzInvoiceFilter.TotalAmntBase].DecimalValue;
 			decimal decimalValue = row_Invoice[TzInvoiceFilter.ExchangeRate].DecimalValue;
 			// The reference number is padded before the local check, so the QR validation sees the
 			// padded form.
@@ -423,12 +423,12 @@ namespace JalraRex
 					dbm.Table = TzTable.PayMethod;
 					dbm.SelFlt = dbm.SelFlt.Empty | TzPayMethodFilter.ID;
 					dbm.Criteria.Add(TzPayMethodFilter.ID, TzSQLOperator.Equal, iNT);
-					DataTable data6 = null;
-					if ((_result = dbm.dbSelect(out data6)) != 0)
+					DataTable dtPayMethod = null;
+					if ((_result = dbm.dbSelect(out dtPayMethod)) != 0)
 					{
 						return _result;
 					}
-					if (data6.Rows.Count != 1)
+					if (dtPayMethod.Rows.Count != 1)
 					{
 						return TzCommandError.INVALID_PAYMENTTYPE_FID;
 					}
@@ -437,36 +437,36 @@ namespace JalraRex
 				// payment method's account number and the total amount.
 				if (paymethod_row[TzPayMethodFilter.PaymentTypeFID].IntValue == 11)
 				{
-					TzCommandError tzCommandError2 = QrHelper.ValidateQrReference(paymethod_row[TzPayMethodFilter.AccountNumber].StringTrimValue, strADD, value4);
-					if (tzCommandError2 != 0)
+					TzCommandError qrError = QrHelper.ValidateQrReference(paymethod_row[TzPayMethodFilter.AccountNumber].StringTrimValue, strADD, totalAmount);
+					if (qrError != 0)
 					{
-						return tzCommandError2;
+						return qrError;
 					}
 				}
 			}
 			// From here on, the currency is taken from the resolved payment method's bank account,
 			// not from the posting.
 			_currPostAccntFID = paymethod_row[TzPayMethodFilter.AccntBankFID].IntValue;
-			TzDataRow tzDataRow5 = parent.FindRow(TzTable.Account, TzAccountFilter.ID, _currPostAccntFID);
-			if (tzDataRow5 == null)
+			TzDataRow accountRow = parent.FindRow(TzTable.Account, TzAccountFilter.ID, _currPostAccntFID);
+			if (accountRow == null)
 			{
 				return TzCommandError.ACCOUNT_CUR_NOT_FOUND;
 			}
-			int num17 = tzDataRow5[TzAccountFilter.CurrencyFID].IntValue;
+			int accountCurrencyID = accountRow[TzAccountFilter.CurrencyFID].IntValue;
 			int defCurrencyFID = parent.defCurrencyFID;
 			// An account in the client's default currency always gets rate 1, and both amounts are
 			// made equal. If only one amount is non-zero, it fills the other. Two zero amounts
 			// stay zero.
-			if (num17 == defCurrencyFID)
+			if (accountCurrencyID == defCurrencyFID)
 			{
 				decimalValue = 1m;
-				if (value4 == 0m && value5 != 0m)
+				if (totalAmount == 0m && totalAmountBase != 0m)
 				{
-					value4 = value5;
+					totalAmount = totalAmountBase;
 				}
-				else if (value4 != 0m)
+				else if (totalAmount != 0m)
 				{
-					value5 = value4;
+					totalAmountBase = totalAmount;
 				}
 			}
 			else
@@ -477,48 +477,48 @@ namespace JalraRex
 				{
 					decimalValue = 1m;
 				}
-				decimal retailExchangeRate = parent.FindRow(TzTable.Currency, TzCurrencyFilter.ID, num17)[TzCurrencyFilter.RetailExchangeRate].DecimalValue;
+				decimal retailExchangeRate = parent.FindRow(TzTable.Currency, TzCurrencyFilter.ID, accountCurrencyID)[TzCurrencyFilter.RetailExchangeRate].DecimalValue;
 				decimal rate = decimalValue;
-				TzFormat.CalcRate(value4, value5, retailExchangeRate, ref rate);
+				TzFormat.CalcRate(totalAmount, totalAmountBase, retailExchangeRate, ref rate);
 				// A rate of 1 with two different non-zero amounts means no real rate was supplied.
 				// The rate is then taken from CalcRate, which works from the two amounts and the
 				// currency's retail rate.
-				if (decimalValue == 1m && value4 != 0m && value5 != 0m && value4 != value5)
+				if (decimalValue == 1m && totalAmount != 0m && totalAmountBase != 0m && totalAmount != totalAmountBase)
 				{
 					decimalValue = rate;
 				}
 				else if (rate != decimalValue)
 				{
-					bool num18 = decimalValue > rate;
+					bool enteredRateLarger = decimalValue > rate;
 					// Rescales an entered rate that differs from the computed one by a whole
 					// factor, such as a rate quoted per 100 units. For example, an entered 150
 					// against a computed 1.5 gives a factor of 100, so 150 / 100 = 1.5. An entered
 					// 1.52 against 1.5 rounds to a factor of 1 and is kept unchanged.
-					decimal num19 = num18 ? Decimal.Round(decimalValue / rate, 0) : Decimal.Round(rate / decimalValue, 0);
-					if (num19 != 1m)
+					decimal rateFactor = enteredRateLarger ? Decimal.Round(decimalValue / rate, 0) : Decimal.Round(rate / decimalValue, 0);
+					if (rateFactor != 1m)
 					{
-						decimalValue = (num18 ? (decimalValue / num19) : (decimalValue * num19));
+						decimalValue = (enteredRateLarger ? (decimalValue / rateFactor) : (decimalValue * rateFactor));
 					}
 				}
 				// A rate of 1 on a foreign-currency account means the base amount must equal the
 				// foreign amount. The base amount is overwritten only when it was already set.
-				if (decimalValue == 1m && value5 != 0m)
+				if (decimalValue == 1m && totalAmountBase != 0m)
 				{
-					value5 = value4;
+					totalAmountBase = totalAmount;
 				}
 			}
-			row_Invoice[TzInvoiceFilter.TotalAmnt].Value = value4;
-			row_Invoice[TzInvoiceFilter.TotalAmntBase].Value = value5;
+			row_Invoice[TzInvoiceFilter.TotalAmnt].Value = totalAmount;
+			row_Invoice[TzInvoiceFilter.TotalAmntBase].Value = totalAmountBase;
 			row_Invoice[TzInvoiceFilter.ExchangeRate].Value = decimalValue;
 			TzCoincidenceAction coincidenceAction = TzCoincidenceAction.NOT_FOUND;
 			TzDataRow tzDataRow = null;
 			// A row validated against its original source is treated as an exact match. It keeps
 			// the validation row's ID and is neither inserted nor updated.
-			DataRow dataRow3 = (DataRow)row_Invoice.Tag;
-			if (dataRow3 != null && TzPreValidator.GetValidationSource(dataRow3) == TzValidatedFrom.OriginalSource)
+			DataRow sourceRow = (DataRow)row_Invoice.Tag;
+			if (sourceRow != null && TzPreValidator.GetValidationSource(sourceRow) == TzValidatedFrom.OriginalSource)
 			{
 				coincidenceAction = TzCoincidenceAction.FOUND_EXACT;
-				id = (Guid)dataRow3["validationRowID"];
+				id = (Guid)sourceRow["validationRowID"];
 			}
 			else if (!isNew && guid != Guid.Empty)
 			{
@@ -528,14 +528,14 @@ namespace JalraRex
 					dbm.SelFlt = dbm.SelFlt.All;
 					dbm.Criteria.Add(TzInvoiceFilter.SecFID, TzSQLOperator.Equal, parent.clientID);
 					dbm.Criteria.Add(TzInvoiceFilter.Guid, TzSQLOperator.Equal, guid);
-					TzDataTable data8 = null;
-					if ((_result = dbm.dbSelect(out data8)) != 0)
+					TzDataTable dtLocalInvoice = null;
+					if ((_result = dbm.dbSelect(out dtLocalInvoice)) != 0)
 					{
 						return _result;
 					}
-					if (data8.Rows.Count > 0)
+					if (dtLocalInvoice.Rows.Count > 0)
 					{
-						tzDataRow = data8.Rows[0];
+						tzDataRow = dtLocalInvoice.Rows[0];
 						if (tzDataRow[TzInvoiceFilter.RevTransac].BooleanValue)
 						{
 							return TzCommandError.INVOICE_IS_PERMANENT;
@@ -548,14 +548,14 @@ namespace JalraRex
 					dbm.Table = TzTable.Invoice;
 					dbm.SelFlt = dbm.SelFlt.All;
 					dbm.Criteria.Add(TzInvoiceFilter.Guid, TzSQLOperator.Equal, guid);
-					TzDataTable data9 = null;
-					if ((_result = dbm.dbSelect(out data9)) != 0)
+					TzDataTable dtVerifiedInvoice = null;
+					if ((_result = dbm.dbSelect(out dtVerifiedInvoice)) != 0)
 					{
 						return _result;
 					}
-					if (data9.Rows.Count > 0)
+					if (dtVerifiedInvoice.Rows.Count > 0)
 					{
-						tzDataRow = data9.Rows[0];
+						tzDataRow = dtVerifiedInvoice.Rows[0];
 						id = tzDataRow.Guid;
 						coincidenceAction = TzCoincidenceAction.FOUND_MATCH;
 					}
@@ -636,13 +636,13 @@ namespace JalraRex
 					// The stored number is whatever Add returns, and a collision only warns on
 					// non-local imports.
 					bool flag = _invoiceNum != -1 && numbers.Contains(_invoiceNum);
-					int value7 = numbers.Add(_invoiceNum);
-					row_Invoice[TzInvoiceFilter.InvoiceNumber].Value = value7;
+					int addedInvoiceNumber = numbers.Add(_invoiceNum);
+					row_Invoice[TzInvoiceFilter.InvoiceNumber].Value = addedInvoiceNumber;
 					if (!parent.IsLocal & flag)
 					{
 						AddError(invoiceErrors, new TzWarningItem(TzCommandError.INVOICE_NUMBER_TAKEN, row_Invoice));
 					}
-					if (flag2)
+					if (incFreeNumber)
 					{
 						row_Invoice[TzInvoiceFilter.FreeNumber].Value = text_Numbers.Add(_freeCode);
 					}
@@ -683,9 +683,9 @@ namespace JalraRex
 					}
 					else if (_invoiceNum != iNT2)
 					{
-						int value6 = numbers.Add(_invoiceNum);
+						int replacedInvoiceNumber = numbers.Add(_invoiceNum);
 						row_Invoice[TzInvoiceFrnFilter.OrigInvoiceNumber].Value = iNT2;
-						row_Invoice[TzInvoiceFilter.InvoiceNumber].Value = value6;
+						row_Invoice[TzInvoiceFilter.InvoiceNumber].Value = replacedInvoiceNumber;
 						if (!parent.IsLocal && !replaceInvoiceNums.ContainsKey(_invoiceNum) && (_result = AddError(invoiceErrors, new TzWarningItem(TzCommandError.INVOICE_NUMBER_TAKEN, row_Invoice))) != 0)
 						{
 							return _result;
@@ -693,7 +693,7 @@ namespace JalraRex
 					}
 					// A free number already in use by another active invoice of the same role in
 					// this client is replaced through text_Numbers.Add.
-					if (flag2 && text_Numbers.Contains(_freeCode))
+					if (incFreeNumber && text_Numbers.Contains(_freeCode))
 					{
 						dbm.Table = TzTable.Invoice;
 						dbm.Criteria.Add(TzInvoiceFilter.PersonRoleFID, TzSQLOperator.Equal, (int)party_PersonRole);
@@ -714,31 +714,31 @@ namespace JalraRex
 				}
 				if (!parent.isClientVerify)
 				{
-					bool flag3 = false;
+					bool keepsStoredAmounts = false;
 					// In a database exchange update of an existing invoice, the stored amounts and
 					// rate override the imported ones.
-					if (parent.ImportKind == TzImportKind.Dbexchange && flag6)
+					if (parent.ImportKind == TzImportKind.Dbexchange && isRemoteUpdate)
 					{
-						flag3 = true;
-						TzDataTable data3 = null;
+						keepsStoredAmounts = true;
+						TzDataTable dtStoredInvoice = null;
 						dbm.Table = TzTable.Invoice;
 						dbm.SelFlt = (dbm.SelFlt.Empty | TzInvoiceFilter.TotalAmnt | TzInvoiceFilter.TotalAmntBase | TzInvoiceFilter.ExchangeRate);
 						dbm.Criteria.Add(TzInvoiceFilter.Guid, TzSQLOperator.Equal, tzDataRow.Guid);
-						if ((_result = dbm.dbSelect(out data3)) != 0)
+						if ((_result = dbm.dbSelect(out dtStoredInvoice)) != 0)
 						{
 							return _result;
 						}
-						row_Invoice[TzInvoiceFilter.TotalAmnt].Value = data3.Rows[0][TzInvoiceFilter.TotalAmnt].Value;
-						row_Invoice[TzInvoiceFilter.TotalAmntBase].Value = data3.Rows[0][TzInvoiceFilter.TotalAmntBase].Value;
-						row_Invoice[TzInvoiceFilter.ExchangeRate].Value = data3.Rows[0][TzInvoiceFilter.ExchangeRate].Value;
+						row_Invoice[TzInvoiceFilter.TotalAmnt].Value = dtStoredInvoice.Rows[0][TzInvoiceFilter.TotalAmnt].Value;
+						row_Invoice[TzInvoiceFilter.TotalAmntBase].Value = dtStoredInvoice.Rows[0][TzInvoiceFilter.TotalAmntBase].Value;
+						row_Invoice[TzInvoiceFilter.ExchangeRate].Value = dtStoredInvoice.Rows[0][TzInvoiceFilter.ExchangeRate].Value;
 					}
-					TzDataTable data4 = null;
-					if (row_Transaction == null && flag3)
+					TzDataTable dtTransaction = null;
+					if (row_Transaction == null && keepsStoredAmounts)
 					{
 						dbm.Table = TzTable.Transac;
 						dbm.SelFlt = (dbm.SelFlt.Empty | TzTransactionFilter.Guid);
 						dbm.Criteria.Add(TzTransactionFilter.Guid, TzSQLOperator.Equal, tzDataRow.Guid);
-						if ((_result = dbm.dbSelect(out data4)) != 0)
+						if ((_result = dbm.dbSelect(out dtTransaction)) != 0)
 						{
 							return _result;
 						}
@@ -746,7 +746,7 @@ namespace JalraRex
 					id = tzDataRow.Guid;
 					// Before the update, a deleted copy of the current version is kept. The last
 					// argument tells whether a transaction still exists under that ID.
-					if (!tzDataRow[TzInvoiceFilter.RevTransac].BooleanValue && (_result = CreateDeletedCopyInvoice(tzDataRow.Guid, _crtDateTime, data4?.Rows.Count > 0)) != 0)
+					if (!tzDataRow[TzInvoiceFilter.RevTransac].BooleanValue && (_result = CreateDeletedCopyInvoice(tzDataRow.Guid, _crtDateTime, dtTransaction?.Rows.Count > 0)) != 0)
 					{
 						return _result;
 					}
@@ -785,36 +785,36 @@ namespace JalraRex
 				dbm.FrnFlt = (dbm.FrnFlt.Empty | TzInvoiceFrnFilter.PartyIDNum | TzInvoiceFrnFilter.PartyShortName | TzInvoiceFrnFilter.PartyName | TzInvoiceFrnFilter.CurrencyCode | TzInvoiceFrnFilter.DocNumber);
 				dbm.Criteria.Add(TzInvoiceFilter.Guid, TzSQLOperator.Equal, id);
 				dbm.Criteria.Add(TzInvoiceFilter.RevTransac, TzSQLOperator.Equal, false);
-				DataTable data5 = null;
-				if ((_result = dbm.dbSelect(out data5)) != 0)
+				DataTable dtInvoice = null;
+				if ((_result = dbm.dbSelect(out dtInvoice)) != 0)
 				{
 					return _result;
 				}
-				if (data5.Rows.Count > 0)
+				if (dtInvoice.Rows.Count > 0)
 				{
 					dtJoker.Rows.Clear();
-					DataRow dataRow8 = dtJoker.NewRow();
-					TzDataRow row = new TzDataRow(data5.Rows[0]);
-					int value16 = row[TzInvoiceFilter.PrepayAccountFID].IntValue;
-					TzJokerType key = value16 == -1 ? TzJokerType.Invoice : TzJokerType.Prepay;
-					Type jokerType = value16 == -1 ? typeof(TzInvoiceJokers) : typeof(TzPrePaymentJokers);
+					DataRow jokerRow = dtJoker.NewRow();
+					TzDataRow row = new TzDataRow(dtInvoice.Rows[0]);
+					int rowPrepayAccountID = row[TzInvoiceFilter.PrepayAccountFID].IntValue;
+					TzJokerType key = rowPrepayAccountID == -1 ? TzJokerType.Invoice : TzJokerType.Prepay;
+					Type jokerType = rowPrepayAccountID == -1 ? typeof(TzInvoiceJokers) : typeof(TzPrePaymentJokers);
 					string invoiceText = row[TzInvoiceFilter.InvoiceText].StringTrimValue;
-					dataRow8["partyNum"] = row[TzInvoiceFrnFilter.PartyIDNum].IntValue;
-					dataRow8["partyShortName"] = row[TzInvoiceFrnFilter.PartyShortName].StringTrimValue;
-					dataRow8["partyName"] = row[TzInvoiceFrnFilter.PartyName].StringTrimValue;
-					dataRow8["invoiceNum"] = row[TzInvoiceFilter.InvoiceNumber].IntValue;
-					dataRow8["freeInvoiceNum"] = row[TzInvoiceFilter.FreeNumber].StringTrimValue;
-					dataRow8["currencyCode"] = row[TzInvoiceFrnFilter.CurrencyCode].StringTrimValue;
-					dataRow8["totalAmount"] = row[TzInvoiceFilter.TotalAmnt].DecimalValue;
-					dataRow8["personRoleFID"] = row[TzInvoiceFilter.PersonRoleFID].IntValue;
-					dataRow8["docNum"] = row[TzInvoiceFrnFilter.DocNumber].IntValue;
-					dataRow8["postingNumber"] = 0;
+					jokerRow["partyNum"] = row[TzInvoiceFrnFilter.PartyIDNum].IntValue;
+					jokerRow["partyShortName"] = row[TzInvoiceFrnFilter.PartyShortName].StringTrimValue;
+					jokerRow["partyName"] = row[TzInvoiceFrnFilter.PartyName].StringTrimValue;
+					jokerRow["invoiceNum"] = row[TzInvoiceFilter.InvoiceNumber].IntValue;
+					jokerRow["freeInvoiceNum"] = row[TzInvoiceFilter.FreeNumber].StringTrimValue;
+					jokerRow["currencyCode"] = row[TzInvoiceFrnFilter.CurrencyCode].StringTrimValue;
+					jokerRow["totalAmount"] = row[TzInvoiceFilter.TotalAmnt].DecimalValue;
+					jokerRow["personRoleFID"] = row[TzInvoiceFilter.PersonRoleFID].IntValue;
+					jokerRow["docNum"] = row[TzInvoiceFrnFilter.DocNumber].IntValue;
+					jokerRow["postingNumber"] = 0;
 					DataTable maskAsTable = null;
-					DataTable value17;
+					DataTable cachedMask;
 					// Templates are cached per joker type, so each type is loaded once per import.
-					if (dictJokers.TryGetValue(key, out value17))
+					if (dictJokers.TryGetValue(key, out cachedMask))
 					{
-						maskAsTable = value17;
+						maskAsTable = cachedMask;
 					}
 					else
 					{
@@ -832,7 +832,7 @@ namespace JalraRex
 					}
 					if (!string.IsNullOrEmpty(text))
 					{
-						string @string = TzJokerManager.GetString(text, jokerType, dataRow8);
+						string @string = TzJokerManager.GetString(text, jokerType, jokerRow);
 						// The method returns right after writing the changed text. The result of
 						// that update becomes the method's result.
 						if (@string != invoiceText)
