@@ -73,18 +73,18 @@ namespace JalraRex
             dtCOATreeView.Columns.Add("average", typeof(decimal));
             dtCOATreeView.Columns.Add("average2", typeof(decimal));
             dtCOATreeView.Columns.Add("difference", typeof(decimal));
-            DataTable dataTable = null;
+            DataTable dtAccounts = null;
             tzDBManager.Table = TzTable.Account;
             tzDBManager.SelFlt = tzDBManager.SelFlt.Empty | TzAccountFilter.ID | TzAccountFilter.AccTypeFID | TzAccountFilter.Code;
             tzDBManager.FrnFlt = tzDBManager.FrnFlt.Empty | TzAccountFrnFilter.StartingBalance;
             tzDBManager.Criteria.Add(TzAccountFrnFilter.ClientID, OPERATOR.equal, clientID, true);
-            tzCommandError = tzDBManager.dbSelect(out dataTable);
+            tzCommandError = tzDBManager.dbSelect(out dtAccounts);
             if (tzCommandError != TzCommandError.sqlNoError)
             {
                 return tzCommandError;
             }
-            DataTable dataTable2 = null;
-            tzCommandError = Balance.dbGetMonthlyAccountBalances(this, ref dataTable2, this.TableRowsToList(dataTable, "accountID"), dateFrom, dateUntil);
+            DataTable dtMonthlyAmounts = null;
+            tzCommandError = Balance.dbGetMonthlyAccountBalances(this, ref dtMonthlyAmounts, this.TableRowsToList(dtAccounts, "accountID"), dateFrom, dateUntil);
             if (tzCommandError != TzCommandError.sqlNoError)
             {
                 return tzCommandError;
@@ -94,34 +94,34 @@ namespace JalraRex
             tzDBManager.Criteria.Add(TzFiscalYearFilter.ClientID, OPERATOR.equal, clientID, true);
             tzDBManager.Criteria.Add(TzFiscalYearFilter.FromDate, OPERATOR.lessThanOrEqual, dateFrom, true);
             tzDBManager.Order.Add(TzFiscalYearFilter.FromDate);
-            DataTable dataTable3;
-            tzCommandError = tzDBManager.dbSelect(out dataTable3);
+            DataTable dtFiscalYears;
+            tzCommandError = tzDBManager.dbSelect(out dtFiscalYears);
             if (tzCommandError != TzCommandError.sqlNoError)
             {
                 return tzCommandError;
             }
-            dataTable.Columns.Add("balance", typeof(decimal));
-            dataTable.Columns.Add("balanceCF", typeof(decimal));
-            dataTable.Columns.Add("average", typeof(decimal));
-            dataTable.Columns.Add("average2", typeof(decimal));
-            dataTable.Columns.Add("difference", typeof(decimal));
-            DataTable dataTable4 = null;
-            ArrayList arrayList = new ArrayList();
-            foreach (object obj in dataTable.Rows)
+            dtAccounts.Columns.Add("balance", typeof(decimal));
+            dtAccounts.Columns.Add("balanceCF", typeof(decimal));
+            dtAccounts.Columns.Add("average", typeof(decimal));
+            dtAccounts.Columns.Add("average2", typeof(decimal));
+            dtAccounts.Columns.Add("difference", typeof(decimal));
+            DataTable dtBalancesCF = null;
+            ArrayList balanceAccountIDs = new ArrayList();
+            foreach (object obj in dtAccounts.Rows)
             {
                 DataRow dataRow = (DataRow)obj;
                 if ((int)dataRow["accTypeFID"] == 1 || (int)dataRow["accTypeFID"] == 2)
                 {
-                    arrayList.Add((int)dataRow["accountID"]);
+                    balanceAccountIDs.Add((int)dataRow["accountID"]);
                 }
             }
-            tzCommandError = TzReportCalculator.GetAccountsBalance(this, clientID, arrayList, dateFrom, dateFrom, true, false, useDataView, ref dataTable4);
+            tzCommandError = TzReportCalculator.GetAccountsBalance(this, clientID, balanceAccountIDs, dateFrom, dateFrom, true, false, useDataView, ref dtBalancesCF);
             if (tzCommandError != TzCommandError.sqlNoError)
             {
                 return tzCommandError;
             }
-            List<string> list = new List<string>();
-            list.AddRange(new string[]
+            List<string> balanceColumns = new List<string>();
+            balanceColumns.AddRange(new string[]
             {
                 "balance",
                 "balanceCF",
@@ -129,109 +129,109 @@ namespace JalraRex
                 "average2",
                 "difference"
             });
-            List<string> list2 = new List<string>();
-            int num = (dateUntil.Year - dateFrom.Year) * 12 + (dateUntil.Month - dateFrom.Month) + 1;
-            decimal num2;
-            decimal num3;
-            decimal num4;
-            decimal num8;
-            foreach (object obj2 in dataTable.Rows)
+            List<string> monthColumns = new List<string>();
+            int monthCount = (dateUntil.Year - dateFrom.Year) * 12 + (dateUntil.Month - dateFrom.Month) + 1;
+            decimal balance;
+            decimal balanceCF;
+            decimal average;
+            decimal difference;
+            foreach (object obj2 in dtAccounts.Rows)
             {
-                DataRow dataRow2 = (DataRow)obj2;
-                TzDataRow tzDataRow = new TzDataRow(dataRow2);
-                DataRow[] array = dataTable2.Select("accountFID = " + tzDataRow.PKey.IntValue.ToString(), "year, month");
-                num2 = 0.0m;
-                num3 = 0.0m;
-                num4 = 0.0m;
-                decimal num5 = 0.0m;
-                if ((int)dataRow2["accTypeFID"] == 2 || (int)dataRow2["accTypeFID"] == 1)
+                DataRow accountRow = (DataRow)obj2;
+                TzDataRow tzDataRow = new TzDataRow(accountRow);
+                DataRow[] monthRows = dtMonthlyAmounts.Select("accountFID = " + tzDataRow.PKey.IntValue.ToString(), "year, month");
+                balance = 0.0m;
+                balanceCF = 0.0m;
+                average = 0.0m;
+                decimal startBalance = 0.0m;
+                if ((int)accountRow["accTypeFID"] == 2 || (int)accountRow["accTypeFID"] == 1)
                 {
-                    DataRow[] array2 = dataTable4.Select("accountID = " + tzDataRow.PKey.IntValue.ToString());
-                    if (array2.Length != 0)
+                    DataRow[] balanceCFRows = dtBalancesCF.Select("accountID = " + tzDataRow.PKey.IntValue.ToString());
+                    if (balanceCFRows.Length != 0)
                     {
-                        num2 = (decimal)array2[0]["balanceCF"];
+                        balance = (decimal)balanceCFRows[0]["balanceCF"];
                     }
                 }
                 else
                 {
-                    num2 = TzStartingBalanceResolver.ResolveNominalSeed(
-                        (TzAccountTypeEnum)(int)dataRow2["accTypeFID"],
-                        (decimal)dataRow2["startingBalance"],
-                        dataTable3.Rows.Count == 0);
+                    balance = TzStartingBalanceResolver.ResolveNominalSeed(
+                        (TzAccountTypeEnum)(int)accountRow["accTypeFID"],
+                        (decimal)accountRow["startingBalance"],
+                        dtFiscalYears.Rows.Count == 0);
                 }
-                if ((int)dataRow2["accTypeFID"] == 2 || (int)dataRow2["accTypeFID"] == 3)
+                if ((int)accountRow["accTypeFID"] == 2 || (int)accountRow["accTypeFID"] == 3)
                 {
-                    num2 = -num2;
+                    balance = -balance;
                 }
-                num3 = num2;
-                num5 = num2;
-                DateTime dateTime = new DateTime(dateFrom.Year, dateFrom.Month, 1);
-                DateTime dateTime2 = new DateTime(dateUntil.Year, dateUntil.Month, 1);
-                int num7 = 0;
-                num4 = 0.0m;
-                DataRow dataRow3 = null;
-                while (dateTime <= dateTime2)
+                balanceCF = balance;
+                startBalance = balance;
+                DateTime month = new DateTime(dateFrom.Year, dateFrom.Month, 1);
+                DateTime lastMonth = new DateTime(dateUntil.Year, dateUntil.Month, 1);
+                int monthIndex = 0;
+                average = 0.0m;
+                DataRow monthRow = null;
+                while (month <= lastMonth)
                 {
-                    string text = string.Format("{0}.{1}", dateTime.Year, dateTime.Month);
-                    if (!list2.Contains(text))
+                    string monthColumn = string.Format("{0}.{1}", month.Year, month.Month);
+                    if (!monthColumns.Contains(monthColumn))
                     {
-                        list2.Add(text);
-                        dataTable.Columns.Add(text, typeof(decimal));
-                        dtCOATreeView.Columns.Add(text, typeof(decimal));
+                        monthColumns.Add(monthColumn);
+                        dtAccounts.Columns.Add(monthColumn, typeof(decimal));
+                        dtCOATreeView.Columns.Add(monthColumn, typeof(decimal));
                     }
-                    dataRow3 = null;
-                    if (num7 < array.Length)
+                    monthRow = null;
+                    if (monthIndex < monthRows.Length)
                     {
-                        dataRow3 = array[num7];
-                        if ((int)dataRow3["year"] == dateTime.Year && (int)dataRow3["month"] == dateTime.Month)
+                        monthRow = monthRows[monthIndex];
+                        if ((int)monthRow["year"] == month.Year && (int)monthRow["month"] == month.Month)
                         {
-                            num7++;
+                            monthIndex++;
                         }
                         else
                         {
-                            dataRow3 = null;
+                            monthRow = null;
                         }
                     }
-                    if (dataRow3 != null)
+                    if (monthRow != null)
                     {
-                        if ((int)dataRow2["accTypeFID"] == 2 || (int)dataRow2["accTypeFID"] == 3)
+                        if ((int)accountRow["accTypeFID"] == 2 || (int)accountRow["accTypeFID"] == 3)
                         {
-                            num2 -= (decimal)dataRow3["amount"];
+                            balance -= (decimal)monthRow["amount"];
                         }
                         else
                         {
-                            num2 += (decimal)dataRow3["amount"];
+                            balance += (decimal)monthRow["amount"];
                         }
                     }
-                    dateTime = dateTime.AddMonths(1);
-                    num4 += num2;
-                    dataRow2[text] = num2;
+                    month = month.AddMonths(1);
+                    average += balance;
+                    accountRow[monthColumn] = balance;
                 }
-                num4 = (num4 + num3) / (decimal)(num + 1);
-                num8 = num2 - num5;
-                dataRow2["balance"] = num2;
-                dataRow2["balanceCF"] = num3;
-                dataRow2["average"] = num4;
-                dataRow2["average2"] = num8 / 2m;
-                dataRow2["difference"] = num8;
+                average = (average + balanceCF) / (decimal)(monthCount + 1);
+                difference = balance - startBalance;
+                accountRow["balance"] = balance;
+                accountRow["balanceCF"] = balanceCF;
+                accountRow["average"] = average;
+                accountRow["average2"] = difference / 2m;
+                accountRow["difference"] = difference;
             }
-            TzDataTable tzDataTable = null;
+            TzDataTable dtCOA = null;
             tzDBManager.Table = TzTable.COA;
             tzDBManager.SelFlt = tzDBManager.SelFlt.All;
             tzDBManager.Criteria.Add(TzCOAFilter.ClientID, OPERATOR.equal, clientID, true);
             tzDBManager.Criteria.Add(TzCOAFilter.MainYN, OPERATOR.equal, true, true);
-            tzCommandError = tzDBManager.dbSelect(out tzDataTable);
+            tzCommandError = tzDBManager.dbSelect(out dtCOA);
             if (tzCommandError != TzCommandError.sqlNoError)
             {
                 return tzCommandError;
             }
-            list.AddRange(list2);
-            string[] columnNames = list.ToArray();
+            balanceColumns.AddRange(monthColumns);
+            string[] columnNames = balanceColumns.ToArray();
             TzNetClient.COAItemManager coaitemManager = new TzNetClient.COAItemManager(this, columnNames);
             tzCommandError = coaitemManager.BuildCOA(new int[]
             {
-                tzDataTable.Rows[0][TzCOAFilter.ID].IntValue
-            }, dataTable, dataTable.Copy());
+                dtCOA.Rows[0][TzCOAFilter.ID].IntValue
+            }, dtAccounts, dtAccounts.Copy());
             if (tzCommandError != TzCommandError.sqlNoError)
             {
                 return tzCommandError;
@@ -243,15 +243,15 @@ namespace JalraRex
             }
             foreach (object obj3 in dtCOATreeView.Rows)
             {
-                DataRow dataRow4 = (DataRow)obj3;
-                dataRow4["difference"] = (decimal)dataRow4["balance"] - (decimal)dataRow4["balanceCF"];
-                dataRow4["average2"] = (decimal)dataRow4["difference"] / 2m;
-                decimal d = 0.0m;
-                foreach (string columnName in list2)
+                DataRow viewRow = (DataRow)obj3;
+                viewRow["difference"] = (decimal)viewRow["balance"] - (decimal)viewRow["balanceCF"];
+                viewRow["average2"] = (decimal)viewRow["difference"] / 2m;
+                decimal monthSum = 0.0m;
+                foreach (string columnName in monthColumns)
                 {
-                    d += (decimal)dataRow4[columnName];
+                    monthSum += (decimal)viewRow[columnName];
                 }
-                dataRow4["average"] = (d + (decimal)dataRow4["balanceCF"]) / (decimal)(num + 1);
+                viewRow["average"] = (monthSum + (decimal)viewRow["balanceCF"]) / (decimal)(monthCount + 1);
             }
             return TzCommandError.sqlNoError;
         }
@@ -490,41 +490,41 @@ namespace JalraRex
 			IEnumerable<TzDataRow> source = from i in sqlHelper.UserClientCache.UserClients
 			where i[TzUserClientFrnFilter.Login].StringTrimValue.EqualNoCase(this.Login, false)
 			select i;
-			HashSet<Guid> hashSet = new HashSet<Guid>();
-			List<TzDataRow> list = new List<TzDataRow>();
-			TzDataRow tzDataRow = null;
-			DateTime t = DateTime.MinValue;
+			HashSet<Guid> seenClientGuids = new HashSet<Guid>();
+			List<TzDataRow> clients = new List<TzDataRow>();
+			TzDataRow defaultClientRow = null;
+			DateTime lastChanged = DateTime.MinValue;
 			using (IEnumerator<TzDataRow> enumerator = source.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					TzDataRow tzDataRow2 = enumerator.Current;
-					Guid guidValue = tzDataRow2[TzUserClientFrnFilter.ClientGuid].GuidValue;
-					if (hashSet.Add(guidValue))
+					TzDataRow userClient = enumerator.Current;
+					Guid guidValue = userClient[TzUserClientFrnFilter.ClientGuid].GuidValue;
+					if (seenClientGuids.Add(guidValue))
 					{
-						TzDataRow tzDataRow3 = (TzDataRow)sqlHelper.ClientCache[guidValue].Clone();
-						if (tzDataRow == null || t < tzDataRow2[TzUserClientFilter.LastChangedAT].DateTimeValue)
+						TzDataRow clientRow = (TzDataRow)sqlHelper.ClientCache[guidValue].Clone();
+						if (defaultClientRow == null || lastChanged < userClient[TzUserClientFilter.LastChangedAT].DateTimeValue)
 						{
-							t = tzDataRow2[TzUserClientFilter.LastChangedAT].DateTimeValue;
-							tzDataRow = tzDataRow3;
+							lastChanged = userClient[TzUserClientFilter.LastChangedAT].DateTimeValue;
+							defaultClientRow = clientRow;
 						}
-						tzDataRow3[TzClientFrnFilter.LoginAsDefaultYN].Value = false;
-						tzDataRow3[TzClientFrnFilter.ObbenixScanYN].Value = ((tzDataRow2 == null) ? false : tzDataRow2[TzUserClientFilter.ScanLicAT].Value);
-						tzDataRow3[TzClientFrnFilter.EInvoiceLicYN].Value = ((tzDataRow2 == null) ? false : tzDataRow2[TzUserClientFilter.EInvoiceLicAT].Value);
-						tzDataRow3[TzClientFrnFilter.ObbenixArchiveYN].Value = ((tzDataRow2 == null) ? false : tzDataRow2[TzUserClientFilter.ArchiveLicAT].Value);
-						tzDataRow3[TzClientFrnFilter.DmsLicYN].Value = ((tzDataRow2 == null) ? false : tzDataRow2[TzUserClientFilter.DmsLicAT].Value);
-						tzDataRow3[TzClientFrnFilter.DocuwareYN].Value = ((tzDataRow2 == null) ? false : tzDataRow2[TzUserClientFilter.DocuwareAT].Value);
-						tzDataRow3[TzClientFrnFilter.DispensToWorkYN].Value = (tzDataRow3[TzClientFilter.LicPermitYN].IntValue != 0 || tzDataRow3[TzClientFrnFilter.ObbenixScanYN].BooleanValue || tzDataRow3[TzClientFrnFilter.EInvoiceLicYN].BooleanValue);
-						list.Add(tzDataRow3);
+						clientRow[TzClientFrnFilter.LoginAsDefaultYN].Value = false;
+						clientRow[TzClientFrnFilter.ObbenixScanYN].Value = ((userClient == null) ? false : userClient[TzUserClientFilter.ScanLicAT].Value);
+						clientRow[TzClientFrnFilter.EInvoiceLicYN].Value = ((userClient == null) ? false : userClient[TzUserClientFilter.EInvoiceLicAT].Value);
+						clientRow[TzClientFrnFilter.ObbenixArchiveYN].Value = ((userClient == null) ? false : userClient[TzUserClientFilter.ArchiveLicAT].Value);
+						clientRow[TzClientFrnFilter.DmsLicYN].Value = ((userClient == null) ? false : userClient[TzUserClientFilter.DmsLicAT].Value);
+						clientRow[TzClientFrnFilter.DocuwareYN].Value = ((userClient == null) ? false : userClient[TzUserClientFilter.DocuwareAT].Value);
+						clientRow[TzClientFrnFilter.DispensToWorkYN].Value = (clientRow[TzClientFilter.LicPermitYN].IntValue != 0 || clientRow[TzClientFrnFilter.ObbenixScanYN].BooleanValue || clientRow[TzClientFrnFilter.EInvoiceLicYN].BooleanValue);
+						clients.Add(clientRow);
 					}
 				}
 			}
-			if (tzDataRow != null)
+			if (defaultClientRow != null)
 			{
-				tzDataRow[TzClientFrnFilter.LoginAsDefaultYN].Value = true;
+				defaultClientRow[TzClientFrnFilter.LoginAsDefaultYN].Value = true;
 			}
-			list.Sort((x, y) => x[TzClientFilter.ClientName].StringTrimValue.CompareTo(y[TzClientFilter.ClientName].StringTrimValue));
-			return TzDataTable.FromList(list, "Client");
+			clients.Sort((x, y) => x[TzClientFilter.ClientName].StringTrimValue.CompareTo(y[TzClientFilter.ClientName].StringTrimValue));
+			return TzDataTable.FromList(clients, "Client");
 		}
 		internal TzCommandError GetClientUsers()
 		{
@@ -550,16 +550,16 @@ namespace JalraRex
 			HashSet<string> hashSet = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 			HashSet<string> seenDatabaseKeys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 			bool isAdmin = sqlHelper.UserService.GetUser(login, false, true).IsAdmin;
-			HashSet<Guid> hashSet2 = new HashSet<Guid>();
+			HashSet<Guid> userClientGuids = new HashSet<Guid>();
 			foreach (TzDataRow tzDataRow in sqlHelper.UserClientCache.UserClients.FindAll((TzDataRow x) => x[TzUserClientFrnFilter.Login].StringTrimValue.EqualNoCase(login, false)))
 			{
-				hashSet2.Add(tzDataRow[TzUserClientFrnFilter.ClientGuid].GuidValue);
+				userClientGuids.Add(tzDataRow[TzUserClientFrnFilter.ClientGuid].GuidValue);
 			}
-			foreach (TzDataRow tzDataRow2 in sqlHelper.ClientCache.Clients.OrderBy((TzDataRow c) => c[TzClientFrnFilter.DataString].StringTrimValue))
+			foreach (TzDataRow clientRow in sqlHelper.ClientCache.Clients.OrderBy((TzDataRow c) => c[TzClientFrnFilter.DataString].StringTrimValue))
 			{
-				if (hashSet2.Contains(tzDataRow2[TzClientFilter.ClientGUID].GuidValue))
+				if (userClientGuids.Contains(clientRow[TzClientFilter.ClientGUID].GuidValue))
 				{
-					clients.Add(tzDataRow2);
+					clients.Add(clientRow);
 				}
 			}
 			clients = clients.OrderBy((TzDataRow c) => c[TzClientFilter.ClientName].StringTrimValue).ToList();
@@ -618,32 +618,32 @@ namespace JalraRex
 		}
 		internal TzCommandError GetDBStoragesAndClients()
 		{
-			List<TzDataRow> list;
-			List<ObbenixDB> list2;
-			List<string> list3;
-			this.GetDBStoragesAndClients(Login, out list, out list2, out list3);
-			DataTable dataTable = this.ds_out.Tables.Add("DB");
-			dataTable.Columns.Add("instance", typeof(string));
-			dataTable.Columns.Add("database", typeof(string));
-			DataTable dataTable2 = this.ds_out.Tables.Add("Instance");
-			dataTable2.Columns.Add("name", typeof(string));
+			List<TzDataRow> clients;
+			List<ObbenixDB> dbStorages;
+			List<string> instances;
+			this.GetDBStoragesAndClients(Login, out clients, out dbStorages, out instances);
+			DataTable dtDB = this.ds_out.Tables.Add("DB");
+			dtDB.Columns.Add("instance", typeof(string));
+			dtDB.Columns.Add("database", typeof(string));
+			DataTable dtInstance = this.ds_out.Tables.Add("Instance");
+			dtInstance.Columns.Add("name", typeof(string));
 			TzFilter filter = TzFilter.EmptyFilter | TzClientFilter.ClientID | TzClientFilter.ClientName | TzClientFilter.BPSystemYN | TzClientFilter.ClientGUID | TzClientFrnFilter.DataString;
-			DataTable dataTable3 = new TzDataTable(TzTable.Client).Export(filter);
-			this.AddOutTable(dataTable3, null, true);
-			foreach (TzDataRow tzDataRow in list)
+			DataTable dtClient = new TzDataTable(TzTable.Client).Export(filter);
+			this.AddOutTable(dtClient, null, true);
+			foreach (TzDataRow clientRow in clients)
 			{
-				tzDataRow.ExportToDataRow(dataTable3, filter, -1);
+				clientRow.ExportToDataRow(dtClient, filter, -1);
 			}
-			foreach (string text in list3)
+			foreach (string instance in instances)
 			{
-				dataTable2.Rows.Add(new object[]
+				dtInstance.Rows.Add(new object[]
 				{
-					text
+					instance
 				});
 			}
-			foreach (ObbenixDB obbenixDB in list2)
+			foreach (ObbenixDB obbenixDB in dbStorages)
 			{
-				dataTable.Rows.Add(new object[]
+				dtDB.Rows.Add(new object[]
 				{
 					obbenixDB.Instance,
 					obbenixDB.Database
