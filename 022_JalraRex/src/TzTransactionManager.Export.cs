@@ -12,7 +12,7 @@ public partial class TzTransactionManager : TzBaseManager
 		TzCommandError result = TzCommandError.NoError;
 		TzCriteria tzCriteria = null;
 		DataTable table = null;
-		DataTable table2 = null;
+		DataTable dtPostings = null;
 		parent.GetFYDates();
 		bool flag = false;
 		HashSet<Guid> hashSet = new HashSet<Guid>();
@@ -73,13 +73,13 @@ public partial class TzTransactionManager : TzBaseManager
 				tzCriteria.Add(TzPostingFrnFilter.Processed, TzSQLOperator.EqualTo, value: false);
 				break;
 			}
-			table2 = null;
-			result = parent.FindData(ref table2, TzTable.Posting, TzPostingFrnFilter.PostingID, tzCriteria);
+			dtPostings = null;
+			result = parent.FindData(ref dtPostings, TzTable.Posting, TzPostingFrnFilter.PostingID, tzCriteria);
 			if (result != 0)
 			{
 				return result;
 			}
-			DS_OUT.Tables.Add(AnonymizeData(table2));
+			DS_OUT.Tables.Add(AnonymizeData(dtPostings));
 		}
 		if (parent.TableFilter.Contains(TzTable.Invoice))
 		{
@@ -132,34 +132,34 @@ public partial class TzTransactionManager : TzBaseManager
 					// period balance covers only payments made before this year.
 					dictionary.Add(TzFieldParam.ReconciliationDate, parent.FYBegin.AddDays(-1.0));
 					dictionary.Add(TzFieldParam.MinDateTime, TzDataColumn.SqlMinDateTime);
-					DataTable table3 = null;
-					result = parent.FindData(ref table3, TzTable.Invoice, TzInvoiceFilter.All, tzCriteria, null, dictionary, TzFilter.EmptyFilter | TzInvoiceFrnFilter.PeriodBalance | TzInvoiceFrnFilter.PeriodBalanceFC);
+					DataTable dtCarriedInvoices = null;
+					result = parent.FindData(ref dtCarriedInvoices, TzTable.Invoice, TzInvoiceFilter.All, tzCriteria, null, dictionary, TzFilter.EmptyFilter | TzInvoiceFrnFilter.PeriodBalance | TzInvoiceFrnFilter.PeriodBalanceFC);
 					if (result != 0)
 					{
 						return result;
 					}
-					foreach (DataRow row2 in table3.Rows)
+					foreach (DataRow carriedInvoice in dtCarriedInvoices.Rows)
 					{
 						// Looks up the carried-over invoice among this year's rows by invoice
 						// number and person role, skipping deleted rows. A match is overwritten in
 						// place, so each invoice appears once in the export.
-						DataRow[] array = table.Select(string.Format("invoiceNum = {0} AND personRoleFID = {1} AND isDeleted = false", row2["invoiceNum"], row2["personRoleFID"]));
-						DataRow dataRow = row2;
+						DataRow[] array = table.Select(string.Format("invoiceNum = {0} AND personRoleFID = {1} AND isDeleted = false", carriedInvoice["invoiceNum"], carriedInvoice["personRoleFID"]));
+						DataRow dataRow = carriedInvoice;
 						if (array.Length != 0)
 						{
 							dataRow = array[0];
 							// The carried-over invoice is exported with its open period balance as
 							// its total, not its original amount. For example, an invoice of 1000
 							// with 600 paid before the year began is exported with a total of 400.
-							dataRow["totalAmount"] = row2["periodBalance"];
-							dataRow["totalAmountFC"] = row2["periodBalanceFC"];
+							dataRow["totalAmount"] = carriedInvoice["periodBalance"];
+							dataRow["totalAmountFC"] = carriedInvoice["periodBalanceFC"];
 						}
 						else
 						{
 							// With no match, the row from the open-items query is changed and then
 							// imported as a new row of the year's invoice table.
-							dataRow["totalAmount"] = row2["periodBalance"];
-							dataRow["totalAmountFC"] = row2["periodBalanceFC"];
+							dataRow["totalAmount"] = carriedInvoice["periodBalance"];
+							dataRow["totalAmountFC"] = carriedInvoice["periodBalanceFC"];
 							table.ImportRow(dataRow);
 						}
 					}
@@ -238,7 +238,7 @@ public partial class TzTransactionManager : TzBaseManager
 		}
 		if (parent.TableFilter.Contains(TzTable.TransactionLink))
 		{
-			DataTable table4 = null;
+			DataTable dtTransactionLinks = null;
 			// A full folder export or a client verify takes every link in which this client
 			// appears on either side, with no date or year filter.
 			if (parent.ExportKind == TzExportKind.ExportFolder || parent.isClientVerify)
@@ -248,7 +248,7 @@ public partial class TzTransactionManager : TzBaseManager
 				dbm.Criteria.Add(TzTransactionLinkFrnFilter.ClientID, TzSQLOperator.EqualTo, parent.clientID);
 				dbm.Criteria.GroupOperator(TzSQLGroupOperator.Or);
 				dbm.Criteria.Add(TzTransactionLinkFrnFilter.OtherClientID, TzSQLOperator.EqualTo, parent.clientID);
-				result = dbm.dbSelect(out table4);
+				result = dbm.dbSelect(out dtTransactionLinks);
 				if (result != 0)
 				{
 					return result;
@@ -281,28 +281,28 @@ public partial class TzTransactionManager : TzBaseManager
 					tzCriteria.EndGroup();
 					break;
 				}
-				result = parent.FindData(ref table4, TzTable.TransactionLink, TzTransactionLinkFrnFilter.ClientID, tzCriteria);
+				result = parent.FindData(ref dtTransactionLinks, TzTable.TransactionLink, TzTransactionLinkFrnFilter.ClientID, tzCriteria);
 				if (result != 0)
 				{
 					return result;
 				}
 			}
-			if (table4 != null)
+			if (dtTransactionLinks != null)
 			{
 				// Link tables are added to the data set without anonymizing. They are also absent
 				// when neither branch ran.
-				DS_OUT.Tables.Add(table4);
+				DS_OUT.Tables.Add(dtTransactionLinks);
 			}
 		}
 		if (parent.TableFilter.Contains(TzTable.BankLink))
 		{
-			DataTable table5 = null;
+			DataTable dtBankLinks = null;
 			if (parent.ExportKind == TzExportKind.ExportFolder || parent.isClientVerify)
 			{
 				dbm.Table = TzTable.BankLink;
 				dbm.SelFlt = dbm.SelFlt.All;
 				dbm.Criteria.Add(TzBankLinkFrnFilter.ClientID, TzSQLOperator.EqualTo, parent.clientID);
-				result = dbm.dbSelect(out table5);
+				result = dbm.dbSelect(out dtBankLinks);
 				if (result != 0)
 				{
 					return result;
@@ -321,15 +321,15 @@ public partial class TzTransactionManager : TzBaseManager
 					tzCriteria.Add(TzBankLinkFrnFilter.DocDate, TzSQLOperator.LessEqualTo, parent.mandalinkDocDate);
 					break;
 				}
-				result = parent.FindData(ref table5, TzTable.BankLink, TzBankLinkFrnFilter.ClientID, tzCriteria);
+				result = parent.FindData(ref dtBankLinks, TzTable.BankLink, TzBankLinkFrnFilter.ClientID, tzCriteria);
 				if (result != 0)
 				{
 					return result;
 				}
 			}
-			if (table5 != null)
+			if (dtBankLinks != null)
 			{
-				DS_OUT.Tables.Add(table5);
+				DS_OUT.Tables.Add(dtBankLinks);
 			}
 		}
 		// Balances and invoice balances are exported only for a full folder export, because year
@@ -337,21 +337,21 @@ public partial class TzTransactionManager : TzBaseManager
 		if (parent.ExportKind == TzExportKind.ExportFolder)
 		{
 			tzCriteria = new TzCriteria();
-			DataTable table6 = null;
-			result = parent.FindData(ref table6, TzTable.Balance, TzBalanceFrnFilter.All, tzCriteria);
+			DataTable dtBalances = null;
+			result = parent.FindData(ref dtBalances, TzTable.Balance, TzBalanceFrnFilter.All, tzCriteria);
 			if (result != 0)
 			{
 				return result;
 			}
-			DS_OUT.Tables.Add(table6);
+			DS_OUT.Tables.Add(dtBalances);
 			tzCriteria = new TzCriteria();
-			DataTable table7 = null;
-			result = parent.FindData(ref table7, TzTable.InvoiceBalance, TzInvoiceBalanceFrnFilter.All, tzCriteria);
+			DataTable dtInvoiceBalances = null;
+			result = parent.FindData(ref dtInvoiceBalances, TzTable.InvoiceBalance, TzInvoiceBalanceFrnFilter.All, tzCriteria);
 			if (result != 0)
 			{
 				return result;
 			}
-			DS_OUT.Tables.Add(table7);
+			DS_OUT.Tables.Add(dtInvoiceBalances);
 		}
 		return result;
 	}

@@ -70,19 +70,19 @@ namespace JalraRex
             this.dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
             this.dbm.Criteria.Add((Enum)TzTransactionFilter.TransactionID, TzSQLOperator.EqualTo, (object)transactionId, true);
             TzCommandError tzCommandError;
-            TzDataTable tzDataTable1;
-            if ((tzCommandError = this.dbm.dbSelect(out tzDataTable1)) != TzCommandError.OK)
+            TzDataTable dtTransaction;
+            if ((tzCommandError = this.dbm.dbSelect(out dtTransaction)) != TzCommandError.OK)
                 return tzCommandError;
             this.dbm.Table = (Enum)TzTable.PostingFrnExt;
             this.dbm.SelFlt = new TzFilter(typeof(TzPostingFrnFilter)).All;
             this.dbm.Criteria.Add((Enum)TzPostingFilter.TransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
             TzCommandError result;
-            TzDataTable tzDataTable2;
-            if ((result = this.dbm.dbSelect(out tzDataTable2)) != TzCommandError.OK)
+            TzDataTable dtPostings;
+            if ((result = this.dbm.dbSelect(out dtPostings)) != TzCommandError.OK)
                 return result;
             // This reads the first row of the select and assumes the transaction exists. An empty
             // result would throw here.
-            TzDataRow row = tzDataTable1.Rows[0];
+            TzDataRow row = dtTransaction.Rows[0];
             // The clone id is created once and then reused by later calls. The copied transaction,
             // its postings and a copied invoice therefore share the same id.
             if (this.cloneDeletedTransactionFID == Guid.Empty)
@@ -95,13 +95,13 @@ namespace JalraRex
             this.dbm.DataRow = row;
             if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
                 return result;
-            foreach (TzDataRow row1 in (IEnumerable<TzDataRow>)tzDataTable2.Rows)
+            foreach (TzDataRow posting in (IEnumerable<TzDataRow>)dtPostings.Rows)
             {
                 // Each posting is re-pointed at the clone id so it belongs to the deleted copy
                 // rather than the live transaction.
-                row1[(Enum)TzPostingFilter.TransactionFID].Value = (object)this.cloneDeletedTransactionFID;
-                row1.Guid = Guid.NewGuid();
-                this.dbm.DataRow = row1;
+                posting[(Enum)TzPostingFilter.TransactionFID].Value = (object)this.cloneDeletedTransactionFID;
+                posting.Guid = Guid.NewGuid();
+                this.dbm.DataRow = posting;
                 if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
                     return result;
             }
@@ -114,11 +114,11 @@ namespace JalraRex
             this.dbm.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
             this.dbm.Criteria.Add((Enum)TzInvoiceFilter.InvoiceID, TzSQLOperator.EqualTo, (object)invoiceId, true);
             TzCommandError tzCommandError;
-            TzDataTable tzDataTable1;
-            if ((tzCommandError = this.dbm.dbSelect(out tzDataTable1)) != TzCommandError.OK)
+            TzDataTable dtInvoice;
+            if ((tzCommandError = this.dbm.dbSelect(out dtInvoice)) != TzCommandError.OK)
                 return tzCommandError;
             TzCommandError result;
-            TzDataRow row = tzDataTable1.Rows[0];
+            TzDataRow row = dtInvoice.Rows[0];
             if (this.cloneDeletedTransactionFID == Guid.Empty)
                 this.cloneDeletedTransactionFID = Guid.NewGuid();
             row.Guid = this.cloneDeletedTransactionFID;
@@ -149,59 +149,59 @@ namespace JalraRex
                 return this.AddError(this.invoiceErrors, new TzErrorItem(TzCommandError.E6243, row_Invoice));
             if (row_Transaction[(Enum)TzTransactionFilter.IsDeleted].BooleanValue && !row_Invoice[(Enum)TzInvoiceFilter.IsDeleted].BooleanValue)
                 return this.AddError(this.invoiceErrors, new TzErrorItem(TzCommandError.E6246, row_Invoice));
-            TzPersonRole intValue = (TzPersonRole)row_Invoice[(Enum)TzInvoiceFilter.PersonRole].IntValue;
+            TzPersonRole personRole = (TzPersonRole)row_Invoice[(Enum)TzInvoiceFilter.PersonRole].IntValue;
             // Amounts are rounded to 2 decimals and the rate to 6 before being compared with the
             // posting values below. Unrounded input would always look adjusted.
             row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue, 2);
             row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue, 2);
             row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue, 6);
-            bool flag1 = false;
-            bool flag2 = false;
+            bool isReverseCharge = false;
+            bool amountsAdjusted = false;
             if (dt_CurrPostings.Rows.Count > 1)
             {
-                bool flag3 = row_Invoice[(Enum)TzInvoiceFilter.TaxPosition].IntValue != -1;
+                bool hasTaxPosition = row_Invoice[(Enum)TzInvoiceFilter.TaxPosition].IntValue != -1;
                 // If the invoice has a tax position (TaxPosition is not -1), the second posting
                 // supplies the amounts; otherwise the first one does. This is only reached when
                 // there are at least two postings.
-                TzDataRow rows = dt_CurrPostings.Rows[flag3 ? 1 : 0];
-                flag1 = rows[(Enum)TzPostingFrnFilter.TaxIDIsReverseCharge].BooleanValue;
-                bool booleanValue = rows[(Enum)TzPostingFilter.IsDebit].BooleanValue;
-                Decimal num1 = rows[(Enum)TzPostingFilter.BaseAmount].DecimalValue;
-                Decimal num2 = rows[(Enum)TzPostingFilter.TaxAmount].DecimalValue;
-                Decimal num3 = rows[(Enum)TzPostingFilter.TaxRate].DecimalValue;
+                TzDataRow posting = dt_CurrPostings.Rows[hasTaxPosition ? 1 : 0];
+                isReverseCharge = posting[(Enum)TzPostingFrnFilter.TaxIDIsReverseCharge].BooleanValue;
+                bool isDebit = posting[(Enum)TzPostingFilter.IsDebit].BooleanValue;
+                Decimal postingBaseAmount = posting[(Enum)TzPostingFilter.BaseAmount].DecimalValue;
+                Decimal postingTaxAmount = posting[(Enum)TzPostingFilter.TaxAmount].DecimalValue;
+                Decimal postingTaxRate = posting[(Enum)TzPostingFilter.TaxRate].DecimalValue;
                 // The sign is +1 for a debit posting on a creditor invoice or a credit posting on
                 // a debtor invoice, and -1 otherwise. For example, a posting base of 100 on a
                 // credit posting for a creditor becomes -100 on the invoice.
-                int num4 = booleanValue && intValue == TzPersonRole.Creditor || !booleanValue && intValue == TzPersonRole.Debtor ? 1 : -1;
-                Decimal num5 = num1 * (Decimal)num4;
-                Decimal num6 = num2 * (Decimal)num4;
-                flag2 = false;
-                if (row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue != num5)
+                int sign = isDebit && personRole == TzPersonRole.Creditor || !isDebit && personRole == TzPersonRole.Debtor ? 1 : -1;
+                Decimal baseAmount = postingBaseAmount * (Decimal)sign;
+                Decimal taxAmount = postingTaxAmount * (Decimal)sign;
+                amountsAdjusted = false;
+                if (row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue != baseAmount)
                 {
-                    row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = (object)num5;
-                    flag2 = true;
+                    row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = (object)baseAmount;
+                    amountsAdjusted = true;
                 }
-                if (row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue != num6)
+                if (row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue != taxAmount)
                 {
-                    Decimal decimalValue = row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue;
-                    row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = (object)num6;
+                    Decimal importedTaxAmount = row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue;
+                    row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = (object)taxAmount;
                     // A changed tax amount only counts as an adjustment when the imported tax was
                     // nonzero and the new tax differs from the base. A tax that was only filled in
                     // from zero raises no warning.
-                    if (decimalValue != 0M && num6 != num5)
-                        flag2 = true;
+                    if (importedTaxAmount != 0M && taxAmount != baseAmount)
+                        amountsAdjusted = true;
                 }
-                if (row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue != num3)
+                if (row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue != postingTaxRate)
                 {
-                    row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = (object)num3;
-                    flag2 = true;
+                    row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = (object)postingTaxRate;
+                    amountsAdjusted = true;
                 }
             }
             // An import failure is recorded but not returned early, so the cleanup below still
             // runs before the error code is returned.
-            TzCommandError tzCommandError1 = this.ImportInvoice(row_Invoice, row_Transaction, dt_CurrPostings, transactionID_New, isNew);
-            if (tzCommandError1 != TzCommandError.OK)
-                this.AddError(this.invoiceErrors, new TzErrorItem(tzCommandError1, row_Invoice));
+            TzCommandError importError = this.ImportInvoice(row_Invoice, row_Transaction, dt_CurrPostings, transactionID_New, isNew);
+            if (importError != TzCommandError.OK)
+                this.AddError(this.invoiceErrors, new TzErrorItem(importError, row_Invoice));
             // The source DataRow was taken from Tag at the start. The tag is cleared before that
             // row is deleted.
             row_Invoice.Tag = (object)null;
@@ -210,12 +210,12 @@ namespace JalraRex
             // over the adjusted-amount warning, so at most one is added.
             if (!this.parent.IsLocal)
             {
-                if (flag1)
+                if (isReverseCharge)
                     this.AddError(this.invoiceErrors, (TzErrorItem)new TzWarningItem(TzCommandError.W6220, row_Invoice));
-                else if (flag2)
+                else if (amountsAdjusted)
                     this.AddError(this.invoiceErrors, (TzErrorItem)new TzWarningItem(TzCommandError.W6221, row_Invoice));
             }
-            return tzCommandError1;
+            return importError;
         }
     }
 }
