@@ -478,27 +478,27 @@ namespace JalraRex
           switch (readQuery.Cmd)
           {
             case TzCommand.Verify:
-              bool flag = true;
-              DataTable table1 = readQuery.DS.Tables["Data"];
+              bool isVerified = true;
+              DataTable dtVerifyData = readQuery.DS.Tables["Data"];
               // A missing table, a row count other than one, a missing column or a null value all
               // leave the verification result as true.
-              if (table1 != null && table1.Rows.Count == 1 && (table1.Columns.Contains("result") && !table1.Rows[0].IsNull("result")))
-                flag = (bool) table1.Rows[0]["result"];
-              this.m_verifyObject = (object) flag;
+              if (dtVerifyData != null && dtVerifyData.Rows.Count == 1 && (dtVerifyData.Columns.Contains("result") && !dtVerifyData.Rows[0].IsNull("result")))
+                isVerified = (bool) dtVerifyData.Rows[0]["result"];
+              this.m_verifyObject = (object) isVerified;
               this.m_verifyEvent.Set();
               sendQuery = (TzQuery) readQuery.Clone();
               sendQuery.Result = TzCommandError.Success;
               return (TzQueryItem) null;
             case TzCommand.GetPassKey:
-              string str1 = string.Empty;
-              DataTable table2 = readQuery.DS.Tables["Data"];
-              if (table2 != null && table2.Rows.Count == 1)
+              string passKey = string.Empty;
+              DataTable dtPassKeyData = readQuery.DS.Tables["Data"];
+              if (dtPassKeyData != null && dtPassKeyData.Rows.Count == 1)
               {
-                DataColumnCollection columns = table2.Columns;
-                if (columns.Contains("passKey") && !table2.Rows[0].IsNull("passKey"))
-                  str1 = (string) table2.Rows[0]["passKey"];
+                DataColumnCollection columns = dtPassKeyData.Columns;
+                if (columns.Contains("passKey") && !dtPassKeyData.Rows[0].IsNull("passKey"))
+                  passKey = (string) dtPassKeyData.Rows[0]["passKey"];
               }
-              this.m_verifyObject = (object) str1;
+              this.m_verifyObject = (object) passKey;
               // Only an Aborted result cancels the wait; any other result delivers the pass key,
               // which is empty when the reply carries none.
               this.m_verifyCancel = readQuery.Result == TzCommandError.Aborted;
@@ -506,16 +506,16 @@ namespace JalraRex
               sendQuery = (TzQuery) readQuery.Clone();
               return (TzQueryItem) null;
             case TzCommand.Command:
-              string str2 = string.Empty;
-              DataTable table3 = readQuery.DS.Tables["Response"];
-              if (table3 != null)
+              string command = string.Empty;
+              DataTable dtResponse = readQuery.DS.Tables["Response"];
+              if (dtResponse != null)
               {
-                DataRowCollection rows = table3.Rows;
+                DataRowCollection rows = dtResponse.Rows;
                 if (rows.Count == 1)
                 {
-                  DataColumnCollection columns = table3.Columns;
+                  DataColumnCollection columns = dtResponse.Columns;
                   if (columns.Contains("command") && !rows[0].IsNull("command"))
-                    str2 = (string) rows[0]["command"];
+                    command = (string) rows[0]["command"];
                 }
               }
               MREData mreData;
@@ -528,7 +528,7 @@ namespace JalraRex
                 return (TzQueryItem) null;
               }
               TzCommandError cmdError = readQuery.Result;
-              mreData.Set(cmdError, (object) str2);
+              mreData.Set(cmdError, (object) command);
               sendQuery = (TzQuery) readQuery.Clone();
               return (TzQueryItem) null;
             default:

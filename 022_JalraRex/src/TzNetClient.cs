@@ -246,9 +246,9 @@ public partial class TzNetClient
           return commandError;
         }
 
-        foreach (TzDataRow tzRow_Iterator1 in tzDataTable_ExistingTree.Rows)
+        foreach (TzDataRow treeRow in tzDataTable_ExistingTree.Rows)
         {
-          tzRow_Iterator1[TzCOATreeViewFilter.COAId].Value = ID;
+          treeRow[TzCOATreeViewFilter.COAId].Value = ID;
         }
 
         var b_Unused_OptimizeVisibility = false;
@@ -270,9 +270,9 @@ public partial class TzNetClient
           return commandError;
         }
 
-        foreach (TzDataRow tzRow_Iterator2 in tzDataTable_Counters.Rows)
+        foreach (TzDataRow counterRow in tzDataTable_Counters.Rows)
         {
-          tzRow_Iterator2.ID = -1;
+          counterRow.ID = -1;
         }
 
         tzDBManager.Table = TzTable.COAView;
@@ -290,12 +290,12 @@ public partial class TzNetClient
         var dictionary_Temp = new Dictionary<int, int>();
         var tempId = -1;
 
-        foreach (TzDataRow tzRow_Iterator3 in tzDataTable_COAView.Rows)
+        foreach (TzDataRow viewRow in tzDataTable_COAView.Rows)
         {
           dictionary_Temp.Add(
-            tzRow_Iterator3.ID, tempId = tempId - 1);
-          tzRow_Iterator3.ID = tempId;
-          tzRow_Iterator3[TzCOAViewFilter.COAId].Value = ID;
+            viewRow.ID, tempId = tempId - 1);
+          viewRow.ID = tempId;
+          viewRow[TzCOAViewFilter.COAId].Value = ID;
         }
 
         tzDBManager.Table = TzTable.COATreeViewState;
@@ -310,11 +310,11 @@ public partial class TzNetClient
           return commandError;
         }
 
-        foreach (TzDataRow tzRow_Iterator4 in tzDataTable_COATreeState.Rows)
+        foreach (TzDataRow stateRow in tzDataTable_COATreeState.Rows)
         {
-          tzRow_Iterator4.ID = -1;
-          tzRow_Iterator4[TzCOATreeViewStateFilter.CoaId].Value = dictionary_Temp[
-            tzRow_Iterator4[TzCOATreeViewStateFilter.CoaId].IntValue];
+          stateRow.ID = -1;
+          stateRow[TzCOATreeViewStateFilter.CoaId].Value = dictionary_Temp[
+            stateRow[TzCOATreeViewStateFilter.CoaId].IntValue];
         }
 
         tzDBManager.Table = TzTable.SubsidiaryAccountAssignment;
@@ -329,9 +329,9 @@ public partial class TzNetClient
           return commandError;
         }
 
-        foreach (TzDataRow tzRow_Iterator5 in tzDataTable_Assignments.Rows)
+        foreach (TzDataRow assignmentRow in tzDataTable_Assignments.Rows)
         {
-          tzRow_Iterator5.ID = -1;
+          assignmentRow.ID = -1;
         }
 
         tzDataTable_Counters.ExportToDataSet(dataSet);
