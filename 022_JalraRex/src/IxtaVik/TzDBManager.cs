@@ -980,38 +980,38 @@ namespace IxtaVik
             for (int i = 0; i < SumFltEnums.Count; i++)
             {
                 Enum enumValue = SumFltEnums[i];
-                string str1 = TzAttributProvider.GetLongName(enumValue);
-                string str2 = TzAttributProvider.GetShortName(enumValue);
+                string longName = TzAttributProvider.GetLongName(enumValue);
+                string shortName = TzAttributProvider.GetShortName(enumValue);
 
-                sf_text.Append((b ? ", " : "") + "SUM (" + str1 + ") AS " + str2);
+                sf_text.Append((b ? ", " : "") + "SUM (" + longName + ") AS " + shortName);
                 b = true;
             }
 
             for (int i = 0; i < CountFltEnums.Count; i++)
             {
                 Enum enumValue = CountFltEnums[i];
-                string str1 = TzAttributProvider.GetLongName(enumValue);
-                string str2 = TzAttributProvider.GetShortName(enumValue);
+                string longName = TzAttributProvider.GetLongName(enumValue);
+                string shortName = TzAttributProvider.GetShortName(enumValue);
 
-                sf_text.Append((b ? ", " : "") + "COUNT (" + str1 + ") AS " + str2);
+                sf_text.Append((b ? ", " : "") + "COUNT (" + longName + ") AS " + shortName);
                 b = true;
             }
 
             for (int i = 0; i < SelFltEnums.Count; i++)
             {
                 Enum enumValue = SelFltEnums[i];
-                string str1 = TzAttributProvider.GetLongName(enumValue);
+                string longName = TzAttributProvider.GetLongName(enumValue);
 
-                sf_text.Append(((b) ? ", " : "") + str1);
+                sf_text.Append(((b) ? ", " : "") + longName);
                 b = true;
             }
 
             for (int i = 0; i < FrnFltEnums.Count; i++)
             {
                 Enum enumValue = FrnFltEnums[i];
-                string str1 = AddJoin(enumValue, false);
+                string joinField = AddJoin(enumValue, false);
 
-                sf_text.Append((b ? ", " : "") + str1);
+                sf_text.Append((b ? ", " : "") + joinField);
                 b = true;
             }
 
@@ -1031,7 +1031,7 @@ namespace IxtaVik
 
             groupString = (groupString == string.Empty ? string.Empty : "GROUP BY " + groupString);
 
-            string s1 = CreateCriteriaString();
+            string criteriaText = CreateCriteriaString();
 
             string orderText = CreateOrderText();
 
@@ -1040,13 +1040,13 @@ namespace IxtaVik
             // criteria. The same joins are still appended to the outer FROM below.
             if (immediateCriteriaField != null)
             {
-                s1 = " WHERE " + TzAttributProvider.GetLongName(immediateCriteriaField) + " IN (SELECT " + TzAttributProvider.GetLongName(immediateCriteriaField) + " FROM [" + tableName + "] " + GetJoinString() + " " + s1 + " )";
+                criteriaText = " WHERE " + TzAttributProvider.GetLongName(immediateCriteriaField) + " IN (SELECT " + TzAttributProvider.GetLongName(immediateCriteriaField) + " FROM [" + tableName + "] " + GetJoinString() + " " + criteriaText + " )";
             }
 
             // TOP is added only for a positive topValue. Zero means no limit.
             CreateSqlCommand(
 
-            "SELECT " + (isDistinct ? " DISTINCT " : "") + (topValue > 0 ? " TOP " + topValue.ToString() + " " : "") + sf_text + " FROM [" + tableName + "] " + GetJoinString() + " " + s1 + "  " + groupString + " " + orderText);
+            "SELECT " + (isDistinct ? " DISTINCT " : "") + (topValue > 0 ? " TOP " + topValue.ToString() + " " : "") + sf_text + " FROM [" + tableName + "] " + GetJoinString() + " " + criteriaText + "  " + groupString + " " + orderText);
 
             return true;
         }
@@ -1145,9 +1145,9 @@ namespace IxtaVik
             }
             else
             {
-                string s1 = TzAttributProvider.GetFullName(DataRow.PKeyEnum);
+                string pKeyName = TzAttributProvider.GetFullName(DataRow.PKeyEnum);
 
-                CreateSqlCommand("DELETE FROM [" + tableName + "] WHERE " + s1 + " IN (SELECT " + s1 + " FROM [" + tableName + "] " + js + s + ")");
+                CreateSqlCommand("DELETE FROM [" + tableName + "] WHERE " + pKeyName + " IN (SELECT " + pKeyName + " FROM [" + tableName + "] " + js + s + ")");
             }
         }
 
