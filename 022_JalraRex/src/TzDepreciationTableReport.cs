@@ -16,13 +16,13 @@ namespace JalraRex
     internal override TzCommandError CreateFilter(TzNetClient TZ_CI)
     {
       TzCommandError baseError = base.CreateFilter(TZ_CI);
-      if (baseError != 0)
+      if (baseError != TzCommandError.NoError)
         return baseError;
       // Only the return code of GetDates is used here; the dates themselves are discarded.
       DateTime dateFrom = DateTime.Now;
       DateTime dateUntil = DateTime.Now;
       TzCommandError datesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref dateFrom, ref dateUntil);
-      if (datesError != 0)
+      if (datesError != TzCommandError.NoError)
         return datesError;
       m_reportFilter.Columns.Add("depreciationFID", typeof (int));
       m_reportFilter.Columns.Add("isPlaned", typeof (bool));
@@ -37,7 +37,7 @@ namespace JalraRex
     internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
     {
       TzCommandError baseError = base.GetFilter(TZ_CI, dtFilter);
-      if (baseError != 0)
+      if (baseError != TzCommandError.NoError)
         return baseError;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
       DataTable dtDepreciations = null;
@@ -45,7 +45,7 @@ namespace JalraRex
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
       tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
       TzCommandError error = tzDbManager.dbSelect(out dtDepreciations);
-      if (error != 0)
+      if (error != TzCommandError.NoError)
         return error;
       // A stored setup ID that no longer exists for this client is reset to -1, so the report
       // falls back to all setups instead of selecting nothing.
@@ -92,14 +92,14 @@ namespace JalraRex
       // prevDateFrom..prevDateUntil span the previous fiscal year; its balances become the carried-forward figures of
       // the current year.
       TzCommandError prevYearDatesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
-      if (prevYearDatesError != 0)
+      if (prevYearDatesError != TzCommandError.NoError)
         return prevYearDatesError;
       DateTime prePrevDateFrom = DateTime.Now;
       DateTime prePrevDateUntil = DateTime.Now;
       // prePrevDateFrom..prePrevDateUntil span the year before the previous one, giving the carried-forward figures of the
       // prior-year columns.
       TzCommandError prePrevYearDatesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prePrevDateFrom, ref prePrevDateUntil, TZ_CI.PrePreviousFiscalYearID);
-      if (prePrevYearDatesError != 0)
+      if (prePrevYearDatesError != TzCommandError.NoError)
         return prePrevYearDatesError;
       TzDataTable dtDepreciations = null;
       tzDbManager.Table = TzTable.Depreciation;
@@ -108,7 +108,7 @@ namespace JalraRex
       if (depreciationId != -1)
         tzDbManager.Criteria.Add(TzDepreciationFilter.DepreciationID, TzSQLOperator.Equal, (object) depreciationId, true);
       TzCommandError depreciationsError = tzDbManager.dbSelect(out dtDepreciations);
-      if (depreciationsError != 0)
+      if (depreciationsError != TzCommandError.NoError)
         return depreciationsError;
       DataTable dtPlannedNodes = null;
       tzDbManager.Table = TzTable.COATreeView;
@@ -125,7 +125,7 @@ namespace JalraRex
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, (object) true, true);
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
       TzCommandError plannedNodesError = tzDbManager.dbSelect(out dtPlannedNodes);
-      if (plannedNodesError != 0)
+      if (plannedNodesError != TzCommandError.NoError)
         return plannedNodesError;
       DataTable dtUnplannedNodes = null;
       tzDbManager.Table = TzTable.COATreeView;
@@ -138,7 +138,7 @@ namespace JalraRex
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, (object) false, true);
       tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
       TzCommandError unplannedNodesError = tzDbManager.dbSelect(out dtUnplannedNodes);
-      if (unplannedNodesError != 0)
+      if (unplannedNodesError != TzCommandError.NoError)
         return unplannedNodesError;
       List<TzNetClient.COAAssignmentGroup> plannedGroups = new List<TzNetClient.COAAssignmentGroup>();
       List<TzNetClient.COAAssignmentGroup> unplannedGroups = new List<TzNetClient.COAAssignmentGroup>();
@@ -152,11 +152,11 @@ namespace JalraRex
       ArrayList allAssignments = new ArrayList();
       TzNetClient.COAItemManager coaItemManager = new TzNetClient.COAItemManager(TZ_CI);
       TzCommandError plannedItemsError = coaItemManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtPlannedNodes, TzCOATreeViewFilter.COATreeViewID), plannedGroups, out allAssignments);
-      if (plannedItemsError != 0)
+      if (plannedItemsError != TzCommandError.NoError)
         return plannedItemsError;
       ArrayList allUnplannedAssignments = new ArrayList();
       TzCommandError unplannedItemsError = coaItemManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtUnplannedNodes, TzCOATreeViewFilter.COATreeViewID), unplannedGroups, out allUnplannedAssignments);
-      if (unplannedItemsError != 0)
+      if (unplannedItemsError != TzCommandError.NoError)
         return unplannedItemsError;
       DataTable dtBalancesCF = null;
       // In a first year the previous year equals the current one, so MinValue dates are passed and
@@ -169,7 +169,7 @@ namespace JalraRex
       // Balances are taken only for planned accounts (allAssignments); allUnplannedAssignments just fills
       // unplannedGroups.
       TzCommandError balancesError = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, prevDateFrom, prevDateUntil, true, false, ref dtBalancesCF);
-      if (balancesError != 0)
+      if (balancesError != TzCommandError.NoError)
         return balancesError;
       DataTable dtPostings = null;
       tzDbManager.Table = TzTable.Posting;
@@ -188,7 +188,7 @@ namespace JalraRex
       // Postings of type 8 are left out of purchases and sales.
       tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, (object) 8, true);
       TzCommandError postingsError = tzDbManager.dbSelect(out dtPostings);
-      if (postingsError != 0)
+      if (postingsError != TzCommandError.NoError)
         return postingsError;
       DataTable dtPrevBalancesCF = null;
       // When no pre-previous year exists, MinValue dates are passed as for the current-year
@@ -199,7 +199,7 @@ namespace JalraRex
         prePrevDateUntil = DateTime.MinValue;
       }
       TzCommandError prevBalancesError = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, allAssignments, prePrevDateFrom, prePrevDateUntil, true, false, ref dtPrevBalancesCF);
-      if (prevBalancesError != 0)
+      if (prevBalancesError != TzCommandError.NoError)
         return prevBalancesError;
       DataTable dtPrevPostings = null;
       // Without a distinct previous year dtPrevPostings stays null and GetAmounts returns zeros for
@@ -219,7 +219,7 @@ namespace JalraRex
         tzDbManager.Criteria.Add(TzPostingFrnFilter.IsDeleted, TzSQLOperator.Equal, (object) false, true);
         tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, (object) 8, true);
         TzCommandError prevPostingsError = tzDbManager.dbSelect(out dtPrevPostings);
-        if (prevPostingsError != 0)
+        if (prevPostingsError != TzCommandError.NoError)
           return prevPostingsError;
       }
       DataTable dtAccounts = new DataTable("DepreciationAccount");

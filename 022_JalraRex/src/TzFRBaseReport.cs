@@ -16,7 +16,7 @@ namespace JalraRex
     internal override TzCommandError CreateFilter(TzNetClient TZ_CI)
     {
       TzCommandError baseError = base.CreateFilter(TZ_CI);
-      if (baseError != 0)
+      if (baseError != TzCommandError.NoError)
         return baseError;
       m_reportFilter.Columns.Add("dateFrom", typeof (DateTime));
       m_reportFilter.Columns.Add("dateUntil", typeof (DateTime));
@@ -31,10 +31,10 @@ namespace JalraRex
       DateTime prevDateFrom = DateTime.Now;
       DateTime prevDateUntil = DateTime.Now;
       TzCommandError currentYearError = SQLTransaction.GetDates((INetClient) TZ_CI, ref dateFrom, ref dateUntil, TZ_CI.FiscalYearID);
-      if (currentYearError != 0)
+      if (currentYearError != TzCommandError.NoError)
         return currentYearError;
       TzCommandError previousYearError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
-      if (previousYearError != 0)
+      if (previousYearError != TzCommandError.NoError)
         return previousYearError;
       FilterRow["dateFrom"] = dateFrom;
       FilterRow["dateUntil"] = dateUntil;
@@ -42,7 +42,7 @@ namespace JalraRex
       FilterRow["prevDateUntil"] = prevDateUntil;
       // Called after the date columns are filled, since those values are written first.
       TzCommandError previousYearFilterError = SetPreviousYearFilter(TZ_CI);
-      if (previousYearFilterError != 0)
+      if (previousYearFilterError != TzCommandError.NoError)
         return previousYearFilterError;
       // -1 makes GetFilter pick the first tree by name once the trees are loaded.
       FilterRow["frTreeFID"] = -1;
@@ -52,7 +52,7 @@ namespace JalraRex
     internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
     {
       TzCommandError baseError = base.GetFilter(TZ_CI, dtFilter);
-      if (baseError != 0)
+      if (baseError != TzCommandError.NoError)
         return baseError;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
       DataTable dtPreviousFY = null;
@@ -60,7 +60,7 @@ namespace JalraRex
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzFiscalYearFilter.DateFrom | TzFiscalYearFilter.DateUntil | TzFiscalYearFilter.Name | TzFiscalYearFilter.Code;
       tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, (object) TZ_CI.PreviousFiscalYearID, true);
       TzCommandError previousFYError = tzDbManager.dbSelect(out dtPreviousFY);
-      if (previousFYError != 0)
+      if (previousFYError != TzCommandError.NoError)
         return previousFYError;
       dtPreviousFY.TableName = "PreviousFY";
       DataTable dtTrees = null;
@@ -70,7 +70,7 @@ namespace JalraRex
       tzDbManager.Criteria.Add(TzFRTreeFilter.TreeType, TzSQLOperator.Equal, (object) (int) this.FRTreeType, true);
       tzDbManager.Order.Add(TzFRTreeFilter.Name);
       TzCommandError treesError = tzDbManager.dbSelect(out dtTrees);
-      if (treesError != 0)
+      if (treesError != TzCommandError.NoError)
         return treesError;
       // A new filter gets the first tree in name order; when the client has no tree it stays -1
       // and the data query finds nothing.
@@ -84,7 +84,7 @@ namespace JalraRex
       tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, (object) TZ_CI.FiscalYearID, true);
       DataTable dtFiscalYear = null;
       TzCommandError fiscalYearError = tzDbManager.dbSelect(out dtFiscalYear);
-      if (fiscalYearError != 0)
+      if (fiscalYearError != TzCommandError.NoError)
         return fiscalYearError;
       if (dtFiscalYear.Rows.Count > 0)
         FilterRow["fiscalYearName"] = dtFiscalYear.Rows[0]["name"];
@@ -99,7 +99,7 @@ namespace JalraRex
     internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
     {
       TzCommandError baseError = base.GetDataMember(TZ_CI);
-      if (baseError != 0)
+      if (baseError != TzCommandError.NoError)
         return baseError;
       TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
       TzDataTable dtData = null;
@@ -107,7 +107,7 @@ namespace JalraRex
       this.OnDBManagerSelectFilter(tzDbManager);
       tzDbManager.Criteria.Add(TzFRTreeViewFilter.FRTreeFID, TzSQLOperator.Equal, (object) (int) FilterRow["frTreeFID"], true);
       TzCommandError dataError = tzDbManager.dbSelect(out dtData);
-      if (dataError != 0)
+      if (dataError != TzCommandError.NoError)
         return dataError;
       DataTable data = new TzDBTree((ITzDBTreeNode) new TzFRTreeViewDataRow()).BuildFixed(dtData).Export();
       data.Columns.Add("prevResult", typeof (Decimal));
@@ -120,12 +120,12 @@ namespace JalraRex
       DateTime dateUntil = (DateTime) FilterRow["dateUntil"];
       DataTable dtBalances = null;
       TzCommandError balancesError = TZ_CI.GetMonthlyAccountBalances(TZ_CI.ClientID, dateFrom, dateUntil, true, out dtBalances);
-      if (balancesError != 0)
+      if (balancesError != TzCommandError.NoError)
         return balancesError;
       TzScriptManagerPolish scriptManager = new TzScriptManagerPolish();
       scriptManager.MethodsProvider = new MethodsProvider_FCR(dtBalances);
       TzCommandError previousYearFilterError = SetPreviousYearFilter(TZ_CI);
-      if (previousYearFilterError != 0)
+      if (previousYearFilterError != TzCommandError.NoError)
         return previousYearFilterError;
       DateTime prevDateFrom = (DateTime) FilterRow["prevDateFrom"];
       DateTime prevDateUntil = (DateTime) FilterRow["prevDateUntil"];
@@ -138,7 +138,7 @@ namespace JalraRex
       }
       DataTable dtPrevBalances = null;
       TzCommandError prevBalancesError = TZ_CI.GetMonthlyAccountBalances(TZ_CI.ClientID, prevDateFrom, prevDateUntil, true, out dtPrevBalances);
-      if (prevBalancesError != 0)
+      if (prevBalancesError != TzCommandError.NoError)
         return prevBalancesError;
       TzScriptManagerPolish prevScriptManager = new TzScriptManagerPolish();
       prevScriptManager.MethodsProvider = new MethodsProvider_FCR(dtPrevBalances);
