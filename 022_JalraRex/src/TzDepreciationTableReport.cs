@@ -304,7 +304,6 @@ namespace JalraRex
       salesDepreciation = 0M;
       if (dtPostings == null)
         return;
-      DataTable dataTable = dtPostings;
       string[] strArray = new string[6]
       {
         "accountFID = ",
@@ -314,7 +313,7 @@ namespace JalraRex
         "OR vatAcquisitionAccountFID = ",
         item.AccountID.ToString()
       };
-      foreach (DataRow dataRow in dataTable.Select(string.Concat(strArray)))
+      foreach (DataRow dataRow in dtPostings.Select(string.Concat(strArray)))
       {
         Decimal amount = 0M;
         // The posting amount is used when the account is the main account; for VAT or
