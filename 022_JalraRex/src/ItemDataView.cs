@@ -198,8 +198,7 @@ namespace JalraRex
 		internal override TzCommandError FillDBManager (TzDBManager dbm, bool onlyVisible)
 		{
 			dbm.Criteria.Add (PersonRoleInvoiceField, TzSQLOperator.Equal, (int)PersonRole, true);
-			var error = base.FillDBManager (dbm, onlyVisible);
-			return error;
+			return base.FillDBManager (dbm, onlyVisible);
 		}
 		#endregion public methods
 
@@ -254,8 +253,7 @@ namespace JalraRex
 		{
 			var l_dbm = new TzDBManager (TZ_CI, false, null);
 
-			TzCommandError v_stdError = base.FillSchema ();
-			return v_stdError;
+			return base.FillSchema ();
 		}
 		protected override TzDataViewEnum DataViewType => TzDataViewEnum.Party;
 

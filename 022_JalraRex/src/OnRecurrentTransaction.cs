@@ -386,8 +386,7 @@ namespace JalraRex
         private static TzCommandError DeleteRecurrentTransactions(TzNetClient TZ_CI, DataTable dt_RecurrentTransactions)
         {
             TzRemover remover = new TzRemover(dt_RecurrentTransactions);
-            TzCommandError err = remover.Remove(TZ_CI, TZ_CI.ds_out);
-            return err;
+            return remover.Remove(TZ_CI, TZ_CI.ds_out);
         }
 
         internal static TzCommandError bllPeriodicalAccrual(TzNetClient TZ_CI)

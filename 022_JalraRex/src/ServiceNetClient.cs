@@ -49,8 +49,7 @@ namespace JalraRex
             if(tdb == null)
                 throw new IxtaVik.ObbenixHaltException("Can't find client DB");
 
-            var constr = ObbenixSqlConnection.GenerateConnectionString(tdb, null, netClient.Server.Settings);
-            return constr;
+            return ObbenixSqlConnection.GenerateConnectionString(tdb, null, netClient.Server.Settings);
 
         }
 

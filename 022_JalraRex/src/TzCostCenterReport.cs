@@ -28,8 +28,7 @@ namespace JalraRex
 
         internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
 		{
-			TzCommandError err = base.GetFilter(TZ_CI, dtFilter);
-            return err;
+			return base.GetFilter(TZ_CI, dtFilter);
         }
 	}
 }

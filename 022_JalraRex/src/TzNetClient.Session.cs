@@ -597,8 +597,7 @@ namespace JalraRex
             dbs.UpdFlt = dbs.UpdFlt.Empty | TzClientFilter.LastTimeStamp;
             dbs.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, ClientID);
             dbs.DataRow[TzClientFilter.LastTimeStamp].Value = m_lastTimeStamp;
-            var error = dbs.dbUpdate();
-            return error;
+            return dbs.dbUpdate();
         }
 
         /// <summary>

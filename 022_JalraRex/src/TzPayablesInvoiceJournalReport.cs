@@ -16,8 +16,7 @@ namespace JalraRex
 		#region ReportMemberBase
 		internal override TzCommandError GetFilter(TzNetClient TZ_CI,DataTable dtFilter)
 		{
-			TzCommandError Err=base.GetFilter(TZ_CI,dtFilter);
-			return Err;
+			return base.GetFilter(TZ_CI,dtFilter);
 		}
 		#endregion
 

@@ -10,8 +10,7 @@ namespace JalraRex
 		#region ReportMemberBase
 		internal override TzCommandError CreateFilter(TzNetClient TZ_CI)
 		{
-			TzCommandError Error = base.CreateFilter(TZ_CI);
-			return Error;
+			return base.CreateFilter(TZ_CI);
 		}
 		internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
 		{

@@ -10,8 +10,7 @@ namespace JalraRex
 		internal override TzReportType Type => TzReportType.InvoiceJournalReceivables;
 		internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
 		{
-			var retval = base.GetFilter(TZ_CI, dtFilter);
-			return retval;
+			return base.GetFilter(TZ_CI, dtFilter);
 		}
 
 		/// <summary>

@@ -1868,8 +1868,7 @@ namespace JalraRex
 
                 if (!string.IsNullOrWhiteSpace(languageCode))
                 {
-                    var language = IxtaVik.LocalizationLanguage.FromCode(languageCode);
-                    return language;
+                    return IxtaVik.LocalizationLanguage.FromCode(languageCode);
                 }
             }
             return null;

@@ -396,8 +396,7 @@ namespace JalraRex
             newUser.isAutoAssign = true;
             newUser.isWebUser = isWeb;
             newUser.currLocLanguageFID = TzTypesSettings.ProductLanguageFID;
-            TzCommandError commandError = userService.NewUser(newUser, true);
-            return commandError;
+            return userService.NewUser(newUser, true);
         }
 
         /// <summary>
@@ -916,8 +915,7 @@ namespace JalraRex
             if (dbUsers.Count > 0)
             {
                 string clientlogin = dbUsers[0].dbID;
-                var cdb = settings.DBSettings[clientlogin];
-                return cdb;
+                return settings.DBSettings[clientlogin];
             }
             return null;
         }

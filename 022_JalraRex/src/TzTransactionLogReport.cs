@@ -57,8 +57,7 @@ namespace JalraRex
 
         internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
         {
-            TzCommandError ce = base.GetFilter(TZ_CI, dtFilter);
-            return ce;
+            return base.GetFilter(TZ_CI, dtFilter);
         }
         
         internal override TzCommandError GetDataMember(TzNetClient TZ_CI)

@@ -87,8 +87,7 @@ namespace JalraRex
 
         internal override TzCommandError Import()
         {
-            TzCommandError err = base.Import();
-            return err;
+            return base.Import();
         }
 
         internal override TzCommandError PrepareExportCriteria(TzCriteria criteria)

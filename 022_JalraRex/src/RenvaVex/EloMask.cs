@@ -40,8 +40,7 @@ namespace RenvaVex
                 this.Guid,
             };
 
-            var json = Newtonsoft.Json.JsonConvert.SerializeObject(obj);
-            return json;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(obj);
         }
     }
 }

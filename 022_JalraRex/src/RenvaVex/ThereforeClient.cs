@@ -68,8 +68,7 @@ namespace RenvaVex
 
             if (response.IsSuccessStatusCode)
             {
-                GetObjectsResponse result = JsonConvert.DeserializeObject<GetObjectsResponse>(content);
-                return result;
+                return JsonConvert.DeserializeObject<GetObjectsResponse>(content);
             }
             else
             {
@@ -91,8 +90,7 @@ namespace RenvaVex
 
             if (response.IsSuccessStatusCode)
             {
-                GetCategoryInfoResponse result = JsonConvert.DeserializeObject<GetCategoryInfoResponse>(content);
-                return result;
+                return JsonConvert.DeserializeObject<GetCategoryInfoResponse>(content);
             }
             else
             {
