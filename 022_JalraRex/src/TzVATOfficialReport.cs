@@ -586,13 +586,13 @@ namespace JalraRex
 			dtCurrentVATGroup.Rows.Add(dtCurrentVATGroup.NewRow());
 
 
-			TzDataTable dt2;
-			dt2=null;
+			TzDataTable dtPeriodGroups;
+			dtPeriodGroups=null;
 			dbMan.Table=TzTable.VATPeriodGroup;
 			dbMan.SelFlt=dbMan.SelFlt.All;
 			dbMan.FrnFlt=dbMan.FrnFlt.Empty|(TzVATPeriodGroupFrnFilter.VATGroupCode);
 			dbMan.Criteria.Add(TzVATPeriodGroupFilter.VATPeriodFID,TzSQLOperator.IsEqual,TZ_CI.VatPeriodID,true);
-			error=dbMan.dbSelect(out dt2);
+			error=dbMan.dbSelect(out dtPeriodGroups);
 
 			if(error != TzCommandError.ErrorNoError)
 			{
@@ -638,7 +638,7 @@ namespace JalraRex
                             if (dr[TzVATGroupFilter.Code].StringTrimValue == dc.ColumnName)
                             {
                                 bool codeExists = false;
-                                foreach (TzDataRow dr1 in dt2.Rows)
+                                foreach (TzDataRow dr1 in dtPeriodGroups.Rows)
                                 {
                                     if (dr1[TzVATPeriodGroupFrnFilter.VATGroupCode].StringTrimValue == dc.ColumnName)
                                     {
@@ -666,7 +666,7 @@ namespace JalraRex
                 }
 			}
 
-			foreach(TzDataRow dr in dt2.Rows)
+			foreach(TzDataRow dr in dtPeriodGroups.Rows)
 			{
 				if(!dtCurrentVATGroup.Columns.Contains(dr[TzVATPeriodGroupFrnFilter.VATGroupCode].StringTrimValue))
 				{
@@ -720,9 +720,9 @@ namespace JalraRex
                 }
 			}
 
-			DataTable dt3 = new DataTable();
-			dt3.Columns.Add("rate", typeof(decimal));
-			dt3.Columns.Add("vatItemsCount", typeof(int));
+			DataTable dtRateCounts = new DataTable();
+			dtRateCounts.Columns.Add("rate", typeof(decimal));
+			dtRateCounts.Columns.Add("vatItemsCount", typeof(int));
 
 			Hashtable htVAT=new Hashtable();
 
@@ -964,11 +964,11 @@ namespace JalraRex
 
                 if (!htVAT.Contains(vatFID))
                 {
-                    DataRow dr4 = dt3.NewRow();
-                    dr4["rate"] = 0;
-                    dr4["vatItemsCount"] = 0;
+                    DataRow rateRow = dtRateCounts.NewRow();
+                    rateRow["rate"] = 0;
+                    rateRow["vatItemsCount"] = 0;
 
-                    htVAT.Add(vatFID, dr4);
+                    htVAT.Add(vatFID, rateRow);
                 }
                 drVAT = (DataRow)htVAT[vatFID];
 
@@ -1348,40 +1348,40 @@ namespace JalraRex
             TzReportBase.AddOutReportFilterTable(TZ_CI, dt);
 
 
-            DataTable dt2 = null;
+            DataTable dtPeriodGroups = null;
             dbMan.Table = TzTable.VATPeriodGroup;
             dbMan.SelFlt = dbMan.SelFlt.All;
             dbMan.Criteria.Add(TzVATPeriodGroupFilter.VATPeriodFID, TzSQLOperator.IsEqual, TZ_CI.VatPeriodID, true);
-            error = dbMan.dbSelect(out dt2);
+            error = dbMan.dbSelect(out dtPeriodGroups);
             if (error != TzCommandError.ErrorNoError)
             {
                 return error;
             }
 
-            DataTable dt3 = null;
+            DataTable dtGroupDetails = null;
             dbMan.Table = TzTable.VATGroupDetail;
             dbMan.SelFlt = dbMan.SelFlt.All;
             dbMan.FrnFlt = dbMan.FrnFlt.Empty | TzVATGroupDetailFrnFilter.VATPeriodCode | TzVATGroupDetailFrnFilter.VATGroupCode | TzVATGroupDetailFrnFilter.isNetAmountLiable;
-            dbMan.Criteria.Add(TzVATGroupDetailFilter.VATPeriodGroupFID, TzSQLOperator.IsIn, SQLTransaction.TableColumnToArray(dt2, TzVATPeriodGroupFilter.ID), true);
-            error = dbMan.dbSelect(out dt3);
+            dbMan.Criteria.Add(TzVATGroupDetailFilter.VATPeriodGroupFID, TzSQLOperator.IsIn, SQLTransaction.TableColumnToArray(dtPeriodGroups, TzVATPeriodGroupFilter.ID), true);
+            error = dbMan.dbSelect(out dtGroupDetails);
             if (error != TzCommandError.ErrorNoError)
             {
                 return error;
             }
-            TzReportBase.AddOutReportFilterTable(TZ_CI, dt3);
+            TzReportBase.AddOutReportFilterTable(TZ_CI, dtGroupDetails);
 
-            DataTable dt4 = null;
+            DataTable dtGroups = null;
             dbMan.Table = TzTable.VATGroup;
             dbMan.SelFlt = dbMan.SelFlt.All;
-            dbMan.Criteria.Add(TzVATGroupFilter.ID, TzSQLOperator.IsIn, SQLTransaction.TableColumnToArray(dt2, TzVATPeriodGroupFilter.VATGroupFID), true);
+            dbMan.Criteria.Add(TzVATGroupFilter.ID, TzSQLOperator.IsIn, SQLTransaction.TableColumnToArray(dtPeriodGroups, TzVATPeriodGroupFilter.VATGroupFID), true);
             dbMan.Order.Add(TzVATGroupFilter.Code);
-            error = dbMan.dbSelect(out dt4);
+            error = dbMan.dbSelect(out dtGroups);
             if (error != TzCommandError.ErrorNoError)
             {
                 return error;
             }
-            dt4.Columns.Add("name", typeof(string));
-            foreach (DataRow dr in dt4.Rows)
+            dtGroups.Columns.Add("name", typeof(string));
+            foreach (DataRow dr in dtGroups.Rows)
             {
                 dr["name"] = dr["code"];
             }
@@ -1421,7 +1421,7 @@ namespace JalraRex
             TzReportBase.AddOutReportFilterTable(TZ_CI, cdt);
             TzReportBase.AddOutReportFilterTable(TZ_CI, cur);
             TzReportBase.AddOutReportFilterTable(TZ_CI, rate);
-            TzReportBase.AddOutReportFilterTable(TZ_CI, dt4);
+            TzReportBase.AddOutReportFilterTable(TZ_CI, dtGroups);
 
             error = base.GetFilter(TZ_CI, dtFilter);
             if (error != TzCommandError.ErrorNoError)
@@ -1472,31 +1472,31 @@ namespace JalraRex
                     return error;
                 }
                 DataTable dt = TZ_CI.ds_in.Tables["VATGroupDetail"];
-                DataTable dt2 = null;
+                DataTable dtInserted = null;
 
                 foreach (DataRow dr in dt.Rows)
                 {
-                    TzDataTable dt3 = null;
+                    TzDataTable dtPeriodGroup = null;
                     dbMan.Table = TzTable.VATPeriodGroup;
                     dbMan.SelFlt = dbMan.SelFlt.Empty | TzVATPeriodGroupFilter.ID;
                     dbMan.Criteria.Add(TzVATPeriodGroupFilter.VATPeriodFID, TzSQLOperator.IsEqual, TZ_CI.VatPeriodID, true);
                     dbMan.Criteria.Add(TzVATPeriodGroupFilter.VATGroupFID, TzSQLOperator.IsEqual, dr["vatGroupFID"], true);
-                    error = dbMan.dbSelect(out dt3);
+                    error = dbMan.dbSelect(out dtPeriodGroup);
                     if (error != TzCommandError.ErrorNoError)
                     {
                         return error;
                     }
                     // Each group must already belong to the current period; otherwise the save
                     // stops with ErrorInvalidIdentifier after the old details are already deleted.
-                    if (dt3.Rows.Count < 1)
+                    if (dtPeriodGroup.Rows.Count < 1)
                     {
                         return TzCommandError.ErrorInvalidIdentifier;
                     }
                     dbMan.Reset();
                     dbMan.Table = TzTable.VATGroupDetail;
-                    dbMan.DataRow[TzVATGroupDetailFilter.VATPeriodGroupFID].Value = dt3.Rows[0][TzVATPeriodGroupFilter.ID].Value;
+                    dbMan.DataRow[TzVATGroupDetailFilter.VATPeriodGroupFID].Value = dtPeriodGroup.Rows[0][TzVATPeriodGroupFilter.ID].Value;
                     dbMan.DataRow[TzVATGroupDetailFilter.VATFID].Value = (int)dr["vatFID"];
-                    error = dbMan.dbInsert(out dt2);
+                    error = dbMan.dbInsert(out dtInserted);
                     if (error != TzCommandError.ErrorNoError)
                     {
                         return error;
