@@ -351,22 +351,22 @@ namespace JalraRex
 
 
             // Get Current
-            DataTable dt3 = new DataTable("Current");
-            dt3.Columns.Add("currFiscalYearFID", typeof(int));
-            dt3.Columns.Add("currVatPeriodFID", typeof(int));
+            DataTable dtCurrent = new DataTable("Current");
+            dtCurrent.Columns.Add("currFiscalYearFID", typeof(int));
+            dtCurrent.Columns.Add("currVatPeriodFID", typeof(int));
 
-            DataRow dr3 = dt3.NewRow();
-            dr3["currFiscalYearFID"] = this.FiscalYearID;
-            dr3["currVatPeriodFID"] = vatPeriodID_New;
+            DataRow currentRow = dtCurrent.NewRow();
+            currentRow["currFiscalYearFID"] = this.FiscalYearID;
+            currentRow["currVatPeriodFID"] = vatPeriodID_New;
 
-            dt3.Rows.Add(dr3);
+            dtCurrent.Rows.Add(currentRow);
 
             // The session switches before the VAT table is loaded. A failure in GetVATTable does
             // not undo this, nor the user-client row saved above.
             this.VatPeriodID = vatPeriodID_New;
 
             AddOutTable(outDT);
-            AddOutTable(dt3);
+            AddOutTable(dtCurrent);
             DataTable vatDT = null;
             err = OnAT.GetVATTable(this, null, ref vatDT, vatPeriodID_New);
             if (err != TzCommandError.Ok)

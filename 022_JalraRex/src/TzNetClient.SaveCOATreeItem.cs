@@ -487,11 +487,11 @@ namespace JalraRex
                             dbManager.Criteria.Add(TzCOATreeViewFilter.type,
                                 TzSQLOperator.Equal, (byte)TzTreeItemType.SubGroup);
 
-                            System.Data.DataTable dt5 = null;
-                            if ((e = dbManager.dbSelect(out dt5)) != TzCommandError.NONE)
+                            System.Data.DataTable dtSubGroups = null;
+                            if ((e = dbManager.dbSelect(out dtSubGroups)) != TzCommandError.NONE)
                                 return e;
 
-                            if (dt5 != null && dt5.Rows.Count != 0)
+                            if (dtSubGroups != null && dtSubGroups.Rows.Count != 0)
                                 return TzCommandError.dbCOASubAfterSubFound;
                         }
                     }
@@ -562,12 +562,12 @@ namespace JalraRex
                     dbManager.Criteria.Add(TzCOATreeViewFilter.type,
                         TzSQLOperator.Equal, (int)TzTreeItemType.Account);
 
-                    TzDataTable dt9 = null;
-                    if ((e = dbManager.dbSelect(out dt9)) != TzCommandError.NONE)
+                    TzDataTable dtAccountItems = null;
+                    if ((e = dbManager.dbSelect(out dtAccountItems)) != TzCommandError.NONE)
                         return e;
 
-                    if (dt9.Rows.Count > 0)
-                        idList.Add(dt9.Rows[0].ID);
+                    if (dtAccountItems.Rows.Count > 0)
+                        idList.Add(dtAccountItems.Rows[0].ID);
                 }
             }
             else
@@ -907,18 +907,18 @@ namespace JalraRex
                 AssRow.PKey.Value = -1;
                 AssRow[TzAssignmentFilter.accTreeViewID].Value = nextItemID;
 
-                System.Data.DataTable dt11 = null;
+                System.Data.DataTable dtAssignment = null;
                 dbManager.Table = TzTable.Assignment;
                 dbManager.SelFlt = dbManager.SelFlt.Empty
                     | TzAssignmentFilter.assignmentID;
                 dbManager.Criteria.Add(TzAssignmentFilter.accTreeViewID,
                     TzSQLOperator.Equal, AssRow[TzAssignmentFilter.accTreeViewID].IntValue);
 
-                if ((e = dbManager.dbSelect(out dt11)) != TzCommandError.NONE)
+                if ((e = dbManager.dbSelect(out dtAssignment)) != TzCommandError.NONE)
                     return e;
 
-                if (dt11.Rows.Count > 0)
-                    AssRow.PKey.Value = (int)dt11.Rows[0]["assignmentID"];
+                if (dtAssignment.Rows.Count > 0)
+                    AssRow.PKey.Value = (int)dtAssignment.Rows[0]["assignmentID"];
 
                 if (AssRow[TzAssignmentFilter.capitalPartnerFID].IntValue == -1
                     && AssRow[TzAssignmentFilter.privatePartnerFID].IntValue == -1
