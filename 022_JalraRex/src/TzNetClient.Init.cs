@@ -396,7 +396,7 @@ namespace JalraRex
           // pass-key wait returns as cancelled.
           if (this.m_verifyEvent != null)
           {
-            this.m_verifyObject = (object) null;
+            this.m_verifyObject = null;
             this.m_verifyCancel = true;
             this.m_verifyEvent.Set();
           }
@@ -484,7 +484,7 @@ namespace JalraRex
               // leave the verification result as true.
               if (dtVerifyData != null && dtVerifyData.Rows.Count == 1 && (dtVerifyData.Columns.Contains("result") && !dtVerifyData.Rows[0].IsNull("result")))
                 isVerified = (bool) dtVerifyData.Rows[0]["result"];
-              this.m_verifyObject = (object) isVerified;
+              this.m_verifyObject = isVerified;
               this.m_verifyEvent.Set();
               sendQuery = (TzQuery) readQuery.Clone();
               sendQuery.Result = TzCommandError.Success;
@@ -498,7 +498,7 @@ namespace JalraRex
                 if (columns.Contains("passKey") && !dtPassKeyData.Rows[0].IsNull("passKey"))
                   passKey = (string) dtPassKeyData.Rows[0]["passKey"];
               }
-              this.m_verifyObject = (object) passKey;
+              this.m_verifyObject = passKey;
               // Only an Aborted result cancels the wait; any other result delivers the pass key,
               // which is empty when the reply carries none.
               this.m_verifyCancel = readQuery.Result == TzCommandError.Aborted;

@@ -151,7 +151,7 @@ namespace JalraRex
                                 {
                                     TzTemplateSettings tzTemplateSettings = new TzTemplateSettings();
                                     TzConfigManager.Deserialize((object)tzTemplateSettings, current[TzTemplateSettingsFilter.transactionXml].StringTrimValue);
-                                    current[TzTemplateSettingsFilter.TemplateName].Value = (object)tzTemplateSettings.Name;
+                                    current[TzTemplateSettingsFilter.TemplateName].Value = tzTemplateSettings.Name;
                                     tzDbManager.DataRow = current;
                                     if ((err = tzDbManager.dbInsertWithID()) != TzCommandError.tzceNone)
                                         return err;
@@ -182,9 +182,9 @@ namespace JalraRex
                                     // Only the three date columns are written, and only to the row
                                     // matched by recurrentTransactionID.
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzRecurrentTransactionFilter.beginDate | TzRecurrentTransactionFilter.endDate | TzRecurrentTransactionFilter.valueDate;
-                                    tzDbManager.DataRow[TzRecurrentTransactionFilter.beginDate].Value = (object)fromDateTime;
-                                    tzDbManager.DataRow[TzRecurrentTransactionFilter.endDate].Value = (object)toDateTime;
-                                    tzDbManager.DataRow[TzRecurrentTransactionFilter.valueDate].Value = (object)valueDateTime;
+                                    tzDbManager.DataRow[TzRecurrentTransactionFilter.beginDate].Value = fromDateTime;
+                                    tzDbManager.DataRow[TzRecurrentTransactionFilter.endDate].Value = toDateTime;
+                                    tzDbManager.DataRow[TzRecurrentTransactionFilter.valueDate].Value = valueDateTime;
                                     tzDbManager.Criteria.Add((Enum)TzRecurrentTransactionFilter.recurrentTransactionID, TzSQLOperator.EQ, (object)(Guid)dataRow["recurrentTransactionID"], true);
                                     if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                         return err;
@@ -206,7 +206,7 @@ namespace JalraRex
                                 SaR sar = new SaR(userGroups.Rows[0][TzUserGroupFilter.rights].StringValue);
                                 sar[TzAccessArea.USER_ACCOUNTS].access = TzAccessMethod.waNone;
                                 sar[TzAccessArea.GROUP_ACCOUNTS].access = TzAccessMethod.waNone;
-                                userGroups.Rows[0][TzUserGroupFilter.rights].Value = (object)sar.SarToString();
+                                userGroups.Rows[0][TzUserGroupFilter.rights].Value = sar.SarToString();
                                 tzDbManager.DataRow = userGroups.Rows[0];
                                 tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzUserGroupFilter.rights;
                                 tzDbManager.Criteria.Add((Enum)TzUserGroupFilter.userGroupID, TzSQLOperator.EQ, (object)3, true);
@@ -250,7 +250,7 @@ namespace JalraRex
                                     if (transactionType != 1 || !(splitCount > 1 || position - 1 - splitCount > 2))
                                         return TzCommandError.tzceNone;
                                     tzDbManager.Table = (Enum)TzTable.Transaction;
-                                    tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = (object)TzTransactionType.ttCollective;
+                                    tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = TzTransactionType.ttCollective;
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
                                     tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
                                     return tzDbManager.dbUpdate();
@@ -282,8 +282,8 @@ namespace JalraRex
                                     // by its split rows. For example, posting A with a 60/40 split
                                     // becomes 1, its splits become 2 and 3, and the next posting B
                                     // becomes 4.
-                                    postingRow[TzPostingFilter.position].Value = (object)position++;
-                                    postingRow[TzPostingFilter.costCenterFID].Value = (object)-1;
+                                    postingRow[TzPostingFilter.position].Value = position++;
+                                    postingRow[TzPostingFilter.costCenterFID].Value = -1;
                                     tzDbManager.Table = (Enum)TzTable.Posting;
                                     tzDbManager.DataRow = postingRow;
                                     if ((err = tzDbManager.dbInsert()) != TzCommandError.tzceNone)
@@ -299,9 +299,9 @@ namespace JalraRex
                                             // This row is built only in memory and is never added
                                             // to costCenterMethods.
                                             DataRow directMethod = costCenterMethods.NewRow();
-                                            directMethod["costCenterMasterFID"] = (object)costCenterId;
-                                            directMethod["costCenterChildFID"] = (object)costCenterId;
-                                            directMethod["percentage"] = (object)100;
+                                            directMethod["costCenterMasterFID"] = costCenterId;
+                                            directMethod["costCenterChildFID"] = costCenterId;
+                                            directMethod["percentage"] = 100;
                                             distribution = new DataRow[] { directMethod };
                                         }
                                         foreach (DataRow method in distribution)
@@ -312,8 +312,8 @@ namespace JalraRex
                                             splitRow[TzPostingFilter.costCenterFID].Value = methodRow[TzCostCenterMethodFilter.costCenterChildFID].Value;
                                             // Split rows get postingType 8, and all of their VAT
                                             // fields are cleared.
-                                            splitRow[TzPostingFilter.postingType].Value = (object)8;
-                                            splitRow[TzPostingFilter.position].Value = (object)position++;
+                                            splitRow[TzPostingFilter.postingType].Value = 8;
+                                            splitRow[TzPostingFilter.position].Value = position++;
                                             decimal percentage = methodRow[TzCostCenterMethodFilter.percentage].DecimalValue;
                                             // Each split is a percentage share of the original
                                             // amount. For example, amount 200 at 60% gives 120,
@@ -322,13 +322,13 @@ namespace JalraRex
                                             decimal amountFC = postingRow[TzPostingFilter.amountFC].DecimalValue * percentage / 100m;
                                             decimal vatAmount = 0m;
                                             decimal vatAmountFC = 0m;
-                                            splitRow[TzPostingFilter.vatCodeFID].Value = (object)-1;
-                                            splitRow[TzPostingFilter.vatMethod].Value = (object)0;
-                                            splitRow[TzPostingFilter.vatRate].Value = (object)0;
-                                            splitRow[TzPostingFilter.amount].Value = (object)amount;
-                                            splitRow[TzPostingFilter.amountFC].Value = (object)amountFC;
-                                            splitRow[TzPostingFilter.vatAmount].Value = (object)vatAmount;
-                                            splitRow[TzPostingFilter.vatAmountFC].Value = (object)vatAmountFC;
+                                            splitRow[TzPostingFilter.vatCodeFID].Value = -1;
+                                            splitRow[TzPostingFilter.vatMethod].Value = 0;
+                                            splitRow[TzPostingFilter.vatRate].Value = 0;
+                                            splitRow[TzPostingFilter.amount].Value = amount;
+                                            splitRow[TzPostingFilter.amountFC].Value = amountFC;
+                                            splitRow[TzPostingFilter.vatAmount].Value = vatAmount;
+                                            splitRow[TzPostingFilter.vatAmountFC].Value = vatAmountFC;
                                             tzDbManager.Table = (Enum)TzTable.Posting;
                                             tzDbManager.DataRow = splitRow;
                                             if ((err = tzDbManager.dbInsert()) != TzCommandError.tzceNone)
@@ -426,12 +426,12 @@ namespace JalraRex
                                     if (!fiscalYearIds.Contains(keptRow[TzUserClientFilter.fiscalYearID].IntValue))
                                     {
                                         updateFilter |= TzUserClientFilter.fiscalYearID;
-                                        keptRow[TzUserClientFilter.fiscalYearID].Value = (object)fiscalYearIds.ToArray()[0];
+                                        keptRow[TzUserClientFilter.fiscalYearID].Value = fiscalYearIds.ToArray()[0];
                                     }
                                     if (!vatPeriodIds.Contains(keptRow[TzUserClientFilter.vatPeriodID].IntValue))
                                     {
                                         updateFilter |= TzUserClientFilter.vatPeriodID;
-                                        keptRow[TzUserClientFilter.vatPeriodID].Value = (object)vatPeriodIds.ToArray()[0];
+                                        keptRow[TzUserClientFilter.vatPeriodID].Value = vatPeriodIds.ToArray()[0];
                                     }
                                     foreach (TzDataRow duplicate in duplicates)
                                     {
@@ -444,7 +444,7 @@ namespace JalraRex
                                             if (keptRow[TzUserClientFilter.userSettings].BytesValue == null || keptRow[TzUserClientFilter.userSettings].BytesValue.Length == 0)
                                             {
                                                 settingsCopied = true;
-                                                keptRow[TzUserClientFilter.userSettings].Value = (object)settings;
+                                                keptRow[TzUserClientFilter.userSettings].Value = settings;
                                             }
                                         }
                                         // duplicates[0] is the kept row, so it is the first ID
@@ -484,7 +484,7 @@ namespace JalraRex
                             tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzUserClientFilter.lastLogin;
                             // The update has no criteria, so every UserClient row gets the
                             // smallest date SQL Server accepts as its last login.
-                            tzDbManager.DataRow[TzUserClientFilter.lastLogin].Value = (object)SqlDateTime.MinValue.Value;
+                            tzDbManager.DataRow[TzUserClientFilter.lastLogin].Value = SqlDateTime.MinValue.Value;
                             if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                 return err;
                             break;
@@ -505,7 +505,7 @@ namespace JalraRex
                                         TzImportSettings tzImportSettings = new TzImportSettings();
                                         ((TzTemplateSettings)tzImportSettings).FillData(tzDataRow);
                                         tzImportSettings.IsRenameFileToBAK = false;
-                                        tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = (object)TzConfigManager.Serialize((object)tzImportSettings);
+                                        tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = TzConfigManager.Serialize((object)tzImportSettings);
                                         tzDbManager.DataRow = tzDataRow;
                                         tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTemplateSettingsFilter.transactionXml;
                                         tzDbManager.Criteria.Add((Enum)TzTemplateSettingsFilter.templateSettingsID, TzSQLOperator.EQ, (object)tzDataRow.Guid, true);
@@ -680,9 +680,9 @@ namespace JalraRex
                                                     Guid guid = Guid.NewGuid();
                                                     ((TzTemplateSettings)tzImportSettings).GUID = guid;
                                                     tzDataRow.Guid = guid;
-                                                    tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = (object)((TzTemplateSettings)tzImportSettings).Save();
-                                                    tzDataRow[TzTemplateSettingsFilter.usergroupID].Value = (object)-1;
-                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = (object)num;
+                                                    tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = ((TzTemplateSettings)tzImportSettings).Save();
+                                                    tzDataRow[TzTemplateSettingsFilter.usergroupID].Value = -1;
+                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = num;
                                                     if ((err = tzDbManager.dbInsertWithID()) != TzCommandError.tzceNone)
                                                         return err;
                                                     break;
@@ -708,9 +708,9 @@ namespace JalraRex
                                                     Guid guid = Guid.NewGuid();
                                                     ((TzTemplateSettings)tzImportSettings).GUID = guid;
                                                     tzDataRow.Guid = guid;
-                                                    tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = (object)((TzTemplateSettings)tzImportSettings).Save();
-                                                    tzDataRow[TzTemplateSettingsFilter.usergroupID].Value = (object)targetId;
-                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = (object)-1;
+                                                    tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = ((TzTemplateSettings)tzImportSettings).Save();
+                                                    tzDataRow[TzTemplateSettingsFilter.usergroupID].Value = targetId;
+                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = -1;
                                                     if ((err = tzDbManager.dbInsertWithID()) != TzCommandError.tzceNone)
                                                         return err;
                                                 }
@@ -738,9 +738,9 @@ namespace JalraRex
                                                     Guid guid = Guid.NewGuid();
                                                     ((TzTemplateSettings)tzExportSettings).GUID = guid;
                                                     tzDataRow.Guid = guid;
-                                                    tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = (object)((TzTemplateSettings)tzExportSettings).Save();
-                                                    tzDataRow[TzTemplateSettingsFilter.usergroupID].Value = (object)targetId;
-                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = (object)-1;
+                                                    tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = ((TzTemplateSettings)tzExportSettings).Save();
+                                                    tzDataRow[TzTemplateSettingsFilter.usergroupID].Value = targetId;
+                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = -1;
                                                     if ((err = tzDbManager.dbInsertWithID()) != TzCommandError.tzceNone)
                                                         return err;
                                                 }
@@ -763,7 +763,7 @@ namespace JalraRex
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzReportBodyFilter.reportBodyHashCheckSum;
                                     // For every report body, its checksum is calculated from the
                                     // stored body bytes and written to that row only.
-                                    tzDbManager.DataRow[TzReportBodyFilter.reportBodyHashCheckSum].Value = (object)TzReportHashCalculator.CalcHash(current1[TzReportBodyFilter.reportBody].BytesValue);
+                                    tzDbManager.DataRow[TzReportBodyFilter.reportBodyHashCheckSum].Value = TzReportHashCalculator.CalcHash(current1[TzReportBodyFilter.reportBody].BytesValue);
                                     tzDbManager.Criteria.Add((Enum)TzReportBodyFilter.reportBodyID, TzSQLOperator.EQ, (object)current1[TzReportBodyFilter.reportBodyID].IntValue, true);
                                     if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                         return err;
@@ -900,9 +900,9 @@ namespace JalraRex
                                     if (!debitSupported || !creditSupported)
                                     {
                                         if (!debitSupported)
-                                            current[TzIsDefaultFilter.debitPaymentMethod].Value = (object)PartyHelper.DefDebitPaytype;
+                                            current[TzIsDefaultFilter.debitPaymentMethod].Value = PartyHelper.DefDebitPaytype;
                                         if (!creditSupported)
-                                            current[TzIsDefaultFilter.creditPaymentMethod].Value = (object)PartyHelper.DefCreditPaytype;
+                                            current[TzIsDefaultFilter.creditPaymentMethod].Value = PartyHelper.DefCreditPaytype;
                                         tzDbManager.DataRow = current;
                                         tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzIsDefaultFilter.debitPaymentMethod | TzIsDefaultFilter.creditPaymentMethod;
                                         tzDbManager.Criteria.Add((Enum)TzIsDefaultFilter.partyMethodAssignmentFID, TzSQLOperator.EQ, (object)current[TzIsDefaultFilter.partyMethodAssignmentFID].IntValue, true);
@@ -1033,7 +1033,7 @@ namespace JalraRex
                     // both succeeded. A failure before this point leaves the old version in
                     // DBInfo.
                     tzDbManager.Table = (Enum)TzTable.DBInfo;
-                    tzDbManager.DataRow[TzDBInfoFilter.dbVersion].Value = (object)scriptFile.Version.ToString();
+                    tzDbManager.DataRow[TzDBInfoFilter.dbVersion].Value = scriptFile.Version.ToString();
                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzDBInfoFilter.dbVersion;
                     if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                         return err;
@@ -1047,7 +1047,7 @@ namespace JalraRex
                         DataTable dataTable = aQuery.DS.Tables.Add("Info");
                         dataTable.Columns.Add("script", typeof(string));
                         DataRow row = dataTable.NewRow();
-                        row["script"] = (object)scriptFile.Version.ToString();
+                        row["script"] = scriptFile.Version.ToString();
                         dataTable.Rows.Add(row);
                         SendQuery(aQuery);
                     }

@@ -88,10 +88,10 @@ namespace JalraRex
             if (this.cloneDeletedTransactionFID == Guid.Empty)
                 this.cloneDeletedTransactionFID = Guid.NewGuid();
             row.Guid = this.cloneDeletedTransactionFID;
-            row[(Enum)TzTransactionFilter.IsDeleted].Value = (object)true;
-            row[(Enum)TzTransactionFilter.ModifyDate].Value = (object)modifyDate;
+            row[(Enum)TzTransactionFilter.IsDeleted].Value = true;
+            row[(Enum)TzTransactionFilter.ModifyDate].Value = modifyDate;
             // The copy gets a fresh position instead of keeping the original one.
-            row[(Enum)TzTransactionFilter.Position].Value = (object)this.GetNextPosition();
+            row[(Enum)TzTransactionFilter.Position].Value = this.GetNextPosition();
             this.dbm.DataRow = row;
             if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
                 return result;
@@ -99,7 +99,7 @@ namespace JalraRex
             {
                 // Each posting is re-pointed at the clone id so it belongs to the deleted copy
                 // rather than the live transaction.
-                posting[(Enum)TzPostingFilter.TransactionFID].Value = (object)this.cloneDeletedTransactionFID;
+                posting[(Enum)TzPostingFilter.TransactionFID].Value = this.cloneDeletedTransactionFID;
                 posting.Guid = Guid.NewGuid();
                 this.dbm.DataRow = posting;
                 if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
@@ -122,8 +122,8 @@ namespace JalraRex
             if (this.cloneDeletedTransactionFID == Guid.Empty)
                 this.cloneDeletedTransactionFID = Guid.NewGuid();
             row.Guid = this.cloneDeletedTransactionFID;
-            row[(Enum)TzInvoiceFilter.IsDeleted].Value = (object)true;
-            row[(Enum)TzInvoiceFilter.ModifyDate].Value = (object)modifyDate;
+            row[(Enum)TzInvoiceFilter.IsDeleted].Value = true;
+            row[(Enum)TzInvoiceFilter.ModifyDate].Value = modifyDate;
             this.dbm.DataRow = row;
             if ((result = this.dbm.dbInsertWithID()) != TzCommandError.OK)
                 return result;
@@ -152,9 +152,9 @@ namespace JalraRex
             TzPersonRole personRole = (TzPersonRole)row_Invoice[(Enum)TzInvoiceFilter.PersonRole].IntValue;
             // Amounts are rounded to 2 decimals and the rate to 6 before being compared with the
             // posting values below. Unrounded input would always look adjusted.
-            row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue, 2);
-            row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue, 2);
-            row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = (object)Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue, 6);
+            row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue, 2);
+            row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue, 2);
+            row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = Decimal.Round(row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue, 6);
             bool isReverseCharge = false;
             bool amountsAdjusted = false;
             if (dt_CurrPostings.Rows.Count > 1)
@@ -178,13 +178,13 @@ namespace JalraRex
                 amountsAdjusted = false;
                 if (row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].DecimalValue != baseAmount)
                 {
-                    row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = (object)baseAmount;
+                    row_Invoice[(Enum)TzInvoiceFilter.BaseAmount].Value = baseAmount;
                     amountsAdjusted = true;
                 }
                 if (row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue != taxAmount)
                 {
                     Decimal importedTaxAmount = row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].DecimalValue;
-                    row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = (object)taxAmount;
+                    row_Invoice[(Enum)TzInvoiceFilter.TaxAmount].Value = taxAmount;
                     // A changed tax amount only counts as an adjustment when the imported tax was
                     // nonzero and the new tax differs from the base. A tax that was only filled in
                     // from zero raises no warning.
@@ -193,7 +193,7 @@ namespace JalraRex
                 }
                 if (row_Invoice[(Enum)TzInvoiceFilter.TaxRate].DecimalValue != postingTaxRate)
                 {
-                    row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = (object)postingTaxRate;
+                    row_Invoice[(Enum)TzInvoiceFilter.TaxRate].Value = postingTaxRate;
                     amountsAdjusted = true;
                 }
             }
