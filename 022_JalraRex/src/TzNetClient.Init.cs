@@ -463,7 +463,7 @@ namespace JalraRex
         sendQuery = (TzQuery) readQuery.Clone();
         sendQuery.AddErrorMessage(str);
         this.SendQuery(sendQuery);
-        return (TzQueryItem) null;
+        return null;
       }
       switch (readQuery.QueryType)
       {
@@ -471,7 +471,7 @@ namespace JalraRex
           sendQuery = (TzQuery) readQuery.Clone();
           sendQuery.QueryType = TzQueryType.Response;
           this.Abort(readQuery.Cmd, readQuery.CmdGUID);
-          return (TzQueryItem) null;
+          return null;
         case TzQueryType.Request:
         case TzQueryType.Response:
           TzNetClient.gq gqInfo = new TzNetClient.gq();
@@ -488,7 +488,7 @@ namespace JalraRex
               this.m_verifyEvent.Set();
               sendQuery = (TzQuery) readQuery.Clone();
               sendQuery.Result = TzCommandError.Success;
-              return (TzQueryItem) null;
+              return null;
             case TzCommand.GetPassKey:
               string passKey = string.Empty;
               DataTable dtPassKeyData = readQuery.DS.Tables["Data"];
@@ -504,7 +504,7 @@ namespace JalraRex
               this.m_verifyCancel = readQuery.Result == TzCommandError.Aborted;
               this.m_verifyEvent.Set();
               sendQuery = (TzQuery) readQuery.Clone();
-              return (TzQueryItem) null;
+              return null;
             case TzCommand.Command:
               string command = string.Empty;
               DataTable dtResponse = readQuery.DS.Tables["Response"];
@@ -525,12 +525,12 @@ namespace JalraRex
               {
                 sendQuery = (TzQuery) readQuery.Clone();
                 sendQuery.Result = TzCommandError.Aborted;
-                return (TzQueryItem) null;
+                return null;
               }
               TzCommandError cmdError = readQuery.Result;
               mreData.Set(cmdError, (object) command);
               sendQuery = (TzQuery) readQuery.Clone();
-              return (TzQueryItem) null;
+              return null;
             default:
               // A response carrying a commandId that matches a registered client command is handed
               // to that command's state and never reaches the query manager; the Guid pattern also
@@ -539,9 +539,9 @@ namespace JalraRex
               {
                 this._clientCommmands[safeValue].HandleResponse(readQuery.DS);
                 sendQuery = (TzQuery) readQuery.Clone();
-                return (TzQueryItem) null;
+                return null;
               }
-              gqInfo.qi = (TzQueryItem) null;
+              gqInfo.qi = null;
               // Queries run locally unless they are marked for a child, the session is logged in
               // and this session is not itself a child, so a child never forwards again.
               if (!readQuery.toChild || !this.IsLogined || this.IsChild)
@@ -559,7 +559,7 @@ namespace JalraRex
                   sendQuery = (TzQuery) readQuery.Clone();
                   sendQuery.Result = this.AddErrorMessage("Error: mediator command can be is async because it's modify command", null, sendQuery.DS);
                   this.SendQuery(sendQuery);
-                  return (TzQueryItem) null;
+                  return null;
                 }
                 // The flag is cleared before forwarding so the child treats the query as its own
                 // and does not route it on again.
@@ -578,7 +578,7 @@ namespace JalraRex
           sendQuery = (TzQuery) readQuery.Clone();
           sendQuery.Result = TzCommandError.Aborted;
           this.SendQuery(sendQuery);
-          return (TzQueryItem) null;
+          return null;
       }
     }
 
@@ -619,7 +619,7 @@ namespace JalraRex
         sendQuery = (TzQuery) readQuery.Clone();
         sendQuery.Result = TzCommandError.InternalError;
         this.SendQuery(sendQuery);
-        return (TzQueryItem) null;
+        return null;
       }
     }
 
