@@ -474,7 +474,7 @@ namespace JalraRex
           return null;
         case TzQueryType.Request:
         case TzQueryType.Response:
-          TzNetClient.gq gqInfo = new TzNetClient.gq();
+          TzNetClient.ChildReply childReply = new TzNetClient.ChildReply();
           switch (readQuery.Cmd)
           {
             case TzCommand.Verify:
@@ -541,14 +541,14 @@ namespace JalraRex
                 sendQuery = (TzQuery) readQuery.Clone();
                 return null;
               }
-              gqInfo.qi = null;
+              childReply.queryItem = null;
               // Queries run locally unless they are marked for a child, the session is logged in
               // and this session is not itself a child, so a child never forwards again.
               if (!readQuery.toChild || !this.IsLogined || this.IsChild)
               {
                 TzServer.LogMessage("", $"{this.IDString} Query: {readQuery.Cmd}");
-                gqInfo.qi = this.m_queryManager.Execute(readQuery, new Func<TzQueryItem, Task>(this.ProcessMethod), true, (System.Action) (() => this.SendQuery(readQuery)));
-                sendQuery = gqInfo.qi.ReadQuery;
+                childReply.queryItem = this.m_queryManager.Execute(readQuery, new Func<TzQueryItem, Task>(this.ProcessMethod), true, (System.Action) (() => this.SendQuery(readQuery)));
+                sendQuery = childReply.queryItem.ReadQuery;
               }
               else
               {
@@ -565,14 +565,14 @@ namespace JalraRex
                 // and does not route it on again.
                 readQuery.toChild = false;
                 // No local method is given here; the reply is filled in by the child through the
-                // awo callback.
-                gqInfo.qi = this.m_queryManager.Execute(readQuery, (Func<TzQueryItem, Task>) null, false, (System.Action) (() => this.SendQuery(readQuery)));
-                this.ProcessChildQuery(readQuery, new Action<TzQuery>(gqInfo.awo));
-                sendQuery = gqInfo.qi.ReadQuery;
+                // CopyReply callback.
+                childReply.queryItem = this.m_queryManager.Execute(readQuery, (Func<TzQueryItem, Task>) null, false, (System.Action) (() => this.SendQuery(readQuery)));
+                this.ProcessChildQuery(readQuery, new Action<TzQuery>(childReply.CopyReply));
+                sendQuery = childReply.queryItem.ReadQuery;
               }
               if (sendQuery == null)
                 throw new ArgumentNullException(nameof (sendQuery));
-              return gqInfo.qi;
+              return childReply.queryItem;
           }
         default:
           sendQuery = (TzQuery) readQuery.Clone();

@@ -39,12 +39,12 @@ namespace JalraRex
         }
 
         /// <summary>The query item of a request that a child session answers (ProcessQuery's child path).</summary>
-        private sealed class gq
+        private sealed class ChildReply
         {
-            internal TzQueryItem qi;
+            internal TzQueryItem queryItem;
 
             /// <summary>The child's reply is copied into the item's reply query.</summary>
-            internal void awo(TzQuery reply) => qi?.GetResultFrom(reply);
+            internal void CopyReply(TzQuery reply) => queryItem?.GetResultFrom(reply);
         }
 
         /// <summary>Send with the reply typed (default when the reply is of another type).</summary>
