@@ -618,12 +618,12 @@ public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBIn
 						listenerResult = CheckDatabaseListenerAsync(db).GetAwaiter().GetResult();
 						if (listenerResult.Error != 0)
 						{
-							CraftingDmDbProj(db3: new ServiceBrokerQueryData
+							SetServiceBroker(request: new ServiceBrokerQueryData
 							{
 								DatabaseID = db.ID,
 								Action = ServiceBrokerStatus.Stop
 							});
-							CraftingDmDbProj(db3: new ServiceBrokerQueryData
+							SetServiceBroker(request: new ServiceBrokerQueryData
 							{
 								DatabaseID = db.ID,
 								Action = ServiceBrokerStatus.Start
@@ -919,12 +919,12 @@ public partial class TzNetClient
     }
 
     /// <summary>Starts or stops the service broker of a database of the instance (connected to the server's master database).</summary>
-    internal TzCommandError CraftingDmDbProj(ServiceBrokerQueryData db3)
+    internal TzCommandError SetServiceBroker(ServiceBrokerQueryData request)
     {
-        ObbenixDB db = InstanceSettings.DBSettings.GetDB(db3.DatabaseID);
+        ObbenixDB db = InstanceSettings.DBSettings.GetDB(request.DatabaseID);
         if (db == null)
-            return db3.err = TzCommandError.DatabaseNotFound;
-        string option = db3.Action == ServiceBrokerStatus.Start ? "ENABLE_BROKER" : "DISABLE_BROKER";
+            return request.err = TzCommandError.DatabaseNotFound;
+        string option = request.Action == ServiceBrokerStatus.Start ? "ENABLE_BROKER" : "DISABLE_BROKER";
         try
         {
             var connectionString = new SqlConnectionStringBuilder(TzSQLHelper.GetConnectionString(db)) { InitialCatalog = "master" };
@@ -934,16 +934,16 @@ public partial class TzNetClient
                 "DECLARE @sql nvarchar(max) = N'ALTER DATABASE ' + QUOTENAME(@database) + N' SET " + option + " WITH ROLLBACK IMMEDIATE'; EXEC sp_executesql @sql", connection);
             command.Parameters.AddWithValue("@database", db.Database);
             command.ExecuteNonQuery();
-            db3.err = TzCommandError.None;
+            request.err = TzCommandError.None;
         }
         catch (Exception ex)
         {
             TzServer.LogException(IDString, ex);
-            db3.err = TzCommandError.DBAccessError;
-            db3.errMessage = ex.Message;
+            request.err = TzCommandError.DBAccessError;
+            request.errMessage = ex.Message;
         }
-        TzServer.LogMessage(IDString, $"ServiceBroker {db3.Action} ({db.ID}): {db3.err}");
-        return db3.err;
+        TzServer.LogMessage(IDString, $"ServiceBroker {request.Action} ({db.ID}): {request.err}");
+        return request.err;
     }
 
     /// <summary>
