@@ -2016,20 +2016,20 @@ namespace JalraRex
 		#region Init
 
         /// <summary>
-        /// Returns true when the caller must stop. The error is already set in a.errMessage, either
+        /// Returns true when the caller must stop. The error is already set in state.errMessage, either
         /// ErrorCancel or ErrorTimeout with the message "Timeout".
         /// </summary>
-        private bool wq(ref ns a)
+        private bool MustStopInit(ref InitServerState state)
 		{
-			if (a.token.IsCancellationRequested)
+			if (state.token.IsCancellationRequested)
 			{
-				a.errMessage.Error = TzCommandError.ErrorCancel;
+				state.errMessage.Error = TzCommandError.ErrorCancel;
 				return true;
 			}
 			if (swStart.Elapsed.TotalSeconds > Settings.StartingPeriod)
 			{
-				a.errMessage.Message = "Timeout";
-				a.errMessage.Error = TzCommandError.ErrorTimeout;
+				state.errMessage.Message = "Timeout";
+				state.errMessage.Error = TzCommandError.ErrorTimeout;
 				return true;
 			}
 
@@ -2043,18 +2043,18 @@ namespace JalraRex
 		/// </summary>
 		public async Task<CommandErrorMessage> InitServerInstance(bool init, CancellationToken token)
 		{
-			ns a = default;
-			a.token=token;
-			a.cdv = this;
+			InitServerState state = default;
+			state.token=token;
+			state.server = this;
 
-			a.errMessage = new CommandErrorMessage();
+			state.errMessage = new CommandErrorMessage();
 			IsInitServer = true;
 			try
             {
 			    LogMessage(null, "");
 			    // IsInitServer stays true until the finally block below, even when the method
 			    // returns early.
-			    if (wq(ref a)) return a.errMessage;
+			    if (MustStopInit(ref state)) return state.errMessage;
 
 				using (INetClient serverClient = CreateNetClient((TcpClient)null, true))
 				{
@@ -2063,12 +2063,12 @@ namespace JalraRex
 				    {
 						try
 						{
-                            if (wq(ref a)) return a.errMessage;
+                            if (MustStopInit(ref state)) return state.errMessage;
                             if (first)
                             {
                                 LogMessage(null, $"InitServerInstance - Waiting: {Settings.StartingInterval}sec");
-                                await Task.Delay(TimeSpan.FromSeconds(Settings.StartingInterval), a.token);
-                                if (wq(ref a)) return a.errMessage;
+                                await Task.Delay(TimeSpan.FromSeconds(Settings.StartingInterval), state.token);
+                                if (MustStopInit(ref state)) return state.errMessage;
                             }
 
 
@@ -2099,42 +2099,42 @@ namespace JalraRex
 								LogMessage(null, "CMD_SYSTEM_INIT_SERVER_INSTANCE...");
                                 // Cancelling the token aborts the pending query, so the await
                                 // below ends instead of hanging until the reply arrives.
-                                using (CancellationTokenRegistration ctReg = a.token.Register(() => serverClient.Abort(sendQuery)))
+                                using (CancellationTokenRegistration ctReg = state.token.Register(() => serverClient.Abort(sendQuery)))
 								using (TzQuery r = await serverClient.TaskQuery(sendQuery))
 								{
 									LogMessage(null, "CMD_SYSTEM_INIT_SERVER_INSTANCE");
-                                    if (wq(ref a)) return a.errMessage;
-                                    a.errMessage.Error = r.Result;
+                                    if (MustStopInit(ref state)) return state.errMessage;
+                                    state.errMessage.Error = r.Result;
 									DataTable dt = r.DS.Tables["ErrorMessage"];
 									// This reads only the first row of ErrorMessage. A table with
 									// no rows would throw here and be reported as POOL_ERROR.
 									if (dt != null && !(Convert.IsDBNull(dt.Rows[0]["message"])))
 									{
-										a.errMessage.Message = (string) dt.Rows[0]["message"];
+										state.errMessage.Message = (string) dt.Rows[0]["message"];
 									}
 
-                                    if (a.errMessage.Error == TzCommandError.None) return a.errMessage;
+                                    if (state.errMessage.Error == TzCommandError.None) return state.errMessage;
 								}
 
 							}
 						}
 						catch (Exception e)
 						{
-                            if (a.token.IsCancellationRequested || e is OperationCanceledException)
+                            if (state.token.IsCancellationRequested || e is OperationCanceledException)
 							{
-								a.errMessage.Error = TzCommandError.ErrorCancel;
-								return a.errMessage;
+								state.errMessage.Error = TzCommandError.ErrorCancel;
+								return state.errMessage;
 							}
 							
 							LogException(null, e);
-							a.errMessage.Message = e.Message;
-							a.errMessage.Error = TzCommandError.POOL_ERROR;
+							state.errMessage.Message = e.Message;
+							state.errMessage.Error = TzCommandError.POOL_ERROR;
 						}
                         finally
                         {
-                            if (a.errMessage.Error != TzCommandError.None && string.IsNullOrEmpty(a.errMessage.Message))
-                                a.errMessage.Message = TzErrorProvider.ErrorMessage(a.errMessage.Error);
-                            LogMessage(null, "InitServerInstance - Result: " + a.errMessage);
+                            if (state.errMessage.Error != TzCommandError.None && string.IsNullOrEmpty(state.errMessage.Message))
+                                state.errMessage.Message = TzErrorProvider.ErrorMessage(state.errMessage.Error);
+                            LogMessage(null, "InitServerInstance - Result: " + state.errMessage);
                         }
 
 
@@ -2148,7 +2148,7 @@ namespace JalraRex
             {
                 IsInitServer = false;
             }
-			return a.errMessage;
+			return state.errMessage;
 		}
 		#region
 
@@ -2321,11 +2321,11 @@ namespace JalraRex
 
 
 		[StructLayout(LayoutKind.Auto)]
-		private struct ns
+		private struct InitServerState
 		{
 			public CancellationToken token;
 			public CommandErrorMessage errMessage;
-			public TzServer cdv;
+			public TzServer server;
 		}
 	}
 }
