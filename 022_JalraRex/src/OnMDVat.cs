@@ -613,10 +613,10 @@ namespace JalraRex
 
 				DataTable vat_in = TZ_CI.GetDataTableIn(tblVATPeriod);
 				TzDataRow vp_dr = new TzDataRow((vat_in.Rows[0]));
-				Guid dppu = vp_dr[TzVATPeriodFilter.VATPeriodLinkId].GuidValue;
+				Guid vatPeriodLinkId = vp_dr[TzVATPeriodFilter.VATPeriodLinkId].GuidValue;
 				
 				TzDBManager man = new TzDBManager(TZ_CI, TzTable.VATPeriod);
-				man.DataRow[TzVATPeriodFilter.VATPeriodLinkId].Value = dppu;
+				man.DataRow[TzVATPeriodFilter.VATPeriodLinkId].Value = vatPeriodLinkId;
 				man.UpdFlt = man.UpdFlt.Empty | TzVATPeriodFilter.VATPeriodLinkId;
 				man.Criteria.Add(TzVATPeriodFilter.VATPeriod, TzSQLOperator.Equal, TZ_CI.VatPeriodID);
 				err = man.dbUpdate();

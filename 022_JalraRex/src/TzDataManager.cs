@@ -550,8 +550,8 @@ namespace JalraRex
       // table's own manager.
       if (tableEnum == TzTable.Invoice)
       {
-        var inhf = (TzTransactionManager)this.GetManager(TzTable.Transaction);
-        var memoryInvElemID = inhf.hashInvoices[ID];
+        var transactionManager = (TzTransactionManager)this.GetManager(TzTable.Transaction);
+        var memoryInvElemID = transactionManager.hashInvoices[ID];
         if (memoryInvElemID != null)
         {
           ID_New = memoryInvElemID;

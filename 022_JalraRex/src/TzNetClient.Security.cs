@@ -93,19 +93,19 @@ public partial class TzNetClient
 
 		TzCommandError err;
 		bool clientChanged = false;
-		Guid guild = ClientGUID;
+		Guid clientGuid = ClientGUID;
 		// The default client is used when no client is set or the user no longer has access to the
 		// session's client. In that case the switch is flagged as a change.
-		if (sqlHelper.UserClientCache.FindUserClients(user.login, guild).Count == 0 || guild == Guid.Empty)
+		if (sqlHelper.UserClientCache.FindUserClients(user.login, clientGuid).Count == 0 || clientGuid == Guid.Empty)
 		{
 			clientChanged = true;
-			guild = Guid.Empty;
-			err = SetDefaultClient(ref guild, Login);
+			clientGuid = Guid.Empty;
+			err = SetDefaultClient(ref clientGuid, Login);
 			if (err != TzCommandError.NoError)
 				return err;
 		}
 
-		err = SetClient(guild, null, clientChanged);
+		err = SetClient(clientGuid, null, clientChanged);
 		if (err != TzCommandError.NoError)
 			return err;
 

@@ -556,11 +556,11 @@ namespace JalraRex
                 if (string.IsNullOrEmpty(source))
                     return TzCommandError.Err_USERLOGIN_NOT_FOUND;
 
-                var sssp = sqlHelper.UserGroupService.GetUserGroup(source);
-                if(sssp == null)
+                var sourceGroup = sqlHelper.UserGroupService.GetUserGroup(source);
+                if(sourceGroup == null)
                     return TzCommandError.Err_USERLOGIN_NOT_FOUND;
 
-                user.sar = sssp.sar;
+                user.sar = sourceGroup.sar;
 
                 err = sqlHelper.UserGroupService.NewUserGroup(user);
                 if (err != TzCommandError.None)

@@ -392,13 +392,13 @@ namespace JalraRex {
                 dbm.SelFlt = dbm.SelFlt.Empty | TzUserFiscalYearFilter.ID;
                 dbm.Criteria.Add(TzUserFiscalYearFilter.userID, TzSQLOperator.Equal, userId);
                 dbm.Criteria.Add(TzUserFiscalYearFilter.FiscalYearFID, TzSQLOperator.Equal, fiscalYearID);
-                var ttut = (TzDataTable)null;
-                err = dbm.dbSelect(out ttut);
+                var dtUserFiscalYear = (TzDataTable)null;
+                err = dbm.dbSelect(out dtUserFiscalYear);
                 if (err != TzCommandError.c_ok)
                     return err;
-                if (ttut.Rows.Count == 0)
+                if (dtUserFiscalYear.Rows.Count == 0)
                 {
-                    ttut = null;
+                    dtUserFiscalYear = null;
                     dbm.Table = TzTable.ObbenixUserFiscalYear;
                     dbm.SelFlt = dbm.SelFlt.Empty | TzUserFiscalYearFilter.ID;
                     dbm.DataRow[TzUserFiscalYearFilter.FiscalYearFID].Value = fiscalYearID;
@@ -412,12 +412,12 @@ namespace JalraRex {
                     dbm.DataRow[TzUserFiscalYearFilter.VATREQUESTSentryAuthDate].Value = isCurrent;
                     dbm.DataRow[TzUserFiscalYearFilter.financeAuthDate].Value = isCurrent;
                     dbm.DataRow[TzUserFiscalYearFilter.stockAuthDate].Value = isCurrent;
-                    err = dbm.dbInsert(out ttut);
+                    err = dbm.dbInsert(out dtUserFiscalYear);
                     if (err != TzCommandError.c_ok)
                         return err;
                 }
                 if (userId == UserID)
-                    userFiscalYearID = ttut.Rows[0].ID;
+                    userFiscalYearID = dtUserFiscalYear.Rows[0].ID;
             }
             return err;
         }

@@ -475,9 +475,9 @@ namespace JalraRex
 					// BalanceSide: tabella contenente i dati dei movimenti per sezione di bilancio e valuta
 					#region Select BalanceSide
 					IList balanceSideAccList = new ArrayList();
-					foreach (DataRow sww in dtAccount.Rows)
+					foreach (DataRow accountRow in dtAccount.Rows)
 					{
-						TzDataRow drAccount = new TzDataRow(sww);
+						TzDataRow drAccount = new TzDataRow(accountRow);
 						if (drAccount[TzAccountFilter.AccTypeFID].IntValue == (int)TzAccountTypeEnum.SideActive
 							|| drAccount[TzAccountFilter.AccTypeFID].IntValue == (int)TzAccountTypeEnum.SidePassive)
 						{

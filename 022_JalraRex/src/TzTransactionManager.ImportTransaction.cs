@@ -564,13 +564,13 @@ namespace JalraRex
                 int pmc_id = -1;
                 parent.FindID(TzTable.TERMS_OF_PAY, pt_id, ref pmc_id);
                 int payAccountID = -1;
-                TzDataRow tophoe = null;
+                TzDataRow termsOfPayRow = null;
                 if (pmc_id != -1)
                 {
-                    tophoe = parent.FindRow(TzTable.TERMS_OF_PAY, TzPayMethodFilter.ID, pmc_id, true);
-                    if (tophoe != null)
+                    termsOfPayRow = parent.FindRow(TzTable.TERMS_OF_PAY, TzPayMethodFilter.ID, pmc_id, true);
+                    if (termsOfPayRow != null)
                     {
-                        payAccountID = tophoe[TzPayMethodFilter.PAY_ID].IntValue;
+                        payAccountID = termsOfPayRow[TzPayMethodFilter.PAY_ID].IntValue;
                     }
                 }
 

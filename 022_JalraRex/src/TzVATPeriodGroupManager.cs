@@ -44,12 +44,12 @@ namespace JalraRex
 
             // VATGroupGuid
             Guid guid = row[TzVATPeriodGroupFilter.VATGroupGuid].GuidValue;
-            Guid gx = Guid.Empty;
+            Guid vatGroupGuid = Guid.Empty;
             // A group not mapped during this import may already exist in the database; the count
             // query below checks that before rejecting the row.
-            if (parent.FindID(TzTable.VATGroup, guid, ref gx))
+            if (parent.FindID(TzTable.VATGroup, guid, ref vatGroupGuid))
             {
-                row[TzVATPeriodGroupFilter.VATGroupGuid].Value = gx;
+                row[TzVATPeriodGroupFilter.VATGroupGuid].Value = vatGroupGuid;
             }
 
             else
