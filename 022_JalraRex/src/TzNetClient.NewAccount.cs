@@ -69,35 +69,35 @@ namespace JalraRex
             dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.ID;
             dbm.Criteria.Add(TzCOAFilter.CurrentlyOpen, TzSQLOperator.Equal, true);
             dbm.Criteria.Add(TzCOAFilter.ClientFID, TzSQLOperator.Equal, ClientID);
-            TzDataTable dtb0 = null;
-            error = dbm.dbSelect(out dtb0);
+            TzDataTable dtOpenCoa = null;
+            error = dbm.dbSelect(out dtOpenCoa);
             if (error != TzCommandError.AllOK)
             {
                 return error;
             }
 
-            if (dtb0.Rows.Count == 0)
+            if (dtOpenCoa.Rows.Count == 0)
             {
                 return TzCommandError.NoAccountsChartFound;         // 5614
             }
             else
             {
                 // Only the first open chart is used.
-                coaID = dtb0.Rows[0].ID;
+                coaID = dtOpenCoa.Rows[0].ID;
             }
 
             // Account area
             dbm.Table = TzTable.AccountArea;
             dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.ID;
             dbm.Criteria.Add(TzAccountAreaFilter.ClientFID, TzSQLOperator.Equal, ClientID);
-            TzDataTable dtb1 = null;
-            error = dbm.dbSelect(out dtb1);
+            TzDataTable dtAccountArea = null;
+            error = dbm.dbSelect(out dtAccountArea);
             if (error != TzCommandError.AllOK)
             {
                 return error;
             }
 
-            if (dtb1.Rows.Count == 0)
+            if (dtAccountArea.Rows.Count == 0)
             {
                 return TzCommandError.NoAccountsHeadGroup;          // 5615
             }
@@ -105,7 +105,7 @@ namespace JalraRex
             {
                 // The client's first account area is the default. A matched parent code replaces
                 // it with that entry's area.
-                accAreaID = dtb1.Rows[0].ID;
+                accAreaID = dtAccountArea.Rows[0].ID;
             }
 
             // check for double codes.
@@ -206,16 +206,16 @@ namespace JalraRex
                     dbm.Criteria.Add(TzCOATreeViewFilter.ID, TzSQLOperator.Equal, siblingID);
                 }
 
-                TzDataTable dtb5 = null;
-                error = dbm.dbSelect(out dtb5);
+                TzDataTable dtSibling = null;
+                error = dbm.dbSelect(out dtSibling);
                 if (error != TzCommandError.AllOK)
                 {
                     return error;
                 }
 
-                if (dtb5.Rows.Count > 0)
+                if (dtSibling.Rows.Count > 0)
                 {
-                    var dr = dtb5.Rows[0];
+                    var dr = dtSibling.Rows[0];
 
                     dr[TzCOATreeViewFilter.Level].Value = -2;
                     dr.ExportToDataRow(dtbCoaTreeIn);
@@ -227,8 +227,8 @@ namespace JalraRex
                 dbm.SelFlt = dbm.SelFlt.All;
                 dbm.Criteria.Add(TzCOATreeViewFilter.Parent, TzSQLOperator.Equal, parentID);
                 dbm.Criteria.Add(TzCOATreeViewFilter.FiscalYearFID, TzSQLOperator.Equal, coaID);
-                TzDataTable dtb6 = null;
-                error = dbm.dbSelect(out dtb6);
+                TzDataTable dtChildren = null;
+                error = dbm.dbSelect(out dtChildren);
                 if (error != TzCommandError.AllOK)
                 {
                     return error;
@@ -237,12 +237,12 @@ namespace JalraRex
                 // Without a parent code match, the children of parentID are sorted and the last
                 // one's ID becomes siblingID, so the account is appended after them. With no
                 // children, siblingID stays -1.
-                if (dtb6.Rows.Count > 0)
+                if (dtChildren.Rows.Count > 0)
                 {
                     bool sorted;
-                    dtb6 = CoaTreeBuilder.Sort(dtb6, null, out sorted);
-                    int maxRow1 = dtb6.Rows.Count;
-                    siblingID = dtb6.Rows[maxRow1 - 1].ID;
+                    dtChildren = CoaTreeBuilder.Sort(dtChildren, null, out sorted);
+                    int maxRow1 = dtChildren.Rows.Count;
+                    siblingID = dtChildren.Rows[maxRow1 - 1].ID;
                 }
             }
 
@@ -308,15 +308,15 @@ namespace JalraRex
                 dbm.FrnFlt = dbm.FrnFlt.Empty;
                 dbm.Criteria.Add(TzCOATreeViewFilter.ID, TzSQLOperator.Equal, cCoaTreeID);
 
-                DataTable dtb3 = null;
-                error = dbm.dbSelect(out dtb3);
+                DataTable dtNewTreeItem = null;
+                error = dbm.dbSelect(out dtNewTreeItem);
                 if (error != TzCommandError.AllOK)
                 {
                     return error;
                 }
 
                 AddOutTable(dts);
-                AddOutTable(dtb3);
+                AddOutTable(dtNewTreeItem);
             }
 
             return error;
