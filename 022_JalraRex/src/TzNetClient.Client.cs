@@ -110,7 +110,7 @@ namespace JalraRex
             foreach (object obj in dtAccounts.Rows)
             {
                 DataRow dataRow = (DataRow)obj;
-                if ((int)dataRow["accTypeFID"] == 1 || (int)dataRow["accTypeFID"] == 2)
+                if ((int)dataRow["accTypeFID"] == (int)TzAccountTypeEnum.Asset || (int)dataRow["accTypeFID"] == (int)TzAccountTypeEnum.Liability)
                 {
                     balanceAccountIDs.Add((int)dataRow["accountID"]);
                 }
@@ -144,7 +144,7 @@ namespace JalraRex
                 balanceCF = 0.0m;
                 average = 0.0m;
                 decimal startBalance = 0.0m;
-                if ((int)accountRow["accTypeFID"] == 2 || (int)accountRow["accTypeFID"] == 1)
+                if ((int)accountRow["accTypeFID"] == (int)TzAccountTypeEnum.Liability || (int)accountRow["accTypeFID"] == (int)TzAccountTypeEnum.Asset)
                 {
                     DataRow[] balanceCFRows = dtBalancesCF.Select("accountID = " + tzDataRow.PKey.IntValue.ToString());
                     if (balanceCFRows.Length != 0)
@@ -159,7 +159,7 @@ namespace JalraRex
                         (decimal)accountRow["startingBalance"],
                         dtFiscalYears.Rows.Count == 0);
                 }
-                if ((int)accountRow["accTypeFID"] == 2 || (int)accountRow["accTypeFID"] == 3)
+                if ((int)accountRow["accTypeFID"] == (int)TzAccountTypeEnum.Liability || (int)accountRow["accTypeFID"] == (int)TzAccountTypeEnum.Income)
                 {
                     balance = -balance;
                 }
@@ -194,7 +194,7 @@ namespace JalraRex
                     }
                     if (monthRow != null)
                     {
-                        if ((int)accountRow["accTypeFID"] == 2 || (int)accountRow["accTypeFID"] == 3)
+                        if ((int)accountRow["accTypeFID"] == (int)TzAccountTypeEnum.Liability || (int)accountRow["accTypeFID"] == (int)TzAccountTypeEnum.Income)
                         {
                             balance -= (decimal)monthRow["amount"];
                         }
