@@ -51,7 +51,7 @@ namespace JalraRex
                     {
                         handledVersions.Add(s);
                         DataTable userAccounts = null;
-                        tzDbManager.Table = (Enum)TzTable.UserAccount;
+                        tzDbManager.Table = TzTable.UserAccount;
                         string commandText1 = "SELECT userID, login, password, rsa FROM [UserAccount]";
                         tzDbManager.Reset();
                         if ((err = tzDbManager.dbExecToDataTable(commandText1, out userAccounts, "UserAccount")) != TzCommandError.tzceNone)
@@ -109,7 +109,7 @@ namespace JalraRex
                         case "6.100.5.0":
                             {
                                 TzDataTable transactionTemplates = null;
-                                tzDbManager.Table = (Enum)TzTable.TransactionTemplate;
+                                tzDbManager.Table = TzTable.TransactionTemplate;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                 if ((err = tzDbManager.dbSelect(out transactionTemplates)) != TzCommandError.tzceNone)
                                     return err;
@@ -137,14 +137,14 @@ namespace JalraRex
                                 // Along the way the template name is copied out of the stored XML
                                 // into the TemplateName column.
                                 TzDataTable templateSettings = null;
-                                tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                tzDbManager.Table = TzTable.TemplateSettings;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                 if ((err = tzDbManager.dbSelect(out templateSettings)) != TzCommandError.tzceNone)
                                     return err;
                                 // The delete has no criteria, so it clears the whole
                                 // TemplateSettings table. The copy held in templateSettings is the
                                 // only source for the inserts that follow.
-                                tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                tzDbManager.Table = TzTable.TemplateSettings;
                                 if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                     return err;
                                 foreach (TzDataRow current in templateSettings.Rows)
@@ -178,7 +178,7 @@ namespace JalraRex
                                     dateTimeJockerManager.GetDate(dataRow["beginDate"].ToString(), out fromDateTime);
                                     dateTimeJockerManager.GetDate(dataRow["endDate"].ToString(), out toDateTime);
                                     dateTimeJockerManager.GetDate(dataRow["valueDate"].ToString(), out valueDateTime);
-                                    tzDbManager.Table = (Enum)TzTable.RecurrentTransaction;
+                                    tzDbManager.Table = TzTable.RecurrentTransaction;
                                     // Only the three date columns are written, and only to the row
                                     // matched by recurrentTransactionID.
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzRecurrentTransactionFilter.beginDate | TzRecurrentTransactionFilter.endDate | TzRecurrentTransactionFilter.valueDate;
@@ -193,7 +193,7 @@ namespace JalraRex
                             }
                         case "4.0.107.0":
                             {
-                                tzDbManager.Table = (Enum)TzTable.UserGroup;
+                                tzDbManager.Table = TzTable.UserGroup;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzUserGroupFilter.rights;
                                 // User group 3 is the only group changed. Its rights string is
                                 // parsed, access to users and user groups is removed, and the
@@ -217,7 +217,7 @@ namespace JalraRex
                         case "5.1.110.0":
                             {
                                 DataTable costCenterMethods = null;
-                                tzDbManager.Table = (Enum)TzTable.CostCenterMethod;
+                                tzDbManager.Table = TzTable.CostCenterMethod;
                                 // Only the master, child and percentage columns are loaded. The
                                 // split lookup below uses just these three.
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzCostCenterMethodFilter.costCenterChildFID | TzCostCenterMethodFilter.costCenterMasterFID | TzCostCenterMethodFilter.percentage;
@@ -225,7 +225,7 @@ namespace JalraRex
                                 if (err != TzCommandError.tzceNone)
                                     return err;
                                 DataTable postings = null;
-                                tzDbManager.Table = (Enum)TzTable.Posting;
+                                tzDbManager.Table = TzTable.Posting;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                 // Only postings with a cost centre set are selected, ordered by
                                 // transaction and position, so all postings of one transaction
@@ -249,7 +249,7 @@ namespace JalraRex
                                 {
                                     if (transactionType != 1 || !(splitCount > 1 || position - 1 - splitCount > 2))
                                         return TzCommandError.tzceNone;
-                                    tzDbManager.Table = (Enum)TzTable.Transaction;
+                                    tzDbManager.Table = TzTable.Transaction;
                                     tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = TzTransactionType.ttCollective;
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
                                     tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
@@ -270,7 +270,7 @@ namespace JalraRex
                                         position = 1;
                                         transactionId = postingRow[TzPostingFilter.transactionFID].GuidValue;
                                         transactionType = postingRow[TzPostingFrnFilter.transactionType].IntValue;
-                                        tzDbManager.Table = (Enum)TzTable.Posting;
+                                        tzDbManager.Table = TzTable.Posting;
                                         tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, (object)transactionId, true);
                                         if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                             return err;
@@ -284,7 +284,7 @@ namespace JalraRex
                                     // becomes 4.
                                     postingRow[TzPostingFilter.position].Value = position++;
                                     postingRow[TzPostingFilter.costCenterFID].Value = -1;
-                                    tzDbManager.Table = (Enum)TzTable.Posting;
+                                    tzDbManager.Table = TzTable.Posting;
                                     tzDbManager.DataRow = postingRow;
                                     if ((err = tzDbManager.dbInsert()) != TzCommandError.tzceNone)
                                         return err;
@@ -329,7 +329,7 @@ namespace JalraRex
                                             splitRow[TzPostingFilter.amountFC].Value = amountFC;
                                             splitRow[TzPostingFilter.vatAmount].Value = vatAmount;
                                             splitRow[TzPostingFilter.vatAmountFC].Value = vatAmountFC;
-                                            tzDbManager.Table = (Enum)TzTable.Posting;
+                                            tzDbManager.Table = TzTable.Posting;
                                             tzDbManager.DataRow = splitRow;
                                             if ((err = tzDbManager.dbInsert()) != TzCommandError.tzceNone)
                                                 return err;
@@ -346,7 +346,7 @@ namespace JalraRex
                             // tzceSQLFailed.
                             foreach (object[] current in passwordUpdates)
                             {
-                                tzDbManager.Table = (Enum)TzTable.UserAccount;
+                                tzDbManager.Table = TzTable.UserAccount;
                                 tzDbManager.UpdFlt = TzFilter.EmptyFilter | TzUserAccountFilter.passwordHash | TzUserAccountFilter.passwordSalt;
                                 tzDbManager.Criteria.Add((Enum)TzUserAccountFilter.userID, TzSQLOperator.EQ, current[0], true);
                                 tzDbManager.DataRow[TzUserAccountFilter.passwordHash].Value = current[1];
@@ -361,7 +361,7 @@ namespace JalraRex
                         case "9.0.870.0":
                             {
                                 TzDataTable userClients;
-                                tzDbManager.Table = (Enum)TzTable.UserClient;
+                                tzDbManager.Table = TzTable.UserClient;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzUserClientFilter.GID | TzUserClientFilter.userId | TzUserClientFilter.cientID | TzUserClientFilter.userSettings | TzUserClientFilter.fiscalYearID | TzUserClientFilter.vatPeriodID;
                                 tzDbManager.AddOrder((Enum)TzUserClientFilter.cientID);
                                 tzDbManager.AddOrder((Enum)TzUserClientFilter.userId);
@@ -394,7 +394,7 @@ namespace JalraRex
                                 {
                                     TzDataRow keptRow = duplicates[0];
                                     TzFilter updateFilter = TzFilter.EmptyFilter;
-                                    tzDbManager.Table = (Enum)TzTable.FiscalYear;
+                                    tzDbManager.Table = TzTable.FiscalYear;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzFiscalYearFilter.fiscalYearID;
                                     // The fiscal years and VAT periods of the kept row's client
                                     // are loaded, so its stored references can be checked against
@@ -407,7 +407,7 @@ namespace JalraRex
                                     HashSet<int> fiscalYearIds = new HashSet<int>();
                                     foreach (TzDataRow fiscalYear in fiscalYears)
                                         fiscalYearIds.Add(fiscalYear.ID);
-                                    tzDbManager.Table = (Enum)TzTable.VATPeriod;
+                                    tzDbManager.Table = TzTable.VATPeriod;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzVATPeriodFilter.vatPeriodID;
                                     tzDbManager.Criteria.Add((Enum)TzVATPeriodFilter.clientFID, TzSQLOperator.EQ, (object)keptRow[TzUserClientFilter.cientID].IntValue, true);
                                     tzDbManager.AddOrder((Enum)TzVATPeriodFilter.dateFrom, SortOrder.orDescending);
@@ -456,7 +456,7 @@ namespace JalraRex
                                     // Removing index 0 drops the kept row's ID, so only the other
                                     // duplicates are deleted.
                                     idsToDelete.RemoveAt(0);
-                                    tzDbManager.Table = (Enum)TzTable.UserClient;
+                                    tzDbManager.Table = TzTable.UserClient;
                                     tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, (object)idsToDelete, true);
                                     if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                         return err;
@@ -480,7 +480,7 @@ namespace JalraRex
                                 break;
                             }
                         case "3.0.10.0":
-                            tzDbManager.Table = (Enum)TzTable.UserClient;
+                            tzDbManager.Table = TzTable.UserClient;
                             tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzUserClientFilter.lastLogin;
                             // The update has no criteria, so every UserClient row gets the
                             // smallest date SQL Server accepts as its last login.
@@ -490,7 +490,7 @@ namespace JalraRex
                             break;
                         case "4.2.19.0":
                             {
-                                tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                tzDbManager.Table = TzTable.TemplateSettings;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                 // Only templates with settingsType 0 are changed. For these,
                                 // IsRenameFileToBAK is switched off inside the serialized XML.
@@ -526,7 +526,7 @@ namespace JalraRex
                                 tzDbManager.dbFill((Enum)TzTable.Transaction, out transactions);
                                 foreach (TzDataRow current in transactions.Rows)
                                 {
-                                    tzDbManager.Table = (Enum)TzTable.Posting;
+                                    tzDbManager.Table = TzTable.Posting;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                     tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, (object)current.Guid, true);
                                     DataTable postings;
@@ -548,7 +548,7 @@ namespace JalraRex
                                     }
                                     if (paymentRunRow != null)
                                     {
-                                        tzDbManager.Table = (Enum)TzTable.PaymentRun;
+                                        tzDbManager.Table = TzTable.PaymentRun;
                                         // A payment run with the transaction's ID is inserted if
                                         // it does not exist yet. If it does exist, it is updated.
                                         tzDbManager.Criteria.Add((Enum)TzPaymentRunFilter.paymentRunID, TzSQLOperator.EQ, (object)current.Guid, true);
@@ -576,7 +576,7 @@ namespace JalraRex
                             }
                         case "5.0.0.0":
                             {
-                                tzDbManager.Table = (Enum)TzTable.UserClient;
+                                tzDbManager.Table = TzTable.UserClient;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzUserClientFilter.GID | TzUserClientFilter.userId | TzUserClientFilter.cientID;
                                 tzDbManager.Order.Add((Enum)TzUserClientFilter.userId);
                                 tzDbManager.Order.Add((Enum)TzUserClientFilter.cientID);
@@ -608,7 +608,7 @@ namespace JalraRex
                                 }
                                 if (intList1.Count > 0)
                                 {
-                                    tzDbManager.Table = (Enum)TzTable.UserClient;
+                                    tzDbManager.Table = TzTable.UserClient;
                                     tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, (object)intList1, true);
                                     if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                         return err;
@@ -623,15 +623,15 @@ namespace JalraRex
                                 // template is inserted again under a new GUID for every target it
                                 // applies to.
                                 TzDataTable oldTemplateSettings = null;
-                                tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                tzDbManager.Table = TzTable.TemplateSettings;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                 if ((err = tzDbManager.dbSelect(out oldTemplateSettings)) != TzCommandError.tzceNone)
                                     return err;
-                                tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                tzDbManager.Table = TzTable.TemplateSettings;
                                 if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                     return err;
                                 TzDataTable userAccounts = null;
-                                tzDbManager.Table = (Enum)TzTable.UserAccount;
+                                tzDbManager.Table = TzTable.UserAccount;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzUserAccountFilter.userID;
                                 if ((err = tzDbManager.dbSelect(out userAccounts)) != TzCommandError.tzceNone)
                                     return err;
@@ -660,7 +660,7 @@ namespace JalraRex
                                                     if (!string.IsNullOrEmpty(tzImportSettings.ImportClient))
                                                     {
                                                         TzDataTable clients = null;
-                                                        tzDbManager.Table = (Enum)TzTable.Client;
+                                                        tzDbManager.Table = TzTable.Client;
                                                         tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzClientFilter.cientID | TzClientFilter.sShortName1;
                                                         tzDbManager.Criteria.Add((Enum)TzClientFilter.sShortName1, TzSQLOperator.EQ, (object)tzImportSettings.ImportClient, true);
                                                         if ((err = tzDbManager.dbSelect(out clients)) != TzCommandError.tzceNone)
@@ -671,7 +671,7 @@ namespace JalraRex
                                                             str = clients.Rows[0][TzClientFilter.sShortName1].StringTrimValue;
                                                         }
                                                     }
-                                                    tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                                    tzDbManager.Table = TzTable.TemplateSettings;
                                                     tzDbManager.DataRow = tzDataRow;
                                                     tzImportSettings.ImportClient = str;
                                                     // A new GUID is set both in the serialized settings
@@ -703,7 +703,7 @@ namespace JalraRex
                                                 }
                                                 foreach (int targetId in intList3)
                                                 {
-                                                    tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                                    tzDbManager.Table = TzTable.TemplateSettings;
                                                     tzDbManager.DataRow = tzDataRow;
                                                     Guid guid = Guid.NewGuid();
                                                     ((TzTemplateSettings)tzImportSettings).GUID = guid;
@@ -733,7 +733,7 @@ namespace JalraRex
                                                 }
                                                 foreach (int targetId in intList4)
                                                 {
-                                                    tzDbManager.Table = (Enum)TzTable.TemplateSettings;
+                                                    tzDbManager.Table = TzTable.TemplateSettings;
                                                     tzDbManager.DataRow = tzDataRow;
                                                     Guid guid = Guid.NewGuid();
                                                     ((TzTemplateSettings)tzExportSettings).GUID = guid;
@@ -752,14 +752,14 @@ namespace JalraRex
                             }
                         case "9.6.1.1":
                             {
-                                tzDbManager.Table = (Enum)TzTable.ReportBodyTemplate;
+                                tzDbManager.Table = TzTable.ReportBodyTemplate;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzReportBodyFilter.reportBody | TzReportBodyFilter.reportBodyID;
                                 TzDataTable reportBodies;
                                 if ((err = tzDbManager.dbSelect(out reportBodies)) != TzCommandError.tzceNone)
                                     return err;
                                 foreach (TzDataRow current1 in reportBodies.Rows)
                                 {
-                                    tzDbManager.Table = (Enum)TzTable.ReportBodyTemplate;
+                                    tzDbManager.Table = TzTable.ReportBodyTemplate;
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzReportBodyFilter.reportBodyHashCheckSum;
                                     // For every report body, its checksum is calculated from the
                                     // stored body bytes and written to that row only.
@@ -821,7 +821,7 @@ namespace JalraRex
                         case "7.6.106.210":
                             {
                                 TzDataTable tzDataTable2 = null;
-                                tzDbManager.Table = (Enum)TzTable.UserClient;
+                                tzDbManager.Table = TzTable.UserClient;
                                 tzDbManager.SelFlt = TzFilter.EmptyFilter | TzUserClientFilter.cientID;
                                 tzDbManager.Criteria.Add((Enum)TzUserClientFilter.manageTempate, TzSQLOperator.EQ, (object)true, true);
                                 // Clients with either managing flag set are selected, once each.
@@ -855,13 +855,13 @@ namespace JalraRex
                                 tzDbManager.dbFill((Enum)TzTable.PaymentRun, out paymentRuns);
                                 foreach (TzDataRow current in paymentRuns.Rows)
                                 {
-                                    tzDbManager.Table = (Enum)TzTable.Transaction;
+                                    tzDbManager.Table = TzTable.Transaction;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                     tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)current.Guid, true);
                                     TzDataTable transactions;
                                     if ((err = tzDbManager.dbSelect(out transactions)) != TzCommandError.tzceNone)
                                         return err;
-                                    tzDbManager.Table = (Enum)TzTable.Posting;
+                                    tzDbManager.Table = TzTable.Posting;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                     tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, (object)current.Guid, true);
                                     DataTable postings;
@@ -886,7 +886,7 @@ namespace JalraRex
                         case "10.1.5.1060":
                             {
                                 TzDataTable paymentMethods;
-                                tzDbManager.Table = (Enum)TzTable.PaymentMethod;
+                                tzDbManager.Table = TzTable.PaymentMethod;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzIsDefaultFilter.debitPaymentMethod | TzIsDefaultFilter.creditPaymentMethod | TzIsDefaultFilter.partyMethodAssignmentFID;
                                 if ((err = tzDbManager.dbSelect(out paymentMethods)) != TzCommandError.tzceNone)
                                     return err;
@@ -910,7 +910,7 @@ namespace JalraRex
                                             return err;
                                     }
                                 }
-                                tzDbManager.Table = (Enum)TzTable.PaymentMethodAssignment;
+                                tzDbManager.Table = TzTable.PaymentMethodAssignment;
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                 tzDbManager.FrnFlt = tzDbManager.FrnFlt.Empty | TzPayMethodFrnFilter.isCreditPartyFID;
                                 TzDataTable paymentMethodAssignments;
@@ -1032,7 +1032,7 @@ namespace JalraRex
                     // The new version is recorded only after the script and its migration have
                     // both succeeded. A failure before this point leaves the old version in
                     // DBInfo.
-                    tzDbManager.Table = (Enum)TzTable.DBInfo;
+                    tzDbManager.Table = TzTable.DBInfo;
                     tzDbManager.DataRow[TzDBInfoFilter.dbVersion].Value = scriptFile.Version.ToString();
                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzDBInfoFilter.dbVersion;
                     if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)

@@ -22,7 +22,7 @@ namespace JalraRex
             TzCommandError result = TzCommandError.OK;
             if (this.parent.IsLocal)
             {
-                this.dbm.Table = (Enum)TzTable.TransactionLinkExt;
+                this.dbm.Table = TzTable.TransactionLinkExt;
                 this.dbm.SelFlt = new TzFilter(typeof(TzTransactionLinkFilter)).All;
                 this.dbm.Criteria.BeginGroup();
                 this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.LinkedTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
@@ -66,14 +66,14 @@ namespace JalraRex
         /// </summary>
         private TzCommandError CreateDeletedCopyTransaction(Guid transactionId, DateTime modifyDate)
         {
-            this.dbm.Table = (Enum)TzTable.TransactionExt;
+            this.dbm.Table = TzTable.TransactionExt;
             this.dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
             this.dbm.Criteria.Add((Enum)TzTransactionFilter.TransactionID, TzSQLOperator.EqualTo, (object)transactionId, true);
             TzCommandError tzCommandError;
             TzDataTable dtTransaction;
             if ((tzCommandError = this.dbm.dbSelect(out dtTransaction)) != TzCommandError.OK)
                 return tzCommandError;
-            this.dbm.Table = (Enum)TzTable.PostingFrnExt;
+            this.dbm.Table = TzTable.PostingFrnExt;
             this.dbm.SelFlt = new TzFilter(typeof(TzPostingFrnFilter)).All;
             this.dbm.Criteria.Add((Enum)TzPostingFilter.TransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
             TzCommandError result;
@@ -110,7 +110,7 @@ namespace JalraRex
 
         private TzCommandError CreateDeletedCopyInvoice(Guid invoiceId, DateTime modifyDate, bool withTransaction = false)
         {
-            this.dbm.Table = (Enum)TzTable.Invoice;
+            this.dbm.Table = TzTable.Invoice;
             this.dbm.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
             this.dbm.Criteria.Add((Enum)TzInvoiceFilter.InvoiceID, TzSQLOperator.EqualTo, (object)invoiceId, true);
             TzCommandError tzCommandError;
