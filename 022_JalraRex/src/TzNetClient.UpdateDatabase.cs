@@ -655,8 +655,8 @@ namespace JalraRex
                                                 // and the client name is empty.
                                                 if (tzImportSettings.ImportKind != TzImportKind.bankStatement)
                                                 {
-                                                    string str = string.Empty;
-                                                    int num = -1;
+                                                    string importClientName = string.Empty;
+                                                    int importClientID = -1;
                                                     if (!string.IsNullOrEmpty(tzImportSettings.ImportClient))
                                                     {
                                                         TzDataTable clients = null;
@@ -667,13 +667,13 @@ namespace JalraRex
                                                             return err;
                                                         if (clients.Rows.Count > 0)
                                                         {
-                                                            num = clients.Rows[0].ID;
-                                                            str = clients.Rows[0][TzClientFilter.sShortName1].StringTrimValue;
+                                                            importClientID = clients.Rows[0].ID;
+                                                            importClientName = clients.Rows[0][TzClientFilter.sShortName1].StringTrimValue;
                                                         }
                                                     }
                                                     tzDbManager.Table = TzTable.TemplateSettings;
                                                     tzDbManager.DataRow = tzDataRow;
-                                                    tzImportSettings.ImportClient = str;
+                                                    tzImportSettings.ImportClient = importClientName;
                                                     // A new GUID is set both in the serialized settings
                                                     // and on the row, so the XML and the row ID always
                                                     // match.
@@ -682,7 +682,7 @@ namespace JalraRex
                                                     tzDataRow.Guid = guid;
                                                     tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = ((TzTemplateSettings)tzImportSettings).Save();
                                                     tzDataRow[TzTemplateSettingsFilter.usergroupID].Value = -1;
-                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = num;
+                                                    tzDataRow[TzTemplateSettingsFilter.userID].Value = importClientID;
                                                     if ((err = tzDbManager.dbInsertWithID()) != TzCommandError.tzceNone)
                                                         return err;
                                                     break;
@@ -757,14 +757,14 @@ namespace JalraRex
                                 TzDataTable reportBodies;
                                 if ((err = tzDbManager.dbSelect(out reportBodies)) != TzCommandError.tzceNone)
                                     return err;
-                                foreach (TzDataRow current1 in reportBodies.Rows)
+                                foreach (TzDataRow reportBodyRow in reportBodies.Rows)
                                 {
                                     tzDbManager.Table = TzTable.ReportBodyTemplate;
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzReportBodyFilter.reportBodyHashCheckSum;
                                     // For every report body, its checksum is calculated from the
                                     // stored body bytes and written to that row only.
-                                    tzDbManager.DataRow[TzReportBodyFilter.reportBodyHashCheckSum].Value = TzReportHashCalculator.CalcHash(current1[TzReportBodyFilter.reportBody].BytesValue);
-                                    tzDbManager.Criteria.Add((Enum)TzReportBodyFilter.reportBodyID, TzSQLOperator.EQ, (object)current1[TzReportBodyFilter.reportBodyID].IntValue, true);
+                                    tzDbManager.DataRow[TzReportBodyFilter.reportBodyHashCheckSum].Value = TzReportHashCalculator.CalcHash(reportBodyRow[TzReportBodyFilter.reportBody].BytesValue);
+                                    tzDbManager.Criteria.Add((Enum)TzReportBodyFilter.reportBodyID, TzSQLOperator.EQ, (object)reportBodyRow[TzReportBodyFilter.reportBodyID].IntValue, true);
                                     if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                         return err;
                                 }
@@ -820,7 +820,7 @@ namespace JalraRex
                             }
                         case "7.6.106.210":
                             {
-                                TzDataTable tzDataTable2 = null;
+                                TzDataTable dtManagingUserClients = null;
                                 tzDbManager.Table = TzTable.UserClient;
                                 tzDbManager.SelFlt = TzFilter.EmptyFilter | TzUserClientFilter.cientID;
                                 tzDbManager.Criteria.Add((Enum)TzUserClientFilter.manageTempate, TzSQLOperator.EQ, (object)true, true);
@@ -829,7 +829,7 @@ namespace JalraRex
                                 // storage settings.
                                 tzDbManager.Criteria.GroupOperator(TzSQLGroupOperator.gpOR);
                                 tzDbManager.Criteria.Add((Enum)TzUserClientFilter.manageInvoice, TzSQLOperator.EQ, (object)true, true);
-                                if ((err = tzDbManager.dbSelectDistinct(out tzDataTable2)) != TzCommandError.tzceNone)
+                                if ((err = tzDbManager.dbSelectDistinct(out dtManagingUserClients)) != TzCommandError.tzceNone)
                                     return err;
                                 DMSManager dmsManager = new DMSManager(string.Empty);
                                 dmsManager.Activate(DMSType.Directory, (DMSProfileSettings)null);
@@ -838,7 +838,7 @@ namespace JalraRex
                                 provider.Settings.DMSProfilesSettings[0].PayablesSettings = provider.Settings.DMSProfilesSettings[0].CreatePayablesSettings();
                                 ((IDMSSettingsBase)provider.Settings.DMSProfilesSettings[0].PayablesSettings).Name = TzLocalization.CreateText(312009, "Payables Storage");
                                 string dmsManagerSettings = dmsManager.GetDMSManagerSettings();
-                                foreach (TzDataRow tzDataRow in tzDataTable2.Rows)
+                                foreach (TzDataRow tzDataRow in dtManagingUserClients.Rows)
                                 {
                                     if ((err = OnTransactionFileManager.SetClientSettings(this, tzDataRow[TzUserClientFilter.cientID].IntValue, dmsManagerSettings)) != TzCommandError.tzceNone)
                                         return err;
