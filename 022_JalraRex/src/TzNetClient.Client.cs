@@ -499,10 +499,10 @@ namespace JalraRex
 				while (enumerator.MoveNext())
 				{
 					TzDataRow userClient = enumerator.Current;
-					Guid guidValue = userClient[TzUserClientFrnFilter.ClientGuid].GuidValue;
-					if (seenClientGuids.Add(guidValue))
+					Guid clientGuid = userClient[TzUserClientFrnFilter.ClientGuid].GuidValue;
+					if (seenClientGuids.Add(clientGuid))
 					{
-						TzDataRow clientRow = (TzDataRow)sqlHelper.ClientCache[guidValue].Clone();
+						TzDataRow clientRow = (TzDataRow)sqlHelper.ClientCache[clientGuid].Clone();
 						if (defaultClientRow == null || lastChanged < userClient[TzUserClientFilter.LastChangedAT].DateTimeValue)
 						{
 							lastChanged = userClient[TzUserClientFilter.LastChangedAT].DateTimeValue;

@@ -589,27 +589,27 @@ namespace JalraRex
                                 TzDataTable userClients = null;
                                 if ((err = tzDbManager.dbSelect(out userClients)) != TzCommandError.tzceNone)
                                     return err;
-                                Dictionary<string, TzDataRow> dictionary1 = new Dictionary<string, TzDataRow>();
-                                List<int> intList1 = new List<int>();
+                                Dictionary<string, TzDataRow> userClientsByKey = new Dictionary<string, TzDataRow>();
+                                List<int> duplicateIDs = new List<int>();
                                 foreach (TzDataRow tzDataRow in userClients.Rows)
                                 {
-                                    int intValue1 = tzDataRow[TzUserClientFilter.userId].IntValue;
-                                    int intValue2 = tzDataRow[TzUserClientFilter.cientID].IntValue;
+                                    int userId = tzDataRow[TzUserClientFilter.userId].IntValue;
+                                    int clientId = tzDataRow[TzUserClientFilter.cientID].IntValue;
                                     // The key is "user+client". For example, user 17 and client 4
                                     // give "17+4".
-                                    string index = intValue1.ToString() + "+" + intValue2.ToString();
-                                    if (dictionary1.ContainsKey(index))
+                                    string index = userId.ToString() + "+" + clientId.ToString();
+                                    if (userClientsByKey.ContainsKey(index))
                                     {
-                                        if (!intList1.Contains(tzDataRow.ID))
-                                            intList1.Add(tzDataRow.ID);
+                                        if (!duplicateIDs.Contains(tzDataRow.ID))
+                                            duplicateIDs.Add(tzDataRow.ID);
                                     }
                                     else
-                                        dictionary1.Add(index, tzDataRow);
+                                        userClientsByKey.Add(index, tzDataRow);
                                 }
-                                if (intList1.Count > 0)
+                                if (duplicateIDs.Count > 0)
                                 {
                                     tzDbManager.Table = TzTable.UserClient;
-                                    tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, (object)intList1, true);
+                                    tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, (object)duplicateIDs, true);
                                     if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                         return err;
                                 }

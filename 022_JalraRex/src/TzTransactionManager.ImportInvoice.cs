@@ -410,7 +410,7 @@ namespace JalraRex
 			}
 			decimal totalAmount = row_Invoice[TzInvoiceFilter.TotalAmnt].DecimalValue;
 			decimal totalAmountBase = row_Invoice[TzInvoiceFilter.TotalAmntBase].DecimalValue;
-			decimal decimalValue = row_Invoice[TzInvoiceFilter.ExchangeRate].DecimalValue;
+			decimal exchangeRate = row_Invoice[TzInvoiceFilter.ExchangeRate].DecimalValue;
 			// The reference number is padded before the local check, so the QR validation sees the
 			// padded form.
 			row_Invoice[TzInvoiceFilter.ReferenceNumber].Value = ESRNumber.PadPayslip(row_Invoice[TzInvoiceFilter.ReferenceNumber].StringValue);
@@ -459,7 +459,7 @@ namespace JalraRex
 			// stay zero.
 			if (accountCurrencyID == defCurrencyFID)
 			{
-				decimalValue = 1m;
+				exchangeRate = 1m;
 				if (totalAmount == 0m && totalAmountBase != 0m)
 				{
 					totalAmount = totalAmountBase;
@@ -473,43 +473,43 @@ namespace JalraRex
 			{
 				// A zero rate is replaced by 1 before CalcRate runs, so the rate is never zero
 				// when it is used as a divisor.
-				if (decimalValue == 0m)
+				if (exchangeRate == 0m)
 				{
-					decimalValue = 1m;
+					exchangeRate = 1m;
 				}
 				decimal retailExchangeRate = parent.FindRow(TzTable.Currency, TzCurrencyFilter.ID, accountCurrencyID)[TzCurrencyFilter.RetailExchangeRate].DecimalValue;
-				decimal rate = decimalValue;
+				decimal rate = exchangeRate;
 				TzFormat.CalcRate(totalAmount, totalAmountBase, retailExchangeRate, ref rate);
 				// A rate of 1 with two different non-zero amounts means no real rate was supplied.
 				// The rate is then taken from CalcRate, which works from the two amounts and the
 				// currency's retail rate.
-				if (decimalValue == 1m && totalAmount != 0m && totalAmountBase != 0m && totalAmount != totalAmountBase)
+				if (exchangeRate == 1m && totalAmount != 0m && totalAmountBase != 0m && totalAmount != totalAmountBase)
 				{
-					decimalValue = rate;
+					exchangeRate = rate;
 				}
-				else if (rate != decimalValue)
+				else if (rate != exchangeRate)
 				{
-					bool enteredRateLarger = decimalValue > rate;
+					bool enteredRateLarger = exchangeRate > rate;
 					// Rescales an entered rate that differs from the computed one by a whole
 					// factor, such as a rate quoted per 100 units. For example, an entered 150
 					// against a computed 1.5 gives a factor of 100, so 150 / 100 = 1.5. An entered
 					// 1.52 against 1.5 rounds to a factor of 1 and is kept unchanged.
-					decimal rateFactor = enteredRateLarger ? Decimal.Round(decimalValue / rate, 0) : Decimal.Round(rate / decimalValue, 0);
+					decimal rateFactor = enteredRateLarger ? Decimal.Round(exchangeRate / rate, 0) : Decimal.Round(rate / exchangeRate, 0);
 					if (rateFactor != 1m)
 					{
-						decimalValue = (enteredRateLarger ? (decimalValue / rateFactor) : (decimalValue * rateFactor));
+						exchangeRate = (enteredRateLarger ? (exchangeRate / rateFactor) : (exchangeRate * rateFactor));
 					}
 				}
 				// A rate of 1 on a foreign-currency account means the base amount must equal the
 				// foreign amount. The base amount is overwritten only when it was already set.
-				if (decimalValue == 1m && totalAmountBase != 0m)
+				if (exchangeRate == 1m && totalAmountBase != 0m)
 				{
 					totalAmountBase = totalAmount;
 				}
 			}
 			row_Invoice[TzInvoiceFilter.TotalAmnt].Value = totalAmount;
 			row_Invoice[TzInvoiceFilter.TotalAmntBase].Value = totalAmountBase;
-			row_Invoice[TzInvoiceFilter.ExchangeRate].Value = decimalValue;
+			row_Invoice[TzInvoiceFilter.ExchangeRate].Value = exchangeRate;
 			TzCoincidenceAction coincidenceAction = TzCoincidenceAction.NOT_FOUND;
 			TzDataRow tzDataRow = null;
 			// A row validated against its original source is treated as an exact match. It keeps
