@@ -131,13 +131,13 @@ namespace JalraRex
       dbManager.SelFlt = dbManager.SelFlt.All;
       dbManager.Criteria.Add(TzTemplateSettingsFilter.GUID, TzSQLOperator.Equal, dataRow.Guid);
 
-      DataTable dataTable1 = null;
-      err = dbManager.dbSelect(out dataTable1);
+      DataTable dtStored = null;
+      err = dbManager.dbSelect(out dtStored);
       if (err != TzCommandError.NoError){
         return err;
       }
 
-      if (dataTable1.Rows.Count == 0){
+      if (dtStored.Rows.Count == 0){
         return NewTemplateSettings();
       }
 
@@ -279,33 +279,33 @@ namespace JalraRex
         return TzCommandError.TzAccessDenied;
 
       TzDBManager dbManager = new TzDBManager(this, false);
-      DataTable dataTable1 = null;
+      DataTable dtTemplates = null;
       dbManager.Table = TzTable.Template_Settings;
       dbManager.SelFlt = dbManager.SelFlt.All;
       dbManager.Criteria.Add(TzTemplateSettingsFilter.ClientFID, TzSQLOperator.Equal, -1);
       dbManager.Criteria.Add(TzTemplateSettingsFilter.UserFID, TzSQLOperator.Equal, -1);
       dbManager.Criteria.Add(TzTemplateSettingsFilter.SetType, TzSQLOperator.Equal, (int)TzTemplateSettingsType.Import);
 
-      err = dbManager.dbSelect(out dataTable1);
+      err = dbManager.dbSelect(out dtTemplates);
       if (err != TzCommandError.NoError)
       {
         return err;
       }
 
-      TzDataTable dataTable2 = new TzDataTable(TzTable.Client);
+      TzDataTable dtClients = new TzDataTable(TzTable.Client);
       HashSet<Guid> clientGuids = this.sqlHelper
         .FindUserClients(this.TZ_CI.Login)
         .Select(c => c[TzUserClientFrnFilter.ClientGUID].GuidValue)
         .ToHashSet();
 
-      dataTable2.Rows.AddRows(this.sqlHelper.ClientCache.Clients.Where(c => clientGuids.Contains(c[TzClientFilter.GUID].GuidValue)).ToList());
+      dtClients.Rows.AddRows(this.sqlHelper.ClientCache.Clients.Where(c => clientGuids.Contains(c[TzClientFilter.GUID].GuidValue)).ToList());
 
       if (err != TzCommandError.NoError){
         return err;
       }
 
-      this.AddOutTable(dataTable1, null, true);
-      this.AddOutTable(dataTable2);
+      this.AddOutTable(dtTemplates, null, true);
+      this.AddOutTable(dtClients);
 
       return err;
     }

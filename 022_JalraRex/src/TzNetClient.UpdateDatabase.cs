@@ -688,20 +688,20 @@ namespace JalraRex
                                                     break;
                                                 }
                                                 tzImportSettings.ImportClient = string.Empty;
-                                                List<int> intList3;
+                                                List<int> targetIds;
                                                 // Templates with usergroupID -1 are copied once for
                                                 // every user account. Any other template is inserted
                                                 // once, with its own usergroupID.
                                                 if (tzDataRow[TzTemplateSettingsFilter.usergroupID].IntValue == -1)
                                                 {
-                                                    intList3 = userIds;
+                                                    targetIds = userIds;
                                                 }
                                                 else
                                                 {
-                                                    intList3 = new List<int>();
-                                                    intList3.Add(tzDataRow[TzTemplateSettingsFilter.usergroupID].IntValue);
+                                                    targetIds = new List<int>();
+                                                    targetIds.Add(tzDataRow[TzTemplateSettingsFilter.usergroupID].IntValue);
                                                 }
-                                                foreach (int targetId in intList3)
+                                                foreach (int targetId in targetIds)
                                                 {
                                                     tzDbManager.Table = TzTable.TemplateSettings;
                                                     tzDbManager.DataRow = tzDataRow;
@@ -721,17 +721,17 @@ namespace JalraRex
                                                 TzExportSettings tzExportSettings = new TzExportSettings();
                                                 ((TzTemplateSettings)tzExportSettings).FillData(tzDataRow);
                                                 ((TzTemplateSettings)tzExportSettings).Name = tzDataRow[TzTemplateSettingsFilter.TemplateName].StringTrimValue;
-                                                List<int> intList4;
+                                                List<int> targetIds;
                                                 if (tzDataRow[TzTemplateSettingsFilter.usergroupID].IntValue == -1)
                                                 {
-                                                    intList4 = userIds;
+                                                    targetIds = userIds;
                                                 }
                                                 else
                                                 {
-                                                    intList4 = new List<int>();
-                                                    intList4.Add(tzDataRow[TzTemplateSettingsFilter.usergroupID].IntValue);
+                                                    targetIds = new List<int>();
+                                                    targetIds.Add(tzDataRow[TzTemplateSettingsFilter.usergroupID].IntValue);
                                                 }
-                                                foreach (int targetId in intList4)
+                                                foreach (int targetId in targetIds)
                                                 {
                                                     tzDbManager.Table = TzTable.TemplateSettings;
                                                     tzDbManager.DataRow = tzDataRow;
