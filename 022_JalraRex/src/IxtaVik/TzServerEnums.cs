@@ -258,7 +258,7 @@ namespace IxtaVik
     }
 
     /// <summary>Text ids of server messages; mltClientInEditWithUser is the id that the client delete
-    /// check (TzNetClient_CommandMethods) gives the same text.</summary>
+    /// check (TzNetClient.CommandMethods.cs) gives the same text.</summary>
     public enum TzMultiLangTextID
     {
         mltClientInEditWithUser = 510024,
