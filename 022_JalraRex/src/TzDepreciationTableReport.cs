@@ -43,7 +43,7 @@ namespace JalraRex
       DataTable dtDepreciations = null;
       tzDbManager.Table = TzTable.Depreciation;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
-      tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
+      tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
       TzCommandError error = tzDbManager.dbSelect(out dtDepreciations);
       if (error != TzCommandError.NoError)
         return error;
@@ -104,9 +104,9 @@ namespace JalraRex
       TzDataTable dtDepreciations = null;
       tzDbManager.Table = TzTable.Depreciation;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
-      tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
+      tzDbManager.Criteria.Add(TzDepreciationFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
       if (depreciationId != -1)
-        tzDbManager.Criteria.Add(TzDepreciationFilter.DepreciationID, TzSQLOperator.Equal, (object) depreciationId, true);
+        tzDbManager.Criteria.Add(TzDepreciationFilter.DepreciationID, TzSQLOperator.Equal, depreciationId, true);
       TzCommandError depreciationsError = tzDbManager.dbSelect(out dtDepreciations);
       if (depreciationsError != TzCommandError.NoError)
         return depreciationsError;
@@ -117,13 +117,13 @@ namespace JalraRex
       // With no setup selected, every tree node linked to any setup (DepreciationFID other than
       // -1) is taken.
       if (depreciationId == -1)
-        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.NotEqual, (object) -1, true);
+        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.NotEqual, -1, true);
       else
-        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, (object) depreciationId, true);
+        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, depreciationId, true);
       // Planned nodes feed the listed accounts; unplanned nodes are loaded separately below and
       // only serve to classify contra accounts.
-      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, (object) true, true);
-      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
+      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, true, true);
+      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
       TzCommandError plannedNodesError = tzDbManager.dbSelect(out dtPlannedNodes);
       if (plannedNodesError != TzCommandError.NoError)
         return plannedNodesError;
@@ -132,11 +132,11 @@ namespace JalraRex
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzCOATreeViewFilter.COATreeViewID;
       tzDbManager.FrnFlt = tzDbManager.FrnFlt.Empty;
       if (depreciationId == -1)
-        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.NotEqual, (object) -1, true);
+        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.NotEqual, -1, true);
       else
-        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, (object) depreciationId, true);
-      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, (object) false, true);
-      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
+        tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.DepreciationFID, TzSQLOperator.Equal, depreciationId, true);
+      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.IsPlanned, TzSQLOperator.Equal, false, true);
+      tzDbManager.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
       TzCommandError unplannedNodesError = tzDbManager.dbSelect(out dtUnplannedNodes);
       if (unplannedNodesError != TzCommandError.NoError)
         return unplannedNodesError;
@@ -177,16 +177,16 @@ namespace JalraRex
       tzDbManager.Criteria.BeginGroup();
       // A posting counts when the account is its main, VAT or acquisition-VAT account, so VAT
       // lines hitting an asset account are included.
-      tzDbManager.Criteria.Add(TzPostingFilter.AccountFID, TzSQLOperator.In, (object) allAssignments, true);
+      tzDbManager.Criteria.Add(TzPostingFilter.AccountFID, TzSQLOperator.In, allAssignments, true);
       tzDbManager.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-      tzDbManager.Criteria.Add(TzPostingFilter.VatAccountFID, TzSQLOperator.In, (object) allAssignments, true);
+      tzDbManager.Criteria.Add(TzPostingFilter.VatAccountFID, TzSQLOperator.In, allAssignments, true);
       tzDbManager.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-      tzDbManager.Criteria.Add(TzPostingFilter.VatAcquisitionAccountFID, TzSQLOperator.In, (object) allAssignments, true);
+      tzDbManager.Criteria.Add(TzPostingFilter.VatAcquisitionAccountFID, TzSQLOperator.In, allAssignments, true);
       tzDbManager.Criteria.EndGroup();
-      tzDbManager.Criteria.Add(TzPostingFrnFilter.FiscalYearFID, TzSQLOperator.Equal, (object) TZ_CI.FiscalYearID, true);
-      tzDbManager.Criteria.Add(TzPostingFrnFilter.IsDeleted, TzSQLOperator.Equal, (object) false, true);
+      tzDbManager.Criteria.Add(TzPostingFrnFilter.FiscalYearFID, TzSQLOperator.Equal, TZ_CI.FiscalYearID, true);
+      tzDbManager.Criteria.Add(TzPostingFrnFilter.IsDeleted, TzSQLOperator.Equal, false, true);
       // Postings of type 8 are left out of purchases and sales.
-      tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, (object) 8, true);
+      tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, 8, true);
       TzCommandError postingsError = tzDbManager.dbSelect(out dtPostings);
       if (postingsError != TzCommandError.NoError)
         return postingsError;
@@ -209,15 +209,15 @@ namespace JalraRex
         tzDbManager.Table = TzTable.Posting;
         tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzPostingFilter.AccountFID | TzPostingFilter.VatAccountFID | TzPostingFilter.VatAcquisitionAccountFID | TzPostingFilter.Amount | TzPostingFilter.VatAmount | TzPostingFilter.ContraAccountFID | TzPostingFilter.IsDebit;
         tzDbManager.Criteria.BeginGroup();
-        tzDbManager.Criteria.Add(TzPostingFilter.AccountFID, TzSQLOperator.In, (object) allAssignments, true);
+        tzDbManager.Criteria.Add(TzPostingFilter.AccountFID, TzSQLOperator.In, allAssignments, true);
         tzDbManager.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-        tzDbManager.Criteria.Add(TzPostingFilter.VatAccountFID, TzSQLOperator.In, (object) allAssignments, true);
+        tzDbManager.Criteria.Add(TzPostingFilter.VatAccountFID, TzSQLOperator.In, allAssignments, true);
         tzDbManager.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-        tzDbManager.Criteria.Add(TzPostingFilter.VatAcquisitionAccountFID, TzSQLOperator.In, (object) allAssignments, true);
+        tzDbManager.Criteria.Add(TzPostingFilter.VatAcquisitionAccountFID, TzSQLOperator.In, allAssignments, true);
         tzDbManager.Criteria.EndGroup();
-        tzDbManager.Criteria.Add(TzPostingFrnFilter.FiscalYearFID, TzSQLOperator.Equal, (object) TZ_CI.PreviousFiscalYearID, true);
-        tzDbManager.Criteria.Add(TzPostingFrnFilter.IsDeleted, TzSQLOperator.Equal, (object) false, true);
-        tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, (object) 8, true);
+        tzDbManager.Criteria.Add(TzPostingFrnFilter.FiscalYearFID, TzSQLOperator.Equal, TZ_CI.PreviousFiscalYearID, true);
+        tzDbManager.Criteria.Add(TzPostingFrnFilter.IsDeleted, TzSQLOperator.Equal, false, true);
+        tzDbManager.Criteria.Add(TzPostingFilter.PostingType, TzSQLOperator.NotEqual, 8, true);
         TzCommandError prevPostingsError = tzDbManager.dbSelect(out dtPrevPostings);
         if (prevPostingsError != TzCommandError.NoError)
           return prevPostingsError;

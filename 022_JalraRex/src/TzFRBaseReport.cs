@@ -58,7 +58,7 @@ namespace JalraRex
       DataTable dtPreviousFY = null;
       tzDbManager.Table = TzTable.FiscalYear;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzFiscalYearFilter.DateFrom | TzFiscalYearFilter.DateUntil | TzFiscalYearFilter.Name | TzFiscalYearFilter.Code;
-      tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, (object) TZ_CI.PreviousFiscalYearID, true);
+      tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, TZ_CI.PreviousFiscalYearID, true);
       TzCommandError previousFYError = tzDbManager.dbSelect(out dtPreviousFY);
       if (previousFYError != TzCommandError.NoError)
         return previousFYError;
@@ -66,7 +66,7 @@ namespace JalraRex
       DataTable dtTrees = null;
       tzDbManager.Table = TzTable.FRTree;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
-      tzDbManager.Criteria.Add(TzFRTreeFilter.ClientFID, TzSQLOperator.Equal, (object) TZ_CI.ClientID, true);
+      tzDbManager.Criteria.Add(TzFRTreeFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
       tzDbManager.Criteria.Add(TzFRTreeFilter.TreeType, TzSQLOperator.Equal, (object) (int) this.FRTreeType, true);
       tzDbManager.Order.Add(TzFRTreeFilter.Name);
       TzCommandError treesError = tzDbManager.dbSelect(out dtTrees);
@@ -81,7 +81,7 @@ namespace JalraRex
       tzDbManager.Reset();
       tzDbManager.Table = TzTable.FiscalYear;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzFiscalYearFilter.Name | TzFiscalYearFilter.Code;
-      tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, (object) TZ_CI.FiscalYearID, true);
+      tzDbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, TZ_CI.FiscalYearID, true);
       DataTable dtFiscalYear = null;
       TzCommandError fiscalYearError = tzDbManager.dbSelect(out dtFiscalYear);
       if (fiscalYearError != TzCommandError.NoError)

@@ -120,7 +120,7 @@ namespace JalraRex
                                     // grid column rows that belong to this template.
                                     tzDbManager.DataRow = OnAT.CheckCOAGridColumnJoker(current);
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzCOAGridColumnFilter.charValue1 | TzCOAGridColumnFilter.charValue2;
-                                    tzDbManager.Criteria.Add((Enum)TzCOAGridColumnFilter.transactionTemplateFID, TzSQLOperator.EQ, (object)current.ID, true);
+                                    tzDbManager.Criteria.Add((Enum)TzCOAGridColumnFilter.transactionTemplateFID, TzSQLOperator.EQ, current.ID, true);
                                     if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                         return err;
                                 }
@@ -198,7 +198,7 @@ namespace JalraRex
                                 // User group 3 is the only group changed. Its rights string is
                                 // parsed, access to users and user groups is removed, and the
                                 // string is written back.
-                                tzDbManager.Criteria.Add((Enum)TzUserGroupFilter.userGroupID, TzSQLOperator.EQ, (object)3, true);
+                                tzDbManager.Criteria.Add((Enum)TzUserGroupFilter.userGroupID, TzSQLOperator.EQ, 3, true);
                                 TzDataTable userGroups = null;
                                 if ((err = tzDbManager.dbSelect(out userGroups)) != TzCommandError.tzceNone)
                                     return err;
@@ -209,7 +209,7 @@ namespace JalraRex
                                 userGroups.Rows[0][TzUserGroupFilter.rights].Value = sar.SarToString();
                                 tzDbManager.DataRow = userGroups.Rows[0];
                                 tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzUserGroupFilter.rights;
-                                tzDbManager.Criteria.Add((Enum)TzUserGroupFilter.userGroupID, TzSQLOperator.EQ, (object)3, true);
+                                tzDbManager.Criteria.Add((Enum)TzUserGroupFilter.userGroupID, TzSQLOperator.EQ, 3, true);
                                 if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                     return err;
                                 break;
@@ -231,7 +231,7 @@ namespace JalraRex
                                 // transaction and position, so all postings of one transaction
                                 // arrive next to each other.
                                 tzDbManager.FrnFlt = tzDbManager.FrnFlt.Empty | TzPostingFrnFilter.transactionType;
-                                tzDbManager.Criteria.Add((Enum)TzPostingFilter.costCenterFID, TzSQLOperator.NE, (object)-1, true);
+                                tzDbManager.Criteria.Add((Enum)TzPostingFilter.costCenterFID, TzSQLOperator.NE, -1, true);
                                 tzDbManager.Order.Add((Enum)TzPostingFilter.transactionFID);
                                 tzDbManager.Order.Add((Enum)TzPostingFilter.position);
                                 if ((err = tzDbManager.dbSelect(out postings, (Enum)TzPostingFilter.transactionFID)) != TzCommandError.tzceNone)
@@ -252,7 +252,7 @@ namespace JalraRex
                                     tzDbManager.Table = TzTable.Transaction;
                                     tzDbManager.DataRow[TzTransactionFilter.transactionType].Value = TzTransactionType.ttCollective;
                                     tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTransactionFilter.transactionType;
-                                    tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)transactionId, true);
+                                    tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, transactionId, true);
                                     return tzDbManager.dbUpdate();
                                 }
                                 foreach (DataRow posting in postings.Rows)
@@ -271,7 +271,7 @@ namespace JalraRex
                                         transactionId = postingRow[TzPostingFilter.transactionFID].GuidValue;
                                         transactionType = postingRow[TzPostingFrnFilter.transactionType].IntValue;
                                         tzDbManager.Table = TzTable.Posting;
-                                        tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, (object)transactionId, true);
+                                        tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, transactionId, true);
                                         if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                             return err;
                                     }
@@ -399,7 +399,7 @@ namespace JalraRex
                                     // The fiscal years and VAT periods of the kept row's client
                                     // are loaded, so its stored references can be checked against
                                     // them.
-                                    tzDbManager.Criteria.Add((Enum)TzFiscalYearFilter.clientFID, TzSQLOperator.EQ, (object)keptRow[TzUserClientFilter.cientID].IntValue, true);
+                                    tzDbManager.Criteria.Add((Enum)TzFiscalYearFilter.clientFID, TzSQLOperator.EQ, keptRow[TzUserClientFilter.cientID].IntValue, true);
                                     tzDbManager.AddOrder((Enum)TzFiscalYearFilter.fiscalYearID, SortOrder.orDescending);
                                     TzDataTable fiscalYears;
                                     if ((err = tzDbManager.dbSelect(out fiscalYears)) != TzCommandError.tzceNone)
@@ -409,7 +409,7 @@ namespace JalraRex
                                         fiscalYearIds.Add(fiscalYear.ID);
                                     tzDbManager.Table = TzTable.VATPeriod;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzVATPeriodFilter.vatPeriodID;
-                                    tzDbManager.Criteria.Add((Enum)TzVATPeriodFilter.clientFID, TzSQLOperator.EQ, (object)keptRow[TzUserClientFilter.cientID].IntValue, true);
+                                    tzDbManager.Criteria.Add((Enum)TzVATPeriodFilter.clientFID, TzSQLOperator.EQ, keptRow[TzUserClientFilter.cientID].IntValue, true);
                                     tzDbManager.AddOrder((Enum)TzVATPeriodFilter.dateFrom, SortOrder.orDescending);
                                     TzDataTable vatPeriods;
                                     if ((err = tzDbManager.dbSelect(out vatPeriods)) != TzCommandError.tzceNone)
@@ -457,7 +457,7 @@ namespace JalraRex
                                     // duplicates are deleted.
                                     idsToDelete.RemoveAt(0);
                                     tzDbManager.Table = TzTable.UserClient;
-                                    tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, (object)idsToDelete, true);
+                                    tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, idsToDelete, true);
                                     if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                         return err;
                                     // The kept row is written only when a column actually changed.
@@ -466,7 +466,7 @@ namespace JalraRex
                                     {
                                         tzDbManager.DataRow = keptRow;
                                         tzDbManager.UpdFlt = updateFilter;
-                                        tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.EQ, (object)keptRow.ID, true);
+                                        tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.EQ, keptRow.ID, true);
                                         int rowsAffected;
                                         if ((err = tzDbManager.dbUpdate(out rowsAffected)) != TzCommandError.tzceNone)
                                             return err;
@@ -494,7 +494,7 @@ namespace JalraRex
                                 tzDbManager.SelFlt = tzDbManager.SelFlt.All;
                                 // Only templates with settingsType 0 are changed. For these,
                                 // IsRenameFileToBAK is switched off inside the serialized XML.
-                                tzDbManager.Criteria.Add((Enum)TzTemplateSettingsFilter.settingsType, TzSQLOperator.EQ, (object)0, true);
+                                tzDbManager.Criteria.Add((Enum)TzTemplateSettingsFilter.settingsType, TzSQLOperator.EQ, 0, true);
                                 TzDataTable importTemplates = null;
                                 if ((err = tzDbManager.dbSelect(out importTemplates)) != TzCommandError.tzceNone)
                                     return err;
@@ -508,7 +508,7 @@ namespace JalraRex
                                         tzDataRow[TzTemplateSettingsFilter.transactionXml].Value = TzConfigManager.Serialize((object)tzImportSettings);
                                         tzDbManager.DataRow = tzDataRow;
                                         tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzTemplateSettingsFilter.transactionXml;
-                                        tzDbManager.Criteria.Add((Enum)TzTemplateSettingsFilter.templateSettingsID, TzSQLOperator.EQ, (object)tzDataRow.Guid, true);
+                                        tzDbManager.Criteria.Add((Enum)TzTemplateSettingsFilter.templateSettingsID, TzSQLOperator.EQ, tzDataRow.Guid, true);
                                         if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                             return err;
                                     }
@@ -528,7 +528,7 @@ namespace JalraRex
                                 {
                                     tzDbManager.Table = TzTable.Posting;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.All;
-                                    tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, (object)current.Guid, true);
+                                    tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, current.Guid, true);
                                     DataTable postings;
                                     if ((err = tzDbManager.dbSelect(out postings)) != TzCommandError.tzceNone)
                                         return err;
@@ -551,7 +551,7 @@ namespace JalraRex
                                         tzDbManager.Table = TzTable.PaymentRun;
                                         // A payment run with the transaction's ID is inserted if
                                         // it does not exist yet. If it does exist, it is updated.
-                                        tzDbManager.Criteria.Add((Enum)TzPaymentRunFilter.paymentRunID, TzSQLOperator.EQ, (object)current.Guid, true);
+                                        tzDbManager.Criteria.Add((Enum)TzPaymentRunFilter.paymentRunID, TzSQLOperator.EQ, current.Guid, true);
                                         int paymentRunCount;
                                         if ((err = tzDbManager.dbCount(out paymentRunCount)) != TzCommandError.tzceNone)
                                             return err;
@@ -566,7 +566,7 @@ namespace JalraRex
                                             // Every column except transactionFID is updated, and
                                             // the row is matched by transactionFID.
                                             tzDbManager.UpdFlt = tzDbManager.UpdFlt.All ^ TzPaymentFilter.transactionFID;
-                                            tzDbManager.Criteria.Add((Enum)TzPaymentFilter.transactionFID, TzSQLOperator.EQ, (object)current.Guid, true);
+                                            tzDbManager.Criteria.Add((Enum)TzPaymentFilter.transactionFID, TzSQLOperator.EQ, current.Guid, true);
                                             if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                                 return err;
                                         }
@@ -609,7 +609,7 @@ namespace JalraRex
                                 if (duplicateIDs.Count > 0)
                                 {
                                     tzDbManager.Table = TzTable.UserClient;
-                                    tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, (object)duplicateIDs, true);
+                                    tzDbManager.Criteria.Add((Enum)TzUserClientFilter.GID, TzSQLOperator.IN, duplicateIDs, true);
                                     if ((err = tzDbManager.dbDelete()) != TzCommandError.tzceNone)
                                         return err;
                                 }
@@ -662,7 +662,7 @@ namespace JalraRex
                                                         TzDataTable clients = null;
                                                         tzDbManager.Table = TzTable.Client;
                                                         tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzClientFilter.cientID | TzClientFilter.sShortName1;
-                                                        tzDbManager.Criteria.Add((Enum)TzClientFilter.sShortName1, TzSQLOperator.EQ, (object)tzImportSettings.ImportClient, true);
+                                                        tzDbManager.Criteria.Add((Enum)TzClientFilter.sShortName1, TzSQLOperator.EQ, tzImportSettings.ImportClient, true);
                                                         if ((err = tzDbManager.dbSelect(out clients)) != TzCommandError.tzceNone)
                                                             return err;
                                                         if (clients.Rows.Count > 0)
@@ -764,7 +764,7 @@ namespace JalraRex
                                     // For every report body, its checksum is calculated from the
                                     // stored body bytes and written to that row only.
                                     tzDbManager.DataRow[TzReportBodyFilter.reportBodyHashCheckSum].Value = TzReportHashCalculator.CalcHash(reportBodyRow[TzReportBodyFilter.reportBody].BytesValue);
-                                    tzDbManager.Criteria.Add((Enum)TzReportBodyFilter.reportBodyID, TzSQLOperator.EQ, (object)reportBodyRow[TzReportBodyFilter.reportBodyID].IntValue, true);
+                                    tzDbManager.Criteria.Add((Enum)TzReportBodyFilter.reportBodyID, TzSQLOperator.EQ, reportBodyRow[TzReportBodyFilter.reportBodyID].IntValue, true);
                                     if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                         return err;
                                 }
@@ -823,12 +823,12 @@ namespace JalraRex
                                 TzDataTable dtManagingUserClients = null;
                                 tzDbManager.Table = TzTable.UserClient;
                                 tzDbManager.SelFlt = TzFilter.EmptyFilter | TzUserClientFilter.cientID;
-                                tzDbManager.Criteria.Add((Enum)TzUserClientFilter.manageTempate, TzSQLOperator.EQ, (object)true, true);
+                                tzDbManager.Criteria.Add((Enum)TzUserClientFilter.manageTempate, TzSQLOperator.EQ, true, true);
                                 // Clients with either managing flag set are selected, once each.
                                 // Each of them gets one new directory profile that holds payables
                                 // storage settings.
                                 tzDbManager.Criteria.GroupOperator(TzSQLGroupOperator.gpOR);
-                                tzDbManager.Criteria.Add((Enum)TzUserClientFilter.manageInvoice, TzSQLOperator.EQ, (object)true, true);
+                                tzDbManager.Criteria.Add((Enum)TzUserClientFilter.manageInvoice, TzSQLOperator.EQ, true, true);
                                 if ((err = tzDbManager.dbSelectDistinct(out dtManagingUserClients)) != TzCommandError.tzceNone)
                                     return err;
                                 DMSManager dmsManager = new DMSManager(string.Empty);
@@ -857,13 +857,13 @@ namespace JalraRex
                                 {
                                     tzDbManager.Table = TzTable.Transaction;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.All;
-                                    tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, (object)current.Guid, true);
+                                    tzDbManager.Criteria.Add((Enum)TzTransactionFilter.transactionID, TzSQLOperator.EQ, current.Guid, true);
                                     TzDataTable transactions;
                                     if ((err = tzDbManager.dbSelect(out transactions)) != TzCommandError.tzceNone)
                                         return err;
                                     tzDbManager.Table = TzTable.Posting;
                                     tzDbManager.SelFlt = tzDbManager.SelFlt.All;
-                                    tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, (object)current.Guid, true);
+                                    tzDbManager.Criteria.Add((Enum)TzPostingFilter.transactionFID, TzSQLOperator.EQ, current.Guid, true);
                                     DataTable postings;
                                     if ((err = tzDbManager.dbSelect(out postings)) != TzCommandError.tzceNone)
                                         return err;
@@ -905,7 +905,7 @@ namespace JalraRex
                                             current[TzIsDefaultFilter.creditPaymentMethod].Value = PartyHelper.DefCreditPaytype;
                                         tzDbManager.DataRow = current;
                                         tzDbManager.UpdFlt = tzDbManager.UpdFlt.Empty | TzIsDefaultFilter.debitPaymentMethod | TzIsDefaultFilter.creditPaymentMethod;
-                                        tzDbManager.Criteria.Add((Enum)TzIsDefaultFilter.partyMethodAssignmentFID, TzSQLOperator.EQ, (object)current[TzIsDefaultFilter.partyMethodAssignmentFID].IntValue, true);
+                                        tzDbManager.Criteria.Add((Enum)TzIsDefaultFilter.partyMethodAssignmentFID, TzSQLOperator.EQ, current[TzIsDefaultFilter.partyMethodAssignmentFID].IntValue, true);
                                         if ((err = tzDbManager.dbUpdate()) != TzCommandError.tzceNone)
                                             return err;
                                     }

@@ -25,9 +25,9 @@ namespace JalraRex
                 this.dbm.Table = TzTable.TransactionLinkExt;
                 this.dbm.SelFlt = new TzFilter(typeof(TzTransactionLinkFilter)).All;
                 this.dbm.Criteria.BeginGroup();
-                this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.LinkedTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
+                this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.LinkedTransactionFID, TzSQLOperator.EqualTo, transactionId, true);
                 this.dbm.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-                this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.OriginTransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
+                this.dbm.Criteria.Add((Enum)TzTransactionLinkFilter.OriginTransactionFID, TzSQLOperator.EqualTo, transactionId, true);
                 this.dbm.Criteria.EndGroup();
                 TzDataTable tzDataTable;
                 result = this.dbm.dbSelect(out tzDataTable);
@@ -68,14 +68,14 @@ namespace JalraRex
         {
             this.dbm.Table = TzTable.TransactionExt;
             this.dbm.SelFlt = new TzFilter(typeof(TzTransactionFilter)).All;
-            this.dbm.Criteria.Add((Enum)TzTransactionFilter.TransactionID, TzSQLOperator.EqualTo, (object)transactionId, true);
+            this.dbm.Criteria.Add((Enum)TzTransactionFilter.TransactionID, TzSQLOperator.EqualTo, transactionId, true);
             TzCommandError tzCommandError;
             TzDataTable dtTransaction;
             if ((tzCommandError = this.dbm.dbSelect(out dtTransaction)) != TzCommandError.OK)
                 return tzCommandError;
             this.dbm.Table = TzTable.PostingFrnExt;
             this.dbm.SelFlt = new TzFilter(typeof(TzPostingFrnFilter)).All;
-            this.dbm.Criteria.Add((Enum)TzPostingFilter.TransactionFID, TzSQLOperator.EqualTo, (object)transactionId, true);
+            this.dbm.Criteria.Add((Enum)TzPostingFilter.TransactionFID, TzSQLOperator.EqualTo, transactionId, true);
             TzCommandError result;
             TzDataTable dtPostings;
             if ((result = this.dbm.dbSelect(out dtPostings)) != TzCommandError.OK)
@@ -112,7 +112,7 @@ namespace JalraRex
         {
             this.dbm.Table = TzTable.Invoice;
             this.dbm.SelFlt = new TzFilter(typeof(TzInvoiceFilter)).All;
-            this.dbm.Criteria.Add((Enum)TzInvoiceFilter.InvoiceID, TzSQLOperator.EqualTo, (object)invoiceId, true);
+            this.dbm.Criteria.Add((Enum)TzInvoiceFilter.InvoiceID, TzSQLOperator.EqualTo, invoiceId, true);
             TzCommandError tzCommandError;
             TzDataTable dtInvoice;
             if ((tzCommandError = this.dbm.dbSelect(out dtInvoice)) != TzCommandError.OK)
