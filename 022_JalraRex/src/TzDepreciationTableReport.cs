@@ -21,7 +21,7 @@ namespace JalraRex
       // Only the return code of GetDates is used here; the dates themselves are discarded.
       DateTime dateFrom = DateTime.Now;
       DateTime dateUntil = DateTime.Now;
-      TzCommandError datesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref dateFrom, ref dateUntil);
+      TzCommandError datesError = SQLTransaction.GetDates(TZ_CI, ref dateFrom, ref dateUntil);
       if (datesError != TzCommandError.NoError)
         return datesError;
       m_reportFilter.Columns.Add("depreciationFID", typeof (int));
@@ -39,7 +39,7 @@ namespace JalraRex
       TzCommandError baseError = base.GetFilter(TZ_CI, dtFilter);
       if (baseError != TzCommandError.NoError)
         return baseError;
-      TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
+      TzDBManager tzDbManager = new TzDBManager(TZ_CI, false, null);
       DataTable dtDepreciations = null;
       tzDbManager.Table = TzTable.Depreciation;
       tzDbManager.SelFlt = tzDbManager.SelFlt.All;
@@ -60,7 +60,7 @@ namespace JalraRex
 
     internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
     {
-      TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
+      TzDBManager tzDbManager = new TzDBManager(TZ_CI, false, null);
       string balanceText = TZ_CI.LocalizeString(LocLanguage, 96700, (string) null);
       string purchaseText = TZ_CI.LocalizeString(LocLanguage, 96701, (string) null);
       string salesText = TZ_CI.LocalizeString(LocLanguage, 96702, (string) null);
@@ -91,14 +91,14 @@ namespace JalraRex
       DateTime prevDateUntil = DateTime.Now;
       // prevDateFrom..prevDateUntil span the previous fiscal year; its balances become the carried-forward figures of
       // the current year.
-      TzCommandError prevYearDatesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
+      TzCommandError prevYearDatesError = SQLTransaction.GetDates(TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
       if (prevYearDatesError != TzCommandError.NoError)
         return prevYearDatesError;
       DateTime prePrevDateFrom = DateTime.Now;
       DateTime prePrevDateUntil = DateTime.Now;
       // prePrevDateFrom..prePrevDateUntil span the year before the previous one, giving the carried-forward figures of the
       // prior-year columns.
-      TzCommandError prePrevYearDatesError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prePrevDateFrom, ref prePrevDateUntil, TZ_CI.PrePreviousFiscalYearID);
+      TzCommandError prePrevYearDatesError = SQLTransaction.GetDates(TZ_CI, ref prePrevDateFrom, ref prePrevDateUntil, TZ_CI.PrePreviousFiscalYearID);
       if (prePrevYearDatesError != TzCommandError.NoError)
         return prePrevYearDatesError;
       TzDataTable dtDepreciations = null;

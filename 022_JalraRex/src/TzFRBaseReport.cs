@@ -30,10 +30,10 @@ namespace JalraRex
       DateTime dateUntil = DateTime.Now;
       DateTime prevDateFrom = DateTime.Now;
       DateTime prevDateUntil = DateTime.Now;
-      TzCommandError currentYearError = SQLTransaction.GetDates((INetClient) TZ_CI, ref dateFrom, ref dateUntil, TZ_CI.FiscalYearID);
+      TzCommandError currentYearError = SQLTransaction.GetDates(TZ_CI, ref dateFrom, ref dateUntil, TZ_CI.FiscalYearID);
       if (currentYearError != TzCommandError.NoError)
         return currentYearError;
-      TzCommandError previousYearError = SQLTransaction.GetDates((INetClient) TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
+      TzCommandError previousYearError = SQLTransaction.GetDates(TZ_CI, ref prevDateFrom, ref prevDateUntil, TZ_CI.PreviousFiscalYearID);
       if (previousYearError != TzCommandError.NoError)
         return previousYearError;
       FilterRow["dateFrom"] = dateFrom;
@@ -54,7 +54,7 @@ namespace JalraRex
       TzCommandError baseError = base.GetFilter(TZ_CI, dtFilter);
       if (baseError != TzCommandError.NoError)
         return baseError;
-      TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
+      TzDBManager tzDbManager = new TzDBManager(TZ_CI, false, null);
       DataTable dtPreviousFY = null;
       tzDbManager.Table = TzTable.FiscalYear;
       tzDbManager.SelFlt = tzDbManager.SelFlt.Empty | TzFiscalYearFilter.DateFrom | TzFiscalYearFilter.DateUntil | TzFiscalYearFilter.Name | TzFiscalYearFilter.Code;
@@ -101,7 +101,7 @@ namespace JalraRex
       TzCommandError baseError = base.GetDataMember(TZ_CI);
       if (baseError != TzCommandError.NoError)
         return baseError;
-      TzDBManager tzDbManager = new TzDBManager((IDBInfo) TZ_CI, false, (IObbenixSqlConnection) null);
+      TzDBManager tzDbManager = new TzDBManager(TZ_CI, false, null);
       TzDataTable dtData = null;
       tzDbManager.Table = TzTable.FRTreeView;
       this.OnDBManagerSelectFilter(tzDbManager);
