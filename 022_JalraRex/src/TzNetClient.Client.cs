@@ -34,8 +34,8 @@ namespace JalraRex
 			else
 			{
                 Guid guid = (Guid)ds_in.Tables["FrTree"].Rows[0]["clientGUID"];
-				DateTime dateTime = (DateTime)ds_in.Tables["FrTree"].Rows[0]["dateFrom"];
-				DateTime dateTime2 = (DateTime)ds_in.Tables["FrTree"].Rows[0]["dateUntil"];
+				DateTime dateFrom = (DateTime)ds_in.Tables["FrTree"].Rows[0]["dateFrom"];
+				DateTime dateUntil = (DateTime)ds_in.Tables["FrTree"].Rows[0]["dateUntil"];
 				int client_ID;
                 ObbenixDB obbenixDB = sqlHelper.FindDB(guid, out client_ID);
 				tzCommandError = sqlHelper.InitSQL(obbenixDB, null, true, null, new bool?(false), false, true, null, true, false, null, false, null);
@@ -46,7 +46,7 @@ namespace JalraRex
 				else
 				{
 					DataTable dataTable;
-					tzCommandError = this.GetMonthlyAccountBalances(client_ID, dateTime, dateTime2, false, out dataTable);
+					tzCommandError = this.GetMonthlyAccountBalances(client_ID, dateFrom, dateUntil, false, out dataTable);
 					if (tzCommandError != 0)
 					{
 						result = tzCommandError;
