@@ -34,7 +34,7 @@ namespace DrabeRelCode.Extensions
                         destinationRootPath += Path.DirectorySeparatorChar;
                     }
 
-                    if (!destinationFilePath.StartsWith(destinationRootPath, StringComparison.OrdinalIgnoreCase))
+                    if (!destinationFilePath.StartsWith(destinationRootPath, StringComparison.Ordinal))
                     {
                         continue;
                     }
