@@ -1,7 +1,9 @@
 using System.Data;
 using System.IO;
 using IxtaVik;
+using IxtaVik.Features.Notifications;
 using IxtaVik.IBAN;
+using Newtonsoft.Json;
 using Obbenix.Fa.Legacy.Types.Shared.PaymentOrders.ESR;
 using Obbenix.Fa.Legacy.Types.Shared.Services;
 using Obbenix.Fa.Legacy.Types.Shared.Services.Platforms;
@@ -92,5 +94,17 @@ public class SettingsRoundTripTests
         Assert.Equal("SQL01\\OBBENIX", read.Name);
         Assert.Equal("admin", read.Login);
         Assert.False(read.SSPI);
+    }
+
+    [Fact]
+    public void An_object_written_by_the_custom_serializer_reads_back_and_a_type_it_never_writes_is_refused()
+    {
+        var serializer = new ObbenixObjectCustomSerializer();
+        string json = serializer.Serialize(new Notification { Caption = "Saved", InfoObject = new List<Notification> { new Notification { Caption = "Inner" } } });
+
+        var read = (Notification)serializer.Deserialize(json, typeof(Notification));
+        Assert.Equal("Inner", Assert.Single((List<Notification>)read.InfoObject).Caption);
+        Assert.Throws<JsonSerializationException>(() =>
+            serializer.Deserialize("{\"$type\": \"System.Text.StringBuilder, System.Private.CoreLib\"}", typeof(object)));
     }
 }
