@@ -1,4 +1,5 @@
 using BelviTor;
+using Newtonsoft.Json;
 using Obbenix.Scan;
 using Obbenix.Scan.DTO;
 using Obbenix.Scan.Parsers;
@@ -54,8 +55,17 @@ public class QrBillTests
         Assert.Equal((7.7m, 1949.75m), (billing.VatDetails![0].Rate, billing.VatDetails[0].Amount!.Value));
         Assert.Equal(new[] { (10, 2m), (30, 0m) }, billing.Conditions!.Select(c => (c.Days, c.Discount)));
 
-        // The scan service hands the invoice on as this JSON.
-        Assert.Contains("\"billNumber\": \"10201409\"", ObbenixObjectSerializer.Serialize(invoice));
+        // The scan service hands the invoice on as this JSON, which reads back.
+        var json = ObbenixObjectSerializer.Serialize(invoice);
+        Assert.Contains("\"billNumber\": \"10201409\"", json);
+        Assert.Equal(1949.75m, ObbenixObjectSerializer.Deserialize<QrBillInvoice>(json).Metadata.QrBill.Amount);
+    }
+
+    [Fact]
+    public void InvoiceJsonNamingATypeTheScanNeverWritesIsRefused()
+    {
+        Assert.Throws<JsonSerializationException>(() =>
+            ObbenixObjectSerializer.Deserialize("{\"$type\": \"System.Text.StringBuilder, System.Private.CoreLib\"}", typeof(object)));
     }
 
     public static TheoryData<string, Type> Faults => new()
