@@ -43,6 +43,22 @@ namespace DrabeRelCode.Extensions
 		}
 
 		/// <summary>
+		/// A 32-bit signed integer greater than or equal to <paramref name="minValue"/>, and less than <paramref name="maxValue"/>.
+		/// </summary>
+		/// <param name="minValue">Min value</param>
+		/// <param name="maxValue">Max value</param>
+		/// <returns>The returned random number.</returns>
+		public override int Next(int minValue, int maxValue)
+		{
+			if (minValue > maxValue)
+			{
+				throw new ArgumentOutOfRangeException("minValue");
+			}
+
+			return (int)(minValue + (long)(NextDouble() * ((long)maxValue - minValue)));
+		}
+
+		/// <summary>
 		/// A double-precision floating point number greater than or equal to 0.0, and less than 1.0.
 		/// </summary>
 		/// <returns>The returned random number.</returns>
