@@ -1,8 +1,10 @@
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
+using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Reporting.Application.Common;
 using Obbenix.Reporting.Application.Contracts;
+using Obbenix.Reporting.Application.Domain.Common.ValueObjects;
 using Obbenix.Reporting.Application.Domain.ReportJobs.ValueObjects;
 using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb;
 
@@ -13,12 +15,15 @@ public record ReportJobItemsOrderDto(Guid? ReportJobItemId, int Rownum);
 internal sealed class SetReportJobItemsOrderCommandHandler : IRequestHandler<SetReportJobItemsOrderCommand, Unit>
 {
     private readonly TenantReportingDbContext _tenantContext;
+    private readonly ITenantDbRegistry _tenantDbRegistry;
 
     public SetReportJobItemsOrderCommandHandler(
-        TenantReportingDbContext tenantContext
+        TenantReportingDbContext tenantContext,
+        ITenantDbRegistry tenantDbRegistry
     )
     {
         _tenantContext = tenantContext;
+        _tenantDbRegistry = tenantDbRegistry;
     }
 
     public async Task<Unit> Handle(SetReportJobItemsOrderCommand request, CancellationToken cancellationToken)
@@ -31,11 +36,13 @@ internal sealed class SetReportJobItemsOrderCommandHandler : IRequestHandler<Set
             .ToList();
 
         var reportJobId = ReportJobId.Of(request.ReportJobId);
+        var tenantId = TenantId.Of(_tenantDbRegistry.GetTenantRegistration(request.TenantId).Identity.InternalId);
 
-        // Loads only items that belong to this report job, so an id from another job is not
-        // matched and fails below as not found.
+        // Loads only items that belong to this report job of the caller's tenant, so an id from
+        // another job or tenant is not matched and fails below as not found.
         var reportJobItems = await _tenantContext.ReportJobItems
-            .Where(x => itemIds.Contains(x.Id) && x.ReportJobId == reportJobId)
+            .Where(x => itemIds.Contains(x.Id) && x.ReportJobId == reportJobId
+                        && _tenantContext.ReportJobs.Any(j => j.Id == reportJobId && j.TenantId == tenantId))
             .ToListAsync(cancellationToken);
 
         // Items are checked one at a time, so order numbers set before a missing id is reached are
