@@ -18,11 +18,14 @@ public class GetBalanceCockpitQueryHandler :
 {
     private readonly ISqlConnectionFactory _sqlConnectionFactory;
     private readonly ILocalizationService _localizationService;
+    private readonly IExecutionContextAccessor _executionContextAccessor;
 
-    public GetBalanceCockpitQueryHandler(ISqlConnectionFactory sqlConnectionFactory, ILocalizationService localizationService)
+    public GetBalanceCockpitQueryHandler(ISqlConnectionFactory sqlConnectionFactory, ILocalizationService localizationService,
+        IExecutionContextAccessor executionContextAccessor)
     {
         _sqlConnectionFactory = sqlConnectionFactory;
         _localizationService = localizationService;
+        _executionContextAccessor = executionContextAccessor;
     }
 
     /// <summary>
@@ -45,7 +48,7 @@ public class GetBalanceCockpitQueryHandler :
     AccountAreas as AccountAreasIds,
     Accounts as AccountsIds
 FROM [cockpit].Cockpit
-WHERE id = @cockpitId;";
+WHERE id = @cockpitId AND tenantId = @tenantId;";
         // Two SELECT statements run in one command; the first must end with its semicolon, and the
         // grid reads below take their results in this order.
         sql += @"SELECT Id,
@@ -67,7 +70,7 @@ WHERE CockpitId = @cockpitId";
 
         SqlMapper.GridReader result = await connection.QueryMultipleAsync(new CommandDefinition(
                 sql,
-                new DynamicParameters(new { cockpitId = request.Id }),
+                new DynamicParameters(new { cockpitId = request.Id, tenantId = _executionContextAccessor.TenantId }),
                 cancellationToken: cancellationToken));
         Throw.IfEntityNull(result);
         // The cockpit row has to be read before the column rows because the grid reader is
@@ -77,8 +80,8 @@ WHERE CockpitId = @cockpitId";
         var columns = (await result.ReadAsync<dynamic>())?.ToList<dynamic>();
 
 
-        // An unknown id returns null rather than an empty dto, even if CustomColumn still holds
-        // rows for that id.
+        // An unknown id, or one of another tenant, returns null rather than an empty dto, even if
+        // CustomColumn still holds rows for that id.
         return cockpit != null
             ? new BalanceCockpitDto(
                 cockpit.Id,
