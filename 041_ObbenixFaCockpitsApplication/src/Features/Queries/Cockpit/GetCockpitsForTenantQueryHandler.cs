@@ -9,8 +9,8 @@ using Obbenix.Fa.Cockpits.Utilities.Localization;
 namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;
 
 /// <summary>
-/// Returns every cockpit in the requested category, with its title, subtitle and description
-/// localized and a flag for whether it is a favourite.
+/// Returns every cockpit of the caller's tenant in the requested category, with its title,
+/// subtitle and description localized and a flag for whether it is a favourite.
 /// </summary>
 public class GetCockpitsForTenantQueryHandler : IRequestHandler<GetCockpitsForCategory, IReadOnlyList<CockpitInfoDto>>
 {
@@ -32,7 +32,7 @@ public class GetCockpitsForTenantQueryHandler : IRequestHandler<GetCockpitsForCa
     {
         using var connection = _sqlConnectionFactory.GetOpenConnection();
 
-        var parameters = new DynamicParameters(new { categoryId = request.categoryId, userId = _executionContextAccessor.UserId });
+        var parameters = new DynamicParameters(new { categoryId = request.categoryId, tenantId = _executionContextAccessor.TenantId, userId = _executionContextAccessor.UserId });
 
         // CONVERT to BIT lets IsFavourite map to a bool. EXISTS keeps one row per cockpit, even
         // when several favourite rows match.
@@ -51,7 +51,7 @@ public class GetCockpitsForTenantQueryHandler : IRequestHandler<GetCockpitsForCa
          END
          ) as IsFavourite
 FROM [cockpit].Cockpit
-WHERE CategoryId = @categoryId";
+WHERE CategoryId = @categoryId AND tenantId = @tenantId";
 
         var command = new CommandDefinition(sql, parameters, cancellationToken: cancellationToken);
         var result = await connection.QueryAsync<dynamic>(command);
