@@ -1,7 +1,14 @@
 using System.Text.Json;
+using MediatR;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging.Abstractions;
+using Obbenix.Fa.BuildingBlocks.Application.Infrastructure;
+using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
 using Obbenix.Fa.BuildingBlocks.Application.Localization;
 using Obbenix.Fa.Reporting.Contracts.Models;
+using Obbenix.Reporting.Application;
 using Obbenix.Reporting.Application.Common.Interfaces;
 using Obbenix.Reporting.Application.Domain.Attachments.ValueObjects;
 using Obbenix.Reporting.Application.Domain.Common;
@@ -18,6 +25,7 @@ using Obbenix.Reporting.Application.Features.ExportImport;
 using Obbenix.Reporting.Application.Features.Presets.Services;
 using Obbenix.Reporting.Application.Features.Presets.Services.Mapping;
 using Obbenix.Reporting.Application.Features.ReportJobs;
+using Obbenix.Reporting.Application.Infrastructure.Persistence.TenantDb;
 using Obbenix.Reporting.Application.Infrastructure.Services;
 
 namespace UnitTests.Reporting;
@@ -101,6 +109,38 @@ public class ReportingJobsTests
         Assert.IsType<ReportJobAttachmentItem>(job.Items[1]);
         Assert.False(new RemoveReportJobValidator().Validate(new RemoveReportJobCommand(Guid.NewGuid(), Guid.Empty)).IsValid);
         Assert.True(new RemoveReportJobValidator().Validate(new RemoveReportJobCommand(Guid.NewGuid(), Guid.NewGuid())).IsValid);
+    }
+
+    /// <summary>
+    /// Sent through the module's own handlers (MediatR) to a tenant database in memory that holds
+    /// two tenants' jobs, as a shared database does: SQL Server can't hold them here.
+    /// </summary>
+    [Fact]
+    public async Task ReportJobs_ItemsOrder_OnlyInTheCallersTenantsJob()
+    {
+        var (mine, other) = (Guid.NewGuid(), Guid.NewGuid());
+        var registry = new TenantDbRegistry(NullLogger.Instance);
+        await registry.RegisterTenant(new TenantIdentity(mine, 1), "db", "Server=db", CancellationToken.None);
+        await registry.RegisterTenant(new TenantIdentity(other, 2), "db", "Server=db", CancellationToken.None);
+        var database = Guid.NewGuid().ToString();
+        await using var provider = new ServiceCollection()
+            .AddMediatR(c => c.RegisterServicesFromAssembly(typeof(ReportingStartup).Assembly))
+            .AddDbContext<TenantReportingDbContext>(o => o.UseInMemoryDatabase(database))
+            .AddSingleton<ITenantDbRegistry>(registry)
+            .BuildServiceProvider();
+        var context = provider.GetRequiredService<TenantReportingDbContext>();
+        var job = ReportJob.Create(ReportJobId.Of(Guid.NewGuid()), TenantId.Of(2), LocalizedString.Of("Job"), LocalizedString.Of("Job"), LocalizedString.Of("Job"), LocalizedString.Of("Job"));
+        var item = ReportJobItem.CreateAttachment(AttachmentId.Of(Guid.NewGuid()), 0, LocalizedString.Empty, true);
+        job.AddItem(item);
+        context.ReportJobs.Add(job);
+        await context.SaveChangesAsync();
+
+        var mediator = provider.GetRequiredService<IMediator>();
+        await Assert.ThrowsAsync<NotFoundException>(() => mediator.Send(
+            new SetReportJobItemsOrderCommand(mine, job.Id.Value, [new ReportJobItemsOrderDto(item.Id.Value, 5)])));
+        Assert.Equal(0, item.OrderNumber);
+        await mediator.Send(new SetReportJobItemsOrderCommand(other, job.Id.Value, [new ReportJobItemsOrderDto(item.Id.Value, 5)]));
+        Assert.Equal(5, item.OrderNumber);
     }
 
     [Fact]
