@@ -50,6 +50,8 @@ public static class OnAutomation
         var task = Manager.Tasks.SingleOrDefault(t => t.ID == taskToExecute.ID);
         if (task != null)
         {
+            if (task.Settings.IsType(AutomationTaskType.SysScheduledTask) ? !TZ_CI.IsSysLogin : !TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amRead))
+                return TzCommandError.tzNotAuthorized;
             task.IsSysExecute = TZ_CI.IsSysLogin;
             Manager.StartExecuteAsync(TZ_CI, task);
         }
@@ -63,6 +65,8 @@ public static class OnAutomation
         var tasks = TZ_CI.ds_in.Tables["Tasks"]!;
         var sTask = AutomationTask.Deserialize(tasks.Rows[0]["task"].ToString());
         var task = Manager.Tasks.SingleOrDefault(t => t.ID == sTask.ID);
+        if (task is not null && (task.Settings.IsType(AutomationTaskType.SysScheduledTask) ? !TZ_CI.IsSysLogin : !TZ_CI.Access(TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.amRead)))
+            return TzCommandError.tzNotAuthorized;
         if (task is not null)
             Manager.Abort(task);
 
