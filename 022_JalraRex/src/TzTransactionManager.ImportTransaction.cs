@@ -948,14 +948,14 @@ namespace JalraRex
                                                     TzAccessArea.TRANSACTION,
                                                     TzAccessMethod.INSERT))
                                             {
-                                                return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
+                                                return result = TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
                                             }
                                         }
                                         else if (!TZ_CI.Access(
                                             TzAccessArea.TRANSACTION,
                                             TzAccessMethod.INSERT))
                                         {
-                                            return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
+                                            return result = TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
                                         }
                                     }
                                     break;
