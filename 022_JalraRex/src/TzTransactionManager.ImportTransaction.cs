@@ -1041,12 +1041,12 @@ namespace JalraRex
                                         {
                                             if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE))
                                             {
-                                                return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
+                                                return result = TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
                                             }
                                         }
                                         else if (!TZ_CI.Access(TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE))
                                         {
-                                            return TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
+                                            return result = TzCommandError.SAR_IMPORT_DIRECT_INPUT_NOT_ALLOWED;
                                         }
                                     }
                                     break;
