@@ -103,8 +103,8 @@ internal partial class OnInvoice : SQLTransaction
         var userRole = TzPersonRole.FrontOffice;
 
         var accessArea = (TzAccessArea)(userRole == TzPersonRole.BackOffice ? (int)TzModulesBackOffice.MODBACK_INVOICE : (int)TzModulesFrontOffice.MODFRONT_INVOICE_OUT);
-        // Either select or modify right is enough to create an invoice here.
-        if (!TZ_CI.Access(accessArea, TzAccessMethod.Select) && !TZ_CI.Access(accessArea, TzAccessMethod.Modify))
+        // Either the insert or the modify right is enough to create an invoice here, as for saving one.
+        if (!TZ_CI.Access(accessArea, TzAccessMethod.Insert) && !TZ_CI.Access(accessArea, TzAccessMethod.Modify))
             return TzCommandError.OperationDenied;
 
         // Get Parameters
