@@ -24,6 +24,8 @@ namespace Obbenix.Core.Server.Infrastructure
         public async Task<string> Send(string messageType, string message, CancellationToken cancellationToken)
         {
             var type = _typeNameProvider.GetType(messageType);
+            if (!typeof(IBaseRequest).IsAssignableFrom(type))
+                throw new ArgumentException($"Type '{messageType}' is not a request.", nameof(messageType));
             var request = _serializer.Deserialize(message, type);
             var result = await _mediator.Send(request, cancellationToken);
             return _serializer.Serialize(result);

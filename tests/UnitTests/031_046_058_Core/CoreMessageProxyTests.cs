@@ -71,6 +71,13 @@ public class CoreMessageProxyTests
     }
 
     [Fact]
+    public async Task MessageType_NamingNoRequest_IsRefusedBeforeItsBodyIsRead()
+    {
+        var error = await Assert.ThrowsAsync<ArgumentException>(() => new CoreHost().Send<object>(new StringBuilder("x")));
+        Assert.Equal("messageType", error.ParamName);
+    }
+
+    [Fact]
     public async Task FileParseQuery_ReadsPostingsWithTheGivenTemplate()
     {
         var template = new Template { Columns = { ["Date"] = "Datum", ["Text"] = "Text", ["Amount"] = "Betrag" } };
