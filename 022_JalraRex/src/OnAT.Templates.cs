@@ -22,6 +22,7 @@ namespace JalraRex
             dbm.Table = TzTable.Template;
             dbm.SelFlt = dbm.SelFlt.All;
             dbm.Criteria.Add(TzTemplateFilter.Guid, TzSQLOperator.eq, inRow.PKey.GuidValue);
+            dbm.Criteria.Add(TzTemplateFilter.ClientID, TzSQLOperator.eq, TZ_CI.ClientID);
             errID = dbm.dbSelect(out outTable);
             if (errID != 0)
             {
@@ -32,6 +33,7 @@ namespace JalraRex
             dbm.Table = TzTable.TemplateRecord;
             dbm.SelFlt = dbm.SelFlt.All;
             dbm.Criteria.Add(TzTemplateRecordFilter.TemplateGuid, TzSQLOperator.eq, inRow.PKey.GuidValue);
+            dbm.Criteria.Add(TzTemplateRecordFrnFilter.clientFID, TzSQLOperator.eq, TZ_CI.ClientID);
             errID = dbm.dbSelect(out outRecTable);
             if (errID != 0)
             {
@@ -77,6 +79,7 @@ namespace JalraRex
             dbm.SelFlt = dbm.SelFlt.All;
             if (accfid != TzTransactionType.None)
                 dbm.Criteria.Add(TzTemplateRecordFrnFilter.TransactionTypeFID, TzSQLOperator.eq, (int)accfid);
+            dbm.Criteria.Add(TzTemplateRecordFrnFilter.clientFID, TzSQLOperator.eq, TZ_CI.ClientID);
             dbm.Order.Add(TzTemplateRecordFilter.OrderID);
             errID = dbm.dbSelect(out outRecTable);
             if (errID != 0)
@@ -144,10 +147,15 @@ namespace JalraRex
                 }
                 dbm.UpdFlt = dbm.UpdFlt.Empty | TzTemplateFilter.Code | TzTemplateFilter.Description;
                 dbm.Criteria.Add(TzTemplateFilter.Guid, TzSQLOperator.eq, inRow.PKey.GuidValue);
+                dbm.Criteria.Add(TzTemplateFilter.ClientID, TzSQLOperator.eq, TZ_CI.ClientID);
                 errID = dbm.dbUpdate(out outTable);
                 if (errID != 0)
                 {
                     return errID;
+                }
+                if (outTable.Rows.Count == 0)
+                {
+                    return TzCommandError.C_DB_NO_RECORDS_AFFECTED;
                 }
 
                 dbm.Table = TzTable.TemplateRecord;
