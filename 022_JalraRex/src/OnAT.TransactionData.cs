@@ -403,6 +403,7 @@ namespace JalraRex
             dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.Guid | TzAccountFilter.Code | TzAccountFilter.Name | TzAccountFilter.Balance | TzAccountFilter.BalanceFC | TzAccountFilter.AccountTypeFID;
             dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.StartingBalance | TzAccountFrnFilter.StartingBalanceFC | TzAccountFrnFilter.CurrencyCode | TzAccountFrnFilter.CurrencyUnit | TzAccountFrnFilter.CurrencyFID | TzAccountFrnFilter.IsVATCode | TzAccountFrnFilter.CFAccount;
             dbm.Criteria.Add(TzAccountFilter.Guid, TzSQLOperator.Equal, accountID);
+            dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
             dbm.SetParam(TzFieldParam.FiscalYearFID, TZ_CI.FiscalYearID);
 
             errCode = dbm.dbSelect(out dtAccount);
