@@ -76,17 +76,17 @@ namespace IxtaVik {
         code,
         [TzField("description", TzFieldType.String, 0, 128)] 
         description,
-        Client = 5,
-        ClientID = 6,
+        Client = clientFID,
+        ClientID = clientFID,
         Code = code,
         CompactCaption = 7,
         Description = description,
-        Guid = 8,
+        Guid = templateID,
         MdType = 9,
-        Name = 10,
+        Name = code,
         RecNum = 11,
         TransactionTypeFID = transactionTypeFID,
-        Type = 12,
+        Type = transactionTypeFID,
     }
     [TzSetupTable(TzTable.TemplateRecord)]
     public enum TzTemplateRecordFilter {
@@ -114,7 +114,7 @@ namespace IxtaVik {
         actionID,
         OrderID = orderID,
         TemplateFID = templateFID,
-        TemplateGuid = 7,
+        TemplateGuid = templateFID,
     }
     /// <summary>
     /// The second TzSetupTable argument marks a companion enum for the same table whose members are
@@ -135,7 +135,7 @@ namespace IxtaVik {
         /// </summary>
         [TzReference("tempalteTypeFID", TzTemplateRecordFilter.templateFID, TzTemplateFilter.transactionTypeFID)] 
         tempalteTypeFID,
-        TransactionTypeFID = 2,
+        TransactionTypeFID = tempalteTypeFID,
     }
     [TzSetupTable(TzTable.TemplateSettings)]
     public enum TzTemplateSettingsFilter

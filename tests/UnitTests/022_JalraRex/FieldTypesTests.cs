@@ -62,6 +62,27 @@ public class FieldTypesTests(ModulesHost host)
     }
 
     [Fact]
+    public void The_template_handlers_select_the_template_and_its_records_by_their_stored_columns()
+    {
+        var session = new Mock<IDBInfo>();
+        session.SetupGet(s => s.Login).Returns(string.Empty);
+        var dbm = new TzDBManager(session.Object) { Table = TzTable.Template };
+
+        // As GetTemplate selects them: the template by its key and the session's client, then its records.
+        dbm.SelFlt = dbm.SelFlt.Empty | TzTemplateFilter.Guid;
+        dbm.Criteria.Add(TzTemplateFilter.Guid, TzSQLOperator.eq, Guid.NewGuid());
+        dbm.Criteria.Add(TzTemplateFilter.ClientID, TzSQLOperator.eq, 3);
+        dbm.dbSelect(out System.Data.DataTable _);
+        Assert.Matches(@"WHERE\s+\[Template\]\.\[templateID\] = @P\d+ AND \[Template\]\.\[clientFID\] = @P\d+", dbm.CommandText);
+
+        dbm.Table = TzTable.TemplateRecord;
+        dbm.SelFlt = dbm.SelFlt.All;
+        dbm.Criteria.Add(TzTemplateRecordFilter.TemplateGuid, TzSQLOperator.eq, Guid.NewGuid());
+        dbm.dbSelect(out System.Data.DataTable _);
+        Assert.Matches(@"\[actionID\] FROM \[TemplateRecord\]\s+WHERE\s+\[TemplateRecord\]\.\[templateFID\] = @P\d+", dbm.CommandText);
+    }
+
+    [Fact]
     public async Task A_bank_as_a_client_writes_it_passes_SaveBanks_check_and_goes_on_to_the_import()
     {
         // A session of the host's legacy server, as its modules open one. SaveBank is a user
