@@ -29,7 +29,7 @@ namespace IxtaVik
         /// Lets a $type name pick only what the serializer writes: types of this assembly and of the assemblies
         /// built on it, and the framework's collections and arrays of these, of objects, strings and System values.
         /// </summary>
-        private class OwnTypesBinder : DefaultSerializationBinder
+        public class OwnTypesBinder : DefaultSerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {

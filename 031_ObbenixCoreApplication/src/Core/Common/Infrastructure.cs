@@ -25,7 +25,7 @@ namespace Obbenix.Core.Common.Infrastructure
             TypeNameHandling = TypeNameHandling.Auto,
             NullValueHandling = NullValueHandling.Ignore,
             ContractResolver = new CamelCasePropertyNamesContractResolver(),
-            SerializationBinder = new OwnTypesBinder(),
+            SerializationBinder = new IxtaVik.ObbenixObjectCustomSerializer.OwnTypesBinder(),
         };
 
         public string Serialize(object value)
@@ -36,29 +36,6 @@ namespace Obbenix.Core.Common.Infrastructure
         public object Deserialize(string input, Type type)
         {
             return JsonConvert.DeserializeObject(input, type, Settings);
-        }
-
-        /// <summary>
-        /// Lets a $type name pick only what the serializer writes: types of this assembly and of the assemblies
-        /// built on it, and the framework's collections and arrays of these, of objects, strings and System values.
-        /// </summary>
-        private class OwnTypesBinder : DefaultSerializationBinder
-        {
-            public override Type BindToType(string? assemblyName, string typeName)
-            {
-                var type = base.BindToType(assemblyName, typeName);
-                return IsAllowed(type) ? type : throw new JsonSerializationException($"Type '{typeName}, {assemblyName}' is not allowed.");
-            }
-
-            private static bool IsAllowed(Type type)
-            {
-                var own = typeof(OwnTypesBinder).Assembly;
-                return type.IsArray ? IsAllowed(type.GetElementType()!)
-                    : (type.Assembly == own || type.Assembly.GetReferencedAssemblies().Any(a => a.Name == own.GetName().Name)
-                        || type == typeof(object) || type == typeof(string) || type.IsValueType && type.Namespace == "System"
-                        || type.Namespace == "System.Collections.Generic" || type.Namespace == "System.Collections.ObjectModel")
-                      && type.GetGenericArguments().All(IsAllowed);
-            }
         }
     }
 
