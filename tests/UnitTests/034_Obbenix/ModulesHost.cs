@@ -50,7 +50,7 @@ public sealed class ModulesHost : IAsyncLifetime
     public TenantDbRegistry Registry { get; }
     public WebApplication App { get; private set; } = null!;
     public HttpClient Client { get; private set; } = null!;
-    public ushort RestPort { get; } = TzUtils.GetAvailablePort(47000);
+    public ushort RestPort { get; private set; }
     public ushort ProxyPort { get; private set; }
     public Exception? RegistrationError { get; private set; }
     public LegacyRest Rest { get; } = new("rest-1");
@@ -64,9 +64,12 @@ public sealed class ModulesHost : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        ProxyPort = TzUtils.GetAvailablePort(48000, RestPort);
         await Rest.StartAsync();
         await MovedRest.StartAsync();
+        // Below the range the system hands out for outgoing connections and port 0 (32768 up on
+        // Linux), so that no connection of a test running beside takes them before the host binds.
+        RestPort = TzUtils.GetAvailablePort(27000);
+        ProxyPort = TzUtils.GetAvailablePort(28000, RestPort);
         var builder = WebApplication.CreateBuilder(new WebApplicationOptions { EnvironmentName = Environments.Development });
         builder.Configuration.AddInMemoryCollection(new Dictionary<string, string?>
         {
