@@ -30,13 +30,21 @@ internal static class ModulesServer
         return manager;
     }
 
-    private static int FreePort()
+    /// <summary>
+    /// The first free port from startingPort up, below the range the system hands out for outgoing
+    /// connections and port 0 (32768 up on Linux), so that no connection of the tests running beside
+    /// takes it before the server binds it.
+    /// </summary>
+    private static int FreePort(int startingPort)
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
+        for (int port = startingPort; ; port++)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            try { listener.Start(); }
+            catch (SocketException) { continue; }
+            listener.Stop();
+            return port;
+        }
     }
 
     private static string Start()
@@ -46,7 +54,7 @@ internal static class ModulesServer
         string configuration = bin.Parent.Name;
         string root = bin.Parent.Parent.Parent.Parent.Parent.FullName;
         string folder = Path.Combine(root, "034_Obbenix", "bin", configuration, "net10.0");
-        int proxyPort = FreePort(), restPort = FreePort();
+        int proxyPort = FreePort(29000), restPort = FreePort(proxyPort + 1);
         // The shell ends the server when its input closes, which the test host's end does too,
         // however it ends (the test host may exit without running ProcessExit handlers).
         string command = $"dotnet Obbenix.Modules.Api.dll --ASPNETCORE_URLS=http://127.0.0.1:{proxyPort} --ObbenixFaApiConfiguration:RestPort={restPort}";
