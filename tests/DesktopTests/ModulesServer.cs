@@ -1,8 +1,7 @@
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
+using IxtaVik;
 using PelvaTor;
 
 /// <summary>
@@ -30,23 +29,6 @@ internal static class ModulesServer
         return manager;
     }
 
-    /// <summary>
-    /// The first free port from startingPort up, below the range the system hands out for outgoing
-    /// connections and port 0 (32768 up on Linux), so that no connection of the tests running beside
-    /// takes it before the server binds it.
-    /// </summary>
-    private static int FreePort(int startingPort)
-    {
-        for (int port = startingPort; ; port++)
-        {
-            var listener = new TcpListener(IPAddress.Loopback, port);
-            try { listener.Start(); }
-            catch (SocketException) { continue; }
-            listener.Stop();
-            return port;
-        }
-    }
-
     private static string Start()
     {
         // tests/DesktopTests/bin/<Configuration>/net48 → the repository root.
@@ -54,7 +36,9 @@ internal static class ModulesServer
         string configuration = bin.Parent.Name;
         string root = bin.Parent.Parent.Parent.Parent.Parent.FullName;
         string folder = Path.Combine(root, "034_Obbenix", "bin", configuration, "net10.0");
-        int proxyPort = FreePort(29000), restPort = FreePort(proxyPort + 1);
+        // Below the range the system hands out for outgoing connections and port 0 (32768 up on
+        // Linux), so that no connection of the tests running beside takes them before the server binds.
+        ushort proxyPort = TzUtils.GetAvailablePort(29000), restPort = TzUtils.GetAvailablePort(29000, proxyPort);
         // The shell ends the server when its input closes, which the test host's end does too,
         // however it ends (the test host may exit without running ProcessExit handlers).
         string command = $"dotnet Obbenix.Modules.Api.dll --ASPNETCORE_URLS=http://127.0.0.1:{proxyPort} --ObbenixFaApiConfiguration:RestPort={restPort}";
