@@ -1,9 +1,13 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
 using Obbenix.Fa.Cockpits.Application.Features;
+using Obbenix.Fa.Cockpits.Application.Features.Commands.Category;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance.Services;
 using Obbenix.Fa.Cockpits.Application.Helpers;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Services.Formula;
+using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
 using Obbenix.Fa.Cockpits.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Domain.Entities;
 using Obbenix.Fa.Cockpits.Domain.Entities.Balances;
@@ -158,6 +162,29 @@ public class CockpitRulesTests
         Assert.Equal("300", response.CoaItems[0].GetValue(twice.ColumnId.ToString()));
         Assert.Equal(string.Empty, response.CoaItems[1].GetValue(broken.ColumnId.ToString()));
         Assert.Equal([broken.ColumnId.ToString()], response.ErrorColumnNames);
+    }
+
+    [Fact]
+    public async Task Renaming_a_category_finds_only_the_callers_tenants_own()
+    {
+        var tenant = new Tenant();
+        await using var provider = new ServiceCollection()
+            .AddDbContext<CockpitDbContext>(o => o.UseInMemoryDatabase(Guid.NewGuid().ToString()))
+            .AddSingleton<Obbenix.Fa.BuildingBlocks.Application.Interfaces.IExecutionContextAccessor>(tenant)
+            .BuildServiceProvider();
+        var context = provider.GetRequiredService<CockpitDbContext>();
+        var name = new LocalizedStringDto("Erfolg", "Result", "Résultat", "Risultato");
+        var own = Category.Create(Guid.NewGuid(), LocalizedString.Of(name), false, tenant.TenantId);
+        var other = Category.Create(Guid.NewGuid(), LocalizedString.Of(name), false, Guid.NewGuid());
+        context.Categories.AddRange(own, other);
+        await context.SaveChangesAsync();
+        var handler = ActivatorUtilities.CreateInstance<UpdateCategoryCommandHandler>(provider);
+
+        await handler.Handle(new UpdateCategoryCommand(own.Id, name with { De = "Umsatz" }), CancellationToken.None);
+        await Assert.ThrowsAsync<Obbenix.Fa.Cockpits.Utilities.Exceptions.EntityNotFoundException>(() =>
+            handler.Handle(new UpdateCategoryCommand(other.Id, name with { De = "Umsatz" }), CancellationToken.None));
+        Assert.Equal("Umsatz", own.Name.DeValue);
+        Assert.Equal("Erfolg", other.Name.DeValue);
     }
 
     private static CustomColumnDto Column(ColumnTypes type, string name, int order, string? formula) => new()

@@ -2,6 +2,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
 using FluentValidation;
 using MediatR;
+using Obbenix.Fa.BuildingBlocks.Application.Interfaces;
 using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Category;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
@@ -29,16 +30,18 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Category
     }
 
     /// <summary>
-    /// Replaces the category's localized name; a missing id ends in the null-entity exception, not
-    /// a new row.
+    /// Replaces the category's localized name; a missing id, or one of another tenant, ends in the
+    /// null-entity exception, not a new row.
     /// </summary>
     public class UpdateCategoryCommandHandler : IRequestHandler<UpdateCategoryCommand, Unit>
     {
         private CockpitDbContext _dbContext;
+        private readonly IExecutionContextAccessor _executionContextAccessor;
 
-        public UpdateCategoryCommandHandler(CockpitDbContext dbContext)
+        public UpdateCategoryCommandHandler(CockpitDbContext dbContext, IExecutionContextAccessor executionContextAccessor)
         {
             _dbContext = dbContext;
+            _executionContextAccessor = executionContextAccessor;
         }
 
         public async Task<Unit> Handle(UpdateCategoryCommand request, CancellationToken cancellationToken)
@@ -46,7 +49,7 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Commands.Category
             // Converted before the lookup, so a name that cannot be converted fails before any
             // database read.
             var name = LocalizedString.Of(request.Name);
-            var category = await _dbContext.Categories.FirstOrDefaultAsync(x => x.Id == request.CategoryId, cancellationToken);
+            var category = await _dbContext.Categories.FirstOrDefaultAsync(x => x.Id == request.CategoryId && x.TenantId == _executionContextAccessor.TenantId, cancellationToken);
             Throw.IfEntityNull(category);
 
             category.Name = name;
