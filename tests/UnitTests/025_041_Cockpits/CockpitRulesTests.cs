@@ -14,6 +14,7 @@ using Obbenix.Fa.Cockpits.Domain.Entities.Balances;
 using Obbenix.Fa.Cockpits.Domain.Entities.Balances.DomainEvents;
 using Obbenix.Fa.Cockpits.Domain.Entities.Cells;
 using Obbenix.Fa.Cockpits.Domain.Entities.Cells.ValueObjects;
+using Obbenix.Fa.Cockpits.Domain.Entities.Coas;
 using Obbenix.Fa.Cockpits.Domain.Entities.CockpitRows;
 using Obbenix.Fa.Cockpits.Domain.Entities.Common;
 using Obbenix.Fa.Cockpits.Utilities.Exceptions;
@@ -162,6 +163,23 @@ public class CockpitRulesTests
         Assert.Equal("300", response.CoaItems[0].GetValue(twice.ColumnId.ToString()));
         Assert.Equal(string.Empty, response.CoaItems[1].GetValue(broken.ColumnId.ToString()));
         Assert.Equal([broken.ColumnId.ToString()], response.ErrorColumnNames);
+    }
+
+    [Fact]
+    public void A_mirrored_account_keeps_the_balance_on_its_normal_side_and_its_mirror_the_other()
+    {
+        var saldo = ColumnId.Of("s");
+        var items = CoaItemBuilder.Create()
+            .WithAccountType(2000, AccountType.Liabilities).WithAccount(1, 2000, SignInReporting.Credit, 0)
+            .WithAccountType(3000, AccountType.Revenue).WithAccount(2, 3000, SignInReporting.Credit, 0)
+            .WithAccountBalance(2000, [new BalanceCell(BalanceAmount.Of(0m, 80m), saldo)])
+            .WithAccountBalance(3000, [new BalanceCell(BalanceAmount.Of(30m, 0m), saldo)])
+            .WithAccountMirror(11, SignInReporting.Debit, 2000)
+            .WithAccountMirror(12, SignInReporting.Debit, 3000)
+            .Build();
+
+        Assert.Equal([80m, 0m], new[] { items[1], items[11] }.Select(x => x.GetSignedAmount(saldo).Value));
+        Assert.Equal([0m, 30m], new[] { items[2], items[12] }.Select(x => x.GetSignedAmount(saldo).Value));
     }
 
     [Fact]

@@ -25,8 +25,8 @@ public class AccountItem : CoaItemBase
     }
 
     /// <summary>
-    /// With a mirror, only a positive balance stays on the account; a zero or negative one is
-    /// reported by the mirror instead.
+    /// With a mirror, only a balance on the type's normal side stays on the account (positive for
+    /// assets and costs, negative for liabilities and revenue); any other is reported by the mirror.
     /// </summary>
     internal override BalanceAmount GetInnerBalance(ColumnId columnId)
     {
@@ -37,7 +37,11 @@ public class AccountItem : CoaItemBase
             return realBalance;
         }
 
-        return !realBalance.GetAmount().Positive ? BalanceAmount.Empty : realBalance;
+        var sign = realBalance.GetAmount();
+        var onNormalSide = sign.Positive && (AccountType == AccountType.Assets || AccountType == AccountType.Costs) ||
+                           sign.Negative && (AccountType == AccountType.Liabilities || AccountType == AccountType.Revenue);
+
+        return !onNormalSide ? BalanceAmount.Empty : realBalance;
     }
 
     /// <summary>
