@@ -299,13 +299,14 @@ namespace JalraRex
             {
                 return TzCommandError.NoDataFoundInDatabase;
             }
-            if ((int)dtAccs.Rows[0]["accTypeFID"] == (int)TzAccountTypeEnum.Liabilities
-                || (int)dtAccs.Rows[0]["accTypeFID"] == (int)TzAccountTypeEnum.Income)
+            foreach (DataRow drAcc in dtAccs.Rows)
+            if ((int)drAcc["accTypeFID"] == (int)TzAccountTypeEnum.Liabilities
+                || (int)drAcc["accTypeFID"] == (int)TzAccountTypeEnum.Income)
             {
-                dtAccs.Rows[0]["balance"] = -(decimal)dtAccs.Rows[0]["balance"];
-                dtAccs.Rows[0]["balanceFC"] = -(decimal)dtAccs.Rows[0]["balanceFC"];
-                dtAccs.Rows[0]["balanceCF"] = -(decimal)dtAccs.Rows[0]["balanceCF"];
-                dtAccs.Rows[0]["balanceCFFC"] = -(decimal)dtAccs.Rows[0]["balanceCFFC"];
+                drAcc["balance"] = -(decimal)drAcc["balance"];
+                drAcc["balanceFC"] = -(decimal)drAcc["balanceFC"];
+                drAcc["balanceCF"] = -(decimal)drAcc["balanceCF"];
+                drAcc["balanceCFFC"] = -(decimal)drAcc["balanceCFFC"];
             }
             dbm.Table = TzTable.NumRange;
             dbm.SelFlt = dbm.SelFlt.All;
