@@ -355,10 +355,9 @@ namespace JalraRex
                     }
                 }
 
-                // The contra posting only gets VAT data when its account carries a VAT. The VAT
-                // must exist in the period's rules, as drVAT is used without a null check. Its
-                // amounts are always split as VAT-inclusive.
-                if (drPosting[TzPostingFilter.VATFID].IntValue != -1)
+                // The contra posting only gets VAT data when its account carries a VAT that
+                // exists in the period's rules. Its amounts are always split as VAT-inclusive.
+                if (drPosting[TzPostingFilter.VATFID].IntValue != -1 && vatDT.AsEnumerable().Any(dr => (int)dr["vatID"] == drPosting[TzPostingFilter.VATFID].IntValue))
                 {
                     var vatID = drPosting[TzPostingFilter.VATFID].IntValue;
 
