@@ -248,11 +248,11 @@ namespace JalraRex
                     }
 
                     tempRW[TzPostingFilter.AccountFID].Value = defAccountRow.ID;
-                    tempRW[TzPostingFrnFilter.AccountNumber].Value = defAccountRow[TzAccountFrnFilter.BalanceSheetAccount].StringValue;
-                    tempRW[TzPostingFrnFilter.AccountBalanceSheetAccount].Value = defAccountRow[TzAccountFrnFilter.CurrencyFID].StringValue;
-                    tempRW[TzPostingFrnFilter.AccountMappingID].Value = defAccountRow[TzAccountFilter.AccountNumber].IntValue;
-                    tempRW[TzPostingFrnFilter.AccountMappingCode].Value = defAccountRow[TzAccountFrnFilter.DefaultTaxCountryFID].StringValue;
-                    tempRW[TzPostingFrnFilter.AccountMappingText].Value = defAccountRow[TzAccountFrnFilter.DefaultTaxValueFID].StringValue;
+                    tempRW[TzPostingFrnFilter.AccountNumber].Value = defAccountRow[TzAccountFilter.AccountNumber].StringValue;
+                    tempRW[TzPostingFrnFilter.AccountBalanceSheetAccount].Value = defAccountRow[TzAccountFrnFilter.BalanceSheetAccount].Value;
+                    tempRW[TzPostingFrnFilter.CurrencyFID].Value = defAccountRow[TzAccountFrnFilter.CurrencyFID].IntValue;
+                    tempRW[TzPostingFrnFilter.CountryTax].Value = defAccountRow[TzAccountFrnFilter.DefaultTaxCountryFID].IntValue;
+                    tempRW[TzPostingFrnFilter.ValueTax].Value = defAccountRow[TzAccountFrnFilter.DefaultTaxValueFID].IntValue;
                 }
 
                 // Every copied posting gets a new identity, is pointed at the new transaction and
