@@ -209,16 +209,16 @@ namespace JalraRex
 				dbManager.Criteria.Add(TzPostingFrnFilter.DocDate, TzSQLOperator.GreaterEqual, dFrom, true);
 				dbManager.Criteria.Add(TzPostingFrnFilter.DocDate, TzSQLOperator.LessEqual, dUntil, true);
 			}
-			// This keeps postings not flagged visible, plus visible ones dated exactly on the
+			// This keeps postings flagged visible, plus invisible ones dated exactly on the
 			// first or the last day of the period.
 			if (bSuppressInvisible)
 			{
 				dbManager.Criteria.BeginGroup();
-				dbManager.Criteria.Add(TzPostingFilter.IsVisibleOnCostCenter, TzSQLOperator.Equal, false, true);
+				dbManager.Criteria.Add(TzPostingFilter.IsVisibleOnCostCenter, TzSQLOperator.Equal, true, true);
 				dbManager.Criteria.GroupOperator(TzSQLGroupOperator.Or);
 
 				dbManager.Criteria.BeginGroup();
-				dbManager.Criteria.Add(TzPostingFilter.IsVisibleOnCostCenter, TzSQLOperator.Equal, true, true);
+				dbManager.Criteria.Add(TzPostingFilter.IsVisibleOnCostCenter, TzSQLOperator.Equal, false, true);
 
 				dbManager.Criteria.GroupOperator(TzSQLGroupOperator.And);
 				if (!IsProjectWhole)
