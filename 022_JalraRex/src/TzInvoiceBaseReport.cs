@@ -271,10 +271,10 @@ namespace JalraRex
                 case IxtaVik.TzInvoiceSelectEnum.Open:
                     lzDBMgr.Criteria.Add(IxtaVik.TzInvoiceFilter.ValueDate,
                                     IxtaVik.TzSQLOperator.SmallerOrEqual,
-                                    ldMinDate, true);
+                                    ldMaxDate, true);
                     lzDBMgr.Criteria.Add(IxtaVik.TzInvoiceFilter.ValueDate,
                                     IxtaVik.TzSQLOperator.GreaterOrEqual,
-                                    ldMaxDate, true);
+                                    ldMinDate, true);
                     break;
                 // Three alternatives are joined with Or inside one outer group. The first is an
                 // invoice on or after the limit date with a non-zero custom balance. The second is
