@@ -107,6 +107,18 @@ public class VatModuleRulesTests
         Assert.Empty(result.DeletedPostings);
     }
 
+    [Fact]
+    public void A_posting_deleted_and_added_again_with_other_values_replaces_the_old_one()
+    {
+        var tenant = TenantId.Of(7);
+        var posting = Posting(PostingType.None, 200m, 16.2m, false);
+
+        var result = InputPostingProcessor.Process([], [(posting with { IsDeleted = true }).ToInputPosting(tenant), (posting with { Amount = 300m, FcAmount = 300m }).ToInputPosting(tenant)]);
+
+        Assert.Equal(200m, Assert.Single(result.DeletedPostings.Values).Amount.NetAmount.Value);
+        Assert.Equal(300m, Assert.Single(result.CreatedPostings.Values).Amount.NetAmount.Value);
+    }
+
     private static readonly Guid InvoiceTransaction = Guid.NewGuid();
 
     private static PostingDto Posting(PostingType type, decimal amount, decimal vat, bool deleted) => new(

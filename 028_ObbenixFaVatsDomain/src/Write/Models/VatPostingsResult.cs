@@ -24,9 +24,10 @@ public record VatPostingsResult(
             // The source and linked posting IDs together key both dictionaries.
             var key = new VatPostingReference(posting.SourcePostingId, posting.LinkedPostingId);
 
-            // A posting deleted earlier and now re-added cancels out, so it ends up in neither
-            // dictionary; only a new key is recorded as created.
-            if(!DeletedPostings.Remove(key))
+            // A posting deleted earlier and now re-added unchanged cancels out, so it ends up in
+            // neither dictionary; a new key, or one re-added with other values, is recorded as
+            // created, and the earlier deletion stays so the new posting replaces the old one.
+            if(!(DeletedPostings.TryGetValue(key, out var deleted) && deleted == posting && DeletedPostings.Remove(key)))
             {
                 // The same key created twice in a run throws instead of overwriting the first
                 // posting.

@@ -16,7 +16,8 @@ public static class InputPostingProcessor
         var invoiceVat = InvoiceVat.Load(existingPostings);
         var result = new VatPostingsResult([], []);
 
-        // Applied in the given order, so a deletion and a re-addition of one posting cancel out.
+        // Applied in the given order, so a deletion and an unchanged re-addition of one posting
+        // cancel out.
         foreach (var inputPosting in inputPostings)
         {
             result.AddDelta(invoiceVat.ApplyInputPosting(inputPosting));

@@ -38,8 +38,14 @@ internal class VatPostingRepository : BulkChangeRepository<VatPostingReference, 
     public void Delete(VatPosting vatPosting)
     {
         var id = new VatPostingReference(vatPosting.SourcePostingId, vatPosting.LinkedPostingId);
+        // A posting queued for creation under the same ids replaces the stored one, so it is
+        // written over it instead of being inserted beside it and then deleted.
+        if (CreatedEntities.Remove(id, out var replacement))
+        {
+            CreatedOrUpdatedEntities.Add(id, replacement);
+        }
         // Deleting the same posting twice keeps the first queued instance instead of throwing.
-        if (!DeletedEntities.TryGetValue(id, out _))
+        else if (!DeletedEntities.TryGetValue(id, out _))
         {
             DeletedEntities.Add(id, vatPosting);
         }
