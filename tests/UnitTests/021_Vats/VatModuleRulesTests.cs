@@ -40,6 +40,18 @@ public class VatModuleRulesTests
     }
 
     [Fact]
+    public void Rolling_back_the_invoice_summary_drop_creates_the_summaries_before_the_postings_pointing_at_them()
+    {
+        using var context = new VatContextFactory().CreateDbContext([]);
+
+        var script = context.GetService<IMigrator>().GenerateScript("DomainRefactoringDeletedInvoiceSummaryTables", "AddCheckpointState");
+
+        var summaries = script.IndexOf("CREATE TABLE [vat].[InvoiceVatSummaries]");
+        Assert.InRange(summaries, 0, script.IndexOf("CREATE TABLE [vat].[InvoicePostings]"));
+        Assert.InRange(summaries, 0, script.IndexOf("CREATE TABLE [vat].[PaymentPostings]"));
+    }
+
+    [Fact]
     public void The_periods_of_a_fiscal_year_are_its_quarters_and_the_years_reconciliation()
     {
         var localizer = new StringLocalizerFactory(NullLoggerFactory.Instance, new English()).Create(typeof(GetVatDateRangesController.GetVatDateRangesQuery));
