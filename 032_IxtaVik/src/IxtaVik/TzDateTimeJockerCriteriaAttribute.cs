@@ -75,14 +75,22 @@ namespace IxtaVik
                     break;
                 case CriteriaValueType.multiple:
 
-                    // Each value adds its own day window to the same criteria, so the windows are
-                    // combined the way the criteria joins its conditions.
+                    // Each value adds its own day window in brackets, joined with OR, and the
+                    // windows together are one bracket joined to the other conditions with AND.
+                    bool first = true;
                     foreach (object val in MultipleValues)
                     {
                         jockertManager.GetDate(val.ToString(), out date);
-                        criteria.Add(ParentItem.TableEnum, TzSQLOperator.MORE_EQUAL, date, true);
+                        if (first)
+                            criteria.BeginGroup();
+                        criteria.BeginGroup();
+                        criteria.Add(ParentItem.TableEnum, TzSQLOperator.MORE_EQUAL, date, first);
                         criteria.Add(ParentItem.TableEnum, TzSQLOperator.LESS, date.Date.AddDays(1), true);
+                        criteria.EndGroup();
+                        first = false;
                     }
+                    if (!first)
+                        criteria.EndGroup();
                     break;
             }
 

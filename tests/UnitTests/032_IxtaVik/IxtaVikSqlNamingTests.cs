@@ -52,4 +52,26 @@ public class IxtaVikSqlNamingTests
         Assert.Equal(TzPostingFilter.accountFID, criteria[0].Field);
         Assert.Throws<System.ArgumentException>(() => new TzCriteria().Add(3, TzSQLOperator.EQUAL, 5));
     }
+
+    // The conditions as the database manager joins them after WHERE, with the dates as day and month.
+    private static string WhereText(TzCriteria c) => string.Concat(Enumerable.Range(0, c.Count).Select(i =>
+        $" {c.GetOperator(i)} {c.isBrecket(i, true)}{c[i].Field} {TzAttributProvider.GetName(c[i].Operator)} {(c[i].Value is System.DateTime d ? d.ToString("dd.MM") : c[i].Value)}{c.isBrecket(i, false)}")).Trim();
+
+    private static TzCriteria FilterAfterRole(TzPayablesManualPaymentDataView item, string values)
+    {
+        var view = new TzDataView(typeof(TzPayablesManualPaymentDataView));
+        TzCriteriaFieldAttribute filter = view[item].CriteriaField;
+        filter.SingleValue = values;
+        filter.Enabled = true;
+        var criteria = new TzCriteria(TzPaymentFilter.personRoleFID, TzSQLOperator.EQUAL, 5);
+        filter.SetCriteriaField(criteria);
+        return criteria;
+    }
+
+    [Fact]
+    public void A_date_filter_of_several_days_keeps_the_rows_of_any_of_those_days()
+    {
+        Assert.Equal("personRoleFID = 5 AND ((docDate >= 01.06 AND docDate < 02.06) OR (docDate >= 03.06 AND docDate < 04.06))",
+            WhereText(FilterAfterRole(TzPayablesManualPaymentDataView.TransactionDate, "01.06.2025;03.06.2025")));
+    }
 }
