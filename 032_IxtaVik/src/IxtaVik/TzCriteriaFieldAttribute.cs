@@ -183,7 +183,7 @@ namespace IxtaVik
 
         /// <summary>
         /// Adds the filter's conditions to the criteria when it is enabled: a single value is
-        /// compared for equality, several values are joined with OR, a range is bounded by its
+        /// compared for equality, several values are joined with OR in brackets, a range is bounded by its
         /// ends. Returns whether the filter is enabled.
         /// </summary>
         public virtual bool SetCriteriaField(TzCriteria criteria)
@@ -200,9 +200,13 @@ namespace IxtaVik
                     bool first = true;
                     foreach (object value in MultipleValues)
                     {
+                        if (first)
+                            criteria.BeginGroup();
                         criteria.Add(field, TzSQLOperator.EQUAL, value, first);
                         first = false;
                     }
+                    if (!first)
+                        criteria.EndGroup();
                     break;
                 case CriteriaValueType.range:
                     if (FirstValue != null)

@@ -74,4 +74,11 @@ public class IxtaVikSqlNamingTests
         Assert.Equal("personRoleFID = 5 AND ((docDate >= 01.06 AND docDate < 02.06) OR (docDate >= 03.06 AND docDate < 04.06))",
             WhereText(FilterAfterRole(TzPayablesManualPaymentDataView.TransactionDate, "01.06.2025;03.06.2025")));
     }
+
+    [Fact]
+    public void A_filter_of_several_values_keeps_the_conditions_before_it()
+    {
+        Assert.Equal("personRoleFID = 5 AND (PaymentType = 1 OR PaymentType = 2)",
+            WhereText(FilterAfterRole(TzPayablesManualPaymentDataView.BankPayType, "1;2")));
+    }
 }
