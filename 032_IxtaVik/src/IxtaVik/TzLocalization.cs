@@ -544,11 +544,12 @@ namespace IxtaVik
 		/// </summary>
 		public static void SetLocalization(TzLocalizationInfo localization)
         {
-			// Assigns only to the new TzLocalizationInfo returned here, which is not stored, so
-			// LocalizeString still reads the stored text.
-			var loc = GetLocalization(localization.StringID);
-			loc.Text = localization.Text;
-			loc.ToolTipText = localization.ToolTipText;
+			// Writes to the stored string of the current language (added when it has none), which
+			// LocalizeString then reads.
+			LocString loc = m_obbenixLocalizer[localization.StringID.ToString()] ?? new LocString { id = localization.StringID };
+			loc.text = localization.Text;
+			loc.tooltip = localization.ToolTipText;
+			m_obbenixLocalizer.LocLanguage?.Add(loc);
 			LocalizeString(localization.StringID);
 		}
 

@@ -24,4 +24,25 @@ public class LocalizationTableTests
         Assert.Equal("Assign selected users to clients", known.ToolTipText);
         Assert.Equal("", unknown.Text);
     }
+
+    [Fact]
+    public void New_text_set_for_a_string_id_reaches_its_bound_text_and_stays()
+    {
+        lock (typeof(ServiceLocator))
+            if (!ServiceLocator.Initialized)
+                ServiceLocator.Initialize(new NullRuntimePlatform(), new NullLicenseServer(), new NullLocalizationService(), initLogDir: false);
+        Assert.True(TzLocalization.Load(TzTypesSettings.ProductLanguageFID));
+
+        using var bound = new TzLocalizationString(284336, "default");
+        try
+        {
+            TzLocalization.SetLocalization(new TzLocalizationInfo(284336, "Rebuild indexes", "Rebuild the indexes"));
+            Assert.Equal("Rebuild indexes", bound.Text);
+            Assert.Equal("Rebuild the indexes", TzLocalization.GetLocalization(284336).ToolTipText);
+        }
+        finally
+        {
+            TzLocalization.SetLocalization(new TzLocalizationInfo(284336, "Rebuild DB Indexes", null));
+        }
+    }
 }
