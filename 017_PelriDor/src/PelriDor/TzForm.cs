@@ -520,7 +520,8 @@ public class TzForm : Form
             InitTaskManager();
         }
 
-        return _taskManager.AddTask(new Action(async () =>
+        var done = new TaskCompletionSource<object>();
+        _taskManager.AddTask(new Action(async () =>
         {
             if (IsDisposed)
             {
@@ -538,19 +539,29 @@ public class TzForm : Form
             if (action != null)
             {
                 // Run the action in the main thread.
-                if (InvokeRequired)
+                try
                 {
-                    this.Invoke(action);
+                    if (InvokeRequired)
+                    {
+                        this.Invoke(action);
+                    }
+                    else
+                    {
+                        action();
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    action();
+                    OnExceptionHandled(ex);
                 }
             }
+            done.TrySetResult(null);
         }),
             delay: delay,
             taskName
         );
+        // Ends when the action has run, or when the task manager is released with the form.
+        return Task.WhenAny(done.Task, Task.Delay(Timeout.Infinite, _taskManager.CancellationToken));
     }
 
     /// <summary>

@@ -26,4 +26,27 @@ public class AdminScreenTests
             Assert.Equal("Acme AG", form.LicenseName);
         }
     }
+
+    private sealed class ActionForm : PelriDor.TzForm
+    {
+        public Exception Handled;
+        protected override void OnExceptionHandled(Exception ex) => Handled = ex;
+    }
+
+    [Fact]
+    public void AQueuedActionHasRunWhenItsTaskEndsAndItsErrorGoesToTheFormsHandler()
+    {
+        using (var ui = new UiThread())
+        using (var form = new ActionForm())
+        {
+            bool ran = false;
+            Task queued = form.ExecuteAction(() => ran = true, 100);
+            form.Show();
+            ui.WaitFor(queued);
+            Assert.True(ran);
+
+            ui.WaitFor(form.ExecuteAction(() => throw new InvalidOperationException("no servers")));
+            Assert.Equal("no servers", form.Handled?.Message);
+        }
+    }
 }
