@@ -72,6 +72,26 @@ public class DmsProfileTests
     }
 
     [Fact]
+    public void StorageScreenFollowsAccessUpdatesAfterItIsPlacedAgain()
+    {
+        using (var owner = new Form())
+        using (var storages = new DMSStoragesControl { Dock = DockStyle.Fill })
+        {
+            var toolbar = All(storages).Single(c => c.Name == "tb_Main");
+            owner.Show();
+            for (int placed = 0; placed < 2; placed++)
+            {
+                owner.Controls.Add(storages);
+                // An access update sets the toolbar to the user's rights again.
+                toolbar.Enabled = !storages.Accessed;
+                IxtaVik.TzAccessManager.Refresh();
+                Assert.Equal(storages.Accessed, toolbar.Enabled);
+                owner.Controls.Remove(storages);
+            }
+        }
+    }
+
+    [Fact]
     public void EloUrlTypedWithoutSchemeGetsItsRepositoryAndAPortChangeKeepsIt()
     {
         using (var manager = new TzBaseClientManager(true, false))

@@ -165,12 +165,14 @@ namespace TelbeNix.DMS
             {
                 if (signed)
                 {
-                    TzAccessManager.Instance.AccessUpdated += AccessManager_AccessUpdated;
+                    TzAccessManager.Instance.AccessUpdated -= AccessManager_AccessUpdated;
+                    signed = false;
                 }
             }
             else if (!signed)
             {
-                TzAccessManager.Instance.AccessUpdated -= AccessManager_AccessUpdated;
+                TzAccessManager.Instance.AccessUpdated += AccessManager_AccessUpdated;
+                signed = true;
             }
             UpdateAccess();
             base.OnParentChanged(e);
