@@ -31,7 +31,15 @@ namespace DradaVel
 			{
 				msg = value;
 				UpdateInfo();
-				Focus();
+				// Like UpdateInfo, focus goes through the form's own thread.
+				if (InvokeRequired)
+				{
+					Invoke(new Func<bool>(Focus));
+				}
+				else
+				{
+					Focus();
+				}
 			}
 		}
 
