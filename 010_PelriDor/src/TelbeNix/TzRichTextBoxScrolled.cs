@@ -93,14 +93,14 @@ namespace TelbeNix
 
         protected override void WndProc(ref Message m)
         {
+            base.WndProc(ref m);
+
             if (m.Msg == WM_VSCROLL || m.Msg == WM_MOUSEWHEEL)
             {
-                // Runs before base handles the message, so it sees the position before this scroll
-                // is applied.
+                // Runs after base has handled the message, so it sees the position this scroll
+                // has reached.
                 this.CheckScrollEvent();
             }
-
-            base.WndProc(ref m);
         }
 
         // The current scroll position
