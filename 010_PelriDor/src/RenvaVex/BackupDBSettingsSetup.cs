@@ -34,15 +34,15 @@ namespace RenvaVex
 		//--------------------------------------------------------------------------
 		public string CanSave(AutomationTask task)
 		{
-			// A password and a path are required only when encryption is on. An unencrypted backup
-			// may have an empty path.
+			// A password is required only when encryption is on. The backup writes to the path
+			// either way, so a path is always required.
 			if (_settings.Encrypt)
 			{
 				if (string.IsNullOrWhiteSpace(_settings.Password))
 					return TzLocalization.CreateText(307071, "Pasword is not defined");
-				if (string.IsNullOrWhiteSpace(_settings.BackupFilePath))
-					return TzLocalization.CreateText(307072, "Path is not defined");
 			}
+			if (string.IsNullOrWhiteSpace(_settings.BackupFilePath))
+				return TzLocalization.CreateText(307072, "Path is not defined");
 
 			// The confirm box is never stored. It is only compared here, and this check runs even
 			// when encryption is off.

@@ -83,4 +83,21 @@ public class AutomationTests
             Assert.Equal(new[] { "Sales", "Master" }, grid.Rows.Cast<TzRow>().Select(r => r["database"].StringValue));
         }
     }
+
+    [Fact]
+    public void ABackupTaskWithoutAPathIsNotSaved()
+    {
+        if (!ServiceLocator.Initialized)
+            ServiceLocator.Initialize(new NullRuntimePlatform(), new NullLicenseServer(), new NullLocalizationService(), initLogDir: false);
+        // A new settings backup: unencrypted, and no file chosen yet.
+        var settings = new BackupDBSettingsSettings();
+        using (var setup = new BackupDBSettingsSetup())
+        {
+            setup.Setup(new AutomationTask(settings), settings, null, new List<DBItem>(), null);
+            Assert.NotNull(setup.CanSave(new AutomationTask(settings)));
+
+            settings.BackupFilePath = "/tmp/settings.xml";
+            Assert.Null(setup.CanSave(new AutomationTask(settings)));
+        }
+    }
 }
