@@ -33,7 +33,9 @@ namespace RenvaVex
 		//--------------------------------------------------------------------------
 		public string CanSave(AutomationTask task)
 		{
-			// Any path is accepted, including an empty one.
+			// The backup writes to the path, so an empty one is refused.
+			if (string.IsNullOrWhiteSpace(_settings.BackupFilePath))
+				return TzLocalization.CreateText(307072, "Path is not defined");
 			return null;
 		}
 

@@ -277,10 +277,12 @@ namespace RenvaVex
         #region IAutomationActionSetup Members
 
         /// <summary>
-        /// Always accepts, including an empty path.
+        /// Refuses an empty path, since the backup writes to it.
         /// </summary>
         public string CanSave(AutomationTask task)
         {
+            if (string.IsNullOrWhiteSpace(_settings.BackupFilePath))
+                return TzLocalization.CreateText(307072, "Path is not defined");
             return null;
         }
 
@@ -438,6 +440,8 @@ namespace RenvaVex
 
         public string CanSave(AutomationTask task)
         {
+            if (string.IsNullOrWhiteSpace(_settings.BackupFilePath))
+                return TzLocalization.CreateText(307072, "Path is not defined");
             return null;
         }
 

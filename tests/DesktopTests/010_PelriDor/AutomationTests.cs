@@ -99,5 +99,18 @@ public class AutomationTests
             settings.BackupFilePath = "/tmp/settings.xml";
             Assert.Null(setup.CanSave(new AutomationTask(settings)));
         }
+
+        // The other backups write to their path as well.
+        using (var jobs = new BackupReportJobsSetup())
+        using (var attachments = new BackupAttachmentsSetup())
+        using (var reports = new BackupCustomReportsSetup())
+        {
+            jobs.Setup(null, new BackupReportJobsSettings(), null, new List<DBItem>(), null);
+            attachments.Setup(null, new BackupAttachmentsSettings(), null, new List<DBItem>(), null);
+            reports.Setup(null, new BackupCustomReportsSettings(), null, new List<DBItem>(), null);
+            Assert.NotNull(jobs.CanSave(null));
+            Assert.NotNull(attachments.CanSave(null));
+            Assert.NotNull(reports.CanSave(null));
+        }
     }
 }
