@@ -53,9 +53,17 @@ public class IxtaVikSqlNamingTests
         Assert.Throws<System.ArgumentException>(() => new TzCriteria().Add(3, TzSQLOperator.EQUAL, 5));
     }
 
-    // The conditions as the database manager joins them after WHERE, with the dates as day and month.
-    private static string WhereText(TzCriteria c) => string.Concat(Enumerable.Range(0, c.Count).Select(i =>
-        $" {c.GetOperator(i)} {c.isBrecket(i, true)}{c[i].Field} {TzAttributProvider.GetName(c[i].Operator)} {(c[i].Value is System.DateTime d ? d.ToString("dd.MM") : c[i].Value)}{c.isBrecket(i, false)}")).Trim();
+    // The WHERE text the server's database manager builds from the criteria, with its parameter names.
+    private static string WhereText(TzCriteria c)
+    {
+        var session = new Moq.Mock<IDBInfo>();
+        session.SetupGet(s => s.Login).Returns(string.Empty);
+        var dbm = new TzDBManager(session.Object) { Table = TzTable.Payment };
+        dbm.SelFlt = dbm.SelFlt.All;
+        dbm.Criteria = c;
+        dbm.dbSelect(out TzDataTable _);
+        return System.Text.RegularExpressions.Regex.Replace(dbm.CommandText[(dbm.CommandText.IndexOf(" WHERE ") + 7)..], @"\s+", " ").Trim();
+    }
 
     private static TzCriteria FilterAfterRole(TzPayablesManualPaymentDataView item, string values)
     {
@@ -71,14 +79,14 @@ public class IxtaVikSqlNamingTests
     [Fact]
     public void A_date_filter_of_several_days_keeps_the_rows_of_any_of_those_days()
     {
-        Assert.Equal("personRoleFID = 5 AND ((docDate >= 01.06 AND docDate < 02.06) OR (docDate >= 03.06 AND docDate < 04.06))",
+        Assert.Equal("[Payment].[personRoleFID] = @P0 AND (([Payment].[docDate] >= @P1 AND [Payment].[docDate] < @P2) OR ([Payment].[docDate] >= @P3 AND [Payment].[docDate] < @P4))",
             WhereText(FilterAfterRole(TzPayablesManualPaymentDataView.TransactionDate, "01.06.2025;03.06.2025")));
     }
 
     [Fact]
     public void A_filter_of_several_values_keeps_the_conditions_before_it()
     {
-        Assert.Equal("personRoleFID = 5 AND (PaymentType = 1 OR PaymentType = 2)",
+        Assert.Equal("[Payment].[personRoleFID] = @P0 AND ([Payment].[PaymentType] = @P1 OR [Payment].[PaymentType] = @P2)",
             WhereText(FilterAfterRole(TzPayablesManualPaymentDataView.BankPayType, "1;2")));
     }
 }
