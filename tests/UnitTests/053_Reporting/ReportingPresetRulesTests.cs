@@ -56,4 +56,11 @@ public class ReportingPresetRulesTests
         var values = (List<PresetValue>)typeof(Preset).GetField("_presetValues", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(preset)!;
         Assert.Equal("2025-01-01", Assert.Single(values).ValidFromDate.GetStringValue());
     }
+
+    [Fact]
+    public void SingleCostCenterKinds_EachUseTheSettingsTypeOfTheirName()
+    {
+        Assert.Equal("CostCenterSingle", ReportType.FromId(52)!.GetPresetType().Name);
+        Assert.Equal("CostCenterSingleOnlyCc", ReportType.FromId(88)!.GetPresetType().Name);
+    }
 }

@@ -286,10 +286,10 @@ public abstract class ReportType : Enumeration<ReportType>
     public static ReportType Profit_Loss_With_Py_And_Budget_And_Difference { get; } = new ReportTypeWithPresets<BaseReportPresets>(51, "ReportType.Profit/Loss with P.Y. With Budget and diff.", isObsolete: true);
     
     /// <summary>
-    /// The settings types look swapped against the names: id 52 uses CostCenterSingleOnlyCc and id
-    /// 88 uses CostCenterSingle.
+    /// Each single cost center kind uses the settings type of its own name: id 52 uses
+    /// CostCenterSingle and id 88 uses CostCenterSingleOnlyCc.
     /// </summary>
-    public static ReportType Costcenter_Single { get; } = new ReportTypeWithPresets<CostCenterSingleOnlyCc>(52, "ReportType.Cost Center Single");
+    public static ReportType Costcenter_Single { get; } = new ReportTypeWithPresets<CostCenterSingle>(52, "ReportType.Cost Center Single");
     
     public static ReportType Costcenters { get; } = new ReportTypeWithPresets<CostCenters>(53, "ReportType.Cost Centers");
     
@@ -367,7 +367,7 @@ public abstract class ReportType : Enumeration<ReportType>
 
     public static ReportType Cost_Center_Invoices { get; } = new ReportTypeWithPresets<BaseReportPresets>(87, "ReportType.Cost Center Invoices", isObsolete: true);
 
-    public static ReportType Costcenter_Single_Only_Cc { get; } = new ReportTypeWithPresets<CostCenterSingle>(88, "ReportType.Costcenter single (only CC)");
+    public static ReportType Costcenter_Single_Only_Cc { get; } = new ReportTypeWithPresets<CostCenterSingleOnlyCc>(88, "ReportType.Costcenter single (only CC)");
 
     public static ReportType Gl_Cost_Center_Account_Statements { get; } = new ReportTypeWithPresets<GlCostCenterAccountStatements>(89, "ReportType.Account statements with CC");
 
