@@ -39,7 +39,7 @@ public class BalanceCockpitController: ApiControllerBase
     [Route("/api/finance/v1/cockpit/balance/clone")]
     public async Task Clone([FromQuery] Guid cockpitId, CancellationToken cancellationToken)
     {
-        await Module.Send(new CloneCostCenterCockpitCommand(cockpitId), cancellationToken);
+        await Module.Send(new CloneBalanceCockpitCommand(cockpitId), cancellationToken);
     }
 
     [HttpGet]

@@ -1,7 +1,11 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Obbenix.Fa.BuildingBlocks.Application.Exceptions;
+using Obbenix.Fa.Cockpits.Application.Contracts;
 using Obbenix.Fa.Cockpits.Application.Features;
+using Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit;
 using Obbenix.Fa.Cockpits.Application.Features.Commands.Category;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance.Services;
@@ -203,6 +207,45 @@ public class CockpitRulesTests
             handler.Handle(new UpdateCategoryCommand(other.Id, name with { De = "Umsatz" }), CancellationToken.None));
         Assert.Equal("Umsatz", own.Name.DeValue);
         Assert.Equal("Erfolg", other.Name.DeValue);
+    }
+
+    [Fact]
+    public async Task The_balance_clone_route_copies_the_balance_cockpit_with_its_columns()
+    {
+        await using var provider = new ServiceCollection()
+            .AddDbContext<CockpitDbContext>(o => o.UseInMemoryDatabase(Guid.NewGuid().ToString()))
+            .AddSingleton<Obbenix.Fa.BuildingBlocks.Application.Interfaces.IExecutionContextAccessor>(new Tenant())
+            .BuildServiceProvider();
+        var context = provider.GetRequiredService<CockpitDbContext>();
+        var text = LocalizedString.Of(new LocalizedStringDto("Erfolg", "Result", "Résultat", "Risultato"));
+        var id = Guid.NewGuid();
+        context.BalanceCockpits.Add(BalanceCockpit.Create(id, text, text, text, true, Guid.NewGuid(), Guid.NewGuid(), false, true, 1, [0], [10],
+            [CustomColumn.Create(Guid.NewGuid(), text, id, null, null, ColumnTypes.Balance, true, 1, 0, false, null, null, "", true, Guid.NewGuid())]));
+        await context.SaveChangesAsync();
+        var module = new Recorded();
+
+        await On<BalanceCockpitController>(module).Clone(id, CancellationToken.None);
+        await ActivatorUtilities.CreateInstance<CloneBalanceCockpitCommandHandler>(provider)
+            .Handle(Assert.IsType<CloneBalanceCockpitCommand>(module.Sent), CancellationToken.None);
+        await context.SaveChangesAsync();
+
+        Assert.Equal(2, context.BalanceCockpits.Count());
+        Assert.Equal(2, context.CustomColumns.Select(x => x.CockpitId).Distinct().Count());
+    }
+
+    private static T On<T>(ICockpitModule module) where T : ControllerBase, new() => new()
+    {
+        ControllerContext = new ControllerContext
+            { HttpContext = new DefaultHttpContext { RequestServices = new ServiceCollection().AddSingleton(module).BuildServiceProvider() } }
+    };
+
+    /// <summary>Keeps what a controller sends into the module.</summary>
+    private sealed class Recorded : ICockpitModule
+    {
+        public object? Sent { get; private set; }
+        public Task Send(ICommandRequest command, CancellationToken cancellationToken) { Sent = command; return Task.CompletedTask; }
+        public Task<TResult> Send<TResult>(ICommandRequest<TResult> command, CancellationToken cancellationToken) { Sent = command; return Task.FromResult(default(TResult)!); }
+        public Task<TResult> Send<TResult>(IQueryRequest<TResult> query, CancellationToken cancellationToken) { Sent = query; return Task.FromResult(default(TResult)!); }
     }
 
     private static CustomColumnDto Column(ColumnTypes type, string name, int order, string? formula) => new()
