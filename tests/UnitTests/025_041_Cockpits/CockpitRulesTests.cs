@@ -25,6 +25,7 @@ using Obbenix.Fa.Cockpits.Utilities.Exceptions;
 using Obbenix.Fa.Cockpits.Utilities.Localization;
 using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using Account = Obbenix.Fa.Cockpits.Domain.Entities.Balances.Account;
+using BudgetPeriod = Obbenix.Fa.Cockpits.Domain.Entities.Balances.BudgetPeriod;
 using FiscalYear = Obbenix.Fa.Cockpits.Domain.Entities.Balances.FiscalYear;
 
 namespace UnitTests.Cockpits;
@@ -167,6 +168,24 @@ public class CockpitRulesTests
         Assert.Equal("300", response.CoaItems[0].GetValue(twice.ColumnId.ToString()));
         Assert.Equal(string.Empty, response.CoaItems[1].GetValue(broken.ColumnId.ToString()));
         Assert.Equal([broken.ColumnId.ToString()], response.ErrorColumnNames);
+    }
+
+    [Fact]
+    public void A_relative_budget_column_takes_the_default_budget_of_its_target_fiscal_year()
+    {
+        var key = AccountBalanceKey.Of(1000, -1);
+        var ledger = AccountLedger.Create([], [Account.Create(key, AccountType.Assets, Amount.Empty)], [], [],
+            [new BudgetPeriod(key, BudgetId.Of(1), Date.Of(new DateTime(2024, 6, 1)), Amount.Of(10m)),
+             new BudgetPeriod(key, BudgetId.Of(2), Date.Of(new DateTime(2024, 6, 1)), Amount.Of(20m))]);
+        var budget = Column(ColumnTypes.Budget, "Budget", 1, null) with { IsStatic = false, FiscalYear = 0, BudgetId = 1 };
+        var cockpit = new BalanceCockpitDto(Guid.NewGuid(), null!, null!, null!, Guid.NewGuid(), Guid.NewGuid(), false, false, true, 1, [0], [], [budget]);
+        var tenant = new TenantInfo("Muster AG", "", "", "", [new(1, "2023", new DateTime(2023, 1, 1), new DateTime(2023, 12, 31), 2900, 1),
+            new(2, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), 2900, 2)]);
+
+        var cells = new CockpitCellService(Evaluator).CreateAccountCells(cockpit,
+            [new Obbenix.Fa.Cockpits.Application.Interfaces.Account(1000, "1000", "Kasse", 1, false, -1, "", 0, 0)], ledger, tenant, 2024);
+
+        Assert.Equal(20m, Assert.Single(cells[1000]).GetValue().GetAmount().Value);
     }
 
     [Fact]

@@ -174,7 +174,7 @@ public class CockpitCellService : ICockpitCellService
             // For relative columns, the target year is the current fiscal year plus the column
             // offset. For example, 2024 with an offset of -1 looks for a fiscal year whose range
             // contains 2023.
-            var fiscalYear = tenantInfo.FiscalYears.FirstOrDefault(x => dateRange.ContainsYear(Year.Of(currentFiscalYear + column.FiscalYear.GetValueOrDefault())));
+            var fiscalYear = tenantInfo.FiscalYears.FirstOrDefault(x => DateRange.Of(x.DateFrom, x.DateUntil).ContainsYear(Year.Of(currentFiscalYear + column.FiscalYear.GetValueOrDefault())));
             if(fiscalYear != null)
             {
                 budgetId = BudgetId.Of(fiscalYear.DefaultBudgetId);
