@@ -29,9 +29,7 @@ public class CockpitController : ApiControllerBase
     [HttpGet("/api/finance/v1/cockpit/tenants/{tenantId:guid}")]
     public async Task<IReadOnlyList<CockpitInfoDto>> GetAllForTenant([FromRoute] Guid tenantId, CancellationToken cancellationToken)
     {
-        // tenantId is bound from the route but not passed on, so this sends the same query as
-        // GetAll.
-        return await Module.Send(new GetCockpitListQuery(), cancellationToken);
+        return await Module.Send(new GetCockpitListQuery(tenantId), cancellationToken);
     }    
     [HttpGet("/api/finance/v1/cockpit/categories/{categoryId:guid}")]
     public async Task<IReadOnlyList<CockpitInfoDto>> GetAllForcategory([FromRoute] Guid categoryId, CancellationToken cancellationToken)

@@ -9,6 +9,7 @@ using Obbenix.Fa.Cockpits.Application.Features.Commands.Cockpit;
 using Obbenix.Fa.Cockpits.Application.Features.Commands.Category;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance;
 using Obbenix.Fa.Cockpits.Application.Features.Queries.Balance.Services;
+using Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;
 using Obbenix.Fa.Cockpits.Application.Helpers;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Services.Formula;
 using Obbenix.Fa.Cockpits.Application.Infrastructure.Persistence;
@@ -250,6 +251,17 @@ public class CockpitRulesTests
 
         Assert.Equal(2, context.BalanceCockpits.Count());
         Assert.Equal(2, context.CustomColumns.Select(x => x.CockpitId).Distinct().Count());
+    }
+
+    [Fact]
+    public async Task The_tenant_route_asks_for_the_cockpits_of_the_tenant_it_names()
+    {
+        var module = new Recorded();
+        var tenantId = Guid.NewGuid();
+
+        await On<CockpitController>(module).GetAllForTenant(tenantId, CancellationToken.None);
+
+        Assert.Equal(tenantId, Assert.IsType<GetCockpitListQuery>(module.Sent).TenantId);
     }
 
     private static T On<T>(ICockpitModule module) where T : ControllerBase, new() => new()

@@ -5,4 +5,4 @@ namespace Obbenix.Fa.Cockpits.Application.Features.Queries.Cockpit;
 /// <summary>
 ///     Query, um alle verfügbaren Cockpits aufzulisten.
 /// </summary>
-public sealed record GetCockpitListQuery : IQueryRequest<IReadOnlyList<CockpitInfoDto>>;
+public sealed record GetCockpitListQuery(Guid? TenantId = null) : IQueryRequest<IReadOnlyList<CockpitInfoDto>>;

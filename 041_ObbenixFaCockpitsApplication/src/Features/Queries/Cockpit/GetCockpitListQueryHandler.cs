@@ -53,9 +53,9 @@ public class GetCockpitListQueryHandler : IRequestHandler<GetCockpitListQuery, I
                             WHERE tenantId = @tenantId
                             """;
 
-        // Both values come from the request's execution context, so the list is limited to the
-        // caller's tenant and favourites are those of the caller.
-        var tenantId = _executionContextAccessor.TenantId;
+        // The tenant is the one the query names, else the request's; favourites are those of the
+        // caller.
+        var tenantId = request.TenantId ?? _executionContextAccessor.TenantId;
         var userId = _executionContextAccessor.UserId;
         var parameters = new DynamicParameters(new { tenantId, userId });
 
