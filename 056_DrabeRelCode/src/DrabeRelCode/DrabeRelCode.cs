@@ -305,6 +305,10 @@ namespace DrabeRelCode
 				};
 				wbbpeu[] array = new wbbpeu[wbbqdx.ivdtqr(2)];
 				array[wbbqdx.ivdtqr(3)] = reader.uosmsq(sourcebitmap);
+				if (array[wbbqdx.ivdtqr(3)] == null)
+				{
+					return new wbbpeu[wbbqdx.ivdtqr(3)];
+				}
 				return array;
 			}
 

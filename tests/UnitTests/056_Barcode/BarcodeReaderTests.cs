@@ -144,6 +144,14 @@ public class BarcodeReaderTests
     }
 
     [Fact]
+    public void APureReadOfAnImageWithNoBarcode_ReturnsNoResults()
+    {
+        using var image = new Image<Rgba32>(64, 64, new Rgba32(255, 255, 255));
+
+        Assert.Empty(ZXingDecoder.DecodePure(image));
+    }
+
+    [Fact]
     public void ExpectedEncodings_MapToTheDecodersFormats_AndBack()
     {
         Assert.Equal(new[] { BarcodeFormat.QR_CODE }, BarcodeFormatMapper.ToZXing(BarcodeEncoding.QRCode));

@@ -21,7 +21,12 @@ namespace DrabeRelCode.Extensions
 					PossibleFormats = BarcodeEncodingExtensions.BarcodeEncodingToBarcodeFormat(barcodeEncoding)
 				}
 			};
-			return new Result[] { reader.Read(image) };
+			Result result = reader.Read(image);
+			if (result == null)
+			{
+				return new Result[0];
+			}
+			return new Result[] { result };
 		}
 		internal static Result[] FixAndReadFile(Bitmap image, BarcodeEncoding barcodeEncoding = BarcodeEncoding.All)
 		{

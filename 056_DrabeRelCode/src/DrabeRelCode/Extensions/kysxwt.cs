@@ -31,6 +31,9 @@ namespace DrabeRelCode.Extensions
             var results = new kytcli[1]; // creates an array in preallocated size - better performance.
             results[0] = ZXING.vygdnn(sourcebitmap);
 
+            if (results[0] == null)
+                return new kytcli[0]; // no results
+
             return results;
         }
 

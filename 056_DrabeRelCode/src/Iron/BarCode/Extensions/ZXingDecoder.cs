@@ -14,8 +14,8 @@ namespace Iron.BarCode.Extensions;
 internal class ZXingDecoder
 {
     /// <summary>
-    /// Pure mode expects a clean, unrotated barcode and does no searching. The returned array
-    /// always holds one element, which is null when nothing decodes.
+    /// Pure mode expects a clean, unrotated barcode and does no searching. Returns an empty array,
+    /// never one holding null, when nothing decodes.
     /// </summary>
     internal static Result[] DecodePure(Image<Rgba32> image, BarcodeReaderOptions options = null)
     {
@@ -32,7 +32,12 @@ internal class ZXingDecoder
                 UseCode39ExtendedMode = options != null && options.UseCode39ExtendedMode
             }
         };
-        return new[] { reader.Decode(image) };
+        Result result = reader.Decode(image);
+        if (result == null)
+        {
+            return new Result[0];
+        }
+        return new[] { result };
     }
 
     /// <summary>
