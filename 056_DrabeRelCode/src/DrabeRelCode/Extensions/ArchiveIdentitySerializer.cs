@@ -17,8 +17,6 @@ namespace DrabeRelCode.Extensions
                             reader.MoveToAttribute(index);
                             rvgfxl(reader);
                         }
-                    }
-                    else if ((reader.Name == "xsi:nil")) {
                         settings.qlmdak = rvgfxm(reader);
                     }
                     else if ((reader.Name == "ApprovalCertificate")) {
