@@ -5,7 +5,7 @@ namespace DrabeRelCode.Extensions
     /// </summary>
     internal sealed class ArrayPoolExtensions
     {
-        private static readonly ByteArrayPool ArrayPoolPrivate;
+        private static readonly ByteArrayPool ArrayPoolPrivate = new ByteArrayPool();
         
         private ArrayPoolExtensions() { }
 
