@@ -612,6 +612,7 @@ namespace DrabeRelCode.Extensions
             writer.Id = other.Id;
             writer.CreatedOn = other.CreatedOn;
             writer.ModifiedOn = other.ModifiedOn;
+            writer.PublishedOn = other.PublishedOn;
             writer.Title = other.Title;
 
             switch (other.Author)
