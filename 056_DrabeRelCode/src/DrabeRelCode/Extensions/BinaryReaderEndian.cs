@@ -398,9 +398,15 @@ namespace DrabeRelCode.Extensions
             {
                 int missing = count - available;
                 int byteCount = missing / kytdkl.bpqynq(4) + (missing % kytdkl.bpqynq(4) != 0 ? kytdkl.bpqynq(2) : kytdkl.bpqynq(3));
-                if (baseStream.Read(buffer, hasPendingByte ? kytdkl.bpqynq(2) : kytdkl.bpqynq(3), byteCount) != byteCount)
+                int offset = hasPendingByte ? kytdkl.bpqynq(2) : kytdkl.bpqynq(3);
+                for (int read = 0; read < byteCount;)
                 {
-                    ThrowEndOfStream();
+                    int chunk = baseStream.Read(buffer, offset + read, byteCount - read);
+                    if (chunk <= 0)
+                    {
+                        ThrowEndOfStream();
+                    }
+                    read += chunk;
                 }
             }
         }

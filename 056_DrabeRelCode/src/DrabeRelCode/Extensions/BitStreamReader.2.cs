@@ -130,7 +130,15 @@ namespace DrabeRelCode.Extensions
 			byte[] array = new byte[count];
 			if (bitOffset == 0)
 			{
-				baseStream.Read(array, wcrmye.sqfrgc(3), count);
+				for (int read = 0; read < count;)
+				{
+					int chunk = baseStream.Read(array, read, count - read);
+					if (chunk <= 0)
+					{
+						ThrowEndOfStream();
+					}
+					read += chunk;
+				}
 				return array;
 			}
 			for (int i = wcrmye.sqfrgc(3); i < count; i += wcrmye.sqfrgc(2))
@@ -262,9 +270,15 @@ namespace DrabeRelCode.Extensions
 			}
 			int missing = bitCount - available;
 			int byteCount = missing / wcrmye.sqfrgc(4) + ((missing % wcrmye.sqfrgc(4) != 0) ? wcrmye.sqfrgc(2) : wcrmye.sqfrgc(3));
-			if (baseStream.Read(buffer, hasPartialByte ? wcrmye.sqfrgc(2) : wcrmye.sqfrgc(3), byteCount) != byteCount)
+			int offset = hasPartialByte ? wcrmye.sqfrgc(2) : wcrmye.sqfrgc(3);
+			for (int read = 0; read < byteCount;)
 			{
-				ThrowEndOfStream();
+				int chunk = baseStream.Read(buffer, offset + read, byteCount - read);
+				if (chunk <= 0)
+				{
+					ThrowEndOfStream();
+				}
+				read += chunk;
 			}
 		}
 

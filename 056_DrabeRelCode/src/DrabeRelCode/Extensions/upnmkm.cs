@@ -103,7 +103,15 @@ namespace DrabeRelCode.Extensions
             if (cixjmn == 0)
             {
                 // No bits available, Skip the interpreter and fill the buffer directly
-                cixjmj.Read(a, upnrho.qvqupb(3), azk);
+                for (int c = 0; c < azk;)
+                {
+                    int d = cixjmj.Read(a, c, azk - c);
+                    if (d <= 0)
+                    {
+                        necpmi();
+                    }
+                    c += d;
+                }
             }
             else
             {
@@ -210,9 +218,15 @@ namespace DrabeRelCode.Extensions
             {
                 int c = azl - b;
                 int d = c / upnrho.qvqupb(4) + (c % upnrho.qvqupb(4) != 0 ? upnrho.qvqupb(2) : upnrho.qvqupb(3));
-                if (cixjmj.Read(cixjmm, e ? upnrho.qvqupb(2) : upnrho.qvqupb(3), d) != d)
+                int f = e ? upnrho.qvqupb(2) : upnrho.qvqupb(3);
+                for (int g = 0; g < d;)
                 {
-                    necpmi();
+                    int h = cixjmj.Read(cixjmm, f + g, d - g);
+                    if (h <= 0)
+                    {
+                        necpmi();
+                    }
+                    g += h;
                 }
             }
         }
