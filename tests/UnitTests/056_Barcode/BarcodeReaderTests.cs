@@ -163,4 +163,22 @@ public class BarcodeReaderTests
         Assert.Equal(BarcodeEncoding.Databar, BarcodeFormatMapper.FromZXing(BarcodeFormat.RSS_14));
         Assert.Equal(BarcodeEncoding.ITF, BarcodeFormatMapper.FromZXing(BarcodeFormat.ITF));
     }
+
+    /// <summary>A stream that hands out at most one byte per read, as a network stream may.</summary>
+    private sealed class TrickleStream(byte[] data) : MemoryStream(data)
+    {
+        public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 1));
+    }
+
+    [Fact]
+    public void BitReader_ReadsMultiByteValues_FromAStreamThatReturnsFewerBytesPerRead()
+    {
+        using var reader = new BitReader(new TrickleStream(new byte[] { 0x12, 0x34, 0x56, 0x78, 0x9A, 0xBC }));
+
+        Assert.Equal(0x1234, reader.ReadUInt16());
+        Assert.Equal(5, reader.ReadBits(4));
+        Assert.Equal(0x6789, reader.ReadUInt16());
+        Assert.Equal(0xABC, reader.ReadBits(12));
+        Assert.Throws<EndOfStreamException>(() => reader.ReadByte());
+    }
 }

@@ -258,9 +258,15 @@ namespace DrabeRelCode.Extensions
 
             int missing = count - available;
             int byteCount = missing / 8 + (missing % 8 != 0 ? 1 : 0);
-            if (_input.Read(_buff, partial ? 1 : 0, byteCount) != byteCount)
+            int offset = partial ? 1 : 0;
+            for (int read = 0; read < byteCount;)
             {
-                ThrowIOException();
+                int chunk = _input.Read(_buff, offset + read, byteCount - read);
+                if (chunk <= 0)
+                {
+                    ThrowIOException();
+                }
+                read += chunk;
             }
         }
 
