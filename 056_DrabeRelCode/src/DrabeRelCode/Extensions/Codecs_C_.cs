@@ -81,7 +81,7 @@ namespace DrabeRelCode.Extensions {
             var rowLength = (parameters.erbwcm * parameters.erbwck * parameters.erbwcl + 7) / 8 + 1;
             var rowBytes = rowLength - 1;
             byte[] result;
-            var pixelBytes = (parameters.erbwcl * parameters.erbwck) / 8;
+            var pixelBytes = (parameters.erbwcl * parameters.erbwck + 7) / 8;
             var length = data.Length;
             if ((length % rowLength) != 0)
             {
@@ -116,22 +116,22 @@ namespace DrabeRelCode.Extensions {
         }
 
         private void SubFilter(byte[] input, byte[] output, int rowBytes, int row, int column, int pixelBytes) {
-            output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] - input[
-                                                                                       row * (rowBytes + 1) + column + 1 -
-                                                                                       pixelBytes]);
+            output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] + (column < pixelBytes ? 0 : output[
+                                                                                       row * rowBytes + column -
+                                                                                       pixelBytes]));
         }
 
         private void AverageFilter(byte[] input, byte[] output, int rowBytes, int row, int column, int pixelBytes) {
             if (row == 0)
             {
-                output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] - Math.Floor(
-                                                      input[row * (rowBytes + 1) + column + 1 - pixelBytes] / 2D));
+                output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] +
+                                                  (column < pixelBytes ? 0 : output[row * rowBytes + column - pixelBytes]) / 2);
             }
             else
             {
-                output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] -
-                                                  Math.Floor((input[row * (rowBytes + 1) + column + 1 - pixelBytes] +
-                                                              output[row * rowBytes - rowBytes + column]) / 2D));
+                output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] +
+                                                  ((column < pixelBytes ? 0 : output[row * rowBytes + column - pixelBytes]) +
+                                                              output[row * rowBytes - rowBytes + column]) / 2);
             }
         }
 
@@ -151,14 +151,14 @@ namespace DrabeRelCode.Extensions {
             if (row == 0)
             {
                 output[row * rowBytes + column] =
-                    (byte)(input[row * (rowBytes + 1) + column + 1] - gssdta(input[row * (rowBytes + 1) + column + 1 - pixelBytes], 0, 0));
+                    (byte)(input[row * (rowBytes + 1) + column + 1] + gssdta(column < pixelBytes ? (byte)0 : output[row * rowBytes + column - pixelBytes], 0, 0));
             }
             else
             {
-                output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] -
-                                                  gssdta(input[row * (rowBytes + 1) + column + 1 - pixelBytes],
+                output[row * rowBytes + column] = (byte)(input[row * (rowBytes + 1) + column + 1] +
+                                                  gssdta(column < pixelBytes ? (byte)0 : output[row * rowBytes + column - pixelBytes],
                                                          output[row * rowBytes - rowBytes + column],
-                                                         output[row * rowBytes - rowBytes + column - pixelBytes]));
+                                                         column < pixelBytes ? (byte)0 : output[row * rowBytes - rowBytes + column - pixelBytes]));
             }
         }
 
@@ -166,7 +166,7 @@ namespace DrabeRelCode.Extensions {
             var rowLength = (parameters.erbwcm * parameters.erbwck * parameters.erbwcl + 7) / 8 + 1;
             var rowBytes = rowLength - 1;
             byte[] result;
-            var pixelBytes = (parameters.erbwcl * parameters.erbwck) / 8;
+            var pixelBytes = (parameters.erbwcl * parameters.erbwck + 7) / 8;
             var length = data.Length;
             if ((length % rowLength) != 0)
             {

@@ -10,7 +10,7 @@ namespace DrabeRelCode.Extensions
             byte[] result;
             int encodedRowLength = (parameters.mpuhqf * parameters.mpuhqd * parameters.mpuhqe + kytdkl.bpqynq(48)) / kytdkl.bpqynq(4) + kytdkl.bpqynq(2);
             int rowLength = encodedRowLength - kytdkl.bpqynq(2);
-            int bytesPerPixel = parameters.mpuhqe * parameters.mpuhqd / kytdkl.bpqynq(4);
+            int bytesPerPixel = (parameters.mpuhqe * parameters.mpuhqd + kytdkl.bpqynq(48)) / kytdkl.bpqynq(4);
             int dataLength = data.Length;
             if (dataLength % encodedRowLength != 0)
             {
@@ -84,11 +84,11 @@ namespace DrabeRelCode.Extensions
         {
             if (row == 0)
             {
-                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] - Math.Floor(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2) - bytesPerPixel] / (double)kytdkl.bpqynq(9)));
+                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] + (column < bytesPerPixel ? 0 : target[row * rowLength + column - bytesPerPixel]) / kytdkl.bpqynq(9));
             }
             else
             {
-                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] - Math.Floor((source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2) - bytesPerPixel] + target[row * rowLength - rowLength + column]) / (double)kytdkl.bpqynq(9)));
+                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] + ((column < bytesPerPixel ? 0 : target[row * rowLength + column - bytesPerPixel]) + target[row * rowLength - rowLength + column]) / kytdkl.bpqynq(9));
             }
         }
 
@@ -102,7 +102,7 @@ namespace DrabeRelCode.Extensions
             byte[] result;
             int encodedRowLength = (parameters.mpuhqf * parameters.mpuhqd * parameters.mpuhqe + kytdkl.bpqynq(48)) / kytdkl.bpqynq(4) + kytdkl.bpqynq(2);
             int rowLength = encodedRowLength - kytdkl.bpqynq(2);
-            int bytesPerPixel = parameters.mpuhqe * parameters.mpuhqd / kytdkl.bpqynq(4);
+            int bytesPerPixel = (parameters.mpuhqe * parameters.mpuhqd + kytdkl.bpqynq(48)) / kytdkl.bpqynq(4);
             int dataLength = data.Length;
             if (dataLength % encodedRowLength != 0)
             {
@@ -148,17 +148,17 @@ namespace DrabeRelCode.Extensions
         {
             if (row == 0)
             {
-                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] - PaethPredictor(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2) - bytesPerPixel], (byte)kytdkl.bpqynq(3), (byte)kytdkl.bpqynq(3)));
+                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] + PaethPredictor(column < bytesPerPixel ? (byte)0 : target[row * rowLength + column - bytesPerPixel], (byte)kytdkl.bpqynq(3), (byte)kytdkl.bpqynq(3)));
             }
             else
             {
-                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] - PaethPredictor(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2) - bytesPerPixel], target[row * rowLength - rowLength + column], target[row * rowLength - rowLength + column - bytesPerPixel]));
+                target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] + PaethPredictor(column < bytesPerPixel ? (byte)0 : target[row * rowLength + column - bytesPerPixel], target[row * rowLength - rowLength + column], column < bytesPerPixel ? (byte)0 : target[row * rowLength - rowLength + column - bytesPerPixel]));
             }
         }
 
         private void SubFilter(byte[] source, byte[] target, int rowLength, int row, int column, int bytesPerPixel)
         {
-            target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] - source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2) - bytesPerPixel]);
+            target[row * rowLength + column] = (byte)(source[row * (rowLength + kytdkl.bpqynq(2)) + column + kytdkl.bpqynq(2)] + (column < bytesPerPixel ? 0 : target[row * rowLength + column - bytesPerPixel]));
         }
 
         private void UpFilter(byte[] source, byte[] target, int rowLength, int row, int column, int bytesPerPixel)

@@ -10,7 +10,7 @@ namespace DrabeRelCode.Extensions
             int row = default;
             int rowLength = (parameters.tjlyrz * parameters.tjlyrx * parameters.tjlyry + wbbqdx.ivdtqr(50)) / wbbqdx.ivdtqr(4) + wbbqdx.ivdtqr(2);
             int rowBytes = rowLength - wbbqdx.ivdtqr(2);
-            int bytesPerPixel = parameters.tjlyry * parameters.tjlyrx / wbbqdx.ivdtqr(4);
+            int bytesPerPixel = (parameters.tjlyry * parameters.tjlyrx + wbbqdx.ivdtqr(50)) / wbbqdx.ivdtqr(4);
             int length = data.Length;
             if (length % rowLength != 0)
             {
@@ -85,10 +85,10 @@ namespace DrabeRelCode.Extensions
             int position = row * (rowBytes + wbbqdx.ivdtqr(2)) + column + wbbqdx.ivdtqr(2);
             if (row == 0)
             {
-                output[row * rowBytes + column] = (byte)(input[position] - Math.Floor((double)(input[position - bytesPerPixel] / wbbqdx.ivdtqr(9))));
+                output[row * rowBytes + column] = (byte)(input[position] + (column < bytesPerPixel ? 0 : output[row * rowBytes + column - bytesPerPixel]) / wbbqdx.ivdtqr(9));
                 return;
             }
-            output[row * rowBytes + column] = (byte)(input[position] - Math.Floor((double)((input[position - bytesPerPixel] + output[row * rowBytes - rowBytes + column]) / wbbqdx.ivdtqr(9))));
+            output[row * rowBytes + column] = (byte)(input[position] + ((column < bytesPerPixel ? 0 : output[row * rowBytes + column - bytesPerPixel]) + output[row * rowBytes - rowBytes + column]) / wbbqdx.ivdtqr(9));
         }
 
         private void NoneFilter(byte[] input, byte[] output, int rowBytes, int row, int column, int bytesPerPixel)
@@ -102,7 +102,7 @@ namespace DrabeRelCode.Extensions
             int row = default;
             int rowLength = (parameters.tjlyrz * parameters.tjlyrx * parameters.tjlyry + wbbqdx.ivdtqr(50)) / wbbqdx.ivdtqr(4) + wbbqdx.ivdtqr(2);
             int rowBytes = rowLength - wbbqdx.ivdtqr(2);
-            int bytesPerPixel = parameters.tjlyry * parameters.tjlyrx / wbbqdx.ivdtqr(4);
+            int bytesPerPixel = (parameters.tjlyry * parameters.tjlyrx + wbbqdx.ivdtqr(50)) / wbbqdx.ivdtqr(4);
             int length = data.Length;
             if (length % rowLength != 0)
             {
@@ -149,16 +149,16 @@ namespace DrabeRelCode.Extensions
             int position = row * (rowBytes + wbbqdx.ivdtqr(2)) + column + wbbqdx.ivdtqr(2);
             if (row == 0)
             {
-                output[row * rowBytes + column] = (byte)(input[position] - PaethPredictor(input[position - bytesPerPixel], (byte)wbbqdx.ivdtqr(3), (byte)wbbqdx.ivdtqr(3)));
+                output[row * rowBytes + column] = (byte)(input[position] + PaethPredictor(column < bytesPerPixel ? (byte)0 : output[row * rowBytes + column - bytesPerPixel], (byte)wbbqdx.ivdtqr(3), (byte)wbbqdx.ivdtqr(3)));
                 return;
             }
-            output[row * rowBytes + column] = (byte)(input[position] - PaethPredictor(input[position - bytesPerPixel], output[row * rowBytes - rowBytes + column], output[row * rowBytes - rowBytes + column - bytesPerPixel]));
+            output[row * rowBytes + column] = (byte)(input[position] + PaethPredictor(column < bytesPerPixel ? (byte)0 : output[row * rowBytes + column - bytesPerPixel], output[row * rowBytes - rowBytes + column], column < bytesPerPixel ? (byte)0 : output[row * rowBytes - rowBytes + column - bytesPerPixel]));
         }
 
         private void SubFilter(byte[] input, byte[] output, int rowBytes, int row, int column, int bytesPerPixel)
         {
             int position = row * (rowBytes + wbbqdx.ivdtqr(2)) + column + wbbqdx.ivdtqr(2);
-            output[row * rowBytes + column] = (byte)(input[position] - input[position - bytesPerPixel]);
+            output[row * rowBytes + column] = (byte)(input[position] + (column < bytesPerPixel ? 0 : output[row * rowBytes + column - bytesPerPixel]));
         }
 
         private void UpFilter(byte[] input, byte[] output, int rowBytes, int row, int column, int bytesPerPixel)
