@@ -42,6 +42,10 @@ using Obbenix.Fa.Client.Framework.Models.Cockpit;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Column;
 using Obbenix.Fa.Rest.Client.Common;
 using ReactiveUI;
+using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews;
+using Obbenix.Fa.Client.Framework.Presentation.DataViews;
+using Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;
+using DataViewValueType = Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews.ValueType;
 
 namespace DesktopTests.Client;
 
@@ -491,6 +495,20 @@ public class ClientFrameworkTests
             context.SetCurrentTenant(ContextTenant.None);
             context.SetCurrentFiscalYear(FiscalYear.None);
         }
+    }
+
+    [Fact]
+    public void Disabled_range_filter_clears_its_editor_so_a_later_operation_change_keeps_the_filter_empty()
+    {
+        var field = new DataViewField("amount", "Amount", DataViewValueType.StringValue);
+        using var editor = new StringFilterValueViewModel(field);
+        editor.SingleValue = "5";
+
+        editor.Disable();
+        editor.Operation = Operations.Between;
+
+        Assert.Null(editor.FromValue);
+        Assert.False(field.FilterValue.Enabled);
     }
 
     private static readonly FiscalYear Year2024 = new(24, "2024", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), -1);

@@ -118,7 +118,7 @@ public abstract class RangeFilterValueViewModel : BaseFilterValueViewModel
     /// <summary>
     /// Derives the operation from whichever bounds are set: single value means Equal; one bound
     /// gives greater or less; both give between. IsEqual picks the inclusive variant. If nothing is
-    /// set, Operation is left unchanged.
+    /// set, the values are cleared and Operation is left unchanged.
     /// </summary>
     private void MapFromFilter()
     {
@@ -156,6 +156,12 @@ public abstract class RangeFilterValueViewModel : BaseFilterValueViewModel
                 Operation = Operations.BetweenOrEqual;
             else
                 Operation = Operations.Between;
+        }
+        else
+        {
+            SingleValue = null;
+            FromValue = null;
+            ToValue = null;
         }
     }
 
