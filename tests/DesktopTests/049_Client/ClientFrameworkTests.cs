@@ -42,6 +42,7 @@ using Obbenix.Fa.Client.Framework.Models.Cockpit;
 using Obbenix.Fa.Rest.Client.Services.Cockpits.Column;
 using Obbenix.Fa.Rest.Client.Common;
 using ReactiveUI;
+using Obbenix.Fa.Client.Framework.Common.CostCenter;
 using Obbenix.Fa.Client.Framework.Framework.LegacyServices.DataViews;
 using Obbenix.Fa.Client.Framework.Presentation.DataViews;
 using Obbenix.Fa.Client.Framework.Presentation.DataViews.FilterValues;
@@ -83,6 +84,7 @@ public class ClientFrameworkTests
             new InMemoryStateRepository(), new NullLegacyReportOptionNavigator(), null, CancellationToken.None);
         services.AddTransient(_ => _cockpitService);
         services.AddSingleton<ITenantService>(new SessionTenants());
+        services.AddSingleton<ICostCenterService>(new CostCenterTree());
         services.AddSingleton<INavigationService>(Navigation);
         // The program's token is a signed JWT with the user's roles; "token-1" is none, so the
         // administrator role is granted here as the framework does outside runtime mode.
@@ -498,6 +500,19 @@ public class ClientFrameworkTests
     }
 
     [Fact]
+    public async Task Results_category_lists_the_method_cost_centers_of_the_tree()
+    {
+        using var viewModel = new SelectCostCentersViewModel(Array.Empty<int>());
+        using var activation = viewModel.Activator.Activate();
+        await viewModel.RefreshCommand.Execute();
+
+        viewModel.FilterCategoryViewModel.SelectedFilter = (int)CostCenterFilterType.Results;
+        await viewModel.FilterCategoryViewModel.ApplyCommand.Execute();
+
+        Assert.Equal(new[] { "Allocation" }, viewModel.FilteredCostCenters.Select(c => c.Name));
+    }
+
+    [Fact]
     public void Disabled_range_filter_clears_its_editor_so_a_later_operation_change_keeps_the_filter_empty()
     {
         var field = new DataViewField("amount", "Amount", DataViewValueType.StringValue);
@@ -547,6 +562,21 @@ public class ClientFrameworkTests
                 new Tenant(Guid.Empty, "0", "Session", "8000", "Zurich"),
                 new Tenant(North, "1", "North", "8400", "Winterthur"),
                 new Tenant(South, "2", "South", "6900", "Lugano"),
+            });
+    }
+
+    /// <summary>The legacy server's cost center tree (027 answers it in the program): a group, a cost center and a method.</summary>
+    private sealed class CostCenterTree : ICostCenterService
+    {
+        public Task<IReadOnlyList<CostCenter>> GetAll(bool withGroups = false, CancellationToken cancellationToken = default) => throw new NotSupportedException();
+        public Task<IReadOnlyList<CostCenter>> GetWithoutMethod(bool withGroups = false, CancellationToken cancellationToken = default) => throw new NotSupportedException();
+
+        public Task<IReadOnlyList<CostCenterTreeItem>> GetTree(CancellationToken cancellationToken = default) =>
+            Task.FromResult<IReadOnlyList<CostCenterTreeItem>>(new[]
+            {
+                new CostCenterTreeItem(1, "100", "Production", "", false, true, 1, null, null),
+                new CostCenterTreeItem(2, "110", "Assembly", "", false, false, 1, 1, null),
+                new CostCenterTreeItem(3, "900", "Allocation", "", true, false, 1, 1, null),
             });
     }
 

@@ -136,9 +136,9 @@ namespace Obbenix.Fa.Client.Framework.Common.CostCenter
         {
             var result = await CostCenterService.GetTree(CancellationToken);
             
-            // Method entries are excluded, so the tree and every filtered list hold only
-            // non-method items.
-            var costCenters = result.Where(x => !x.IsMethod)
+            // Method entries are kept, so the Results category can list them; the CostCenters
+            // category leaves them out.
+            var costCenters = result
                 .Select(x => new CostCenterTreeItemModel(x.Id, x.Code, x.Name, x.Comment, x.IsMethod, x.IsGroup, x.GroupId, x.ParentId, x.AccountId))
                 .ToImmutableList();
 
