@@ -14,7 +14,7 @@ namespace Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Invoi
 public class PayablesPaymentJournalViewModel : BaseReportOptionsViewModel
 {
     //---------------------------------------------------------------------
-    public override DataViewTypes.DataViewType DataViewType => DataViewTypes.DataViewType.ReceivablesManualPayment;
+    public override DataViewTypes.DataViewType DataViewType => DataViewTypes.DataViewType.PayablesManualPayment;
 
     //---------------------------------------------------------------------
     public DateRangeViewModel DateRange { get; }
