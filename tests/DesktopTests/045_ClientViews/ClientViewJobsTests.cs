@@ -19,6 +19,8 @@ using Obbenix.Fa.Client.Views.Reporting.ReportOptions.Components.CheckOptions;
 using Obbenix.Fa.Legacy.Client.Services;
 using Obbenix.Fa.Shared.LogHelpers;
 using PelvaTor;
+using Obbenix.Fa.Client.Framework.Presentation.Cockpit.Postings;
+using Obbenix.Fa.Rest.Client.Services.Cockpits;
 using ReportClientsOptions = Obbenix.Fa.Client.Framework.Presentation.Reporting.ReportOptions.Client.ClientsViewModel;
 
 /// <summary>
@@ -117,6 +119,20 @@ public class ClientViewJobsTests
 
             Assert.Equal(new[] { "invoice.pdf" }, droppedOnFirst);
             Assert.Null(droppedOnSecond);
+        }
+    }
+
+    [Fact]
+    public void RestoringThePostingColumnDefaultsNamesTheDocumentDateAsTheOkButtonDoes()
+    {
+        using (new StartedClient())
+        {
+            var settings = new PostingsSettingsViewModel(new List<PostingsColumnsSettingsItemModel>());
+            using (var form = Show(settings))
+            {
+                Find<SimpleButton>(form, "btn_RestoreDefaults").PerformClick();
+                Assert.Equal("DocumentDate", settings.SelectedColumns.Single(c => c.NameId == (int)PostingColumnsTypes.DocDate).FieldName);
+            }
         }
     }
 

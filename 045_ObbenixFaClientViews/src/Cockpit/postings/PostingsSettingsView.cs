@@ -204,7 +204,7 @@ public partial class PostingsSettingsView : XtraUserControl, IViewFor<PostingsSe
         // Only the standard columns are listed, in this order, and the stored selection follows
         // that order.
         var ar = new[] {(ce_Doc, PostingColumnsTypes.DocNumber, "DocumentNumber"),
-                (ce_DDate, PostingColumnsTypes.DocDate, "DocDate"),
+                (ce_DDate, PostingColumnsTypes.DocDate, "DocumentDate"),
                 (ce_Text, PostingColumnsTypes.Text, "Text"), 
                 (ce_Debit, PostingColumnsTypes.Debit, "Debit"),
                 (ce_DGrp, PostingColumnsTypes.DGrp, "DocumentGroup"),
