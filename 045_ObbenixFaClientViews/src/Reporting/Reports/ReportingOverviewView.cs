@@ -213,13 +213,14 @@ namespace Obbenix.Fa.Client.Views.Reporting.Reports
             // Bindings for the previously selected tile are dropped before the new tile is bound.
             // Calling Dispose again on an already disposed composite does nothing.
             _itemCommandsDisposables?.Dispose();
-            // With no selection, every item-level menu entry is hidden and no new composite is
-            // created.
+            // Every item-level menu entry is hidden first, so a tile of another type leaves no
+            // entry of the previous tile visible (clone and duplicate share Ctrl+D). With no
+            // selection, no new composite is created.
+            MakeInvisible(exportMenuItem, generateJobMenuItem, duplicateMenuItem, openMenuItem, designMenuItem,
+                settingsMenuItem, cloneMenuItem, deleteMenuItem, localizeMenuItem, assignTenantsMenuItem,
+                exportReportJobMenuItem, exportAttachmentMenuItem);
             if (item is null)
             {
-                MakeInvisible(exportMenuItem, generateJobMenuItem, duplicateMenuItem, openMenuItem, designMenuItem,
-                    settingsMenuItem, cloneMenuItem, deleteMenuItem, localizeMenuItem, assignTenantsMenuItem,
-                    exportReportJobMenuItem, exportAttachmentMenuItem);
                 return;
             }
 
