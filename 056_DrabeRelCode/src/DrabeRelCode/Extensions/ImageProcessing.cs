@@ -846,7 +846,7 @@ namespace DrabeRelCode.Extensions
             }
 
             int maxLength = Math.Max(bm.Width, bm.Height);
-            double multi = max_size / maxLength;
+            double multi = (double)max_size / maxLength;
 
             if (multi < 1) { multi = 1; }
 
