@@ -95,7 +95,7 @@ namespace DrabeRelCode.Extensions
 
                 if (maxY > top)
                 {
-                    for (int x = top + 1; x < maxY; x++)
+                    for (int x = top; x <= maxY; x++)
                     {
                         for (int y = 0; y < left; y++)
                             if ((data[x * sourceData.Width + y] & 0xFF) != 0xFF && left > y)

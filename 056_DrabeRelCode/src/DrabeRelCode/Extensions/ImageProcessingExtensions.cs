@@ -134,7 +134,7 @@ namespace DrabeRelCode.Extensions
 
                 if (bottom > top)
                 {
-                    for (int y = top + 1; y < bottom; y++)
+                    for (int y = top; y <= bottom; y++)
                     {
                         for (int x = 0; x < left; x++)
                         {
