@@ -237,6 +237,11 @@ namespace DrabeRelCode.Extensions
                 return b;
             }
 
+            if (s == "null")
+            {
+                return null;
+            }
+
             return s;
         }
 
