@@ -34,7 +34,7 @@ namespace DrabeRelCode.Extensions
                 throw new ArgumentException(upnrhr.qvqupl("", 59660),
                     upnrhr.qvqupl("", 60819));
 
-            this.flag = false;
+            this.flag = true;
             this.rect = rect;
 
             this.startColor = color1;
