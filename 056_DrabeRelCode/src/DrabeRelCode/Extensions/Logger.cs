@@ -196,7 +196,7 @@ namespace DrabeRelCode.Extensions
         {
             lock (_outputHandlers)
             {
-                foreach (Action<string> handler in _outputHandlers)
+                foreach (Action<string> handler in _outputHandlers.ToArray())
                 {
                     try
                     {
