@@ -135,7 +135,9 @@ namespace DrabeRelCode.Extensions
                 throw new ArgumentOutOfRangeException("count");
             }
 
-            return _file!.Read(_position, buffer, offset, count);
+            int bytesRead = _file!.Read(_position, buffer, offset, count);
+            _position += bytesRead;
+            return bytesRead;
         }
 
         /// <summary>
@@ -169,6 +171,7 @@ namespace DrabeRelCode.Extensions
             }
 
             _file!.Write(_position, buffer, offset, count);
+            _position += count;
         }
 
         /// <summary>
