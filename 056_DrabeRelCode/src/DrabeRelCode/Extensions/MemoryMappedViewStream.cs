@@ -157,7 +157,10 @@ namespace DrabeRelCode.Extensions
             if (count < 0 || buffer.Length - offset < count)
                 throw new System.ArgumentOutOfRangeException(nameof(count));
 
-            return this.viewAccessor.xckofj(this.position, buffer, offset, count);
+            var bytesRead = this.viewAccessor.xckofj(this.position, buffer, offset, count);
+            this.position += bytesRead;
+
+            return bytesRead;
         }
 
         /// <summary>
@@ -193,6 +196,7 @@ namespace DrabeRelCode.Extensions
                 throw new System.ArgumentOutOfRangeException(nameof(count));
 
             this.viewAccessor.xckofh(this.position, buffer, offset, count);
+            this.position += count;
         }
 
         #region Read / Write More
