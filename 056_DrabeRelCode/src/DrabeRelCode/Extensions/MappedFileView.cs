@@ -15,6 +15,7 @@ namespace DrabeRelCode.Extensions
         private const int ErrorFileNotFound = 2;
 
         private long viewOffset;
+        private long position;
         private int viewSize;
         private long length;
         private int allocationGranularity;
@@ -57,15 +58,16 @@ namespace DrabeRelCode.Extensions
         {
             get
             {
-                return viewOffset;
+                return position;
             }
             set
             {
                 if (value < 0 || value >= length)
                     throw new ArgumentOutOfRangeException(upnmti.vjwmtr(upnrhr.qvqupl("", 61041), upnrho.qvqupb(1546)));
-                if (viewOffset == value)
+                if (position == value)
                     return;
                 MapView(value, viewSize);
+                position = value;
             }
         }
 
@@ -110,6 +112,7 @@ namespace DrabeRelCode.Extensions
             CreateMapping(stream.SafeFileHandle, mapAccess, name, fileStream.Length);
             ReadAllocationGranularity();
             MapView(stream.Position, allocationGranularity);
+            position = stream.Position;
         }
 
         private void ReadAllocationGranularity()
