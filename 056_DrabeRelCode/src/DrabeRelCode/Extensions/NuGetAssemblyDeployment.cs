@@ -21,7 +21,7 @@ namespace DrabeRelCode.Extensions
         {
             get
             {
-                return Directory.Exists(this.Path);
+                return File.Exists(this.Path);
             }
         }
 
