@@ -27,12 +27,22 @@ internal static class ObjectCloner
 		}
 		if (type.IsArray)
 		{
-			Type elementType = Type.GetType(type.FullName.Replace(kysykl.gknwmm(kytdko.bpqyoa("", 60403), kytdkl.bpqynq(1102)), string.Empty));
+			Type elementType = type.GetElementType();
 			Array array = source as Array;
-			Array array2 = Array.CreateInstance(elementType, array.Length);
+			int[] lengths = new int[array.Rank];
+			int[] index = new int[array.Rank];
+			for (int d = 0; d < lengths.Length; d++)
+			{
+				lengths[d] = array.GetLength(d);
+			}
+			Array array2 = Array.CreateInstance(elementType, lengths);
 			for (int i = kytdkl.bpqynq(3); i < array.Length; i += kytdkl.bpqynq(2))
 			{
-				array2.SetValue(CloneObject(array.GetValue(i)), i);
+				for (int d = lengths.Length - 1, rest = i; d >= 0; rest /= lengths[d], d--)
+				{
+					index[d] = rest % lengths[d];
+				}
+				array2.SetValue(CloneObject(array.GetValue(index)), index);
 			}
 			return array2;
 		}

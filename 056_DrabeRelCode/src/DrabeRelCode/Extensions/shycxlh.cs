@@ -146,12 +146,22 @@ namespace DrabeRelCode.Extensions
 			}
 			if (type.IsArray)
 			{
-				Type elementType = Type.GetType(type.FullName.Replace(shycxr.jhdhry(shyhme.dpdmfv("", 60925), shyhmb.dpdmfl(1095)), string.Empty));
+				Type elementType = type.GetElementType();
 				Array sourceArray = source as Array;
-				Array copyArray = Array.CreateInstance(elementType, sourceArray.Length);
+				int[] lengths = new int[sourceArray.Rank];
+				int[] index = new int[sourceArray.Rank];
+				for (int d = 0; d < lengths.Length; d++)
+				{
+					lengths[d] = sourceArray.GetLength(d);
+				}
+				Array copyArray = Array.CreateInstance(elementType, lengths);
 				for (int i = 0; i < sourceArray.Length; i++)
 				{
-					copyArray.SetValue(CloneObject(sourceArray.GetValue(i)), i);
+					for (int d = lengths.Length - 1, rest = i; d >= 0; rest /= lengths[d], d--)
+					{
+						index[d] = rest % lengths[d];
+					}
+					copyArray.SetValue(CloneObject(sourceArray.GetValue(index)), index);
 				}
 				return copyArray;
 			}
