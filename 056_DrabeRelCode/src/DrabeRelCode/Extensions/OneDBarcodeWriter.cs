@@ -111,7 +111,7 @@ namespace DrabeRelCode.Extensions
                 textOffset = bHeight - textHeight;
             }
 
-            int colHeight = drawText ? (bHeight - (int)(8.8 * textHeight)) : bHeight;
+            int colHeight = drawText ? (bHeight - (int)(0.8 * textHeight)) : bHeight;
 
             for (int i = 0; i < bMatrix.Width - 1; i++)
             {
