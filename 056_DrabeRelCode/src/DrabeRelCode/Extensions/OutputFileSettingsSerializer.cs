@@ -21,6 +21,7 @@ namespace DrabeRelCode.Extensions
                                 }
                             }
                         }
+                        settings.hslpaz = rvgfxm(reader);
                     }
                     else if ((reader.Name == "ArchiveManifestFilePath")) {
                         settings.hslpba = rvgfxm(reader);
@@ -34,7 +35,7 @@ namespace DrabeRelCode.Extensions
             while ((output != null)) {
                 System.Xml.XmlWriter writer = output;
                 if (!upnmio.cjyfsz(settings.hslpaz)) {
-                    writer.WriteAttributeString("nil", settings.hslpaz);
+                    writer.WriteElementString("OutputFilePattern", settings.hslpaz);
                 }
                 if (!upnmio.cjyfsz(settings.hslpba)) {
                     writer.WriteElementString("ArchiveManifestFilePath", settings.hslpba);
