@@ -10,14 +10,32 @@ namespace DrabeRelCode.Extensions
     internal sealed class PlesseyWriter : OneDimensionalCodeWriter
     {
         private const String ALPHABET_STRING = "0123456789ABCDEF";
-        private static readonly Int32[] START_PATTERN;
-        private static readonly Int32[] TERMINATION_PATTERN;
-        private static readonly Int32[] END_PATTERN;
-        private static readonly Int32[][] NUMBER_PATTERNS;
-        private static readonly byte[] CRC_GRID;
-        private static readonly Int32[] CRC0_PATTERN;
-        private static readonly Int32[] CRC1_PATTERN;
-        private static readonly IList<BarcodeFormat> SUPPORTED_WRITE_FORMATS;
+        private static readonly Int32[] START_PATTERN = { 14, 11, 14, 11, 5, 20, 14, 11 };
+        private static readonly Int32[] TERMINATION_PATTERN = { 25 };
+        private static readonly Int32[] END_PATTERN = { 20, 5, 20, 5, 14, 11, 14, 11 };
+        private static readonly Int32[][] NUMBER_PATTERNS =
+        {
+            new Int32[] { 5, 20, 5, 20, 5, 20, 5, 20 },
+            new Int32[] { 14, 11, 5, 20, 5, 20, 5, 20 },
+            new Int32[] { 5, 20, 14, 11, 5, 20, 5, 20 },
+            new Int32[] { 14, 11, 14, 11, 5, 20, 5, 20 },
+            new Int32[] { 5, 20, 5, 20, 14, 11, 5, 20 },
+            new Int32[] { 14, 11, 5, 20, 14, 11, 5, 20 },
+            new Int32[] { 5, 20, 14, 11, 14, 11, 5, 20 },
+            new Int32[] { 14, 11, 14, 11, 14, 11, 5, 20 },
+            new Int32[] { 5, 20, 5, 20, 5, 20, 14, 11 },
+            new Int32[] { 14, 11, 5, 20, 5, 20, 14, 11 },
+            new Int32[] { 5, 20, 14, 11, 5, 20, 14, 11 },
+            new Int32[] { 14, 11, 14, 11, 5, 20, 14, 11 },
+            new Int32[] { 5, 20, 5, 20, 14, 11, 14, 11 },
+            new Int32[] { 14, 11, 5, 20, 14, 11, 14, 11 },
+            new Int32[] { 5, 20, 14, 11, 14, 11, 14, 11 },
+            new Int32[] { 14, 11, 14, 11, 14, 11, 14, 11 },
+        };
+        private static readonly byte[] CRC_GRID = { 1, 1, 1, 1, 0, 1, 0, 0, 1 };
+        private static readonly Int32[] CRC0_PATTERN = { 5, 20 };
+        private static readonly Int32[] CRC1_PATTERN = { 14, 11 };
+        private static readonly IList<BarcodeFormat> SUPPORTED_WRITE_FORMATS = new List<BarcodeFormat> { BarcodeFormat.PLESSEY };
 
         protected override IList<BarcodeFormat> SupportedWriteFormats
         {
