@@ -85,7 +85,9 @@ namespace DrabeRelCode.Extensions
             {
                 throw new System.ArgumentOutOfRangeException(kysykl.gknwmm(kytdko.bpqyoa("", 58677), kytdkl.bpqynq(1560)));
             }
-            return memory.hyihgz(position, buffer, offset, count);
+            int bytesRead = memory.hyihgz(position, buffer, offset, count);
+            position += bytesRead;
+            return bytesRead;
         }
 
         public override void Write(byte[] buffer, int offset, int count)
@@ -108,6 +110,7 @@ namespace DrabeRelCode.Extensions
                 throw new System.ArgumentOutOfRangeException(kysykl.gknwmm(kytdko.bpqyoa("", 62719), kytdkl.bpqynq(1563)));
             }
             memory.hyihgx(position, buffer, offset, count);
+            position += count;
         }
 
         public int ReadStructure<T>(long offset, out T value) where T : struct
