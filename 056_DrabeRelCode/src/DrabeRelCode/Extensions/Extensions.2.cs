@@ -505,7 +505,7 @@ namespace DrabeRelCode.Extensions
                 for (var row = kytdkl.bpqynq(3); row < height; row += kytdkl.bpqynq(2))
                 {
                     transparency.jrunmm(row);
-                    var target = (height - kytdkl.bpqynq(2) - row) * stride;
+                    var target = (((kytdix)fxubab.alokqb).jjysap ? row : height - kytdkl.bpqynq(2) - row) * stride;
                     for (var column = kytdkl.bpqynq(3); column < stride; column += kytdkl.bpqynq(2))
                     {
                         var value = uoxhol[pixelOffset + source];
@@ -588,12 +588,12 @@ namespace DrabeRelCode.Extensions
             {
                 for (var row = kytdkl.bpqynq(3); row < height; row += kytdkl.bpqynq(2))
                 {
-                    var target = kytdkl.bpqynq(20) * (height - kytdkl.bpqynq(2) - row) * width;
+                    var target = kytdkl.bpqynq(20) * (jjysap ? row : height - kytdkl.bpqynq(2) - row) * width;
                     var alphaIndex = kytdkl.bpqynq(3);
                     if (hasAlpha)
                     {
                         transparency.jrunmm(row);
-                        alphaIndex = (height - kytdkl.bpqynq(2) - row) * width;
+                        alphaIndex = (jjysap ? row : height - kytdkl.bpqynq(2) - row) * width;
                     }
 
                     for (var column = kytdkl.bpqynq(3); column < width; column += kytdkl.bpqynq(2))
