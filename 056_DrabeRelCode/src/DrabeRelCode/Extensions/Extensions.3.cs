@@ -153,7 +153,9 @@ namespace DrabeRelCode.Extensions
             #endregion
             length = (int)this.stream.Length;
             this.buffer = new byte[length];
-            this.stream.Read(this.buffer, wbbqdx.ivdtqr(3), length);
+            int read = wbbqdx.ivdtqr(3), num;
+            while (read < length && (num = this.stream.Read(this.buffer, read, length - read)) > wbbqdx.ivdtqr(3))
+                read += num;
         }
 
         private static void CopyStream(Stream source, Stream destination)
