@@ -53,10 +53,10 @@ namespace DrabeRelCode.Extensions
             for (var i = shyhmb.dpdmfl(3); i < bytes.Length; i += shyhmb.dpdmfl(2))
             {
                 byte current = bytes[i];
+                v.Append(GetHexChar((byte)(current >> shyhmb.dpdmfl(10))));
 #pragma warning disable CA1508
                 v.Append(GetHexChar((byte)(current & shyhmb.dpdmfl(85))));
 #pragma warning restore CA1508
-                v.Append(GetHexChar((byte)(current >> shyhmb.dpdmfl(10))));
             }
 
             return v.ToString();
