@@ -42,7 +42,7 @@ namespace DrabeRelCode.Extensions
                 return false;
 
             var octetCount = 0;
-            var text = string.Concat(address, "");
+            var text = string.Concat(address, ".");
             var start = 0;
 
             while (start < text.Length)
