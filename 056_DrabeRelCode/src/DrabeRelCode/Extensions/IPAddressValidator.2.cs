@@ -102,7 +102,7 @@ namespace DrabeRelCode.Extensions
                 return false;
 
             var groupCount = 0;
-            var text = string.Concat(address, "");
+            var text = string.Concat(address, ":");
             var hasDoubleColon = false;
             var start = 0;
 
