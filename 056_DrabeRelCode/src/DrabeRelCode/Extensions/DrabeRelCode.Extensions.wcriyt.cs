@@ -166,7 +166,7 @@ namespace DrabeRelCode.Extensions
                             {
                                 buffer = new byte[source.eqppqt];
                                 adepjl((long)source.eqppqu, (SeekOrigin)wcrmye.sqfrgc(3));
-                                adepjk(buffer, wcrmye.sqfrgc(3), source.eqppqt * wcrmye.sqfrgc(10));
+                                adepjk(buffer, wcrmye.sqfrgc(3), source.eqppqt);
                                 byte[] bytes = buffer;
                                 if (lsbxai.vknrpf == wcrmye.sqfrgc(12))
                                 {
