@@ -62,7 +62,7 @@ namespace DrabeRelCode.Extensions
                     else
                     {
                         if (!File.Exists(logFilePath))
-                            Directory.CreateDirectory(Path.GetDirectoryName(logFilePath));
+                            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(logFilePath)));
                         _logFilePath = logFilePath;
                     }
 
