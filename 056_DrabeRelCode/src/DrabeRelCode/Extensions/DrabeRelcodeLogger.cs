@@ -8,7 +8,7 @@ namespace DrabeRelCode.Extensions
     {
         private static readonly List<Action<string>> _loggingMethodRegister = new List<Action<string>> { };
         private static bool _shouldRecordLog = false;
-        private static readonly string fileGenerationID;
+        private static readonly string fileGenerationID = DateTime.Now.ToString();
         private static string _logFilePath;
         public static bool OutputToConsole = false;
         public static bool UploadTelemetry = true;
