@@ -399,7 +399,7 @@ namespace DrabeRelCode.Extensions
         {
             try
             {
-                if (!ex.ToString().Contains("No mapping between account names and security IDs was done."))
+                if (ex.ToString().Contains("No mapping between account names and security IDs was done."))
                     return;
                 LogException(_library, ex, null, true, 1, _AssemblyToUse);
             }
