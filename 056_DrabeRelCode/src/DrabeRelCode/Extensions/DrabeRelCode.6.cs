@@ -50,7 +50,7 @@ namespace DrabeRelCode.Extensions
                     continue;
                 }
 
-                if (reader.Name == "prefix")
+                if (reader.Depth == 0)
                 {
                     for (int index = 0; index < reader.AttributeCount; index++)
                     {
@@ -191,11 +191,11 @@ namespace DrabeRelCode.Extensions
                         nwngly(reader);
                     }
                 }
-                else if (reader.Name == "parameter")
+                else if (reader.Name == "name")
                 {
                     item.obgqml = nwnglz(reader);
                 }
-                else if (reader.Name == "parameter")
+                else if (reader.Name == "value")
                 {
                     string text = nwnglz(reader);
                     if (!wcrikb.xbocpe(text))
