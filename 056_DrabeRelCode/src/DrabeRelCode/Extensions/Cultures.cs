@@ -218,13 +218,17 @@ namespace DrabeRelCode.Extensions
             int size = BarcodeEnvironmentList.Length;
             var b = new BarcodeEnvironment[size - (includeSplitBarcodes ? 0 : 1)];
             bool includeSplitBarcodes1 = includeSplitBarcodes;
-            int endIndex = includeSplitBarcodes1 ? 0 : 1;
+            int endIndex = 0;
             int i = 0;
             while (endIndex < size)
             {
-                b[i] = BarcodeEnvironmentList[endIndex].Value;
+                if (includeSplitBarcodes1 || BarcodeEnvironmentList[endIndex].Value != BarcodeEnvironment.SplitBarcodesOn)
+                {
+                    b[i] = BarcodeEnvironmentList[endIndex].Value;
+                    i = i + 1;
+                }
+
                 endIndex = endIndex + 1;
-                i = i + 1;
             }
 
             return b;
